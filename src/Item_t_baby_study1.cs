@@ -1,0 +1,49 @@
+using System;
+
+/// <summary>
+/// 本代码由表生成器生成
+/// </summary>
+[Serializable]
+public class Item_t_baby_study1
+{
+	/// <summary>
+	/// 解锁条件能力等级
+	/// </summary>
+	public uint f_AbilityLevel;
+
+	/// <summary>
+	/// 能力值
+	/// </summary>
+	public uint f_AbilityValue;
+
+	/// <summary>
+	/// 词句ID
+	/// </summary>
+	public string f_LanguageID;
+
+	/// <summary>
+	/// 解锁描述[旧]
+	/// </summary>
+	public string f_UnlockDesc_old;
+
+	/// <summary>
+	/// 解锁奖励
+	/// </summary>
+	public string f_ItemReward;
+
+	/// <summary>
+	/// 是否照相机广播（0 否 1 是）
+	/// </summary>
+	public uint f_IsEmail;
+
+	/// <summary>
+	/// Localizes the unlock description on every read. f_IsEmail uses 0 for no and 1 for yes.
+	/// </summary>
+	public string f_UnlockDesc
+	{
+		get
+		{
+			return Localization.Get(f_UnlockDesc_old);
+		}
+	}
+}

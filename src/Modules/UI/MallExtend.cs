@@ -1,0 +1,10 @@
+namespace Modules.UI
+{
+   /// <summary>
+   /// Holds one item ID for mall use.
+   /// </summary>
+   public class MallExtend
+    {
+        public uint itemId;
+    }
+}

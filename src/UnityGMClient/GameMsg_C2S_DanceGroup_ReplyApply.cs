@@ -1,0 +1,25 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Accepts or rejects one applicant. The flag is written before the role ID.
+    /// </summary>
+    public class GameMsg_C2S_DanceGroup_ReplyApply : GameMsgBase
+    {
+        public bool m_bAllow;
+        public uint m_nRoleID;
+
+        public GameMsg_C2S_DanceGroup_ReplyApply() : base(GameMsgType.MSG_C2S_DanceGroup_ReplyApply)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutBool(m_bAllow);
+            DataOut.PutUInt(m_nRoleID);
+            return true;
+        }
+    }
+}

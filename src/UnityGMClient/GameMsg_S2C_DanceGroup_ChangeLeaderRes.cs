@@ -1,0 +1,28 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Reply to a change-leader request. Only a uint result code is read.
+    /// </summary>
+    public class GameMsg_S2C_DanceGroup_ChangeLeaderRes : GameMsgBase
+    {
+        public uint m_nMsgCode;
+
+        public GameMsg_S2C_DanceGroup_ChangeLeaderRes() : base(GameMsgType.MSG_S2C_DanceGroup_ChangeLeaderRes)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_DanceGroup_ChangeLeaderRes();
+        }
+    }
+}
