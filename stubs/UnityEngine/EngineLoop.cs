@@ -1,0 +1,203 @@
+// The stand-in engine's player loop: the part of the Unity engine that owns the scene's roots,
+// sends the MonoBehaviour messages and runs coroutines. The host (stubs/Player, the tests) calls
+// Frame once a frame. Not an engine type; it exists because the engine is not rebuilt.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class EngineLoop
+    {
+        static readonly List<Transform> s_Roots = new List<Transform>();
+        static readonly HashSet<Object> s_Kept = new HashSet<Object>();
+        static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+        static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
+        static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
+        static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_Methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
+        /// <summary>Runs one frame of deltaTime game seconds: Start for new scripts, Update,
+        /// coroutines, LateUpdate, end-of-frame coroutines, then the destroys that are due.</summary>
+        public static void Frame(float deltaTime)
+        {
+            Time.Advance(deltaTime);
+            var live = s_Behaviours.ToArray();
+            foreach (var b in live)
+            {
+                if (b.m_Started || !b.isActiveAndEnabled) continue;
+                b.m_Started = true;
+                var r = Call(b, "Start") as IEnumerator;
+                if (r != null) StartCoroutine(b, r);
+            }
+            foreach (var b in live)
+                if (b.m_Started && b.isActiveAndEnabled) Send(b, "Update");
+            ResumeCoroutines(false);
+            foreach (var b in live)
+                if (b.m_Started && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            ResumeCoroutines(true);
+            RunDestroys();
+        }
+
+        internal static void AddRoot(Transform t) { if (!s_Roots.Contains(t)) s_Roots.Add(t); }
+
+        internal static void RemoveRoot(Transform t) { s_Roots.Remove(t); }
+
+        internal static int RootIndex(Transform t) { return s_Roots.IndexOf(t); }
+
+        internal static IEnumerable<Transform> Roots() { return s_Roots.ToArray(); }
+
+        internal static void KeepOnLoad(Object o) { s_Kept.Add(o); }
+
+        internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
+        {
+            var found = new List<Object>();
+            foreach (var root in s_Roots.ToArray()) Collect(root, type, includeInactive, found);
+            return found;
+        }
+
+        static void Collect(Transform t, Type type, bool includeInactive, List<Object> into)
+        {
+            var go = t.gameObject;
+            if (!includeInactive && !go.activeInHierarchy) return;
+            if (type.IsInstanceOfType(go)) into.Add(go);
+            go.CollectOwn(type, into);
+            foreach (var c in t.m_Children.ToArray()) Collect(c, type, includeInactive, into);
+        }
+
+        /// <summary>Calls a message method of a component, by name, with no arguments; an exception
+        /// is logged, as the engine does.</summary>
+        internal static void Send(Component c, string message)
+        {
+            if (message == "Awake" && c is MonoBehaviour mb && !s_Behaviours.Contains(mb)) s_Behaviours.Add(mb);
+            var r = Call(c, message);
+            if (r is IEnumerator e && c is MonoBehaviour owner && owner.gameObject.activeInHierarchy) StartCoroutine(owner, e);
+        }
+
+        internal static object Call(Component c, string method, params object[] args)
+        {
+            var m = Method(c.GetType(), method, args.Length);
+            if (m == null) return null;
+            try
+            {
+                return m.Invoke(c, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException, c);
+                return null;
+            }
+        }
+
+        internal static MethodInfo Method(Type type, string name, int argCount)
+        {
+            var key = new KeyValuePair<Type, string>(type, name + "/" + argCount);
+            if (s_Methods.TryGetValue(key, out var found)) return found;
+            for (var t = type; t != null && found == null; t = t.BaseType)
+                foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == name && m.GetParameters().Length == argCount && !m.IsGenericMethodDefinition) { found = m; break; }
+            s_Methods[key] = found;
+            return found;
+        }
+
+        internal static void Forget(Component c)
+        {
+            if (c is MonoBehaviour mb) s_Behaviours.Remove(mb);
+            StopCoroutines(c);
+        }
+
+        internal static void ScheduleDestroy(Object o, float at)
+        {
+            s_Destroys.Add(new KeyValuePair<Object, float>(o, at));
+        }
+
+        static void RunDestroys()
+        {
+            var due = s_Destroys.FindAll(p => p.Value <= Time.time);
+            s_Destroys.RemoveAll(p => p.Value <= Time.time);
+            foreach (var p in due)
+                if (p.Key) p.Key.DestroyNow();
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            if (routine == null) return null;
+            var co = new Coroutine(owner, routine);
+            s_Coroutines.Add(co);
+            Advance(co);
+            return co;
+        }
+
+        internal static void StopCoroutine(MonoBehaviour owner, object routine)
+        {
+            foreach (var co in s_Coroutines.ToArray())
+                if (co.m_Owner == owner && (co == routine || co.m_Routine == routine)) Finish(co);
+        }
+
+        internal static void StopCoroutines(Component owner)
+        {
+            foreach (var co in s_Coroutines.ToArray())
+                if (ReferenceEquals(co.m_Owner, owner)) Finish(co);
+        }
+
+        static void Finish(Coroutine co)
+        {
+            co.m_Done = true;
+            s_Coroutines.Remove(co);
+        }
+
+        static void ResumeCoroutines(bool endOfFrame)
+        {
+            foreach (var co in s_Coroutines.ToArray())
+            {
+                if (co.m_Done || (co.m_Wait is WaitForEndOfFrame) != endOfFrame) continue;
+                if (Ready(co)) Advance(co);
+            }
+        }
+
+        static bool Ready(Coroutine co)
+        {
+            var w = co.m_Wait;
+            if (w is WaitForSeconds) return Time.time >= co.m_WaitUntil;
+            if (w is Coroutine other) return other.m_Done;
+            return true;
+        }
+
+        /// <summary>Runs a coroutine to its next wait. A yielded IEnumerator runs nested, at once;
+        /// when it ends, the one that yielded it goes on.</summary>
+        static void Advance(Coroutine co)
+        {
+            while (!co.m_Done)
+            {
+                var top = co.m_Stack.Peek();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e, co.m_Owner);
+                    Finish(co);
+                    return;
+                }
+                if (co.m_Done) return;
+                if (!more)
+                {
+                    co.m_Stack.Pop();
+                    if (co.m_Stack.Count == 0) Finish(co);
+                    continue;
+                }
+                var y = top.Current;
+                if (y is IEnumerator nested)
+                {
+                    co.m_Stack.Push(nested);
+                    continue;
+                }
+                co.m_Wait = y;
+                if (y is WaitForSeconds s) co.m_WaitUntil = Time.time + s.m_Seconds;
+                return;
+            }
+        }
+    }
+}

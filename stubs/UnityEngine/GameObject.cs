@@ -1,0 +1,245 @@
+// Stand-in for the Unity engine's GameObject: a named node of the scene tree that holds
+// components. Written from the game's calls; it is not the engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        Transform m_Transform;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, true, typeof(Transform)) { }
+
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        internal GameObject(string name, bool active, Type transformType)
+        {
+            this.name = name;
+            m_ActiveSelf = active;
+            m_Transform = (Transform)Activator.CreateInstance(transformType, true);
+            m_Transform.m_GameObject = this;
+            m_Components.Add(m_Transform);
+            EngineLoop.AddRoot(m_Transform);
+        }
+
+        public Transform transform { get { return m_Transform; } }
+
+        public GameObject gameObject { get { return this; } }
+
+        public int layer { get; set; }
+
+        public string tag { get; set; } = "Untagged";
+
+        public bool CompareTag(string t) { return tag == t; }
+
+        public bool activeSelf { get { return m_ActiveSelf; } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (m_Destroyed) return false;
+                for (var t = m_Transform; t != null; t = t.parent)
+                    if (!t.gameObject.m_ActiveSelf) return false;
+                return true;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf == value || m_Destroyed) return;
+            bool parentActive = m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy;
+            if (!value && parentActive) m_Transform.DeactivateTree();
+            m_ActiveSelf = value;
+            if (value && parentActive) m_Transform.ActivateTree();
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type componentType)
+        {
+            var c = AddComponentInactive(componentType);
+            if (activeInHierarchy) c.Activate();
+            return c;
+        }
+
+        internal Component AddComponentInactive(Type componentType)
+        {
+            if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
+                throw new ArgumentException("AddComponent of a type that is not a concrete component: " + componentType);
+            var c = (Component)Activator.CreateInstance(componentType, true);
+            c.m_GameObject = this;
+            m_Components.Add(c);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in m_Components)
+                if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (var c in m_Components)
+                if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
+            return null;
+        }
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            CollectOwn(typeof(T), list);
+            return list.ToArray();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            var list = new List<Component>();
+            CollectOwn(type, list);
+            return list.ToArray();
+        }
+
+        internal void CollectOwn<T>(Type type, List<T> into)
+        {
+            foreach (var c in m_Components)
+                if (!c.m_Destroyed && type.IsInstanceOfType(c)) into.Add((T)(object)c);
+        }
+
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            var list = GetComponentsInChildren<T>(includeInactive);
+            return list.Length > 0 ? list[0] : default(T);
+        }
+
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            var list = new List<Component>();
+            CollectChildren(type, includeInactive, list);
+            return list.Count > 0 ? list[0] : null;
+        }
+
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var list = new List<T>();
+            CollectChildren(typeof(T), includeInactive, list);
+            return list.ToArray();
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            result.Clear();
+            CollectChildren(typeof(T), includeInactive, result);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            var list = new List<Component>();
+            CollectChildren(type, includeInactive, list);
+            return list.ToArray();
+        }
+
+        internal void CollectChildren<T>(Type type, bool includeInactive, List<T> into)
+        {
+            if (!includeInactive && !activeInHierarchy) return;
+            CollectOwn(type, into);
+            for (int i = 0; i < m_Transform.childCount; i++)
+                m_Transform.GetChild(i).gameObject.CollectChildren(type, includeInactive, into);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (var t = m_Transform; t != null; t = t.parent)
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                var c = t.gameObject.GetComponent(typeof(T));
+                if (c != null) return (T)(object)c;
+            }
+            return default(T);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            for (var t = m_Transform; t != null; t = t.parent)
+                if (includeInactive || t.gameObject.activeInHierarchy) t.gameObject.CollectOwn(typeof(T), list);
+            return list.ToArray();
+        }
+
+        /// <summary>Finds an active object by name, or by a path from a root when the name has '/'.</summary>
+        public static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            string path = name.TrimStart('/');
+            int slash = path.IndexOf('/');
+            foreach (var root in EngineLoop.Roots())
+            {
+                GameObject found = null;
+                if (slash < 0) found = FindByName(root, path);
+                else if (root.name == path.Substring(0, slash)) found = root.Find(path.Substring(slash + 1))?.gameObject;
+                if (found != null && found.activeInHierarchy) return found;
+            }
+            return null;
+        }
+
+        static GameObject FindByName(Transform t, string name)
+        {
+            if (!t.gameObject.activeInHierarchy) return null;
+            if (t.name == name) return t.gameObject;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                var found = FindByName(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            var all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            var list = new List<GameObject>();
+            foreach (var o in EngineLoop.FindObjects(typeof(Transform), false))
+            {
+                var go = ((Transform)o).gameObject;
+                if (go.tag == tag) list.Add(go);
+            }
+            return list.ToArray();
+        }
+
+        internal override void DestroyNow()
+        {
+            if (m_Destroyed) return;
+            m_Transform.DestroyTree();
+        }
+    }
+}

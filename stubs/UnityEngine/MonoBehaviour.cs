@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine's MonoBehaviour: a script component with messages and
+// coroutines, driven by EngineLoop. Written from the game's calls; it is not the engine.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool m_Started;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
+            return EngineLoop.StartCoroutine(this, routine);
+        }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var routine = EngineLoop.Call(this, methodName) as IEnumerator;
+            return routine != null ? StartCoroutine(routine) : null;
+        }
+
+        public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutine(this, routine); }
+
+        public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutine(this, routine); }
+
+        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+}

@@ -1,0 +1,185 @@
+// Stand-in for the Unity engine's UnityEngine.Object: the base of every engine object. Written
+// from the game's calls; it is not the engine. A destroyed object compares equal to null, as in
+// the engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int s_NextId;
+        internal bool m_Destroyed;
+        readonly int m_InstanceId = ++s_NextId;
+        string m_Name = string.Empty;
+
+        public virtual string name
+        {
+            get { return m_Name; }
+            set { m_Name = value ?? string.Empty; }
+        }
+
+        public int GetInstanceID() { return m_InstanceId; }
+
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        public override bool Equals(object other) { return this == other as Object; }
+
+        public override int GetHashCode() { return m_InstanceId; }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            EngineLoop.ScheduleDestroy(obj, Time.time + t);
+        }
+
+        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
+
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (IsNull(obj)) return;
+            obj.DestroyNow();
+        }
+
+        internal virtual void DestroyNow() { m_Destroyed = true; }
+
+        public static void DontDestroyOnLoad(Object target) { EngineLoop.KeepOnLoad(target); }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (var o in EngineLoop.FindObjects(typeof(T), false)) return (T)o;
+            return null;
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (var o in EngineLoop.FindObjects(type, false)) return o;
+            return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var list = new List<T>();
+            foreach (var o in EngineLoop.FindObjects(typeof(T), false)) list.Add((T)o);
+            return list.ToArray();
+        }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return Instantiate(original, parent, false);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            return (T)Clone(original, parent, worldPositionStays);
+        }
+
+        public static Object Instantiate(Object original) { return Clone(original, null, false); }
+
+        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
+
+        static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        {
+            if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            if (source == null) return CloneAsset(original);
+
+            var map = new Dictionary<Object, Object>();
+            GameObject copy = CopyTree(source, map);
+            foreach (var pair in map)
+            {
+                if (!(pair.Key is Component c)) continue;
+                ((Component)pair.Value).CopyEngineState(c);
+                CopyFields(c, (Component)pair.Value, map);
+            }
+            copy.name = source.name + "(Clone)";
+            if (parent != null) copy.transform.SetParent(parent, worldPositionStays);
+            copy.transform.ActivateTree();
+            return original is GameObject ? copy : map[original];
+        }
+
+        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+        {
+            var copy = new GameObject(source.name, source.activeSelf, source.transform.GetType());
+            copy.layer = source.layer;
+            copy.tag = source.tag;
+            map[source] = copy;
+            map[source.transform] = copy.transform;
+            foreach (var c in source.m_Components)
+            {
+                if (c is Transform) continue;
+                var cc = copy.AddComponentInactive(c.GetType());
+                map[c] = cc;
+            }
+            for (int i = 0; i < source.transform.childCount; i++)
+            {
+                var child = CopyTree(source.transform.GetChild(i).gameObject, map);
+                child.transform.SetParentRaw(copy.transform);
+            }
+            return copy;
+        }
+
+        /// <summary>An asset (not a scene object) is copied field by field.</summary>
+        static Object CloneAsset(Object original)
+        {
+            var copy = (Object)Activator.CreateInstance(original.GetType(), true);
+            CopyFields(original, copy, new Dictionary<Object, Object>());
+            copy.name = original.name + "(Clone)";
+            return copy;
+        }
+
+        /// <summary>Copies the fields that the engine serializes: public or [SerializeField], not
+        /// static and not [NonSerialized]; references into the copied tree point into the copy.</summary>
+        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        {
+            for (var t = from.GetType(); t != null && t != typeof(Object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+            }
+            to.name = from.name;
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value is Object o) return !IsNull(o) && map.TryGetValue(o, out var m) ? m : value;
+            if (value is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
+            {
+                var copy = (Array)arr.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType
+                && typeof(Object).IsAssignableFrom(value.GetType().GetGenericArguments()[0]))
+            {
+                var copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (var item in list) copy.Add(Remap(item, map));
+                return copy;
+            }
+            return value;
+        }
+    }
+}
