@@ -71,17 +71,17 @@ namespace UnityEngine
             {
                 var q = Normalize(this);
                 float m12 = 2f * (q.y * q.z - q.x * q.w);
-                float ex, ey, ez;
-                if (Math.Abs(m12) < 0.99999f)
+                float m10 = 2f * (q.x * q.y + q.z * q.w), m11 = 1f - 2f * (q.x * q.x + q.z * q.z);
+                float cosX = (float)Math.Sqrt(m10 * m10 + m11 * m11);
+                float ex = (float)Math.Atan2(-m12, cosX), ey, ez;
+                if (cosX > 0.0001f)
                 {
-                    ex = (float)Math.Asin(-m12);
                     ey = (float)Math.Atan2(2f * (q.x * q.z + q.y * q.w), 1f - 2f * (q.x * q.x + q.y * q.y));
-                    ez = (float)Math.Atan2(2f * (q.x * q.y + q.z * q.w), 1f - 2f * (q.x * q.x + q.z * q.z));
+                    ez = (float)Math.Atan2(m10, m11);
                 }
                 else
                 {
                     // Looking straight up or down: z folds into y.
-                    ex = m12 < 0f ? Mathf.PI / 2f : -Mathf.PI / 2f;
                     ey = (float)Math.Atan2(-2f * (q.x * q.z - q.y * q.w), 1f - 2f * (q.y * q.y + q.z * q.z));
                     ez = 0f;
                 }
@@ -92,7 +92,7 @@ namespace UnityEngine
 
         static float Wrap(float degrees)
         {
-            degrees %= 360f;
+            degrees = degrees % 360f + 0f;
             if (degrees < 0f) degrees += 360f;
             return degrees >= 360f ? 0f : degrees;
         }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -41,7 +41,7 @@ namespace UnityEngine
             for (var t = p; t != null; t = t.m_Parent)
                 if (t == this) throw new InvalidOperationException("A transform cannot be parented to its own child.");
             bool wasActive = gameObject.activeInHierarchy;
-            SetParentRaw(p);
+            SetParentSpace(p, worldPositionStays);
             bool isActive = gameObject.activeInHierarchy;
             if (wasActive && !isActive) DeactivateTree();
             if (!wasActive && isActive) ActivateTree();
