@@ -110,6 +110,5 @@ namespace UnityEngine
         /// <summary>Transforms a direction: rotation and scale, no translation.</summary>
         public Vector3 MultiplyVector(Vector3 v) { return this * new Vector4(v.x, v.y, v.z, 0f); }
 
-        public Vector4 GetColumn(int index) { return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]); }
     }
 }

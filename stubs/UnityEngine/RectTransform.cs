@@ -65,8 +65,9 @@ namespace UnityEngine
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
-            int i = (int)axis;
-            m_SizeDelta[i] = size - ParentSize()[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
+            var stretch = ParentSize() * (m_AnchorMax - m_AnchorMin);
+            if (axis == Axis.Horizontal) m_SizeDelta.x = size - stretch.x;
+            else m_SizeDelta.y = size - stretch.y;
         }
 
         Vector2 ParentSize()
