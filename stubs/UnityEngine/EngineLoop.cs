@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public static class EngineLoop
+    public static partial class EngineLoop
     {
         static readonly List<Transform> s_Roots = new List<Transform>();
         static readonly HashSet<Object> s_Kept = new HashSet<Object>();
@@ -37,7 +37,16 @@ namespace UnityEngine
                 if (b.m_Started && b.isActiveAndEnabled) Send(b, "LateUpdate");
             ResumeCoroutines(true);
             RunDestroys();
+            Input.EndFrame();
         }
+
+        /// <summary>The host reports a key or mouse button (KeyCode.Mouse0...) pressed.</summary>
+        public static void PressKey(KeyCode key) { Input.Press(key); }
+
+        public static void ReleaseKey(KeyCode key) { Input.Release(key); }
+
+        /// <summary>The host reports the fingers on the screen.</summary>
+        public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 
         internal static void AddRoot(Transform t) { if (!s_Roots.Contains(t)) s_Roots.Add(t); }
 
@@ -74,7 +83,7 @@ namespace UnityEngine
             if (r is IEnumerator e && c is MonoBehaviour owner && owner.gameObject.activeInHierarchy) StartCoroutine(owner, e);
         }
 
-        internal static object Call(Component c, string method, params object[] args)
+        internal static object Call(Object c, string method, params object[] args)
         {
             var m = Method(c.GetType(), method, args.Length);
             if (m == null) return null;

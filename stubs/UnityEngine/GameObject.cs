@@ -9,6 +9,10 @@ namespace UnityEngine
     {
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
+        /// <summary>Stands for art that is not there (EngineLoop.Placeholder).</summary>
+        internal bool m_Placeholder;
+        /// <summary>A loaded asset, as a prefab is: outside the scene, never active in it.</summary>
+        internal bool m_Asset;
         Transform m_Transform;
 
         public GameObject() : this("New Game Object") { }
@@ -48,6 +52,18 @@ namespace UnityEngine
             {
                 if (m_Destroyed) return false;
                 for (var t = m_Transform; t != null; t = t.parent)
+                    if (!t.gameObject.m_ActiveSelf || t.gameObject.m_Asset) return false;
+                return true;
+            }
+        }
+
+        /// <summary>Active in its own tree: a loaded asset's objects count as active for lookups.</summary>
+        internal bool activeInTree
+        {
+            get
+            {
+                if (m_Destroyed) return false;
+                for (var t = m_Transform; t != null; t = t.parent)
                     if (!t.gameObject.m_ActiveSelf) return false;
                 return true;
             }
@@ -64,9 +80,15 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
+        /// <summary>Adds the components the type requires first; on a placeholder, fills the new
+        /// component's serialized fields before its Awake.</summary>
         public Component AddComponent(Type componentType)
         {
+            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                    if (required != null && FindComponent(required) == null && !required.IsAbstract) AddComponent(required);
             var c = AddComponentInactive(componentType);
+            if (m_Placeholder) EngineLoop.FillPlaceholderFields(c);
             if (activeInHierarchy) c.Activate();
             return c;
         }
@@ -83,7 +105,15 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
+        /// <summary>On a placeholder, a concrete component type that it lacks is added.</summary>
         public Component GetComponent(Type type)
+        {
+            var c = FindComponent(type);
+            if (c == null && m_Placeholder && !m_Destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) c = AddComponent(type);
+            return c;
+        }
+
+        internal Component FindComponent(Type type)
         {
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
@@ -99,7 +129,7 @@ namespace UnityEngine
 
         public bool TryGetComponent<T>(out T component)
         {
-            component = GetComponent<T>();
+            component = (T)(object)FindComponent(typeof(T));
             return component != null;
         }
 
@@ -125,18 +155,16 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            var list = GetComponentsInChildren<T>(includeInactive);
-            return list.Length > 0 ? list[0] : default(T);
-        }
+        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
+        /// <summary>On a placeholder, a concrete component type that none of the tree has is added to it.</summary>
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var list = new List<Component>();
             CollectChildren(type, includeInactive, list);
+            if (list.Count == 0 && m_Placeholder && (includeInactive || activeInTree)) return GetComponent(type);
             return list.Count > 0 ? list[0] : null;
         }
 
@@ -164,7 +192,7 @@ namespace UnityEngine
 
         internal void CollectChildren<T>(Type type, bool includeInactive, List<T> into)
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!includeInactive && !activeInTree) return;
             CollectOwn(type, into);
             for (int i = 0; i < m_Transform.childCount; i++)
                 m_Transform.GetChild(i).gameObject.CollectChildren(type, includeInactive, into);
@@ -174,8 +202,8 @@ namespace UnityEngine
         {
             for (var t = m_Transform; t != null; t = t.parent)
             {
-                if (!t.gameObject.activeInHierarchy) continue;
-                var c = t.gameObject.GetComponent(typeof(T));
+                if (!t.gameObject.activeInTree) continue;
+                var c = t.gameObject.FindComponent(typeof(T));
                 if (c != null) return (T)(object)c;
             }
             return default(T);
@@ -185,7 +213,7 @@ namespace UnityEngine
         {
             var list = new List<T>();
             for (var t = m_Transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) t.gameObject.CollectOwn(typeof(T), list);
+                if (includeInactive || t.gameObject.activeInTree) t.gameObject.CollectOwn(typeof(T), list);
             return list.ToArray();
         }
 

@@ -121,6 +121,7 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name, source.activeSelf, source.transform.GetType());
             copy.layer = source.layer;
+            copy.m_Placeholder = source.m_Placeholder;
             copy.tag = source.tag;
             map[source] = copy;
             map[source.transform] = copy.transform;

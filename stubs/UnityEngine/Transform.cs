@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -56,7 +56,8 @@ namespace UnityEngine
             else EngineLoop.AddRoot(this);
         }
 
-        /// <summary>Finds a descendant by a path of child names separated by '/'.</summary>
+        /// <summary>Finds a descendant by a path of child names separated by '/'. Under a placeholder
+        /// the children that are not there are made, blank.</summary>
         public Transform Find(string n)
         {
             if (n == null) return null;
@@ -67,6 +68,7 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (var c in t.m_Children)
                     if (c.name == part) { next = c; break; }
+                if (next == null && t.gameObject.m_Placeholder) next = EngineLoop.PlaceholderChild(t, part, typeof(Transform)).transform;
                 if (next == null) return null;
                 t = next;
             }

@@ -1,0 +1,66 @@
+// Stand-in for the Unity engine's Camera: it keeps the values set on it; nothing is drawn.
+// Camera.main is the first enabled camera tagged "MainCamera", as in the engine.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get
+            {
+                foreach (var c in allCameras)
+                    if (c.CompareTag("MainCamera")) return c;
+                return null;
+            }
+        }
+
+        /// <summary>The camera that is drawing now: none, as nothing is drawn.</summary>
+        public static Camera current { get { return null; } }
+
+        public static Camera[] allCameras
+        {
+            get
+            {
+                var list = new List<Camera>();
+                foreach (var o in EngineLoop.FindObjects(typeof(Camera), false))
+                    if (((Camera)o).isActiveAndEnabled) list.Add((Camera)o);
+                return list.ToArray();
+            }
+        }
+
+        public float fieldOfView { get; set; } = 60f;
+
+        public bool orthographic { get; set; }
+
+        public float orthographicSize { get; set; } = 5f;
+
+        public float nearClipPlane { get; set; } = 0.3f;
+
+        public float farClipPlane { get; set; } = 1000f;
+
+        public float depth { get; set; }
+
+        public int cullingMask { get; set; } = -1;
+
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+
+        public RenderTexture targetTexture { get; set; }
+
+        public bool useOcclusionCulling { get; set; } = true;
+
+        public bool allowHDR { get; set; } = true;
+
+        public bool allowMSAA { get; set; } = true;
+
+        public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
+
+        public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
+
+        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
+
+        /// <summary>Draws nothing: there is no renderer.</summary>
+        public void Render() { }
+    }
+}

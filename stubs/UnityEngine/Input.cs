@@ -1,0 +1,57 @@
+// Stand-in for the Unity engine's Input: the keys, buttons and touches that the host reports
+// through EngineLoop (PressKey, ReleaseKey, SetTouches); a press is "down" for the frame after it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
+        static Touch[] s_Touches = new Touch[0];
+
+        public static bool anyKey { get { return s_Held.Count > 0; } }
+
+        public static bool anyKeyDown { get { return s_Down.Count > 0; } }
+
+        public static bool multiTouchEnabled { get; set; } = true;
+
+        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
+
+        public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
+
+        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
+
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+
+        public static int touchCount { get { return s_Touches.Length; } }
+
+        public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
+
+        public static Touch GetTouch(int index) { return s_Touches[index]; }
+
+        internal static void Press(KeyCode key)
+        {
+            if (s_Held.Add(key)) s_Down.Add(key);
+        }
+
+        internal static void Release(KeyCode key)
+        {
+            if (s_Held.Remove(key)) s_Up.Add(key);
+        }
+
+        internal static void SetTouches(Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
+
+        /// <summary>At the end of a frame the presses and releases of that frame are over.</summary>
+        internal static void EndFrame()
+        {
+            s_Down.Clear();
+            s_Up.Clear();
+        }
+    }
+}
