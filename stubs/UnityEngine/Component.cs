@@ -58,6 +58,8 @@ namespace UnityEngine
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
 
+        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
+
         /// <summary>Called when the object becomes active in the hierarchy: Awake once, then the
         /// enable message where the component has one.</summary>
         internal virtual void Activate()

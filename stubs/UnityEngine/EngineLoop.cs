@@ -22,6 +22,9 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
+            var pending = s_NextFrame.ToArray();
+            s_NextFrame.Clear();
+            foreach (var action in pending) action();
             var live = s_Behaviours.ToArray();
             foreach (var b in live)
             {
@@ -32,6 +35,7 @@ namespace UnityEngine
             }
             foreach (var b in live)
                 if (b.m_Started && b.isActiveAndEnabled) Send(b, "Update");
+            RunInvokes();
             ResumeCoroutines(false);
             foreach (var b in live)
                 if (b.m_Started && b.isActiveAndEnabled) Send(b, "LateUpdate");
@@ -56,7 +60,36 @@ namespace UnityEngine
 
         internal static IEnumerable<Transform> Roots() { return s_Roots.ToArray(); }
 
-        internal static void KeepOnLoad(Object o) { s_Kept.Add(o); }
+        /// <summary>Keeps the object's root through single scene loads, as DontDestroyOnLoad does.</summary>
+        internal static void KeepOnLoad(Object o)
+        {
+            var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
+            s_Kept.Add(t != null ? t.root : o);
+        }
+
+        /// <summary>A single scene load: every root object that was not kept is destroyed.</summary>
+        internal static void DestroyUnkept()
+        {
+            s_Kept.RemoveWhere(o => !o);
+            foreach (var root in s_Roots.ToArray())
+                if (!s_Kept.Contains(root) && root.gameObject) root.gameObject.DestroyNow();
+        }
+
+        static readonly List<Action> s_NextFrame = new List<Action>();
+
+        /// <summary>Work that ends on the next frame (scene loads), run at its start.</summary>
+        internal static void NextFrame(Action action) { s_NextFrame.Add(action); }
+
+        /// <summary>Runs then at the start of the first frame on which ready is true (work done
+        /// on another thread, such as a web request, ends on the main thread).</summary>
+        internal static void When(Func<bool> ready, Action then)
+        {
+            NextFrame(() =>
+            {
+                if (ready()) then();
+                else When(ready, then);
+            });
+        }
 
         internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
         {
@@ -113,6 +146,56 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour mb) s_Behaviours.Remove(mb);
             StopCoroutines(c);
+            CancelInvokes(c, null);
+        }
+
+        /// <summary>A method of a script called by name after a delay, and again every rate
+        /// seconds when rate is above 0 (MonoBehaviour.Invoke, InvokeRepeating).</summary>
+        sealed class Invocation
+        {
+            internal MonoBehaviour m_Owner;
+            internal string m_Method;
+            internal float m_At;
+            internal float m_Rate;
+        }
+
+        static readonly List<Invocation> s_Invokes = new List<Invocation>();
+
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate)
+        {
+            s_Invokes.Add(new Invocation { m_Owner = owner, m_Method = method, m_At = Time.time + Math.Max(0f, delay), m_Rate = rate });
+        }
+
+        internal static void CancelInvokes(Component owner, string method)
+        {
+            s_Invokes.RemoveAll(i => ReferenceEquals(i.m_Owner, owner) && (method == null || i.m_Method == method));
+        }
+
+        internal static bool IsInvoking(Component owner, string method)
+        {
+            return s_Invokes.Exists(i => ReferenceEquals(i.m_Owner, owner) && (method == null || i.m_Method == method));
+        }
+
+        /// <summary>Calls the invocations that are due, earliest first; they run whether or not the
+        /// script is enabled, until it is destroyed or they are cancelled.</summary>
+        static void RunInvokes()
+        {
+            var due = s_Invokes.FindAll(i => i.m_At <= Time.time);
+            due.Sort((a, b) => a.m_At.CompareTo(b.m_At));
+            foreach (var i in due)
+            {
+                if (!s_Invokes.Contains(i)) continue;
+                if (i.m_Rate > 0f) i.m_At += i.m_Rate;
+                else s_Invokes.Remove(i);
+                if (!i.m_Owner)
+                {
+                    s_Invokes.Remove(i);
+                    continue;
+                }
+                if (Method(i.m_Owner.GetType(), i.m_Method, 0) == null)
+                    Debug.LogError("Trying to Invoke method: " + i.m_Owner.GetType().Name + "." + i.m_Method + " couldn't be called.");
+                else Call(i.m_Owner, i.m_Method);
+            }
         }
 
         internal static void ScheduleDestroy(Object o, float at)
@@ -169,6 +252,7 @@ namespace UnityEngine
             var w = co.m_Wait;
             if (w is WaitForSeconds) return Time.time >= co.m_WaitUntil;
             if (w is Coroutine other) return other.m_Done;
+            if (w is AsyncOperation op) return op.isDone;
             return true;
         }
 

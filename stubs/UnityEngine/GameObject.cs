@@ -264,6 +264,22 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        /// <summary>Calls the method of that name, with the value or with no argument, on every
+        /// script of the object; a message that no script takes is an error, as in the engine.</summary>
+        public void SendMessage(string methodName, object value)
+        {
+            bool received = false;
+            foreach (var c in m_Components.ToArray())
+            {
+                if (c.m_Destroyed || !(c is MonoBehaviour)) continue;
+                if (EngineLoop.Method(c.GetType(), methodName, 1) != null) EngineLoop.Call(c, methodName, value);
+                else if (EngineLoop.Method(c.GetType(), methodName, 0) != null) EngineLoop.Call(c, methodName);
+                else continue;
+                received = true;
+            }
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
         internal override void DestroyNow()
         {
             if (m_Destroyed) return;

@@ -15,6 +15,7 @@ namespace UnityEngine
     public static class JsonUtility
     {
         const int MaxDepth = 10;
+        static readonly Dictionary<Type, List<FieldInfo>> s_Fields = new Dictionary<Type, List<FieldInfo>>();
 
         public static string ToJson(object obj) { return ToJson(obj, false); }
 
@@ -60,14 +61,16 @@ namespace UnityEngine
             return doc;
         }
 
-        /// <summary>The fields the engine serializes, base class first; an engine object's own
-        /// engine-side fields are not among them.</summary>
+        /// <summary>The fields the engine serializes, base class first, down from the engine's
+        /// base classes (Object, Component, Behaviour, MonoBehaviour, ScriptableObject).</summary>
         internal static List<FieldInfo> SerializedFields(Type type)
         {
+            lock (s_Fields)
+                if (s_Fields.TryGetValue(type, out var cached)) return cached;
             var chain = new List<Type>();
             for (var t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
             {
-                if (typeof(Object).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly) break;
+                if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(ScriptableObject)) break;
                 chain.Insert(0, t);
             }
             var fields = new List<FieldInfo>();
@@ -78,6 +81,7 @@ namespace UnityEngine
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (Serializable(f.FieldType, true)) fields.Add(f);
                 }
+            lock (s_Fields) s_Fields[type] = fields;
             return fields;
         }
 

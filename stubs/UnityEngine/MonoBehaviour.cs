@@ -31,5 +31,21 @@ namespace UnityEngine
         public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
 
         public static void print(object message) { Debug.Log(message); }
+
+        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, 0f); }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            if (repeatRate <= 0f) throw new UnityException("Invoke repeat rate has to be larger than 0.00001F)");
+            EngineLoop.AddInvoke(this, methodName, time, repeatRate);
+        }
+
+        public void CancelInvoke() { EngineLoop.CancelInvokes(this, null); }
+
+        public void CancelInvoke(string methodName) { EngineLoop.CancelInvokes(this, methodName); }
+
+        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
+
+        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
     }
 }

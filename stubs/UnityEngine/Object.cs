@@ -148,39 +148,38 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Copies the fields that the engine serializes: public or [SerializeField], not
-        /// static and not [NonSerialized]; references into the copied tree point into the copy.</summary>
+        /// <summary>Copies the fields that the engine serializes (JsonUtility.SerializedFields);
+        /// references into the copied tree point into the copy, and serialized lists, arrays and
+        /// classes are copies, not shared.</summary>
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
-            for (var t = from.GetType(); t != null && t != typeof(Object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
-            {
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    f.SetValue(to, Remap(f.GetValue(from), map));
-                }
-            }
+            foreach (var f in JsonUtility.SerializedFields(from.GetType()))
+                f.SetValue(to, Remap(f.GetValue(from), map, 0));
             to.name = from.name;
         }
 
-        static object Remap(object value, Dictionary<Object, Object> map)
+        static object Remap(object value, Dictionary<Object, Object> map, int depth)
         {
+            if (value == null) return null;
             if (value is Object o) return !IsNull(o) && map.TryGetValue(o, out var m) ? m : value;
-            if (value is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
+            var type = value.GetType();
+            if (type.IsPrimitive || type.IsEnum || value is string || depth > 10) return value;
+            if (value is Array arr)
             {
                 var copy = (Array)arr.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth + 1), i);
                 return copy;
             }
-            if (value is IList list && value.GetType().IsGenericType
-                && typeof(Object).IsAssignableFrom(value.GetType().GetGenericArguments()[0]))
+            if (value is IList list)
             {
-                var copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (var item in list) copy.Add(Remap(item, map));
+                var copy = (IList)Activator.CreateInstance(type);
+                foreach (var item in list) copy.Add(Remap(item, map, depth + 1));
                 return copy;
             }
-            return value;
+            var clone = Activator.CreateInstance(type, true);
+            foreach (var f in JsonUtility.SerializedFields(type))
+                f.SetValue(clone, Remap(f.GetValue(value), map, depth + 1));
+            return clone;
         }
     }
 }

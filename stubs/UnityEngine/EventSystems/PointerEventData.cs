@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine's PointerEventData: a pointer's press, click or drag, with its
+// position and movement in screen pixels.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData : BaseEventData
+    {
+        public int pointerId { get; set; }
+
+        public int clickCount { get; set; }
+
+        public GameObject pointerPress { get; set; }
+    }
+}

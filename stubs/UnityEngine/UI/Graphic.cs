@@ -1,0 +1,18 @@
+// Stand-in for the Unity engine's UI Graphic: a drawn UI element; it keeps its colour and flags.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        [SerializeField] bool m_RaycastTarget = true;
+
+        public bool raycastTarget
+        {
+            get { return m_RaycastTarget; }
+            set { m_RaycastTarget = value; }
+        }
+
+        public virtual void SetNativeSize() { }
+    }
+}
