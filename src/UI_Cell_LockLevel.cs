@@ -3,7 +3,7 @@ using System.Text;
 using System.Collections.Generic;
 using Modules.UI;
 using UnityEngine;
-using Modules.UI.WorldMapView;
+using static Modules.UI.WorldMapView;
 
 public class UI_Cell_LockLevel : UI_CellDrag
 {

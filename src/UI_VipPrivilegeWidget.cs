@@ -1,7 +1,6 @@
-using Common.AppInterface;
+using static Common.AppInterface;
 using ClientData;
 using GameData;
-using GameLogic;
 using Modules.UI;
 using System;
 using System.Text;

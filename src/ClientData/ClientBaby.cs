@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Common.Messenger;
 using UnityGMClient;
-using Common.AppInterface;
+using static Common.AppInterface;
 
 namespace ClientData
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityGMClient;
 using Common.Messenger;
 using UnityGMClient.Network.Utility;
-using Common.AppInterface;
+using static Common.AppInterface;
 using Object = UnityEngine.Object;
 namespace ClientData
 {

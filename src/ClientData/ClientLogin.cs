@@ -1,6 +1,4 @@
-using Common.AppInterface;
 using Common.Messenger;
-using GameDefine;
 using SimpleJSON;
 using System;
 using System.Collections.Generic;

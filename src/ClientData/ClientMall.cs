@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using Common.Utils;
 using Common.Messenger;
-using Common.AppInterface;
+using static Common.AppInterface;
 
 using Modules.UI;
 

@@ -1,6 +1,6 @@
 using Analysis;
 using Common;
-using Common.AppInterface;
+using static Common.AppInterface;
 using Common.Messenger;
 using Modules.UI;
 using System;

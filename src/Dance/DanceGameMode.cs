@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientData.Dance;
 using Dance.UI;
 using ClientData;
 using ClientData.Competition;

@@ -1,6 +1,5 @@
 using ClientData;
 using Common;
-using Common.AppInterface.DanceModule;
 using Common.Messenger;
 using Dance.DanceNote;
 using Firebase.Analytics;

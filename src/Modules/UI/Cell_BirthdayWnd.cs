@@ -1,5 +1,4 @@
 using UnityEngine;
-using Modules.Platform;
 using ClientData;
 using Common.Messenger;
 

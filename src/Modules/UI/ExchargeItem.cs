@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityGMClient;
-using GameHelper;
 using ClientData;
 using Common;
 using UnityGMClient.Network.Utility;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityGMClient;
 using ClientData;
-using GameHelper;
 using UnityGMClient.Network.Utility;
 using Common.Messenger;
 

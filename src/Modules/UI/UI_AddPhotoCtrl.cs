@@ -1,7 +1,6 @@
 using ClientData.RoleData.Achievement;
 using Common;
 using Common.Messenger;
-using GameConfig;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Common.Messenger;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using ClientData;
-using Common.AppInterface;
 
 namespace Modules.UI
 {

@@ -1,6 +1,6 @@
 using ClientData;
 using Common;
-using Common.AppInterface;
+using static Common.AppInterface;
 using Common.HotUpdate;
 using Common.Messenger;
 using Common.Utility;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ClientData;
 using Common;
-using GameHelper;
 using UI_CurrencyTips;
 using UnityEngine;
 

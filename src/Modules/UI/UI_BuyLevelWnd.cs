@@ -1,5 +1,4 @@
 using Common;
-using Common.AppInterface;
 using Common.Messenger;
 using System.Collections.Generic;
 using System.Linq;

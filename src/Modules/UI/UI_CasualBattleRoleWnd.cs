@@ -1,7 +1,5 @@
 using ClientData;
 using Common;
-using Common.AppInterface;
-using Common.AppInterface.GUIModule;
 using Common.Messenger;
 using GameMessage.Protocol.GameServerProtocol;
 using NewPlayer;

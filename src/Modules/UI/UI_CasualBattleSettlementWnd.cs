@@ -1,5 +1,4 @@
 using ClientData;
-using Common.AppInterface.DanceModule;
 using Common.Messenger;
 using Dance;
 using UnityEngine;

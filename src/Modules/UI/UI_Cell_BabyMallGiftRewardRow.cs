@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameHelper;
 using UnityEngine;
 
 namespace Modules.UI

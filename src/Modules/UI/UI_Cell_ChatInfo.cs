@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
-using Common.AppInterface;
+using static Common.AppInterface;
 using Common;
 using UnityGMClient;
 using ClientData;

@@ -1,7 +1,6 @@
 using ClientData;
 using Common;
 using Common.Messenger;
-using GameHelper;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
 

@@ -5,7 +5,7 @@ using ClientData;
 using UnityGMClient.Network.Utility;
 using Common;
 using NewPlayer;
-using Common.AppInterface;
+using static Common.AppInterface;
 
 namespace Modules.UI
 {

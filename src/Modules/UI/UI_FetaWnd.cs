@@ -5,7 +5,6 @@ using UnityEngine;
 using Common;
 using Config;
 using GameDataType;
-using GameLogic;
 using HandlerMsg;
 using HotFix;
 using UnityGMClient.Network.Utility;

@@ -1,4 +1,4 @@
-using Common.AppInterface;
+using static Common.AppInterface;
 using NewPlayer;
 using System.Collections;
 using UnityEngine;

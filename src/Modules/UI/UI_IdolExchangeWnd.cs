@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Common.AppInterface;
+using static Common.AppInterface;
 using Common.Messenger;
 using ClientData;
 using NewPlayer;

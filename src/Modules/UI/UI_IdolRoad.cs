@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ClientData;
 using Common;
-using Common.AppInterface.GUIModule;
 using Common.Messenger;
 using UnityEngine;
 using UnityGMClient.Network.Utility;

@@ -1,11 +1,10 @@
-using Common.AppInterface;
+using static Common.AppInterface;
 using Modules.UI;
 using UnityEngine;
 using Common.Messenger;
 using Common;
 using System.Collections;
 using UnityGMClient;
-using GameHelper;
 using UnityGMClient.Network.Utility;
 using ClientData;
 

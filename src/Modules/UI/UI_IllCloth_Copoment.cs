@@ -1,5 +1,4 @@
 using Common;
-using Common.AppInterface;
 using Communication.DataStruct;
 using UnityEngine;
 using ClientData;

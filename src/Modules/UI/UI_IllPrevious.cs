@@ -4,7 +4,7 @@ using NewPlayer;
 using ClientData;
 using Common.Messenger;
 using System.Collections.Generic;
-using Common.AppInterface;
+using static Common.AppInterface;
 using UnityGMClient.Network.Utility;
 
 namespace Modules.UI

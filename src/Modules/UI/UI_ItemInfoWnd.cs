@@ -1,7 +1,6 @@
 using ClientData;
 using Cloth_NameSpace;
 using Common;
-using Common.AppInterface;
 using Common.DataBundle;
 using Common.Define;
 using Common.Utility;

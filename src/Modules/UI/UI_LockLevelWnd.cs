@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using ClientData;
 using UnityGMClient.Network.Utility;
 using Common;
-using WorldMapView;
-using Common.AppInterface;
+using static WorldMapView;
+using static Common.AppInterface;
 
 namespace Modules.UI
 {

@@ -7,7 +7,6 @@ using UnityGMClient.Network.Utility;
 using UnityEngine.Networking;
 using ClientData;
 using SysMsg;
-using Common.AppInterface;
 
 namespace Modules.UI
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ClientData;
 using Common;
 using Common.Messenger;
-using GameDefine;
 using NewPlayer;
 using UnityEngine;
 using UnityGMClient.Network.Utility;

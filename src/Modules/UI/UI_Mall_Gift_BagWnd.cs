@@ -5,7 +5,6 @@ using UnityGMClient.Network.Utility;
 using Common;
 using Common.Messenger;
 using NewPlayer;
-using Common.AppInterface;
 using System;
 using System.Linq;
 using ClientData;

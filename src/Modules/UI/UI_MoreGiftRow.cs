@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Modules.Platform;
 using ClientData;
 using Common.Messenger;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ClientData;
 using Common;
 using Cross;
-using Item;
 using Modules.UI;
 using Net_GlobalData;
 using PureMVC.Patterns;

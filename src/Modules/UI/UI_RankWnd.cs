@@ -5,7 +5,7 @@ using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using System.Collections;
 using System.Collections.Generic;
-using Common.AppInterface;
+using static Common.AppInterface;
 using static Common.AppInterface.GUIModule;
 using Common.Messenger;
 using ClientData;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ClientData;
 using Common;
-using GameConfig;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
 

@@ -1,5 +1,5 @@
 using ClientData;
-using Common.AppInterface;
+using static Common.AppInterface;
 using System.Collections;
 using UnityEngine;
 using UnityGMClient.Network.Utility;

@@ -6,7 +6,7 @@ using ClientData;
 using Room;
 using System;
 using Configuration;
-using Common.AppInterface;
+using static Common.AppInterface;
 using UnityGMClient;
 using System.Text;
 using Modules.Update;

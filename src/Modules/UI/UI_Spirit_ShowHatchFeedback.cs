@@ -5,7 +5,7 @@ using Common;
 using Common.Messenger;
 using ClientData;
 using UnityEngine;
-using Common.AppInterface;
+using static Common.AppInterface;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
 

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Common.AppInterface;
+using static Common.AppInterface;
 using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;

@@ -4,7 +4,7 @@ using System.Linq;
 using Common;
 using Common.Module;
 using ClientData;
-using Common.AppInterface;
+using static Common.AppInterface;
 using UIAnimation;
 using UnityEngine;
 using UnityEngine.Events;

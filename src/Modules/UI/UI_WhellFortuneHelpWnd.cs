@@ -1,6 +1,5 @@
 using ClientData;
 using Common;
-using Common.AppInterface;
 using UnityEngine;
 
 namespace Modules.UI

@@ -1,7 +1,6 @@
 using ClientData;
 using Common;
 using Common.Messenger;
-using GameHelper;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common;
 using ClientData;
-using GameDefine;
 using UnityGMClient.Network.Utility;
 using Dance;
 using NewPlayer;

@@ -1,6 +1,6 @@
 using System;
 using UnityGMClient;
-using UnityGMClient.CClientCore;
+using static UnityGMClient.CClientCore;
 using UnityGMClient.Network.Utility;
 
 namespace UnityGMClient.Network
