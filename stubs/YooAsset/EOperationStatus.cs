@@ -1,0 +1,11 @@
+// Part of the YooAsset stand-in: the state of an operation or handle.
+namespace YooAsset
+{
+    public enum EOperationStatus
+    {
+        None,
+        Processing,
+        Succeed,
+        Failed,
+    }
+}

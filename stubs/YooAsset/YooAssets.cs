@@ -1,0 +1,56 @@
+// Stand-in for the YooAsset asset system, written from the game's calls: its entry point. Every
+// package serves the player's data folder (assets/) through the engine's EngineLoop.LoadAsset;
+// nothing is downloaded. Initialize adds the driver object that runs the operations each frame.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace YooAsset
+{
+    public static class YooAssets
+    {
+        static readonly List<ResourcePackage> s_Packages = new List<ResourcePackage>();
+        static readonly List<AsyncOperationBase> s_Operations = new List<AsyncOperationBase>();
+        static GameObject s_Driver;
+
+        public static ResourcePackage DefaultPackage { get; private set; }
+
+        public static void Initialize()
+        {
+            if (s_Driver) return;
+            s_Driver = new GameObject("[YooAsset]");
+            s_Driver.AddComponent<YooAssetDriver>();
+            Object.DontDestroyOnLoad(s_Driver);
+        }
+
+        /// <summary>A new package of that name; a name already used gives an error, as one package
+        /// name stands for one set of assets.</summary>
+        public static ResourcePackage CreatePackage(string packageName)
+        {
+            if (s_Packages.Exists(p => p.PackageName == packageName))
+                throw new System.Exception("Package " + packageName + " already exists");
+            var package = new ResourcePackage(packageName);
+            s_Packages.Add(package);
+            return package;
+        }
+
+        public static void SetDefaultPackage(ResourcePackage package)
+        {
+            DefaultPackage = package;
+        }
+
+        internal static void Start(AsyncOperationBase operation)
+        {
+            s_Operations.Add(operation);
+        }
+
+        /// <summary>One step of every running operation; the driver calls it once a frame.</summary>
+        internal static void Update()
+        {
+            foreach (var operation in s_Operations.ToArray())
+            {
+                operation.Step();
+                if (operation.IsDone) s_Operations.Remove(operation);
+            }
+        }
+    }
+}
