@@ -426,7 +426,7 @@ namespace Dance.MusicTool
                             // Run bonus, paid once when a critical run closes. It is
                             // BubbleCritNoteScore times the notes in the run times
                             // BubbleCritRoundRatio percent. For example, 50 * 4 * 150 / 100 = 300.
-                            critnoteround = ( (uint)Config.Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * (long)Config.Config_t_system_config.Singleton.BubbleCritRoundRatio ) / 100;
+                            critnoteround = ( (uint)Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * (long)Config_t_system_config.Singleton.BubbleCritRoundRatio ) / 100;
                         }
                         notescore += (int)( baseScore + critnoteround );
                     }
@@ -552,7 +552,7 @@ namespace Dance.MusicTool
                     if (blink)
                     {
                         blink = false;
-                        critnoteround = ( (uint)Config.Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * (long)Config.Config_t_system_config.Singleton.BubbleCritRoundRatio) / 100;
+                        critnoteround = ( (uint)Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * (long)Config_t_system_config.Singleton.BubbleCritRoundRatio) / 100;
                         bossNode.specialScore = (int)critnoteround;
                     }
                     baseScore = baseScore + critnoteround;

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-namespace Data.Config
-{
 //@Excel.t_spirit_catch
 [Serializable]
 public class Item_t_spirit_catch
@@ -87,7 +85,7 @@ public class Item_t_spirit_chara
 /// </summary>
 public class Config_t_spirit_chara : ScriptableObject
 {
-	public Data.Config.Item_t_spirit_chara[] Array;
+	public Item_t_spirit_chara[] Array;
 
 	/// <summary>
 	/// This stays null until the bundle load callback runs. Callers that read it right after Init
@@ -193,7 +191,7 @@ public class Item_t_spirit_fight_constant
 /// </summary>
 public class Config_t_spirit_fight_constant : ScriptableObject
 {
-	public Data.Config.Item_t_spirit_fight_constant[] Array;
+	public Item_t_spirit_fight_constant[] Array;
 
 	/// <summary>
 	/// This is null until the load callback has run, and stays null if the asset cast fails.
@@ -343,7 +341,7 @@ public class Item_t_spirit_quest
 /// </summary>
 public class Config_t_spirit_quest : ScriptableObject
 {
-	public Data.Config.Item_t_spirit_quest[] Array;
+	public Item_t_spirit_quest[] Array;
 
 	/// <summary>
 	/// Check for null before using it. The load may still be running or may have yielded a
@@ -385,7 +383,7 @@ public class Item_t_spirit_shop_constant
 	public string f_ShopName {get{return Localization.Get(f_ShopName_old);}}}
 public class Config_t_spirit_shop_constant : ScriptableObject
 {
-	public Data.Config.Item_t_spirit_shop_constant[] Array;
+	public Item_t_spirit_shop_constant[] Array;
 
 	/// <summary>
 	/// This is null until the shop constants bundle finishes loading.
@@ -614,7 +612,7 @@ public class Item_t_teambattle_debuff
 /// </summary>
 public class Config_t_teambattle_debuff : ScriptableObject
 {
-	public Data.Config.Item_t_teambattle_debuff[] Array;
+	public Item_t_teambattle_debuff[] Array;
 
 	/// <summary>
 	/// This is null until the load callback runs, and null again if the asset is not this type.
@@ -661,7 +659,7 @@ public class Item_t_teambattle_reward
 	public string f_Reward;  }
 public class Config_t_teambattle_reward : ScriptableObject
 {
-	public Data.Config.Item_t_teambattle_reward[] Array;
+	public Item_t_teambattle_reward[] Array;
 
 	/// <summary>
 	/// Team battle reward rows. Ranking and Reward are strings whose format only callers interpret.
@@ -708,7 +706,7 @@ public class Item_t_tips
 	public string f_TipsContent {get{return Localization.Get(f_TipsContent_old);}}}
 public class Config_t_tips : ScriptableObject
 {
-	public Data.Config.Item_t_tips[] Array;
+	public Item_t_tips[] Array;
 
 	/// <summary>
 	/// This is null until loaded. Picking a tip by f_TipsWeight has to allow for an empty or
@@ -767,7 +765,7 @@ public class Item_t_tuanzigift
 	public UInt32 f_time;  }
 public class Config_t_tuanzigift : ScriptableObject
 {
-	public Data.Config.Item_t_tuanzigift[] Array;
+	public Item_t_tuanzigift[] Array;
 
 	/// <summary>
 	/// This is null until the bundle callback assigns it.
@@ -872,7 +870,7 @@ public class Item_t_vipcontent
 /// </summary>
 public class Config_t_vipcontent : ScriptableObject
 {
-	public Data.Config.Item_t_vipcontent[] Array;
+	public Item_t_vipcontent[] Array;
 
 	/// <summary>
 	/// This is null until loaded and null after a failed cast.
@@ -918,7 +916,7 @@ public class Item_t_world_constant
 	public UInt32 f_Parachute_CoinLimit;  }
 public class Config_t_world_constant : ScriptableObject
 {
-	public Data.Config.Item_t_world_constant[] Array;
+	public Item_t_world_constant[] Array;
 
 	/// <summary>
 	/// The world constants load into an array. Callers select the row they need, for example by
@@ -955,7 +953,7 @@ public class Item_t_world_dance
 	public UInt32 f_Reward;  }
 public class Config_t_world_dance : ScriptableObject
 {
-	public Data.Config.Item_t_world_dance[] Array;
+	public Item_t_world_dance[] Array;
 
 	/// <summary>
 	/// Thresholds are stored per row. Any sort order by f_SoulValue comes only from the asset.
@@ -1024,7 +1022,7 @@ public class Item_t_world_guide
 	public string f_EventDes {get{return Localization.Get(f_EventDes_old);}}}
 public class Config_t_world_guide : ScriptableObject
 {
-	public Data.Config.Item_t_world_guide[] Array;
+	public Item_t_world_guide[] Array;
 
 	/// <summary>
 	/// This is null until the guide bundle is loaded.
@@ -1062,7 +1060,7 @@ public class Item_t_world_jigsaw
 	public string f_JigsawName {get{return Localization.Get(f_JigsawName_old);}}}
 public class Config_t_world_jigsaw : ScriptableObject
 {
-	public Data.Config.Item_t_world_jigsaw[] Array;
+	public Item_t_world_jigsaw[] Array;
 
 	/// <summary>
 	/// This is null until loaded. The pieces table has no loader here, so pieces are matched
@@ -1100,4 +1098,3 @@ public class Item_t_world_jigsaw_piece
 	public UInt32 f_PieceID;  //k点亮奖励
 	public string f_LightReward;  //v反推道具ID【男性】
 	public UInt32 f_RelationItemID;  }
-}
