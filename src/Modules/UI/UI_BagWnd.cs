@@ -1267,7 +1267,7 @@ namespace Modules.UI
             }
             else if (item.IsExpendable2ndType_ByType(ClientData.ItemExpendable_2ndType.Packet))
             {
-                ClientData.Item_t_gift giftCfg = Config_t_gift.Singleton.GetConfig(item.ItemID);
+                Item_t_gift giftCfg = Config_t_gift.Singleton.GetConfig(item.ItemID);
                 switch (((ClientData.ItemGift_Type) giftCfg.f_Type))
                 {
                     case ClientData.ItemGift_Type.Gift_Common:
@@ -1285,7 +1285,7 @@ namespace Modules.UI
             }
             else if (item.IsExpendable2ndType_ByType(ClientData.ItemExpendable_2ndType.BabyGift))
             {
-                ClientData.Item_t_gift giftCfg = Config_t_gift.Singleton.GetConfig(item.ItemID);
+                Item_t_gift giftCfg = Config_t_gift.Singleton.GetConfig(item.ItemID);
                 switch (((ClientData.ItemGift_Type) giftCfg.f_Type))
                 {
                     case ClientData.ItemGift_Type.Gift_Common:
