@@ -8,7 +8,6 @@ using Modules.Item;
 using Modules.UI;
 using YooAsset;
 using Modules.Net;
-using ClientData.Item;
 
 /// <summary>
 /// Controls the star event's two task lists. When an item list is short it is filled directly and

@@ -452,4 +452,153 @@ namespace ClientData
         InfoReport = 2,
         PhotoReport = 3,
     }
+
+    /// <summary>
+    /// The role's sex as the server sends it: 0 is male, 1 female; Both marks goods and rewards for
+    /// either sex. The other names are the ones that callers use for the same two values.
+    /// </summary>
+    public enum Sex_Type : byte
+    {
+        Boy = 0,
+        Girl = 1,
+        Both = 2,
+
+        Male = Boy,
+        male = Boy,
+        MAN = Boy,
+        MT_MALE = Boy,
+        SEX_MAN = Boy,
+        ST_MALE = Boy,
+        ST_MAN = Boy,
+        Sex_Male = Boy,
+        Sex_Man = Boy,
+        eSext_Boy = Boy,
+        eSext_Girl = Girl,
+        eSext_Boy_Girl = Both,
+    }
+
+    /// <summary>
+    /// A goods' time limit. The value is also the index of its check box in the buy windows.
+    /// </summary>
+    public enum ePriceType : byte
+    {
+        ePriceType_SevenDay = 0,
+        ePriceType_ThirtyDay = 1,
+        ePriceType_Permanent = 2,
+
+        ePriceType_7Day = ePriceType_SevenDay,
+    }
+
+    /// <summary>
+    /// The mall's sort orders; the first seven are the sort popup's rows in order.
+    /// </summary>
+    public enum eMallGoodsSortType
+    {
+        DefaultSort = 0,
+        DiscountFirst = 1,
+        GemFirst = 2,
+        PtFirst = 3,
+        GoldFirst = 4,
+        PriceHighToLow = 5,
+        PriceLowToHigh = 6,
+        ItemIsNew = 7,
+        Populer = 8,
+        CoinType = 9,
+    }
+
+    public enum eBagGoodsSortType
+    {
+        DefaultSort = 0,
+    }
+
+    public enum eMailState : byte
+    {
+        EMailState_Unread = 0,
+        EMailState_Read = 1,
+        EMailState_GotItem = 2,
+    }
+
+    public enum ePokedexType
+    {
+        None = 0,
+        XGGY = 1,
+    }
+
+    public enum eTitleType
+    {
+        AddTitle = 0,
+        UpdateTitle = 1,
+    }
+
+    public enum UseItemLimit_Type
+    {
+        None = 0,
+    }
+
+    /// <summary>
+    /// The baby ranking tabs, in the order of the rank window's buttons.
+    /// </summary>
+    public enum EBabyAbilityType : byte
+    {
+        EBabyAbilityType_Default = 0,
+        EBabyAbilityType_Language = 1,
+        EBabyAbilityType_Motion = 2,
+        EBabyAbilityType_DIY = 3,
+    }
+
+    public enum eSongPanel
+    {
+        RoomSettingPanel = 0,
+        MusicPlayerPanel = 1,
+    }
+
+    public enum eBGMPlayMode
+    {
+        Order = 0,
+        Random = 1,
+        Single = 2,
+    }
+
+    public enum SongLevel
+    {
+        Easy = 1,
+        Normal = 2,
+        Hard = 3,
+    }
+
+    public enum eWishingWellType : byte
+    {
+        Sprite = 0,
+        Angel = 1,
+    }
+
+    public enum eWishingWellCallType : byte
+    {
+        One = 1,
+        Ten = 10,
+        Hundred = 100,
+    }
+
+    public enum eChangeType
+    {
+        None = 0,
+        Qualifying = 1,
+        CasualBattle = 2,
+        IdolCompete = 3,
+    }
+
+    public enum UIFriendTagType
+    {
+        None = 0,
+        Friend = 1,
+        Group = 2,
+        BlackList = 3,
+    }
+
+    public enum eCourtyardRoomState
+    {
+        SelfOutRoom = 0,
+        SelfInRoom = 1,
+        OtherOutRoom = 2,
+    }
 }

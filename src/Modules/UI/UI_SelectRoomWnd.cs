@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ClientData;
-using ClientData.Room.RoomManager;
 using UnityEngine;
 using Common;
 using Common.Messenger;
