@@ -601,4 +601,46 @@ namespace ClientData
         SelfInRoom = 1,
         OtherOutRoom = 2,
     }
+
+    public enum eChatChannel : byte
+    {
+        World = 0,
+        Private = 1,
+        DanceGroup = 2,
+        System = 3,
+        Admin = 4,
+        Idol = 5,
+
+        eChat_Private = Private,
+    }
+
+    public enum RoomRoleMoveType : byte
+    {
+        Walk = 0,
+        Run = 1,
+        Fly = 2,
+        Flight = 3,
+        DriveCar = 4,
+        DriveFlight = 5,
+        Sprite = 6,
+        SpriteFlight = 7,
+    }
+
+    public enum eQuestType
+    {
+        DailyTask = 0,
+        ActiveQuest = 1,
+        FamilyQuest = 2,
+        RandQuest = 3,
+    }
+
+    /// <summary>
+    /// A quest goes from accepted to completed (its goal reached) to rewarded.
+    /// </summary>
+    public enum eQuestState : byte
+    {
+        eQuestState_Accepted = 0,
+        eQuestState_Completed = 1,
+        eQuestState_HasReward = 2,
+    }
 }

@@ -341,14 +341,14 @@ namespace ClientData
             Common.AppInterface.ClientHandle.SendMsgChangeSignature(msg, (r) => { m_RoleInfo.Signature = msg.m_strChangeSignature; });
         }
 
-        public void SendMsgChangeMood(uint mood)
+        public void SendMsgChangeMood(byte mood)
         {
             Common.AppInterface.ClientHandle.SendMsgChangeMood(mood, (r) => { m_RoleInfo.Mood = mood; });
         }
 
-        public void SendMsgChangeHeadFrame(ushort headFrame)
+        public void SendMsgChangeHeadFrame(uint headFrame)
         {
-            Common.AppInterface.ClientHandle.SendMsgChangeHeadFrame(headFrame, (r) => { m_RoleInfo.HeadFrame = headFrame; });
+            Common.AppInterface.ClientHandle.SendMsgChangeHeadFrame(headFrame, (r) => { m_RoleInfo.HeadFrame = (ushort)headFrame; });
         }
 
         public void SendMsgChangeTheme(uint theme)
