@@ -5,7 +5,6 @@ using Common.Messenger;
 using Common;
 
 using UnityEngine;
-using Type = Common.Messenger.Type;
 using UnityGMClient;
 using ClientData;
 using Help;
