@@ -1,0 +1,34 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// The server's heartbeat, carrying its time; the client answers with GameMsg_HeartBeatResponse.
+    /// </summary>
+    public class GameMsg_HeartBeatRequest : GameMsgBase
+    {
+        public uint m_nServerTime;
+
+        public GameMsg_HeartBeatRequest() : base(GameMsgType.MSG_S2C_HeartBeatRequest)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nServerTime);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nServerTime = DataIn.GetUInt();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_HeartBeatRequest();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Account creation reply: m_nMsgCode 0 is success, any other value is the reason it failed.
+    /// </summary>
+    public class GameMsg_S2C_CreateAccountResult : GameMsgBase
+    {
+        public uint m_nMsgCode;
+
+        public GameMsg_S2C_CreateAccountResult() : base(GameMsgType.MSG_S2C_CreateAccountResult)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_CreateAccountResult();
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityGMClient;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The client handle against the server stand-in, through a real socket on 127.0.0.1.
+    /// </summary>
+    public class NetworkTests : IDisposable
+    {
+        private readonly GameServer.GameServer m_Server = new GameServer.GameServer(0);
+        private readonly CClientCore m_Client = CClientCore.Singleton;
+
+        public NetworkTests()
+        {
+            m_Server.Start();
+            GameMsg_Connect connected = null;
+            m_Client.Connect("127.0.0.1", m_Server.Port, msg => connected = msg, null);
+            Pump(() => connected != null);
+            Assert.True(connected.m_bSucceed);
+        }
+
+        public void Dispose()
+        {
+            m_Client.DisConnect();
+            m_Server.Stop();
+        }
+
+        /// <summary>
+        /// Runs the client's frames until done() holds, as the game's loop does.
+        /// </summary>
+        private void Pump(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.ElapsedMilliseconds < 5000, "no answer from the server");
+                m_Client.Update();
+                Thread.Sleep(5);
+            }
+        }
+
+        private uint CreateAccount(string name, string password)
+        {
+            GameMsg_S2C_CreateAccountResult res = null;
+            GameMsg_C2S_CreateAccount msg = new GameMsg_C2S_CreateAccount();
+            msg.m_strAccount = name;
+            msg.m_arPwd = XQMD5.getMd5Hash(password);
+            m_Client.SendMsgLoginSystemCreateAccount(msg, r => res = r);
+            Pump(() => res != null);
+            return res.m_nMsgCode;
+        }
+
+        private uint Login(string name, string password)
+        {
+            GameMsg_S2C_LoginResult res = null;
+            GameMsg_C2S_Login msg = new GameMsg_C2S_Login();
+            msg.m_strAccountName = name;
+            msg.m_arPwd = XQMD5.getMd5Hash(password);
+            m_Client.SendMsgLoginSystemReqLogin(msg, r => res = r);
+            Pump(() => res != null);
+            return res.m_nMsgCode;
+        }
+
+        [Fact]
+        public void AccountLoginAndRoleCreationRunThroughTheServer()
+        {
+            GameMsg_S2C_RequireCreateRole require = null;
+            GameMsg_S2C_RoleInfo role = null;
+            m_Client.RegPushMsgRequireCreateRole(r => require = r);
+            m_Client.RegPushMsgRoleInfo(r => role = r);
+
+            Assert.Equal(0u, CreateAccount("dancer01", "secret1"));
+            Assert.NotEqual(0u, CreateAccount("dancer01", "other22"));
+            Assert.Equal(0u, Login("dancer01", "secret1"));
+            Pump(() => require != null);
+
+            GameMsg_S2C_CreateRoleResult created = null;
+            GameMsg_C2S_CreateRole msg = new GameMsg_C2S_CreateRole();
+            msg.m_strRoleName = "Star";
+            msg.m_nModelID = 2;
+            m_Client.SendMsgLoginSystemCreateRole(msg, r => created = r);
+            Pump(() => created != null && role != null);
+            Assert.Equal(0u, created.m_nMsgCode);
+            Assert.Equal("Star", role.m_strRoleName);
+            Assert.Equal(2, role.m_nModelID);
+            m_Client.RemoveAllLoginRegisterMsg();
+        }
+
+        [Fact]
+        public void LoginIsRefusedForAWrongPasswordOrAnUnknownAccount()
+        {
+            Assert.Equal(0u, CreateAccount("dancer02", "secret2"));
+            Assert.NotEqual(0u, Login("dancer02", "wrong22"));
+            Assert.NotEqual(0u, Login("nobody99", "secret2"));
+            Assert.Equal(0u, Login("dancer02", "secret2"));
+        }
+    }
+}
