@@ -39,6 +39,14 @@ namespace UnityEngine
             ResumeCoroutines(false);
             foreach (var b in live)
                 if (b.m_Started && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            var events = new List<Event>(Input.s_KeyEvents) { new Event { type = EventType.Layout }, new Event { type = EventType.Repaint } };
+            foreach (var e in events)
+            {
+                Event.current = e;
+                foreach (var b in live)
+                    if (b.m_Started && b.isActiveAndEnabled) Send(b, "OnGUI");
+            }
+            Event.current = null;
             ResumeCoroutines(true);
             RunDestroys();
             Input.EndFrame();

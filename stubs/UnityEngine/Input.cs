@@ -10,6 +10,8 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         static Touch[] s_Touches = new Touch[0];
+        /// <summary>The key presses and releases of this frame, in order, as GUI events.</summary>
+        internal static readonly List<Event> s_KeyEvents = new List<Event>();
 
         public static bool anyKey { get { return s_Held.Count > 0; } }
 
@@ -37,12 +39,16 @@ namespace UnityEngine
 
         internal static void Press(KeyCode key)
         {
-            if (s_Held.Add(key)) s_Down.Add(key);
+            if (!s_Held.Add(key)) return;
+            s_Down.Add(key);
+            if (key < KeyCode.Mouse0) s_KeyEvents.Add(new Event { type = EventType.KeyDown, keyCode = key });
         }
 
         internal static void Release(KeyCode key)
         {
-            if (s_Held.Remove(key)) s_Up.Add(key);
+            if (!s_Held.Remove(key)) return;
+            s_Up.Add(key);
+            if (key < KeyCode.Mouse0) s_KeyEvents.Add(new Event { type = EventType.KeyUp, keyCode = key });
         }
 
         internal static void SetTouches(Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
@@ -52,6 +58,7 @@ namespace UnityEngine
         {
             s_Down.Clear();
             s_Up.Clear();
+            s_KeyEvents.Clear();
         }
     }
 }
