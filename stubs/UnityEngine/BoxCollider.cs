@@ -3,5 +3,15 @@ namespace UnityEngine
 {
     public class BoxCollider : Collider
     {
+        public Vector3 center { get; set; }
+
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override void CopyEngineState(Component source)
+        {
+            base.CopyEngineState(source);
+            center = ((BoxCollider)source).center;
+            size = ((BoxCollider)source).size;
+        }
     }
 }

@@ -57,6 +57,9 @@ namespace UnityEngine
 
         public static void ReleaseKey(KeyCode key) { Input.Release(key); }
 
+        /// <summary>The host reports where the pointer is, in screen pixels from the bottom left.</summary>
+        public static void MoveMouse(Vector3 position) { Input.mousePosition = position; }
+
         /// <summary>The host reports the fingers on the screen.</summary>
         public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 

@@ -46,6 +46,13 @@ namespace UnityEngine
 
         public bool activeSelf { get { return m_ActiveSelf; } }
 
+        /// <summary>The engine's old name for activeInHierarchy and SetActive.</summary>
+        public bool active
+        {
+            get { return activeInHierarchy; }
+            set { SetActive(value); }
+        }
+
         public bool activeInHierarchy
         {
             get

@@ -1,9 +1,72 @@
 // Stand-in for the Unity engine's ImageConversion: LoadImage takes a PNG or JPEG file's size into
-// a texture (its pixels are not decoded: nothing is drawn).
+// a texture (its pixels are not decoded: nothing is drawn); EncodeToPNG and EncodeToJPG write an
+// image file of the texture's size, blank, as nothing is drawn into it.
+using System.IO;
+using System.IO.Compression;
+using BitMiracle.LibJpeg;
+
 namespace UnityEngine
 {
     public static class ImageConversion
     {
+        /// <summary>A PNG file (8-bit RGBA) of the texture's size, every pixel clear.</summary>
+        public static byte[] EncodeToPNG(this Texture2D tex)
+        {
+            var raw = new MemoryStream();
+            using (var z = new ZLibStream(raw, CompressionLevel.Optimal, true))
+            {
+                var row = new byte[1 + tex.width * 4];
+                for (int y = 0; y < tex.height; y++) z.Write(row, 0, row.Length);
+            }
+            var png = new MemoryStream();
+            png.Write(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10 }, 0, 8);
+            var header = new byte[13];
+            WriteBigEndian(header, 0, tex.width);
+            WriteBigEndian(header, 4, tex.height);
+            header[8] = 8;
+            header[9] = 6;
+            Chunk(png, "IHDR", header);
+            Chunk(png, "IDAT", raw.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        /// <summary>A JPEG file of the texture's size, every pixel black.</summary>
+        public static byte[] EncodeToJPG(this Texture2D tex)
+        {
+            var rows = new SampleRow[tex.height];
+            for (int y = 0; y < rows.Length; y++) rows[y] = new SampleRow(new byte[tex.width * 3], tex.width, 8, 3);
+            using (var image = new JpegImage(rows, Colorspace.RGB))
+            using (var jpg = new MemoryStream())
+            {
+                image.WriteJpeg(jpg);
+                return jpg.ToArray();
+            }
+        }
+
+        static void Chunk(Stream to, string type, byte[] data)
+        {
+            var head = new byte[8];
+            WriteBigEndian(head, 0, data.Length);
+            for (int i = 0; i < 4; i++) head[4 + i] = (byte)type[i];
+            to.Write(head, 0, 8);
+            to.Write(data, 0, data.Length);
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < 8 + data.Length; i++)
+            {
+                crc ^= i < 8 ? head[i] : data[i - 8];
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            var tail = new byte[4];
+            WriteBigEndian(tail, 0, (int)~crc);
+            to.Write(tail, 0, 4);
+        }
+
+        static void WriteBigEndian(byte[] d, int at, int v)
+        {
+            for (int i = 0; i < 4; i++) d[at + i] = (byte)(v >> (24 - 8 * i));
+        }
+
         /// <summary>Sizes the texture to the image; false, and the texture unchanged, when the
         /// bytes are not a PNG or JPEG image.</summary>
         public static bool LoadImage(this Texture2D tex, byte[] data)

@@ -31,6 +31,9 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
+        /// <summary>The pointer's position in screen pixels, from the bottom left.</summary>
+        public static Vector3 mousePosition { get; internal set; }
+
         public static int touchCount { get { return s_Touches.Length; } }
 
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }

@@ -10,6 +10,10 @@ using System.Reflection;
 using System.Text;
 using System.Text.Json;
 
+// [Serializable] and [NonSerialized] are the engine's own marks of what it saves, whatever .NET
+// thinks of formatter-based serialization.
+#pragma warning disable SYSLIB0050
+
 namespace UnityEngine
 {
     public static class JsonUtility

@@ -31,6 +31,12 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
+        public Vector2 mainTextureOffset
+        {
+            get { return Get<Vector2>("_MainTex_ST.offset"); }
+            set { m_Values["_MainTex_ST.offset"] = value; }
+        }
+
         public bool HasProperty(string name) { return m_Values.ContainsKey(name); }
 
         public void SetTexture(string name, Texture value) { m_Values[name] = value; }

@@ -97,7 +97,17 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
 
-        static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        /// <summary>A copy placed at position and rotation (in world space), before its Awake.</summary>
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Clone(original, null, false, t =>
+            {
+                t.position = position;
+                t.rotation = rotation;
+            });
+        }
+
+        static Object Clone(Object original, Transform parent, bool worldPositionStays, Action<Transform> place = null)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -113,6 +123,7 @@ namespace UnityEngine
             }
             copy.name = source.name + "(Clone)";
             if (parent != null) copy.transform.SetParent(parent, worldPositionStays);
+            place?.Invoke(copy.transform);
             copy.transform.ActivateTree();
             return original is GameObject ? copy : map[original];
         }

@@ -7,6 +7,14 @@ namespace UnityEngine
 
         public bool isPlaying { get { return m_Playing; } }
 
+        public float startSpeed { get; set; } = 5f;
+
+        public float startSize { get; set; } = 1f;
+
+        public float startLifetime { get; set; } = 5f;
+
+        public float gravityModifier { get; set; }
+
         public void Play() { m_Playing = true; }
 
         public void Stop() { m_Playing = false; }

@@ -19,6 +19,10 @@ namespace UnityEngine
 
         public void Apply() { }
 
+        /// <summary>Reads the screen (or RenderTexture.active) into the texture: nothing is drawn
+        /// there, so the texture stays blank.</summary>
+        public void ReadPixels(Rect source, int destX, int destY) { }
+
         public bool Resize(int width, int height)
         {
             this.width = width;

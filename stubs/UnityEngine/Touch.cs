@@ -5,6 +5,10 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
 
+        public Vector2 position { get; set; }
+
+        public Vector2 deltaPosition { get; set; }
+
         public TouchPhase phase { get; set; }
 
         public int tapCount { get; set; }

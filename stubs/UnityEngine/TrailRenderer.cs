@@ -3,8 +3,8 @@ namespace UnityEngine
 {
     public class TrailRenderer : Renderer
     {
-        public float time { get; set; } = 5f;
+        public float startWidth { get; set; } = 1f;
 
-        public void Clear() { }
+        public float endWidth { get; set; } = 1f;
     }
 }

@@ -43,6 +43,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The downloaded bundle; null until it is in, or when the request failed.</summary>
+        public AssetBundle assetBundle
+        {
+            get { return isDone && m_Error == null ? new AssetBundle { name = url } : null; }
+        }
+
         public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? string.Empty).Replace("%20", "+"); }

@@ -6,6 +6,13 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] bool m_RaycastTarget = true;
+        [SerializeField] Color m_Color = Color.white;
+
+        public virtual Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
 
         public bool raycastTarget
         {
