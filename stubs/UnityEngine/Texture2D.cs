@@ -20,8 +20,15 @@ namespace UnityEngine
         public void Apply() { }
 
         /// <summary>Reads the screen (or RenderTexture.active) into the texture: nothing is drawn
-        /// there, so the texture stays blank.</summary>
-        public void ReadPixels(Rect source, int destX, int destY) { }
+        /// there, so the texture stays blank. A block outside either is an error, as in the engine.</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            var target = RenderTexture.active;
+            int w = target != null ? target.width : Screen.width, h = target != null ? target.height : Screen.height;
+            if (source.xMin < 0 || source.yMin < 0 || source.xMax > w || source.yMax > h
+                || destX < 0 || destY < 0 || destX + source.width > width || destY + source.height > height)
+                Debug.LogError("Trying to read pixel out of bounds");
+        }
 
         public bool Resize(int width, int height)
         {

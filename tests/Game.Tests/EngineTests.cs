@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using Modules.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The game's scripts as the engine's player loop runs them: frames and coroutines.</summary>
+    public class EngineTests
+    {
+        [Fact]
+        public void ShareCameraCaptureWaitsAFrameThenWritesThePictureAndCallsBack()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "engine-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
+            var go = new GameObject("ShareCamera", typeof(Camera));
+            var share = go.AddComponent<UI_Baby_ShareCamera>();
+            try
+            {
+                EngineLoop.Frame(0.02f);
+                int calls = 0;
+                share.StartCoroutine(share.CaptureCamera(new Rect(0, 0, 320, 200), () => calls++));
+                Assert.Equal(0, calls);
+
+                EngineLoop.Frame(0.02f);
+                Assert.Equal(1, calls);
+                var png = File.ReadAllBytes(Path.Combine(folder, "BabyShare.png"));
+                var picture = new Texture2D(2, 2);
+                Assert.True(picture.LoadImage(png));
+                Assert.Equal(320, picture.width);
+                Assert.Equal(200, picture.height);
+                Assert.Null(go.GetComponent<Camera>().targetTexture);
+                Assert.Null(RenderTexture.active);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
