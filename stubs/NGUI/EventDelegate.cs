@@ -14,6 +14,8 @@ public class EventDelegate
 
     public bool isValid { get { return mCallback != null; } }
 
+    internal Callback callback { get { return mCallback; } }
+
     public bool Execute()
     {
         if (mCallback == null) return false;

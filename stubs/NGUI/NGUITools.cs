@@ -1,6 +1,63 @@
-// Stand-in for NGUI's NGUITools, written from the game's calls; it replaces NGUI, draws nothing.
+// Stand-in for NGUI's NGUITools, written from the game's calls; it replaces NGUI. Making children,
+// turning objects on and off, layers and the camera of a layer.
 using UnityEngine;
 
 public static class NGUITools
 {
+    public static GameObject AddChild(GameObject parent) { return AddChild(parent, null); }
+
+    /// <summary>A copy of prefab (or a new object) under parent, at its origin, on its layer.</summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        var go = prefab != null ? Object.Instantiate(prefab) : new GameObject();
+        if (prefab != null) go.name = prefab.name;
+        if (parent != null)
+        {
+            var t = go.transform;
+            t.SetParent(parent.transform, false);
+            t.localPosition = Vector3.zero;
+            t.localRotation = Quaternion.identity;
+            t.localScale = Vector3.one;
+            go.layer = parent.layer;
+        }
+        return go;
+    }
+
+    public static void SetActive(GameObject go, bool state)
+    {
+        if (go != null) go.SetActive(state);
+    }
+
+    public static void SetActiveChildren(GameObject go, bool state)
+    {
+        var t = go.transform;
+        for (int i = 0; i < t.childCount; ++i) t.GetChild(i).gameObject.SetActive(state);
+    }
+
+    public static void SetLayer(GameObject go, int layer)
+    {
+        go.layer = layer;
+        var t = go.transform;
+        for (int i = 0; i < t.childCount; ++i) SetLayer(t.GetChild(i).gameObject, layer);
+    }
+
+    public static void DestroyChildren(Transform t)
+    {
+        while (t.childCount > 0)
+        {
+            var child = t.GetChild(0);
+            child.SetParent(null);
+            Object.Destroy(child.gameObject);
+        }
+    }
+
+    /// <summary>The camera that draws the layer, the UI's cameras first.</summary>
+    public static Camera FindCameraForLayer(int layer)
+    {
+        var ui = UICamera.FindCameraForLayer(layer);
+        if (ui != null) return ui.cachedCamera;
+        foreach (var cam in Object.FindObjectsOfType<Camera>())
+            if ((cam.cullingMask & (1 << layer)) != 0) return cam;
+        return null;
+    }
 }

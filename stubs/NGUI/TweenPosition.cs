@@ -1,6 +1,39 @@
-// Stand-in for NGUI's TweenPosition, written from the game's calls; it replaces NGUI, draws nothing.
+// Stand-in for NGUI's TweenPosition, written from the game's calls; it replaces NGUI. Moves its object
+// from one position to another (local, or world when worldSpace).
 using UnityEngine;
 
 public class TweenPosition : UITweener
 {
+    public Vector3 from;
+    public Vector3 to;
+    public bool worldSpace;
+
+    public Transform cachedTransform { get { return transform; } }
+
+    public Vector3 value
+    {
+        get { return worldSpace ? transform.position : transform.localPosition; }
+        set
+        {
+            if (worldSpace) transform.position = value;
+            else transform.localPosition = value;
+        }
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        var comp = Begin<TweenPosition>(go, duration);
+        comp.from = comp.value;
+        comp.to = pos;
+        if (duration <= 0f)
+        {
+            comp.Sample(1f, true);
+            comp.enabled = false;
+        }
+        return comp;
+    }
+
+    public override void SetStartToCurrentValue() { from = value; }
 }

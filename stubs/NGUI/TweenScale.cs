@@ -1,6 +1,34 @@
-// Stand-in for NGUI's TweenScale, written from the game's calls; it replaces NGUI, draws nothing.
+// Stand-in for NGUI's TweenScale, written from the game's calls; it replaces NGUI. Scales its object
+// from one local scale to another.
 using UnityEngine;
 
 public class TweenScale : UITweener
 {
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    public Transform cachedTransform { get { return transform; } }
+
+    public Vector3 value
+    {
+        get { return transform.localScale; }
+        set { transform.localScale = value; }
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
+
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+    {
+        var comp = Begin<TweenScale>(go, duration);
+        comp.from = comp.value;
+        comp.to = scale;
+        if (duration <= 0f)
+        {
+            comp.Sample(1f, true);
+            comp.enabled = false;
+        }
+        return comp;
+    }
+
+    public override void SetStartToCurrentValue() { from = value; }
 }

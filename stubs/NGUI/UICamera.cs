@@ -1,6 +1,186 @@
-// Stand-in for NGUI's UICamera, written from the game's calls; it replaces NGUI, draws nothing.
+// Stand-in for NGUI's UICamera, written from the game's calls; it replaces NGUI. NGUI's camera finds
+// the object under a touch and sends it the event messages (OnPress, OnClick, OnSelect, OnDrag, OnKey);
+// here there is no pointer, so the host names the object: Click, Press, Drag, Select, Submit, Key and
+// Type below are that way in, and the messages then go as NGUI sends them.
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
+    public delegate void BoolDelegate(GameObject go, bool state);
+
+    public static readonly List<UICamera> list = new List<UICamera>();
+
+    /// <summary>Called for every object that is selected or loses the selection.</summary>
+    public static BoolDelegate onSelect;
+
+    /// <summary>The camera that sends the event being handled (the last one, after it).</summary>
+    public static UICamera current;
+
+    static GameObject mSelected;
+
+    public static UICamera first { get { return list.Count > 0 ? list[0] : null; } }
+
+    public static Camera currentCamera { get { return current != null ? current.cachedCamera : null; } }
+
+    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
+
+    void Awake() { if (!list.Contains(this)) list.Add(this); }
+
+    void OnDestroy() { list.Remove(this); }
+
+    /// <summary>The UI camera that draws the layer.</summary>
+    public static UICamera FindCameraForLayer(int layer)
+    {
+        foreach (var cam in list)
+        {
+            var c = cam.cachedCamera;
+            if (c != null && (c.cullingMask & (1 << layer)) != 0) return cam;
+        }
+        return null;
+    }
+
+    /// <summary>The selected object: the last one pressed or selected; typed text goes to it.</summary>
+    public static GameObject selectedObject
+    {
+        get { return mSelected; }
+        set
+        {
+            if (mSelected == value) return;
+            var old = mSelected;
+            mSelected = value;
+            if (old != null)
+            {
+                Notify(old, "OnSelect", false);
+                if (onSelect != null) onSelect(old, false);
+            }
+            if (value != null)
+            {
+                Notify(value, "OnSelect", true);
+                if (onSelect != null) onSelect(value, true);
+            }
+        }
+    }
+
+    /// <summary>Sends a message to every script of an active object, as the engine's SendMessage
+    /// does without requiring a receiver: the method of that name with the one argument, or none.</summary>
+    public static void Notify(GameObject go, string funcName, object obj)
+    {
+        if (go == null || !go.activeInHierarchy) return;
+        if (current == null) current = first;
+        SendMessage(go, funcName, obj);
+    }
+
+    /// <summary>Calls the method of that name on each script of the object.</summary>
+    internal static void SendMessage(GameObject go, string funcName, object obj)
+    {
+        foreach (var mb in go.GetComponents<MonoBehaviour>()) Send(mb, funcName, obj);
+    }
+
+    static void Send(MonoBehaviour mb, string name, object arg)
+    {
+        for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (m.Name != name) continue;
+                var ps = m.GetParameters();
+                object[] args = null;
+                if (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg))) args = new[] { arg };
+                else if (ps.Length != 0) continue;
+                try
+                {
+                    m.Invoke(mb, args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException, mb);
+                }
+                return;
+            }
+        }
+    }
+
+    // The host's way in. An object is reached when it is active and its collider, if it has one,
+    // is enabled, as a touch reaches only what NGUI's raycast hits.
+
+    /// <summary>The active object of that name, or at that path from a root ("UI Root/Panel/Button").</summary>
+    public static GameObject Find(string name) { return GameObject.Find(name); }
+
+    static bool Reachable(GameObject go)
+    {
+        if (go == null || !go.activeInHierarchy) return false;
+        var col = go.GetComponent<Collider>();
+        return col == null || col.enabled;
+    }
+
+    public static bool Click(string name) { return Click(Find(name)); }
+
+    /// <summary>A touch that presses and lets go on the object: OnPress(true), OnSelect, OnPress(false), OnClick.</summary>
+    public static bool Click(GameObject go)
+    {
+        if (!Press(go, true)) return false;
+        Press(go, false);
+        Notify(go, "OnClick", null);
+        return true;
+    }
+
+    public static bool Press(string name, bool pressed) { return Press(Find(name), pressed); }
+
+    public static bool Press(GameObject go, bool pressed)
+    {
+        if (!Reachable(go)) return false;
+        current = first;
+        Notify(go, "OnPress", pressed);
+        if (pressed) selectedObject = go;
+        return true;
+    }
+
+    public static bool Drag(string name, Vector2 delta) { return Drag(Find(name), delta); }
+
+    /// <summary>A touch that presses the object, moves by delta and lets go: no click follows.</summary>
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (!Press(go, true)) return false;
+        Notify(go, "OnDragStart", null);
+        Notify(go, "OnDrag", delta);
+        Notify(go, "OnDragEnd", null);
+        Press(go, false);
+        return true;
+    }
+
+    public static bool Select(string name) { return Select(Find(name)); }
+
+    public static bool Select(GameObject go)
+    {
+        if (!Reachable(go)) return false;
+        current = first;
+        selectedObject = go;
+        return true;
+    }
+
+    /// <summary>Selects the object and sends it the Return key, as the keyboard's submit does.</summary>
+    public static bool Submit(string name)
+    {
+        if (!Select(Find(name))) return false;
+        Key(KeyCode.Return);
+        return true;
+    }
+
+    /// <summary>Sends a key to the selected object (OnKey).</summary>
+    public static void Key(KeyCode key)
+    {
+        current = first;
+        Notify(mSelected, "OnKey", key);
+    }
+
+    /// <summary>Types text into the selected input; false when no input is selected.</summary>
+    public static bool Type(string text)
+    {
+        var input = UIInput.selection;
+        if (input == null) return false;
+        input.Insert(text);
+        return true;
+    }
 }

@@ -8,8 +8,8 @@ namespace Player
     {
         public static GameObject Build()
         {
-            var uiRoot = new GameObject("UI Root");
-            new GameObject("Camera").transform.SetParent(uiRoot.transform, false);
+            var uiRoot = new GameObject("UI Root", typeof(UIRoot));
+            new GameObject("Camera", typeof(Camera), typeof(UICamera)).transform.SetParent(uiRoot.transform, false);
             var main = new GameObject("Main");
             main.AddComponent<global::Main>();
             return main;

@@ -8,7 +8,6 @@ using UnityEngine;
 using ClientData;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
-using Localization = global::Localization;
 
 namespace Modules.UI
 {

@@ -10,7 +10,6 @@ using Room;
 using UnityGMClient.Network.Utility;
 using SYCommonDefine;
 using HotFix;
-using Localization = global::Localization;
 
 namespace Modules.UI
 {
