@@ -190,6 +190,7 @@ namespace UnityGMClient.UI.Utility { }
 namespace UnityGMClient.Utility { }
 namespace UnityGMClient.View { }
 namespace UnityGMProtocol { }
+namespace Vectrosity { }
 namespace UnityStandardAssets.Cameras { }
 namespace UnityStandardAssets.CinematicEffects { }
 namespace UnityTransformLib { }

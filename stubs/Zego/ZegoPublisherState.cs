@@ -1,0 +1,10 @@
+// Part of the plain Zego stand-in.
+namespace ZEGO
+{
+    public enum ZegoPublisherState
+    {
+        NoPublish,
+        PublishRequesting,
+        Publishing,
+    }
+}

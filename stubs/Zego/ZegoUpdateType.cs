@@ -1,0 +1,9 @@
+// Part of the plain Zego stand-in.
+namespace ZEGO
+{
+    public enum ZegoUpdateType
+    {
+        Add,
+        Delete,
+    }
+}
