@@ -7,6 +7,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace YooAsset
 {
@@ -68,6 +69,12 @@ namespace YooAsset
         public AllAssetsOperationHandle LoadAllAssetsSync<TObject>(string location) where TObject : UnityEngine.Object
         {
             return (AllAssetsOperationHandle)new AllAssetsOperationHandle(this, location, typeof(TObject)).LoadNow();
+        }
+
+        public SceneOperationHandle LoadSceneAsync(string location, LoadSceneMode sceneMode = LoadSceneMode.Single, bool suspendLoad = false, int priority = 100)
+        {
+            var load = SceneManager.LoadSceneAsync(Path.GetFileNameWithoutExtension(location), sceneMode);
+            return (SceneOperationHandle)new SceneOperationHandle(load).Begin();
         }
 
         /// <summary>Unloads the loaded assets that no handle holds any more.</summary>

@@ -1,12 +1,19 @@
-// Part of the YooAsset stand-in: the handle on a scene load. Engine scenes are not written here,
-// so a scene loads empty; Completed fires on the next frame.
+// Part of the YooAsset stand-in: the handle on a scene load, which the engine's SceneManager does
+// (engine scenes are not written here, so a scene loads empty). Completed fires when it is done.
 using System;
+using UnityEngine;
 
 namespace YooAsset
 {
     public class SceneOperationHandle : AsyncOperationBase
     {
+        readonly AsyncOperation m_Load;
         Action<SceneOperationHandle> m_Completed;
+
+        internal SceneOperationHandle(AsyncOperation load)
+        {
+            m_Load = load;
+        }
 
         public event Action<SceneOperationHandle> Completed
         {
@@ -16,7 +23,7 @@ namespace YooAsset
 
         protected override void Run()
         {
-            Finish(null);
+            if (m_Load.isDone) Finish(null);
         }
 
         protected override void OnFinished()
