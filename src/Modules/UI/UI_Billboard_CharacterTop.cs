@@ -84,8 +84,8 @@ namespace Modules.UI
  
             // Both listeners are removed in OnDestroy; each handler ignores messages whose role ID
             // does not match this label.
-            Messenger.Messenger<GameMsg_S2C_UpdateNameColor>.AddListener("OnUpdateNameEffect", UpdateNameEffectState);
-            Messenger.Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", SetOtherPlayerNameEffect);
+            Common.Messenger.Messenger<GameMsg_S2C_UpdateNameColor>.AddListener("OnUpdateNameEffect", UpdateNameEffectState);
+            Common.Messenger.Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", SetOtherPlayerNameEffect);
         }
 
         public void Show(CharacterTopParam param)
@@ -686,8 +686,8 @@ namespace Modules.UI
 
         void OnDestroy()
         {
-            Messenger.Messenger<GameMsg_S2C_UpdateNameColor>.RemoveListener("OnUpdateNameEffect", UpdateNameEffectState);
-            Messenger.Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", SetOtherPlayerNameEffect);
+            Common.Messenger.Messenger<GameMsg_S2C_UpdateNameColor>.RemoveListener("OnUpdateNameEffect", UpdateNameEffectState);
+            Common.Messenger.Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", SetOtherPlayerNameEffect);
             DestroyPartyGameAsset();
             DestroyDanceBall();
             if (null != catchAsset)

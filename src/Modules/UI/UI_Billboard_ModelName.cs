@@ -21,12 +21,12 @@ namespace Modules.UI
         void Awake()
         {
             // Every label receives this message; only the one whose NPC ID matches reacts.
-            Messenger.Messenger<uint, eNPCTopIconState,bool>.AddListener("OnShowJapanNPCTopSprite", SetNpcTopSptiteState);
+            Common.Messenger.Messenger<uint, eNPCTopIconState,bool>.AddListener("OnShowJapanNPCTopSprite", SetNpcTopSptiteState);
         }
 
         private void OnDestroy()
         {
-            Messenger.Messenger<uint, eNPCTopIconState, bool>.RemoveListener("OnShowJapanNPCTopSprite", SetNpcTopSptiteState);
+            Common.Messenger.Messenger<uint, eNPCTopIconState, bool>.RemoveListener("OnShowJapanNPCTopSprite", SetNpcTopSptiteState);
         }
 
         private GameObject m_Obj;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ClientData;
 using UnityEngine;
 using Common;
+using Common.Messenger;
 using Config;
 using GameDataType;
 using HandlerMsg;
