@@ -17,8 +17,8 @@ public class Item_t_gift
 	public string f_DropFemaleID;
 	public string f_PreviewIDM;
 	public string f_PreviewIDF;
-	public string f_FirstDisplayM;
-	public string f_FirstDisplayF;
+	public string f_FirstDisplayMaleID;
+	public string f_FirstDisplayFemaleID;
 	public string f_Records;
 	public uint f_UpProbabilityStart;
 	public uint f_UpProbabilityEnd;
@@ -59,7 +59,7 @@ public class Item_t_gift
 		{
 			if (m_firstDisplayMaleList == null)
 			{
-				m_firstDisplayMaleList = ParseIDs(f_FirstDisplayM);
+				m_firstDisplayMaleList = ParseIDs(f_FirstDisplayMaleID);
 			}
 			return m_firstDisplayMaleList;
 		}
@@ -73,7 +73,7 @@ public class Item_t_gift
 		{
 			if (m_firstDisplayFemaleList == null)
 			{
-				m_firstDisplayFemaleList = ParseIDs(f_FirstDisplayF);
+				m_firstDisplayFemaleList = ParseIDs(f_FirstDisplayFemaleID);
 			}
 			return m_firstDisplayFemaleList;
 		}
