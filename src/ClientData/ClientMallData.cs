@@ -598,4 +598,19 @@ namespace ClientData
 			return a.SortIndex.CompareTo(b.SortIndex);
 		}
 	}
+
+	public class MallGoodsComparerByIsNew : IComparer<ClientGoodsData>
+	{
+		public int Compare(ClientGoodsData a, ClientGoodsData b)
+		{
+			// New goods come first. Ties keep the shop order.
+			if (a.IsNew != b.IsNew)
+			{
+				if (!a.IsNew)
+					return 1;
+				return -1;
+			}
+			return a.SortIndex.CompareTo(b.SortIndex);
+		}
+	}
 }
