@@ -643,4 +643,54 @@ namespace ClientData
         eQuestState_Completed = 1,
         eQuestState_HasReward = 2,
     }
+
+    public enum eSpiritState : byte
+    {
+        None = 0,
+        Leading = 1,
+    }
+
+    public enum eSpiritStarLevel : byte
+    {
+        Level1 = 1,
+        Level2 = 2,
+        Level3 = 3,
+        Level4 = 4,
+        Level5 = 5,
+    }
+
+    /// <summary>
+    /// The skill a spirit lends its owner while it is in use.
+    /// </summary>
+    public enum eSpiritSkillType : byte
+    {
+        None = 0,
+        Avatar = 1,
+        Fretting = 2,
+        Illusion = 3,
+        SpiritMount = 4,
+        Zoarium = 5,
+    }
+
+    // The spirit filter's groups; their values come with the spirit tables (the cast quality
+    // of a spirit's config, ...), none of which the code names.
+    public enum eSpiritQuality : byte
+    {
+        None = 0,
+    }
+
+    public enum eSpiritStyle : byte
+    {
+        None = 0,
+    }
+
+    public enum eSpiritSkillStyle : byte
+    {
+        None = 0,
+    }
+
+    public enum eSpiritAttribute : byte
+    {
+        None = 0,
+    }
 }

@@ -97,13 +97,14 @@ namespace ClientData
         public void RegisterMessage()
         {
             Common.AppInterface.ClientHandle.RegPushMsgRoleInfo(OnPushMsgRoleInfo);
-            Common.AppInterface.ClientHandle.RegPushMsgUpdateRoleMoney(OnPushMsgUpdateRoleMoney);
-            Common.AppInterface.ClientHandle.RegPushMsgUpdateRoleExp(OnPushMsgUpdateRoleExp);
+            RegisterRequestMessage();
+            Messenger.AddListener("OnRefreshVIPInfo", OnRefreshVIPInfo);
         }
 
         public void RemoveMessage()
         {
-            Common.AppInterface.ClientHandle.RemoveRoleInfoRegisterMsg();
+            RemoveRequestMessage();
+            Messenger.RemoveListener("OnRefreshVIPInfo", OnRefreshVIPInfo);
         }
 
         public void ClearData()
@@ -118,63 +119,43 @@ namespace ClientData
         public void Update()
         {
         }
+
+        // The server's updates and the role's requests (ClientPlayer.Requests.cs).
+        partial void RegisterRequestMessage();
+        partial void RemoveRequestMessage();
         #endregion
 
         #region 服务器推送
+        /// <summary>
+        /// The role's data, after login or role creation: the role is there, and the game goes on
+        /// with "OnCreateRoleSuc".
+        /// </summary>
         private void OnPushMsgRoleInfo(GameMsg_S2C_RoleInfo msg)
         {
             RoleInfoData info = m_RoleInfo;
             info.RoleID = msg.m_nRoleID;
-            info.SereverID = msg.m_nServerID;
+            ServerData server = ClientServer.Singleton.GetSelectServer();
+            info.SereverID = server != null ? server.id : 0;
             info.RoleName = msg.m_strRoleName;
             info.RoleSex = (Sex_Type)msg.m_nSex;
             info.ModelID = msg.m_nModelID;
             info.Level = msg.m_nLevel;
             info.Exp = msg.m_nExp;
             info.VipLevel = msg.m_nVipLevel;
-            info.GoldCount = msg.m_nGold;
-            info.PtCount = msg.m_nPt;
-            info.GemCount = msg.m_nGem;
-            info.HomeCoinCount = msg.m_nHomeCoin;
-            info.Apt = msg.m_nApt;
-            info.HeadFrame = msg.m_nHeadFrame;
-            info.NameColorItemID = msg.m_nNameColorItemID;
-            info.Birthday = msg.m_strBirthday;
-            info.City = msg.m_strCity;
-            info.Signature = msg.m_strSignature;
-            info.Mood = msg.m_nMood;
-            info.Popularity = msg.m_nPopularity;
-            info.Wealth = msg.m_nWealth;
+            info.PtCount = msg.m_nPtCount;
+            info.GoldCount = msg.m_nGoldCount;
+            info.GemCount = msg.m_nGemCount;
             OriginLevel = NowLevel = info.Level;
             SavedServerTime = (int)msg.m_nServerTime;
-            m_ClosedSwitches.Clear();
-            for (int i = 0; i < msg.m_listClosedSwitch.Count; i++)
-            {
-                m_ClosedSwitches.Add((EFunctionSwitch)msg.m_listClosedSwitch[i]);
-            }
             Messenger.Broadcast("OnCreateRoleSuc");
         }
 
-        private void OnPushMsgUpdateRoleMoney(GameMsg_S2C_UpdateRoleMoney msg)
+        // The VIP level follows ClientVIP's, which the server pushes.
+        private void OnRefreshVIPInfo()
         {
-            m_RoleInfo.GoldCount = msg.m_nGold;
-            m_RoleInfo.PtCount = msg.m_nPt;
-            m_RoleInfo.GemCount = msg.m_nGem;
-            m_RoleInfo.HomeCoinCount = msg.m_nHomeCoin;
-            Messenger.Broadcast(Str_OnRefreshMoney);
+            m_RoleInfo.VipLevel = ClientVIP.Singleton.VIPLevel;
         }
 
-        private void OnPushMsgUpdateRoleExp(GameMsg_S2C_UpdateRoleExp msg)
-        {
-            m_RoleInfo.Exp = msg.m_nExp;
-            if (msg.m_nLevel != m_RoleInfo.Level)
-            {
-                OriginLevel = m_RoleInfo.Level;
-                NowLevel = msg.m_nLevel;
-                m_RoleInfo.Level = msg.m_nLevel;
-                Messenger<ushort, ushort>.Broadcast(s_Callback_OnRefreshLevel, OriginLevel, NowLevel);
-            }
-        }
         #endregion
 
         #region 功能开关
@@ -280,29 +261,19 @@ namespace ClientData
             return info;
         }
 
-        /// <summary>
-        /// Asks the server for a player's profile; the answer is kept and broadcast as
-        /// "GetOtherRoleInfo".
-        /// </summary>
-        public void GetOtherPlayerInfoAsync(uint roleID)
-        {
-            Common.AppInterface.ClientHandle.SendMsgGetOtherPlayerInfo(roleID, (GameMsg_S2C_GetOtherPlayerInfoRes r) =>
-            {
-                OtherPlayerInfo info = r.m_Info;
-                if (info == null)
-                {
-                    return;
-                }
-                m_OtherPlayers[info.RoleID] = info;
-                Messenger<OtherPlayerInfo>.Broadcast(Str_GetOtherRoleInfo, info);
-            });
-        }
         #endregion
 
         #region 角色请求
-        public void SendMsgCreateRole(string roleName, byte sex)
+        /// <summary>
+        /// Creates the role with the picked model; models 1 and 2 are male, the others female.
+        /// </summary>
+        public void SendMsgCreateRole(string roleName, byte modelID)
         {
-            Common.AppInterface.ClientHandle.SendMsgCreateRole(roleName, sex, (GameMsg_S2C_CreateRoleRes r) =>
+            GameMsg_C2S_CreateRole msg = new GameMsg_C2S_CreateRole();
+            msg.m_strRoleName = roleName;
+            msg.m_nModelID = modelID;
+            msg.m_nSex = (byte)(modelID == 1 || modelID == 2 ? Sex_Type.Boy : Sex_Type.Girl);
+            Common.AppInterface.ClientHandle.SendMsgLoginSystemCreateRole(msg, (GameMsg_S2C_CreateRoleResult r) =>
             {
                 if (r.m_nMsgCode != 0)
                 {
@@ -311,69 +282,9 @@ namespace ClientData
             });
         }
 
-        public void SendMsgChangeNickName(string name, bool useCard)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeRoleName(name, useCard, (GameMsg_S2C_ChangeRoleNameRes r) =>
-            {
-                if (r.m_nResult == (byte)ChangeRoleNameResult.Success)
-                {
-                    m_RoleInfo.RoleName = name;
-                }
-                Messenger<byte>.Broadcast("OnChangeRoleNameRes", r.m_nResult);
-            });
-        }
-
-        public void SendMsgChangeBirthday(GameMsg_C2S_ChangeBirthday msg)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeBirthday(msg, (r) =>
-            {
-                m_RoleInfo.Birthday = string.Format("{0}-{1}-{2}", msg.m_szYear, msg.m_szMonth, msg.m_szDay);
-            });
-        }
-
-        public void SendMsgChangeCity(GameMsg_C2S_ChangeRoleCity msg)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeRoleCity(msg, (r) => { m_RoleInfo.City = msg.m_strChangeCity; });
-        }
-
-        public void SendMsgChangeSignature(GameMsg_C2S_ChangeSignature msg)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeSignature(msg, (r) => { m_RoleInfo.Signature = msg.m_strChangeSignature; });
-        }
-
-        public void SendMsgChangeMood(byte mood)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeMood(mood, (r) => { m_RoleInfo.Mood = mood; });
-        }
-
-        public void SendMsgChangeHeadFrame(uint headFrame)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeHeadFrame(headFrame, (r) => { m_RoleInfo.HeadFrame = (ushort)headFrame; });
-        }
-
-        public void SendMsgChangeTheme(uint theme)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeTheme(theme, (r) => { GetCurrDressedUp.m_nTheme = theme; });
-        }
-
-        public void SendMsgChangeBackground(uint background)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeBackground(background, (r) => { GetCurrDressedUp.m_nBackground = background; });
-        }
-
         public bool IsHaveDressedUp(uint id)
         {
             return id == 0 || CSingleton<ClientItem>.Singleton.GetItemAllCount(id) > 0;
-        }
-
-        public void SendMsgSetHorseCardID(uint cardID)
-        {
-            Common.AppInterface.ClientHandle.SendMsgSetHorseCardID(cardID, (r) => { CurSetHorseCardID = cardID; });
-        }
-
-        public void OnChangeNameColorChangeState(uint itemID)
-        {
-            Common.AppInterface.ClientHandle.SendMsgChangeNameColor(itemID, (r) => { m_RoleInfo.NameColorItemID = itemID; });
         }
 
         public bool isActivatedFlyItem(uint itemID)
@@ -381,52 +292,6 @@ namespace ClientData
             return m_ActivatedFlyItems.Contains(itemID);
         }
         private HashSet<uint> m_ActivatedFlyItems = new HashSet<uint>();
-
-        public void SendMsgActivateFlightItem(uint itemID)
-        {
-            Common.AppInterface.ClientHandle.SendMsgActivateFlightItem(itemID, (r) => { m_ActivatedFlyItems.Add(itemID); });
-        }
-
-        public void SendMsgGetPopularityRank()
-        {
-            Common.AppInterface.ClientHandle.SendMsgGetPopularityRank((GameMsg_S2C_GetPopularityRankRes r) =>
-            {
-                RankData = r.m_listRank;
-                Messenger.Broadcast("OnGetPopularityRank");
-            });
-        }
-
-        /// <summary>
-        /// The growth line rewards: the ones taken, and the next function whose reward is due.
-        /// </summary>
-        public void SendMsgGetGrowthLineInfo(Action onRet)
-        {
-            Common.AppInterface.ClientHandle.SendMsgGetGrowthLineInfo((GameMsg_S2C_GetGrowthLineInfoRes r) =>
-            {
-                GrowthLineGetRewardFuncIds = r.m_listGetReward;
-                GrowthLineUnGetRewardFuncIds = r.m_listUnGetReward;
-                GrowthLineFuncId = GrowthLineUnGetRewardFuncIds.Count > 0 ? GrowthLineUnGetRewardFuncIds[0] : 0;
-                GrowthLineGetAll = GrowthLineUnGetRewardFuncIds.Count == 0;
-                if (onRet != null)
-                    onRet();
-            });
-        }
-
-        public void SendMsgGetGrowthLineReward(uint funcId, Action<uint> onRet)
-        {
-            Common.AppInterface.ClientHandle.SendMsgGetGrowthLineReward(funcId, (GameMsg_S2C_GetGrowthLineRewardRes r) =>
-            {
-                if (r.m_nResult != 0)
-                    return;
-                GrowthLineUnGetRewardFuncIds.Remove(funcId);
-                if (!GrowthLineGetRewardFuncIds.Contains(funcId))
-                    GrowthLineGetRewardFuncIds.Add(funcId);
-                GrowthLineFuncId = GrowthLineUnGetRewardFuncIds.Count > 0 ? GrowthLineUnGetRewardFuncIds[0] : 0;
-                GrowthLineGetAll = GrowthLineUnGetRewardFuncIds.Count == 0;
-                if (onRet != null)
-                    onRet(funcId);
-            });
-        }
 
         /// <summary>
         /// Tells the SDK who plays (on entering the game and on creating a role).

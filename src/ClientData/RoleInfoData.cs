@@ -10,7 +10,10 @@ namespace ClientData
     {
         public string RoleName = "";
         public uint Exp;
-        public CVIPUpdateInfo VIPInfo = new CVIPUpdateInfo();
+        public CVIPUpdateInfo VIPInfo
+        {
+            get { return ClientVIP.Singleton.VIPInfo; }
+        }
 
         public uint GoldCount;
         public uint PtCount;
