@@ -572,7 +572,7 @@ public static class GameHelper
         var shoppingCart_Goods = new ShoppingCart_Goods(goodsData, priceType);
         shoppingCart_Goods.m_BuyCount = count;
 
-        OpenShoppingCartType shoppingCartType = use ? OpenShoppingCartType.BuyAndUse : OpenShoppingCartType.Buy;
+        OpenShoppingCartType shoppingCartType = use ? OpenShoppingCartType.QuickBuyAndUse : OpenShoppingCartType.Buy;
         // The cart for this type is emptied first, so the purchase holds only this one item and
         // totals reflect nothing else.
         ShoppingCartData.Singleton.CleanData(shoppingCartType);

@@ -140,16 +140,6 @@ public enum LockUIType
     Max
 }
 
-public delegate void MGSDKinitSuccessDele();
-
-public delegate void ShowBubbleDele();
-
-public delegate void EnterGameDele();
-
-public delegate void LoginResultDele(string userID, string token);
-
-public delegate void SecondLoginDele();
-
 public enum IKPatchType
 {
     PositionOffset,//位置
@@ -278,6 +268,11 @@ public enum ESafeArea
     None = 0,
     Left = 1,
     Right = 2,
+    Top = 4,
+    RightTop = Right | Top,
+    TopRight = Right | Top,
+    Right_TopCurrency = Right | Top,
+    EAST_NORTH = Right | Top,
 }
 
 // 安全区域的偏移偏移量标识

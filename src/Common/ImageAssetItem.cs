@@ -1,3 +1,4 @@
+using UnityEngine;
 using UYooAsset;
 using YooAsset;
 
@@ -22,7 +23,7 @@ public class ImageAssetItem : LoadingBundle
     public bool ChangeNative;
     private bool m_bAsyncLoad;
 
-    public UnityEngine.Object TexObject { get; private set; }
+    public Texture2D TexObject { get; private set; }
 
     public override string FullPath => $"{AssetAbsPath}{Path.TrimEnd('/')}/{Name}";
 
@@ -45,7 +46,7 @@ public class ImageAssetItem : LoadingBundle
 
     protected override void OnLoadedComplete(AssetOperationHandle req)
     {
-        TexObject = req.AssetObject;
+        TexObject = req.AssetObject as Texture2D;
     }
 
     protected override void Dispose()

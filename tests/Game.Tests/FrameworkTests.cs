@@ -1,11 +1,148 @@
 using System;
 using Common.Messenger;
+using Modules.UI;
+using UnityEngine;
+using UYooAsset;
 using Xunit;
+using YooAsset;
 
 namespace Game.Tests
 {
-    public class FrameworkTests
+    /// <summary>
+    /// The window framework as the game joins it: windows opened through UIManager on their
+    /// placeholder prefabs under the UI root, the message windows, and the Messenger.
+    /// </summary>
+    public class FrameworkTests : IDisposable
     {
+        /// <summary>Loads through a package of the asset stand-in, as the asset manager's loader does.</summary>
+        sealed class PackageLoader : YooAssetLoadAot
+        {
+            static ResourcePackage s_Package;
+
+            public PackageLoader()
+            {
+                YooAssets.Initialize();
+                if (s_Package == null)
+                    s_Package = YooAssets.CreatePackage("FrameworkTests");
+            }
+
+            public override void LoadAsync(string path, PackageType packagePype, Action<AssetOperationHandle> callback, bool askRetryOnFail = false)
+            {
+                s_Package.LoadAssetAsync<UnityEngine.Object>(path).Completed += callback;
+            }
+
+            public override void LoadSync(string path, PackageType packagePype, Action<AssetOperationHandle> callback, bool askRetryOnFail = false)
+            {
+                callback(s_Package.LoadAssetSync<UnityEngine.Object>(path));
+            }
+
+            public override void LoadSceneAsync(string path, PackageType packagePype, Action<SceneOperationHandle> callback, bool askRetryOnFail = false)
+            {
+                throw new NotSupportedException();
+            }
+
+            public override AllAssetsOperationHandle LoadAllSync<TObject>(string path, PackageType packagePype)
+            {
+                return s_Package.LoadAllAssetsSync<TObject>(path);
+            }
+
+            public override void UnloadAllAssets(PackageType package = PackageType.AllPackageType)
+            {
+                s_Package.UnloadUnusedAssets();
+            }
+        }
+
+        readonly GameObject m_UIRoot;
+
+        public FrameworkTests()
+        {
+            YooAssetLoadAot.Single = new PackageLoader();
+            m_UIRoot = new GameObject("UI Root", typeof(UIRoot));
+            new GameObject("Camera", typeof(Camera), typeof(UICamera)).transform.SetParent(m_UIRoot.transform, false);
+        }
+
+        public void Dispose()
+        {
+            UIManager.CleanAllWnd();
+            UnityEngine.Object.DestroyImmediate(m_UIRoot);
+        }
+
+        static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                EngineLoop.Frame(0.1f);
+        }
+
+        [Fact]
+        public void AWindowOpensOnItsPlaceholderPrefabAndItsCloseButtonHidesIt()
+        {
+            UI_BabyCloseDetailWnd.Create();
+
+            var wnd = UIManager.GetUIWnd(UIFlag.ui_baby_close_detail);
+            Assert.IsType<UI_BabyCloseDetailWnd>(wnd);
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_baby_close_detail));
+            Assert.Same(m_UIRoot.transform.Find("Camera"), wnd.transform.parent);
+            // OnShowWnd shrank the root for the show animation.
+            Assert.Equal(0.1f, wnd.transform.Find("m_root").localScale.x, 3);
+
+            // InitWndOnAwake wired the close button: it plays the hide animation, then closes.
+            Assert.True(UICamera.Click(wnd.transform.Find("m_btnClose").gameObject));
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_baby_close_detail));
+            Frames(3);
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_baby_close_detail));
+            Assert.False(wnd.gameObject.activeSelf);
+
+            // The window is kept: showing it again reuses it.
+            UI_BabyCloseDetailWnd.Create();
+            Assert.Same(wnd, UIManager.GetUIWnd(UIFlag.ui_baby_close_detail));
+            Assert.True(wnd.gameObject.activeSelf);
+
+            UIManager.DestroyWnd(UIFlag.ui_baby_close_detail);
+            Assert.Null(UIManager.GetUIWnd(UIFlag.ui_baby_close_detail));
+        }
+
+        [Fact]
+        public void ShowingAWindowKeepsWhereItCameFromAndHidesWhatTheCallerNames()
+        {
+            UIManager.ShowUISync(UIFlag.ui_common_tip_panel);
+            UIManager.ShowUISync(UIFlag.ui_spirit_feed_help);
+
+            // The detail window comes from the tip panel and replaces it.
+            var detail = UIManager.ShowUISync(UIFlag.ui_baby_house, UIFlag.ui_baby_close_detail, UIFlag.ui_common_tip_panel, false, null, UIFlag.ui_common_tip_panel);
+            Assert.Equal(UIFlag.ui_common_tip_panel, detail.PreUIID);
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_common_tip_panel));
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_spirit_feed_help));
+
+            // Going back shows where it came from, hides it, and with bHideOther every other window.
+            UIManager.ShowUISync(detail.PreUIID, UIFlag.none, true, null, detail.UIID);
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_common_tip_panel));
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_baby_close_detail));
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_spirit_feed_help));
+
+            // A flag that no window class names (a package's) opens no window.
+            Assert.Throws<ArgumentException>(() => UIManager.ShowUISync(UIFlag.common));
+        }
+
+        [Fact]
+        public void AMessageBoxShowsItsTextAndItsButtonsCloseItAndCallBack()
+        {
+            string answer = "";
+            UIMessageMgr.ShowMessageBoxOKCancel("Sure?", () => answer += "ok", () => answer += "cancel");
+            var box = m_UIRoot.transform.Find("Camera/ui_messagebox");
+            Assert.True(box.gameObject.activeSelf);
+            Assert.Equal("Sure?", box.Find("Content").GetComponent<UILabel>().text);
+
+            Assert.True(UICamera.Click(box.Find("BtnCancel").gameObject));
+            Assert.Equal("cancel", answer);
+            Assert.False(box.gameObject.activeSelf);
+
+            // A box with only OK hides its cancel button.
+            UIMessageMgr.ShowMessageBoxOnlyOK("Done", () => answer += "+ok");
+            Assert.False(box.Find("BtnCancel").gameObject.activeSelf);
+            Assert.True(UICamera.Click(box.Find("BtnOK").gameObject));
+            Assert.Equal("cancel+ok", answer);
+        }
+
         [Fact]
         public void MessengerCallsTheListenersOfAnEventUntilTheyAreRemoved()
         {

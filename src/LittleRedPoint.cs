@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A red dot that a window asks for on one of its parts: where it goes (the part, a depth and an
+/// offset), the function it belongs to, and the check that says whether it shows.
+/// </summary>
+public class LittleRedPoint
+{
+    public eFuncOpenKey FuncKey;
+    public Transform Parent;
+    public int Depth;
+    public Vector3 Offset;
+    public Func<bool> Check;
+
+    /// <summary>The dot made for it under the part, once the window is registered.</summary>
+    public GameObject Dot;
+
+    public LittleRedPoint(eFuncOpenKey funcKey, Transform parent, int depth, Vector3 offset, Func<bool> check)
+    {
+        FuncKey = funcKey;
+        Parent = parent;
+        Depth = depth;
+        Offset = offset;
+        Check = check;
+    }
+
+    /// <summary>A dot just over a widget.</summary>
+    public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, Func<bool> check)
+        : this(funcKey, widget.transform, widget.depth + 1, offset, check)
+    {
+    }
+}
