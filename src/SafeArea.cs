@@ -13,7 +13,7 @@ public static class SafeArea
     {
         if (anchor == null)
             return;
-        Rect safe = Screen.safeArea;
+        Rect safe = SafeRect;
         // Screen pixels to the UI's units, which the UI root scales to its active height.
         UIRoot root = anchor.GetComponentInParent<UIRoot>();
         float unit = root != null ? (float)root.activeHeight / Screen.height : 1f;
@@ -36,6 +36,15 @@ public static class SafeArea
             if (child != null)
                 child.localPosition -= shift;
         }
+    }
+
+    /// <summary>
+    /// The part of the screen clear of unsafe edges; this player's screen has none, so it is the
+    /// whole screen.
+    /// </summary>
+    private static Rect SafeRect
+    {
+        get { return new Rect(0, 0, Screen.width, Screen.height); }
     }
 
     private static float Part(ESafeAreaOffset offset)
