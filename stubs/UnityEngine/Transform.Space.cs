@@ -50,13 +50,16 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        /// <summary>The world scale, read off the world matrix with the world rotation taken out.</summary>
+        /// <summary>The world scale: the world axes' stretch with the world rotation taken out.</summary>
         public Vector3 lossyScale
         {
             get
             {
-                var m = Matrix4x4.Rotate(Quaternion.Inverse(rotation)) * localToWorldMatrix;
-                return new Vector3(m.m00, m.m11, m.m22);
+                var unturn = Quaternion.Inverse(rotation);
+                var origin = TransformPoint(Vector3.zero);
+                return new Vector3((unturn * (TransformPoint(Vector3.right) - origin)).x,
+                    (unturn * (TransformPoint(Vector3.up) - origin)).y,
+                    (unturn * (TransformPoint(Vector3.forward) - origin)).z);
             }
         }
 
@@ -76,25 +79,6 @@ namespace UnityEngine
         {
             get { return rotation * Vector3.up; }
             set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
-
-        public Matrix4x4 localToWorldMatrix
-        {
-            get
-            {
-                var local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
-                return m_Parent != null ? m_Parent.localToWorldMatrix * local : local;
-            }
-        }
-
-        public Matrix4x4 worldToLocalMatrix
-        {
-            get
-            {
-                var inverse = Matrix4x4.Scale(Reciprocal(m_LocalScale)) * Matrix4x4.Rotate(Quaternion.Inverse(m_LocalRotation))
-                    * Matrix4x4.Translate(-m_LocalPosition);
-                return m_Parent != null ? inverse * m_Parent.worldToLocalMatrix : inverse;
-            }
         }
 
         static Vector3 Reciprocal(Vector3 s)
