@@ -39,6 +39,14 @@ namespace UnityEngine
             ResumeCoroutines(false);
             foreach (var b in live)
                 if (b.m_Started && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            var events = new List<Event>(Input.s_KeyEvents) { new Event { type = EventType.Layout }, new Event { type = EventType.Repaint } };
+            foreach (var e in events)
+            {
+                Event.current = e;
+                foreach (var b in live)
+                    if (b.m_Started && b.isActiveAndEnabled) Send(b, "OnGUI");
+            }
+            Event.current = null;
             ResumeCoroutines(true);
             RunDestroys();
             Input.EndFrame();
@@ -48,6 +56,9 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { Input.Press(key); }
 
         public static void ReleaseKey(KeyCode key) { Input.Release(key); }
+
+        /// <summary>The host reports where the pointer is, in screen pixels from the bottom left.</summary>
+        public static void MoveMouse(Vector3 position) { Input.mousePosition = position; }
 
         /// <summary>The host reports the fingers on the screen.</summary>
         public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
