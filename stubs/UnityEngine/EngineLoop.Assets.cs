@@ -15,6 +15,8 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         [ThreadStatic] static List<Type> s_Filling;
+        /// <summary>How deep the blank components made for fields get fields of their own filled.</summary>
+        const int MaxFillDepth = 3;
 
         /// <summary>Loads assets/&lt;path&gt; (or the one file assets/&lt;path&gt;.&lt;extension&gt;) as the
         /// asked type: a ScriptableObject from a JSON file whose "m_Script" names its class, else a
@@ -140,11 +142,12 @@ namespace UnityEngine
 
         /// <summary>Gives a component added to a placeholder object what its prefab would have held:
         /// its null serialized fields of a concrete component or GameObject type get blank placeholder
-        /// children named after the field; arrays, lists and strings are empty, not null.</summary>
+        /// children named after the field; arrays, lists and strings are empty, not null. A type
+        /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again.</summary>
         internal static void FillPlaceholderFields(Component c)
         {
             var filling = s_Filling ?? (s_Filling = new List<Type>());
-            if (filling.Contains(c.GetType())) return;
+            if (filling.Contains(c.GetType()) || filling.Count >= MaxFillDepth) return;
             filling.Add(c.GetType());
             try
             {
