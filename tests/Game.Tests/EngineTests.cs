@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Modules.UI;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -38,6 +39,40 @@ namespace Game.Tests
             {
                 UnityEngine.Object.DestroyImmediate(go);
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void LocalizedLabelShowsItsKeysTextFromTheLanguageFileEveryFrame()
+        {
+            var data = Path.Combine(Path.GetTempPath(), "engine-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(data, "Resources", "MGSDKlan"));
+            File.WriteAllText(Path.Combine(data, "Resources", "MGSDKlan", "en.txt"), "BEGetCode#Get code\nBETextError1#Wrong code");
+            var dataPath = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
+            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
+            var go = new GameObject("Label", typeof(Text));
+            try
+            {
+                var localized = go.AddComponent<LocalizationText>();
+                localized.key = "BEGetCode";
+                var label = go.GetComponent<Text>();
+                EngineLoop.Frame(0.02f);
+                Assert.Equal("Get code", label.text);
+
+                label.text = "changed";
+                localized.key = "BETextError1";
+                EngineLoop.Frame(0.02f);
+                Assert.Equal("Wrong code", label.text);
+
+                localized.key = "NoSuchKey";
+                EngineLoop.Frame(0.02f);
+                Assert.Equal("", label.text);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+                Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dataPath);
+                Directory.Delete(data, true);
             }
         }
     }
