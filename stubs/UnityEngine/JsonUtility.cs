@@ -96,7 +96,7 @@ namespace UnityEngine
             if (element != null) return allowCollection && Serializable(element, false);
             if (t.IsGenericTypeDefinition || t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t)) return false;
             if (t.Assembly == typeof(Object).Assembly && t.IsValueType) return true;
-            return t.IsSerializable && !typeof(IEnumerable).IsAssignableFrom(t);
+            return t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(IEnumerable).IsAssignableFrom(t);
         }
 
         static Type ElementType(Type t)

@@ -175,6 +175,7 @@ namespace UnityEngine
             if (value is Object o) return !IsNull(o) && map.TryGetValue(o, out var m) ? m : value;
             var type = value.GetType();
             if (type.IsPrimitive || type.IsEnum || value is string || depth > 10) return value;
+            if (type.IsValueType && type.Assembly == typeof(Object).Assembly) return value;
             if (value is Array arr)
             {
                 var copy = (Array)arr.Clone();
