@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using UnityStandardAssets.CinematicEffects;
-using Drarito.Sdk;
+using static Drarito.Sdk;
 
 using HotFix;
 namespace ClientData

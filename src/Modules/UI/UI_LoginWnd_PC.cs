@@ -4,7 +4,7 @@ using ClientData;
 using UnityGMClient;
 using ClientNetwork;
 using GMProto;
-using Drarito.Sdk;
+using static Drarito.Sdk;
 using UnityGMClient.Network.Utility;
 using Common;
 using UnityGMClient.Network.SimpleWebRTC;

@@ -1,7 +1,7 @@
 using ClientData;
 using ClientNetwork;
 using UnityEngine;
-using Drarito.Sdk;
+using static Drarito.Sdk;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using GMProto;
