@@ -17,14 +17,111 @@ namespace UnityGMClient
     {
         public delegate void MsgCallbackConnect(GameMsg_Connect msg);
         public delegate void MsgCallbackDisconnect(GameMsg_Disconnect msg);
+        public delegate void MsgCallBackBuyYachtRes(GameMsg_S2C_Party_BuyRes msg);
+        public delegate void MsgCallBackCeratePartyRes(GameMsg_S2C_Party_CreateRes msg);
+        public delegate void MsgCallBackDelFishRes(GameMsg_S2C_DeleteAquariumRes msg);
+        public delegate void MsgCallBackEnWaterRes(GameMsg_S2C_IntoAquariumRes msg);
+        public delegate void MsgCallBackEndFishRes(GameMsg_S2C_EndFishingRes msg);
+        public delegate void MsgCallBackExchangeFishRes(GameMsg_S2C_ExchangeRes msg);
+        public delegate void MsgCallBackExtendAquariumCupRes(GameMsg_S2C_ExtendAquariumRes msg);
+        public delegate void MsgCallBackFeedFishRes(GameMsg_S2C_FeedRes msg);
+        public delegate void MsgCallBackFishCollectRes(GameMsg_S2C_CollectRes msg);
+        public delegate void MsgCallBackFishEatRes(GameMsg_S2C_EatRes msg);
+        public delegate void MsgCallBackFishHandBookRes(GameMsg_S2C_FishHandbookRes msg);
+        public delegate void MsgCallBackGetFishRewardRes(GameMsg_S2C_RewardRes msg);
+        public delegate void MsgCallBackGetMyAquariumDataRes(GameMsg_S2C_Daily msg);
+        public delegate void MsgCallBackGetMyAquariumInfoRes(GameMsg_S2C_GetFishRes msg);
+        public delegate void MsgCallBackGetMyPartyInfoRes(GameMsg_S2C_Party_InfoRes msg);
+        public delegate void MsgCallBackGetPartyRoomListRes(GameMsg_S2C_Party_ListRes msg);
+        public delegate void MsgCallBackJoinPartyRes(GameMsg_S2C_Party_JoinRes msg);
+        public delegate void MsgCallBackNotifyInviteRole(GameMsg_S2C_Party_NotifyInviteRole msg);
+        public delegate void MsgCallBackPartyQuickEnterRes(GameMsg_S2C_Party_QuickEnterRes msg);
+        public delegate void MsgCallBackReSetPartyRes(GameMsg_S2C_Party_SetRes msg);
+        public delegate void MsgCallBackRecycleFishRes(GameMsg_S2C_RecycleRes msg);
+        public delegate void MsgCallBackRewardAllRes(GameMsg_S2C_RewardAllRes msg);
+        public delegate void MsgCallBackSearchMyInviteRes(GameMsg_S2C_Party_InviteListRes msg);
+        public delegate void MsgCallBackSearchPartyRes(GameMsg_S2C_Party_SearchRes msg);
+        public delegate void MsgCallBackSendFishRes(GameMsg_S2C_SendFamilyRes msg);
+        public delegate void MsgCallBackStartFishRes(GameMsg_S2C_StartFishingRes msg);
+        public delegate void MsgCallBackVisitRes(GameMsg_S2C_VisitRes msg);
+        public delegate void MsgCallbackChangeStarSignHandle(GameMsg_S2C_StarSign_SwitchRes msg);
+        public delegate void MsgCallbackChartCallHandle(GameMsg_S2C_StarSign_OpenChartRes msg);
+        public delegate void MsgCallbackDeleteRandQuestRes(GameMsg_S2C_DeleteRandQuestRes msg);
+        public delegate void MsgCallbackDoNewTestOpenBox(GameMsg_S2C_Sprite_NewDoTestOpenBoxRes msg);
+        public delegate void MsgCallbackGetQuestRewardRes(GameMsg_S2C_GetQuestRewardRes msg);
+        public delegate void MsgCallbackInjectStarSandHandle(GameMsg_S2C_StarSign_InjectSandRes msg);
+        public delegate void MsgCallbackRandQuest(GameMsg_S2C_RandQuestRes msg);
+        public delegate void MsgCallbackSpiritDoNewTest(GameMsg_S2C_Sprite_NewDoTestRes msg);
+        public delegate void MsgCallbackSpriteCatchRes(GameMsg_S2C_Sprite_CatchRes msg);
+        public delegate void MsgCallbackSpriteChallengeWithchRes(GameMsg_S2C_Sprite_ChallengeWitchRes msg);
+        public delegate void MsgCallbackSpriteChangeArea(GameMsg_S2C_Sprite_ChangeAreaRes msg);
+        public delegate void MsgCallbackSpriteChangeCarriedRes(GameMsg_S2C_Sprite_ChangeCarriedRes msg);
+        public delegate void MsgCallbackSpriteChangeNameRes(GameMsg_S2C_Sprite_ChangeNameRes msg);
+        public delegate void MsgCallbackSpriteDestinyOpenBox(GameMsg_S2C_Sprite_DestinyOpenBoxRes msg);
+        public delegate void MsgCallbackSpriteDestinyRandom(GameMsg_S2C_Sprite_DestinyRandomRes msg);
+        public delegate void MsgCallbackSpriteDoSlotMachineRes(GameMsg_S2C_Sprite_DoSlotMachineRes msg);
+        public delegate void MsgCallbackSpriteDoSportsMeeting(GameMsg_S2C_Sprite_DoSportsMeetingRes msg);
+        public delegate void MsgCallbackSpriteDoTest(GameMsg_S2C_Sprite_DoTestRes msg);
+        public delegate void MsgCallbackSpriteEvolveRes(GameMsg_S2C_Sprite_EvolveRes msg);
+        public delegate void MsgCallbackSpriteExchangeRefreshRes(GameMsg_S2C_Sprite_ExchangeRefreshRes msg);
+        public delegate void MsgCallbackSpriteExchangeRes(GameMsg_S2C_Sprite_ExchangeRes msg);
+        public delegate void MsgCallbackSpriteExchangeUnlockRes(GameMsg_S2C_Sprite_ExchangeUnlockRes msg);
+        public delegate void MsgCallbackSpriteFeedingRes(GameMsg_S2C_Sprite_FeedingRes msg);
+        public delegate void MsgCallbackSpriteGetCarrySkillRewardRes(GameMsg_S2C_Sprite_GetCarrySkillRewardRes msg);
+        public delegate void MsgCallbackSpriteGetExchangeListRes(GameMsg_S2C_Sprite_GetExchangeListRes msg);
+        public delegate void MsgCallbackSpriteGetMagicArrayListRes(GameMsg_S2C_Sprite_GetMagicArrayListRes msg);
+        public delegate void MsgCallbackSpriteHatchRes(GameMsg_S2C_Sprite_HatchRes msg);
+        public delegate void MsgCallbackSpriteLevelUpRes(GameMsg_S2C_Sprite_LevelUpRes msg);
+        public delegate void MsgCallbackSpriteMagicArrayReceiveRes(GameMsg_S2C_Sprite_MagicArrayReceiveRes msg);
+        public delegate void MsgCallbackSpriteMagicArrayReplaceRes(GameMsg_S2C_Sprite_MagicArrayReplaceRes msg);
+        public delegate void MsgCallbackSpriteMagicArraySpeedUpRes(GameMsg_S2C_Sprite_MagicArraySpeedUpRes msg);
+        public delegate void MsgCallbackSpriteMagicArrayUnlockRes(GameMsg_S2C_Sprite_MagicArrayUnlockRes msg);
+        public delegate void MsgCallbackSpriteSportsBettingRes(GameMsg_S2C_Sprite_SportsBettingRes msg);
+        public delegate void MsgCallbackSpriteSummonRes(GameMsg_S2C_Sprite_SummonRes msg);
+        public delegate void MsgCallbackSpriteUseStarSkill(GameMsg_S2C_Sprite_UseStarSkillRes msg);
+        public delegate void MsgCallbackSubmitQuest(GameMsg_S2C_SubmitQuestRes msg);
+        public delegate void NotifySpriteInfo(GameMsg_S2C_SyncSpriteInfo msg);
+        public delegate void NotifySpriteRefreshPoint(GameMsg_S2C_SyncSpriteRefreshPoint msg);
+        public delegate void NotifySpriteRefreshPointState(GameMsg_S2C_SyncSpriteRefreshPointState msg);
+        public delegate void NotifySpriteUsingStarSkill(GameMsg_S2C_SyncSpriteStarSkill msg);
+        public delegate void NotifyUpdateRoomRoleLevel(GameMsg_S2C_UpdateRoleLevel msg);
+        public delegate void NotifyUpdateRoomRoleName(GameMsg_S2C_UpdateRoleName msg);
+        public delegate void PushMsgGetStarSignInfoHandle(GameMsg_S2C_StarSign_SyncInfo msg);
+        public delegate void PushMsgQuestList(GameMsg_S2C_GetQuestListRes msg);
+        public delegate void PushMsgRefreshItemForOther(GameMsg_S2C_RefreshItemForOther msg);
+        public delegate void PushMsgRoleVIPInfoChangedNew(GameMsg_S2C_NotifyRoleVIPInfoChanged msg);
+        public delegate void PushMsgSpriteCarrySkillTrigger(GameMsg_S2C_Sprite_CarrySkillTrigger msg);
+        public delegate void PushMsgSpriteSelfSprites(GameMsg_S2C_Sprite_SyncSelfSprites msg);
+        public delegate void PushMsgUpdateQuestDay(GameMsg_S2C_UpdateQuestDayRes msg);
+        public delegate void PushMsgUpdateQuestMonth(GameMsg_S2C_UpdateQuestMonthRes msg);
+        public delegate void PushMsgUpdateQuestRes(GameMsg_S2C_UpdateQuestRes msg);
+        public delegate void UpdateDanceGroupName(GameMsg_S2C_UpdateDanceGroupName msg);
 
         private MsgCallbackConnect m_ConnectCallback;
         private MsgCallbackDisconnect m_DisconnectCallback;
         private Dictionary<ushort, Action<GameMsgBase>> m_MsgHandlers = new Dictionary<ushort, Action<GameMsgBase>>();
+        private Dictionary<ushort, Action<GameMsgBase>> m_MsgCallbacks = new Dictionary<ushort, Action<GameMsgBase>>();
         private List<IMsgProcesser> m_Processers = new List<IMsgProcesser>();
+        private DanceGroupMsgProcesser m_DanceGroupProcesser = new DanceGroupMsgProcesser();
+        private CoupleMsgProcesser m_CoupleProcesser = new CoupleMsgProcesser();
+        private FamilyMsgProcesser m_FamilyProcesser = new FamilyMsgProcesser();
+        private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
+        private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
 
         public CClientCore()
         {
+            m_Processers.Add(m_DanceGroupProcesser);
+            m_Processers.Add(m_CoupleProcesser);
+            m_Processers.Add(m_FamilyProcesser);
+            m_Processers.Add(m_StarlightTheatreProcesser);
+            m_Processers.Add(m_VIPProcesser);
+            m_Processers.Add(new FishProcesser());
+            m_Processers.Add(new PartyProcesser());
+            m_Processers.Add(new QuestMsgProgresser());
+            m_Processers.Add(new SpriteMsgProgresser());
+            m_Processers.Add(new StarSignMsgProcesser());
+            m_Processers.Add(new SyncMsgProgresser());
+            m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)
             {
                 m_Processers[i].RegMsgConstruct();
@@ -95,6 +192,14 @@ namespace UnityGMClient
                 return;
             }
             Action<GameMsgBase> handler;
+            if (m_MsgCallbacks.TryGetValue(msg.MsgId, out handler))
+            {
+                // A request's callback answers its one reply; pushes of the same type then go
+                // to the registered handler again.
+                m_MsgCallbacks.Remove(msg.MsgId);
+                handler((GameMsgBase)msg);
+                return;
+            }
             if (m_MsgHandlers.TryGetValue(msg.MsgId, out handler))
             {
                 handler((GameMsgBase)msg);
@@ -119,6 +224,15 @@ namespace UnityGMClient
         public void SetMsgHandler<T>(GameMsgType msgType, MsgMap.MsgConstruct constructer, Action<T> onReturn) where T : GameMsgBase
         {
             CGameClient.Singleton.msgMap.AddMsgConstructer(msgType, constructer);
+            SetMsgHandler(msgType, onReturn);
+        }
+
+        /// <summary>
+        /// Sets (or, with null, clears) the callback of a message that another link's map builds,
+        /// such as the PVP server's.
+        /// </summary>
+        public void SetMsgHandler<T>(GameMsgType msgType, Action<T> onReturn) where T : GameMsgBase
+        {
             if (onReturn == null)
             {
                 m_MsgHandlers.Remove((ushort)msgType);
@@ -134,10 +248,25 @@ namespace UnityGMClient
             return CGameClient.Singleton.net.SendMsg(msg);
         }
 
+        /// <summary>
+        /// Sends the request; its reply of type resType goes once to onReturn (when given).
+        /// </summary>
         private void SendMsg<T>(GameMsgBase msg, GameMsgType resType, MsgMap.MsgConstruct constructer, Action<T> onReturn) where T : GameMsgBase
         {
-            SetMsgHandler(resType, constructer, onReturn);
+            CGameClient.Singleton.msgMap.AddMsgConstructer(resType, constructer);
+            if (onReturn != null)
+            {
+                m_MsgCallbacks[(ushort)resType] = res => onReturn(res as T);
+            }
             SendMsg(msg);
+        }
+
+        private void RemoveMsgHandlers(params GameMsgType[] msgTypes)
+        {
+            foreach (GameMsgType msgType in msgTypes)
+            {
+                m_MsgHandlers.Remove((ushort)msgType);
+            }
         }
 
         #region 登录
@@ -181,9 +310,7 @@ namespace UnityGMClient
 
         public void RemoveAllLoginRegisterMsg()
         {
-            m_MsgHandlers.Remove((ushort)GameMsgType.MSG_S2C_HeartBeatRequest);
-            m_MsgHandlers.Remove((ushort)GameMsgType.MSG_S2C_RequireCreateRole);
-            m_MsgHandlers.Remove((ushort)GameMsgType.MSG_S2C_RoleInfo);
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_HeartBeatRequest, GameMsgType.MSG_S2C_RequireCreateRole, GameMsgType.MSG_S2C_RoleInfo);
         }
 
         public void SendMsgGetGameServersInfo(Action<GameMsg_S2C_GetGameServersInfoRes> onReturn)
@@ -196,6 +323,573 @@ namespace UnityGMClient
             GameMsg_C2S_SwitchLine msg = new GameMsg_C2S_SwitchLine();
             msg.m_nLine = line;
             SendMsg(msg, GameMsgType.MSG_S2C_SwitchLineRes, GameMsg_S2C_SwitchLineRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 防沉迷
+        public void AntiAddictionDropNotify(Action<ushort> onNotify)
+        {
+            SetMsgHandler<GameMsg_S2C_AntiAddictionDropNotify>(GameMsgType.MSG_S2C_AntiAddictionDropNotify, GameMsg_S2C_AntiAddictionDropNotify.CreateMsg,
+                onNotify == null ? (Action<GameMsg_S2C_AntiAddictionDropNotify>)null : msg => onNotify(msg.m_nErrorCode));
+        }
+        #endregion
+
+        #region VIP、充值
+        public void SendMsgGetVIPLevelUpReward(byte level, Action<GameMsg_S2C_VIPLevelUpRewardResult> onReturn)
+        {
+            m_VIPProcesser.OnLevelUpRewardReturn = onReturn;
+            GameMsg_C2S_GetVIPLevelUpReward msg = new GameMsg_C2S_GetVIPLevelUpReward();
+            msg.m_nLevel = level;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGetVIPDailyReward(Action<GameMsg_S2C_GetVIPDailyRewardResult> onReturn)
+        {
+            m_VIPProcesser.OnDailyRewardReturn = onReturn;
+            SendMsg(new GameMsg_C2S_GetVIPDailyReward());
+        }
+
+        public void SendMsgHideVIP(bool hide, Action<GameMsg_S2C_SetHideVIPRes> onReturn)
+        {
+            m_VIPProcesser.OnSetHideVipReturn = onReturn;
+            GameMsg_C2S_SetHideVIP msg = new GameMsg_C2S_SetHideVIP();
+            msg.m_bHideVIP = hide;
+            SendMsg(msg);
+        }
+
+        public void RegPushMsgUpdateVIPInfo(Action<GameMSG_S2C_UpdateVIPInfo> onPush)
+        {
+            m_VIPProcesser.UpdateVIPInfoHandle = onPush;
+        }
+
+        public void RegPushMsgSendVIPGiftReward(Action<GameMsg_S2C_SendVIPGiftReward> onPush)
+        {
+            m_VIPProcesser.SendVIPGiftRewardHandle = onPush;
+        }
+
+        public void RegUpdateChargeRes(Action<GameMsg_S2C_UpdateCharge> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateCharge, GameMsg_S2C_UpdateCharge.CreateMsg, onPush);
+        }
+
+        public void RegisterMsg_UpdateActivityCardInfo(Action<GameMsg_S2C_UpdateActivityCardInfo> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateActivityCardInfo, GameMsg_S2C_UpdateActivityCardInfo.CreateMsg, onPush);
+        }
+
+        public void RemoveAllVIPPushRegisterMsg()
+        {
+            m_VIPProcesser.UpdateVIPInfoHandle = null;
+            m_VIPProcesser.SendVIPGiftRewardHandle = null;
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_UpdateCharge, GameMsgType.MSG_S2C_UpdateActivityCardInfo);
+        }
+
+        public void SendMsgGetChargeInfo(Action<GameMsg_S2C_GetChargeInfoRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetChargeInfo(), GameMsgType.MSG_S2C_GetChargeInfoRes, GameMsg_S2C_GetChargeInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgCheckCharge(uint chargeID, string deviceID, bool isIOS, Action<GameMsg_S2C_CheckChargeRes> onReturn)
+        {
+            GameMsg_C2S_CheckCharge msg = new GameMsg_C2S_CheckCharge();
+            msg.m_nChargeID = chargeID;
+            msg.m_strDeviceID = deviceID;
+            msg.m_bIsIOS = isIOS;
+            SendMsg(msg, GameMsgType.MSG_S2C_CheckChargeRes, GameMsg_S2C_CheckChargeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetFirstChargeReward(byte rewardType, Action<GameMsg_S2C_GetFirstChargeRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetFirstChargeReward msg = new GameMsg_C2S_GetFirstChargeReward();
+            msg.m_nRewardType = rewardType;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetFirstChargeRewardRes, GameMsg_S2C_GetFirstChargeRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActCardReward(byte[] rewardIDs, Action<GameMsg_S2C_GetActCardRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetActCardReward msg = new GameMsg_C2S_GetActCardReward();
+            msg.m_listRewardID = rewardIDs;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActCardRewardRes, GameMsg_S2C_GetActCardRewardRes.CreateMsg, onReturn);
+        }
+
+        public void RegMsg_SynActivityMystic(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_SynActivityMystic, GameMsg_S2C_SynActivityMystic.CreateMsg, onPush);
+        }
+
+        public void RemoveMysticRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_SynActivityMystic);
+        }
+
+        public void SendMsg_GetActivityMystic(Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(new GameMsg_C2S_GetActivityMystic(), GameMsgType.MSG_S2C_GetActivityMysticRes, GameMsg_S2C_GetActivityMysticRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityMysticBuy(byte id, Action<object> onReturn)
+        {
+            GameMsg_C2S_ActivityMysticBuy msg = new GameMsg_C2S_ActivityMysticBuy();
+            msg.m_nID = id;
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_ActivityMysticBuyRes, GameMsg_S2C_ActivityMysticBuyRes.CreateMsg, onReturn);
+        }
+
+        public void GetFacebookShareRewardRes(Action<GameMsg_S2C_GetFacebookShareRewardRes> onReturn)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_GetFacebookShareRewardRes, GameMsg_S2C_GetFacebookShareRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Activity_GetFacebookShareReward(Action<GameMsg_S2C_GetFacebookShareRewardRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetFacebookShareReward(), GameMsgType.MSG_S2C_GetFacebookShareRewardRes, GameMsg_S2C_GetFacebookShareRewardRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 舞团、家族、星光剧场
+        public void SendMsgDanceGroupApply(GameMsg_C2S_DanceGroup_Apply msg, DanceGroup_ApplyRes onReturn)
+        {
+            m_DanceGroupProcesser.applyRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGod_BuySacrificeCount(GameMsg_C2S_God_BuySacrificeCount msg, Action<GameMsg_S2C_God_BuySacrificeCountRes> onReturn)
+        {
+            m_DanceGroupProcesser.buySacrificeCountRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGetFamilyMemberSuggestionList(Action<GameMsg_S2C_GetFamilyMemberSuggestionListRes> onReturn)
+        {
+            m_FamilyProcesser.onGetFamilyMemberSuggestionListRes = onReturn;
+            SendMsg(new GameMsg_C2S_GetFamilyMemberSuggestionList());
+        }
+
+        public void SendMsg_Perform_GetMusicInfo(short albumID, Action<GameMsg_S2C_Perform_GetMusicInfoRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetMusicInfoResHandler = onReturn;
+            GameMsg_C2S_Perform_GetMusicInfo msg = new GameMsg_C2S_Perform_GetMusicInfo();
+            msg.m_nAlbumID = albumID;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_Perform_GetAlbumReward(short albumID, byte index, Action<GameMsg_S2C_Perform_GetAlbumRewardRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetAlbumRewardResHandler = onReturn;
+            GameMsg_C2S_Perform_GetAlbumReward msg = new GameMsg_C2S_Perform_GetAlbumReward();
+            msg.m_nAlbumID = albumID;
+            msg.m_nIndex = index;
+            SendMsg(msg);
+        }
+        #endregion
+
+        #region 情侣
+        public void SendMsg_Couple_RequestSingleList(Action<GameMSG_S2C_RequestSingleListResult> onReturn)
+        {
+            m_CoupleProcesser.OnRequestSingleListReturn = onReturn;
+            SendMsg(new GameMsg_C2S_RequestSingleList());
+        }
+
+        public void SendMsg_Couple_CoupleSeparateRequest(uint coupleID, Action<GameMsg_S2C_CoupleSeparateRequestSuc> onSuccess, Action<GameMsg_S2C_CoupleSeparateRequestFail> onFail)
+        {
+            m_CoupleProcesser.OnCoupleSeparateRequestSuccess = onSuccess;
+            m_CoupleProcesser.OnCoupleSeparateRequestFail = onFail;
+            GameMsg_C2S_CoupleSeparateRequest msg = new GameMsg_C2S_CoupleSeparateRequest();
+            msg.m_nCoupleID = coupleID;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_Couple_ChangeLoveDeclaration(uint dbIndexID, string declaration)
+        {
+            GameMsg_C2S_ChangeLoveDeclaration msg = new GameMsg_C2S_ChangeLoveDeclaration();
+            msg.m_nDBIndexID = dbIndexID;
+            msg.m_strLoveDeclaration = declaration;
+            SendMsg(msg);
+        }
+
+        public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
+        {
+            m_CoupleProcesser.OnCoupleHideRes = onReturn;
+            GameMsg_C2S_CoupleHide msg = new GameMsg_C2S_CoupleHide();
+            msg.m_bHide = hide;
+            SendMsg(msg);
+        }
+        #endregion
+
+        #region 道具
+        public void RegPushMsg_Item_Sync(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_Sync, GameMsg_S2C_Item_Sync.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Item_OpenGiftRes(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_OpenGiftRes, GameMsg_S2C_Item_OpenGiftRes.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Item_Update(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_Update, GameMsg_S2C_Item_Update.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Item_SyncFinishHandBook(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_SyncFinishHandbook, GameMsg_S2C_Item_SyncFinishHandbook.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Item_SyncDecomposeCode(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_SyncDecomposeCode, MSG_S2C_Item_SyncDecomposeCode.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Item_SyncGiftOpenLimit(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_SyncGiftOpenLimit, GameMsg_S2C_Item_SyncGiftOpenLimit.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Item_AutoExChangeItemRes(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Item_AutoExChangeItemRes, GameMsg_S2C_Item_AutoExChangeItemRes.CreateMsg, onPush);
+        }
+
+        public void SendMsg_Item_ExChange(GameMsg_C2S_Item_Exchange msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_ExchangeRes, GameMsg_S2C_Item_ExchangeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_GetFinishHandbookReward(GameMsg_C2S_Item_GetFinishHandbookReward msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_GetFinishHandbookRewardRes, GameMsg_S2C_Item_GetFinishHandbookRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_GetHandBookAdditional(GameMsg_C2S_Item_GetHandBookAdditional msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_GetHandBookAdditionalRes, GameMsg_S2C_Item_GetHandBookAdditionalRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_GetHandBookActivityReward(GameMsg_C2S_Item_GetHandBookActivityReward msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_GetHandBookActivityRewardRes, GameMsg_S2C_Item_GetHandBookActivityRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_HandBookMallExchange(GameMsg_C2S_Item_HandBookMallExchange msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_HandBookMallExchangeRes, GameMsg_S2C_Item_HandBookMallExchangeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_Use(GameMsg_C2S_Item_Use msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_UseRes, GameMsg_S2C_Item_UseRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_Decompose(GameMsg_C2S_Item_Decompose msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_DecomposeRes, GameMsg_S2C_Item_DecomposeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Item_DecomposeCode(MSG_C2S_Item_DecomposeCode msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Item_DecomposeCodeRes, MSG_S2C_Item_DecomposeCodeRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 商城、邮件
+        public void RegPushMsg_Mall_Sync(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Mall_Sync, GameMsg_S2C_Mall_Sync.CreateMsg, onPush);
+        }
+
+        public void SendMsg_Mall_Buy(GameMsg_C2S_Mall_Buy msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Mall_BuyRes, GameMsg_S2C_Mall_BuyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Mall_Send(GameMsg_C2S_Mall_Send msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Mall_SendRes, GameMsg_S2C_Mall_SendRes.CreateMsg, onReturn);
+        }
+
+        public void RegPushMsg_Mail_Sync(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Mail_Sync, GameMsg_S2C_Mail_Sync.CreateMsg, onPush);
+        }
+
+        public void RegPushMsg_Mail_Receive(Action<object> onPush)
+        {
+            SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_Mail_Receive, GameMsg_S2C_Mail_Receive.CreateMsg, onPush);
+        }
+
+        public void RemoveAllMailRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_Mail_Sync, GameMsgType.MSG_S2C_Mail_Receive);
+        }
+
+        public void SendMsg_Mail_Read(GameMsg_C2S_Mail_Read msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Mail_ReadRes, GameMsg_S2C_Mail_ReadRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Mail_GetItem(GameMsg_C2S_Mail_GetItem msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Mail_GetItemRes, GameMsg_S2C_Mail_GetItemRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Mail_GetAllItems(GameMsg_C2S_Mail_GetAllItems msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Mail_GetAllItemsRes, GameMsg_S2C_Mail_GetAllItemsRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_Mail_Delete(GameMsg_C2S_Mail_Delete msg, Action<object> onReturn)
+        {
+            SendMsg<GameMsgBase>(msg, GameMsgType.MSG_S2C_Mail_DeleteRes, GameMsg_S2C_Mail_DeleteRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 宝宝
+        public void RegMsg_GetBabiesInfo(Action<GameMsg_S2C_GetBabyRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_GetBabyRes, GameMsg_S2C_GetBabyRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_BabyIntimacyRes(Action<GameMsg_S2C_BabyIntimacyRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_BabyIntimacyRes, GameMsg_S2C_BabyIntimacyRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_UpdateBabyRes(Action<GameMsg_S2C_UpdateBabyRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateBabyRes, GameMsg_S2C_UpdateBabyRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_BabyDeleteRes(Action<GameMsg_S2C_BabyDeleteRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_BabyDeleteRes, GameMsg_S2C_BabyDeleteRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_GetBabyBagRes(Action<GameMsg_S2C_GetBabyBagRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_GetBabyBagRes, GameMsg_S2C_GetBabyBagRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_UpdateBabyBag(Action<GameMsg_S2C_UpdateBabyBag> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateBabyBag, GameMsg_S2C_UpdateBabyBag.CreateMsg, onPush);
+        }
+
+        public void RegMsg_UpdateBabyClothRes(Action<GameMsg_S2C_UpdateBabyClothRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateBabyClothRes, GameMsg_S2C_UpdateBabyClothRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_BabyTravelRes(Action<GameMsg_S2C_BabyTravelRes> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_BabyTravelRes, GameMsg_S2C_BabyTravelRes.CreateMsg, onPush);
+        }
+
+        public void RegMsg_UpdateAlbum(Action<GameMsg_S2C_UpdateBabyTravelPhoto> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateBabyTravelPhoto, GameMsg_S2C_UpdateBabyTravelPhoto.CreateMsg, onPush);
+        }
+
+        public void RegMsg_UpdateBabyHandbook(Action<GameMsg_S2C_UpdateBabyHandbook> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateBabyHandbook, GameMsg_S2C_UpdateBabyHandbook.CreateMsg, onPush);
+        }
+
+        public void RegMsg_NotifyBabyForget(Action<GameMsg_S2C_NotifyBabyForget> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_NotifyBabyForget, GameMsg_S2C_NotifyBabyForget.CreateMsg, onPush);
+        }
+
+        public void SendMsg_GetBaby(Action<GameMsg_S2C_GetBabyRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetBaby(), GameMsgType.MSG_S2C_GetBabyRes, GameMsg_S2C_GetBabyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyBreed(Action<GameMsg_S2C_BabyBreedRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_BabyBreed(), GameMsgType.MSG_S2C_BabyBreedRes, GameMsg_S2C_BabyBreedRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyBreedSpeed(uint babyID, Action<GameMsg_S2C_BabyBreedSpeedRes> onReturn)
+        {
+            GameMsg_C2S_BabyBreedSpeed msg = new GameMsg_C2S_BabyBreedSpeed();
+            msg.m_nBabyID = babyID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyBreedSpeedRes, GameMsg_S2C_BabyBreedSpeedRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyBreedSex(uint babyID, uint itemID, byte count, Action<GameMsg_S2C_BabyBreedSexRes> onReturn)
+        {
+            GameMsg_C2S_BabyBreedSex msg = new GameMsg_C2S_BabyBreedSex();
+            msg.m_nBabyID = babyID;
+            msg.m_nItemID = itemID;
+            msg.m_nCount = count;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyBreedSexRes, GameMsg_S2C_BabyBreedSexRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyBorn(uint babyID, Action<GameMsg_S2C_BabyBornRes> onReturn)
+        {
+            GameMsg_C2S_BabyBorn msg = new GameMsg_C2S_BabyBorn();
+            msg.m_nBabyID = babyID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyBornRes, GameMsg_S2C_BabyBornRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyForget(uint babyID, bool forget, Action<GameMsg_S2C_BabyForgetRes> onReturn)
+        {
+            GameMsg_C2S_BabyForget msg = new GameMsg_C2S_BabyForget();
+            msg.m_nBabyID = babyID;
+            msg.m_bForget = forget;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyForgetRes, GameMsg_S2C_BabyForgetRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyForgetConfirm(uint babyID, bool forget, Action<GameMsg_S2C_BabyForgetConfirmRes> onReturn)
+        {
+            GameMsg_C2S_BabyForgetConfirm msg = new GameMsg_C2S_BabyForgetConfirm();
+            msg.m_nBabyID = babyID;
+            msg.m_bForget = forget;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyForgetConfirmRes, GameMsg_S2C_BabyForgetConfirmRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyChangeName(uint babyID, string name, Action<GameMsg_S2C_BabyChangeNameRes> onReturn)
+        {
+            GameMsg_C2S_BabyChangeName msg = new GameMsg_C2S_BabyChangeName();
+            msg.m_nBabyID = babyID;
+            msg.m_strName = name;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyChangeNameRes, GameMsg_S2C_BabyChangeNameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyCarry(uint babyID, bool carry, Action<GameMsg_S2C_BabyCarryRes> onReturn)
+        {
+            GameMsg_C2S_BabyCarry msg = new GameMsg_C2S_BabyCarry();
+            msg.m_nBabyID = babyID;
+            msg.m_bCarry = carry;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyCarryRes, GameMsg_S2C_BabyCarryRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyFeed(uint babyID, uint itemID, byte count, Action<GameMsg_S2C_BabyFeedRes> onReturn)
+        {
+            GameMsg_C2S_BabyFeed msg = new GameMsg_C2S_BabyFeed();
+            msg.m_nBabyID = babyID;
+            msg.m_nItemID = itemID;
+            msg.m_nCount = count;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyFeedRes, GameMsg_S2C_BabyFeedRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyGame(byte gameID, Action<GameMsg_S2C_BabyGameRes> onReturn)
+        {
+            GameMsg_C2S_BabyGame msg = new GameMsg_C2S_BabyGame();
+            msg.m_nGameID = gameID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyGameRes, GameMsg_S2C_BabyGameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetBabyBag()
+        {
+            CGameClient.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_GetBabyBagRes, GameMsg_S2C_GetBabyBagRes.CreateMsg);
+            SendMsg(new GameMsg_C2S_GetBabyBag());
+        }
+
+        public void SendMsg_BabySynthesize(uint formulaID, ushort count, Action<GameMsg_S2C_BabySynthesizeRes> onReturn)
+        {
+            GameMsg_C2S_BabySynthesize msg = new GameMsg_C2S_BabySynthesize();
+            msg.m_nFormulaID = formulaID;
+            msg.m_nCount = count;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabySynthesizeRes, GameMsg_S2C_BabySynthesizeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyDecompose(Dictionary<long, byte> items, string code, Action<GameMsg_S2C_BabyDecomposeRes> onReturn)
+        {
+            GameMsg_C2S_BabyDecompose msg = new GameMsg_C2S_BabyDecompose();
+            msg.m_mapItems = items;
+            msg.m_strCode = code;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyDecomposeRes, GameMsg_S2C_BabyDecomposeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyGoStudy(uint babyID, byte studyType, Action<GameMsg_S2C_BabyStudyRes> onReturn)
+        {
+            GameMsg_C2S_BabyStudy msg = new GameMsg_C2S_BabyStudy();
+            msg.m_nBabyID = babyID;
+            msg.m_nStudyType = studyType;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyStudyRes, GameMsg_S2C_BabyStudyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BabyStudySpeed(uint babyID, uint itemID, byte speedType, Action<GameMsg_S2C_BabyStudySpeedRes> onReturn)
+        {
+            GameMsg_C2S_BabyStudySpeed msg = new GameMsg_C2S_BabyStudySpeed();
+            msg.m_nBabyID = babyID;
+            msg.m_nItemID = itemID;
+            msg.m_nSpeedType = speedType;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyStudySpeedRes, GameMsg_S2C_BabyStudySpeedRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetBabyRank(Enum type, byte page, byte count, Action<GameMsg_S2C_GetBabyRankRes> onReturn)
+        {
+            GameMsg_C2S_GetBabyRank msg = new GameMsg_C2S_GetBabyRank();
+            msg.m_nType = Convert.ToByte(type);
+            msg.m_nPage = page;
+            msg.m_nCount = count;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetBabyRankRes, GameMsg_S2C_GetBabyRankRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_StartTravel(uint babyID, List<uint> items)
+        {
+            GameMsg_C2S_BabyTravel msg = new GameMsg_C2S_BabyTravel();
+            msg.m_nBabyID = babyID;
+            msg.m_listItem = items;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_GetAlbum(byte page, byte count, Action<GameMsg_S2C_BabyTravelPhotoRes> onReturn)
+        {
+            GameMsg_C2S_BabyTravelPhoto msg = new GameMsg_C2S_BabyTravelPhoto();
+            msg.m_nPage = page;
+            msg.m_nCount = count;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyTravelPhotoRes, GameMsg_S2C_BabyTravelPhotoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_DeletePhoto(uint photoID, Action<GameMsg_S2C_DeleteBabyTravelPhotoRes> onReturn)
+        {
+            GameMsg_C2S_DeleteBabyTravelPhoto msg = new GameMsg_C2S_DeleteBabyTravelPhoto();
+            msg.m_nPhotoID = photoID;
+            SendMsg(msg, GameMsgType.MSG_S2C_DeleteBabyTravelPhotoRes, GameMsg_S2C_DeleteBabyTravelPhotoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_SharePhoto(Action<GameMsg_S2C_ShareBabyTravelPhotoRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_ShareBabyTravelPhoto(), GameMsgType.MSG_S2C_ShareBabyTravelPhotoRes, GameMsg_S2C_ShareBabyTravelPhotoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetBabyHandbook(Action<GameMsg_S2C_GetBabyHandbookRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetBabyHandbook(), GameMsgType.MSG_S2C_GetBabyHandbookRes, GameMsg_S2C_GetBabyHandbookRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetBabyHandbookReward(uint handbookID, Action<GameMsg_S2C_BabyHandbookRewardRes> onReturn)
+        {
+            GameMsg_C2S_BabyHandbookReward msg = new GameMsg_C2S_BabyHandbookReward();
+            msg.m_nHandbookID = handbookID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyHandbookRewardRes, GameMsg_S2C_BabyHandbookRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PresentNative(uint handbookID, Action<GameMsg_S2C_SendBabyTravelItemRes> onReturn)
+        {
+            GameMsg_C2S_SendBabyTravelItem msg = new GameMsg_C2S_SendBabyTravelItem();
+            msg.m_nHandbookID = handbookID;
+            SendMsg(msg, GameMsgType.MSG_S2C_SendBabyTravelItemRes, GameMsg_S2C_SendBabyTravelItemRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_UpdateBabyCloth(uint babyID, List<long> clothes)
+        {
+            GameMsg_C2S_UpdateBabyCloth msg = new GameMsg_C2S_UpdateBabyCloth();
+            msg.m_nBabyID = babyID;
+            msg.m_listCloth = clothes;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_BabyExecuteAction(uint babyID, uint actionID, Action<GameMsg_S2C_BabyExecuteActionRes> onReturn)
+        {
+            GameMsg_C2S_BabyExecuteAction msg = new GameMsg_C2S_BabyExecuteAction();
+            msg.m_nBabyID = babyID;
+            msg.m_nActionID = actionID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BabyExecuteActionRes, GameMsg_S2C_BabyExecuteActionRes.CreateMsg, onReturn);
         }
         #endregion
     }

@@ -1,6 +1,5 @@
 using System;
 using UnityGMClient;
-using UnityGMClient.CClientCore;
 using UnityGMClient.Network.Utility;
 
 namespace UnityGMClient.Network

@@ -1,4 +1,5 @@
 using Network.Core.Component;
+using HotFix.Network.Core.Network;
 using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network;

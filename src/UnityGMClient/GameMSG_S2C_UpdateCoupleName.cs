@@ -1,0 +1,19 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMSG_S2C_UpdateCoupleName : GameMsgBase
+    {
+        public GameMSG_S2C_UpdateCoupleName() : base(GameMsgType.MSG_S2C_UpdateCoupleName)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMSG_S2C_UpdateCoupleName();
+        }
+    }
+}

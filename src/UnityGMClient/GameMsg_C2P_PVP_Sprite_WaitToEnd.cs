@@ -1,0 +1,19 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+
+    /// <summary>
+    /// Request; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_C2P_PVP_Sprite_WaitToEnd : GameMsgBase
+    {
+        public GameMsg_C2P_PVP_Sprite_WaitToEnd() : base(GameMsgType.MSG_C2P_PVP_Sprite_WaitToEnd)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_C2P_PVP_Sprite_WaitToEnd();
+        }
+    }
+}

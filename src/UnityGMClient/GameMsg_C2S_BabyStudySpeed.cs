@@ -1,0 +1,40 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Request; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_C2S_BabyStudySpeed : GameMsgBase
+    {
+        public uint m_nBabyID;
+        public uint m_nItemID;
+        public byte m_nSpeedType;
+
+        public GameMsg_C2S_BabyStudySpeed() : base(GameMsgType.MSG_C2S_BabyStudySpeed)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nBabyID);
+            DataOut.PutUInt(m_nItemID);
+            DataOut.PutByte(m_nSpeedType);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nBabyID = DataIn.GetUInt();
+            m_nItemID = DataIn.GetUInt();
+            m_nSpeedType = DataIn.GetByte();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_C2S_BabyStudySpeed();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Request; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_C2S_DeleteAquarium : GameMsgBase
+    {
+        public List<long> m_nFishIDs = new List<long>();
+
+        public GameMsg_C2S_DeleteAquarium() : base(GameMsgType.MSG_C2S_DeleteAquarium)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_nFishIDs.Count);
+            foreach (long item in m_nFishIDs)
+            {
+                DataOut.PutLong(item);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nFishIDs.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                long item1 = DataIn.GetLong();
+                m_nFishIDs.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_C2S_DeleteAquarium();
+        }
+    }
+}

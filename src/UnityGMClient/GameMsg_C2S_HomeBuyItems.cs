@@ -1,0 +1,46 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Request; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_C2S_HomeBuyItems : GameMsgBase
+    {
+        public List<HomeItemInfo> m_listInfo = new List<HomeItemInfo>();
+
+        public GameMsg_C2S_HomeBuyItems() : base(GameMsgType.MSG_C2S_HomeBuyItems)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listInfo.Count);
+            foreach (HomeItemInfo item in m_listInfo)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listInfo.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                HomeItemInfo item1 = new HomeItemInfo();
+                item1.doDecode(DataIn);
+                m_listInfo.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_C2S_HomeBuyItems();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Request; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_C2S_Item_Exchange : GameMsgBase
+    {
+        public List<RewardItemElem> ListItem = new List<RewardItemElem>();
+
+        public GameMsg_C2S_Item_Exchange() : base(GameMsgType.MSG_C2S_Item_Exchange)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)ListItem.Count);
+            foreach (RewardItemElem item in ListItem)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            ListItem.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                RewardItemElem item1 = new RewardItemElem();
+                item1.doDecode(DataIn);
+                ListItem.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_C2S_Item_Exchange();
+        }
+    }
+}

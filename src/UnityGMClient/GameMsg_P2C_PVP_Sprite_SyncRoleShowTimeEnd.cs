@@ -1,0 +1,19 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_P2C_PVP_Sprite_SyncRoleShowTimeEnd : GameMsgBase
+    {
+        public GameMsg_P2C_PVP_Sprite_SyncRoleShowTimeEnd() : base(GameMsgType.MSG_P2C_PVP_Sprite_SyncRoleShowTimeEnd)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_P2C_PVP_Sprite_SyncRoleShowTimeEnd();
+        }
+    }
+}

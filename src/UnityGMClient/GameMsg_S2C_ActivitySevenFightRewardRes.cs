@@ -1,0 +1,49 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_ActivitySevenFightRewardRes : GameMsgBase
+    {
+        public uint m_nMsgCode;
+        public List<RewardItemElem> m_listItems = new List<RewardItemElem>();
+
+        public GameMsg_S2C_ActivitySevenFightRewardRes() : base(GameMsgType.MSG_S2C_ActivitySevenFightRewardRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUShort((ushort)m_listItems.Count);
+            foreach (RewardItemElem item in m_listItems)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            m_listItems.Clear();
+            ushort cnt2 = DataIn.GetUShort();
+            for (int i2 = 0; i2 < cnt2; ++i2)
+            {
+                RewardItemElem item2 = new RewardItemElem();
+                item2.doDecode(DataIn);
+                m_listItems.Add(item2);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_ActivitySevenFightRewardRes();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_BabyTravelPhotoRes : GameMsgBase
+    {
+        public byte page;
+        public byte count;
+        public List<BabyTravelPhoto> photoList = new List<BabyTravelPhoto>();
+
+        public GameMsg_S2C_BabyTravelPhotoRes() : base(GameMsgType.MSG_S2C_BabyTravelPhotoRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutByte(page);
+            DataOut.PutByte(count);
+            DataOut.PutUShort((ushort)photoList.Count);
+            foreach (BabyTravelPhoto item in photoList)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            page = DataIn.GetByte();
+            count = DataIn.GetByte();
+            photoList.Clear();
+            ushort cnt3 = DataIn.GetUShort();
+            for (int i3 = 0; i3 < cnt3; ++i3)
+            {
+                BabyTravelPhoto item3 = new BabyTravelPhoto();
+                item3.doDecode(DataIn);
+                photoList.Add(item3);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_BabyTravelPhotoRes();
+        }
+    }
+}

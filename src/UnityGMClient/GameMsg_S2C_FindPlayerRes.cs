@@ -1,0 +1,49 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_FindPlayerRes : GameMsgBase
+    {
+        public uint m_nMsgCode;
+        public List<BasePlayerInfo> m_listFindPlayer = new List<BasePlayerInfo>();
+
+        public GameMsg_S2C_FindPlayerRes() : base(GameMsgType.MSG_S2C_FindPlayerRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUShort((ushort)m_listFindPlayer.Count);
+            foreach (BasePlayerInfo item in m_listFindPlayer)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            m_listFindPlayer.Clear();
+            ushort cnt2 = DataIn.GetUShort();
+            for (int i2 = 0; i2 < cnt2; ++i2)
+            {
+                BasePlayerInfo item2 = new BasePlayerInfo();
+                item2.doDecode(DataIn);
+                m_listFindPlayer.Add(item2);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_FindPlayerRes();
+        }
+    }
+}

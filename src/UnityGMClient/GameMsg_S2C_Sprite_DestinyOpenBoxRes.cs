@@ -1,0 +1,52 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_Sprite_DestinyOpenBoxRes : GameMsgBase
+    {
+        public uint m_nRes;
+        public int m_nLeftCount;
+        public List<RewardItemElem> m_listItems = new List<RewardItemElem>();
+
+        public GameMsg_S2C_Sprite_DestinyOpenBoxRes() : base(GameMsgType.MSG_S2C_Sprite_DestinyOpenBoxRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nRes);
+            DataOut.PutInt(m_nLeftCount);
+            DataOut.PutUShort((ushort)m_listItems.Count);
+            foreach (RewardItemElem item in m_listItems)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nRes = DataIn.GetUInt();
+            m_nLeftCount = DataIn.GetInt();
+            m_listItems.Clear();
+            ushort cnt3 = DataIn.GetUShort();
+            for (int i3 = 0; i3 < cnt3; ++i3)
+            {
+                RewardItemElem item3 = new RewardItemElem();
+                item3.doDecode(DataIn);
+                m_listItems.Add(item3);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_Sprite_DestinyOpenBoxRes();
+        }
+    }
+}

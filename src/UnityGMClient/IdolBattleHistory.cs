@@ -1,0 +1,21 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Protocol data; its fields travel in the order declared.
+    /// </summary>
+    public class IdolBattleHistory
+    {
+
+        public bool doEncode(NetWriteBuffer DataOut)
+        {
+            return true;
+        }
+
+        public bool doDecode(NetReadBuffer DataIn)
+        {
+            return true;
+        }
+    }
+}
