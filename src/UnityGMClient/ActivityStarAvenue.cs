@@ -7,14 +7,17 @@ namespace UnityGMClient
     /// </summary>
     public class ActivityStarAvenue
     {
+        public uint m_nLevel;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUInt(m_nLevel);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_nLevel = DataIn.GetUInt();
             return true;
         }
     }

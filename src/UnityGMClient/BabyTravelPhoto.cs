@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
@@ -7,14 +8,36 @@ namespace UnityGMClient
     /// </summary>
     public class BabyTravelPhoto
     {
+        public uint photoId;
+        public uint photoIndex;
+        public byte sex;
+        public List<uint> clothsList = new List<uint>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUInt(photoId);
+            DataOut.PutUInt(photoIndex);
+            DataOut.PutByte(sex);
+            DataOut.PutUShort((ushort)clothsList.Count);
+            foreach (uint item in clothsList)
+            {
+                DataOut.PutUInt(item);
+            }
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            photoId = DataIn.GetUInt();
+            photoIndex = DataIn.GetUInt();
+            sex = DataIn.GetByte();
+            clothsList.Clear();
+            ushort cnt4 = DataIn.GetUShort();
+            for (int i4 = 0; i4 < cnt4; ++i4)
+            {
+                uint item4 = DataIn.GetUInt();
+                clothsList.Add(item4);
+            }
             return true;
         }
     }

@@ -7,14 +7,17 @@ namespace UnityGMClient
     /// </summary>
     public class BlindboxData
     {
+        public uint m_nType;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUInt(m_nType);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_nType = DataIn.GetUInt();
             return true;
         }
     }

@@ -892,5 +892,112 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_BabyExecuteActionRes, GameMsg_S2C_BabyExecuteActionRes.CreateMsg, onReturn);
         }
         #endregion
+
+        #region 角色
+        public void RegPushMsgUpdateRoleMoney(Action<GameMsg_S2C_UpdateRoleMoney> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateRoleMoney, GameMsg_S2C_UpdateRoleMoney.CreateMsg, onPush);
+        }
+
+        public void RegPushMsgUpdateRoleExp(Action<GameMsg_S2C_UpdateRoleExp> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_UpdateRoleExp, GameMsg_S2C_UpdateRoleExp.CreateMsg, onPush);
+        }
+
+        public void RegPushMsgFunctionSwitch(Action<GameMsg_S2C_SyncFunctionSwitch> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_SyncFunctionSwitch, GameMsg_S2C_SyncFunctionSwitch.CreateMsg, onPush);
+        }
+
+        public void RemoveRoleRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_UpdateRoleMoney, GameMsgType.MSG_S2C_UpdateRoleExp, GameMsgType.MSG_S2C_SyncFunctionSwitch);
+        }
+
+        public void SendMsgChangeBirthday(GameMsg_C2S_ChangeBirthday msg, Action<GameMsg_S2C_ChangeBirthdayRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeBirthdayRes, GameMsg_S2C_ChangeBirthdayRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeRoleCity(GameMsg_C2S_ChangeRoleCity msg, Action<GameMsg_S2C_ChangeRoleCityRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleCityRes, GameMsg_S2C_ChangeRoleCityRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeSignature(GameMsg_C2S_ChangeSignature msg, Action<GameMsg_S2C_ChangeSignatureRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeSignatureRes, GameMsg_S2C_ChangeSignatureRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgActivateFlightItem(uint itemID, Action<GameMsg_S2C_ActivateFlightItemRes> onReturn)
+        {
+            GameMsg_C2S_ActivateFlightItem msg = new GameMsg_C2S_ActivateFlightItem();
+            msg.m_nItemID = itemID;
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivateFlightItemRes, GameMsg_S2C_ActivateFlightItemRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeBackground(uint background, Action<GameMsg_S2C_ChangeBackgroundRes> onReturn)
+        {
+            GameMsg_C2S_ChangeBackground msg = new GameMsg_C2S_ChangeBackground();
+            msg.m_nBackground = background;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeBackgroundRes, GameMsg_S2C_ChangeBackgroundRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeHeadFrame(uint headFrame, Action<GameMsg_S2C_ChangeHeadFrameRes> onReturn)
+        {
+            GameMsg_C2S_ChangeHeadFrame msg = new GameMsg_C2S_ChangeHeadFrame();
+            msg.m_nHeadFrame = headFrame;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeHeadFrameRes, GameMsg_S2C_ChangeHeadFrameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeMood(byte mood, Action<GameMsg_S2C_ChangeMoodRes> onReturn)
+        {
+            GameMsg_C2S_ChangeMood msg = new GameMsg_C2S_ChangeMood();
+            msg.m_nMood = mood;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeMoodRes, GameMsg_S2C_ChangeMoodRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeNameColor(uint itemID, Action<GameMsg_S2C_ChangeNameColorRes> onReturn)
+        {
+            GameMsg_C2S_ChangeNameColor msg = new GameMsg_C2S_ChangeNameColor();
+            msg.m_nItemID = itemID;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeNameColorRes, GameMsg_S2C_ChangeNameColorRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeTheme(uint theme, Action<GameMsg_S2C_ChangeThemeRes> onReturn)
+        {
+            GameMsg_C2S_ChangeTheme msg = new GameMsg_C2S_ChangeTheme();
+            msg.m_nTheme = theme;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeThemeRes, GameMsg_S2C_ChangeThemeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgSetHorseCardID(uint cardID, Action<GameMsg_S2C_SetHorseCardIDRes> onReturn)
+        {
+            GameMsg_C2S_SetHorseCardID msg = new GameMsg_C2S_SetHorseCardID();
+            msg.m_nCardID = cardID;
+            SendMsg(msg, GameMsgType.MSG_S2C_SetHorseCardIDRes, GameMsg_S2C_SetHorseCardIDRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeRoleName(string name, bool useCard, Action<GameMsg_S2C_ChangeRoleNameRes> onReturn)
+        {
+            GameMsg_C2S_ChangeRoleName msg = new GameMsg_C2S_ChangeRoleName();
+            msg.m_strRoleName = name;
+            msg.m_bUseCard = useCard;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
+            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineInfoRes, GameMsg_S2C_GetGrowthLineInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetGrowthLineReward(uint funcID, Action<GameMsg_S2C_GetGrowthLineRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetGrowthLineReward msg = new GameMsg_C2S_GetGrowthLineReward();
+            msg.m_nFuncID = funcID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineRewardRes, GameMsg_S2C_GetGrowthLineRewardRes.CreateMsg, onReturn);
+        }
+        #endregion
     }
 }

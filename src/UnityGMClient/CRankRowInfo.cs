@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
@@ -7,14 +8,28 @@ namespace UnityGMClient
     /// </summary>
     public class CRankRowInfo
     {
+        public List<CRankPlayerInfo> m_listPlayersInfo = new List<CRankPlayerInfo>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUShort((ushort)m_listPlayersInfo.Count);
+            foreach (CRankPlayerInfo item in m_listPlayersInfo)
+            {
+                item.doEncode(DataOut);
+            }
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_listPlayersInfo.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                CRankPlayerInfo item1 = new CRankPlayerInfo();
+                item1.doDecode(DataIn);
+                m_listPlayersInfo.Add(item1);
+            }
             return true;
         }
     }

@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using Dance.MusicTool;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
@@ -7,14 +8,53 @@ namespace UnityGMClient
     /// </summary>
     public class PVPRobotScoreInfo
     {
+        public uint m_NodeNumb;
+        public eNoteJudgeLevel m_JudgeLevel;
+        public bool m_IsOpenCrit;
+        public bool m_IsMissCrit;
+        public uint m_Combo;
+        public ushort m_MaxCombo;
+        public uint m_CritNoteCount;
+        public uint m_Score;
+        public uint m_Miss;
+        public uint m_Bad;
+        public uint m_Cool;
+        public uint m_Great;
+        public uint m_Perfect;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUInt(m_NodeNumb);
+            DataOut.PutInt((int)m_JudgeLevel);
+            DataOut.PutBool(m_IsOpenCrit);
+            DataOut.PutBool(m_IsMissCrit);
+            DataOut.PutUInt(m_Combo);
+            DataOut.PutUShort(m_MaxCombo);
+            DataOut.PutUInt(m_CritNoteCount);
+            DataOut.PutUInt(m_Score);
+            DataOut.PutUInt(m_Miss);
+            DataOut.PutUInt(m_Bad);
+            DataOut.PutUInt(m_Cool);
+            DataOut.PutUInt(m_Great);
+            DataOut.PutUInt(m_Perfect);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_NodeNumb = DataIn.GetUInt();
+            m_JudgeLevel = (eNoteJudgeLevel)DataIn.GetInt();
+            m_IsOpenCrit = DataIn.GetBool();
+            m_IsMissCrit = DataIn.GetBool();
+            m_Combo = DataIn.GetUInt();
+            m_MaxCombo = DataIn.GetUShort();
+            m_CritNoteCount = DataIn.GetUInt();
+            m_Score = DataIn.GetUInt();
+            m_Miss = DataIn.GetUInt();
+            m_Bad = DataIn.GetUInt();
+            m_Cool = DataIn.GetUInt();
+            m_Great = DataIn.GetUInt();
+            m_Perfect = DataIn.GetUInt();
             return true;
         }
     }

@@ -7,14 +7,17 @@ namespace UnityGMClient
     /// </summary>
     public class PartyBriefInfo
     {
+        public uint m_nType;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUInt(m_nType);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_nType = DataIn.GetUInt();
             return true;
         }
     }

@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
@@ -7,14 +8,30 @@ namespace UnityGMClient
     /// </summary>
     public class PerformAlbumInfo
     {
+        public List<uint> m_gotReward = new List<uint>();
+        public uint m_nSCount;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUShort((ushort)m_gotReward.Count);
+            foreach (uint item in m_gotReward)
+            {
+                DataOut.PutUInt(item);
+            }
+            DataOut.PutUInt(m_nSCount);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_gotReward.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                uint item1 = DataIn.GetUInt();
+                m_gotReward.Add(item1);
+            }
+            m_nSCount = DataIn.GetUInt();
             return true;
         }
     }

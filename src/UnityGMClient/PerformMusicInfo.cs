@@ -7,14 +7,26 @@ namespace UnityGMClient
     /// </summary>
     public class PerformMusicInfo
     {
+        public byte m_nGrade;
+        public bool m_bAllCombo;
+        public bool m_bAllPerfect;
+        public uint m_nMaxScore;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutByte(m_nGrade);
+            DataOut.PutBool(m_bAllCombo);
+            DataOut.PutBool(m_bAllPerfect);
+            DataOut.PutUInt(m_nMaxScore);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_nGrade = DataIn.GetByte();
+            m_bAllCombo = DataIn.GetBool();
+            m_bAllPerfect = DataIn.GetBool();
+            m_nMaxScore = DataIn.GetUInt();
             return true;
         }
     }
