@@ -1,0 +1,27 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Protocol data; its fields travel in the order declared.
+    /// </summary>
+    public class BabyAbility
+    {
+        public ushort m_nLevel;
+        public uint m_nExp;
+
+        public bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nLevel);
+            DataOut.PutUInt(m_nExp);
+            return true;
+        }
+
+        public bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nLevel = DataIn.GetUShort();
+            m_nExp = DataIn.GetUInt();
+            return true;
+        }
+    }
+}
