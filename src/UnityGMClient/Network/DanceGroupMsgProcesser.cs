@@ -1,5 +1,6 @@
 using System;
 using UnityGMClient;
+using static UnityGMClient.CClientCore;
 using UnityGMClient.Network.Utility;
 
 namespace UnityGMClient.Network
