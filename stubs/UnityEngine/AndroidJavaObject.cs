@@ -1,12 +1,10 @@
 // Stand-in for the Unity engine's AndroidJavaObject: a Java object of the Android device, which
-// is not there. It keeps its class name; calls into it do nothing.
+// is not there: calls into it do nothing.
 namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-
-        public string className { get; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public void CallStatic(string methodName, params object[] args) { }
     }

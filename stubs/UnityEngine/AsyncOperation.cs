@@ -16,10 +16,6 @@ namespace UnityEngine
 
         public float progress { get { return isDone ? 1f : 0f; } }
 
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
-
         /// <summary>Called when the operation is done; at once when it already is.</summary>
         public event Action<AsyncOperation> completed
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's AudioClip: a sound's length and format; nothing is played.
+// Stand-in for the Unity engine's AudioClip: a sound's length; nothing is played.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
@@ -6,11 +6,5 @@ namespace UnityEngine
         AudioClip() { }
 
         public float length { get; internal set; }
-
-        public int samples { get; internal set; }
-
-        public int channels { get; internal set; } = 2;
-
-        public int frequency { get; internal set; } = 44100;
     }
 }

@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public bool loop { get; set; }
 
-        public bool playOnAwake { get; set; } = true;
-
         public bool isPlaying
         {
             get
@@ -52,8 +50,5 @@ namespace UnityEngine
 
         public void Pause() { m_Paused = true; }
 
-        public void UnPause() { m_Paused = false; }
-
-        public void PlayOneShot(AudioClip oneShot) { }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's Camera: it keeps the values set on it; nothing is drawn.
-// Camera.main is the first enabled camera tagged "MainCamera", as in the engine.
-using System.Collections.Generic;
-
+// Camera.main is the first enabled camera tagged "MainCamera", as in the engine. Its projection
+// is a perspective one, over the screen or its target texture.
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -10,8 +9,8 @@ namespace UnityEngine
         {
             get
             {
-                foreach (var c in allCameras)
-                    if (c.CompareTag("MainCamera")) return c;
+                foreach (Camera c in EngineLoop.FindObjects(typeof(Camera), false))
+                    if (c.isActiveAndEnabled && c.CompareTag("MainCamera")) return c;
                 return null;
             }
         }
@@ -19,22 +18,7 @@ namespace UnityEngine
         /// <summary>The camera that is drawing now: none, as nothing is drawn.</summary>
         public static Camera current { get { return null; } }
 
-        public static Camera[] allCameras
-        {
-            get
-            {
-                var list = new List<Camera>();
-                foreach (var o in EngineLoop.FindObjects(typeof(Camera), false))
-                    if (((Camera)o).isActiveAndEnabled) list.Add((Camera)o);
-                return list.ToArray();
-            }
-        }
-
         public float fieldOfView { get; set; } = 60f;
-
-        public bool orthographic { get; set; }
-
-        public float orthographicSize { get; set; } = 5f;
 
         public float nearClipPlane { get; set; } = 0.3f;
 
@@ -54,11 +38,11 @@ namespace UnityEngine
 
         public bool allowMSAA { get; set; } = true;
 
-        public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
+        int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
 
-        public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
+        int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
 
-        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
+        float aspect { get { return (float)pixelWidth / pixelHeight; } }
 
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 
@@ -69,13 +53,13 @@ namespace UnityEngine
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             var p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfHeight = orthographic ? orthographicSize : p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfHeight = p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             return new Vector3(0.5f + p.x / (halfHeight * aspect) * 0.5f, 0.5f + p.y / halfHeight * 0.5f, p.z);
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 position)
+        Vector3 ViewportToWorldPoint(Vector3 position)
         {
-            float halfHeight = orthographic ? orthographicSize : position.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfHeight = position.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             var p = new Vector3((position.x - 0.5f) * 2f * halfHeight * aspect, (position.y - 0.5f) * 2f * halfHeight, position.z);
             return transform.position + transform.rotation * p;
         }
@@ -86,6 +70,6 @@ namespace UnityEngine
 
         public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z); }
 
-        public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z); }
+        Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z); }
     }
 }

@@ -8,7 +8,5 @@ namespace UnityEngine
         public EventType type { get; set; }
 
         public KeyCode keyCode { get; set; }
-
-        public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
     }
 }

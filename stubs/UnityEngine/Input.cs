@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's Input: the keys, buttons and touches that the host reports
-// through EngineLoop (PressKey, ReleaseKey, SetTouches); a press is "down" for the frame after it.
+// Stand-in for the Unity engine's Input: the keys, buttons, pointer and touches that the host
+// reports through EngineLoop (PressKey, ReleaseKey, MoveMouse, SetTouches); a press is "down" for
+// the frame after it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,28 +9,13 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         static Touch[] s_Touches = new Touch[0];
         /// <summary>The key presses and releases of this frame, in order, as GUI events.</summary>
         internal static readonly List<Event> s_KeyEvents = new List<Event>();
 
-        public static bool anyKey { get { return s_Held.Count > 0; } }
-
         public static bool anyKeyDown { get { return s_Down.Count > 0; } }
 
-        public static bool multiTouchEnabled { get; set; } = true;
-
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
-
-        public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return s_Down.Contains(KeyCode.Mouse0 + button); }
 
         /// <summary>The pointer's position in screen pixels, from the bottom left.</summary>
         public static Vector3 mousePosition { get; internal set; }
@@ -49,9 +35,7 @@ namespace UnityEngine
 
         internal static void Release(KeyCode key)
         {
-            if (!s_Held.Remove(key)) return;
-            s_Up.Add(key);
-            if (key < KeyCode.Mouse0) s_KeyEvents.Add(new Event { type = EventType.KeyUp, keyCode = key });
+            if (s_Held.Remove(key) && key < KeyCode.Mouse0) s_KeyEvents.Add(new Event { type = EventType.KeyUp, keyCode = key });
         }
 
         internal static void SetTouches(Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
@@ -60,7 +44,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             s_Down.Clear();
-            s_Up.Clear();
             s_KeyEvents.Clear();
         }
     }

@@ -13,22 +13,12 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
-
         public int sortingOrder { get; set; }
-
-        public string sortingLayerName { get; set; } = "Default";
 
         public Material sharedMaterial
         {
             get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
             set { m_Materials = new[] { value }; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; }
         }
 
         /// <summary>The renderer's own copy of its first material, made on first use, as the engine does.</summary>
@@ -51,7 +41,7 @@ namespace UnityEngine
                         m_Materials[i] = new Material(m_Materials[i]) { m_Instance = true, name = m_Materials[i].name + " (Instance)" };
                 return (Material[])m_Materials.Clone();
             }
-            set { sharedMaterials = value; }
+            set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; }
         }
 
         internal override void CopyEngineState(Component source)
@@ -59,7 +49,6 @@ namespace UnityEngine
             var r = (Renderer)source;
             m_Enabled = r.m_Enabled;
             sortingOrder = r.sortingOrder;
-            sortingLayerName = r.sortingLayerName;
             m_Materials = (Material[])r.m_Materials.Clone();
         }
     }

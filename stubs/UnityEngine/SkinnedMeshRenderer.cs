@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public class SkinnedMeshRenderer : Renderer
     {
-        public Transform rootBone { get; set; }
-
         public Transform[] bones { get; set; } = new Transform[0];
     }
 }

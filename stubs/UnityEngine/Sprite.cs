@@ -11,8 +11,6 @@ namespace UnityEngine
 
         public Vector2 pivot { get; private set; }
 
-        public float pixelsPerUnit { get; private set; } = 100f;
-
         /// <summary>A sprite of the texture's rect; the pivot is given as a fraction of the rect
         /// and kept in pixels, as the engine keeps it.</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)

@@ -30,8 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public long dataSize { get { return m_Bytes.Length; } }
-
         public override string ToString() { return text; }
     }
 }

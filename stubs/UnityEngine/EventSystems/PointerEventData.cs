@@ -4,15 +4,9 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData : BaseEventData
     {
-        public int pointerId { get; set; }
-
         public Vector2 position { get; set; }
 
         /// <summary>The movement since the last event, in screen pixels.</summary>
         public Vector2 delta { get; set; }
-
-        public int clickCount { get; set; }
-
-        public GameObject pointerPress { get; set; }
     }
 }

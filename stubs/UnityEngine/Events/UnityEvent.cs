@@ -14,28 +14,9 @@ namespace UnityEngine.Events
 
         public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
 
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-
         public void Invoke()
         {
             foreach (var call in m_Calls.ToArray()) call();
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0>
-    {
-        [NonSerialized] readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
-
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (var call in m_Calls.ToArray()) call(arg0);
         }
     }
 }

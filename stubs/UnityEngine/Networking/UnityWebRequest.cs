@@ -36,7 +36,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var op = new UnityWebRequestAsyncOperation(this);
+            var op = new UnityWebRequestAsyncOperation();
             Task.Run(Fetch);
             EngineLoop.When(() => m_Done, op.Complete);
             return op;

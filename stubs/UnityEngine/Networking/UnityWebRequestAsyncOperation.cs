@@ -4,8 +4,6 @@ namespace UnityEngine.Networking
 {
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        internal UnityWebRequestAsyncOperation(UnityWebRequest request) : base(false) { webRequest = request; }
-
-        public UnityWebRequest webRequest { get; }
+        internal UnityWebRequestAsyncOperation() : base(false) { }
     }
 }

@@ -4,8 +4,6 @@ namespace UnityEngine.Playables
 {
     public struct PlayableBinding
     {
-        public string streamName { get; set; }
-
         public Object sourceObject { get; set; }
     }
 }

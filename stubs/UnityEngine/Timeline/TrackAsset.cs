@@ -13,7 +13,7 @@ namespace UnityEngine.Timeline
 
         public override IEnumerable<PlayableBinding> outputs
         {
-            get { yield return new PlayableBinding { streamName = name, sourceObject = this }; }
+            get { yield return new PlayableBinding { sourceObject = this }; }
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's UI Image: a sprite drawn in the UI; it keeps its sprite and fill.
 namespace UnityEngine.UI
 {
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's UI Text: a label; it keeps its text and settings.
 namespace UnityEngine.UI
 {
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] string m_Text = string.Empty;
         [SerializeField] int m_FontSize = 14;

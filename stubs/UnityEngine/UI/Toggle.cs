@@ -1,29 +1,16 @@
-// Stand-in for the Unity engine's UI Toggle: an on/off switch that tells onValueChanged when flipped.
-using UnityEngine.Events;
+// Stand-in for the Unity engine's UI Toggle: an on/off switch that a click flips.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     public class Toggle : Selectable, IPointerClickHandler
     {
-        [System.Serializable]
-        public class ToggleEvent : UnityEvent<bool>
-        {
-        }
-
         [SerializeField] bool m_IsOn;
-
-        public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn
         {
             get { return m_IsOn; }
-            set
-            {
-                if (m_IsOn == value) return;
-                m_IsOn = value;
-                onValueChanged.Invoke(value);
-            }
+            set { m_IsOn = value; }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
