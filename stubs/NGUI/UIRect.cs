@@ -44,6 +44,18 @@ public abstract class UIRect : MonoBehaviour
     /// its own transform's space.</summary>
     public abstract Vector3[] localCorners { get; }
 
+    /// <summary>Anchors all four sides to the object's edges, so the rectangle covers it.</summary>
+    public void SetAnchor(GameObject go)
+    {
+        var t = go != null ? go.transform : null;
+        leftAnchor.target = rightAnchor.target = bottomAnchor.target = topAnchor.target = t;
+        leftAnchor.Set(0f, 0f);
+        rightAnchor.Set(1f, 0f);
+        bottomAnchor.Set(0f, 0f);
+        topAnchor.Set(1f, 0f);
+        UpdateAnchors();
+    }
+
     /// <summary>Forgets the anchor targets' cached rectangles; here nothing is cached.</summary>
     public virtual void ResetAnchors() { }
 

@@ -65,5 +65,27 @@ namespace Game.Tests
             Assert.False(popup.activeSelf);
             Object.DestroyImmediate(popup);
         }
+        [Fact]
+        public void ColourButtonsAndSliderDragsChangeTheColourOnlyWhileInteractive()
+        {
+            var cell = Placeholder("ColorCell");
+            var item = cell.AddComponent<UI_Cell_DisColorItem>();
+            var got = Color.clear;
+            item.changleColorBack = c => got = c;
+            item.Show();
+            item.SetValue(0.5f, 0.25f, 0.75f, 1f);
+
+            Assert.True(UICamera.Click("ColorCell/m_AddBtnH"));
+            Assert.Equal(0.51f, got.r, 4);
+            Assert.Equal("183", cell.transform.Find("m_lbalelH").GetComponent<UILabel>().text);
+            Assert.True(UICamera.Drag("ColorCell/m_SliderS", new Vector2(-50f, 0f)));
+            Assert.Equal(0f, item.PackColor().g);
+
+            item.SetInteractive(false);
+            Assert.True(UICamera.Click("ColorCell/m_ReduceBtnH"));
+            UICamera.Drag("ColorCell/m_SliderV", new Vector2(-50f, 0f));
+            Assert.Equal(new Color(0.51f, 0f, 0.75f, 1f), item.PackColor());
+            Object.DestroyImmediate(cell);
+        }
     }
 }
