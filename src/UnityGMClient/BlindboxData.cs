@@ -1,0 +1,24 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Protocol data; its fields travel in the order declared.
+    /// </summary>
+    public class BlindboxData
+    {
+        public uint m_nType;
+
+        public bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nType);
+            return true;
+        }
+
+        public bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nType = DataIn.GetUInt();
+            return true;
+        }
+    }
+}
