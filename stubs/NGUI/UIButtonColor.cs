@@ -1,12 +1,9 @@
-// Stand-in for NGUI's UIButtonColor, written from the game's calls; it replaces NGUI. The colour of a
+// Stand-in for NGUI's UIButtonColor, written from the game's calls; it replaces NGUI. The colour of the
 // button's widget in its normal state.
 using UnityEngine;
 
 public class UIButtonColor : UIWidgetContainer
 {
-    /// <summary>The object whose widget takes the colour; the button's own when not set.</summary>
-    public GameObject tweenTarget;
-
     public Color defaultColor
     {
         get
@@ -23,6 +20,6 @@ public class UIButtonColor : UIWidgetContainer
 
     UIWidget targetWidget
     {
-        get { return (tweenTarget != null ? tweenTarget : gameObject).GetComponent<UIWidget>(); }
+        get { return GetComponent<UIWidget>(); }
     }
 }

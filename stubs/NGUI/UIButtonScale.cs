@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIButtonScale : MonoBehaviour
 {
-    public Transform tweenTarget;
+    Transform tweenTarget;
     public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
     public float duration = 0.2f;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
 {
-    public UIScrollView scrollView;
+    public UIScrollView scrollView { get; set; }
 
     void Start()
     {

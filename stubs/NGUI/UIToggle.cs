@@ -72,7 +72,6 @@ public class UIToggle : UIWidgetContainer
         mIsActive = state;
         if (notify && current == null)
         {
-            var previous = current;
             current = this;
             try
             {
@@ -80,7 +79,7 @@ public class UIToggle : UIWidgetContainer
             }
             finally
             {
-                current = previous;
+                current = null;
             }
         }
     }

@@ -27,7 +27,7 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     /// <summary>The object that gets callWhenFinished sent to it when the tween ends.</summary>
-    public GameObject eventReceiver;
+    public GameObject eventReceiver { get; set; }
 
     public string callWhenFinished;
 

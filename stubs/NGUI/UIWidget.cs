@@ -16,7 +16,7 @@ public class UIWidget : UIRect
     public bool autoResizeBoxCollider;
 
     /// <summary>The draw call that renders the widget: none, as nothing is drawn.</summary>
-    public UIDrawCall drawCall;
+    public UIDrawCall drawCall { get { return null; } }
 
     public Color color
     {

@@ -65,6 +65,7 @@ namespace Game.Tests
             Assert.False(popup.activeSelf);
             Object.DestroyImmediate(popup);
         }
+
         [Fact]
         public void ColourButtonsAndSliderDragsChangeTheColourOnlyWhileInteractive()
         {
