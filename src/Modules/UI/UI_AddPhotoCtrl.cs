@@ -1,6 +1,7 @@
 using ClientData.RoleData.Achievement;
 using Common;
 using Common.Messenger;
+using static GameConfig;
 using System;
 using System.Collections;
 using UnityEngine;

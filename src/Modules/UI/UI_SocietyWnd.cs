@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ClientData;
 using Common;
+using static GameConfig;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
 
