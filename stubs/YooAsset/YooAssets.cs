@@ -8,7 +8,6 @@ namespace YooAsset
 {
     public static class YooAssets
     {
-        static readonly List<ResourcePackage> s_Packages = new List<ResourcePackage>();
         static readonly List<AsyncOperationBase> s_Operations = new List<AsyncOperationBase>();
         static GameObject s_Driver;
 
@@ -22,15 +21,10 @@ namespace YooAsset
             Object.DontDestroyOnLoad(s_Driver);
         }
 
-        /// <summary>A new package of that name; a name already used gives an error, as one package
-        /// name stands for one set of assets.</summary>
+        /// <summary>A new package of that name, not yet initialized.</summary>
         public static ResourcePackage CreatePackage(string packageName)
         {
-            if (s_Packages.Exists(p => p.PackageName == packageName))
-                throw new System.Exception("Package " + packageName + " already exists");
-            var package = new ResourcePackage(packageName);
-            s_Packages.Add(package);
-            return package;
+            return new ResourcePackage(packageName);
         }
 
         public static void SetDefaultPackage(ResourcePackage package)
