@@ -9,11 +9,13 @@ namespace UnityGMClient
     {
         public ushort m_nLevel;
         public uint m_nExp;
+        public uint m_nFinishTime;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort(m_nLevel);
             DataOut.PutUInt(m_nExp);
+            DataOut.PutUInt(m_nFinishTime);
             return true;
         }
 
@@ -21,6 +23,7 @@ namespace UnityGMClient
         {
             m_nLevel = DataIn.GetUShort();
             m_nExp = DataIn.GetUInt();
+            m_nFinishTime = DataIn.GetUInt();
             return true;
         }
     }

@@ -1,11 +1,14 @@
 namespace UnityGMClient
 {
+    using System;
     using System.Collections.Generic;
+    using ClientData;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// A baby as the server keeps it: its stage (m_nStage, see Stage), growth value, intimacy with
-    /// each parent, abilities, the words it has learnt and the actions still locked.
+    /// each parent, abilities and clothes. The words it knows, the actions still locked and the
+    /// cloth formulas unlocked follow from its abilities and the study tables (the Refresh methods).
     /// </summary>
     public class BabyInfo
     {
@@ -14,6 +17,15 @@ namespace UnityGMClient
             Unknow,
             Baby,
             Child
+        }
+
+        /// <summary>
+        /// A baby's sex in the role's terms.
+        /// </summary>
+        public static class Sex
+        {
+            public const Sex_Type Male = Sex_Type.Boy;
+            public const Sex_Type Female = Sex_Type.Girl;
         }
 
         public uint m_nID;
@@ -32,10 +44,115 @@ namespace UnityGMClient
         public Dictionary<byte, BabyAbility> m_mapAbility = new Dictionary<byte, BabyAbility>();
         public List<uint> languageList = new List<uint>();
         public List<uint> lockedActionList = new List<uint>();
+        public List<uint> unlockClothList = new List<uint>();
+        public List<long> m_listClothes = new List<long>();
+        public List<uint> m_listClothTypes = new List<uint>();
+        public byte m_nStudyType;
 
         public Stage EnumStage
         {
             get { return (Stage)m_nStage; }
+        }
+
+        public Sex_Type EnumSex
+        {
+            get { return (Sex_Type)m_nSex; }
+        }
+
+        public EBabyAbilityType studyingType
+        {
+            get { return (EBabyAbilityType)m_nStudyType; }
+        }
+
+        public string ColoredName
+        {
+            get { return string.Format(EnumSex == Sex.Male ? "[3ba5ff]{0}[-]" : "[ff458b]{0}[-]", m_strName); }
+        }
+
+        /// <summary>
+        /// The item types it wears, as a list the caller may change.
+        /// </summary>
+        public List<uint> ClothTypesClone
+        {
+            get { return new List<uint>(m_listClothTypes); }
+        }
+
+        private ushort AbilityLevel(EBabyAbilityType type)
+        {
+            BabyAbility ability;
+            return m_mapAbility.TryGetValue((byte)type, out ability) ? ability.m_nLevel : (ushort)0;
+        }
+
+        private static void AddIDs(List<uint> list, string ids)
+        {
+            if (string.IsNullOrEmpty(ids))
+            {
+                return;
+            }
+            foreach (string id in ids.Split(new[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                list.Add(uint.Parse(id));
+            }
+        }
+
+        /// <summary>
+        /// The words it knows: those of every language study level it has reached.
+        /// </summary>
+        public void RefreshLanguage()
+        {
+            languageList.Clear();
+            if (Config_t_baby_study1.Singleton == null)
+            {
+                return;
+            }
+            ushort level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_Language);
+            foreach (Item_t_baby_study1 row in Config_t_baby_study1.Singleton.Array)
+            {
+                if (row.f_AbilityLevel <= level)
+                {
+                    AddIDs(languageList, row.f_LanguageID);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The action cards still locked: those of the motion study levels it has not reached.
+        /// </summary>
+        public void RefreshLockedAction()
+        {
+            lockedActionList.Clear();
+            if (Config_t_baby_study2.Singleton == null)
+            {
+                return;
+            }
+            ushort level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_Motion);
+            foreach (Item_t_baby_study2 row in Config_t_baby_study2.Singleton.Array)
+            {
+                if (row.f_AbilityLevel > level)
+                {
+                    AddIDs(lockedActionList, row.f_AnimCardID);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The cloth formulas it has unlocked, for its sex, from the handwork study levels reached.
+        /// </summary>
+        public void RefreshUnlockCloth()
+        {
+            unlockClothList.Clear();
+            if (Config_t_baby_study3.Singleton == null)
+            {
+                return;
+            }
+            ushort level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_DIY);
+            foreach (Item_t_baby_study3 row in Config_t_baby_study3.Singleton.Array)
+            {
+                if (row.f_AbilityLevel <= level)
+                {
+                    AddIDs(unlockClothList, EnumSex == Sex.Male ? row.f_FormulaID_M : row.f_FormulaID_F);
+                }
+            }
         }
 
         public bool doEncode(NetWriteBuffer DataOut)
@@ -64,8 +181,13 @@ namespace UnityGMClient
                 DataOut.PutByte(pair.Key);
                 pair.Value.doEncode(DataOut);
             }
-            PutList(DataOut, languageList);
-            PutList(DataOut, lockedActionList);
+            DataOut.PutUShort((ushort)m_listClothes.Count);
+            foreach (long cloth in m_listClothes)
+            {
+                DataOut.PutLong(cloth);
+            }
+            PutList(DataOut, m_listClothTypes);
+            DataOut.PutByte(m_nStudyType);
             return true;
         }
 
@@ -97,8 +219,13 @@ namespace UnityGMClient
                 ability.doDecode(DataIn);
                 m_mapAbility[type] = ability;
             }
-            GetList(DataIn, languageList);
-            GetList(DataIn, lockedActionList);
+            m_listClothes.Clear();
+            for (int i = DataIn.GetUShort(); i > 0; --i)
+            {
+                m_listClothes.Add(DataIn.GetLong());
+            }
+            GetList(DataIn, m_listClothTypes);
+            m_nStudyType = DataIn.GetByte();
             return true;
         }
 

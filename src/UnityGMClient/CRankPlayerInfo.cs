@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
@@ -8,10 +9,18 @@ namespace UnityGMClient
     public class CRankPlayerInfo
     {
         public BasePlayerInfo m_Info = new BasePlayerInfo();
+        public uint m_ModelID;
+        public List<uint> m_ListEquip = new List<uint>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
             m_Info.doEncode(DataOut);
+            DataOut.PutUInt(m_ModelID);
+            DataOut.PutUShort((ushort)m_ListEquip.Count);
+            foreach (uint item in m_ListEquip)
+            {
+                DataOut.PutUInt(item);
+            }
             return true;
         }
 
@@ -19,6 +28,14 @@ namespace UnityGMClient
         {
             m_Info = new BasePlayerInfo();
             m_Info.doDecode(DataIn);
+            m_ModelID = DataIn.GetUInt();
+            m_ListEquip.Clear();
+            ushort cnt3 = DataIn.GetUShort();
+            for (int i3 = 0; i3 < cnt3; ++i3)
+            {
+                uint item3 = DataIn.GetUInt();
+                m_ListEquip.Add(item3);
+            }
             return true;
         }
     }

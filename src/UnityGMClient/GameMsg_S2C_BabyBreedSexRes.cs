@@ -1,14 +1,35 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_BabyBreedSexRes : GameMsgBase
     {
+        public uint m_nMsgCode;
+        public uint m_nBabyID;
+        public byte m_nMaleRate;
+
         public GameMsg_S2C_BabyBreedSexRes() : base(GameMsgType.MSG_S2C_BabyBreedSexRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUInt(m_nBabyID);
+            DataOut.PutByte(m_nMaleRate);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            m_nBabyID = DataIn.GetUInt();
+            m_nMaleRate = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,50 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_BabyGameRes : GameMsgBase
     {
+        public uint m_nMsgCode;
+        public byte m_nGameID;
+        public uint m_nGameTime;
+        public List<RewardItemElem> m_listReward = new List<RewardItemElem>();
+
         public GameMsg_S2C_BabyGameRes() : base(GameMsgType.MSG_S2C_BabyGameRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutByte(m_nGameID);
+            DataOut.PutUInt(m_nGameTime);
+            DataOut.PutUShort((ushort)m_listReward.Count);
+            foreach (RewardItemElem item in m_listReward)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            m_nGameID = DataIn.GetByte();
+            m_nGameTime = DataIn.GetUInt();
+            m_listReward.Clear();
+            ushort cnt4 = DataIn.GetUShort();
+            for (int i4 = 0; i4 < cnt4; ++i4)
+            {
+                RewardItemElem item4 = new RewardItemElem();
+                item4.doDecode(DataIn);
+                m_listReward.Add(item4);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,44 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_Item_ExchangeRes : GameMsgBase
     {
+        public uint m_nMsgCode;
+        public List<RewardItemElem> ListItem = new List<RewardItemElem>();
+
         public GameMsg_S2C_Item_ExchangeRes() : base(GameMsgType.MSG_S2C_Item_ExchangeRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUShort((ushort)ListItem.Count);
+            foreach (RewardItemElem item in ListItem)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            ListItem.Clear();
+            ushort cnt2 = DataIn.GetUShort();
+            for (int i2 = 0; i2 < cnt2; ++i2)
+            {
+                RewardItemElem item2 = new RewardItemElem();
+                item2.doDecode(DataIn);
+                ListItem.Add(item2);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,42 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_UpdateBabyHandbook : GameMsgBase
     {
+        public Dictionary<uint, byte> newHandBookDic = new Dictionary<uint, byte>();
+
         public GameMsg_S2C_UpdateBabyHandbook() : base(GameMsgType.MSG_S2C_UpdateBabyHandbook)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)newHandBookDic.Count);
+            foreach (KeyValuePair<uint, byte> pair in newHandBookDic)
+            {
+                DataOut.PutUInt(pair.Key);
+                DataOut.PutByte(pair.Value);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            newHandBookDic.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                uint key1 = DataIn.GetUInt();
+                byte value1 = DataIn.GetByte();
+                newHandBookDic[key1] = value1;
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

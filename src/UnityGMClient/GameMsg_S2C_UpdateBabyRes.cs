@@ -1,14 +1,30 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_UpdateBabyRes : GameMsgBase
     {
+        public BabyInfo m_baby = new BabyInfo();
+
         public GameMsg_S2C_UpdateBabyRes() : base(GameMsgType.MSG_S2C_UpdateBabyRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            m_baby.doEncode(DataOut);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_baby = new BabyInfo();
+            m_baby.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -11,6 +11,7 @@ namespace UnityGMClient
         public bool m_bAllCombo;
         public bool m_bAllPerfect;
         public uint m_nMaxScore;
+        public uint m_nOrderID;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
@@ -18,6 +19,7 @@ namespace UnityGMClient
             DataOut.PutBool(m_bAllCombo);
             DataOut.PutBool(m_bAllPerfect);
             DataOut.PutUInt(m_nMaxScore);
+            DataOut.PutUInt(m_nOrderID);
             return true;
         }
 
@@ -27,6 +29,7 @@ namespace UnityGMClient
             m_bAllCombo = DataIn.GetBool();
             m_bAllPerfect = DataIn.GetBool();
             m_nMaxScore = DataIn.GetUInt();
+            m_nOrderID = DataIn.GetUInt();
             return true;
         }
     }
