@@ -1,7 +1,8 @@
 // A stand-in for the game's server, written from the client's calls; not the real server. It
 // speaks the client's framing with the game's own message classes, keeps accounts and roles in
 // memory, and answers account creation, login, role creation and the role data that the client
-// needs to enter the world. Requests it does not know are logged and left unanswered.
+// needs to enter the world; billing answers unpaid. Requests it does not know are logged and left
+// unanswered.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -67,6 +68,7 @@ namespace GameServer
             m_Requests[GameMsgType.MSG_C2S_HeartBeatResponse] = GameMsg_HeartBeatResponse.CreateMsg;
             m_Requests[GameMsgType.MSG_C2S_GetGameServersInfo] = GameMsg_C2S_GetGameServersInfo.CreateMsg;
             m_Requests[GameMsgType.MSG_C2S_SwitchLine] = GameMsg_C2S_SwitchLine.CreateMsg;
+            m_Requests[GameMsgType.MSG_C2S_GetChargeInfo] = GameMsg_C2S_GetChargeInfo.CreateMsg;
         }
 
         public int Port
@@ -239,6 +241,10 @@ namespace GameServer
                         switched.m_enumResult = line == Line ? SwitchLineResult.Success : SwitchLineResult.ServerNotExists;
                         switched.m_dstLine = Line;
                         Send(session, switched);
+                        break;
+                    case GameMsgType.MSG_C2S_GetChargeInfo:
+                        // Billing answers unpaid: nothing has ever been charged.
+                        Send(session, new GameMsg_S2C_GetChargeInfoRes());
                         break;
                 }
             }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using UnityGMClient;
+using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 using Xunit;
 
@@ -10,6 +11,7 @@ namespace Game.Tests
     /// <summary>
     /// The client handle against the server stand-in, through a real socket on 127.0.0.1.
     /// </summary>
+    [Collection("ClientCore")]
     public class NetworkTests : IDisposable
     {
         private readonly GameServer.GameServer m_Server = new GameServer.GameServer(0);
@@ -98,6 +100,46 @@ namespace Game.Tests
             Assert.NotEqual(0u, Login("dancer02", "wrong22"));
             Assert.NotEqual(0u, Login("nobody99", "secret2"));
             Assert.Equal(0u, Login("dancer02", "secret2"));
+        }
+    }
+
+    /// <summary>
+    /// The client's framing: frames split across receives wait for their rest.
+    /// </summary>
+    [Collection("ClientCore")]
+    public class MsgMapTests
+    {
+        [Fact]
+        public void AFrameSplitAcrossReceivesIsDecodedOnceComplete()
+        {
+            GameMsg_S2C_LoginResult login = new GameMsg_S2C_LoginResult();
+            login.m_nMsgCode = 7;
+            NetWriteBuffer wire = new NetWriteBuffer();
+            login.encodeMessage(wire);
+            new GameMsg_HeartBeatRequest { m_nServerTime = 99 }.encodeMessage(wire);
+            int split = wire.getPostion() - 3;
+
+            MsgMap map = new MsgMap();
+            map.AddMsgConstructer(GameMsgType.MSG_S2C_LoginResult, GameMsg_S2C_LoginResult.CreateMsg);
+            map.AddMsgConstructer(GameMsgType.MSG_S2C_HeartBeatRequest, GameMsg_HeartBeatRequest.CreateMsg);
+            NetReadBuffer read = new NetReadBuffer();
+            XLuaGameMsgBase old;
+            while (CGameClient.Singleton.msgQueue.TryDequeue(out old)) { }
+
+            System.Buffer.BlockCopy(wire.GetBuffer(), 0, read.GetBuffer(), 0, split);
+            read.setMaxDataPostion(split);
+            map.HandleMsg(read);
+            read.Settle();
+            Assert.Single(CGameClient.Singleton.msgQueue);
+
+            System.Buffer.BlockCopy(wire.GetBuffer(), split, read.GetBuffer(), read.getMaxDataPostion(), 3);
+            read.setMaxDataPostion(read.getMaxDataPostion() + 3);
+            map.HandleMsg(read);
+            XLuaGameMsgBase first, second;
+            Assert.True(CGameClient.Singleton.msgQueue.TryDequeue(out first));
+            Assert.True(CGameClient.Singleton.msgQueue.TryDequeue(out second));
+            Assert.Equal(7u, ((GameMsg_S2C_LoginResult)first).m_nMsgCode);
+            Assert.Equal(99u, ((GameMsg_HeartBeatRequest)second).m_nServerTime);
         }
     }
 }
