@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TablesTests
+    {
+        /// <summary>Points the engine at the repository's assets folder, where the tables' data is.</summary>
+        static void UseAssets()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "assets", "data")))
+                dir = Path.GetDirectoryName(dir);
+            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(dir, "assets"));
+        }
+
+        [Fact]
+        public void SystemConfigLoadedFromItsDataFileAnswersItsLookups()
+        {
+            UseAssets();
+            var table = (Config_t_system_config)EngineLoop.LoadAsset("data/t_system_config.u", typeof(Config_t_system_config));
+
+            Assert.Equal("bgm_login", table.GetConfig(216).f_value);
+            Assert.Null(table.GetConfig(999999));
+        }
+
+        [Fact]
+        public void LevelLockListsTheFunctionsAboveTheOldLevelUpToTheNewOne()
+        {
+            var table = ScriptableObject.CreateInstance<Config_t_levellock>();
+            table.Array = new[]
+            {
+                new Item_t_levellock { f_FuncID = 1, f_UnlockLevel = 5 },
+                new Item_t_levellock { f_FuncID = 2, f_UnlockLevel = 6 },
+                new Item_t_levellock { f_FuncID = 3, f_UnlockLevel = 8 },
+            };
+            var opened = new System.Collections.Generic.List<Item_t_levellock> { table.Array[2] };
+
+            Assert.True(table.IsOpenNewFunc(5, 7, opened));
+            Assert.Equal(new uint[] { 2 }, opened.ConvertAll(f => f.f_FuncID));
+            Assert.False(table.IsOpenNewFunc(8, 9, opened));
+            Assert.Empty(opened);
+        }
+    }
+}
