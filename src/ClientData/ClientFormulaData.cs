@@ -5,33 +5,52 @@ using UnityGMClient.Network.Utility;
 namespace ClientData
 {
     /// <summary>
-    /// A synthesis recipe (a row of t_synthetise): the item it makes, the materials it takes and
-    /// the currency it costs besides.
+    /// A recipe: the item it makes, the materials it takes and the currency it costs besides;
+    /// read from a synthesis row, or from a ring's next level (whose price is in gold).
     /// </summary>
     public class ClientFormulaData
     {
-        public Item_t_synthetise Config;
+        public uint FormulaID;
         public ClientItemData SynthesisItem;
         public List<FormulaNeedData> ListNeed = new List<FormulaNeedData>();
+        public uint SynthesisPrices;
+        public MallCurrencyType CurrencyType;
+        public string unlockTip = "";
+        private bool m_Locked;
 
-        public uint FormulaID
+        /// <summary>
+        /// The item and the materials are written "itemID,count[,time]", several joined by '|'.
+        /// </summary>
+        public ClientFormulaData(Item_t_synthetise config)
         {
-            get { return Config.f_Formula; }
+            FormulaID = config.f_Formula;
+            SynthesisPrices = config.f_CurrencyNum;
+            CurrencyType = (MallCurrencyType)config.f_CurrencyType;
+            unlockTip = config.f_UnlockDesc;
+            m_Locked = config.f_IsLocked != 0;
+            List<GameHelper.RewardItem> items = GameHelper.ParseRewards(config.f_SynthetiseItem);
+            if (items.Count > 0)
+            {
+                SynthesisItem = ClientItemData.CreateItem(items[0].ItemID, (uint)items[0].ItemCount, (int)items[0].HoldTime);
+            }
+            SetNeeds(config.f_MaterialItem);
         }
 
-        public uint SynthesisPrices
+        public ClientFormulaData(Item_t_marry_ring ring)
         {
-            get { return Config.f_CurrencyNum; }
+            FormulaID = ring.f_IndexID;
+            SynthesisPrices = ring.f_GoldOfEnhance;
+            CurrencyType = MallCurrencyType.MallCurrencyType_Gold;
+            SetNeeds(ring.f_MaterialOfEnhance);
         }
 
-        public MallCurrencyType CurrencyType
+        private void SetNeeds(string materials)
         {
-            get { return (MallCurrencyType)Config.f_CurrencyType; }
-        }
-
-        public string unlockTip
-        {
-            get { return Config.f_UnlockDesc; }
+            List<GameHelper.RewardItem> needs = GameHelper.ParseRewards(materials);
+            for (int i = 0; i < needs.Count; i++)
+            {
+                ListNeed.Add(new FormulaNeedData() { NeedID = needs[i].ItemID, NeedCount = (uint)needs[i].ItemCount });
+            }
         }
 
         /// <summary>
@@ -54,28 +73,7 @@ namespace ClientData
 
         public bool isLocked(BabyInfo babyInfo)
         {
-            return Config.f_IsLocked != 0;
-        }
-
-        /// <summary>
-        /// Reads a recipe row; its item and materials are written "itemID,count[,time]",
-        /// several joined by '|'.
-        /// </summary>
-        public static ClientFormulaData Create(Item_t_synthetise config)
-        {
-            ClientFormulaData data = new ClientFormulaData();
-            data.Config = config;
-            List<GameHelper.RewardItem> items = GameHelper.ParseRewards(config.f_SynthetiseItem);
-            if (items.Count > 0)
-            {
-                data.SynthesisItem = ClientItemData.CreateItem(items[0].ItemID, (uint)items[0].ItemCount, (int)items[0].HoldTime);
-            }
-            List<GameHelper.RewardItem> needs = GameHelper.ParseRewards(config.f_MaterialItem);
-            for (int i = 0; i < needs.Count; i++)
-            {
-                data.ListNeed.Add(new FormulaNeedData() { NeedID = needs[i].ItemID, NeedCount = (uint)needs[i].ItemCount });
-            }
-            return data;
+            return m_Locked;
         }
     }
 }
