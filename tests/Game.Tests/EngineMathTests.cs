@@ -52,7 +52,6 @@ namespace Game.Tests
         public void FloatingLabelSitsOverItsTargetScaledByDistanceAndHidesBehindTheCamera()
         {
             var uiCamera = new GameObject("UI Camera", typeof(Camera));
-            uiCamera.GetComponent<Camera>().orthographic = true;
             uiCamera.transform.position = new Vector3(10f, 5f, -10f);
             uiCamera.AddComponent<UICamera>();
             var uiRoot = new GameObject("UI Root");
