@@ -112,11 +112,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        /// <summary>On a placeholder, a concrete component type that it lacks is added.</summary>
+        /// <summary>On a placeholder, a concrete component type that it lacks is added (not the
+        /// engine's own base classes).</summary>
         public Component GetComponent(Type type)
         {
             var c = FindComponent(type);
-            if (c == null && m_Placeholder && !m_Destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) c = AddComponent(type);
+            if (c == null && m_Placeholder && !m_Destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
+                && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour)) c = AddComponent(type);
             return c;
         }
 
