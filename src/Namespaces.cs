@@ -203,3 +203,7 @@ namespace XmlConfig { }
 namespace Zego.DataAccess { }
 namespace Zego.Plugins { }
 namespace Modules.Item { }
+namespace UnityEngine.AI { }
+namespace UnityEngine.Assertions { }
+namespace UnityEngine.Audio { }
+namespace UnityEngine.Rendering { }
