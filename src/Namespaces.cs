@@ -157,9 +157,6 @@ namespace UI.SortLayerMaxDepthSetting { }
 namespace UI.UIAnimation { }
 namespace UI.UILogic { }
 namespace UI_CurrencyTips { }
-namespace UIAnimation { }
-namespace UIAnimation.Actions { }
-namespace UIAnimation.Tween { }
 namespace UIExt { }
 namespace UIExtensionTool { }
 namespace UILib { }
