@@ -14,9 +14,8 @@ namespace UIAnimation.Tween
         {
             var widget = GetComponent<UIWidget>();
             if (widget == null) return;
-            Vector2 size = Vector2.Lerp(fromWidthAndHeight, toWidthAndHeight, normalizedTime);
-            widget.width = Mathf.RoundToInt(size.x);
-            widget.height = Mathf.RoundToInt(size.y);
+            widget.width = Mathf.RoundToInt(Mathf.Lerp(fromWidthAndHeight.x, toWidthAndHeight.x, normalizedTime));
+            widget.height = Mathf.RoundToInt(Mathf.Lerp(fromWidthAndHeight.y, toWidthAndHeight.y, normalizedTime));
         }
     }
 }
