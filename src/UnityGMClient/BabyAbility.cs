@@ -7,13 +7,13 @@ namespace UnityGMClient
     /// </summary>
     public class BabyAbility
     {
-        public ushort m_nLevel;
+        public uint m_nLevel;
         public uint m_nExp;
         public uint m_nFinishTime;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutUShort(m_nLevel);
+            DataOut.PutUInt(m_nLevel);
             DataOut.PutUInt(m_nExp);
             DataOut.PutUInt(m_nFinishTime);
             return true;
@@ -21,7 +21,7 @@ namespace UnityGMClient
 
         public bool doDecode(NetReadBuffer DataIn)
         {
-            m_nLevel = DataIn.GetUShort();
+            m_nLevel = DataIn.GetUInt();
             m_nExp = DataIn.GetUInt();
             m_nFinishTime = DataIn.GetUInt();
             return true;

@@ -77,10 +77,10 @@ namespace UnityGMClient
             get { return new List<uint>(m_listClothTypes); }
         }
 
-        private ushort AbilityLevel(EBabyAbilityType type)
+        private uint AbilityLevel(EBabyAbilityType type)
         {
             BabyAbility ability;
-            return m_mapAbility.TryGetValue((byte)type, out ability) ? ability.m_nLevel : (ushort)0;
+            return m_mapAbility.TryGetValue((byte)type, out ability) ? ability.m_nLevel : 0;
         }
 
         private static void AddIDs(List<uint> list, string ids)
@@ -105,7 +105,7 @@ namespace UnityGMClient
             {
                 return;
             }
-            ushort level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_Language);
+            uint level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_Language);
             foreach (Item_t_baby_study1 row in Config_t_baby_study1.Singleton.Array)
             {
                 if (row.f_AbilityLevel <= level)
@@ -125,7 +125,7 @@ namespace UnityGMClient
             {
                 return;
             }
-            ushort level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_Motion);
+            uint level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_Motion);
             foreach (Item_t_baby_study2 row in Config_t_baby_study2.Singleton.Array)
             {
                 if (row.f_AbilityLevel > level)
@@ -145,7 +145,7 @@ namespace UnityGMClient
             {
                 return;
             }
-            ushort level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_DIY);
+            uint level = AbilityLevel(EBabyAbilityType.EBabyAbilityType_DIY);
             foreach (Item_t_baby_study3 row in Config_t_baby_study3.Singleton.Array)
             {
                 if (row.f_AbilityLevel <= level)

@@ -8,7 +8,7 @@ namespace UnityGMClient
     /// </summary>
     public class CVIPUpdateInfo
     {
-        public ushort m_nLevel;
+        public byte m_nLevel;
         public uint m_nGrowth;
         public uint m_nRewardTime;
         public bool m_bHideVIP;
@@ -17,7 +17,7 @@ namespace UnityGMClient
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutUShort(m_nLevel);
+            DataOut.PutByte(m_nLevel);
             DataOut.PutUInt(m_nGrowth);
             DataOut.PutUInt(m_nRewardTime);
             DataOut.PutBool(m_bHideVIP);
@@ -36,7 +36,7 @@ namespace UnityGMClient
 
         public bool doDecode(NetReadBuffer DataIn)
         {
-            m_nLevel = DataIn.GetUShort();
+            m_nLevel = DataIn.GetByte();
             m_nGrowth = DataIn.GetUInt();
             m_nRewardTime = DataIn.GetUInt();
             m_bHideVIP = DataIn.GetBool();

@@ -9,7 +9,7 @@ namespace UnityGMClient
     public class GameMsg_C2S_ActivityStarAvenueReward : GameMsgBase
     {
         public bool m_bLight;
-        public uint m_nLevel;
+        public int m_nLevel;
 
         public GameMsg_C2S_ActivityStarAvenueReward() : base(GameMsgType.MSG_C2S_ActivityStarAvenueReward)
         {
@@ -18,14 +18,14 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutBool(m_bLight);
-            DataOut.PutUInt(m_nLevel);
+            DataOut.PutInt(m_nLevel);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_bLight = DataIn.GetBool();
-            m_nLevel = DataIn.GetUInt();
+            m_nLevel = DataIn.GetInt();
             return true;
         }
 

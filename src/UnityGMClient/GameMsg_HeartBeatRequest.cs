@@ -8,7 +8,7 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_HeartBeatRequest : GameMsgBase
     {
-        public uint m_nServerTime;
+        public int m_nServerTime;
 
         public GameMsg_HeartBeatRequest() : base(GameMsgType.MSG_S2C_HeartBeatRequest)
         {
@@ -16,13 +16,13 @@ namespace UnityGMClient
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutUInt(m_nServerTime);
+            DataOut.PutInt(m_nServerTime);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
-            m_nServerTime = DataIn.GetUInt();
+            m_nServerTime = DataIn.GetInt();
             return true;
         }
 

@@ -9,7 +9,7 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_S2C_BabyTravelPhotoRes : GameMsgBase
     {
-        public byte page;
+        public uint page;
         public byte count;
         public List<BabyTravelPhoto> photoList = new List<BabyTravelPhoto>();
 
@@ -19,7 +19,7 @@ namespace UnityGMClient
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutByte(page);
+            DataOut.PutUInt(page);
             DataOut.PutByte(count);
             DataOut.PutUShort((ushort)photoList.Count);
             foreach (BabyTravelPhoto item in photoList)
@@ -31,7 +31,7 @@ namespace UnityGMClient
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
-            page = DataIn.GetByte();
+            page = DataIn.GetUInt();
             count = DataIn.GetByte();
             photoList.Clear();
             ushort cnt3 = DataIn.GetUShort();

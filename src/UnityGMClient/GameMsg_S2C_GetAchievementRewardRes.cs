@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
     using UnityGMClient.Network.Utility;
 
@@ -9,7 +10,7 @@ namespace UnityGMClient
     public class GameMsg_S2C_GetAchievementRewardRes : GameMsgBase
     {
         public uint m_nMsgCode;
-        public uint m_nLastScore;
+        public List<uint> m_nLastScore = new List<uint>();
 
         public GameMsg_S2C_GetAchievementRewardRes() : base(GameMsgType.MSG_S2C_GetAchievementRewardRes)
         {
@@ -18,14 +19,24 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nMsgCode);
-            DataOut.PutUInt(m_nLastScore);
+            DataOut.PutUShort((ushort)m_nLastScore.Count);
+            foreach (uint item in m_nLastScore)
+            {
+                DataOut.PutUInt(item);
+            }
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nMsgCode = DataIn.GetUInt();
-            m_nLastScore = DataIn.GetUInt();
+            m_nLastScore.Clear();
+            ushort cnt2 = DataIn.GetUShort();
+            for (int i2 = 0; i2 < cnt2; ++i2)
+            {
+                uint item2 = DataIn.GetUInt();
+                m_nLastScore.Add(item2);
+            }
             return true;
         }
 

@@ -18,7 +18,7 @@ namespace UnityGMClient
         public uint m_nPtCount;
         public uint m_nGoldCount;
         public uint m_nGemCount;
-        public uint m_nServerTime;
+        public int m_nServerTime;
 
         public GameMsg_S2C_RoleInfo() : base(GameMsgType.MSG_S2C_RoleInfo)
         {
@@ -36,7 +36,7 @@ namespace UnityGMClient
             DataOut.PutUInt(m_nPtCount);
             DataOut.PutUInt(m_nGoldCount);
             DataOut.PutUInt(m_nGemCount);
-            DataOut.PutUInt(m_nServerTime);
+            DataOut.PutInt(m_nServerTime);
             return true;
         }
 
@@ -52,7 +52,7 @@ namespace UnityGMClient
             m_nPtCount = DataIn.GetUInt();
             m_nGoldCount = DataIn.GetUInt();
             m_nGemCount = DataIn.GetUInt();
-            m_nServerTime = DataIn.GetUInt();
+            m_nServerTime = DataIn.GetInt();
             return true;
         }
 

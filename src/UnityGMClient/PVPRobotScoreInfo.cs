@@ -12,10 +12,10 @@ namespace UnityGMClient
         public eNoteJudgeLevel m_JudgeLevel;
         public bool m_IsOpenCrit;
         public bool m_IsMissCrit;
-        public uint m_Combo;
+        public ushort m_Combo;
         public ushort m_MaxCombo;
         public uint m_CritNoteCount;
-        public uint m_Score;
+        public int m_Score;
         public uint m_Miss;
         public uint m_Bad;
         public uint m_Cool;
@@ -28,10 +28,10 @@ namespace UnityGMClient
             DataOut.PutInt((int)m_JudgeLevel);
             DataOut.PutBool(m_IsOpenCrit);
             DataOut.PutBool(m_IsMissCrit);
-            DataOut.PutUInt(m_Combo);
+            DataOut.PutUShort(m_Combo);
             DataOut.PutUShort(m_MaxCombo);
             DataOut.PutUInt(m_CritNoteCount);
-            DataOut.PutUInt(m_Score);
+            DataOut.PutInt(m_Score);
             DataOut.PutUInt(m_Miss);
             DataOut.PutUInt(m_Bad);
             DataOut.PutUInt(m_Cool);
@@ -46,10 +46,10 @@ namespace UnityGMClient
             m_JudgeLevel = (eNoteJudgeLevel)DataIn.GetInt();
             m_IsOpenCrit = DataIn.GetBool();
             m_IsMissCrit = DataIn.GetBool();
-            m_Combo = DataIn.GetUInt();
+            m_Combo = DataIn.GetUShort();
             m_MaxCombo = DataIn.GetUShort();
             m_CritNoteCount = DataIn.GetUInt();
-            m_Score = DataIn.GetUInt();
+            m_Score = DataIn.GetInt();
             m_Miss = DataIn.GetUInt();
             m_Bad = DataIn.GetUInt();
             m_Cool = DataIn.GetUInt();

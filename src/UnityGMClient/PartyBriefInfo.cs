@@ -7,17 +7,17 @@ namespace UnityGMClient
     /// </summary>
     public class PartyBriefInfo
     {
-        public uint m_nType;
+        public ERoomType m_nType;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutUInt(m_nType);
+            DataOut.PutByte((byte)m_nType);
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
-            m_nType = DataIn.GetUInt();
+            m_nType = (ERoomType)DataIn.GetByte();
             return true;
         }
     }

@@ -9,7 +9,7 @@ namespace UnityGMClient
     public class PerformAlbumInfo
     {
         public List<uint> m_gotReward = new List<uint>();
-        public uint m_nSCount;
+        public int m_nSCount;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
@@ -18,7 +18,7 @@ namespace UnityGMClient
             {
                 DataOut.PutUInt(item);
             }
-            DataOut.PutUInt(m_nSCount);
+            DataOut.PutInt(m_nSCount);
             return true;
         }
 
@@ -31,7 +31,7 @@ namespace UnityGMClient
                 uint item1 = DataIn.GetUInt();
                 m_gotReward.Add(item1);
             }
-            m_nSCount = DataIn.GetUInt();
+            m_nSCount = DataIn.GetInt();
             return true;
         }
     }

@@ -12,7 +12,7 @@ namespace UnityGMClient
         public string m_strRoomName = "";
         public byte m_nType;
         public uint m_nScene;
-        public uint m_nExtend;
+        public int m_nExtend;
         public bool m_bHasPassword;
         public bool m_bStart;
         public uint m_nCurCount;
@@ -31,7 +31,7 @@ namespace UnityGMClient
             DataOut.PutString(m_strRoomName);
             DataOut.PutByte(m_nType);
             DataOut.PutUInt(m_nScene);
-            DataOut.PutUInt(m_nExtend);
+            DataOut.PutInt(m_nExtend);
             DataOut.PutBool(m_bHasPassword);
             DataOut.PutBool(m_bStart);
             DataOut.PutUInt(m_nCurCount);
@@ -60,7 +60,7 @@ namespace UnityGMClient
             m_strRoomName = DataIn.GetPerfixString();
             m_nType = DataIn.GetByte();
             m_nScene = DataIn.GetUInt();
-            m_nExtend = DataIn.GetUInt();
+            m_nExtend = DataIn.GetInt();
             m_bHasPassword = DataIn.GetBool();
             m_bStart = DataIn.GetBool();
             m_nCurCount = DataIn.GetUInt();

@@ -209,9 +209,9 @@ namespace GameServer
             }
         }
 
-        private uint ServerTime()
+        private int ServerTime()
         {
-            return (uint)(DateTime.UtcNow - m_Epoch).TotalSeconds;
+            return (int)(DateTime.UtcNow - m_Epoch).TotalSeconds;
         }
 
         private void Handle(Session session, GameMsgBase request)

@@ -139,7 +139,7 @@ namespace Game.Tests
             Assert.True(CGameClient.Singleton.msgQueue.TryDequeue(out first));
             Assert.True(CGameClient.Singleton.msgQueue.TryDequeue(out second));
             Assert.Equal(7u, ((GameMsg_S2C_LoginResult)first).m_nMsgCode);
-            Assert.Equal(99u, ((GameMsg_HeartBeatRequest)second).m_nServerTime);
+            Assert.Equal(99, ((GameMsg_HeartBeatRequest)second).m_nServerTime);
         }
     }
 }
