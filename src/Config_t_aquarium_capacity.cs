@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityGMClient;
+using Common;
 
 [Serializable]
 public class Item_t_aquarium_capacity

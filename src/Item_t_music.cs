@@ -59,6 +59,6 @@ public class Item_t_music
 	/// </summary>
 	public string GetStrLanguages()
 	{
-		return Localization.Get(((MusicLanguage)f_Languages).ToString());
+		return Localization.Get(((ClientData.MusicLanguage)f_Languages).ToString());
 	}
 }

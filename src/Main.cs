@@ -48,6 +48,8 @@ public class Main : MonoBehaviour
         Config_t_activity_welfare_item.Init();
         Config_t_anim_emotion.Init();
         Config_t_anim_emotion_frame.Init();
+        Config_t_aquarium_constant.Init();
+        Config_t_aquarium_hunger.Init();
         Config_t_area.Init();
         Config_t_baby_anim_emotion.Init();
         Config_t_baby_constant.Init();
@@ -137,6 +139,7 @@ public class Main : MonoBehaviour
         Config_t_match_constant.Init();
         Config_t_match_rule.Init();
         Config_t_mood.Init();
+        Config_t_music.Init();
         Config_t_name.Init();
         Config_t_newsflash.Init();
         Config_t_noteskin.Init();
@@ -159,6 +162,7 @@ public class Main : MonoBehaviour
         Config_t_Recharge.Init();
         Config_t_Recharge_CN_activity.Init();
         Config_t_RechargeFirst.Init();
+        Config_t_scene.Init();
         Config_t_scene_pay.Init();
         Config_t_ShoppingStreet_board.Init();
         Config_t_spirit.Init();
