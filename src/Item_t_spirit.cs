@@ -14,6 +14,11 @@ public class Item_t_spirit
 	public uint f_SpiritCatchID;
 	public uint f_SpiritCatchDropID;
 	public uint f_SpiritShowItem;
+	public byte f_SpiritStar;
+	public uint f_PortabilitySkills;
+	public uint f_GainSkill;
+	public uint f_MagicCritChance;
+	public uint f_MagicReduceTimes;
 
 	public string f_SpiritName
 	{
