@@ -205,21 +205,20 @@ namespace ClientData
         }
 
         /// <summary>
-        /// True when the currency covers the price. Else the player is told, and for gems (with
-        /// showBuy) asked whether to go to the recharge window.
+        /// True when the currency covers the price. Else, short of gems, the recharge tips window
+        /// opens with what is missing (unless turnBuy is off); short of another currency, the
+        /// player is told.
         /// </summary>
-        public bool CheckCurrencyEnoughAndTurnBuy(MallCurrencyType type, uint price, bool showBuy = true)
+        public bool CheckCurrencyEnoughAndTurnBuy(MallCurrencyType type, uint price, bool turnBuy = true)
         {
-            if (CheckCurrencyEnough(type, price))
+            uint have = GetCurrencyCount(type);
+            if (have >= price)
             {
                 return true;
             }
-            if (type == MallCurrencyType.MallCurrencyType_Gem && showBuy)
+            if (type == MallCurrencyType.MallCurrencyType_Gem && turnBuy)
             {
-                UIMessageMgr.ShowMessageBoxOKCancel(Localization.Get("钻石不足，是否前往充值？"), () =>
-                {
-                    UIManager.ShowUISync(UIFlag.ui_vip);
-                }, null);
+                UIManager.ShowUISync(UIFlag.ui_rechrage_tips, new CurGemInfo() { hasGemCount = have, needGemCount = price - have });
             }
             else
             {
