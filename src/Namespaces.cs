@@ -4,11 +4,7 @@ namespace ASGame { }
 namespace Behavior { }
 namespace Client { }
 namespace Client_City { }
-namespace ClientData.Competition { }
-namespace ClientData.Define { }
-namespace ClientData.RoleData.Achievement { }
 namespace ClientData.Room.RoomManager { }
-namespace ClientData.World { }
 namespace ClientDataModel { }
 namespace ClientMsgHandler { }
 namespace ClientNetwork { }
@@ -36,11 +32,7 @@ namespace Common.Utility { }
 namespace Common.Utils { }
 namespace CommonColor { }
 namespace Communication.DataStruct { }
-namespace Config { }
-namespace ConfigData { }
 namespace Configuration { }
-namespace Constants { }
-namespace Constants.ModEvent { }
 namespace Context { }
 namespace Core.FileEncrypt { }
 namespace Core.Windows { }
@@ -54,9 +46,7 @@ namespace DataCenter { }
 namespace DataItem { }
 namespace DataStructs { }
 namespace DataTable { }
-namespace EConfig { }
 namespace EventSystems { }
-namespace ExcelConfig { }
 namespace Framework { }
 namespace GameCamera { }
 namespace GameData { }
@@ -80,7 +70,6 @@ namespace GUIFramework { }
 namespace GUIModuleDefine { }
 namespace HandlerMsg { }
 namespace Help { }
-namespace HotFix { }
 namespace HotFix.Framework { }
 namespace HotFix.Framework.Module { }
 namespace Hotfix.Utility { }
@@ -135,7 +124,6 @@ namespace Protocol { }
 namespace PureMVC.Patterns { }
 namespace QT { }
 namespace Realtime.MMVoice { }
-namespace Rennolia.Game { }
 namespace Resource_Module { }
 namespace ResTable { }
 namespace ReWorked { }
@@ -177,7 +165,6 @@ namespace UnityGMClient.Network.Proto { }
 namespace UnityGMClient.Network.Protocal { }
 namespace UnityGMClient.Network.Services { }
 namespace UnityGMClient.Network.SimpleWebRTC { }
-namespace UnityGMClient.Network.Utility { }
 namespace UnityGMClient.Pools { }
 namespace UnityGMClient.Proto { }
 namespace UnityGMClient.Protocol { }
