@@ -64,6 +64,13 @@ namespace UnityEngine
             return transform.position + transform.rotation * p;
         }
 
+        /// <summary>The ray from the camera through a screen point, from the near clip plane.</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            var near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            return new Ray(near, near - transform.position);
+        }
+
         public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
 
         public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
