@@ -3,7 +3,8 @@ namespace UnityGMClient
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// A couple: both partners (the male one first), their love declarations, intimacy and dates.
+    /// A couple: both partners (the male one first), their love declarations, whether each hides the
+    /// couple, intimacy and dates.
     /// </summary>
     public class CCoupleInfo
     {
@@ -18,6 +19,10 @@ namespace UnityGMClient
         public uint m_nIntimacy;
         public uint m_nCoupleDate;
         public uint m_nMarriageDate;
+        public bool m_bMaleHide;
+        public bool m_bFemaleHide;
+        public uint m_nMaleHideCD;
+        public uint m_nFemaleHideCD;
 
         public bool IsMale(uint roleID)
         {
@@ -42,6 +47,22 @@ namespace UnityGMClient
             return declaration != null;
         }
 
+        /// <summary>
+        /// Whether this partner hides the couple from others.
+        /// </summary>
+        public bool GetCoupleHide(uint roleID)
+        {
+            return roleID == m_nMaleRoleID ? m_bMaleHide : m_bFemaleHide;
+        }
+
+        /// <summary>
+        /// How long this partner must wait before changing the hiding again.
+        /// </summary>
+        public uint GetCoupleHideCD(uint roleID)
+        {
+            return roleID == m_nMaleRoleID ? m_nMaleHideCD : m_nFemaleHideCD;
+        }
+
         public bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nDBIndexID);
@@ -55,6 +76,10 @@ namespace UnityGMClient
             DataOut.PutUInt(m_nIntimacy);
             DataOut.PutUInt(m_nCoupleDate);
             DataOut.PutUInt(m_nMarriageDate);
+            DataOut.PutBool(m_bMaleHide);
+            DataOut.PutBool(m_bFemaleHide);
+            DataOut.PutUInt(m_nMaleHideCD);
+            DataOut.PutUInt(m_nFemaleHideCD);
             return true;
         }
 
@@ -71,6 +96,10 @@ namespace UnityGMClient
             m_nIntimacy = DataIn.GetUInt();
             m_nCoupleDate = DataIn.GetUInt();
             m_nMarriageDate = DataIn.GetUInt();
+            m_bMaleHide = DataIn.GetBool();
+            m_bFemaleHide = DataIn.GetBool();
+            m_nMaleHideCD = DataIn.GetUInt();
+            m_nFemaleHideCD = DataIn.GetUInt();
             return true;
         }
     }

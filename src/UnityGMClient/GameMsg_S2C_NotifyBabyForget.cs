@@ -9,6 +9,7 @@ namespace UnityGMClient
     public class GameMsg_S2C_NotifyBabyForget : GameMsgBase
     {
         public string m_strName = "";
+        public uint m_nBabyID;
 
         public GameMsg_S2C_NotifyBabyForget() : base(GameMsgType.MSG_S2C_NotifyBabyForget)
         {
@@ -17,12 +18,14 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutString(m_strName);
+            DataOut.PutUInt(m_nBabyID);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_strName = DataIn.GetPerfixString();
+            m_nBabyID = DataIn.GetUInt();
             return true;
         }
 
