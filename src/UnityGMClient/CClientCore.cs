@@ -820,10 +820,10 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_BabyStudySpeedRes, GameMsg_S2C_BabyStudySpeedRes.CreateMsg, onReturn);
         }
 
-        public void SendMsg_GetBabyRank(Enum type, byte page, byte count, Action<GameMsg_S2C_GetBabyRankRes> onReturn)
+        public void SendMsg_GetBabyRank(ClientData.EBabyAbilityType type, byte page, byte count, Action<GameMsg_S2C_GetBabyRankRes> onReturn)
         {
             GameMsg_C2S_GetBabyRank msg = new GameMsg_C2S_GetBabyRank();
-            msg.m_nType = Convert.ToByte(type);
+            msg.m_nType = (byte)type;
             msg.m_nPage = page;
             msg.m_nCount = count;
             SendMsg(msg, GameMsgType.MSG_S2C_GetBabyRankRes, GameMsg_S2C_GetBabyRankRes.CreateMsg, onReturn);
