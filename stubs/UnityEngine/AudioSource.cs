@@ -18,6 +18,8 @@ namespace UnityEngine
 
         public bool loop { get; set; }
 
+        public bool playOnAwake { get; set; } = true;
+
         public bool isPlaying
         {
             get
@@ -49,6 +51,9 @@ namespace UnityEngine
         }
 
         public void Pause() { m_Paused = true; }
+
+        /// <summary>Plays a clip over the current one: nothing to keep, as no sound is made.</summary>
+        public void PlayOneShot(AudioClip clip) { }
 
     }
 }
