@@ -410,6 +410,15 @@ namespace ClientData
 
         MallCurrencyTYpe_Courtyard = 90,//庭院币
         Max = 91,
+
+        // The names the screens read these under.
+        Gem = MallCurrencyType_Gem,
+        gem = MallCurrencyType_Gem,
+        MallCurrencyType_GEM = MallCurrencyType_Gem,
+        MallCurrencyType_Diamond = MallCurrencyType_Gem,
+        MallCurrencyType_Point = MallCurrencyType_Pt,
+        BlueDia = MallCurrencyType_Pt,
+        MallCurrencyType_CURRENCY_MAX = Max,
     }
     /// <summary>
     /// Byte values 0x00..0x04, with Max implicitly 0x05.
@@ -484,7 +493,11 @@ namespace ClientData
         AllBody = 5,            //连身服
         Shoes = 6,              //鞋子
 
-        Max
+        Max,
+
+        // The names the mall's filter reads these under.
+        Set = AllBody,
+        ShoesAndSocks = Shoes,
     }
     public enum MallFilter_Jewelry : byte
     {
@@ -496,7 +509,10 @@ namespace ClientData
         Back = 4,               //背后
         Vehicle = 5,            //坐骑
 
-        Max
+        Max,
+
+        Head = Top,
+        Item = Back,
     }
     public enum MallFilter_Props : byte
     {
@@ -515,7 +531,15 @@ namespace ClientData
         Lucky = 8,              //幸运收藏
         Tool = 9,               //养育工具
         God = 10,               //生财用具
-        Max
+        Max,
+
+        Bag = GiftBag,
+        Material = Materials,
+        Spirit = Sprite,
+        BabyFood = Food,
+        BabyLucky = Lucky,
+        BabyTool = Tool,
+        BabyGod = God,
     }
 
     public enum MallFilter_Special : byte
@@ -529,7 +553,12 @@ namespace ClientData
         Motion_Walk = 5,        //漫步特效
         Motion_Run = 6,         //奔跑特效
         Motion_Fly = 7,         //飞行特效
-        Max
+        Max,
+
+        NameCard = Badge,
+        Walk = Motion_Walk,
+        Run = Motion_Run,
+        Fly = Motion_Fly,
     }
 
     public enum MallFilter_CountryType1 : byte
@@ -539,6 +568,9 @@ namespace ClientData
         Japanese = 1,   //日本商店
         Hawaii = 2,     //夏威夷商店
         Max,
+
+        Korean = Hawaii,
+        Default = Min,
     }
 
     public enum MallFilter_CountryType2 : byte
@@ -682,7 +714,12 @@ namespace ClientData
         Equip = 0,      //装备物品
         Expendable = 1, //消耗物品
         BabyEquip = 2,  //婴儿服装
-        Max
+        Max,
+
+        // The names the item code reads these under.
+        Cloth = Equip,
+        Jewelry = Equip,
+        BabyToy = BabyEquip,
     }
 
     /// <summary>
@@ -706,6 +743,7 @@ namespace ClientData
         BabyTool = 13,
         BabyGod = 14,
         BabyNative = 15, //时令特产
+        GirlBenFashin = BabyNative,
         Hide  =16,//无限碎片
         BabyGift  = 17,
         Hide_Furniture = 19,//家具碎片
@@ -718,6 +756,7 @@ namespace ClientData
     public enum ItemCloth_3rdType : byte
     {
         Hair = 0,           //发型
+        Head = Hair,
         Coat = 1,           //上装
         Pants = 2,          //下装
         Shoes = 3,          //鞋子
