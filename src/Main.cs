@@ -46,11 +46,14 @@ public class Main : MonoBehaviour
         Config_t_activity_starlight_recharge.Init();
         Config_t_activity_welfare_egg.Init();
         Config_t_activity_welfare_item.Init();
+        Config_t_activity_welfare_spirithatch.Init();
         Config_t_anim_emotion.Init();
         Config_t_anim_emotion_frame.Init();
         Config_t_aquarium_constant.Init();
+        Config_t_aquarium_exchange.Init();
         Config_t_aquarium_hunger.Init();
         Config_t_area.Init();
+        Config_t_awaken_suit.Init();
         Config_t_baby_anim_emotion.Init();
         Config_t_baby_constant.Init();
         Config_t_baby_friend.Init();
@@ -65,7 +68,10 @@ public class Main : MonoBehaviour
         Config_t_baby_travel_handbook.Init();
         Config_t_baby_travel_item.Init();
         Config_t_baby_travel_photo.Init();
+        Config_t_ball_constant.Init();
         Config_t_ball_rank_award.Init();
+        Config_t_beautify_bubble.Init();
+        Config_t_beautify_card.Init();
         Config_t_blindbox.Init();
         Config_t_blindbox_billboard.Init();
         Config_t_blindbox_coupon.Init();
@@ -107,15 +113,18 @@ public class Main : MonoBehaviour
         Config_t_god_sacrifice.Init();
         Config_t_guidance_of_growth.Init();
         Config_t_Headframe.Init();
+        Config_t_help.Init();
         Config_t_home_constant.Init();
         Config_t_home_fertilizer.Init();
         Config_t_home_field.Init();
         Config_t_home_helppoint.Init();
         Config_t_home_level.Init();
         Config_t_home_npc.Init();
+        Config_t_home_order.Init();
         Config_t_home_order_number.Init();
         Config_t_home_room.Init();
         Config_t_home_seed.Init();
+        Config_t_home_warehouse.Init();
         Config_t_idollevel.Init();
         Config_t_Illustratedhandbook_Mall.Init();
         Config_t_item.Init();
@@ -139,6 +148,7 @@ public class Main : MonoBehaviour
         Config_t_match_constant.Init();
         Config_t_match_rule.Init();
         Config_t_mood.Init();
+        Config_t_motion.Init();
         Config_t_music.Init();
         Config_t_name.Init();
         Config_t_newsflash.Init();
@@ -154,6 +164,7 @@ public class Main : MonoBehaviour
         Config_t_present.Init();
         Config_t_purchase_channel.Init();
         Config_t_purchase_times.Init();
+        Config_t_quest.Init();
         Config_t_quest_condition.Init();
         Config_t_quest_hint.Init();
         Config_t_quest_monthly.Init();
@@ -196,6 +207,7 @@ public class Main : MonoBehaviour
         Config_t_Transformation.Init();
         Config_t_tuanzigift.Init();
         Config_t_vip.Init();
+        Config_t_vip_animation.Init();
         Config_t_vipcontent.Init();
         Config_t_VIPgift.Init();
         Config_t_world_constant.Init();
