@@ -123,6 +123,8 @@ namespace ClientData
         EADType_LuckyRoulette = 14,
         EADType_PinenutsCollect = 15,
         EADType_Max = 16,
+
+        EADType_Null = EADType_None,
     }
 
     public enum EAchievementRewardStatus : byte
@@ -322,6 +324,9 @@ namespace ClientData
         GroupHorn = 2,
         Master = 3,
         Max = 4,
+
+        NormalHorn = SmallHorn,
+        Horn_Group = GroupHorn,
     }
 
     public enum IdolCompeteType
@@ -373,6 +378,9 @@ namespace ClientData
         Friend = 1,
         Global = 2,
         MasterMember = 3,
+
+        IT_Stranger = Lobby,
+        IT_Friend = Friend,
     }
 
     public enum ItemGift_Type

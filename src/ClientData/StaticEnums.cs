@@ -179,6 +179,9 @@ public enum TryClothType
     /// 脱下
     /// </summary>
     TryOff = 2,
+
+    None = Fail,
+    Denied = Fail,
 }
 
 /// <summary>
