@@ -157,9 +157,6 @@ namespace UI.SortLayerMaxDepthSetting { }
 namespace UI.UIAnimation { }
 namespace UI.UILogic { }
 namespace UI_CurrencyTips { }
-namespace UIAnimation { }
-namespace UIAnimation.Actions { }
-namespace UIAnimation.Tween { }
 namespace UIExt { }
 namespace UIExtensionTool { }
 namespace UILib { }
@@ -203,3 +200,7 @@ namespace XmlConfig { }
 namespace Zego.DataAccess { }
 namespace Zego.Plugins { }
 namespace Modules.Item { }
+namespace UnityEngine.AI { }
+namespace UnityEngine.Assertions { }
+namespace UnityEngine.Audio { }
+namespace UnityEngine.Rendering { }
