@@ -465,6 +465,12 @@ public static class GameHelper
     /// The first match in pre-order is returned, but the search keeps walking and later matches
     /// overwrite target. If there is no match, target is left unchanged.
     /// </summary>
+    /// <summary>Keeps the anchor clear of the screen's unsafe edges (SafeArea).</summary>
+    public static SafeArea AddComponent(this Transform anchor, ESafeArea area, List<string> unsafeAreaPaths = null)
+    {
+        return SafeArea.AddComponent(anchor, area, unsafeAreaPaths);
+    }
+
     public static void FindChildRecursive(this Transform node, string name, ref Transform target)
     {
         if (!node || string.IsNullOrEmpty(name))

@@ -2,25 +2,26 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A red dot that a window asks for on one of its parts: where it goes (the part, a depth and an
-/// offset), the function it belongs to, and the check that says whether it shows.
+/// A red dot that a window asks for on one of its parts: where it goes (the part, the order it
+/// draws in and an offset), the function it belongs to, and the check that says whether it
+/// shows.
 /// </summary>
 public class LittleRedPoint
 {
     public eFuncOpenKey FuncKey;
     public Transform Parent;
-    public int Depth;
+    public int SortingOrder;
     public Vector3 Offset;
     public Func<bool> Check;
 
     /// <summary>The dot made for it under the part, once the window is registered.</summary>
     public GameObject Dot;
 
-    public LittleRedPoint(eFuncOpenKey funcKey, Transform parent, int depth, Vector3 offset, Func<bool> check)
+    public LittleRedPoint(eFuncOpenKey funcKey, Transform parent, int sortingOrder, Vector3 offset, Func<bool> check)
     {
         FuncKey = funcKey;
         Parent = parent;
-        Depth = depth;
+        SortingOrder = sortingOrder;
         Offset = offset;
         Check = check;
     }

@@ -70,7 +70,7 @@ public class LittleRedPointManager : CSingleton<LittleRedPointManager>
         dot.transform.localPosition = point.Offset;
         UIWidget widget = dot.GetComponent<UIWidget>();
         if (widget != null)
-            widget.depth = point.Depth;
+            widget.depth = point.SortingOrder;
         return dot;
     }
 }

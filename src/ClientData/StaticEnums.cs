@@ -271,6 +271,7 @@ public enum ESafeArea
     None = 0,
     Left = 1,
     Right = 2,
+    Right2 = Right,
     Top = 4,
     RightTop = Right | Top,
     TopRight = Right | Top,
