@@ -10,7 +10,6 @@ using Modules.ActivityLogic;
 using Modules.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using Debug = Common.Debug;
 using Random = UnityEngine.Random;
 using Common;
 using System.Linq;

@@ -9,7 +9,6 @@ using Modules.Patch;
 using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
-using ELogChannel = Common.ELogChannel;
 
 namespace Modules.UI
 {

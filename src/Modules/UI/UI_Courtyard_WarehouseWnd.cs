@@ -8,7 +8,6 @@ using Modules.GCloud;
 using Modules.UI;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
-using ELogChannel = Common.ELogChannel;
 using System.Linq;
 
 
