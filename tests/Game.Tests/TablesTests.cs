@@ -24,6 +24,10 @@ namespace Game.Tests
 
             Assert.Equal("bgm_login", table.GetConfig(216).f_value);
             Assert.Null(table.GetConfig(999999));
+            // A named setting is the row whose f_ClassName names it, parsed by its type.
+            Assert.Equal(new uint[] { 10, 30 }, System.Array.ConvertAll(table.BubbleComboRank, r => r.combo));
+            Assert.Equal(150u, table.BubbleComboRank[1].ratio);
+            Assert.Equal(8, table.BubbleJudgeRange.Length);
         }
 
         [Fact]
