@@ -52,5 +52,26 @@ namespace Game.Tests
             servers.UpdateData("[{\"id\": 3, \"name\": \"C\", \"ip\": \"127.0.0.1\", \"port\": 28003}]");
             Assert.Equal(3u, servers.GetSelectServer().id);
         }
+
+        [Fact]
+        public void MallPricesTakeTheDiscountAndSortTheLongestTimeLimitFirst()
+        {
+            // The three time limits of one goods, as ClientGoodsData.Create makes them from the
+            // mall's data: 20% off, and a carnival price that stays unused while the carnival
+            // is closed.
+            ClientGoodsPrices week = ClientGoodsPrices.Create(200, ePriceType.ePriceType_SevenDay, MallCurrencyType.MallCurrencyType_Gem, 80, 50);
+            ClientGoodsPrices month = ClientGoodsPrices.Create(500, ePriceType.ePriceType_ThirtyDay, MallCurrencyType.MallCurrencyType_Gem, 80, 50);
+            ClientGoodsPrices forever = ClientGoodsPrices.Create(999, ePriceType.ePriceType_Permanent, MallCurrencyType.MallCurrencyType_Pt, 100, 100);
+            Assert.False(ClientActivity.Singleton.CarnivalOpen);
+            Assert.Equal(200u, week.OriginalPrice);
+            Assert.Equal(160u, week.CurrentPrice);
+            Assert.Equal(400u, month.CurrentPrice);
+            Assert.Equal(999u, forever.CurrentPrice);
+
+            System.Collections.Generic.List<ClientGoodsPrices> prices = new System.Collections.Generic.List<ClientGoodsPrices>() { week, forever, month };
+            prices.Sort();
+            Assert.Equal(new[] { ePriceType.ePriceType_Permanent, ePriceType.ePriceType_ThirtyDay, ePriceType.ePriceType_SevenDay },
+                prices.ConvertAll(p => p.PriceType).ToArray());
+        }
     }
 }
