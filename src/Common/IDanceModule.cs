@@ -18,7 +18,7 @@ namespace Common
         Dance.eDanceGameMode GetMode();
 
         /// 开始跳舞
-        void StartDance(eDanceGameMode mode, DanceParameter param);
+        void StartDance(eDanceGameMode mode, DanceParameter param = null);
 
         /// 结束给跳舞
         void FinishDance();

@@ -14,5 +14,6 @@ namespace Dance
         MiWu = 3,
         KuShou = 4,
         RuoShi = 5,
+        XuanJi = 6,
     }
 }

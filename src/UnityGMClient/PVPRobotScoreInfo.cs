@@ -8,7 +8,7 @@ namespace UnityGMClient
     /// </summary>
     public class PVPRobotScoreInfo
     {
-        public uint m_NodeNumb;
+        public int m_NodeNumb;
         public eNoteJudgeLevel m_JudgeLevel;
         public bool m_IsOpenCrit;
         public bool m_IsMissCrit;
@@ -24,7 +24,7 @@ namespace UnityGMClient
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutUInt(m_NodeNumb);
+            DataOut.PutInt(m_NodeNumb);
             DataOut.PutInt((int)m_JudgeLevel);
             DataOut.PutBool(m_IsOpenCrit);
             DataOut.PutBool(m_IsMissCrit);
@@ -42,7 +42,7 @@ namespace UnityGMClient
 
         public bool doDecode(NetReadBuffer DataIn)
         {
-            m_NodeNumb = DataIn.GetUInt();
+            m_NodeNumb = DataIn.GetInt();
             m_JudgeLevel = (eNoteJudgeLevel)DataIn.GetInt();
             m_IsOpenCrit = DataIn.GetBool();
             m_IsMissCrit = DataIn.GetBool();

@@ -685,7 +685,7 @@ namespace Dance.MusicTool
                 NotePool.DisposeSingleNote(removeSingleNoteList[i]);
                 singleNoteUIList.Remove(removeSingleNoteList[i]);
 
-                if (InputManager.CurrentPlatform == Platform.PC)
+                if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                 {
                     InputManager.PCPaoPaoClickProcess.RemoveNode(removeSingleNoteList[i]);
                 }
@@ -734,7 +734,7 @@ namespace Dance.MusicTool
                 NotePool.DisposeSlideNote(removeSlideNoteList[i]);
                 slideNoteUIList.Remove(removeSlideNoteList[i]);
 
-                if (InputManager.CurrentPlatform == Platform.PC)
+                if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                 {
                     InputManager.PCPaoPaoClickProcess.RemoveSlideNode(removeSlideNoteList[i]);
                 }
@@ -772,7 +772,7 @@ namespace Dance.MusicTool
                 NotePool.DisposeDoubleNote(removeDoubleNoteList[i]);
                 doubleNoteUIList.Remove(removeDoubleNoteList[i]);
 
-                if (InputManager.CurrentPlatform == Platform.PC)
+                if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                 {
                     InputManager.PCPaoPaoClickProcess.RemoveDoubleNode(removeDoubleNoteList[i]);
                 }
@@ -842,7 +842,7 @@ namespace Dance.MusicTool
                         removeLongNoteList[i].CachedTransform.position, removeLongNoteList[i].CachedTransform.position);
                 NotePool.DisposeLongNote(removeLongNoteList[i]);
                 longNoteUIList.Remove(removeLongNoteList[i]);
-                if (InputManager.CurrentPlatform == Platform.PC)
+                if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                 {
                     InputManager.PCPaoPaoClickProcess.RemoveLongNode(removeLongNoteList[i]);
                 }
@@ -888,7 +888,7 @@ namespace Dance.MusicTool
                     tmp_ui_single.StartJudge(nextNote, noteLeadTime, musicData.BPM, onClickSingleNote,currentComboLvl,isInCoupleLove);
                     singleNoteUIList.Add(tmp_ui_single);
 
-                    if (InputManager.CurrentPlatform == Platform.PC)
+                    if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                     {
                         InputManager.PCPaoPaoClickProcess.AddNode(tmp_ui_single);
                     }
@@ -916,7 +916,7 @@ namespace Dance.MusicTool
                     tmp_ui_slide.StartJudge(nextNote, noteLeadTime, musicData.BPM, onDragOverSlideNote,currentComboLvl,isInCoupleLove);
                     slideNoteUIList.Add(tmp_ui_slide);
 
-                    if (InputManager.CurrentPlatform == Platform.PC)
+                    if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                     {
                         InputManager.PCPaoPaoClickProcess.AddSlideNode(tmp_ui_slide);
                     }
@@ -958,7 +958,7 @@ namespace Dance.MusicTool
                     tmp_ui_double.StartJudge(nextNote, noteLeadTime, musicData.BPM, onClickDoubleNote,currentComboLvl,isInCoupleLove);
                     doubleNoteUIList.Add(tmp_ui_double);
 
-                    if (InputManager.CurrentPlatform == Platform.PC)
+                    if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                     {
                         InputManager.PCPaoPaoClickProcess.AddDoubleNode(tmp_ui_double);
                     }
@@ -986,7 +986,7 @@ namespace Dance.MusicTool
                     tmp_ui_long.StartJudge(nextNote, noteLeadTime, musicData.BPM, onPressDownLongNote, onPressUpLongNote,currentComboLvl,isInCoupleLove);
                     longNoteUIList.Add(tmp_ui_long);
 
-                    if (InputManager.CurrentPlatform == Platform.PC)
+                    if (InputManager.CurrentPlatform == CurrentPlatform.PC)
                     {
                         InputManager.PCPaoPaoClickProcess.AddLongNode(tmp_ui_long);
                     }
