@@ -4,7 +4,6 @@ namespace ASGame { }
 namespace Behavior { }
 namespace Client { }
 namespace Client_City { }
-namespace ClientData.Room.RoomManager { }
 namespace ClientDataModel { }
 namespace ClientMsgHandler { }
 namespace ClientNetwork { }
