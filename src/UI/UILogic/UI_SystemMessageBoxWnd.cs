@@ -1,4 +1,5 @@
 using Common.Messenger;
+using Modules.UI;
 
 namespace UI.UILogic
 {
