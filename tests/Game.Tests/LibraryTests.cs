@@ -1,4 +1,6 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using Analysis;
 using Drarito;
 using UnityEngine;
 using Xunit;
@@ -22,6 +24,31 @@ namespace Game.Tests
             sdk.GuestLogin(back => signedIn = true, r => answer = r);
             Assert.False(signedIn);
             Assert.NotEqual(0, answer.Code);
+        }
+
+        [Fact]
+        public void AnalyticsEventsReachTheSdksOnlyOutsideTheTestAssetFolders()
+        {
+            // Firebase's start goes on on another thread, which logs too.
+            var logs = new ConcurrentQueue<string>();
+            Application.LogCallback keep = (condition, stackTrace, type) => logs.Enqueue(condition);
+            Application.logMessageReceived += keep;
+            try
+            {
+                AnalysisManager.AnalysisManagerInit("asset_qa");
+                AnalysisManager.TrackCommonEvent(AnalysisEventType.LOGIN_SUCCESS);
+                Assert.DoesNotContain("------!LOGIN_SUCCESS", logs);
+
+                AnalysisManager.AnalysisManagerInit("asset_live");
+                AnalysisManager.TrackCommonEvent(AnalysisEventType.LOGIN_SUCCESS);
+                Assert.Contains("------!LOGIN_SUCCESS", logs);
+                Assert.DoesNotContain(logs, l => l.StartsWith("---AnalysisManagerInit---!"));
+            }
+            finally
+            {
+                Application.logMessageReceived -= keep;
+                AnalysisManager.AnalysisManagerInit("asset_qa");
+            }
         }
 
         [Fact]
