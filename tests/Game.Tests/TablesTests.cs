@@ -31,6 +31,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EveryTableDataFileLoadsAsTheTableItNames()
+        {
+            UseAssets();
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.dataPath, "data"), "t_*.u"))
+            {
+                UnityEngine.Object table = EngineLoop.LoadAsset("data/" + Path.GetFileName(file), typeof(UnityEngine.Object));
+                Assert.True(table is ScriptableObject, file);
+                Assert.NotNull(table.GetType().GetField("Array").GetValue(table));
+            }
+        }
+
+        [Fact]
         public void LevelLockListsTheFunctionsAboveTheOldLevelUpToTheNewOne()
         {
             var table = ScriptableObject.CreateInstance<Config_t_levellock>();
