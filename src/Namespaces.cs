@@ -7,7 +7,6 @@ namespace Client_City { }
 namespace ClientData.Competition { }
 namespace ClientData.Define { }
 namespace ClientData.RoleData.Achievement { }
-namespace ClientData.Room.RoomManager { }
 namespace ClientData.World { }
 namespace ClientDataModel { }
 namespace ClientMsgHandler { }
