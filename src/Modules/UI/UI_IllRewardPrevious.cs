@@ -102,7 +102,7 @@ namespace Modules.UI
                 ctrl.AddScrollView(this.scrollView);
             }
             this.m_table.Reposition();
-            // Only CanGet enables the button. HasGet and NotGet both disable it and differ only in
+            // Only CanGet enables the button. HasGet and UnCanGet both disable it and differ only in
             // the label.
             switch (t.state)
             {
@@ -120,7 +120,7 @@ namespace Modules.UI
                     collider.enabled = false;
                     break;
 
-                case IllRewardState.NotGet:
+                case IllRewardState.UnCanGet:
                     this.Text.text = Localization.Get("领取");
                     sprite.spriteName = "btn_1_un";
                     this.Text.color = Color.white;

@@ -159,7 +159,7 @@ namespace Modules.UI
             }
             else
             {
-                Messenger<LoginWndState>.Broadcast("OnLoginStateChange", LoginWndState.singleLogin);
+                Messenger<LoginWndState>.Broadcast("OnLoginStateChange", LoginWndState.ChangeCount);
             }
         }
         private void ShowNotice(GameObject go)
@@ -188,7 +188,7 @@ namespace Modules.UI
                     // logging in.
                     if (CSingleton<ClientLogin>.Singleton.GetSavedAccount() == null)
                     {
-                        Messenger<LoginWndState>.Broadcast("OnLoginStateChange", LoginWndState.beginGame);
+                        Messenger<LoginWndState>.Broadcast("OnLoginStateChange", LoginWndState.NoCount);
                     }
                     else
                     {
@@ -288,7 +288,7 @@ namespace Modules.UI
 
         private void SelectServerClick(GameObject go)
         {
-            Messenger<LoginWndState>.Broadcast("OnLoginStateChange", LoginWndState.changeServer);
+            Messenger<LoginWndState>.Broadcast("OnLoginStateChange", LoginWndState.ChangeServer);
         }
 
     }
