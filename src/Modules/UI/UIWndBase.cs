@@ -40,6 +40,12 @@ namespace Modules.UI
             }
         }
 
+        /// <summary>Runs the window's coroutines that go on while the window is hidden.</summary>
+        protected MonoBehaviour Mono
+        {
+            get { return UICoroutine.uiCoroutine; }
+        }
+
         /// <summary>Shown by UIManager and not hidden since.</summary>
         public bool IsShowing { get; private set; }
 
