@@ -19,6 +19,9 @@ public class Item_t_idolroad_event
 	public uint f_SpecialDrop;
 	public string f_Reward;
 	public string f_FirstReward;
+	public byte f_Pattern;
+	public byte f_Difficulty;
+	public uint f_Scores;
 
 	public string f_Event_Name
 	{

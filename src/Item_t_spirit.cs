@@ -19,6 +19,8 @@ public class Item_t_spirit
 	public uint f_GainSkill;
 	public uint f_MagicCritChance;
 	public uint f_MagicReduceTimes;
+	public string f_BelongType;
+	public float f_SpiritModeHeight;
 
 	public string f_SpiritName
 	{

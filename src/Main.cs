@@ -117,6 +117,8 @@ public class Main : MonoBehaviour
         Config_t_home_constant.Init();
         Config_t_home_fertilizer.Init();
         Config_t_home_field.Init();
+        Config_t_home_furniture.Init();
+        Config_t_home_furniture_suit.Init();
         Config_t_home_helppoint.Init();
         Config_t_home_level.Init();
         Config_t_home_npc.Init();
