@@ -24,6 +24,22 @@ namespace Game.Tests
 
             Assert.Equal("bgm_login", table.GetConfig(216).f_value);
             Assert.Null(table.GetConfig(999999));
+            // A named setting is the row whose f_ClassName names it, parsed by its type.
+            Assert.Equal(new uint[] { 10, 30 }, System.Array.ConvertAll(table.BubbleComboRank, r => r.combo));
+            Assert.Equal(150u, table.BubbleComboRank[1].ratio);
+            Assert.Equal(8, table.BubbleJudgeRange.Length);
+        }
+
+        [Fact]
+        public void EveryTableDataFileLoadsAsTheTableItNames()
+        {
+            UseAssets();
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.dataPath, "data"), "t_*.u"))
+            {
+                UnityEngine.Object table = EngineLoop.LoadAsset("data/" + Path.GetFileName(file), typeof(UnityEngine.Object));
+                Assert.True(table is ScriptableObject, file);
+                Assert.NotNull(table.GetType().GetField("Array").GetValue(table));
+            }
         }
 
         [Fact]
