@@ -174,9 +174,12 @@ namespace Dance
                 {
                     PlaceDancer(m_Dancers[i], i);
                 }
-                AudioManager.PlayAudio(m_MusicConfig.f_Resources, eAudioChannel.BGM);
-                m_IsDancing = true;
-                BeginDance();
+                // The notes start with the song, once it has loaded and plays.
+                AudioManager.PlayAudio(m_MusicConfig.f_Resources, eAudioChannel.BGM, song =>
+                {
+                    m_IsDancing = true;
+                    BeginDance();
+                });
             }
         }
 

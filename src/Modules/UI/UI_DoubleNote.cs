@@ -18,9 +18,9 @@ namespace Modules.UI
         public UISprite sp_btn1;
         public UISprite sp_btn2;
 
-        [HideInInspector]
+        [System.NonSerialized]
         public GameObject critRound_1;
-        [HideInInspector]
+        [System.NonSerialized]
         public GameObject critRound_2;
         [HideInInspector]
         public bool isJudge;

@@ -15,11 +15,11 @@ namespace Modules.UI
         public TweenScale tweenScale_circle;
         public UISprite sp_btn;
 
-        [HideInInspector]
+        [System.NonSerialized]
         public GameObject critRound;
-        [HideInInspector]
+        [System.NonSerialized]
         public GameObject HoldObject;
-        [HideInInspector]
+        [System.NonSerialized]
         public AudioSource LongEffAudio;
         [HideInInspector]
         public bool isJudge;

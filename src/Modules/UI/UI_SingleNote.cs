@@ -16,7 +16,7 @@ namespace Modules.UI
         public TweenScale tweenScale_circle;
         public UISprite sp_btn;
 
-        [HideInInspector]
+        [System.NonSerialized]
         public GameObject critRound;
         /// <summary>Set once the bubble is judged by a tap, not by timing out.</summary>
         [HideInInspector]

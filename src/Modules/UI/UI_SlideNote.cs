@@ -15,7 +15,7 @@ namespace Modules.UI
 
         public TweenScale tweenScale_circle;
 
-        [HideInInspector]
+        [System.NonSerialized]
         public GameObject critRound;
         [HideInInspector]
         public bool isJudge;
