@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ClientData;
 using Common;
 using NewPlayer;
 
@@ -64,6 +65,52 @@ namespace Baby
             for (int i = 0; i < worn.Count; i++)
             {
                 PutOffCostume(worn[i]);
+            }
+        }
+
+        /// <summary>Puts off what is worn and puts the items on.</summary>
+        public void ChangeAllCostume(List<uint> itemIds)
+        {
+            PutOffAllCostumes();
+            LoadAndPutOnCostume(itemIds);
+        }
+
+        /// <summary>Odd models are boys, even ones girls.</summary>
+        public Sex_Type BabySex
+        {
+            get { return m_ModelID % 2 == 1 ? Sex_Type.Boy : Sex_Type.Girl; }
+        }
+
+        /// <summary>Puts off the worn costume of a kind, if any.</summary>
+        public void PutOffOneCostume(ItemCloth_3rdType type)
+        {
+            List<uint> worn = Costumes;
+            for (int i = 0; i < worn.Count; i++)
+            {
+                Item_t_item item = Config_t_item.Singleton.GetConfig(worn[i]);
+                if (item != null && item.f_Type2 == (byte)type)
+                {
+                    PutOffCostume(worn[i]);
+                }
+            }
+        }
+
+        public BabyAnimationCard PlayingBabyCard { get; private set; }
+
+        /// <summary>Plays the card's clip until it is stopped.</summary>
+        public void PlayCardAnimation(BabyAnimationCard card)
+        {
+            PlayingBabyCard = card;
+            PlayLoopAnim(card.AnimName);
+        }
+
+        /// <summary>Stops the card, if it is the one playing.</summary>
+        public void StopCardAnimation(BabyAnimationCard card)
+        {
+            if (PlayingBabyCard == card)
+            {
+                PlayingBabyCard = null;
+                PlayIdleAnim();
             }
         }
 

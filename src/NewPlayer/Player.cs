@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using ClientData;
 using Common;
+using Dance;
 using UnityEngine;
 
 namespace NewPlayer
@@ -35,6 +38,33 @@ namespace NewPlayer
 
         public bool IsLoadComplete { get; protected set; }
 
+        /// <summary>The role the model shows; 0 for one that is no role.</summary>
+        public uint RoleId;
+
+        /// <summary>Runs each time the costumes being put on have all loaded.</summary>
+        public event Action LoadPutOnFinish;
+
+        /// <summary>The card playing, null when none is.</summary>
+        public AnimationCard PlayingCard { get; protected set; }
+        /// <summary>The item the playing card holds, once it has loaded.</summary>
+        public GameObject CardItemObj { get; protected set; }
+        protected Player m_CardPartner;
+        protected ModelAssetItem m_CardItemAsset;
+        protected Action m_OnCardFinished;
+
+        /// <summary>The mount ridden, by item id, 0 when none is.</summary>
+        public uint CurrentVehicle { get; protected set; }
+        /// <summary>The one riding behind on this player's mount.</summary>
+        protected Player m_Passenger;
+        /// <summary>Whose mount this player rides behind on.</summary>
+        protected Player m_Driver;
+
+        public bool IsFly { get; protected set; }
+        public bool IsInFlight { get; protected set; }
+        public bool IsSitDownIng { get; set; }
+        /// <summary>The spirit following the player; null when none does.</summary>
+        public Room.RoomSpirit CurrSpirit;
+
         public Player(uint modelID, List<string> actions)
         {
             m_ModelID = modelID;
@@ -44,6 +74,12 @@ namespace NewPlayer
         public Player(string resource, uint modelID, List<string> actions) : this(modelID, actions)
         {
             m_Resource = resource;
+        }
+
+        /// <summary>Roles 1 and 2 are boys, the others girls.</summary>
+        public Sex_Type PlayerSex
+        {
+            get { return m_ModelID == 1 || m_ModelID == 2 ? Sex_Type.Boy : Sex_Type.Girl; }
         }
 
         public uint ModelID
@@ -94,6 +130,38 @@ namespace NewPlayer
                 }
                 OnPartLoaded();
             });
+        }
+
+        /// <summary>Loads the body wearing the dyed items; the colour schemes are the costumes' art.</summary>
+        public void BeginLoad(Action callback, List<DiscolorCustomData> equips, bool isPlayEnterAnim)
+        {
+            List<uint> ids = new List<uint>();
+            for (int i = 0; i < equips.Count; i++)
+            {
+                ids.Add(equips[i].itemId);
+            }
+            BeginLoad(() =>
+            {
+                if (isPlayEnterAnim)
+                {
+                    PlayEnterCostumesAnim();
+                }
+                if (callback != null)
+                {
+                    callback();
+                }
+            }, ids);
+        }
+
+        /// <summary>Puts the items on; LoadPutOnFinish runs once they have loaded.</summary>
+        public void LoadAndPutOnCostume(List<uint> itemIds)
+        {
+            m_Loading++;
+            for (int i = 0; i < itemIds.Count; i++)
+            {
+                PutOnCostume(itemIds[i]);
+            }
+            OnPartLoaded();
         }
 
         /// <summary>
@@ -151,6 +219,10 @@ namespace NewPlayer
             if (m_Loading == 0)
             {
                 IsLoadComplete = true;
+                if (LoadPutOnFinish != null)
+                {
+                    LoadPutOnFinish();
+                }
                 if (m_Actions.Count > 0 && CurrentAnim == null)
                 {
                     PlayCommonAnim(m_Actions[0]);
@@ -188,6 +260,277 @@ namespace NewPlayer
             m_OnceAnimEnd = Time.time + 1f;
         }
 
+        /// <summary>Plays a clip over and over; it does not go back to the common one.</summary>
+        public void PlayLoopAnim(string name)
+        {
+            CurrentAnim = name;
+            m_OnceAnimEnd = -1f;
+        }
+
+        /// <summary>The clip of the costumes' entrance, once.</summary>
+        public void PlayEnterCostumesAnim()
+        {
+            PlayOnceAnim("ruchang");
+        }
+
+        /// <summary>The equip rows of what is worn.</summary>
+        protected IEnumerable<Item_t_equip> WornEquips()
+        {
+            foreach (uint id in m_Costumes.Keys)
+            {
+                Item_t_equip equip = Config_t_equip.Singleton.GetConfig(id);
+                if (equip != null)
+                {
+                    yield return equip;
+                }
+            }
+        }
+
+        /// <summary>The worn costume whose colours can wake, the first with an effect; null for none.</summary>
+        public Item_t_equip GetClothAwake()
+        {
+            foreach (Item_t_equip equip in WornEquips())
+            {
+                if (equip.f_CanEffect != 0)
+                {
+                    return equip;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Whether a worn costume is of the top grade, which walks and runs its own way.</summary>
+        public bool IsSLevelItem
+        {
+            get
+            {
+                foreach (Item_t_equip equip in WornEquips())
+                {
+                    if (equip.f_SpicialAction != 0)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+        }
+
+        #region 动作卡
+
+        public bool IsPlayingAnimCard
+        {
+            get { return PlayingCard != null; }
+        }
+
+        public bool HasCardPartner
+        {
+            get { return m_CardPartner != null; }
+        }
+
+        /// <summary>
+        /// Plays a card: its clip, holding its item. A card played once ends after its clip, a
+        /// second here, and calls back; the others stay until stopped.
+        /// </summary>
+        public void PlayCardAnimation(AnimationCard card, Action onFinished)
+        {
+            StopCardAnimation();
+            PlayingCard = card;
+            m_OnCardFinished = onFinished;
+            if (!string.IsNullOrEmpty(card.LoadItem))
+            {
+                m_CardItemAsset = new ModelAssetItem(ModelAssetHelp.SubFolder_Item, card.LoadItem);
+                m_CardItemAsset.Load(() =>
+                {
+                    if (PlayingCard != card || gameObject == null)
+                    {
+                        return;
+                    }
+                    CardItemObj = UnityEngine.Object.Instantiate(m_CardItemAsset.Prefab) as GameObject;
+                    CardItemObj.transform.parent = transform;
+                    CardItemObj.transform.localPosition = Vector3.zero;
+                });
+            }
+            if (card.AnimType == eCardAnimType.Once)
+            {
+                PlayOnceAnim(card.AnimName);
+            }
+            else
+            {
+                PlayLoopAnim(card.AnimName);
+            }
+        }
+
+        /// <summary>A card two play together: each plays it, this one's partner the other.</summary>
+        public void PlayDoubleCardAnim(AnimationCard card, Player partner, Action onFinished)
+        {
+            PlayCardAnimation(card, onFinished);
+            partner.PlayCardAnimation(card, null);
+            m_CardPartner = partner;
+            partner.m_CardPartner = this;
+        }
+
+        /// <summary>A couple's card, played together as a double card is.</summary>
+        public void PlayCoupleCardAnim(AnimationCard card, Player partner, Action onFinished)
+        {
+            PlayDoubleCardAnim(card, partner, onFinished);
+        }
+
+        public void StopCardAnimation()
+        {
+            if (PlayingCard == null)
+            {
+                return;
+            }
+            PlayingCard = null;
+            if (CardItemObj != null)
+            {
+                UnityEngine.Object.Destroy(CardItemObj);
+                CardItemObj = null;
+            }
+            if (m_CardItemAsset != null)
+            {
+                m_CardItemAsset.Destroy();
+                m_CardItemAsset = null;
+            }
+            Player partner = m_CardPartner;
+            m_CardPartner = null;
+            if (partner != null)
+            {
+                partner.m_CardPartner = null;
+                partner.StopCardAnimation();
+            }
+            PlayIdleAnim();
+            Action onFinished = m_OnCardFinished;
+            m_OnCardFinished = null;
+            if (onFinished != null)
+            {
+                onFinished();
+            }
+        }
+
+        #endregion
+
+        #region 坐骑与飞行
+
+        public bool IsRideVehicle
+        {
+            get { return CurrentVehicle != 0; }
+        }
+
+        public bool HasPassenger
+        {
+            get { return m_Passenger != null; }
+        }
+
+        public bool IsPassenger
+        {
+            get { return m_Driver != null; }
+        }
+
+        /// <summary>Mounts the worn mount, the costume whose equip row has a ride position.</summary>
+        public void RideOnVehicle()
+        {
+            foreach (Item_t_equip equip in WornEquips())
+            {
+                if (equip.f_RidePosition != 0)
+                {
+                    CurrentVehicle = equip.f_ItemID;
+                    if (!s_Riders.Contains(this))
+                    {
+                        s_Riders.Add(this);
+                    }
+                    PlayCommonAnim("qicheng");
+                }
+            }
+        }
+
+        /// <summary>Gets off the mount; whoever rides behind gets off too.</summary>
+        public void RideDownVehicle()
+        {
+            CurrentVehicle = 0;
+            s_Riders.Remove(this);
+            if (m_Passenger != null)
+            {
+                m_Passenger.m_Driver = null;
+                m_Passenger.PlayIdleAnim();
+                m_Passenger = null;
+            }
+            if (m_Driver != null)
+            {
+                m_Driver.m_Passenger = null;
+                m_Driver = null;
+            }
+            PlayIdleAnim();
+        }
+
+        /// <summary>Rides behind on the mount of whoever rides it.</summary>
+        public void PassengerOnVehicle(uint vehicle)
+        {
+            m_Driver = null;
+            foreach (Player driver in s_Riders)
+            {
+                if (driver.CurrentVehicle == vehicle && driver != this)
+                {
+                    m_Driver = driver;
+                    driver.m_Passenger = this;
+                }
+            }
+            PlayCommonAnim("qicheng_hou");
+        }
+
+        /// <summary>The players on mounts, whom a passenger may ride behind.</summary>
+        private static List<Player> s_Riders = new List<Player>();
+
+        /// <summary>Wings, a worn item of the wing kind, let a player fly.</summary>
+        public bool IsCanFly
+        {
+            get
+            {
+                foreach (uint id in m_Costumes.Keys)
+                {
+                    Item_t_item item = Config_t_item.Singleton.GetConfig(id);
+                    if (item != null && item.f_Type2 == (byte)ItemCloth_3rdType.Wing)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+        }
+
+        /// <summary>Spreads the wings, when there are any.</summary>
+        public void Fly()
+        {
+            IsFly = IsCanFly;
+            if (IsFly)
+            {
+                PlayCommonAnim("fly");
+            }
+        }
+
+        /// <summary>Whether a worn item is a flying item, and which.</summary>
+        public bool IsCanFlighting(out uint itemID)
+        {
+            foreach (uint id in m_Costumes.Keys)
+            {
+                if (Config_t_activateflying.Singleton.IsFlightItem(id))
+                {
+                    itemID = id;
+                    return true;
+                }
+            }
+            itemID = 0;
+            return false;
+        }
+
+        #endregion
+
+        /// <summary>The catch is in, or lost: the player plays the clip, holding the rod no more.</summary>
+        public void FishingComplete(string actionName, bool isSuccess)
+        {
+            PlayOnceAnim(actionName);
+        }
+
         public virtual void Update()
         {
             if (m_OnceAnimEnd >= 0f && Time.time >= m_OnceAnimEnd)
@@ -199,6 +542,9 @@ namespace NewPlayer
 
         public virtual void Destroy()
         {
+            StopCardAnimation();
+            RideDownVehicle();
+            s_Riders.Remove(this);
             foreach (uint id in new List<uint>(m_Costumes.Keys))
             {
                 PutOffCostume(id);

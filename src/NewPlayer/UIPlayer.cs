@@ -30,8 +30,6 @@ namespace NewPlayer
         private Dictionary<uint, ClientItemData> m_Worn = new Dictionary<uint, ClientItemData>();
         private Dictionary<uint, Discolor> m_Discolors = new Dictionary<uint, Discolor>();
 
-        /// <summary>The mount ridden, 0 when none.</summary>
-        public uint Vehicle { get; private set; }
         public bool CanFly { get; private set; }
         /// <summary>The motion, track or skill being previewed, null when none.</summary>
         public string Preview { get; private set; }
@@ -163,28 +161,15 @@ namespace NewPlayer
             }
         }
 
-        /// <summary>Mounts the mount among the worn costumes, the one whose equip row has a ride position.</summary>
+        /// <summary>Mounts the worn mount, if there is one.</summary>
         public void RideOnVehicle()
         {
-            Vehicle = 0;
-            foreach (uint id in m_Worn.Keys)
-            {
-                Item_t_equip equip = Config_t_equip.Singleton.GetConfig(id);
-                if (equip != null && equip.f_RidePosition != 0)
-                {
-                    Vehicle = id;
-                }
-            }
-            if (Vehicle != 0)
-            {
-                model.PlayCommonAnim("qicheng");
-            }
+            model.RideOnVehicle();
         }
 
         public void RideDownVehicle()
         {
-            Vehicle = 0;
-            model.PlayIdleAnim();
+            model.RideDownVehicle();
         }
 
         /// <summary>Whether wings are among the worn costumes.</summary>
