@@ -28,6 +28,7 @@ namespace Room
 
         private Vector3 m_Target;
         private bool m_Moving;
+        private Action m_OnArrived;
 
         public RoomPlayer(RoomPlayerData data, bool isLocal)
         {
@@ -102,9 +103,10 @@ namespace Room
             ChangeMoveType(run ? RoomRoleMoveType.Run : RoomRoleMoveType.Walk);
         }
 
-        /// <summary>Starts moving to a point on the stage; sitting roles stand up first.</summary>
-        public void MoveTo(Vector3 localPos)
+        /// <summary>Starts moving to a point on the stage; sitting roles stand up first. onArrived runs there.</summary>
+        public void MoveTo(Vector3 localPos, Action onArrived = null)
         {
+            m_OnArrived = onArrived;
             if (IsSitDownIng)
             {
                 SendMsgStandUp();
@@ -151,6 +153,12 @@ namespace Room
                     trans.localPosition = m_Target;
                     m_Moving = false;
                     player.PlayCommonAnim(RoomActions[0]);
+                    Action onArrived = m_OnArrived;
+                    m_OnArrived = null;
+                    if (onArrived != null)
+                    {
+                        onArrived();
+                    }
                 }
             }
             player.Update();
