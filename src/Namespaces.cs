@@ -4,6 +4,10 @@ namespace ASGame { }
 namespace Behavior { }
 namespace Client { }
 namespace Client_City { }
+namespace ClientData.Competition { }
+namespace ClientData.Define { }
+namespace ClientData.RoleData.Achievement { }
+namespace ClientData.World { }
 namespace ClientDataModel { }
 namespace ClientMsgHandler { }
 namespace ClientNetwork { }
