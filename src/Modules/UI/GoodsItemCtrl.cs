@@ -1,5 +1,6 @@
 using Common;
 using ClientData;
+using UnityGMClient;
 using UnityEngine;
 
 namespace Modules.UI
@@ -117,6 +118,24 @@ namespace Modules.UI
                 }
             }
             cachedGameObject.SetActive(true);
+        }
+
+        /// <summary>A reward of a table, as GameHelper parses it.</summary>
+        public void Show(GameHelper.RewardItem reward, bool bGot = false, bool bShowName = false, bool bShowTips = true,
+            bool bShowMature = false, int depth = 0, bool bGray = false, bool bToggleShow = true,
+            goodItemStyle style = goodItemStyle.Default)
+        {
+            Show(ClientItemData.CreateItem(reward.ItemID, (uint)reward.ItemCount, (int)reward.HoldTime),
+                bGot, bShowName, bShowTips, bShowMature, depth, bGray, bToggleShow, style);
+        }
+
+        /// <summary>A reward as the server sends it.</summary>
+        public void Show(RewardItemElem reward, bool bGot = false, bool bShowName = false, bool bShowTips = true,
+            bool bShowMature = false, int depth = 0, bool bGray = false, bool bToggleShow = true,
+            goodItemStyle style = goodItemStyle.Default)
+        {
+            Show(ClientItemData.CreateItem(reward.m_nItemID, reward.m_nCount, reward.m_nMatune),
+                bGot, bShowName, bShowTips, bShowMature, depth, bGray, bToggleShow, style);
         }
 
         /// <summary>The item among role creation's rewards: named, scaled to the cell's width.</summary>
