@@ -88,7 +88,7 @@ namespace Modules.UI
         /// <summary>
         /// 当前节点对应的任务数据
         /// </summary>
-        private QuestDataInfo CurrQuestData;
+        private ClientQuestData CurrQuestData;
 
         /// <summary>
         /// Assigned by ShowUI; RefreshBtnStatus reads isSelected from it, so it must be set before
