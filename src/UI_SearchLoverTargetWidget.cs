@@ -2,6 +2,7 @@ using UnityEngine;
 using ClientData;
 using Common;
 using Modules.UI;
+using UnityGMClient.Network.Utility;
 
 /// <summary>
 /// One row in the single-player list: portrait, frame, name, constellation, city, level, VIP and a
@@ -106,7 +107,7 @@ public class UI_SearchLoverTargetWidget : MonoBehaviour
         Sex_Type roleSex_Type = (Sex_Type)info.m_nSex;
         // The portrait callback writes straight to the texture; a slow response for a previous
         // player can land on a reused row.
-        PhotoLoadHelp.instance.LoadPhotoHeadItem(ClientData.CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, info.m_nRoleID, roleSex_Type, _data =>
+        PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, info.m_nRoleID, roleSex_Type, _data =>
         {
             m_texPlayerHead.mainTexture = _data.texture;
         });

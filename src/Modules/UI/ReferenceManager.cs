@@ -40,6 +40,10 @@ namespace Modules.UI
         /// 已拍摄
         /// </summary>
         HasPhoto,
+        /// <summary>
+        /// 未解锁
+        /// </summary>
+        NoUnlock,
 
     }
 

@@ -8,6 +8,7 @@ namespace Modules.UI
     using UnityEngine;
     using Common;
     using Common.Messenger;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Popup for picking a player, either to invite into the family or, when isLovers is true, to

@@ -2,6 +2,7 @@ using ClientData;
 using Module;
 using UnityEngine;
 using Config;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using ClientData;
 using UnityGMClient;
+using UnityGMClient.Network.Utility;
 namespace Modules.UI
 {
     /// <summary>

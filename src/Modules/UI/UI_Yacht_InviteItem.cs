@@ -3,6 +3,7 @@ using Common;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {
@@ -87,7 +88,7 @@ namespace Modules.UI
 
             ClearTxIcon();
 
-            Common.PhotoLoadHelp.instance.LoadPhotoHeadItem(ClientData.CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.SereverID, data.roleId, data.sexType, (_data) =>
+            Common.PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.SereverID, data.roleId, data.sexType, (_data) =>
             {
                 this.m_PlayerHead.mainTexture = _data.texture;
             });

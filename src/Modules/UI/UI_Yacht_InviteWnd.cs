@@ -168,7 +168,7 @@ namespace Modules.UI
 
             // Before the start time, show the not-started warning with this party's ID instead of
             // sending a join request.
-            if (Common.CommonFunc.ConvertDateTimeInt(ClientData.CSingleton<ClientData.ClientPlayer>.Singleton.CurDtServerTime) < info.m_nStartTime)
+            if (Common.CommonFunc.ConvertDateTimeInt(CSingleton<ClientData.ClientPlayer>.Singleton.CurDtServerTime) < info.m_nStartTime)
             {
                 UIManager.ShowUISync(UIFlag.ui_select_room, UIFlag.ui_yacht_enterpartywarn, UIFlag.none, false, info.m_nPartyID);
                 return;
