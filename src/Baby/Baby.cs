@@ -95,25 +95,6 @@ namespace Baby
             }
         }
 
-        public BabyAnimationCard PlayingBabyCard { get; private set; }
-
-        /// <summary>Plays the card's clip until it is stopped.</summary>
-        public void PlayCardAnimation(BabyAnimationCard card)
-        {
-            PlayingBabyCard = card;
-            PlayLoopAnim(card.AnimName);
-        }
-
-        /// <summary>Stops the card, if it is the one playing.</summary>
-        public void StopCardAnimation(BabyAnimationCard card)
-        {
-            if (PlayingBabyCard == card)
-            {
-                PlayingBabyCard = null;
-                PlayIdleAnim();
-            }
-        }
-
         /// <summary>Sits on, or gets off, a parent's mount.</summary>
         public void ChangeRideState(bool isRiding)
         {
