@@ -252,6 +252,14 @@ namespace Dance
             IsShowTime = false;
         }
 
+        /// <summary>Whether the stage camera follows its moves; a window may hold it still.</summary>
+        public bool IsCameraMove { get; private set; } = true;
+
+        public void EnableCameraMove(bool enable)
+        {
+            IsCameraMove = enable;
+        }
+
         public void ShowStage(bool state)
         {
             if (m_Stage != null)

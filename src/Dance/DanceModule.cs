@@ -109,6 +109,10 @@ namespace Dance
 
         public void EnableCameraMove(bool enable)
         {
+            if (m_Dance != null)
+            {
+                m_Dance.EnableCameraMove(enable);
+            }
         }
 
         public void BeginShowTime()
