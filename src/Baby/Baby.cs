@@ -9,7 +9,7 @@ namespace Baby
     /// <summary>
     /// 宝宝模型: a couple's baby, a body of its own folder wearing baby costumes.
     /// </summary>
-    public class Baby : Player
+    public partial class Baby : Player
     {
         private static readonly List<string> BabyActions = new List<string> { "child_daiji" };
 

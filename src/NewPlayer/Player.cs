@@ -12,7 +12,7 @@ namespace NewPlayer
     /// equipments (each item's equip row names its model), and the animation clips it may play.
     /// The body and each costume load asynchronously; BeginLoad's callback runs once all have.
     /// </summary>
-    public class Player
+    public partial class Player
     {
         protected uint m_ModelID;
         protected string m_Resource;
