@@ -9,7 +9,7 @@ namespace Baby
     /// <summary>
     /// 宝宝模型: a couple's baby, a body of its own folder wearing baby costumes.
     /// </summary>
-    public class Baby : Player
+    public partial class Baby : Player
     {
         private static readonly List<string> BabyActions = new List<string> { "child_daiji" };
 
@@ -92,25 +92,6 @@ namespace Baby
                 {
                     PutOffCostume(worn[i]);
                 }
-            }
-        }
-
-        public BabyAnimationCard PlayingBabyCard { get; private set; }
-
-        /// <summary>Plays the card's clip until it is stopped.</summary>
-        public void PlayCardAnimation(BabyAnimationCard card)
-        {
-            PlayingBabyCard = card;
-            PlayLoopAnim(card.AnimName);
-        }
-
-        /// <summary>Stops the card, if it is the one playing.</summary>
-        public void StopCardAnimation(BabyAnimationCard card)
-        {
-            if (PlayingBabyCard == card)
-            {
-                PlayingBabyCard = null;
-                PlayIdleAnim();
             }
         }
 
