@@ -88,7 +88,7 @@ namespace Modules.UI
 
             // The avatar callback writes unconditionally; a slow load for an earlier player can
             // land after Show has run for a new one.
-            Common.PhotoLoadHelp.instance.LoadPhotoHeadItem(UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.SereverID, player.roleId, (int)player.sextype, delegate (Common.PhotoItem _data)
+            Common.PhotoLoadHelp.instance.LoadPhotoHeadItem(UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.SereverID, player.roleId, player.sextype, delegate (Common.PhotoItem _data)
             {
                 txIcon.mainTexture = _data.texture;
             });
