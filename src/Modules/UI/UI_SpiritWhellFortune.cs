@@ -9,6 +9,8 @@ using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using ClientData;
 using UIAnimation;
+using Tween = UIAnimation.Tween;
+using Actions = UIAnimation.Actions;
 using Dance;
 
 
