@@ -63,6 +63,10 @@ namespace UnityEngine
             switch (Path.GetExtension(path).ToLowerInvariant())
             {
                 case "":
+                    // the game's asset folders say what an asset without extension is
+                    if (path.StartsWith("Audio/")) return typeof(AudioClip);
+                    if (path.StartsWith("Image/")) return typeof(Texture2D);
+                    return typeof(GameObject);
                 case ".prefab": return typeof(GameObject);
                 case ".png":
                 case ".jpg":
