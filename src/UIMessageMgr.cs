@@ -36,14 +36,17 @@ public static class UIMessageMgr
     public static void Init()
     {
         foreach (string[] wnd in s_ListeningWnds)
-        {
-            GameObject go = GetMessageWnd(wnd[0]);
-            System.Type type = typeof(UIMessageMgr).Assembly.GetType(wnd[1]);
-            if (type != null && go.GetComponent(type) == null)
-                go.AddComponent(type);
-        }
+            MakeListeningWnd(wnd);
         Messenger<MsgBoxType, string, MallCurrencyType, Callback, Callback>.RemoveListener("ShowMsgBoxAndCurrency", ShowMessageBoxAndCurrency);
         Messenger<MsgBoxType, string, MallCurrencyType, Callback, Callback>.AddListener("ShowMsgBoxAndCurrency", ShowMessageBoxAndCurrency);
+    }
+
+    private static void MakeListeningWnd(string[] wnd)
+    {
+        GameObject go = GetMessageWnd(wnd[0]);
+        System.Type type = typeof(UIMessageMgr).Assembly.GetType(wnd[1]);
+        if (type != null && go.GetComponent(type) == null)
+            go.AddComponent(type);
     }
 
     /// <summary>The message window of this prefab, made on first use with its class on it.</summary>
@@ -78,6 +81,7 @@ public static class UIMessageMgr
     /// <summary>Shows the loading window at this percent; with bAutoClose it closes at 100.</summary>
     public static void ShowLoadingWnd(float percent, bool bAutoClose)
     {
+        MakeListeningWnd(s_ListeningWnds[0]);
         Messenger<float, bool>.Broadcast("ShowLoading", percent, bAutoClose);
     }
 

@@ -144,6 +144,52 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATimerCallsBackEveryIntervalForItsRepeatsUntilRemoved()
+        {
+            int calls = 0;
+            Common.TimerManager.AddTimerReturn(0.25f, () => calls++, 2);
+            var forever = Common.TimerManager.AddTimerReturn(0.5f, () => calls += 100, int.MaxValue);
+            for (int i = 0; i < 10; i++)
+            {
+                EngineLoop.Frame(0.1f);
+                Common.TimerManager.Update();
+            }
+            // Two repeats at 0.25 s, then the second timer at 0.5 s and 1 s.
+            Assert.Equal(202, calls);
+            Common.TimerManager.Remove(forever);
+            for (int i = 0; i < 10; i++)
+            {
+                EngineLoop.Frame(0.1f);
+                Common.TimerManager.Update();
+            }
+            Assert.Equal(202, calls);
+        }
+
+        [Fact]
+        public void ATabRowKeepsOneTabSelectedAndTellsWhichWasChosen()
+        {
+            var row = new GameObject("Tabs");
+            row.SetActive(false);
+            var tags = row.AddComponent<UI_TagManager>();
+            for (int i = 0; i < 3; i++)
+            {
+                var cell = new GameObject("Tab" + i);
+                cell.transform.SetParent(row.transform, false);
+                tags.TagArray.Add(new UI_TagManager.TagData { m_Cell = cell.AddComponent<UI_TagCell>() });
+            }
+            row.transform.SetParent(m_UIRoot.transform, false);
+            row.SetActive(true);
+            int chosen = -1;
+            tags.onChooseHandle += index => chosen = index;
+
+            Assert.True(UICamera.Click(tags.TagArray[2].m_Cell.gameObject));
+            Assert.Equal(2, chosen);
+            tags.SetSelectedIndex(0);
+            Assert.Equal(0, chosen);
+            Assert.Equal(0, tags.SelectedIndex);
+        }
+
+        [Fact]
         public void MessengerCallsTheListenersOfAnEventUntilTheyAreRemoved()
         {
             string heard = "";
