@@ -4,6 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A button that repeats while held: a click calls onClick once; held down, it calls onClick
 /// again every Interval seconds after Delay, and the click that ends the hold adds none.
+/// onPress hears the press and the release.
 /// </summary>
 public class UIContinuousClick : MonoBehaviour
 {
@@ -11,6 +12,7 @@ public class UIContinuousClick : MonoBehaviour
     private const float Interval = 0.1f;
 
     public Action onClick;
+    public Action<bool> onPress;
 
     private bool m_Pressed;
     private bool m_Repeated;
@@ -32,6 +34,8 @@ public class UIContinuousClick : MonoBehaviour
             m_Repeated = false;
             m_Next = Time.unscaledTime + Delay;
         }
+        if (onPress != null)
+            onPress(pressed);
     }
 
     private void OnClick()
