@@ -163,7 +163,7 @@ namespace Modules.UI
                 MethodInfo setWndFlag = typeof(UIWndBase).GetMethod("SetWndFlag", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (Type type in typeof(UIWndBase).Assembly.GetTypes())
                 {
-                    if (type.IsAbstract || !typeof(UIWndBase).IsAssignableFrom(type))
+                    if (type.IsAbstract || type.ContainsGenericParameters || !typeof(UIWndBase).IsAssignableFrom(type))
                         continue;
                     UIWndBase probe = (UIWndBase)RuntimeHelpers.GetUninitializedObject(type);
                     setWndFlag.Invoke(probe, null);
