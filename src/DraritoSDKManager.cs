@@ -78,7 +78,7 @@ public class DraritoSDKManager
     /// A payment goes through the platform's store, which is not here: nothing is bought.
     /// </summary>
     public void Pay(string openGooglePay, string openMolPay, string price, string productName, string productId,
-        string orderId, string accountId, string roleId, string roleName, string roleLevel, string serverId,
+        string orderId, uint accountId, string roleId, string roleName, string roleLevel, string serverId,
         string serverName, string deviceId, string danceGroup, string vipLevel, string gems, string extString)
     {
         Debug.Log("Drarito SDK: no store, order " + orderId + " is not paid");

@@ -1464,7 +1464,7 @@ namespace ClientData
             ClientHandle.SendMsg_BabyExecuteAction(babyID, actionID, (GameMsg_S2C_BabyExecuteActionRes r) => 
             {
                 UIMessageMgr.ShowMsgWait(false, "");
-                if (r.m_nRes == EExecuteActionRes.SUC)
+                if (r.m_nRes == EExecuteActionRes.EExecuteActionRes_Success)
                 {
                     Messenger<uint, uint>.Broadcast(MessengerEventDef.Baby_OnExecuteActionRes, r.m_nBabyID, r.m_nActionID);
                 }

@@ -295,7 +295,7 @@ namespace ClientData
         }
         public void ClearData()
         {
-            GameDefine.GameDefineAot.IsLogined = false;
+            GameDefineAot.IsLogined = false;
         }
         public void Update()
         {

@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using ClientData;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
@@ -13,6 +14,39 @@ namespace UnityGMClient
         public uint m_nExpiredTime;
         public uint m_nOwnerID;
         public uint m_nEquipBabyID;
+
+        private ClientItemData m_ItemData;
+
+        public DBBabyItem()
+        {
+        }
+
+        /// <summary>
+        /// A prop of the general bag shown among the baby's items.
+        /// </summary>
+        public DBBabyItem(ClientItemData itemData)
+        {
+            m_nID = itemData.SingleID;
+            m_nType = itemData.ItemID;
+            m_nCount = itemData.Count;
+            m_nExpiredTime = (uint)itemData.ExpiredTime;
+            m_ItemData = itemData;
+        }
+
+        /// <summary>
+        /// The item as the bag shows it, made from the fields once they are read.
+        /// </summary>
+        public ClientItemData ItemData
+        {
+            get
+            {
+                if (m_ItemData == null)
+                {
+                    m_ItemData = ClientItemData.CreateItem(this);
+                }
+                return m_ItemData;
+            }
+        }
 
         public bool doEncode(NetWriteBuffer DataOut)
         {

@@ -9,7 +9,7 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_S2C_Item_SyncGiftOpenLimit : GameMsgBase
     {
-        public Dictionary<ulong, uint> m_mapGiftOpenLimit = new Dictionary<ulong, uint>();
+        public Dictionary<ulong, string> m_mapGiftOpenLimit = new Dictionary<ulong, string>();
         public Dictionary<uint, uint> m_mapGiftOpenNum = new Dictionary<uint, uint>();
 
         public GameMsg_S2C_Item_SyncGiftOpenLimit() : base(GameMsgType.MSG_S2C_Item_SyncGiftOpenLimit)
@@ -19,10 +19,10 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort((ushort)m_mapGiftOpenLimit.Count);
-            foreach (KeyValuePair<ulong, uint> pair in m_mapGiftOpenLimit)
+            foreach (KeyValuePair<ulong, string> pair in m_mapGiftOpenLimit)
             {
                 DataOut.PutULong(pair.Key);
-                DataOut.PutUInt(pair.Value);
+                DataOut.PutString(pair.Value);
             }
             DataOut.PutUShort((ushort)m_mapGiftOpenNum.Count);
             foreach (KeyValuePair<uint, uint> pair in m_mapGiftOpenNum)
@@ -40,7 +40,7 @@ namespace UnityGMClient
             for (int i1 = 0; i1 < cnt1; ++i1)
             {
                 ulong key1 = DataIn.GetULong();
-                uint value1 = DataIn.GetUInt();
+                string value1 = DataIn.GetPerfixString();
                 m_mapGiftOpenLimit[key1] = value1;
             }
             m_mapGiftOpenNum.Clear();
