@@ -36,7 +36,7 @@ namespace Modules.UI
 
         uint needFootCount;
 
-        public void ShowItem(uint haveFootCount, uint needFootCount, RewardItem cost, RewardItem excharge, uint chapterID)
+        public void ShowItem(uint haveFootCount, uint needFootCount, GameHelper.RewardItem cost, GameHelper.RewardItem excharge, uint chapterID)
         {
             this.chapterID = chapterID;
             this.haveFootCount = haveFootCount;

@@ -35,7 +35,7 @@ namespace Modules.UI
             UIEventListener.Get(this.gameObject).onClick = ClickItem;
         }
 
-        public void InitUI(RewardItem rewardData, int index)
+        public void InitUI(GameHelper.RewardItem rewardData, int index)
         {
             this.gameObject.SetActive(true);
 

@@ -1,3 +1,4 @@
+using ClientData;
 using Common;
 using ConfigData;
 using UILib;
