@@ -45,7 +45,7 @@ namespace Modules.UI
         /// </summary>
         public static void Create(byte groupID)
         {
-            UIManager.ShowUISync(UIFlag.ui_bag, UIFlag.ui_cloth_groups_change_name, UIFlag.none, false, groupID, UIFlag.ui_magic_translation_theatre);
+            UIManager.ShowUISync(UIFlag.ui_bag, UIFlag.ui_cloth_groups_change_name, UIFlag.ui_magic_translation_theatre, false, groupID);
         }
 
         public void GetCharLenght(int limit)
