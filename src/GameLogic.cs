@@ -33,6 +33,9 @@ public class GameLogic:CSingleton<GameLogic>
 
         //预加载wnd_msgbox
         UIMessageMgr.ShowLoadingWnd(50, true);
+        // Registered before any yield so a "FinishLoading" sent during loading is not missed;
+        // OnLoadWorldFinishLoading removes it again.
+        Common.Messenger.Messenger.AddListener("FinishLoading", OnLoadWorldFinishLoading);
         UIManager.CleanAllWnd();
         // Windows are closed before assets are unloaded, so no open window keeps references to the
         // bundles being released.
@@ -42,9 +45,9 @@ public class GameLogic:CSingleton<GameLogic>
 
         //加载World模型
         UIMessageMgr.ShowLoadingWnd(60, true);
+        // Reset first so a true value left from an earlier load cannot end the wait early.
+        wasLoadWorldMapFinish = false;
         Common.AppInterface.GUIModule.WorldMapCtrl.LoadModel(OnLoadWorldMapFinish);
-        // This flag is never reset in this method, so a true value left from an earlier load skips
-        // the wait.
         while (wasLoadWorldMapFinish == false)
         {
             yield return null;
@@ -75,8 +78,6 @@ public class GameLogic:CSingleton<GameLogic>
 
         //等待数据
         UIMessageMgr.ShowLoadingWnd(100, true);
-        // Nothing in this method adds the "FinishLoading" listener, so this only ends once
-        // something else sets wasLoadingFinish.
         while (false == wasLoadingFinish)
         {
             yield return null;

@@ -14,6 +14,9 @@ public class LittleRedPoint
     public Vector3 Offset;
     public Func<bool> Check;
 
+    /// <summary>The key that LittleRedPointManager.Show turns the dot on and off by, when an event drives it.</summary>
+    public string Key;
+
     /// <summary>The dot made for it under the part, once the window is registered.</summary>
     public GameObject Dot;
 
@@ -30,5 +33,12 @@ public class LittleRedPoint
     public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, Func<bool> check)
         : this(funcKey, widget.transform, widget.depth + 1, offset, check)
     {
+    }
+
+    /// <summary>A dot just over a widget, shown by the events sent under key.</summary>
+    public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, string key)
+        : this(funcKey, widget.transform, widget.depth + 1, offset, (Func<bool>)null)
+    {
+        Key = key;
     }
 }

@@ -49,17 +49,19 @@ public class LittleRedPointManager : CSingleton<LittleRedPointManager>
         m_Points.RemoveAll(point => point.Parent == null);
         foreach (LittleRedPoint point in m_Points)
         {
-            if (Key(point.Parent) == key || point.Parent.GetHashCode().ToString() == key)
+            if (Key(point.Parent) == key || point.Parent.GetHashCode().ToString() == key || point.Key == key)
                 yield return point;
         }
     }
 
     private void Refresh(LittleRedPoint point)
     {
-        bool byObject, byTransform;
+        bool byObject, byTransform, byKey = false;
         m_EventDrive.TryGetValue(Key(point.Parent), out byObject);
         m_EventDrive.TryGetValue(point.Parent.GetHashCode().ToString(), out byTransform);
-        point.Dot.SetActive(byObject || byTransform || (point.Check != null && point.Check()));
+        if (point.Key != null)
+            m_EventDrive.TryGetValue(point.Key, out byKey);
+        point.Dot.SetActive(byObject || byTransform || byKey || (point.Check != null && point.Check()));
     }
 
     private static GameObject MakeDot(LittleRedPoint point)

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The start: the bootstrap that the first scene runs. It sets the game going and drives it
 /// every frame; the code reads commonVersion and resLoadType from it.
 /// </summary>
-public class Main : MonoBehaviour
+public partial class Main : MonoBehaviour
 {
     /// <summary>The version of the common resources; the asset manager keeps it after a full init.</summary>
     public static string commonVersion = "1.0.0";
@@ -15,7 +15,30 @@ public class Main : MonoBehaviour
     void Start()
     {
         Debug.Log("Main start, version " + commonVersion);
+        StartGame();
     }
+
+    void Update()
+    {
+        UpdateGame();
+    }
+
+    void LateUpdate()
+    {
+        LateUpdateGame();
+    }
+
+    void OnGUI()
+    {
+        OnGUIGame();
+    }
+
+    // The start's steps and each frame's work (Main.Start.cs); they build once the modules that
+    // AppInterface hands out do.
+    partial void StartGame();
+    partial void UpdateGame();
+    partial void LateUpdateGame();
+    partial void OnGUIGame();
 
     /// <summary>
     /// Starts loading every table; each sets its Singleton when its data/t_<name>.u has loaded.

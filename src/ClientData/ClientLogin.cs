@@ -356,6 +356,7 @@ namespace ClientData
             if (msg.m_nMsgCode == 0)
             {
                 SaveAccount(m_Account, m_Password, ClientServer.Singleton.GetSelectServer().id);
+                GameDefineAot.IsLogined = true;
             }
 
             UIMessageMgr.ShowMsgWait(false);

@@ -97,6 +97,7 @@ namespace ClientData
         public void RegisterMessage()
         {
             Common.AppInterface.ClientHandle.RegPushMsgRoleInfo(OnPushMsgRoleInfo);
+            Common.AppInterface.ClientHandle.RegPushMsgRequireCreateRole(OnPushMsgRequireCreateRole);
             RegisterRequestMessage();
             Messenger.AddListener("OnRefreshVIPInfo", OnRefreshVIPInfo);
         }
@@ -148,6 +149,14 @@ namespace ClientData
             OriginLevel = NowLevel = info.Level;
             SavedServerTime = (int)msg.m_nServerTime;
             Messenger.Broadcast("OnCreateRoleSuc");
+        }
+
+        /// <summary>
+        /// The account has no role on this server yet: the role is made first.
+        /// </summary>
+        private void OnPushMsgRequireCreateRole(GameMsg_S2C_RequireCreateRole msg)
+        {
+            Messenger.Broadcast(BaseEvent.OnRequireCreateRole);
         }
 
         // The VIP level follows ClientVIP's, which the server pushes.

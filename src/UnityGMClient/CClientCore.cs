@@ -986,6 +986,18 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();

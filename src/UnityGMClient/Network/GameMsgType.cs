@@ -85,6 +85,10 @@ namespace UnityGMClient.Network
         MSG_S2C_SyncFunctionSwitch = 0x052F,
         MSG_S2C_UpdateCharge = 0x0530,
         MSG_S2C_WitchshopExchangeRes = 0x0531,
+        MSG_C2S_GetOtherPlayerInfo = 0x0560,
+        MSG_S2C_GetOtherPlayerInfoRes = 0x0561,
+        MSG_C2S_GetPopularityRank = 0x0562,
+        MSG_S2C_GetPopularityRankRes = 0x0563,
         // 0x0600
         MSG_S2C_BuyActivenessRes = 0x0601,
         MSG_S2C_DeleteRandQuestRes = 0x0602,

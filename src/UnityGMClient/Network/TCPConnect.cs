@@ -15,6 +15,13 @@ namespace UnityGMClient.Network
         protected bool m_bConnecting;
         protected NetReadBuffer m_Readbuffer = new NetReadBuffer();
         private NetWriteBuffer m_Writebuffer = new NetWriteBuffer();
+        private DateTime m_ConnectStart;
+
+        /// <summary>
+        /// How long the last connect took, in milliseconds; the world map reports it once and
+        /// clears it.
+        /// </summary>
+        public static long connetTime;
 
         public TCPConnect()
         {
@@ -35,6 +42,7 @@ namespace UnityGMClient.Network
         {
             ReinitSocket();
             m_bConnecting = true;
+            m_ConnectStart = DateTime.Now;
             try
             {
                 m_CliSocket.BeginConnect(ip, port, ConnectCallback, m_CliSocket);
@@ -105,6 +113,7 @@ namespace UnityGMClient.Network
             CSingleton<CGameClient>.Singleton.msgQueue.Enqueue(new GameMsg_Connect(m_CliSocket.Connected));
             if (m_CliSocket.Connected)
             {
+                connetTime = (long)(DateTime.Now - m_ConnectStart).TotalMilliseconds;
                 BeginRecv();
             }
         }
