@@ -1,7 +1,8 @@
 // The host's part of the Unity engine, which is not rebuilt: a console player that builds the
 // objects the code finds in the first scene, adds Main, runs the frame loop and prints the log.
-// Usage: Player [--frames N] [--seconds S] [--fps F]
+// Usage: Player [--frames N] [--seconds S] [--fps F] [--input FILE]
 // It ends after N frames or S seconds of game time (default 300 frames), or when the game quits.
+// With --input (a file, or - for the console) it runs the user's commands instead (Input.cs).
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -17,6 +18,7 @@ namespace Player
         {
             int frames = 300;
             float seconds = -1f, fps = 30f;
+            string input = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 var value = args[i + 1];
@@ -25,6 +27,7 @@ namespace Player
                     case "--frames": frames = int.Parse(value, CultureInfo.InvariantCulture); break;
                     case "--seconds": seconds = float.Parse(value, CultureInfo.InvariantCulture); frames = int.MaxValue; break;
                     case "--fps": fps = float.Parse(value, CultureInfo.InvariantCulture); break;
+                    case "--input": input = value; break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -34,13 +37,19 @@ namespace Player
             Scene.Build();
             var dt = 1f / fps;
             var clock = Stopwatch.StartNew();
-            for (int frame = 0; frame < frames && !Application.quitRequested; frame++)
+            int frame = 0;
+            Action<int> runFrames = count =>
             {
-                if (seconds >= 0f && UnityEngine.Time.time >= seconds) break;
-                EngineLoop.Frame(dt);
-                var wait = (frame + 1) * dt - clock.Elapsed.TotalSeconds;
-                if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
-            }
+                for (int end = frame + count; frame < end && !Application.quitRequested; frame++)
+                {
+                    if (seconds >= 0f && UnityEngine.Time.time >= seconds) break;
+                    EngineLoop.Frame(dt);
+                    var wait = (frame + 1) * dt - clock.Elapsed.TotalSeconds;
+                    if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+                }
+            };
+            if (input == null) runFrames(frames);
+            else using (var reader = input == "-" ? Console.In : File.OpenText(input)) Input.Run(reader, runFrames);
             PlayerPrefs.Save();
             Console.WriteLine("[player] ran " + UnityEngine.Time.frameCount + " frames");
             return 0;
