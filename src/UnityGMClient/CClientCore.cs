@@ -107,6 +107,7 @@ namespace UnityGMClient
         private FamilyMsgProcesser m_FamilyProcesser = new FamilyMsgProcesser();
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
+        private FishProcesser m_FishProcesser = new FishProcesser();
 
         public CClientCore()
         {
@@ -115,7 +116,7 @@ namespace UnityGMClient
             m_Processers.Add(m_FamilyProcesser);
             m_Processers.Add(m_StarlightTheatreProcesser);
             m_Processers.Add(m_VIPProcesser);
-            m_Processers.Add(new FishProcesser());
+            m_Processers.Add(m_FishProcesser);
             m_Processers.Add(new PartyProcesser());
             m_Processers.Add(new QuestMsgProgresser());
             m_Processers.Add(new SpriteMsgProgresser());
@@ -241,6 +242,14 @@ namespace UnityGMClient
             {
                 m_MsgHandlers[(ushort)msgType] = msg => onReturn(msg as T);
             }
+        }
+
+        /// <summary>
+        /// The aquarium's and fishing's replies go to this processor's callbacks.
+        /// </summary>
+        public FishProcesser FishHandle
+        {
+            get { return m_FishProcesser; }
         }
 
         public bool SendMsg(GameMsgBase msg)

@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
     using UnityGMClient.Network.Utility;
 
@@ -10,6 +11,10 @@ namespace UnityGMClient
     {
         public uint m_nOwnerID;
         public RewardItemElem m_feed = new RewardItemElem();
+        /// <summary>
+        /// The fish fed at once, one food each; empty when the food is dropped for the fish to eat.
+        /// </summary>
+        public List<long> m_listFishID = new List<long>();
 
         public GameMsg_C2S_Feed() : base(GameMsgType.MSG_C2S_Feed)
         {
@@ -19,6 +24,11 @@ namespace UnityGMClient
         {
             DataOut.PutUInt(m_nOwnerID);
             m_feed.doEncode(DataOut);
+            DataOut.PutUShort((ushort)m_listFishID.Count);
+            foreach (long item in m_listFishID)
+            {
+                DataOut.PutLong(item);
+            }
             return true;
         }
 
@@ -27,6 +37,12 @@ namespace UnityGMClient
             m_nOwnerID = DataIn.GetUInt();
             m_feed = new RewardItemElem();
             m_feed.doDecode(DataIn);
+            m_listFishID.Clear();
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
+            {
+                m_listFishID.Add(DataIn.GetLong());
+            }
             return true;
         }
 

@@ -1,14 +1,41 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_Daily : GameMsgBase
     {
+        public List<FishDailyInfo> m_listDaily = new List<FishDailyInfo>();
+
         public GameMsg_S2C_Daily() : base(GameMsgType.MSG_S2C_Daily)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listDaily.Count);
+            foreach (FishDailyInfo item in m_listDaily)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listDaily.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                FishDailyInfo item1 = new FishDailyInfo();
+                item1.doDecode(DataIn);
+                m_listDaily.Add(item1);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -9,7 +9,7 @@ namespace UnityGMClient
     public class GameMsg_S2C_EatRes : GameMsgBase
     {
         public uint m_nOwnerID;
-        public uint m_nFishID;
+        public long m_nFishID;
         public uint m_nAddValue;
 
         public GameMsg_S2C_EatRes() : base(GameMsgType.MSG_S2C_EatRes)
@@ -19,7 +19,7 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nOwnerID);
-            DataOut.PutUInt(m_nFishID);
+            DataOut.PutLong(m_nFishID);
             DataOut.PutUInt(m_nAddValue);
             return true;
         }
@@ -27,7 +27,7 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nOwnerID = DataIn.GetUInt();
-            m_nFishID = DataIn.GetUInt();
+            m_nFishID = DataIn.GetLong();
             m_nAddValue = DataIn.GetUInt();
             return true;
         }

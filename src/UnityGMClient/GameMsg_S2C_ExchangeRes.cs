@@ -8,6 +8,7 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_S2C_ExchangeRes : GameMsgBase
     {
+        public ushort m_nResult;
         public uint m_nExchangeID;
 
         public GameMsg_S2C_ExchangeRes() : base(GameMsgType.MSG_S2C_ExchangeRes)
@@ -16,12 +17,14 @@ namespace UnityGMClient
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUShort(m_nResult);
             DataOut.PutUInt(m_nExchangeID);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_nResult = DataIn.GetUShort();
             m_nExchangeID = DataIn.GetUInt();
             return true;
         }

@@ -1,14 +1,32 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_ExtendAquariumRes : GameMsgBase
     {
+        public ushort m_nResult;
+        public uint m_nCapacity;
+
         public GameMsg_S2C_ExtendAquariumRes() : base(GameMsgType.MSG_S2C_ExtendAquariumRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            DataOut.PutUInt(m_nCapacity);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            m_nCapacity = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,46 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_FeedRes : GameMsgBase
     {
+        public ushort m_nResult;
+        public uint m_nOwnerID;
+        public List<long> m_listFishID = new List<long>();
+
         public GameMsg_S2C_FeedRes() : base(GameMsgType.MSG_S2C_FeedRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            DataOut.PutUInt(m_nOwnerID);
+            DataOut.PutUShort((ushort)m_listFishID.Count);
+            foreach (long item in m_listFishID)
+            {
+                DataOut.PutLong(item);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            m_nOwnerID = DataIn.GetUInt();
+            m_listFishID.Clear();
+            ushort cnt3 = DataIn.GetUShort();
+            for (int i3 = 0; i3 < cnt3; ++i3)
+            {
+                long item3 = DataIn.GetLong();
+                m_listFishID.Add(item3);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

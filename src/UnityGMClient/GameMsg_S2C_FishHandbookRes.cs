@@ -1,14 +1,32 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_FishHandbookRes : GameMsgBase
     {
+        public ushort m_nResult;
+        public uint m_nFishType;
+
         public GameMsg_S2C_FishHandbookRes() : base(GameMsgType.MSG_S2C_FishHandbookRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            DataOut.PutUInt(m_nFishType);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            m_nFishType = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

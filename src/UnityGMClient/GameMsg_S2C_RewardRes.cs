@@ -1,14 +1,47 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_RewardRes : GameMsgBase
     {
+        public ushort m_nResult;
+        public long m_nFishID;
+        public List<RewardItemElem> m_listReward = new List<RewardItemElem>();
+
         public GameMsg_S2C_RewardRes() : base(GameMsgType.MSG_S2C_RewardRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            DataOut.PutLong(m_nFishID);
+            DataOut.PutUShort((ushort)m_listReward.Count);
+            foreach (RewardItemElem item in m_listReward)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            m_nFishID = DataIn.GetLong();
+            m_listReward.Clear();
+            ushort cnt3 = DataIn.GetUShort();
+            for (int i3 = 0; i3 < cnt3; ++i3)
+            {
+                RewardItemElem item3 = new RewardItemElem();
+                item3.doDecode(DataIn);
+                m_listReward.Add(item3);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,32 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_SendFamilyRes : GameMsgBase
     {
+        public ushort m_nResult;
+        public uint m_nFamilyID;
+
         public GameMsg_S2C_SendFamilyRes() : base(GameMsgType.MSG_S2C_SendFamilyRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            DataOut.PutUInt(m_nFamilyID);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            m_nFamilyID = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

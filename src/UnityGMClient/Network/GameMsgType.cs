@@ -554,6 +554,13 @@ namespace UnityGMClient.Network
         MSG_S2C_SendFamilyRes = 0x3513,
         MSG_S2C_StartFishingRes = 0x3514,
         MSG_S2C_VisitRes = 0x3515,
+        MSG_C2S_GetFish = 0x35AE,
+        MSG_C2S_Reward = 0x35AF,
+        MSG_C2S_RewardAll = 0x35B0,
+        MSG_C2S_Collect = 0x35B1,
+        MSG_C2S_GetFamilyAquarium = 0x35B2,
+        MSG_S2C_GetFamilyAquariumRes = 0x35B3,
+        MSG_C2S_Daily = 0x35B4,
         // 0x3700
         MSG_C2S_ChangeHomePetName = 0x3701,
         MSG_C2S_ChangeHomeVisit = 0x3702,

@@ -1,0 +1,46 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_GetFamilyAquariumRes : GameMsgBase
+    {
+        public List<OtherRolerFish> m_listRolerFish = new List<OtherRolerFish>();
+
+        public GameMsg_S2C_GetFamilyAquariumRes() : base(GameMsgType.MSG_S2C_GetFamilyAquariumRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listRolerFish.Count);
+            foreach (OtherRolerFish item in m_listRolerFish)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listRolerFish.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                OtherRolerFish item1 = new OtherRolerFish();
+                item1.doDecode(DataIn);
+                m_listRolerFish.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetFamilyAquariumRes();
+        }
+    }
+}
