@@ -464,6 +464,71 @@ namespace UnityGMClient
             SendMsg(new GameMsg_C2S_GetFamilyMemberSuggestionList());
         }
 
+        public void SendMsgGetFamilyInfo(uint roleID, Action<GameMsg_S2C_GetFamilyInfoRes> onReturn)
+        {
+            m_FamilyProcesser.onGetFamilyInfoRes = onReturn;
+            GameMsg_C2S_GetFamilyInfo msg = new GameMsg_C2S_GetFamilyInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgUpdateFamilyMemberRemark(uint roleID, string remark, Action<GameMsg_S2C_UpdateFamilyMemberRemarkRes> onReturn)
+        {
+            m_FamilyProcesser.onUpdateFamilyMemberRemarkRes = onReturn;
+            GameMsg_C2S_UpdateFamilyMemberRemark msg = new GameMsg_C2S_UpdateFamilyMemberRemark();
+            msg.m_nRoleID = roleID;
+            msg.m_strRemark = remark;
+            SendMsg(msg);
+        }
+
+        public void SendMsgSendFamilyMemberExchangeGift(uint roleID, uint exchangeID, bool buy, Action<GameMsg_S2C_SendFamilyMemberExchangeGiftRes> onReturn)
+        {
+            m_FamilyProcesser.onSendFamilyMemberrExchangeGiftRes = onReturn;
+            GameMsg_C2S_SendFamilyMemberExchangeGift msg = new GameMsg_C2S_SendFamilyMemberExchangeGift();
+            msg.m_nRoleID = roleID;
+            msg.m_nExchangeID = exchangeID;
+            msg.m_bBuy = buy;
+            SendMsg(msg);
+        }
+
+        public void SendMsgFamilyApplication(uint roleID, Action<GameMsg_S2C_FamilyApplicationRes> onReturn)
+        {
+            m_FamilyProcesser.onFamilyApplicationRes = onReturn;
+            GameMsg_C2S_FamilyApplication msg = new GameMsg_C2S_FamilyApplication();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg);
+        }
+
+        public void RegPushMsgRecvFamilyApplication(Action<GameMsg_S2C_RecvFamilyApplication> onPush)
+        {
+            m_FamilyProcesser.notifyRecvFamilyApplication = onPush;
+        }
+
+        public void SendMsgProcessFamilyApplication(uint roleID, bool accept, Action<GameMsg_S2C_ProcessFamilyApplicationRes> onReturn)
+        {
+            m_FamilyProcesser.onProcessFamilyApplicationRes = onReturn;
+            GameMsg_C2S_ProcessFamilyApplication msg = new GameMsg_C2S_ProcessFamilyApplication();
+            msg.m_nRoleID = roleID;
+            msg.m_bAccept = accept;
+            SendMsg(msg);
+        }
+
+        public void SendMsgDeleteFamilyMember(uint roleID, Action<GameMsg_S2C_DeleteFamilyMemberRes> onReturn)
+        {
+            m_FamilyProcesser.onDeleteFamilyMemberRes = onReturn;
+            GameMsg_C2S_DeleteFamilyMember msg = new GameMsg_C2S_DeleteFamilyMember();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGetFamilyHeadFrame(uint itemID, Action<GameMsg_S2C_GetFamilyHeadFrameRes> onReturn)
+        {
+            m_FamilyProcesser.onGetFamilyHeadFrameRes = onReturn;
+            GameMsg_C2S_GetFamilyHeadFrame msg = new GameMsg_C2S_GetFamilyHeadFrame();
+            msg.m_nItemID = itemID;
+            SendMsg(msg);
+        }
+
         public void SendMsg_Perform_GetMusicInfo(short albumID, Action<GameMsg_S2C_Perform_GetMusicInfoRes> onReturn)
         {
             m_StarlightTheatreProcesser.GetMusicInfoResHandler = onReturn;
@@ -512,6 +577,124 @@ namespace UnityGMClient
             GameMsg_C2S_CoupleHide msg = new GameMsg_C2S_CoupleHide();
             msg.m_bHide = hide;
             SendMsg(msg);
+        }
+        #endregion
+
+        #region 好友
+        public void RegPushMsgSyncFriendList(Action<GameMsg_S2C_SyncFriendList> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_SyncFriendList, GameMsg_S2C_SyncFriendList.CreateMsg, onPush);
+        }
+
+        public void RegPushMsgReceiveFriendApply(Action<GameMsg_S2C_ReceiveFriendApply> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_ReceiveFriendApply, GameMsg_S2C_ReceiveFriendApply.CreateMsg, onPush);
+        }
+
+        public void RemoveFriendRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_SyncFriendList, GameMsgType.MSG_S2C_ReceiveFriendApply);
+        }
+
+        public void SendMsgFriendApply(List<uint> roleIDs, Action<GameMsg_S2C_FriendApplyRes> onReturn)
+        {
+            GameMsg_C2S_FriendApply msg = new GameMsg_C2S_FriendApply();
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg, GameMsgType.MSG_S2C_FriendApplyRes, GameMsg_S2C_FriendApplyRes.CreateMsg, onReturn);
+        }
+
+        /// <summary>
+        /// The server answers an accepted request with either the success or the failure message.
+        /// </summary>
+        public void SendMsgAcceptApplication(uint roleID, Action<GameMsg_S2C_AcceptApplicationSuc> onSuccess, Action<GameMsg_S2C_AcceptApplicationFail> onFail)
+        {
+            CGameClient.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_AcceptApplicationSuc, GameMsg_S2C_AcceptApplicationSuc.CreateMsg);
+            CGameClient.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_AcceptApplicationFail, GameMsg_S2C_AcceptApplicationFail.CreateMsg);
+            m_MsgCallbacks[(ushort)GameMsgType.MSG_S2C_AcceptApplicationSuc] = res =>
+            {
+                m_MsgCallbacks.Remove((ushort)GameMsgType.MSG_S2C_AcceptApplicationFail);
+                if (onSuccess != null)
+                    onSuccess(res as GameMsg_S2C_AcceptApplicationSuc);
+            };
+            m_MsgCallbacks[(ushort)GameMsgType.MSG_S2C_AcceptApplicationFail] = res =>
+            {
+                m_MsgCallbacks.Remove((ushort)GameMsgType.MSG_S2C_AcceptApplicationSuc);
+                if (onFail != null)
+                    onFail(res as GameMsg_S2C_AcceptApplicationFail);
+            };
+            GameMsg_C2S_AcceptApplication msg = new GameMsg_C2S_AcceptApplication();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRefuseApplication(uint roleID, Action<GameMsg_S2C_RefuseApplicaion> onReturn)
+        {
+            GameMsg_C2S_RefuseApplication msg = new GameMsg_C2S_RefuseApplication();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_RefuseApplicaion, GameMsg_S2C_RefuseApplicaion.CreateMsg, onReturn);
+        }
+
+        public void SendMsgFindPlayer(GameMsg_C2S_FindPlayer msg, Action<GameMsg_S2C_FindPlayerRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_FindPlayerRes, GameMsg_S2C_FindPlayerRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetRecommendFriends(bool refresh, FindPlayerCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
+        {
+            GameMsg_C2S_GetRecommendFriends msg = new GameMsg_C2S_GetRecommendFriends();
+            msg.m_bRefresh = refresh;
+            msg.m_Condition = condition ?? new FindPlayerCondition();
+            SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
+        }
+
+        public void SendMsgChangeFriendComment(uint friendID, string comment, Action<GameMsg_S2C_ChangeFriendCommentRes> onReturn)
+        {
+            GameMsg_C2S_ChangeFriendComment msg = new GameMsg_C2S_ChangeFriendComment();
+            msg.m_nFriendID = friendID;
+            msg.m_strComment = comment;
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeFriendCommentRes, GameMsg_S2C_ChangeFriendCommentRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 衣柜
+        public void RegPushMsgSyncClothGroup(Action<GameMsg_S2C_SyncClothGroup> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_SyncClothGroup, GameMsg_S2C_SyncClothGroup.CreateMsg, onPush);
+        }
+
+        public void RemoveClothGroupRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_SyncClothGroup);
+        }
+
+        public void SendMsgUpdateClothGroup(byte groupID, Dictionary<byte, long> cloths, Action<GameMsg_S2C_UpdateClothGroupRes> onReturn)
+        {
+            GameMsg_C2S_UpdateClothGroup msg = new GameMsg_C2S_UpdateClothGroup();
+            msg.m_nGroupID = groupID;
+            msg.m_mapCloths = cloths;
+            SendMsg(msg, GameMsgType.MSG_S2C_UpdateClothGroupRes, GameMsg_S2C_UpdateClothGroupRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgSelectClothGroup(byte groupID, Action<GameMsg_S2C_SelectClothGroupRes> onReturn)
+        {
+            GameMsg_C2S_SelectClothGroup msg = new GameMsg_C2S_SelectClothGroup();
+            msg.m_nGroupID = groupID;
+            SendMsg(msg, GameMsgType.MSG_S2C_SelectClothGroupRes, GameMsg_S2C_SelectClothGroupRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgUnlockClothGroup(byte groupID, Action<GameMsg_S2C_UnlockClothGroupRes> onReturn)
+        {
+            GameMsg_C2S_UnlockClothGroup msg = new GameMsg_C2S_UnlockClothGroup();
+            msg.m_nGroupID = groupID;
+            SendMsg(msg, GameMsgType.MSG_S2C_UnlockClothGroupRes, GameMsg_S2C_UnlockClothGroupRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgRenameClothGroup(byte groupID, string name, Action<GameMsg_S2C_RenameClothGroupRes> onReturn)
+        {
+            GameMsg_C2S_RenameClothGroup msg = new GameMsg_C2S_RenameClothGroup();
+            msg.m_nGroupID = groupID;
+            msg.m_strName = name;
+            SendMsg(msg, GameMsgType.MSG_S2C_RenameClothGroupRes, GameMsg_S2C_RenameClothGroupRes.CreateMsg, onReturn);
         }
         #endregion
 
