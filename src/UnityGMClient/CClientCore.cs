@@ -580,6 +580,40 @@ namespace UnityGMClient
         }
         #endregion
 
+        #region 聊天
+        public void RegPushMsgChat(Action<GameMsg_S2C_Chat> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_Chat, GameMsg_S2C_Chat.CreateMsg, onPush);
+        }
+
+        public void RemoveChatRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_Chat);
+        }
+
+        public void SendMsgChat(GameMsg_C2S_Chat msg, Action<GameMsg_S2C_ChatRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChatRes, GameMsg_S2C_ChatRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgBuySymbol(uint groupID, Action<GameMsg_S2C_BuySymbolRes> onReturn)
+        {
+            GameMsg_C2S_BuySymbol msg = new GameMsg_C2S_BuySymbol();
+            msg.m_nGroupID = groupID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BuySymbolRes, GameMsg_S2C_BuySymbolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetSymbol(Action<GameMsg_S2C_GetSymbolRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetSymbol(), GameMsgType.MSG_S2C_GetSymbolRes, GameMsg_S2C_GetSymbolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetReportInfo(Action<GameMsg_S2C_GetReportInfoRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetReportInfo(), GameMsgType.MSG_S2C_GetReportInfoRes, GameMsg_S2C_GetReportInfoRes.CreateMsg, onReturn);
+        }
+        #endregion
+
         #region 好友
         public void RegPushMsgSyncFriendList(Action<GameMsg_S2C_SyncFriendList> onPush)
         {

@@ -35,6 +35,16 @@ namespace UnityGMClient.Network
         MSG_S2C_SwitchLineRes = 0x0214,
         MSG_S2C_UpdateRoleExp = 0x0215,
         MSG_S2C_UpdateRoleMoney = 0x0216,
+        // 0x0300
+        MSG_C2S_BuySymbol = 0x03C8,
+        MSG_C2S_Chat = 0x03C9,
+        MSG_C2S_GetReportInfo = 0x03CA,
+        MSG_C2S_GetSymbol = 0x03CB,
+        MSG_S2C_BuySymbolRes = 0x03CC,
+        MSG_S2C_Chat = 0x03CD,
+        MSG_S2C_ChatRes = 0x03CE,
+        MSG_S2C_GetReportInfoRes = 0x03CF,
+        MSG_S2C_GetSymbolRes = 0x03D0,
         // 0x0500
         MSG_C2S_ChangeBackground = 0x0501,
         MSG_C2S_ChangeBirthday = 0x0502,
