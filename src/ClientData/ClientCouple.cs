@@ -7,7 +7,7 @@ namespace ClientData
     /// The player's couple: the couple info the server keeps for the pair, and what follows
     /// from it (the partner's id and name, whether single or married).
     /// </summary>
-    public class ClientCouple : CSingleton<ClientCouple>, IClentDataProcesser
+    public partial class ClientCouple : CSingleton<ClientCouple>, IClentDataProcesser
     {
         public CCoupleInfo CoupleInfo { get; private set; }
 
@@ -51,16 +51,24 @@ namespace ClientData
 
         public void RegisterMessage()
         {
+            RegisterActionMessage();
         }
 
         public void RemoveMessage()
         {
+            RemoveActionMessage();
         }
 
         public void ClearData()
         {
             ClearCouple();
+            ClearActions();
         }
+
+        // The couple's actions (ClientCouple.Actions.cs).
+        partial void RegisterActionMessage();
+        partial void RemoveActionMessage();
+        partial void ClearActions();
 
         public void Update()
         {

@@ -571,6 +571,21 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgCoupleAction(Action<GameMsg_S2C_CoupleAction_Sync> onSync, Action<GameMsg_S2C_CoupleAction_Remove> onRemove)
+        {
+            m_CoupleProcesser.OnSyncCoupleAction = onSync;
+            m_CoupleProcesser.OnRemoveCoupleAction = onRemove;
+        }
+
+        public void SendMsgCoupleActionChangeState(uint actionID, bool used, Action<GameMsg_S2C_CoupleAction_ChangeStateRes> onReturn)
+        {
+            m_CoupleProcesser.OnChangeCoupleActionState = onReturn;
+            GameMsg_C2S_CoupleAction_ChangeState msg = new GameMsg_C2S_CoupleAction_ChangeState();
+            msg.m_nID = actionID;
+            msg.m_bUsed = used;
+            SendMsg(msg);
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;

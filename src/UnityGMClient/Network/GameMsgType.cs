@@ -229,6 +229,7 @@ namespace UnityGMClient.Network
         Msg_S2C_Meet_NotifyMeetRes = 0x152E,
         Msg_S2C_Meet_NotifyNewQuest = 0x152F,
         Msg_S2C_Meet_NotifyQuestFinished = 0x1530,
+        MSG_C2S_CoupleAction_ChangeState = 0x15C8,
         // 0x1600
         MSG_C2S_GetRankHall = 0x1601,
         MSG_S2C_GetRankHallResult = 0x1602,
