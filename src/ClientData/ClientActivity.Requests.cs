@@ -15,7 +15,7 @@ namespace ClientData
         /// </summary>
         public void SendMsg_ISOpenCarnivalActivityHandle(GameMsg_C2S_ActivityCarnivalInfo req)
         {
-            Common.AppInterface.ClientHandle.SendMsg_ActivityCarnivalInfo(req, (GameMsg_S2C_ActivityCarnivalInfo r) =>
+            Common.AppInterface.ClientHandle.SendMsg_ActivityCarnivalInfo(req, (GameMsg_S2C_ActivityCarnivalInfoRes r) =>
             {
                 CarnivalOpen = r.m_bOpen;
                 Messenger<bool>.Broadcast("Str_ShowCarnivalBtn", CarnivalOpen);

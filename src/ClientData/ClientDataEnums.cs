@@ -645,13 +645,6 @@ namespace ClientData
     /// <summary>
     /// A quest goes from accepted to completed (its goal reached) to rewarded.
     /// </summary>
-    public enum eQuestState : byte
-    {
-        eQuestState_Accepted = 0,
-        eQuestState_Completed = 1,
-        eQuestState_HasReward = 2,
-    }
-
     public enum eSpiritState : byte
     {
         None = 0,

@@ -7,7 +7,7 @@ namespace ClientData
     {
         public uint QuestID;
         public eQuestType EQuestType;
-        public eQuestState EState;
+        public UnityGMClient.eQuestState EState;
         public uint Progress;
 
         public Item_t_quest ConfigData

@@ -999,5 +999,30 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineRewardRes, GameMsg_S2C_GetGrowthLineRewardRes.CreateMsg, onReturn);
         }
         #endregion
+    
+
+        #region 活动
+        public void SendMsg_ActivityCarnivalInfo(GameMsg_C2S_ActivityCarnivalInfo msg, Action<GameMsg_S2C_ActivityCarnivalInfoRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityCarnivalInfoRes, GameMsg_S2C_ActivityCarnivalInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OpenCarnival(GameMsg_C2S_OpenCarnival msg, Action<GameMsg_S2C_OpenCarnivalRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OpenCarnivalRes, GameMsg_S2C_OpenCarnivalRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();
+            msg.m_nGiftID = giftID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetDancerGiftRewardRes, GameMsg_S2C_GetDancerGiftRewardRes.CreateMsg, onReturn);
+        }
+        #endregion
     }
 }

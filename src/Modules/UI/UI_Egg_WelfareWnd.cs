@@ -169,7 +169,7 @@ namespace Modules.UI
             {
                 // Rewards differ by sex: male roles get f_RewardMale, all others get
                 // f_RewardFemale.
-                var list = GameHelper.ParseRewardItems(ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex == eRoleSex.eRS_Male ? config.f_RewardMale : config.f_RewardFemale);
+                var list = GameHelper.ParseRewardItems(ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex == ClientData.Sex_Type.Male ? config.f_RewardMale : config.f_RewardFemale);
                 UIManager.ShowUISync(UIFlag.ui_item_reward, UIFlag.none, list);
                 RefreshView();
             }

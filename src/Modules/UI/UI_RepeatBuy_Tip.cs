@@ -57,7 +57,7 @@ namespace Modules.UI
             m_BuyID = buyId;
             // Array.Find returns null when no row has this ID, and the next line would then throw.
             Item_t_activity_Limitedtimepurchase shopInfo = Array.Find(Config_t_activity_Limitedtimepurchase.Singleton.Array, (Item_t_activity_Limitedtimepurchase c) => { return c.f_Id == m_BuyID; });
-            EquipItemAttribute rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == (byte)ClientData.RoleSex.Male ? shopInfo.f_RewardMale : shopInfo.f_RewardFemale;
+            EquipItemAttribute rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Male ? shopInfo.f_RewardMale : shopInfo.f_RewardFemale;
             List<GameHelper.RewardItem> rewardList = GameHelper.ParseRewards(rewards);
             List<ClientItemData> itemInfoList = new List<ClientItemData>();
             for (int i = 0; i < rewardList.Count; i++)
@@ -100,7 +100,7 @@ namespace Modules.UI
         {
             m_BuyID = buyId;
             Item_t_shop_mystic shopInfo = Config_t_shop_mystic.Singleton.GetConfig(buyId);
-            List<GameHelper.RewardItem> rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == (byte)ClientData.RoleSex.Male ? shopInfo.m_MaleItems : shopInfo.m_FemaleItems;
+            List<GameHelper.RewardItem> rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Male ? shopInfo.m_MaleItems : shopInfo.m_FemaleItems;
             List<ClientItemData> itemInfoList = new List<ClientItemData>();
             for (int i = 0; i < rewards.Count; i++)
             {

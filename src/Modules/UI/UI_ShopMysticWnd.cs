@@ -192,7 +192,7 @@ namespace Modules.UI
             lbl_CurrentPrice.text = shopInfo.f_NewPrice.ToString();
             rewardList.Clear();
             
-            List<GameHelper.RewardItem> rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == (byte)RoleSex.Male ? shopInfo.m_MaleItems : shopInfo.m_FemaleItems;
+            List<GameHelper.RewardItem> rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Male ? shopInfo.m_MaleItems : shopInfo.m_FemaleItems;
             //隐藏已有的cell对象
             for (int i = 0; i < shopItemPools.Count; i++)
             {

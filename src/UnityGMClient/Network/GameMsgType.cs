@@ -85,6 +85,7 @@ namespace UnityGMClient.Network
         MSG_S2C_SyncFunctionSwitch = 0x052F,
         MSG_S2C_UpdateCharge = 0x0530,
         MSG_S2C_WitchshopExchangeRes = 0x0531,
+        MSG_S2C_OpenCarnivalRes = 0x05E2,
         // 0x0600
         MSG_S2C_BuyActivenessRes = 0x0601,
         MSG_S2C_DeleteRandQuestRes = 0x0602,
@@ -215,6 +216,8 @@ namespace UnityGMClient.Network
         MSG_S2C_VIPLevelUpRewardResult = 0x1808,
         // 0x1900
         MSG_S2C_CheckIn = 0x1901,
+        MSG_C2S_CheckIn = 0x19E2,
+        MSG_S2C_SyncCheckInInfo = 0x19E3,
         // 0x1A00
         MSG_C2S_ActivityCarnivalInfo = 0x1A01,
         MSG_C2S_ActivityMysticBuy = 0x1A02,
@@ -233,6 +236,10 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_GetHandBookActivityRewardRes = 0x1A0F,
         MSG_S2C_SynActivityMystic = 0x1A10,
         MSG_S2C_UpdateActivityCardInfo = 0x1A11,
+        MSG_C2S_GetActivityStarAvenueInfo = 0x1AE2,
+        MSG_S2C_GetActivityStarAvenueInfoRes = 0x1AE3,
+        MSG_C2S_GetDancerGiftReward = 0x1AE4,
+        MSG_S2C_GetDancerGiftRewardRes = 0x1AE5,
         // 0x1B00
         MSG_C2S_DanceGroup_AddTitle = 0x1B01,
         MSG_C2S_DanceGroup_Apply = 0x1B02,

@@ -1,0 +1,46 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_GetDancerGiftRewardRes : GameMsgBase
+    {
+        public List<RewardItemElem> m_listRewards = new List<RewardItemElem>();
+
+        public GameMsg_S2C_GetDancerGiftRewardRes() : base(GameMsgType.MSG_S2C_GetDancerGiftRewardRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listRewards.Count);
+            foreach (RewardItemElem item in m_listRewards)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listRewards.Clear();
+            ushort cnt0 = DataIn.GetUShort();
+            for (int i0 = 0; i0 < cnt0; ++i0)
+            {
+                RewardItemElem item0 = new RewardItemElem();
+                item0.doDecode(DataIn);
+                m_listRewards.Add(item0);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetDancerGiftRewardRes();
+        }
+    }
+}
