@@ -107,6 +107,16 @@ namespace UnityEngine
             });
         }
 
+        /// <summary>A copy under parent, placed at position and rotation (in world space).</summary>
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return (T)Clone(original, parent, false, t =>
+            {
+                t.position = position;
+                t.rotation = rotation;
+            });
+        }
+
         static Object Clone(Object original, Transform parent, bool worldPositionStays, Action<Transform> place = null)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");

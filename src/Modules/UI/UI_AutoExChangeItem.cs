@@ -57,7 +57,7 @@ namespace Modules.UI
             {
                 var go1 = NGUITools.AddChild(UIGrid1.gameObject, GoodsItemCtrl.prefab);
                 var goodsItem = go1.GetComponent<GoodsItemCtrl>();
-                ClientData.ClientItemData cData = ClientData.ClientItemData.CreateItem((int)item.m_nItemID, item.m_nCount, item.m_nMatune);
+                ClientData.ClientItemData cData = ClientData.ClientItemData.CreateItem(item.m_nItemID, item.m_nCount, item.m_nMatune);
                 goodsItem.Show(cData, false);
                 goodsItem.AddScrollView(View1);
                 go1.AddComponent<UIDragScrollView>().scrollView = View2;
@@ -67,7 +67,7 @@ namespace Modules.UI
             {
                 var go2 = NGUITools.AddChild(UIGrid2.gameObject, GoodsItemCtrl.prefab);
                 var goodsItem = go2.GetComponent<GoodsItemCtrl>();
-                ClientData.ClientItemData cData = ClientData.ClientItemData.CreateItem((int)item.m_nItemID, item.m_nCount, item.m_nMatune);
+                ClientData.ClientItemData cData = ClientData.ClientItemData.CreateItem(item.m_nItemID, item.m_nCount, item.m_nMatune);
                 goodsItem.Show(cData, false);
                 goodsItem.AddScrollView(View2);
                 go2.AddComponent<UIDragScrollView>().scrollView = View1;

@@ -153,7 +153,7 @@ namespace Modules.UI
                     {
                         // Runs after the asynchronous load; the effect is parented under the
                         // combination texture so hiding that object hides it too.
-                        combinationEffectObj = NGUITools.AddChild(m_combination.cachedGameObject, combinationEffectAsset.Prefab);
+                        combinationEffectObj = NGUITools.AddChild(m_combination.cachedGameObject, combinationEffectAsset.Prefab as GameObject);
                         combinationEffectObj.AddComponent<UIParticlesEffectAutoSort>();
                         UITexture txTemp = combinationEffectObj.GetComponent<UITexture>();
                         if (txTemp != null)

@@ -90,7 +90,7 @@ namespace Modules.UI
             if (sundryConfig != null && sundryConfig.f_Value != null)
             {
                 m_CostDiaLabel.text = sundryConfig.f_Value.ToString();
-                m_spCurrency.spriteName = CommonClass.GetCurrencySpriteName((MallCurrencyType)sundryConfig.f_CurrencyType.Value);
+                m_spCurrency.spriteName = CommonClass.GetCurrencySpriteName((MallCurrencyType)sundryConfig.f_CurrencyType);
                 // For BlueDia the cost can be split between gold and gems; CheckPtAndGemIsEnough
                 // returns both parts, and the layout shows one or both rows.
                 if(sundryConfig.f_CurrencyType== (int)MallCurrencyType.BlueDia)
@@ -204,7 +204,7 @@ namespace Modules.UI
                     }
                     // Other currencies go through CheckCurrencyEnoughAndTurnBuy; the request is
                     // sent only when it returns true.
-                    if (CSingleton<ClientPlayer>.Singleton.CheckCurrencyEnoughAndTurnBuy((MallCurrencyType )sundryConfig.f_CurrencyType.Value, uint.Parse(sundryConfig.f_Value)))
+                    if (CSingleton<ClientPlayer>.Singleton.CheckCurrencyEnoughAndTurnBuy((MallCurrencyType )sundryConfig.f_CurrencyType, uint.Parse(sundryConfig.f_Value)))
                     {
                         CSingleton<ClientPlayer>.Singleton.SendMsgChangeNickName(curName,false);
                     }
@@ -216,7 +216,7 @@ namespace Modules.UI
             }
             else   //改名卡改名
             {
-                uint id = Config_t_consume.Singleton.GetConfig((uint)EConsumeID.EConsume_ChangeRoleNameCard).f_ItemID;
+                uint id = Config_t_consume.Singleton.GetConfig((uint)Config_t_consume.eConsumeItemType.CardForRename).f_ItemID;
                 if(CSingleton<ClientItem>.Singleton.GetItemAllCount(id)<1)
                 {
                     UIMessageMgr.ShowMessageTips(Localization.Get("您当前没有改名卡，可选择其他方式进行改名。改名不成功。"));

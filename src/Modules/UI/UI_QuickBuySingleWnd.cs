@@ -4,6 +4,7 @@ using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using Common;
 using Common.Messenger;
+using static Modules.UI.UI_QuickBuyWnd;
 
 namespace Modules.UI
 {

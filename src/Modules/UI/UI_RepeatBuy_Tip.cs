@@ -57,7 +57,7 @@ namespace Modules.UI
             m_BuyID = buyId;
             // Array.Find returns null when no row has this ID, and the next line would then throw.
             Item_t_activity_Limitedtimepurchase shopInfo = Array.Find(Config_t_activity_Limitedtimepurchase.Singleton.Array, (Item_t_activity_Limitedtimepurchase c) => { return c.f_Id == m_BuyID; });
-            EquipItemAttribute rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Male ? shopInfo.f_RewardMale : shopInfo.f_RewardFemale;
+            string rewards = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Male ? shopInfo.f_RewardMale : shopInfo.f_RewardFemale;
             List<GameHelper.RewardItem> rewardList = GameHelper.ParseRewards(rewards);
             List<ClientItemData> itemInfoList = new List<ClientItemData>();
             for (int i = 0; i < rewardList.Count; i++)

@@ -127,6 +127,8 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_SyncGiftOpenLimit = 0x0713,
         MSG_S2C_Item_Update = 0x0714,
         MSG_S2C_Item_UseRes = 0x0715,
+        MSG_C2S_SynthetiseItem = 0x07E2,
+        MSG_S2C_SynthetiseItemRes = 0x07E3,
         // 0x0900
         MSG_S2C_GetRecommendFriendsResult = 0x0901,
         // 0x1200
