@@ -104,6 +104,7 @@ namespace UnityGMClient.Network
         MSG_S2C_SyncClothGroup = 0x05CE,
         MSG_S2C_UnlockClothGroupRes = 0x05CF,
         MSG_S2C_UpdateClothGroupRes = 0x05D0,
+        MSG_S2C_OpenCarnivalRes = 0x05E2,
         // 0x0600
         MSG_S2C_BuyActivenessRes = 0x0601,
         MSG_S2C_DeleteRandQuestRes = 0x0602,
@@ -145,6 +146,8 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_SyncGiftOpenLimit = 0x0713,
         MSG_S2C_Item_Update = 0x0714,
         MSG_S2C_Item_UseRes = 0x0715,
+        MSG_C2S_SynthetiseItem = 0x07E2,
+        MSG_S2C_SynthetiseItemRes = 0x07E3,
         // 0x0900
         MSG_S2C_GetRecommendFriendsResult = 0x0901,
         MSG_C2S_AcceptApplication = 0x09C8,
@@ -244,6 +247,8 @@ namespace UnityGMClient.Network
         MSG_S2C_VIPLevelUpRewardResult = 0x1808,
         // 0x1900
         MSG_S2C_CheckIn = 0x1901,
+        MSG_C2S_CheckIn = 0x19E2,
+        MSG_S2C_SyncCheckInInfo = 0x19E3,
         // 0x1A00
         MSG_C2S_ActivityCarnivalInfo = 0x1A01,
         MSG_C2S_ActivityMysticBuy = 0x1A02,
@@ -262,6 +267,10 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_GetHandBookActivityRewardRes = 0x1A0F,
         MSG_S2C_SynActivityMystic = 0x1A10,
         MSG_S2C_UpdateActivityCardInfo = 0x1A11,
+        MSG_C2S_GetActivityStarAvenueInfo = 0x1AE2,
+        MSG_S2C_GetActivityStarAvenueInfoRes = 0x1AE3,
+        MSG_C2S_GetDancerGiftReward = 0x1AE4,
+        MSG_S2C_GetDancerGiftRewardRes = 0x1AE5,
         // 0x1B00
         MSG_C2S_DanceGroup_AddTitle = 0x1B01,
         MSG_C2S_DanceGroup_Apply = 0x1B02,
