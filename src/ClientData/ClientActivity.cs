@@ -31,6 +31,7 @@ namespace ClientData
         public void ClearData()
         {
             CarnivalOpen = false;
+            m_AdInfos.Clear();
         }
 
         public void Update()

@@ -412,6 +412,23 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetActCardRewardRes, GameMsg_S2C_GetActCardRewardRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_GetActivityADType(byte type, uint configTime, Action<GameMsg_S2C_GetActivityADTypeRes> onReturn)
+        {
+            GameMsg_C2S_GetActivityADType msg = new GameMsg_C2S_GetActivityADType();
+            msg.m_nType = type;
+            msg.m_nConfigTime = configTime;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADTypeRes, GameMsg_S2C_GetActivityADTypeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityADReward(uint adID, bool useVIP, uint option, Action<GameMsg_S2C_GetActivityADRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetActivityADReward msg = new GameMsg_C2S_GetActivityADReward();
+            msg.m_nADID = adID;
+            msg.m_bUseVIP = useVIP;
+            msg.m_nOption = option;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADRewardRes, GameMsg_S2C_GetActivityADRewardRes.CreateMsg, onReturn);
+        }
+
         public void RegMsg_SynActivityMystic(Action<object> onPush)
         {
             SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_SynActivityMystic, GameMsg_S2C_SynActivityMystic.CreateMsg, onPush);

@@ -8,9 +8,11 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_S2C_GetActivityADRewardRes : GameMsgBase
     {
-        public uint m_nVIPLeft;
-        public uint m_nNum;
+        public byte m_nVIPLeft;
+        public ushort m_nNum;
         public uint m_nOption;
+        /// <summary>When the server counted this claim, the start of the next cooldown.</summary>
+        public uint m_nUpdateTime;
 
         public GameMsg_S2C_GetActivityADRewardRes() : base(GameMsgType.MSG_S2C_GetActivityADRewardRes)
         {
@@ -18,17 +20,19 @@ namespace UnityGMClient
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutUInt(m_nVIPLeft);
-            DataOut.PutUInt(m_nNum);
+            DataOut.PutByte(m_nVIPLeft);
+            DataOut.PutUShort(m_nNum);
             DataOut.PutUInt(m_nOption);
+            DataOut.PutUInt(m_nUpdateTime);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
-            m_nVIPLeft = DataIn.GetUInt();
-            m_nNum = DataIn.GetUInt();
+            m_nVIPLeft = DataIn.GetByte();
+            m_nNum = DataIn.GetUShort();
             m_nOption = DataIn.GetUInt();
+            m_nUpdateTime = DataIn.GetUInt();
             return true;
         }
 

@@ -233,6 +233,8 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_GetHandBookActivityRewardRes = 0x1A0F,
         MSG_S2C_SynActivityMystic = 0x1A10,
         MSG_S2C_UpdateActivityCardInfo = 0x1A11,
+        MSG_C2S_GetActivityADType = 0x1AF1,
+        MSG_C2S_GetActivityADReward = 0x1AF2,
         // 0x1B00
         MSG_C2S_DanceGroup_AddTitle = 0x1B01,
         MSG_C2S_DanceGroup_Apply = 0x1B02,
