@@ -271,6 +271,8 @@ namespace UnityGMClient.Network
         MSG_S2C_GetActivityStarAvenueInfoRes = 0x1AE3,
         MSG_C2S_GetDancerGiftReward = 0x1AE4,
         MSG_S2C_GetDancerGiftRewardRes = 0x1AE5,
+        MSG_C2S_GetActivityADType = 0x1AF1,
+        MSG_C2S_GetActivityADReward = 0x1AF2,
         // 0x1B00
         MSG_C2S_DanceGroup_AddTitle = 0x1B01,
         MSG_C2S_DanceGroup_Apply = 0x1B02,
