@@ -640,11 +640,14 @@ namespace ClientData
         ActiveQuest = 1,
         FamilyQuest = 2,
         RandQuest = 3,
+        MainQuest = 4,
+        CoupleQuest = 5,
+        MonthlyQuest = 6,
+        FishQuest = 7,
+        StarLightDayQuest = 8,
+        SevenDaysQuest = 9,
     }
 
-    /// <summary>
-    /// A quest goes from accepted to completed (its goal reached) to rewarded.
-    /// </summary>
     public enum eSpiritState : byte
     {
         None = 0,

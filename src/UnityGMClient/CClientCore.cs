@@ -108,6 +108,11 @@ namespace UnityGMClient
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
 
+        /// <summary>
+        /// The quest replies' hooks, which ClientTask sets.
+        /// </summary>
+        public readonly QuestMsgProgresser QuestProcesser = new QuestMsgProgresser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -117,7 +122,7 @@ namespace UnityGMClient
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(new FishProcesser());
             m_Processers.Add(new PartyProcesser());
-            m_Processers.Add(new QuestMsgProgresser());
+            m_Processers.Add(QuestProcesser);
             m_Processers.Add(new SpriteMsgProgresser());
             m_Processers.Add(new StarSignMsgProcesser());
             m_Processers.Add(new SyncMsgProgresser());

@@ -1,14 +1,41 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_GetQuestListRes : GameMsgBase
     {
+        public List<QuestInfo> m_listQuest = new List<QuestInfo>();
+
         public GameMsg_S2C_GetQuestListRes() : base(GameMsgType.MSG_S2C_GetQuestListRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listQuest.Count);
+            foreach (QuestInfo item in m_listQuest)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listQuest.Clear();
+            ushort cnt0 = DataIn.GetUShort();
+            for (int i0 = 0; i0 < cnt0; ++i0)
+            {
+                QuestInfo item0 = new QuestInfo();
+                item0.doDecode(DataIn);
+                m_listQuest.Add(item0);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -273,7 +273,7 @@ namespace Modules.UI
             // cleared first so the controller does not keep a destroyed player.
             if (m_SelfCharacter != null)
             {
-                GUIModule.PlayerManager.DestroyUICharacter(m_SelfCharacter.number);
+                Common.AppInterface.GUIModule.PlayerManager.DestroyUICharacter(m_SelfCharacter.number);
                 m_CharacterCtr.TargetPlayer = null;
                 m_SelfCharacter = null;
             }

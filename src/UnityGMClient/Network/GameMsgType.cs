@@ -105,6 +105,13 @@ namespace UnityGMClient.Network
         MSG_S2C_UpdateQuestDayRes = 0x0610,
         MSG_S2C_UpdateQuestMonthRes = 0x0611,
         MSG_S2C_UpdateQuestRes = 0x0612,
+        MSG_C2S_SubmitQuest = 0x06E2,
+        MSG_C2S_QuestAction = 0x06E3,
+        MSG_C2S_GetQuestReward = 0x06E4,
+        MSG_C2S_DeleteRandQuest = 0x06E5,
+        MSG_C2S_RandQuest = 0x06E6,
+        MSG_C2S_RandCoupleQuest = 0x06E7,
+        MSG_C2S_GetMonthQuestInfo = 0x06E8,
         // 0x0700
         MSG_C2S_ActivateFlightItem = 0x0701,
         MSG_C2S_Item_Decompose = 0x0702,
