@@ -109,6 +109,11 @@ namespace UnityGMClient
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
 
+        /// <summary>
+        /// The quest replies' hooks, which ClientTask sets.
+        /// </summary>
+        public readonly QuestMsgProgresser QuestProcesser = new QuestMsgProgresser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -118,7 +123,7 @@ namespace UnityGMClient
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
             m_Processers.Add(new PartyProcesser());
-            m_Processers.Add(new QuestMsgProgresser());
+            m_Processers.Add(QuestProcesser);
             m_Processers.Add(new SpriteMsgProgresser());
             m_Processers.Add(new StarSignMsgProcesser());
             m_Processers.Add(new SyncMsgProgresser());
