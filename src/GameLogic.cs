@@ -85,7 +85,7 @@ public class GameLogic:CSingleton<GameLogic>
         Common.Messenger.Messenger.Broadcast("LoadWorldUIComplete");
     }
 
-    public void LoadWorldUI(bool isLoadWorldMap)
+    public void LoadWorldUI(bool isLoadWorldMap = true)
     {
         //从Start 到Wdold进入
 

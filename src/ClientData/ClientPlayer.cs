@@ -21,7 +21,8 @@ namespace ClientData
         public const string Str_OnRefreshMoney = "OnRefreshMoney";
         public const string Str_GetOtherRoleInfo = "GetOtherRoleInfo";
 
-        private RoleInfoData m_RoleInfo = new RoleInfoData();
+        // Null until the server sends the role's data, which the loading of the world waits for.
+        private RoleInfoData m_RoleInfo;
         private Dictionary<uint, OtherPlayerInfo> m_OtherPlayers = new Dictionary<uint, OtherPlayerInfo>();
         private HashSet<EFunctionSwitch> m_ClosedSwitches = new HashSet<EFunctionSwitch>();
 
@@ -110,7 +111,7 @@ namespace ClientData
 
         public void ClearData()
         {
-            m_RoleInfo = new RoleInfoData();
+            m_RoleInfo = null;
             m_OtherPlayers.Clear();
             m_ClosedSwitches.Clear();
             IsFirstEnterWorldMap = true;
@@ -133,6 +134,10 @@ namespace ClientData
         /// </summary>
         private void OnPushMsgRoleInfo(GameMsg_S2C_RoleInfo msg)
         {
+            if (m_RoleInfo == null)
+            {
+                m_RoleInfo = new RoleInfoData();
+            }
             RoleInfoData info = m_RoleInfo;
             info.RoleID = msg.m_nRoleID;
             ServerData server = ClientServer.Singleton.GetSelectServer();
