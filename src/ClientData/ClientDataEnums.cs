@@ -697,4 +697,16 @@ namespace ClientData
     {
         None = 0,
     }
+
+    /// <summary>
+    /// The mini-game a spirit point plays when its spirit is caught; its value names the game's
+    /// help picture.
+    /// </summary>
+    public enum eSpiritCatchType : byte
+    {
+        Destiny = 1,
+        Lottery = 2,
+        SportsMeeting = 3,
+        Test = 4,
+    }
 }

@@ -8,7 +8,7 @@ namespace ClientData
     /// </summary>
     public class ClientSpiritData
     {
-        public uint SingleID;
+        public string SingleID = "";
         public uint ConfigID;
         public uint CurrentLevel = 1;
         public eSpiritStarLevel StarLevel = eSpiritStarLevel.Level1;

@@ -114,6 +114,11 @@ namespace UnityGMClient
         /// </summary>
         public readonly QuestMsgProgresser QuestProcesser = new QuestMsgProgresser();
 
+        /// <summary>
+        /// The spirit replies' hooks, which ClientSpirit sets.
+        /// </summary>
+        public readonly SpriteMsgProgresser SpriteProcesser = new SpriteMsgProgresser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -124,7 +129,7 @@ namespace UnityGMClient
             m_Processers.Add(m_FishProcesser);
             m_Processers.Add(new PartyProcesser());
             m_Processers.Add(QuestProcesser);
-            m_Processers.Add(new SpriteMsgProgresser());
+            m_Processers.Add(SpriteProcesser);
             m_Processers.Add(new StarSignMsgProcesser());
             m_Processers.Add(new SyncMsgProgresser());
             m_Processers.Add(new WorldMsgProgresser());

@@ -31,7 +31,7 @@ namespace Modules.UI
         private UI_BabyMallWnd m_BabyMallWnd;
         private UI_Cell_BabyMallGiftGoods[] giftGoodsArray;
         private List<UI_Cell_BabyMallGiftRewardRow> rewardRows = new List<UI_Cell_BabyMallGiftRewardRow>();
-        private List<RewardItem> rewardItemList = new List<RewardItem>();
+        private List<GameHelper.RewardItem> rewardItemList = new List<GameHelper.RewardItem>();
         
         
         private UICenterOnChild centerChild;

@@ -10,7 +10,7 @@ namespace Modules.UI
     public class UI_Cell_BabyMallGiftRewardRow : MonoBehaviour
     {
         [SerializeField] private UI_Cell_BabyMallGiftItem[] m_ArryItems;
-        public void InitData(int min, int max, List<RewardItem> list, UI_BabyMall_Gift giftCtrl)
+        public void InitData(int min, int max, List<GameHelper.RewardItem> list, UI_BabyMall_Gift giftCtrl)
         {
             int listCount = list.Count;
             for (int i = 0, imax = m_ArryItems.Length; i < imax; ++i)

@@ -8,6 +8,7 @@ using Config;
 using GameDataType;
 using HandlerMsg;
 using HotFix;
+using UnityGMClient;
 using UnityGMClient.Network.Utility;
 namespace Modules.UI
 {

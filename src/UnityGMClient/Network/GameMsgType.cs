@@ -466,6 +466,7 @@ namespace UnityGMClient.Network
         MSG_S2C_UseSpriteItemRes = 0x242F,
         MSG_S2S_Sprite_UseStarSkillRes = 0x2430,
         MSG_S2c_Sprite_SportsBettingRes = 0x2431,
+        MSG_C2S_Sprite_ChangeCarried = 0x2494,
         // 0x2500
         MSG_S2C_Idol_ExchangeItemRes = 0x2501,
         MSG_S2C_Idol_WorshipRes = 0x2502,
