@@ -44,6 +44,7 @@ namespace ClientData
         {
             Common.AppInterface.ClientHandle.SendMsg_GetActivityStarAvenueInfo((GameMsg_S2C_GetActivityStarAvenueInfoRes r) =>
             {
+                SetStarAvenueInfo(r.m_StarAvenue);
                 Messenger<ActivityStarAvenue>.Broadcast(Activity_GetStarAvenueInfo, r.m_StarAvenue);
             });
         }

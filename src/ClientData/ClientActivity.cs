@@ -32,6 +32,10 @@ namespace ClientData
         {
             CarnivalOpen = false;
             m_AdInfos.Clear();
+            CurrPage = 0;
+            CurrRowItemDataList.Clear();
+            MyRank = 0;
+            SetStarAvenueInfo(new UnityGMClient.ActivityStarAvenue());
         }
 
         public void Update()

@@ -119,6 +119,11 @@ namespace UnityGMClient
         /// </summary>
         public readonly SpriteMsgProgresser SpriteProcesser = new SpriteMsgProgresser();
 
+        /// <summary>
+        /// The star sign replies' hooks, which ClientStarSign sets.
+        /// </summary>
+        public readonly StarSignMsgProcesser StarSignProcesser = new StarSignMsgProcesser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -130,7 +135,7 @@ namespace UnityGMClient
             m_Processers.Add(new PartyProcesser());
             m_Processers.Add(QuestProcesser);
             m_Processers.Add(SpriteProcesser);
-            m_Processers.Add(new StarSignMsgProcesser());
+            m_Processers.Add(StarSignProcesser);
             m_Processers.Add(new SyncMsgProgresser());
             m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)
@@ -1283,6 +1288,11 @@ namespace UnityGMClient
         public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);
         }
 
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)

@@ -1,3 +1,4 @@
+using ClientData;
 using Config;
 using System;
 using UnityEngine;

@@ -274,6 +274,7 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_GetHandBookActivityRewardRes = 0x1A0F,
         MSG_S2C_SynActivityMystic = 0x1A10,
         MSG_S2C_UpdateActivityCardInfo = 0x1A11,
+        MSG_S2C_ActivityStarAvenueRankRes = 0x1A94,
         MSG_C2S_GetActivityStarAvenueInfo = 0x1AE2,
         MSG_S2C_GetActivityStarAvenueInfoRes = 0x1AE3,
         MSG_C2S_GetDancerGiftReward = 0x1AE4,
@@ -501,6 +502,8 @@ namespace UnityGMClient.Network
         MSG_S2C_StarSign_OpenChartRes = 0x2D02,
         MSG_S2C_StarSign_SwitchRes = 0x2D03,
         MSG_S2C_StarSign_SyncInfo = 0x2D04,
+        MSG_C2S_StarSign_Switch = 0x2D94,
+        MSG_C2S_StarSign_InjectSand = 0x2D95,
         // 0x2F00
         MSG_S2C_GetAchievementRewardRes = 0x2F01,
         MSG_S2C_GetFinishAchievementRewardRes = 0x2F02,
