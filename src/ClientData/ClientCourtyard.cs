@@ -1,29 +1,212 @@
+using System;
+using System.Collections.Generic;
+using Common.Messenger;
+using UnityGMClient;
+using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 
 namespace ClientData
 {
     /// <summary>
-    /// The courtyard: where the player is (in or out of their own courtyard, or in another's).
+    /// The courtyard: where the player is (in or out of their own courtyard, or in another's), the
+    /// courtyard they are in, and who may visit their own.
     /// </summary>
     public class ClientCourtyard : CSingleton<ClientCourtyard>, IClentDataProcesser
     {
         public eCourtyardRoomState selfState = eCourtyardRoomState.SelfOutRoom;
+        public HomeInfo CurHomeInfo = new HomeInfo();
+        public EHomeVisit mySelfVisitRoot = EHomeVisit.EHomeVisit_All;
+
+        private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
+
+        /// <summary>
+        /// Whose courtyard the player is in.
+        /// </summary>
+        public uint CurHomeID
+        {
+            get { return CurHomeInfo.m_nRoleID; }
+        }
 
         public void RegisterMessage()
         {
+            ClientHandle.SetMsgHandler<GameMsg_S2C_SyncHomeInfo>(GameMsgType.MSG_S2C_SyncHomeInfo, GameMsg_S2C_SyncHomeInfo.CreateMsg, OnSyncHomeInfo);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetShowRes>(GameMsgType.MSG_S2C_ChangeHomePetShowRes, GameMsg_S2C_ChangeHomePetShowRes.CreateMsg, OnChangeHomePetShowRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomeSpriteShowRes>(GameMsgType.MSG_S2C_ChangeHomeSpriteShowRes, GameMsg_S2C_ChangeHomeSpriteShowRes.CreateMsg, OnChangeHomeSpriteShowRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetNameRes>(GameMsgType.MSG_S2C_ChangeHomePetNameRes, GameMsg_S2C_ChangeHomePetNameRes.CreateMsg, OnChangeHomePetNameRes);
         }
 
         public void RemoveMessage()
         {
+            ClientHandle.SetMsgHandler<GameMsg_S2C_SyncHomeInfo>(GameMsgType.MSG_S2C_SyncHomeInfo, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetShowRes>(GameMsgType.MSG_S2C_ChangeHomePetShowRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomeSpriteShowRes>(GameMsgType.MSG_S2C_ChangeHomeSpriteShowRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetNameRes>(GameMsgType.MSG_S2C_ChangeHomePetNameRes, null);
         }
 
         public void ClearData()
         {
             selfState = eCourtyardRoomState.SelfOutRoom;
+            CurHomeInfo = new HomeInfo();
+            mySelfVisitRoot = EHomeVisit.EHomeVisit_All;
         }
 
         public void Update()
         {
+        }
+
+        /// <summary>
+        /// The courtyard the player has come into, and where in it they are.
+        /// </summary>
+        private void OnSyncHomeInfo(GameMsg_S2C_SyncHomeInfo msg)
+        {
+            selfState = (eCourtyardRoomState)msg.m_nState;
+            CurHomeInfo = msg.m_HomeInfo;
+            if (selfState != eCourtyardRoomState.OtherOutRoom)
+            {
+                mySelfVisitRoot = (EHomeVisit)CurHomeInfo.m_nVisit;
+            }
+        }
+
+        /// <summary>
+        /// Who may visit the player's courtyard; onReturn tells whether the server took it.
+        /// </summary>
+        public void SendHomeChangeCanVisit(GameMsg_C2S_ChangeHomeVisit msg, Action<bool> onReturn)
+        {
+            ClientHandle.SendMsg_ChangeHomeVisit(msg, (GameMsg_S2C_ChangeHomeVisitRes r) =>
+            {
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                }
+                onReturn?.Invoke(r.m_nResult == 0);
+            });
+        }
+
+        /// <summary>
+        /// The players of a list (friends, the courtyard's guests, players free to invite).
+        /// </summary>
+        public void SendGetPlayerInfo(EHomePlayerType type, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
+        {
+            GameMsg_C2S_GetHomePlayerList msg = new GameMsg_C2S_GetHomePlayerList();
+            msg.m_nType = (byte)type;
+            ClientHandle.SendMsg_GetHomePlayerList(msg, onReturn);
+        }
+
+        /// <summary>
+        /// The pets of the courtyard the player is in.
+        /// </summary>
+        public List<HomePetInfo> GetAllOwnedPetList()
+        {
+            return new List<HomePetInfo>(CurHomeInfo.m_mapPet.Values);
+        }
+
+        /// <summary>
+        /// The name a pet of the courtyard has now.
+        /// </summary>
+        public string GetWantChangePetOldName(byte type)
+        {
+            HomePetInfo pet;
+            return CurHomeInfo.m_mapPet.TryGetValue(type, out pet) ? pet.m_strName : "";
+        }
+
+        public void ChangeHomePetName(GameMsg_C2S_ChangeHomePetName msg)
+        {
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnChangeHomePetNameRes(GameMsg_S2C_ChangeHomePetNameRes msg)
+        {
+            HomePetInfo pet;
+            if (msg.m_nResult != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nResult.ToString());
+            }
+            else if (CurHomeInfo.m_mapPet.TryGetValue(msg.m_nType, out pet))
+            {
+                pet.m_strName = msg.m_strName;
+            }
+        }
+
+        /// <summary>
+        /// Shows a pet at a place of the courtyard (0 or 1); the answer goes to "ChangeHomePetShowRes".
+        /// </summary>
+        public void ChangeHomePetShow(byte pos, byte type)
+        {
+            GameMsg_C2S_ChangeHomePetShow msg = new GameMsg_C2S_ChangeHomePetShow();
+            msg.m_nPos = pos;
+            msg.m_nType = type;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnChangeHomePetShowRes(GameMsg_S2C_ChangeHomePetShowRes msg)
+        {
+            if (msg.m_nResult != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nResult.ToString());
+                return;
+            }
+            CurHomeInfo.m_mapShowPetType[msg.m_nPos] = msg.m_nType;
+            Messenger<byte, uint>.Broadcast("ChangeHomePetShowRes", msg.m_nPos, msg.m_nType);
+        }
+
+        /// <summary>
+        /// Shows a spirit at a place of the courtyard; the answer goes to "ChangeHomeSpriteShowRes".
+        /// </summary>
+        public void ChangeHomeSpriteShow(byte pos, uint spiritID)
+        {
+            GameMsg_C2S_ChangeHomeSpriteShow msg = new GameMsg_C2S_ChangeHomeSpriteShow();
+            msg.m_nPos = pos;
+            msg.m_nSpriteID = spiritID;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnChangeHomeSpriteShowRes(GameMsg_S2C_ChangeHomeSpriteShowRes msg)
+        {
+            if (msg.m_nResult != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nResult.ToString());
+                return;
+            }
+            CurHomeInfo.m_mapShowSpriteType[msg.m_nPos] = msg.m_nSpriteID;
+            Messenger<byte, uint>.Broadcast("ChangeHomeSpriteShowRes", msg.m_nPos, msg.m_nSpriteID);
+        }
+
+        /// <summary>
+        /// Sells warehouse items; the rewards for them go to the sell windows ("OnShowRewardItem").
+        /// </summary>
+        public void SendHomeSellItems(GameMsg_C2S_HomeSellItems msg)
+        {
+            ClientHandle.SendMsg_HomeSellItems(msg, (GameMsg_S2C_HomeSellItemsRes r) =>
+            {
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                    return;
+                }
+                Messenger<List<RewardItemElem>>.Broadcast("OnShowRewardItem", r.m_listReward);
+            });
+        }
+
+        /// <summary>
+        /// Puts rewards in item order, one entry for each item and duration.
+        /// </summary>
+        public static void GetSortItemReward(ref List<RewardItemElem> list)
+        {
+            List<RewardItemElem> sorted = new List<RewardItemElem>();
+            foreach (RewardItemElem item in list)
+            {
+                RewardItemElem same = sorted.Find(x => x.m_nItemID == item.m_nItemID && x.m_nMatune == item.m_nMatune);
+                if (same != null)
+                {
+                    same.m_nCount += item.m_nCount;
+                }
+                else
+                {
+                    sorted.Add(new RewardItemElem { m_nItemID = item.m_nItemID, m_nCount = item.m_nCount, m_nMatune = item.m_nMatune });
+                }
+            }
+            sorted.Sort((a, b) => a.m_nItemID.CompareTo(b.m_nItemID));
+            list = sorted;
         }
     }
 }

@@ -1008,5 +1008,22 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineRewardRes, GameMsg_S2C_GetGrowthLineRewardRes.CreateMsg, onReturn);
         }
         #endregion
+
+        #region 庭院
+        public void SendMsg_HomeSellItems(GameMsg_C2S_HomeSellItems msg, Action<GameMsg_S2C_HomeSellItemsRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeSellItemsRes, GameMsg_S2C_HomeSellItemsRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ChangeHomeVisit(GameMsg_C2S_ChangeHomeVisit msg, Action<GameMsg_S2C_ChangeHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeHomeVisitRes, GameMsg_S2C_ChangeHomeVisitRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
+        }
+        #endregion
     }
 }

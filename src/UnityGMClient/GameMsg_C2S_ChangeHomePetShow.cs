@@ -1,0 +1,37 @@
+namespace UnityGMClient
+{
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Request; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_C2S_ChangeHomePetShow : GameMsgBase
+    {
+        public byte m_nPos;
+        public byte m_nType;
+
+        public GameMsg_C2S_ChangeHomePetShow() : base(GameMsgType.MSG_C2S_ChangeHomePetShow)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutByte(m_nPos);
+            DataOut.PutByte(m_nType);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nPos = DataIn.GetByte();
+            m_nType = DataIn.GetByte();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_C2S_ChangeHomePetShow();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_HomeSellItemsRes : GameMsgBase
+    {
+        public ushort m_nResult;
+        public List<RewardItemElem> m_listReward = new List<RewardItemElem>();
+
+        public GameMsg_S2C_HomeSellItemsRes() : base(GameMsgType.MSG_S2C_HomeSellItemsRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            DataOut.PutUShort((ushort)m_listReward.Count);
+            foreach (RewardItemElem item in m_listReward)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            m_listReward.Clear();
+            ushort cnt2 = DataIn.GetUShort();
+            for (int i2 = 0; i2 < cnt2; ++i2)
+            {
+                RewardItemElem item2 = new RewardItemElem();
+                item2.doDecode(DataIn);
+                m_listReward.Add(item2);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_HomeSellItemsRes();
+        }
+    }
+}
