@@ -52,23 +52,31 @@ namespace ClientData
         public void RegisterMessage()
         {
             RegisterActionMessage();
+            RegisterRingMessage();
         }
 
         public void RemoveMessage()
         {
             RemoveActionMessage();
+            RemoveRingMessage();
         }
 
         public void ClearData()
         {
             ClearCouple();
             ClearActions();
+            ClearRings();
         }
 
         // The couple's actions (ClientCouple.Actions.cs).
         partial void RegisterActionMessage();
         partial void RemoveActionMessage();
         partial void ClearActions();
+
+        // The wedding rings (ClientCouple.Ring.cs).
+        partial void RegisterRingMessage();
+        partial void RemoveRingMessage();
+        partial void ClearRings();
 
         public void Update()
         {

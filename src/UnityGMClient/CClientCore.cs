@@ -586,6 +586,38 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgRing(Action<GameMsg_S2C_Ring_SyncInfo> onSync, Action<GameMsg_S2C_Ring_NotifyStarChange> onStarChange, Action<GameMsg_S2C_Ring_NotifyEquipEffect> onEquipEffect, Action<GameMsg_S2C_SyncUsedRing> onUsedRing)
+        {
+            m_CoupleProcesser.OnRegistRingSyncInfo = onSync;
+            m_CoupleProcesser.OnRingNotifyStarChange = onStarChange;
+            m_CoupleProcesser.OnRingNotifyEquipEffect = onEquipEffect;
+            m_CoupleProcesser.OnPushUsedRing = onUsedRing;
+        }
+
+        public void SendMsgRingEquip(uint indexID, Action<GameMsg_S2C_Ring_EquipRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipRes = onReturn;
+            GameMsg_C2S_Ring_Equip msg = new GameMsg_C2S_Ring_Equip();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingEquipEffect(uint effectID, Action<GameMsg_S2C_Ring_EquipEffectRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipEffectRes = onReturn;
+            GameMsg_C2S_Ring_EquipEffect msg = new GameMsg_C2S_Ring_EquipEffect();
+            msg.m_nEffectID = effectID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingLevelUp(uint indexID, Action<GameMsg_S2C_Ring_LevelUpRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingLevelUpRes = onReturn;
+            GameMsg_C2S_Ring_LevelUp msg = new GameMsg_C2S_Ring_LevelUp();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;

@@ -230,6 +230,9 @@ namespace UnityGMClient.Network
         Msg_S2C_Meet_NotifyNewQuest = 0x152F,
         Msg_S2C_Meet_NotifyQuestFinished = 0x1530,
         MSG_C2S_CoupleAction_ChangeState = 0x15C8,
+        MSG_C2S_Ring_Equip = 0x15C9,
+        MSG_C2S_Ring_EquipEffect = 0x15CA,
+        MSG_C2S_Ring_LevelUp = 0x15CB,
         // 0x1600
         MSG_C2S_GetRankHall = 0x1601,
         MSG_S2C_GetRankHallResult = 0x1602,
