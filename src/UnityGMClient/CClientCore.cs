@@ -107,6 +107,7 @@ namespace UnityGMClient
         private FamilyMsgProcesser m_FamilyProcesser = new FamilyMsgProcesser();
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
+        private FishProcesser m_FishProcesser = new FishProcesser();
 
         public CClientCore()
         {
@@ -115,7 +116,7 @@ namespace UnityGMClient
             m_Processers.Add(m_FamilyProcesser);
             m_Processers.Add(m_StarlightTheatreProcesser);
             m_Processers.Add(m_VIPProcesser);
-            m_Processers.Add(new FishProcesser());
+            m_Processers.Add(m_FishProcesser);
             m_Processers.Add(new PartyProcesser());
             m_Processers.Add(new QuestMsgProgresser());
             m_Processers.Add(new SpriteMsgProgresser());
@@ -241,6 +242,14 @@ namespace UnityGMClient
             {
                 m_MsgHandlers[(ushort)msgType] = msg => onReturn(msg as T);
             }
+        }
+
+        /// <summary>
+        /// The aquarium's and fishing's replies go to this processor's callbacks.
+        /// </summary>
+        public FishProcesser FishHandle
+        {
+            get { return m_FishProcesser; }
         }
 
         public bool SendMsg(GameMsgBase msg)
@@ -410,6 +419,23 @@ namespace UnityGMClient
             GameMsg_C2S_GetActCardReward msg = new GameMsg_C2S_GetActCardReward();
             msg.m_listRewardID = rewardIDs;
             SendMsg(msg, GameMsgType.MSG_S2C_GetActCardRewardRes, GameMsg_S2C_GetActCardRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityADType(byte type, uint configTime, Action<GameMsg_S2C_GetActivityADTypeRes> onReturn)
+        {
+            GameMsg_C2S_GetActivityADType msg = new GameMsg_C2S_GetActivityADType();
+            msg.m_nType = type;
+            msg.m_nConfigTime = configTime;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADTypeRes, GameMsg_S2C_GetActivityADTypeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityADReward(uint adID, bool useVIP, uint option, Action<GameMsg_S2C_GetActivityADRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetActivityADReward msg = new GameMsg_C2S_GetActivityADReward();
+            msg.m_nADID = adID;
+            msg.m_bUseVIP = useVIP;
+            msg.m_nOption = option;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADRewardRes, GameMsg_S2C_GetActivityADRewardRes.CreateMsg, onReturn);
         }
 
         public void RegMsg_SynActivityMystic(Action<object> onPush)
@@ -1261,6 +1287,31 @@ namespace UnityGMClient
             GameMsg_C2S_GetGrowthLineReward msg = new GameMsg_C2S_GetGrowthLineReward();
             msg.m_nFuncID = funcID;
             SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineRewardRes, GameMsg_S2C_GetGrowthLineRewardRes.CreateMsg, onReturn);
+        }
+        #endregion
+    
+
+        #region 活动
+        public void SendMsg_ActivityCarnivalInfo(GameMsg_C2S_ActivityCarnivalInfo msg, Action<GameMsg_S2C_ActivityCarnivalInfoRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityCarnivalInfoRes, GameMsg_S2C_ActivityCarnivalInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OpenCarnival(GameMsg_C2S_OpenCarnival msg, Action<GameMsg_S2C_OpenCarnivalRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OpenCarnivalRes, GameMsg_S2C_OpenCarnivalRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
+        {
+            GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();
+            msg.m_nGiftID = giftID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetDancerGiftRewardRes, GameMsg_S2C_GetDancerGiftRewardRes.CreateMsg, onReturn);
         }
         #endregion
     }

@@ -104,6 +104,7 @@ namespace UnityGMClient.Network
         MSG_S2C_SyncClothGroup = 0x05CE,
         MSG_S2C_UnlockClothGroupRes = 0x05CF,
         MSG_S2C_UpdateClothGroupRes = 0x05D0,
+        MSG_S2C_OpenCarnivalRes = 0x05E2,
         // 0x0600
         MSG_S2C_BuyActivenessRes = 0x0601,
         MSG_S2C_DeleteRandQuestRes = 0x0602,
@@ -145,6 +146,8 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_SyncGiftOpenLimit = 0x0713,
         MSG_S2C_Item_Update = 0x0714,
         MSG_S2C_Item_UseRes = 0x0715,
+        MSG_C2S_SynthetiseItem = 0x07E2,
+        MSG_S2C_SynthetiseItemRes = 0x07E3,
         // 0x0900
         MSG_S2C_GetRecommendFriendsResult = 0x0901,
         MSG_C2S_AcceptApplication = 0x09C8,
@@ -247,6 +250,8 @@ namespace UnityGMClient.Network
         MSG_S2C_VIPLevelUpRewardResult = 0x1808,
         // 0x1900
         MSG_S2C_CheckIn = 0x1901,
+        MSG_C2S_CheckIn = 0x19E2,
+        MSG_S2C_SyncCheckInInfo = 0x19E3,
         // 0x1A00
         MSG_C2S_ActivityCarnivalInfo = 0x1A01,
         MSG_C2S_ActivityMysticBuy = 0x1A02,
@@ -265,6 +270,12 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_GetHandBookActivityRewardRes = 0x1A0F,
         MSG_S2C_SynActivityMystic = 0x1A10,
         MSG_S2C_UpdateActivityCardInfo = 0x1A11,
+        MSG_C2S_GetActivityStarAvenueInfo = 0x1AE2,
+        MSG_S2C_GetActivityStarAvenueInfoRes = 0x1AE3,
+        MSG_C2S_GetDancerGiftReward = 0x1AE4,
+        MSG_S2C_GetDancerGiftRewardRes = 0x1AE5,
+        MSG_C2S_GetActivityADType = 0x1AF1,
+        MSG_C2S_GetActivityADReward = 0x1AF2,
         // 0x1B00
         MSG_C2S_DanceGroup_AddTitle = 0x1B01,
         MSG_C2S_DanceGroup_Apply = 0x1B02,
@@ -593,6 +604,13 @@ namespace UnityGMClient.Network
         MSG_S2C_SendFamilyRes = 0x3513,
         MSG_S2C_StartFishingRes = 0x3514,
         MSG_S2C_VisitRes = 0x3515,
+        MSG_C2S_GetFish = 0x35AE,
+        MSG_C2S_Reward = 0x35AF,
+        MSG_C2S_RewardAll = 0x35B0,
+        MSG_C2S_Collect = 0x35B1,
+        MSG_C2S_GetFamilyAquarium = 0x35B2,
+        MSG_S2C_GetFamilyAquariumRes = 0x35B3,
+        MSG_C2S_Daily = 0x35B4,
         // 0x3700
         MSG_C2S_ChangeHomePetName = 0x3701,
         MSG_C2S_ChangeHomeVisit = 0x3702,
