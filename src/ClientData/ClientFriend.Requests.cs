@@ -103,7 +103,7 @@ namespace ClientData
             });
         }
 
-        public void GetRecommendFriend(bool refresh, FindPlayerCondition condition)
+        public void GetRecommendFriend(bool refresh, CFindRecommondCondition condition)
         {
             Common.AppInterface.ClientHandle.SendMsgGetRecommendFriends(refresh, condition, (GameMsg_S2C_GetRecommendFriendsResult r) =>
             {

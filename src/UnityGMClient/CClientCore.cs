@@ -746,11 +746,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_FindPlayerRes, GameMsg_S2C_FindPlayerRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetRecommendFriends(bool refresh, FindPlayerCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
+        public void SendMsgGetRecommendFriends(bool refresh, CFindRecommondCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
         {
             GameMsg_C2S_GetRecommendFriends msg = new GameMsg_C2S_GetRecommendFriends();
             msg.m_bRefresh = refresh;
-            msg.m_Condition = condition ?? new FindPlayerCondition();
+            msg.m_Condition = condition ?? new CFindRecommondCondition();
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 

@@ -9,7 +9,7 @@ namespace UnityGMClient
     public class GameMsg_C2S_GetRecommendFriends : GameMsgBase
     {
         public bool m_bRefresh;
-        public FindPlayerCondition m_Condition = new FindPlayerCondition();
+        public CFindRecommondCondition m_Condition = new CFindRecommondCondition();
 
         public GameMsg_C2S_GetRecommendFriends() : base(GameMsgType.MSG_C2S_GetRecommendFriends)
         {
