@@ -9,6 +9,15 @@ namespace ClientData
     /// </summary>
     public partial class ClientCouple : CSingleton<ClientCouple>, IClentDataProcesser
     {
+        /// <summary>
+        /// A love letter's paper: the plain one or the special one (with its effect).
+        /// </summary>
+        public enum LoveLetterStyle : byte
+        {
+            Normal = 0,
+            Special = 1,
+        }
+
         public CCoupleInfo CoupleInfo { get; private set; }
 
         public uint RoleId

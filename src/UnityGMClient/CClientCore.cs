@@ -644,6 +644,17 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsg_Couple_SendCoupleRequest(uint targetID, byte style, string content, Action<GameMSG_S2C_SendCoupleRequestSuc> onSuccess, Action<GameMsg_S2C_SendCoupleRequestFail> onFail)
+        {
+            m_CoupleProcesser.OnSendCoupleRequestSuccess = onSuccess;
+            m_CoupleProcesser.OnSendCoupleRequestFail = onFail;
+            GameMsg_C2S_SendCoupleRequest msg = new GameMsg_C2S_SendCoupleRequest();
+            msg.m_nTargetID = targetID;
+            msg.m_nStyle = style;
+            msg.m_strContent = content;
+            SendMsg(msg);
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;

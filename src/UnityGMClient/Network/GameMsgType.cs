@@ -236,6 +236,7 @@ namespace UnityGMClient.Network
         MSG_C2S_Ring_Equip = 0x15C9,
         MSG_C2S_Ring_EquipEffect = 0x15CA,
         MSG_C2S_Ring_LevelUp = 0x15CB,
+        MSG_C2S_SendCoupleRequest = 0x15CC,
         // 0x1600
         MSG_C2S_GetRankHall = 0x1601,
         MSG_S2C_GetRankHallResult = 0x1602,
