@@ -627,6 +627,49 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgRing(Action<GameMsg_S2C_Ring_SyncInfo> onSync, Action<GameMsg_S2C_Ring_NotifyStarChange> onStarChange, Action<GameMsg_S2C_Ring_NotifyEquipEffect> onEquipEffect, Action<GameMsg_S2C_SyncUsedRing> onUsedRing)
+        {
+            m_CoupleProcesser.OnRegistRingSyncInfo = onSync;
+            m_CoupleProcesser.OnRingNotifyStarChange = onStarChange;
+            m_CoupleProcesser.OnRingNotifyEquipEffect = onEquipEffect;
+            m_CoupleProcesser.OnPushUsedRing = onUsedRing;
+        }
+
+        public void SendMsgRingEquip(uint indexID, Action<GameMsg_S2C_Ring_EquipRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipRes = onReturn;
+            GameMsg_C2S_Ring_Equip msg = new GameMsg_C2S_Ring_Equip();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingEquipEffect(uint effectID, Action<GameMsg_S2C_Ring_EquipEffectRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipEffectRes = onReturn;
+            GameMsg_C2S_Ring_EquipEffect msg = new GameMsg_C2S_Ring_EquipEffect();
+            msg.m_nEffectID = effectID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingLevelUp(uint indexID, Action<GameMsg_S2C_Ring_LevelUpRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingLevelUpRes = onReturn;
+            GameMsg_C2S_Ring_LevelUp msg = new GameMsg_C2S_Ring_LevelUp();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_Couple_SendCoupleRequest(uint targetID, byte style, string content, Action<GameMSG_S2C_SendCoupleRequestSuc> onSuccess, Action<GameMsg_S2C_SendCoupleRequestFail> onFail)
+        {
+            m_CoupleProcesser.OnSendCoupleRequestSuccess = onSuccess;
+            m_CoupleProcesser.OnSendCoupleRequestFail = onFail;
+            GameMsg_C2S_SendCoupleRequest msg = new GameMsg_C2S_SendCoupleRequest();
+            msg.m_nTargetID = targetID;
+            msg.m_nStyle = style;
+            msg.m_strContent = content;
+            SendMsg(msg);
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;
@@ -729,11 +772,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_FindPlayerRes, GameMsg_S2C_FindPlayerRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetRecommendFriends(bool refresh, FindPlayerCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
+        public void SendMsgGetRecommendFriends(bool refresh, CFindRecommondCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
         {
             GameMsg_C2S_GetRecommendFriends msg = new GameMsg_C2S_GetRecommendFriends();
             msg.m_bRefresh = refresh;
-            msg.m_Condition = condition ?? new FindPlayerCondition();
+            msg.m_Condition = condition ?? new CFindRecommondCondition();
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 

@@ -3,7 +3,8 @@ namespace UnityGMClient
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Protocol data; its fields travel in the order declared.
+    /// Protocol data: a row of the star avenue (star light) ranking: the place, the player and
+    /// the star light gathered; its fields travel in the order declared.
     /// </summary>
     public class CStarAvenueRankRow
     {
