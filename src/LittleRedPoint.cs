@@ -14,6 +14,9 @@ public class LittleRedPoint
     public Vector3 Offset;
     public Func<bool> Check;
 
+    /// <summary>The key that LittleRedPointManager.Show turns the dot on and off by, if any.</summary>
+    public string EventKey;
+
     /// <summary>The dot made for it under the part, once the window is registered.</summary>
     public GameObject Dot;
 
@@ -30,5 +33,18 @@ public class LittleRedPoint
     public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, Func<bool> check)
         : this(funcKey, widget.transform, widget.depth + 1, offset, check)
     {
+    }
+
+    /// <summary>A dot that events turn on and off under eventKey.</summary>
+    public LittleRedPoint(eFuncOpenKey funcKey, Transform parent, int sortingOrder, Vector3 offset, string eventKey)
+        : this(funcKey, parent, sortingOrder, offset, (Func<bool>)null)
+    {
+        EventKey = eventKey;
+    }
+
+    public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, string eventKey, Func<bool> check = null)
+        : this(funcKey, widget, offset, check)
+    {
+        EventKey = eventKey;
     }
 }

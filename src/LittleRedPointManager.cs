@@ -49,7 +49,7 @@ public class LittleRedPointManager : CSingleton<LittleRedPointManager>
         m_Points.RemoveAll(point => point.Parent == null);
         foreach (LittleRedPoint point in m_Points)
         {
-            if (Key(point.Parent) == key || point.Parent.GetHashCode().ToString() == key)
+            if (Key(point.Parent) == key || point.Parent.GetHashCode().ToString() == key || point.EventKey == key)
                 yield return point;
         }
     }
@@ -59,7 +59,10 @@ public class LittleRedPointManager : CSingleton<LittleRedPointManager>
         bool byObject, byTransform;
         m_EventDrive.TryGetValue(Key(point.Parent), out byObject);
         m_EventDrive.TryGetValue(point.Parent.GetHashCode().ToString(), out byTransform);
-        point.Dot.SetActive(byObject || byTransform || (point.Check != null && point.Check()));
+        bool byKey = false;
+        if (!string.IsNullOrEmpty(point.EventKey))
+            m_EventDrive.TryGetValue(point.EventKey, out byKey);
+        point.Dot.SetActive(byObject || byTransform || byKey || (point.Check != null && point.Check()));
     }
 
     private static GameObject MakeDot(LittleRedPoint point)

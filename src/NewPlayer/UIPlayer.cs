@@ -73,14 +73,15 @@ namespace NewPlayer
         }
 
         /// <summary>The camera stands before the character, looking at its chest.</summary>
-        public void CreateRoleCamera()
+        public Camera CreateRoleCamera()
         {
             if (playerCamer != null)
             {
-                return;
+                return uiPlayerCa;
             }
             uiPlayerCa = UIPlayerManager.CreateCamera(m_Slot, "UIPlayerCamera", new Vector3(0f, 1f, 4f), new Vector3(0f, 0.9f, 0f), 30f, out m_Texture);
             playerCamer = uiPlayerCa.gameObject;
+            return uiPlayerCa;
         }
 
         public void DestroyRoleCamera()
@@ -143,6 +144,19 @@ namespace NewPlayer
             m_Worn.Remove(item.ItemID);
             m_Discolors.Remove(item.ItemID);
             model.PutOffCostume(item.ItemID);
+        }
+
+        /// <summary>
+        /// The screens pass false: the item is taken off and its slot left empty.
+        /// </summary>
+        public void PutOffOneCostumes(ClientItemData item, bool putOnDefault)
+        {
+            PutOffOneCostumes(item);
+        }
+
+        public void PutOnOneCostumesWithDiscolor(ClientItemData item)
+        {
+            PutOnOneCostumesWithDiscolor(item, null, false);
         }
 
         /// <summary>Puts the item on and hands its colours to onDiscolor, if given, once it is on.</summary>

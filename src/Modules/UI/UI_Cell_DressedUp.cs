@@ -1,5 +1,6 @@
 using UnityEngine;
 using ClientData;
+using UnityGMClient.Network.Utility;
 using Common;
 
 namespace Modules.UI

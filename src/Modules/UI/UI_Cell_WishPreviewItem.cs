@@ -1,6 +1,7 @@
 using UnityEngine;
 using Common;
 using ClientData;
+using UnityGMClient.Network.Utility;
 namespace Modules.UI
 {
     /// <summary>

@@ -503,6 +503,10 @@ namespace UnityGMClient.Network
         // 0x2F00
         MSG_S2C_GetAchievementRewardRes = 0x2F01,
         MSG_S2C_GetFinishAchievementRewardRes = 0x2F02,
+        MSG_S2C_SyncAchievementList = 0x2FE2,
+        MSG_C2S_GetAchievementReward = 0x2FE3,
+        MSG_C2S_GetAchievementRewardAll = 0x2FE4,
+        MSG_C2S_GetFinishAchievementReward = 0x2FE5,
         // 0x3100
         MSG_C2S_BabyBorn = 0x3101,
         MSG_C2S_BabyBreed = 0x3102,
