@@ -11,13 +11,19 @@ namespace ClientData
         public Item_t_item ItemConfig;
         public Item_t_Dressup DressupConfig;
 
+        private bool m_Have;
+
+        /// <summary>
+        /// Once set (a cell that finds the item bought), it stays had.
+        /// </summary>
         public bool Have
         {
             get
             {
-                return DataType == DataType.DefaultBg || DataType == DataType.DefaultTheme
+                return m_Have || DataType == DataType.DefaultBg || DataType == DataType.DefaultTheme
                     || ClientItem.Singleton.GetItemAllCount(ItemID) > 0;
             }
+            set { m_Have = value; }
         }
 
         public static ClientDressupData CreateDressup(uint itemID, DataType type)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Common.Messenger;
 using Modules.UI;
 using UnityGMClient;
 using UnityGMClient.Network;
@@ -73,6 +74,7 @@ namespace ClientData
                 return;
             }
             _scoreList = new List<uint>(msg.m_nLastScore);
+            Messenger<GameMsg_S2C_GetAchievementRewardRes>.Broadcast("GetAchievementRewardRes", msg);
         }
 
         private void OnGetFinishAchievementRewardRes(GameMsg_S2C_GetFinishAchievementRewardRes msg)
@@ -166,6 +168,46 @@ namespace ClientData
                 }
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Whether every milestone's reward is taken.
+        /// </summary>
+        public bool IsAllAchievemnetDone
+        {
+            get
+            {
+                foreach (Item_t_achievement_reward config in Config_t_achievement_reward.Singleton.configDic.Values)
+                {
+                    if (!_scoreList.Contains(config.f_Points))
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// The achievement each event of the type shows, by event.
+        /// </summary>
+        public List<AchievementItemInfo> GetAchievementItemInfoListByType(uint achieveType)
+        {
+            List<uint> events = new List<uint>();
+            foreach (Item_t_achievement config in Config_t_achievement.Singleton.GetAchievementListByType(achieveType))
+            {
+                if (!events.Contains(config.f_AchieveEvent))
+                {
+                    events.Add(config.f_AchieveEvent);
+                }
+            }
+            events.Sort();
+            List<AchievementItemInfo> list = new List<AchievementItemInfo>();
+            foreach (uint eventID in events)
+            {
+                list.Add(GetNeedShowAchItemInfoByType(eventID));
+            }
+            return list;
         }
 
         public uint SumAchievementPointByType(uint achieveType)

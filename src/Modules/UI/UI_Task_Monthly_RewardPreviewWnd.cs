@@ -144,7 +144,7 @@ namespace Modules.UI
             byte modelID = CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID;
             // The player is created with no costumes; the config outfit in coreEquipList is put on
             // in the callback once the model exists.
-            GUIModule.ShowUIPlayer(modelID,new List<ClientItemData>{}, result =>
+            Common.AppInterface.GUIModule.ShowUIPlayer(modelID,new List<ClientItemData>{}, result =>
             {                   
                 m_SelfCharacter = result;
                 Camera playerCamera = m_SelfCharacter.CreateRoleCamera();
