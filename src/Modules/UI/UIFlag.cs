@@ -9,6 +9,7 @@ namespace Modules.UI
         none = 0,
         ui_Null = none,
         common,
+        ui_accountbinding_rewardperviewwnd,
         ui_achievement_achieve,
         ui_achievement_event,
         ui_acount_logout,

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
-using static UI_PersonalInfoNewWnd;
+using static Modules.UI.UI_PersonalInfoNewWnd;
 
 namespace Modules.UI
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using ClientData;
 using UnityGMClient.Network.Utility;
 using Common;
-using static WorldMapView;
+using static Modules.UI.WorldMapView;
 using static Common.AppInterface;
 
 namespace Modules.UI
