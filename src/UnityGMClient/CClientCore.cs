@@ -109,6 +109,11 @@ namespace UnityGMClient
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
 
+        /// <summary>
+        /// The quest replies' hooks, which ClientTask sets.
+        /// </summary>
+        public readonly QuestMsgProgresser QuestProcesser = new QuestMsgProgresser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -118,7 +123,7 @@ namespace UnityGMClient
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
             m_Processers.Add(new PartyProcesser());
-            m_Processers.Add(new QuestMsgProgresser());
+            m_Processers.Add(QuestProcesser);
             m_Processers.Add(new SpriteMsgProgresser());
             m_Processers.Add(new StarSignMsgProcesser());
             m_Processers.Add(new SyncMsgProgresser());
@@ -1242,6 +1247,18 @@ namespace UnityGMClient
             msg.m_strRoleName = name;
             msg.m_bUseCard = useCard;
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
         }
 
         public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
