@@ -278,6 +278,7 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_GetHandBookActivityRewardRes = 0x1A0F,
         MSG_S2C_SynActivityMystic = 0x1A10,
         MSG_S2C_UpdateActivityCardInfo = 0x1A11,
+        MSG_S2C_ActivityStarAvenueRankRes = 0x1A94,
         MSG_C2S_GetActivityStarAvenueInfo = 0x1AE2,
         MSG_S2C_GetActivityStarAvenueInfoRes = 0x1AE3,
         MSG_C2S_GetDancerGiftReward = 0x1AE4,
@@ -470,6 +471,7 @@ namespace UnityGMClient.Network
         MSG_S2C_UseSpriteItemRes = 0x242F,
         MSG_S2S_Sprite_UseStarSkillRes = 0x2430,
         MSG_S2c_Sprite_SportsBettingRes = 0x2431,
+        MSG_C2S_Sprite_ChangeCarried = 0x2494,
         // 0x2500
         MSG_S2C_Idol_ExchangeItemRes = 0x2501,
         MSG_S2C_Idol_WorshipRes = 0x2502,
@@ -504,6 +506,8 @@ namespace UnityGMClient.Network
         MSG_S2C_StarSign_OpenChartRes = 0x2D02,
         MSG_S2C_StarSign_SwitchRes = 0x2D03,
         MSG_S2C_StarSign_SyncInfo = 0x2D04,
+        MSG_C2S_StarSign_Switch = 0x2D94,
+        MSG_C2S_StarSign_InjectSand = 0x2D95,
         // 0x2F00
         MSG_S2C_GetAchievementRewardRes = 0x2F01,
         MSG_S2C_GetFinishAchievementRewardRes = 0x2F02,
