@@ -157,12 +157,14 @@ public partial class Main : MonoBehaviour
         Config_t_ItemExchange.Init();
         Config_t_level.Init();
         Config_t_levellock.Init();
+        Config_t_light_star.Init();
         Config_t_lovers_diary.Init();
         Config_t_lovers_intimacy.Init();
         Config_t_lovers_level.Init();
         Config_t_luckyroulette.Init();
         Config_t_luckyroulette_reward.Init();
         Config_t_marry_ring.Init();
+        Config_t_marry_ring_effect.Init();
         Config_t_marry_tree.Init();
         Config_t_master_active.Init();
         Config_t_master_constant.Init();
