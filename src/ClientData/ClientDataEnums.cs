@@ -486,6 +486,15 @@ namespace ClientData
     }
 
     /// <summary>
+    /// A sex code in a room's list of players, as Sex_Type numbers them.
+    /// </summary>
+    public enum ESexType
+    {
+        eSex_Male = Sex_Type.Boy,
+        eSex_Female = Sex_Type.Girl,
+    }
+
+    /// <summary>
     /// A goods' time limit. The value is also the index of its check box in the buy windows.
     /// </summary>
     public enum ePriceType : byte
@@ -572,6 +581,18 @@ namespace ClientData
         Easy = 1,
         Normal = 2,
         Hard = 3,
+    }
+
+    /// <summary>
+    /// A dance's grade, best first; 0 is no grade yet.
+    /// </summary>
+    public enum eSettlementLevel : byte
+    {
+        S = 1,
+        A = 2,
+        B = 3,
+        C = 4,
+        D = 5,
     }
 
     public enum eWishingWellType : byte

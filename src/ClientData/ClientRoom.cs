@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using Common;
+using Common.Messenger;
+using Modules.UI;
+using UnityGMClient;
 using UnityGMClient.Network.Utility;
 
 namespace ClientData
@@ -32,6 +36,13 @@ namespace ClientData
 
         private ClientRoomInfo m_CurrRoomInfo = new ClientRoomInfo();
         private HashSet<uint> m_CollectMusic = new HashSet<uint>();
+        private List<UI_Cell_SongItem> m_SongItemList = new List<UI_Cell_SongItem>();
+        private GameMsg_C2S_CollectMusic_Modify m_CollectMusicModify;
+
+        /// <summary>
+        /// The song chosen on the room settings window; 0 is the random song.
+        /// </summary>
+        public uint songIdOnSetWnd;
 
         public ClientRoomInfo CurrRoomInfo
         {
@@ -45,8 +56,91 @@ namespace ClientData
             return m_CollectMusic.Contains(musicID);
         }
 
+        /// <summary>
+        /// Asks the server to add the song to the favourites or take it out; the reply is
+        /// broadcast as "ModifyCollectMusicRes".
+        /// </summary>
+        public void SendMsgModifyCollectMusic(uint musicID, bool isAdd)
+        {
+            m_CollectMusicModify = new GameMsg_C2S_CollectMusic_Modify();
+            m_CollectMusicModify.m_nMusicID = musicID;
+            m_CollectMusicModify.m_bIsAdd = isAdd;
+            AppInterface.ClientHandle.SendMsg(m_CollectMusicModify);
+        }
+
+        private void OnModifyCollectMusicRes(GameMsg_S2C_CollectMusic_ModifyRes msg)
+        {
+            if (msg.m_nMsgCode == 0 && m_CollectMusicModify != null)
+            {
+                if (m_CollectMusicModify.m_bIsAdd)
+                {
+                    m_CollectMusic.Add(m_CollectMusicModify.m_nMusicID);
+                }
+                else
+                {
+                    m_CollectMusic.Remove(m_CollectMusicModify.m_nMusicID);
+                }
+            }
+            m_CollectMusicModify = null;
+            Messenger<GameMsg_S2C_CollectMusic_ModifyRes>.Broadcast("ModifyCollectMusicRes", msg);
+        }
+
+        /// <summary>
+        /// The song cells of the room settings window, so that choosing one clears the others.
+        /// </summary>
+        public void AddAllSong(UI_Cell_SongItem cellItem)
+        {
+            if (!m_SongItemList.Contains(cellItem))
+            {
+                m_SongItemList.Add(cellItem);
+            }
+        }
+
+        public void ResetAllSongItemSelectState()
+        {
+            for (int i = 0; i < m_SongItemList.Count; i++)
+            {
+                if (m_SongItemList[i] == null)
+                {
+                    continue;
+                }
+                if (m_SongItemList[i].currSongData != null)
+                {
+                    m_SongItemList[i].currSongData.isSelected = false;
+                }
+                m_SongItemList[i].MakeUnselectItem();
+            }
+        }
+
+        /// <summary>
+        /// Plays the song chosen on the settings window on the background music channel.
+        /// </summary>
+        public void PlaySelectSong()
+        {
+            Item_t_music config = Config_t_music.Singleton.GetConfigById(songIdOnSetWnd);
+            if (config != null)
+            {
+                AudioManager.Stop(eAudioChannel.BGM);
+                AudioManager.PlayAudio(config.f_Resources, eAudioChannel.BGM);
+            }
+        }
+
+        /// <summary>
+        /// The icon of a song under SongIcon/; the random song, which has no config, has its own.
+        /// </summary>
+        public string GetSongIconName(Item_t_music config)
+        {
+            return config == null ? "random" : config.f_Icon;
+        }
+
+        public string GetModeNameByMode(Dance.eDanceGameMode mode)
+        {
+            return Localization.Get(mode.ToString());
+        }
+
         public void RegisterMessage()
         {
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_CollectMusic_ModifyRes>(GameMsgType.MSG_S2C_CollectMusic_ModifyRes, GameMsg_S2C_CollectMusic_ModifyRes.CreateMsg, OnModifyCollectMusicRes);
         }
 
         public void RemoveMessage()
@@ -57,6 +151,8 @@ namespace ClientData
         {
             m_CurrRoomInfo = new ClientRoomInfo();
             m_CollectMusic.Clear();
+            m_SongItemList.Clear();
+            songIdOnSetWnd = 0;
         }
 
         public void Update()

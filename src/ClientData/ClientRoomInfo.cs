@@ -39,6 +39,36 @@ namespace ClientData
             return m_AllPlayer.Find(p => p.roleId == roleId);
         }
 
+        /// <summary>
+        /// The stars of a song at a level: its easy, normal or hard star; the random song (id 0)
+        /// has none.
+        /// </summary>
+        public int GetMusicStar(Dance.eDanceGameMode mode, SongLevel level, uint musicID)
+        {
+            Item_t_music config = Config_t_music.Singleton.GetConfigById(musicID);
+            if (config == null)
+            {
+                return 0;
+            }
+            switch (level)
+            {
+                case SongLevel.Easy:
+                    return config.f_Star1;
+                case SongLevel.Normal:
+                    return config.f_Star2;
+                default:
+                    return config.f_Star3;
+            }
+        }
+
+        /// <summary>
+        /// The stars of the room's song at its level.
+        /// </summary>
+        public int GetMusicStar()
+        {
+            return GetMusicStar(chooseGameMode, chooseGameLevel, chooseSongId);
+        }
+
         public RoomPlayerData GetPlayerByPos(int pos)
         {
             return m_AllPlayer.Find(p => p.rolePos == pos);

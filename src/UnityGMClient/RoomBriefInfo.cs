@@ -23,7 +23,7 @@ namespace UnityGMClient
         public bool IsCoupleDance;
         public bool m_bHasVIP;
         public List<string> m_listPlayerName = new List<string>();
-        public List<byte> m_listPlayerSex = new List<byte>();
+        public List<int> m_listPlayerSex = new List<int>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
@@ -47,9 +47,9 @@ namespace UnityGMClient
                 DataOut.PutString(item);
             }
             DataOut.PutUShort((ushort)m_listPlayerSex.Count);
-            foreach (byte item in m_listPlayerSex)
+            foreach (int item in m_listPlayerSex)
             {
-                DataOut.PutByte(item);
+                DataOut.PutByte((byte)item);
             }
             return true;
         }

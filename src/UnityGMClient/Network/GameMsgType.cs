@@ -93,6 +93,7 @@ namespace UnityGMClient.Network
         MSG_S2C_RefuseApplicaion = 0x052D,
         MSG_S2C_SetHorseCardIDRes = 0x052E,
         MSG_S2C_SyncFunctionSwitch = 0x052F,
+        MSG_C2S_CollectMusic_Modify = 0x057A,
         MSG_S2C_UpdateCharge = 0x0530,
         MSG_S2C_WitchshopExchangeRes = 0x0531,
         MSG_C2S_GetOtherPlayerInfo = 0x0560,

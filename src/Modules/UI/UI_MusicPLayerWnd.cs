@@ -1,0 +1,15 @@
+namespace Modules.UI
+{
+    /// <summary>
+    /// 音乐播放器: the background music list; the song cell it shows as playing.
+    /// </summary>
+    public class UI_MusicPLayerWnd : UIWndBase
+    {
+        public UI_Cell_SongItem currSelectSongItem;
+
+        protected override void SetWndFlag()
+        {
+            m_UIID = UIFlag.ui_music_player;
+        }
+    }
+}
