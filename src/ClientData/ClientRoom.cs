@@ -3,6 +3,7 @@ using Common;
 using Common.Messenger;
 using Modules.UI;
 using UnityGMClient;
+using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 
 namespace ClientData
@@ -44,6 +45,11 @@ namespace ClientData
         /// </summary>
         public uint songIdOnSetWnd;
 
+        /// <summary>
+        /// The page of rooms the lobby last answered with.
+        /// </summary>
+        public List<RoomBriefInfo> m_RoomBriefInfoList = new List<RoomBriefInfo>();
+
         public ClientRoomInfo CurrRoomInfo
         {
             get { return m_CurrRoomInfo; }
@@ -83,6 +89,68 @@ namespace ClientData
             }
             m_CollectMusicModify = null;
             Messenger<GameMsg_S2C_CollectMusic_ModifyRes>.Broadcast("ModifyCollectMusicRes", msg);
+        }
+
+        public void SendMsgEnterLobby(CreateRoomType roomType)
+        {
+            GameMsg_C2S_EnterLobby msg = new GameMsg_C2S_EnterLobby();
+            msg.m_nRoomType = (byte)roomType;
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        public void SendMsgExitLobby()
+        {
+            AppInterface.ClientHandle.SendMsg(new GameMsg_C2S_ExitLobby());
+        }
+
+        /// <summary>
+        /// Asks for a page of the lobby's rooms; the answer is broadcast as m_StringResponceQuestLobby.
+        /// </summary>
+        public void SendMsgGetRoomList(bool getAll, int mode, ushort page)
+        {
+            GameMsg_C2S_GetRoomList msg = new GameMsg_C2S_GetRoomList();
+            msg.m_bGetAll = getAll;
+            msg.m_nMode = mode;
+            msg.m_nPage = page;
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        public void SendMsgEnterRoom(uint roomID, string pwd = "")
+        {
+            GameMsg_C2S_EnterRoom msg = new GameMsg_C2S_EnterRoom();
+            msg.m_nRoomID = roomID;
+            msg.m_strPassword = pwd ?? "";
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        public void SendMsgQuickEnterRoom()
+        {
+            AppInterface.ClientHandle.SendMsg(new GameMsg_C2S_QuickEnterRoom());
+        }
+
+        public void SendMsgEnterHomeRoom(uint roomID, uint roleID, string pwd = "")
+        {
+            GameMsg_C2S_EnterHomeRoom msg = new GameMsg_C2S_EnterHomeRoom();
+            msg.m_nRoomID = roomID;
+            msg.m_nRoleID = roleID;
+            msg.m_strPassword = pwd ?? "";
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        private void OnGetRoomListRes(GameMsg_S2C_GetRoomListRes msg)
+        {
+            m_RoomBriefInfoList = msg.m_RoomInfoList;
+            Messenger<GameMsg_S2C_GetRoomListRes>.Broadcast(m_StringResponceQuestLobby, msg);
+        }
+
+        private void OnEnterRoomFail(GameMsg_S2C_EnterRoomFail msg)
+        {
+            Messenger<EEnterRoomRes>.Broadcast(str_CallbackEnterRoomFail, msg.m_nResult);
+        }
+
+        private void OnQuickEnterRoomFail(GameMsg_S2C_QuickEnterRoomFail msg)
+        {
+            Messenger<EQuickEnterRoomRes>.Broadcast(str_CallbackQuickEnterRoomFail, msg.m_nResult);
         }
 
         /// <summary>
@@ -141,6 +209,9 @@ namespace ClientData
         public void RegisterMessage()
         {
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_CollectMusic_ModifyRes>(GameMsgType.MSG_S2C_CollectMusic_ModifyRes, GameMsg_S2C_CollectMusic_ModifyRes.CreateMsg, OnModifyCollectMusicRes);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_GetRoomListRes>(GameMsgType.MSG_S2C_GetRoomListRes, GameMsg_S2C_GetRoomListRes.CreateMsg, OnGetRoomListRes);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_EnterRoomFail>(GameMsgType.MSG_S2C_EnterRoomFail, GameMsg_S2C_EnterRoomFail.CreateMsg, OnEnterRoomFail);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_QuickEnterRoomFail>(GameMsgType.MSG_S2C_QuickEnterRoomFail, GameMsg_S2C_QuickEnterRoomFail.CreateMsg, OnQuickEnterRoomFail);
         }
 
         public void RemoveMessage()
@@ -153,6 +224,7 @@ namespace ClientData
             m_CollectMusic.Clear();
             m_SongItemList.Clear();
             songIdOnSetWnd = 0;
+            m_RoomBriefInfoList = new List<RoomBriefInfo>();
         }
 
         public void Update()
