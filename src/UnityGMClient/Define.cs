@@ -731,7 +731,8 @@ namespace UnityGMClient
 		ERoomType_IdolRoad,
 		ERoomType_PVP,
 		ERoomType_SpriteBattle,
-		ERoomType_Max
+		ERoomType_Max,
+		ERoomType_ShowcaseRoom
 	}
 	public enum ESpriteCatchMode : byte
 	{
