@@ -671,6 +671,8 @@ namespace UnityGMClient.Network
         MSG_S2C_DanceParty_ReplyDanceInviteRes = 0x3A07,
         MSG_S2C_DanceParty_SelectMusicRes = 0x3A08,
         MSG_S2C_DanceParty_TeamInviteListRes = 0x3A09,
+        MSG_C2S_DanceParty_Info = 0x3A7A,
+        MSG_C2S_DanceParty_EnterWait = 0x3A7B,
         // 0x8000
         MSG_C2P_PVP_GameLogin = 0x8001,
         MSG_C2P_PVP_Ping = 0x8002,
