@@ -1350,6 +1350,18 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_ActivityStarAvenueReward(GameMsg_C2S_ActivityStarAvenueReward msg, Action<GameMsg_S2C_ActivityStarAvenueRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRewardRes, GameMsg_S2C_ActivityStarAvenueRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityStarAvenueBuyLevel(byte index, Action<GameMsg_S2C_ActivityStarAvenueBuyLevelRes> onReturn)
+        {
+            GameMsg_C2S_ActivityStarAvenueBuyLevel msg = new GameMsg_C2S_ActivityStarAvenueBuyLevel();
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueBuyLevelRes, GameMsg_S2C_ActivityStarAvenueBuyLevelRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
         {
             GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();

@@ -295,6 +295,9 @@ namespace UnityGMClient.Network
         MSG_S2C_WishingWellExchangeRes = 0x1AEB,
         MSG_C2S_WishingWellExchangeRefresh = 0x1AEC,
         MSG_S2C_WishingWellExchangeRefreshRes = 0x1AED,
+        MSG_S2C_ActivityStarAvenueRewardRes = 0x1AEE,
+        MSG_C2S_ActivityStarAvenueBuyLevel = 0x1AEF,
+        MSG_S2C_ActivityStarAvenueBuyLevelRes = 0x1AF0,
         MSG_C2S_GetActivityADType = 0x1AF1,
         MSG_C2S_GetActivityADReward = 0x1AF2,
         // 0x1B00
