@@ -1362,6 +1362,18 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueBuyLevelRes, GameMsg_S2C_ActivityStarAvenueBuyLevelRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_GetActivityEgg(Action<GameMsg_S2C_GetActivityEggRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivityEgg(), GameMsgType.MSG_S2C_GetActivityEggRes, GameMsg_S2C_GetActivityEggRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ReceiveEggWelfare(byte index, Action<GameMsg_S2C_ReceiveEggWelfareRes> onReturn)
+        {
+            GameMsg_C2S_ReceiveEggWelfare msg = new GameMsg_C2S_ReceiveEggWelfare();
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_ReceiveEggWelfareRes, GameMsg_S2C_ReceiveEggWelfareRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
         {
             GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();

@@ -9,6 +9,7 @@ namespace UnityGMClient
     public class GameMsg_S2C_GetActivityEggRes : GameMsgBase
     {
         public uint m_nMsgCode;
+        public ActivityEggInfo m_Info = new ActivityEggInfo();
 
         public GameMsg_S2C_GetActivityEggRes() : base(GameMsgType.MSG_S2C_GetActivityEggRes)
         {
@@ -17,12 +18,14 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nMsgCode);
+            m_Info.doEncode(DataOut);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nMsgCode = DataIn.GetUInt();
+            m_Info.doDecode(DataIn);
             return true;
         }
 

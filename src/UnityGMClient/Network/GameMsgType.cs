@@ -159,6 +159,9 @@ namespace UnityGMClient.Network
         MSG_S2C_Item_UseRes = 0x0715,
         MSG_C2S_SynthetiseItem = 0x07E2,
         MSG_S2C_SynthetiseItemRes = 0x07E3,
+        MSG_C2S_GetActivityEgg = 0x07E4,
+        MSG_C2S_ReceiveEggWelfare = 0x07E5,
+        MSG_S2C_ReceiveEggWelfareRes = 0x07E6,
         // 0x0900
         MSG_S2C_GetRecommendFriendsResult = 0x0901,
         MSG_C2S_AcceptApplication = 0x09C8,
