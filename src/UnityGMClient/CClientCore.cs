@@ -1374,6 +1374,36 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ReceiveEggWelfareRes, GameMsg_S2C_ReceiveEggWelfareRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_RefreshBlindBox(GameMsg_C2S_RefreshBlindBox msg, Action<GameMsg_S2C_RefreshBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_RefreshBlindBoxRes, GameMsg_S2C_RefreshBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BuyBlindBox(GameMsg_C2S_BuyBlindBox msg, Action<GameMsg_S2C_BuyBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_BuyBlindBoxRes, GameMsg_S2C_BuyBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BlindBoxUseLucky(GameMsg_C2S_BlindBoxUseLucky msg, Action<GameMsg_S2C_BlindBoxUseLuckyRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_BlindBoxUseLuckyRes, GameMsg_S2C_BlindBoxUseLuckyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OpenBlindBox(GameMsg_C2S_OpenBlindBox msg, Action<GameMsg_S2C_OpenBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OpenBlindBoxRes, GameMsg_S2C_OpenBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_SendBlindBox(GameMsg_C2S_SendBlindBox msg, Action<GameMsg_S2C_SendBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_SendBlindBoxRes, GameMsg_S2C_SendBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_DestroyBlindBox(GameMsg_C2S_DestroyBlindBox msg, Action<GameMsg_S2C_DestroyBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_DestroyBlindBoxRes, GameMsg_S2C_DestroyBlindBoxRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
         {
             GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();

@@ -593,6 +593,20 @@ namespace UnityGMClient.Network
         MSG_S2C_UpdateBabyHandbook = 0x3139,
         MSG_S2C_UpdateBabyRes = 0x313A,
         MSG_S2C_UpdateBabyTravelPhoto = 0x313B,
+        // 0x3200
+        MSG_S2C_SyncBlindBox = 0x32E2,
+        MSG_C2S_RefreshBlindBox = 0x32E3,
+        MSG_S2C_RefreshBlindBoxRes = 0x32E4,
+        MSG_C2S_OpenBlindBox = 0x32E5,
+        MSG_S2C_OpenBlindBoxRes = 0x32E6,
+        MSG_C2S_SendBlindBox = 0x32E7,
+        MSG_S2C_SendBlindBoxRes = 0x32E8,
+        MSG_C2S_DestroyBlindBox = 0x32E9,
+        MSG_S2C_DestroyBlindBoxRes = 0x32EA,
+        MSG_C2S_BuyBlindBox = 0x32EB,
+        MSG_S2C_BuyBlindBoxRes = 0x32EC,
+        MSG_C2S_BlindBoxUseLucky = 0x32ED,
+        MSG_S2C_BlindBoxUseLuckyRes = 0x32EE,
         // 0x3300
         MSG_S2C_AntiAddictionDropNotify = 0x3301,
         // 0x3400
