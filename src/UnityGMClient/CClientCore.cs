@@ -578,6 +578,12 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsg_Perform_GetAlbumInfo(Action<GameMsg_S2C_Perform_GetAlbumInfoRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetAlbumInfoResHandler = onReturn;
+            SendMsg(new GameMsg_C2S_Perform_GetAlbumInfo());
+        }
+
         public void SendMsg_Perform_GetAlbumReward(short albumID, byte index, Action<GameMsg_S2C_Perform_GetAlbumRewardRes> onReturn)
         {
             m_StarlightTheatreProcesser.GetAlbumRewardResHandler = onReturn;

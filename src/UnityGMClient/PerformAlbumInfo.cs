@@ -8,15 +8,17 @@ namespace UnityGMClient
     /// </summary>
     public class PerformAlbumInfo
     {
-        public List<uint> m_gotReward = new List<uint>();
+        public short m_nAlbumID;
+        public List<byte> m_gotReward = new List<byte>();
         public int m_nSCount;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutShort(m_nAlbumID);
             DataOut.PutUShort((ushort)m_gotReward.Count);
-            foreach (uint item in m_gotReward)
+            foreach (byte item in m_gotReward)
             {
-                DataOut.PutUInt(item);
+                DataOut.PutByte(item);
             }
             DataOut.PutInt(m_nSCount);
             return true;
@@ -24,11 +26,12 @@ namespace UnityGMClient
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_nAlbumID = DataIn.GetShort();
             m_gotReward.Clear();
             ushort cnt1 = DataIn.GetUShort();
             for (int i1 = 0; i1 < cnt1; ++i1)
             {
-                uint item1 = DataIn.GetUInt();
+                byte item1 = DataIn.GetByte();
                 m_gotReward.Add(item1);
             }
             m_nSCount = DataIn.GetInt();

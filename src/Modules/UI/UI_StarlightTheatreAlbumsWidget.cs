@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using ClientData;
+using UnityEngine;
+using UnityGMClient;
+using UnityGMClient.Network.Utility;
+
+namespace Modules.UI
+{
+    /// <summary>
+    /// A theme's albums in a row that scrolls sideways. An album is unlocked when it has no album
+    /// before it (f_FrontAlbum), or when that album's stars reach its last reward's condition.
+    /// </summary>
+    public class UI_StarlightTheatreAlbumsWidget : UI_BaseWidget
+    {
+        [SerializeField]
+        private UI_StarlightTheatreAlbumWidget m_albumTemplate;
+        [SerializeField]
+        private UIScrollView m_scroll;
+        [SerializeField]
+        private UIGrid m_grid;
+        [SerializeField]
+        private UILabel m_labelTheme;
+
+        private List<UI_StarlightTheatreAlbumWidget> m_albums = new List<UI_StarlightTheatreAlbumWidget>();
+
+        public void Reset(Item_t_perform_theme theme)
+        {
+            m_labelTheme.text = theme.f_ThemeName;
+            uint[] albumIds = theme.AlbumIds;
+            for (int i = 0; i < albumIds.Length; i++)
+            {
+                UI_StarlightTheatreAlbumWidget widget;
+                if (i < m_albums.Count)
+                {
+                    widget = m_albums[i];
+                }
+                else
+                {
+                    widget = m_albumTemplate.Instantiate<UI_StarlightTheatreAlbumWidget>(m_grid.transform);
+                    widget.OnClickNotSelectedAlbum = CenterOn;
+                    m_albums.Add(widget);
+                }
+                Item_t_perform_album config = Config_t_perform_album.Singleton.GetById((int)albumIds[i]);
+                widget.Reset((short)albumIds[i], i, m_scroll, m_grid, IsUnlocked(config));
+                widget.Show = true;
+            }
+            for (int i = albumIds.Length; i < m_albums.Count; i++)
+            {
+                m_albums[i].Show = false;
+            }
+            m_grid.Reposition();
+            m_scroll.ResetPosition();
+        }
+
+        private static bool IsUnlocked(Item_t_perform_album config)
+        {
+            if (config.f_FrontAlbum == 0)
+            {
+                return true;
+            }
+            Item_t_perform_album front = Config_t_perform_album.Singleton.GetById((int)config.f_FrontAlbum);
+            PerformAlbumInfo info = CSingleton<ClientStarlightTheatre>.Singleton.GetAlbumInfo((short)config.f_FrontAlbum);
+            if (front == null || info == null)
+            {
+                return false;
+            }
+            int[] conditions = front.RewardConditions;
+            return conditions.Length == 0 || info.m_nSCount >= conditions[conditions.Length - 1];
+        }
+
+        /// <summary>Brings the album clicked to the middle of the row.</summary>
+        private void CenterOn(int index)
+        {
+            Vector3 pos = m_scroll.transform.localPosition;
+            pos.x = -index * m_grid.cellWidth;
+            m_scroll.transform.localPosition = pos;
+        }
+    }
+}
