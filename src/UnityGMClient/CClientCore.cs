@@ -1308,6 +1308,16 @@ namespace UnityGMClient
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_GetActivitySpriteHatchPool(Action<GameMsg_S2C_GetActivitySpriteHatchPoolRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivitySpriteHatchPool(), GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRes, GameMsg_S2C_GetActivitySpriteHatchPoolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPoolReward(GameMsg_C2S_GetActivitySpriteHatchPoolReward msg, Action<GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRewardRes, GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);

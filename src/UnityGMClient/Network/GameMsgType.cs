@@ -473,6 +473,9 @@ namespace UnityGMClient.Network
         MSG_S2S_Sprite_UseStarSkillRes = 0x2430,
         MSG_S2c_Sprite_SportsBettingRes = 0x2431,
         MSG_C2S_Sprite_ChangeCarried = 0x2494,
+        MSG_C2S_GetActivitySpriteHatchPool = 0x2495,
+        MSG_S2C_GetActivitySpriteHatchPoolRes = 0x2496,
+        MSG_S2C_GetActivitySpriteHatchPoolRewardRes = 0x2497,
         // 0x2500
         MSG_S2C_Idol_ExchangeItemRes = 0x2501,
         MSG_S2C_Idol_WorshipRes = 0x2502,
