@@ -14,8 +14,8 @@ public class LittleRedPoint
     public Vector3 Offset;
     public Func<bool> Check;
 
-    /// <summary>The key that LittleRedPointManager.Show turns the dot on and off by, when an event drives it.</summary>
-    public string Key;
+    /// <summary>The key that LittleRedPointManager.Show turns the dot on and off by, if any.</summary>
+    public string EventKey;
 
     /// <summary>The dot made for it under the part, once the window is registered.</summary>
     public GameObject Dot;
@@ -35,10 +35,16 @@ public class LittleRedPoint
     {
     }
 
-    /// <summary>A dot just over a widget, shown by the events sent under key.</summary>
-    public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, string key)
-        : this(funcKey, widget.transform, widget.depth + 1, offset, (Func<bool>)null)
+    /// <summary>A dot that events turn on and off under eventKey.</summary>
+    public LittleRedPoint(eFuncOpenKey funcKey, Transform parent, int sortingOrder, Vector3 offset, string eventKey)
+        : this(funcKey, parent, sortingOrder, offset, (Func<bool>)null)
     {
-        Key = key;
+        EventKey = eventKey;
+    }
+
+    public LittleRedPoint(eFuncOpenKey funcKey, UIWidget widget, Vector3 offset, string eventKey, Func<bool> check = null)
+        : this(funcKey, widget, offset, check)
+    {
+        EventKey = eventKey;
     }
 }

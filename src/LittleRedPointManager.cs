@@ -49,18 +49,19 @@ public class LittleRedPointManager : CSingleton<LittleRedPointManager>
         m_Points.RemoveAll(point => point.Parent == null);
         foreach (LittleRedPoint point in m_Points)
         {
-            if (Key(point.Parent) == key || point.Parent.GetHashCode().ToString() == key || point.Key == key)
+            if (Key(point.Parent) == key || point.Parent.GetHashCode().ToString() == key || point.EventKey == key)
                 yield return point;
         }
     }
 
     private void Refresh(LittleRedPoint point)
     {
-        bool byObject, byTransform, byKey = false;
+        bool byObject, byTransform;
         m_EventDrive.TryGetValue(Key(point.Parent), out byObject);
         m_EventDrive.TryGetValue(point.Parent.GetHashCode().ToString(), out byTransform);
-        if (point.Key != null)
-            m_EventDrive.TryGetValue(point.Key, out byKey);
+        bool byKey = false;
+        if (!string.IsNullOrEmpty(point.EventKey))
+            m_EventDrive.TryGetValue(point.EventKey, out byKey);
         point.Dot.SetActive(byObject || byTransform || byKey || (point.Check != null && point.Check()));
     }
 

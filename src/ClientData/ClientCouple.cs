@@ -9,6 +9,15 @@ namespace ClientData
     /// </summary>
     public partial class ClientCouple : CSingleton<ClientCouple>, IClentDataProcesser
     {
+        /// <summary>
+        /// A love letter's paper: the plain one or the special one (with its effect).
+        /// </summary>
+        public enum LoveLetterStyle : byte
+        {
+            Normal = 0,
+            Special = 1,
+        }
+
         public CCoupleInfo CoupleInfo { get; private set; }
 
         public uint RoleId
@@ -52,23 +61,31 @@ namespace ClientData
         public void RegisterMessage()
         {
             RegisterActionMessage();
+            RegisterRingMessage();
         }
 
         public void RemoveMessage()
         {
             RemoveActionMessage();
+            RemoveRingMessage();
         }
 
         public void ClearData()
         {
             ClearCouple();
             ClearActions();
+            ClearRings();
         }
 
         // The couple's actions (ClientCouple.Actions.cs).
         partial void RegisterActionMessage();
         partial void RemoveActionMessage();
         partial void ClearActions();
+
+        // The wedding rings (ClientCouple.Ring.cs).
+        partial void RegisterRingMessage();
+        partial void RemoveRingMessage();
+        partial void ClearRings();
 
         public void Update()
         {

@@ -633,6 +633,49 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgRing(Action<GameMsg_S2C_Ring_SyncInfo> onSync, Action<GameMsg_S2C_Ring_NotifyStarChange> onStarChange, Action<GameMsg_S2C_Ring_NotifyEquipEffect> onEquipEffect, Action<GameMsg_S2C_SyncUsedRing> onUsedRing)
+        {
+            m_CoupleProcesser.OnRegistRingSyncInfo = onSync;
+            m_CoupleProcesser.OnRingNotifyStarChange = onStarChange;
+            m_CoupleProcesser.OnRingNotifyEquipEffect = onEquipEffect;
+            m_CoupleProcesser.OnPushUsedRing = onUsedRing;
+        }
+
+        public void SendMsgRingEquip(uint indexID, Action<GameMsg_S2C_Ring_EquipRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipRes = onReturn;
+            GameMsg_C2S_Ring_Equip msg = new GameMsg_C2S_Ring_Equip();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingEquipEffect(uint effectID, Action<GameMsg_S2C_Ring_EquipEffectRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipEffectRes = onReturn;
+            GameMsg_C2S_Ring_EquipEffect msg = new GameMsg_C2S_Ring_EquipEffect();
+            msg.m_nEffectID = effectID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingLevelUp(uint indexID, Action<GameMsg_S2C_Ring_LevelUpRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingLevelUpRes = onReturn;
+            GameMsg_C2S_Ring_LevelUp msg = new GameMsg_C2S_Ring_LevelUp();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_Couple_SendCoupleRequest(uint targetID, byte style, string content, Action<GameMSG_S2C_SendCoupleRequestSuc> onSuccess, Action<GameMsg_S2C_SendCoupleRequestFail> onFail)
+        {
+            m_CoupleProcesser.OnSendCoupleRequestSuccess = onSuccess;
+            m_CoupleProcesser.OnSendCoupleRequestFail = onFail;
+            GameMsg_C2S_SendCoupleRequest msg = new GameMsg_C2S_SendCoupleRequest();
+            msg.m_nTargetID = targetID;
+            msg.m_nStyle = style;
+            msg.m_strContent = content;
+            SendMsg(msg);
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;
@@ -735,11 +778,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_FindPlayerRes, GameMsg_S2C_FindPlayerRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetRecommendFriends(bool refresh, FindPlayerCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
+        public void SendMsgGetRecommendFriends(bool refresh, CFindRecommondCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
         {
             GameMsg_C2S_GetRecommendFriends msg = new GameMsg_C2S_GetRecommendFriends();
             msg.m_bRefresh = refresh;
-            msg.m_Condition = condition ?? new FindPlayerCondition();
+            msg.m_Condition = condition ?? new CFindRecommondCondition();
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 
@@ -1323,11 +1366,82 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_ActivityStarAvenueReward(GameMsg_C2S_ActivityStarAvenueReward msg, Action<GameMsg_S2C_ActivityStarAvenueRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRewardRes, GameMsg_S2C_ActivityStarAvenueRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityStarAvenueBuyLevel(byte index, Action<GameMsg_S2C_ActivityStarAvenueBuyLevelRes> onReturn)
+        {
+            GameMsg_C2S_ActivityStarAvenueBuyLevel msg = new GameMsg_C2S_ActivityStarAvenueBuyLevel();
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueBuyLevelRes, GameMsg_S2C_ActivityStarAvenueBuyLevelRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityEgg(Action<GameMsg_S2C_GetActivityEggRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivityEgg(), GameMsgType.MSG_S2C_GetActivityEggRes, GameMsg_S2C_GetActivityEggRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ReceiveEggWelfare(byte index, Action<GameMsg_S2C_ReceiveEggWelfareRes> onReturn)
+        {
+            GameMsg_C2S_ReceiveEggWelfare msg = new GameMsg_C2S_ReceiveEggWelfare();
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_ReceiveEggWelfareRes, GameMsg_S2C_ReceiveEggWelfareRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_RefreshBlindBox(GameMsg_C2S_RefreshBlindBox msg, Action<GameMsg_S2C_RefreshBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_RefreshBlindBoxRes, GameMsg_S2C_RefreshBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BuyBlindBox(GameMsg_C2S_BuyBlindBox msg, Action<GameMsg_S2C_BuyBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_BuyBlindBoxRes, GameMsg_S2C_BuyBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BlindBoxUseLucky(GameMsg_C2S_BlindBoxUseLucky msg, Action<GameMsg_S2C_BlindBoxUseLuckyRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_BlindBoxUseLuckyRes, GameMsg_S2C_BlindBoxUseLuckyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OpenBlindBox(GameMsg_C2S_OpenBlindBox msg, Action<GameMsg_S2C_OpenBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OpenBlindBoxRes, GameMsg_S2C_OpenBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_SendBlindBox(GameMsg_C2S_SendBlindBox msg, Action<GameMsg_S2C_SendBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_SendBlindBoxRes, GameMsg_S2C_SendBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_DestroyBlindBox(GameMsg_C2S_DestroyBlindBox msg, Action<GameMsg_S2C_DestroyBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_DestroyBlindBoxRes, GameMsg_S2C_DestroyBlindBoxRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
         {
             GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();
             msg.m_nGiftID = giftID;
             SendMsg(msg, GameMsgType.MSG_S2C_GetDancerGiftRewardRes, GameMsg_S2C_GetDancerGiftRewardRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 庭院
+        public void SendMsg_HomeSellItems(GameMsg_C2S_HomeSellItems msg, Action<GameMsg_S2C_HomeSellItemsRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeSellItemsRes, GameMsg_S2C_HomeSellItemsRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ChangeHomeVisit(GameMsg_C2S_ChangeHomeVisit msg, Action<GameMsg_S2C_ChangeHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeHomeVisitRes, GameMsg_S2C_ChangeHomeVisitRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
         }
         #endregion
     }
