@@ -578,6 +578,12 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsg_Perform_GetAlbumInfo(Action<GameMsg_S2C_Perform_GetAlbumInfoRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetAlbumInfoResHandler = onReturn;
+            SendMsg(new GameMsg_C2S_Perform_GetAlbumInfo());
+        }
+
         public void SendMsg_Perform_GetAlbumReward(short albumID, byte index, Action<GameMsg_S2C_Perform_GetAlbumRewardRes> onReturn)
         {
             m_StarlightTheatreProcesser.GetAlbumRewardResHandler = onReturn;
@@ -1343,6 +1349,16 @@ namespace UnityGMClient
         public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPool(Action<GameMsg_S2C_GetActivitySpriteHatchPoolRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivitySpriteHatchPool(), GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRes, GameMsg_S2C_GetActivitySpriteHatchPoolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPoolReward(GameMsg_C2S_GetActivitySpriteHatchPoolReward msg, Action<GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRewardRes, GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes.CreateMsg, onReturn);
         }
 
         public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
