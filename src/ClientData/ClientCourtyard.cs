@@ -16,6 +16,12 @@ namespace ClientData
         public eCourtyardRoomState selfState = eCourtyardRoomState.SelfOutRoom;
         public HomeInfo CurHomeInfo = new HomeInfo();
         public EHomeVisit mySelfVisitRoot = EHomeVisit.EHomeVisit_All;
+        /// <summary>
+        /// The order whose help is asked for, the players picked to help, and those listed.
+        /// </summary>
+        public long order_singleID_help;
+        public List<uint> selected_playerID = new List<uint>();
+        public List<HomeFriendsInfo> m_playerList = new List<HomeFriendsInfo>();
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
@@ -48,6 +54,9 @@ namespace ClientData
             selfState = eCourtyardRoomState.SelfOutRoom;
             CurHomeInfo = new HomeInfo();
             mySelfVisitRoot = EHomeVisit.EHomeVisit_All;
+            order_singleID_help = 0;
+            selected_playerID.Clear();
+            m_playerList.Clear();
         }
 
         public void Update()
@@ -169,6 +178,42 @@ namespace ClientData
             }
             CurHomeInfo.m_mapShowSpriteType[msg.m_nPos] = msg.m_nSpriteID;
             Messenger<byte, uint>.Broadcast("ChangeHomeSpriteShowRes", msg.m_nPos, msg.m_nSpriteID);
+        }
+
+        /// <summary>
+        /// Asks these players to help with one of the courtyard owner's orders.
+        /// </summary>
+        public void RequestHelpSingleOrder(long orderID, uint roleID, List<uint> helpers)
+        {
+            GameMsg_C2S_HomeOrderHelp msg = new GameMsg_C2S_HomeOrderHelp();
+            msg.m_nOrderID = orderID;
+            msg.m_nRoleID = roleID;
+            msg.m_listHelper.AddRange(helpers);
+            ClientHandle.SendMsg_HomeOrderHelp(msg, (GameMsg_S2C_HomeOrderHelpRes r) =>
+            {
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                }
+            });
+        }
+
+        /// <summary>
+        /// Buys more orders for this week; the week's count comes back with the answer.
+        /// </summary>
+        public void SendBuyOrderTimes(uint count)
+        {
+            GameMsg_C2S_HomeBuyOrderTimes msg = new GameMsg_C2S_HomeBuyOrderTimes();
+            msg.m_nCount = count;
+            ClientHandle.SendMsg_HomeBuyOrderTimes(msg, (GameMsg_S2C_HomeBuyOrderTimesRes r) =>
+            {
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                    return;
+                }
+                CurHomeInfo.m_nWeekBuyOrders = r.m_nWeekBuyOrders;
+            });
         }
 
         /// <summary>

@@ -108,6 +108,7 @@ namespace UnityGMClient
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
+        private PartyProcesser m_PartyProcesser = new PartyProcesser();
 
         public CClientCore()
         {
@@ -117,7 +118,7 @@ namespace UnityGMClient
             m_Processers.Add(m_StarlightTheatreProcesser);
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
-            m_Processers.Add(new PartyProcesser());
+            m_Processers.Add(m_PartyProcesser);
             m_Processers.Add(new QuestMsgProgresser());
             m_Processers.Add(new SpriteMsgProgresser());
             m_Processers.Add(new StarSignMsgProcesser());
@@ -250,6 +251,14 @@ namespace UnityGMClient
         public FishProcesser FishHandle
         {
             get { return m_FishProcesser; }
+        }
+
+        /// <summary>
+        /// The yacht parties' replies go to this processor's callbacks.
+        /// </summary>
+        public PartyProcesser PartyHandle
+        {
+            get { return m_PartyProcesser; }
         }
 
         public bool SendMsg(GameMsgBase msg)
@@ -1297,6 +1306,16 @@ namespace UnityGMClient
         public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
         }
         #endregion
     }

@@ -1,14 +1,29 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
     /// Message from the server; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_Party_InviteRoleRes : GameMsgBase
     {
+        public ushort m_nResult;
+
         public GameMsg_S2C_Party_InviteRoleRes() : base(GameMsgType.MSG_S2C_Party_InviteRoleRes)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nResult);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -200,19 +200,19 @@ namespace Modules.UI
             }
 
             // A zero stake skips the balance check.
-            if (m_CheckBoxAddGem.value && setGemCount != 0 && !ClientData.CSingleton<ClientData.ClientPlayer>.Singleton.CheckCurrencyEnough(MallCurrencyType.MallCurrencyType_Gem, setGemCount))
+            if (m_CheckBoxAddGem.value && setGemCount != 0 && !UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.CheckCurrencyEnough(MallCurrencyType.MallCurrencyType_Gem, setGemCount))
             {
                 UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get("货币不足!"));
                 return;
             }
-            if (m_CheckBoxAddGold.value && setGoldCount != 0 && !ClientData.CSingleton<ClientData.ClientPlayer>.Singleton.CheckCurrencyEnough(MallCurrencyType.MallCurrencyType_Gold, setGoldCount))
+            if (m_CheckBoxAddGold.value && setGoldCount != 0 && !UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.CheckCurrencyEnough(MallCurrencyType.MallCurrencyType_Gold, setGoldCount))
             {
                 ///金币不足
                 UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get("货币不足!"));
                 return;
             }
 
-            if(ClientData.CSingleton<ClientData.ClientRoom>.Singleton.CurrRoomInfo.AllPlayer.Count < ClientParty.BeginPartyPlayerCount)
+            if(UnityGMClient.Network.Utility.CSingleton<ClientData.ClientRoom>.Singleton.CurrRoomInfo.AllPlayer.Count < ClientParty.BeginPartyPlayerCount)
             {
                 UIMessageMgr.ShowMessageBoxOnlyOK(string.Format(Localization.Get("房间人数少于{0}人，不能开启游戏哟!"), ClientParty.BeginPartyPlayerCount));
                 return;
@@ -225,7 +225,7 @@ namespace Modules.UI
             if (isClickOK)
             {
                 // An unticked currency is sent as 0 whatever amount is in its field.
-                ClientData.CSingleton<ClientData.ClientParty>.Singleton.SendMsgPartyGameStart(m_CheckBoxAddGem.value == false ? 0 : setGemCount
+                UnityGMClient.Network.Utility.CSingleton<ClientData.ClientParty>.Singleton.SendMsgPartyGameStart(m_CheckBoxAddGem.value == false ? 0 : setGemCount
                     , m_CheckBoxAddGold.value == false ? 0 : setGoldCount);
                 Close();
             }

@@ -409,6 +409,9 @@ namespace UnityGMClient.Network
         MSG_S2C_Party_SearchRes = 0x1F0D,
         MSG_S2C_Party_SetRes = 0x1F0E,
         MSG_S2C_Party_StorageRes = 0x1F0F,
+        MSG_C2S_Party_InviteRole = 0x1FAE,
+        MSG_C2S_Party_GameStart = 0x1FAF,
+        MSG_S2C_Party_GameStartRes = 0x1FB0,
         // 0x2400
         MSG_C2S_GetActivitySpriteHatchPoolReward = 0x2401,
         MSG_S2C_BreakRoleRes = 0x2402,
@@ -624,6 +627,10 @@ namespace UnityGMClient.Network
         MSG_S2C_ChangeHomeSpriteShowRes = 0x37B4,
         MSG_S2C_ChangeHomePetNameRes = 0x37B5,
         MSG_S2C_SyncHomeInfo = 0x37B6,
+        MSG_C2S_HomeOrderHelp = 0x37B7,
+        MSG_S2C_HomeOrderHelpRes = 0x37B8,
+        MSG_C2S_HomeBuyOrderTimes = 0x37B9,
+        MSG_S2C_HomeBuyOrderTimesRes = 0x37BA,
         // 0x3800
         MSG_S2C_PVP_DissRoomRes = 0x3801,
         MSG_S2C_PVP_EnterTeamRes = 0x3802,
