@@ -640,11 +640,14 @@ namespace ClientData
         ActiveQuest = 1,
         FamilyQuest = 2,
         RandQuest = 3,
+        MainQuest = 4,
+        CoupleQuest = 5,
+        MonthlyQuest = 6,
+        FishQuest = 7,
+        StarLightDayQuest = 8,
+        SevenDaysQuest = 9,
     }
 
-    /// <summary>
-    /// A quest goes from accepted to completed (its goal reached) to rewarded.
-    /// </summary>
     public enum eSpiritState : byte
     {
         None = 0,
@@ -693,5 +696,17 @@ namespace ClientData
     public enum eSpiritAttribute : byte
     {
         None = 0,
+    }
+
+    /// <summary>
+    /// The mini-game a spirit point plays when its spirit is caught; its value names the game's
+    /// help picture.
+    /// </summary>
+    public enum eSpiritCatchType : byte
+    {
+        Destiny = 1,
+        Lottery = 2,
+        SportsMeeting = 3,
+        Test = 4,
     }
 }

@@ -110,6 +110,21 @@ namespace UnityGMClient
         private FishProcesser m_FishProcesser = new FishProcesser();
         private PartyProcesser m_PartyProcesser = new PartyProcesser();
 
+        /// <summary>
+        /// The quest replies' hooks, which ClientTask sets.
+        /// </summary>
+        public readonly QuestMsgProgresser QuestProcesser = new QuestMsgProgresser();
+
+        /// <summary>
+        /// The spirit replies' hooks, which ClientSpirit sets.
+        /// </summary>
+        public readonly SpriteMsgProgresser SpriteProcesser = new SpriteMsgProgresser();
+
+        /// <summary>
+        /// The star sign replies' hooks, which ClientStarSign sets.
+        /// </summary>
+        public readonly StarSignMsgProcesser StarSignProcesser = new StarSignMsgProcesser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -119,9 +134,9 @@ namespace UnityGMClient
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
             m_Processers.Add(m_PartyProcesser);
-            m_Processers.Add(new QuestMsgProgresser());
-            m_Processers.Add(new SpriteMsgProgresser());
-            m_Processers.Add(new StarSignMsgProcesser());
+            m_Processers.Add(QuestProcesser);
+            m_Processers.Add(SpriteProcesser);
+            m_Processers.Add(StarSignProcesser);
             m_Processers.Add(new SyncMsgProgresser());
             m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)
@@ -621,6 +636,49 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgRing(Action<GameMsg_S2C_Ring_SyncInfo> onSync, Action<GameMsg_S2C_Ring_NotifyStarChange> onStarChange, Action<GameMsg_S2C_Ring_NotifyEquipEffect> onEquipEffect, Action<GameMsg_S2C_SyncUsedRing> onUsedRing)
+        {
+            m_CoupleProcesser.OnRegistRingSyncInfo = onSync;
+            m_CoupleProcesser.OnRingNotifyStarChange = onStarChange;
+            m_CoupleProcesser.OnRingNotifyEquipEffect = onEquipEffect;
+            m_CoupleProcesser.OnPushUsedRing = onUsedRing;
+        }
+
+        public void SendMsgRingEquip(uint indexID, Action<GameMsg_S2C_Ring_EquipRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipRes = onReturn;
+            GameMsg_C2S_Ring_Equip msg = new GameMsg_C2S_Ring_Equip();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingEquipEffect(uint effectID, Action<GameMsg_S2C_Ring_EquipEffectRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingEquipEffectRes = onReturn;
+            GameMsg_C2S_Ring_EquipEffect msg = new GameMsg_C2S_Ring_EquipEffect();
+            msg.m_nEffectID = effectID;
+            SendMsg(msg);
+        }
+
+        public void SendMsgRingLevelUp(uint indexID, Action<GameMsg_S2C_Ring_LevelUpRes> onReturn)
+        {
+            m_CoupleProcesser.OnRingLevelUpRes = onReturn;
+            GameMsg_C2S_Ring_LevelUp msg = new GameMsg_C2S_Ring_LevelUp();
+            msg.m_nIndexID = indexID;
+            SendMsg(msg);
+        }
+
+        public void SendMsg_Couple_SendCoupleRequest(uint targetID, byte style, string content, Action<GameMSG_S2C_SendCoupleRequestSuc> onSuccess, Action<GameMsg_S2C_SendCoupleRequestFail> onFail)
+        {
+            m_CoupleProcesser.OnSendCoupleRequestSuccess = onSuccess;
+            m_CoupleProcesser.OnSendCoupleRequestFail = onFail;
+            GameMsg_C2S_SendCoupleRequest msg = new GameMsg_C2S_SendCoupleRequest();
+            msg.m_nTargetID = targetID;
+            msg.m_nStyle = style;
+            msg.m_strContent = content;
+            SendMsg(msg);
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;
@@ -723,11 +781,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_FindPlayerRes, GameMsg_S2C_FindPlayerRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetRecommendFriends(bool refresh, FindPlayerCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
+        public void SendMsgGetRecommendFriends(bool refresh, CFindRecommondCondition condition, Action<GameMsg_S2C_GetRecommendFriendsResult> onReturn)
         {
             GameMsg_C2S_GetRecommendFriends msg = new GameMsg_C2S_GetRecommendFriends();
             msg.m_bRefresh = refresh;
-            msg.m_Condition = condition ?? new FindPlayerCondition();
+            msg.m_Condition = condition ?? new CFindRecommondCondition();
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 
@@ -1253,6 +1311,18 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
@@ -1282,6 +1352,11 @@ namespace UnityGMClient
         public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);
         }
 
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
