@@ -23,6 +23,8 @@ public static class GameConfig
     {
         public const string Permission_photo = "android.permission.READ_EXTERNAL_STORAGE";
         public const string createGame = "android.permission.WRITE_EXTERNAL_STORAGE";
+        public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
+        public const string PERMISSIONS_ACCESS_FINE_LOCATION = "android.permission.ACCESS_FINE_LOCATION";
     }
 
     public static EPackage PackageEnum = EPackage.EN;

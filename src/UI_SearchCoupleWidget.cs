@@ -81,7 +81,7 @@ public class UI_SearchCoupleWidget : MonoBehaviour
                 // Blacklisted players are dropped before display.
                 for(int i=0; i<r.m_listSingles.Count; i++)               //过滤黑名单玩家
                 {
-                    if (!ClientData.CSingleton<ClientData.ClientFriend>.Singleton.IsInBlackList(r.m_listSingles[i].m_nRoleID))
+                    if (!UnityGMClient.Network.Utility.CSingleton<ClientData.ClientFriend>.Singleton.IsInBlackList(r.m_listSingles[i].m_nRoleID))
                     {
                         filterList.Add(r.m_listSingles[i]);
                     }

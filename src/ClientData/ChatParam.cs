@@ -13,6 +13,8 @@ namespace ClientData
         public Sex_Type m_Sex;
         public bool m_bToLast = true;
         public ReportType m_ReportType = ReportType.none;
+        /// <summary>The report window's title, with {0} for the name; empty for its own.</summary>
+        public string extraTitle = "";
 
         public ChatParam(uint roleID, string name, ushort vipLevel, bool hideVIP, Sex_Type sex)
         {

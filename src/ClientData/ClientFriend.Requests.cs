@@ -73,14 +73,49 @@ namespace ClientData
             });
         }
 
-        public void FriendAcceptAll()
+        /// <summary>
+        /// Takes (or, with false, turns down) every request waiting.
+        /// </summary>
+        public void FriendAcceptAll(bool accept = true)
         {
             List<FriendInfo> applicants = new List<FriendInfo>(m_ListFriendApply);
             for (int i = 0; i < applicants.Count; i++)
             {
-                FriendAcceptApply(applicants[i].RoleID);
+                if (accept)
+                    FriendAcceptApply(applicants[i].RoleID);
+                else
+                    FriendRefuseApply(applicants[i].RoleID);
             }
-            Messenger.Broadcast("OnFriendAcceptApplyAll");
+            if (accept)
+                Messenger.Broadcast("OnFriendAcceptApplyAll");
+        }
+
+        public void DeleteFriends(List<uint> roleIDs)
+        {
+            Common.AppInterface.ClientHandle.SendMsgDeleteFriend(roleIDs, (GameMsg_S2C_DeleteFriendRes r) =>
+            {
+                if (r.m_nMsgCode != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nMsgCode.ToString());
+                    return;
+                }
+                m_ListFriend.RemoveAll(f => r.m_listRoleID.Contains(f.RoleID));
+                NotifyChange();
+            });
+        }
+
+        public void RemoveBlackList(uint roleID)
+        {
+            Common.AppInterface.ClientHandle.SendMsgRemoveBlackList(roleID, (GameMsg_S2C_RemoveBlackListRes r) =>
+            {
+                if (r.m_nMsgCode != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nMsgCode.ToString());
+                    return;
+                }
+                m_ListBlack.RemoveAll(f => f.RoleID == r.m_nRoleID);
+                NotifyChange();
+            });
         }
 
         public void FriendRefuseApply(uint roleID)

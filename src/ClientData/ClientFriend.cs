@@ -26,6 +26,11 @@ namespace ClientData
             get { return m_ListFriend; }
         }
 
+        public List<FriendInfo> ListBlack
+        {
+            get { return m_ListBlack; }
+        }
+
         public List<FriendInfo> ListFriendApply
         {
             get { return m_ListFriendApply; }

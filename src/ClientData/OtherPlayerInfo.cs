@@ -21,12 +21,28 @@ namespace ClientData
         public Dictionary<EBeautifySetting, ushort> beautifyDic = new Dictionary<EBeautifySetting, ushort>();
         public List<string> photoData = new List<string>();
 
+        public uint DanceGroupID;
+        public string DanceGroupName = "";
+        /// <summary>The gifts the player has been given, by kind.</summary>
+        public CRolePresentInfo PresentInfo;
+        /// <summary>Where the player is now, as the server names it; empty when unknown.</summary>
+        public string Position = "";
+
         public uint CoupleID;
         public uint CoupleDayData;
         public uint RingID;
         public bool IsSingle
         {
             get { return CoupleID == 0; }
+        }
+
+        /// <summary>
+        /// Where the player is; canTrace tells whether that place is known.
+        /// </summary>
+        public string GetPositionString(out bool canTrace)
+        {
+            canTrace = !string.IsNullOrEmpty(Position);
+            return Position;
         }
     }
 }

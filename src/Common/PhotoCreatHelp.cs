@@ -12,11 +12,11 @@ namespace Common
     {
         public static readonly PhotoCreatHelp instance = new PhotoCreatHelp();
 
-        public int Index { get; private set; }
+        public uint Index { get; private set; }
         public int Size { get; private set; }
         public PhotoType Type { get; private set; }
 
-        public PhotoCreatHelp SetIndex(int index)
+        public PhotoCreatHelp SetIndex(uint index)
         {
             Index = index;
             return this;
@@ -43,7 +43,7 @@ namespace Common
         }
 
         /// <summary>The name a player's photo is kept under: server, role and album slot.</summary>
-        public static string GetTextureName(uint serverID, uint roleID, int index, bool isHeadIcon = false)
+        public static string GetTextureName(uint serverID, uint roleID, uint index, bool isHeadIcon = false)
         {
             return string.Format(isHeadIcon ? "{0}_{1}_head" : "{0}_{1}_{2}", serverID, roleID, index);
         }

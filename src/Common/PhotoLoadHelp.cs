@@ -15,7 +15,7 @@ namespace Common
 
         public readonly List<PhotoItem> list = new List<PhotoItem>();
 
-        private PhotoItem Find(uint serverID, uint roleID, int index, bool isHeadIcon)
+        private PhotoItem Find(uint serverID, uint roleID, uint index, bool isHeadIcon)
         {
             return list.Find(p => p.serverID == serverID && p.playerID == roleID && p.isHeadIcon == isHeadIcon && (isHeadIcon || p.index == index));
         }
@@ -40,24 +40,24 @@ namespace Common
         }
 
         /// <summary>A photo of the player's album (or the head photo), to callback; null when there is none.</summary>
-        public void LoadPhotoItem(uint serverID, uint roleID, int index, bool isHeadIcon, bool isSelf, Action<PhotoItem> callback)
+        public void LoadPhotoItem(uint serverID, uint roleID, uint index, bool isHeadIcon, bool isSelf, Action<PhotoItem> callback)
         {
             callback(Find(serverID, roleID, index, isHeadIcon));
         }
 
         /// <summary>Puts a photo the player took or chose in its slot.</summary>
-        public void UpdatePhotoItem(int serverID, uint roleID, int index, bool isHeadIcon, UnityEngine.Texture2D texture)
+        public void UpdatePhotoItem(int serverID, uint roleID, uint index, bool isHeadIcon, UnityEngine.Texture2D texture)
         {
             PhotoItem item = Find((uint)serverID, roleID, index, isHeadIcon);
             if (item == null)
             {
-                item = new PhotoItem { serverID = (uint)serverID, playerID = roleID, index = index, isHeadIcon = isHeadIcon };
+                item = new PhotoItem { serverID = (uint)serverID, playerID = roleID, index = (int)index, isHeadIcon = isHeadIcon };
                 list.Add(item);
             }
             item.texture = texture;
         }
 
-        public void DeletePhotoItem(uint serverID, uint roleID, int index, bool isSelf)
+        public void DeletePhotoItem(uint serverID, uint roleID, uint index, bool isSelf = true)
         {
             list.RemoveAll(p => p.serverID == serverID && p.playerID == roleID && !p.isHeadIcon && p.index == index);
         }

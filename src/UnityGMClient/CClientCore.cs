@@ -765,6 +765,20 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 
+        public void SendMsgDeleteFriend(List<uint> roleIDs, Action<GameMsg_S2C_DeleteFriendRes> onReturn)
+        {
+            GameMsg_C2S_DeleteFriend msg = new GameMsg_C2S_DeleteFriend();
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg, GameMsgType.MSG_S2C_DeleteFriendRes, GameMsg_S2C_DeleteFriendRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgRemoveBlackList(uint roleID, Action<GameMsg_S2C_RemoveBlackListRes> onReturn)
+        {
+            GameMsg_C2S_RemoveBlackList msg = new GameMsg_C2S_RemoveBlackList();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_RemoveBlackListRes, GameMsg_S2C_RemoveBlackListRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgChangeFriendComment(uint friendID, string comment, Action<GameMsg_S2C_ChangeFriendCommentRes> onReturn)
         {
             GameMsg_C2S_ChangeFriendComment msg = new GameMsg_C2S_ChangeFriendComment();

@@ -7,7 +7,7 @@ public static class NGUITools
     public static GameObject AddChild(GameObject parent) { return AddChild(parent, null); }
 
     /// <summary>A copy of prefab (or a new object) under parent, at its origin, on its layer.</summary>
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    public static GameObject AddChild(this GameObject parent, GameObject prefab)
     {
         var go = prefab != null ? Object.Instantiate(prefab) : new GameObject();
         if (prefab != null) go.name = prefab.name;
@@ -21,6 +21,17 @@ public static class NGUITools
             go.layer = parent.layer;
         }
         return go;
+    }
+
+    /// <summary>The first component of type T on the object or one of its parents.</summary>
+    public static T FindInParents<T>(this GameObject go) where T : Component
+    {
+        for (var t = go != null ? go.transform : null; t != null; t = t.parent)
+        {
+            var c = t.GetComponent<T>();
+            if (c != null) return c;
+        }
+        return null;
     }
 
     public static void SetActive(GameObject go, bool state)

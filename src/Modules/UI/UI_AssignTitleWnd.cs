@@ -5,6 +5,7 @@ using UIAnimation;
 using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {

@@ -53,7 +53,7 @@ namespace Modules.UI
                 m_effectItem = new Common.EffectAssetItem(Common.EffectAssetHelp.Subfolder_UI_Liwu, effectName);
                 m_effectItem.Load(() =>
                 {
-                    m_effectObj = Instantiate(m_effectItem.Prefab);
+                    m_effectObj = Instantiate(m_effectItem.Prefab) as GameObject;
                     m_effectObj.transform.parent = m_specialBGParent.transform;
                     m_effectObj.transform.localPosition = Vector3.zero;
                     m_effectObj.transform.localScale = Vector3.one;

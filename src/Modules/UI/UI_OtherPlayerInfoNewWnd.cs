@@ -53,7 +53,7 @@ namespace Modules.UI
             m_UIID = UIFlag.ui_other_player_info_new;
         }
 
-        public static void Create(UIFlag preID, object exData, UIFlag hideID)
+        public static void Create(UIFlag preID, object exData, UIFlag hideID = UIFlag.none)
         {
             UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_other_player_info_new, preID, false, exData, hideID);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using static Common.AppInterface.GUIModule;
 using Common.Messenger;
 using ClientData;
 using UnityEngine;
@@ -214,7 +213,7 @@ namespace Modules.UI
             m_CharacterCtr.TargetPlayer = null;
             if (mOtherCharacter != null)
             {
-                PlayerManager.DestroyUICharacter(mOtherCharacter.number);
+                Common.AppInterface.GUIModule.PlayerManager.DestroyUICharacter(mOtherCharacter.number);
                 mOtherCharacter = null;
             }
         }
@@ -240,7 +239,7 @@ namespace Modules.UI
             m_ModelRoot.SetActive(true);
             m_CharacterCtr.ui_Tx.cachedGameObject.SetActive(false);
             bool isLoad = false;
-            ShowUIPlayer(modeID, equipList, result =>
+            Common.AppInterface.GUIModule.ShowUIPlayer(modeID, equipList, result =>
                 {
                     isLoad = true;
                     mOtherCharacter = result;

@@ -29,9 +29,9 @@ namespace Modules.UI
 
         private Content m_content;
 
-        protected override void SetWndFlag()
+        protected override UIFlag UIFlag
         {
-            m_UIID = UIFlag.ui_write_love_letter;
+            get { return UIFlag.ui_write_love_letter; }
         }
 
         public override void OnShowWnd(UIWndData wndData)

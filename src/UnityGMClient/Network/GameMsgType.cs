@@ -159,6 +159,10 @@ namespace UnityGMClient.Network
         MSG_S2C_FriendApplyRes = 0x09CE,
         MSG_S2C_ReceiveFriendApply = 0x09CF,
         MSG_S2C_SyncFriendList = 0x09D0,
+        MSG_C2S_DeleteFriend = 0x09D1,
+        MSG_C2S_RemoveBlackList = 0x09D2,
+        MSG_S2C_DeleteFriendRes = 0x09D3,
+        MSG_S2C_RemoveBlackListRes = 0x09D4,
         // 0x1200
         MSG_C2S_Mail_Delete = 0x1201,
         MSG_C2S_Mail_GetAllItems = 0x1202,
