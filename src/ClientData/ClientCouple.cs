@@ -62,12 +62,14 @@ namespace ClientData
         {
             RegisterActionMessage();
             RegisterRingMessage();
+            RegisterMarriageMessage();
         }
 
         public void RemoveMessage()
         {
             RemoveActionMessage();
             RemoveRingMessage();
+            RemoveMarriageMessage();
         }
 
         public void ClearData()
@@ -86,6 +88,10 @@ namespace ClientData
         partial void RegisterRingMessage();
         partial void RemoveRingMessage();
         partial void ClearRings();
+
+        // The marriage (ClientCouple.Marriage.cs).
+        partial void RegisterMarriageMessage();
+        partial void RemoveMarriageMessage();
 
         public void Update()
         {

@@ -76,7 +76,7 @@ namespace ClientData
         {
             Common.AppInterface.ClientHandle.SendMsgChangeRoleName(name, useCard, (GameMsg_S2C_ChangeRoleNameRes r) =>
             {
-                if (r.m_nResult == (byte)ChangeRoleNameResult.Success)
+                if (r.m_nResult == (byte)ChangeRoleNameResult.CHANGEROLENAME_SUCCESS)
                 {
                     m_RoleInfo.RoleName = name;
                 }

@@ -655,6 +655,18 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgMarriage(Action<GameMsg_S2C_NotifyCreateWeddingRoom> onWeddingRoom, Action<GameMsg_S2C_NotifyDivorced> onDivorced)
+        {
+            m_CoupleProcesser.OnNotifyCreateWeddingRoom = onWeddingRoom;
+            m_CoupleProcesser.OnNotifyDivorced = onDivorced;
+        }
+
+        public void SendMsgApplyForDivorce(Action<GameMsg_S2C_ApplyForDivorceRes> onReturn)
+        {
+            m_CoupleProcesser.OnApplyForDivorcesRes = onReturn;
+            SendMsg(new GameMsg_C2S_ApplyForDivorce());
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;
@@ -785,6 +797,32 @@ namespace UnityGMClient
             msg.m_nFriendID = friendID;
             msg.m_strComment = comment;
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeFriendCommentRes, GameMsg_S2C_ChangeFriendCommentRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 其他玩家
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 礼物
+        public void RegPushMsgPresentInfo(Action<GameMSG_S2C_PushPresentInfo> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_PushPresentInfo, GameMSG_S2C_PushPresentInfo.CreateMsg, onPush);
+        }
+
+        public void RemovePresentRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_PushPresentInfo);
         }
         #endregion
 

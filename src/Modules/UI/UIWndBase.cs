@@ -40,6 +40,11 @@ namespace Modules.UI
             }
         }
 
+        public Transform CachedTransform
+        {
+            get { return CachedGameObject.transform; }
+        }
+
         /// <summary>Runs the window's coroutines that go on while the window is hidden.</summary>
         protected MonoBehaviour Mono
         {

@@ -104,6 +104,10 @@ namespace UnityGMClient.Network
         MSG_S2C_SyncClothGroup = 0x05CE,
         MSG_S2C_UnlockClothGroupRes = 0x05CF,
         MSG_S2C_UpdateClothGroupRes = 0x05D0,
+        MSG_C2S_GetOtherPlayerInfo = 0x05D1,
+        MSG_C2S_GetPopularityRank = 0x05D2,
+        MSG_S2C_GetOtherPlayerInfoRes = 0x05D3,
+        MSG_S2C_GetPopularityRankRes = 0x05D4,
         MSG_S2C_OpenCarnivalRes = 0x05E2,
         // 0x0600
         MSG_S2C_BuyActivenessRes = 0x0601,
@@ -241,6 +245,7 @@ namespace UnityGMClient.Network
         MSG_C2S_Ring_EquipEffect = 0x15CA,
         MSG_C2S_Ring_LevelUp = 0x15CB,
         MSG_C2S_SendCoupleRequest = 0x15CC,
+        MSG_C2S_ApplyForDivorce = 0x15CD,
         // 0x1600
         MSG_C2S_GetRankHall = 0x1601,
         MSG_S2C_GetRankHallResult = 0x1602,
