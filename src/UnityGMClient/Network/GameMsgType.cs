@@ -174,6 +174,10 @@ namespace UnityGMClient.Network
         MSG_S2C_FriendApplyRes = 0x09CE,
         MSG_S2C_ReceiveFriendApply = 0x09CF,
         MSG_S2C_SyncFriendList = 0x09D0,
+        MSG_C2S_DeleteFriend = 0x09D1,
+        MSG_C2S_RemoveBlackList = 0x09D2,
+        MSG_S2C_DeleteFriendRes = 0x09D3,
+        MSG_S2C_RemoveBlackListRes = 0x09D4,
         // 0x1200
         MSG_C2S_Mail_Delete = 0x1201,
         MSG_C2S_Mail_GetAllItems = 0x1202,
@@ -260,6 +264,7 @@ namespace UnityGMClient.Network
         MSG_C2S_Ring_EquipEffect = 0x15CA,
         MSG_C2S_Ring_LevelUp = 0x15CB,
         MSG_C2S_SendCoupleRequest = 0x15CC,
+        MSG_C2S_ApplyForDivorce = 0x15CD,
         // 0x1600
         MSG_C2S_GetRankHall = 0x1601,
         MSG_S2C_GetRankHallResult = 0x1602,
