@@ -55,7 +55,7 @@ namespace ClientData
         public List<uint> ListBadge = new List<uint>();
 
         /// <summary>
-        /// The styles the shop of the series last refreshed shows.
+        /// The styles in the slots of the series' shop last refreshed, by slot.
         /// </summary>
         public List<ushort> ListCurrVecID = new List<ushort>();
 
@@ -217,13 +217,13 @@ namespace ClientData
         }
 
         /// <summary>
-        /// Buys boxes of the chosen styles of the series, with a coupon (0 for none).
+        /// Buys the boxes of the chosen slots of the series' shop, with a coupon (0 for none).
         /// </summary>
-        public void SendMsg_BuyBlindBox(ushort seriesID, List<ushort> styles, uint couponID)
+        public void SendMsg_BuyBlindBox(ushort seriesID, List<ushort> slots, uint couponID)
         {
             GameMsg_C2S_BuyBlindBox msg = new GameMsg_C2S_BuyBlindBox();
             msg.m_nSeriesID = seriesID;
-            msg.m_listStyle.AddRange(styles);
+            msg.m_listSlot.AddRange(slots);
             msg.m_nCouponID = couponID;
             Common.AppInterface.ClientHandle.SendMsg_BuyBlindBox(msg, (GameMsg_S2C_BuyBlindBoxRes r) =>
             {

@@ -10,7 +10,7 @@ namespace UnityGMClient
     public class GameMsg_C2S_BuyBlindBox : GameMsgBase
     {
         public ushort m_nSeriesID;
-        public List<ushort> m_listStyle = new List<ushort>();
+        public List<ushort> m_listSlot = new List<ushort>();
         public uint m_nCouponID;
 
         public GameMsg_C2S_BuyBlindBox() : base(GameMsgType.MSG_C2S_BuyBlindBox)
@@ -20,8 +20,8 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort(m_nSeriesID);
-            DataOut.PutUShort((ushort)m_listStyle.Count);
-            foreach (ushort item in m_listStyle)
+            DataOut.PutUShort((ushort)m_listSlot.Count);
+            foreach (ushort item in m_listSlot)
             {
                 DataOut.PutUShort(item);
             }
@@ -32,11 +32,11 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nSeriesID = DataIn.GetUShort();
-            m_listStyle.Clear();
+            m_listSlot.Clear();
             ushort cnt1 = DataIn.GetUShort();
             for (int i1 = 0; i1 < cnt1; ++i1)
             {
-                m_listStyle.Add(DataIn.GetUShort());
+                m_listSlot.Add(DataIn.GetUShort());
             }
             m_nCouponID = DataIn.GetUInt();
             return true;
