@@ -83,8 +83,8 @@ namespace Modules.UI
         {
             UIManager.ShowUISync(UIFlag.ui_bag, UIFlag.ui_bag_resolve, m_PreUIID, true,
                 ClientItem.Singleton.HasResolvePwd
-                    ? ShowResolvePwdType.ShowResolvePwdType_SetPassWord
-                    : ShowResolvePwdType.ShowResolvePwdType_GetPassWord);
+                    ? ShowResolvePwdType.Change
+                    : ShowResolvePwdType.Set);
         }
 
         /// <summary>

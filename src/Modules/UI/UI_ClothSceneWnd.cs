@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ClientData;
 using NewPlayer;
 using UnityEngine;
@@ -12,13 +13,15 @@ namespace Modules.UI
     {
         /// <summary>
         /// What the previews hand over: the model that wears the cloth, the cloth's scene row
-        /// and the cloth.
+        /// and the cloth; the item preview also names its model and the clothes worn.
         /// </summary>
         public class Payload
         {
             public UIPlayer uiPlayer;
             public Item_t_cloth_scene clothSceneItem;
             public ClientItemData clientItemData;
+            public uint modelId;
+            public List<ClientItemData> currentEquipedCloth;
         }
 
         [SerializeField]

@@ -182,7 +182,7 @@ namespace Modules.UI
 			this.curItemList.Clear();
 			// The list is replaced by the config result, so the Clear above only empties the
 			// previous list object.
-			this.curItemList = Config_t_Illustratedhandbook_Mall.Singleton.GetConfigListByType(this.type, sex);
+			this.curItemList = Config_t_Illustratedhandbook_Mall.Singleton.GetConfigListByType((uint)this.type, (uint)sex);
 			this.curCount = this.curItemList.Count;
 			// The item count, not the row count, is passed to the wrap content.
 			this.wrapContent.SetItemRange(this.curCount);

@@ -106,6 +106,12 @@ namespace Modules.UI
             }));
         }
 
+        /// <summary>The coin view's momentum: its length is how hard the coin was thrown.</summary>
+        public void InsertCoin(Vector3 momentum, GameObject target, string message)
+        {
+            InsertCoin(momentum.magnitude, target, message);
+        }
+
         /// <summary>Moves the camera down to the water, then sends target the message.</summary>
         public void DoMoveCamera(GameObject target, string message)
         {
