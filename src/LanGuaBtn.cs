@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using SeldaLor;
+using Service = SeldaLor.Service;
 using UnityEngine;
 using UnityEngine.UI;
 
