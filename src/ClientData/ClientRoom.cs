@@ -57,6 +57,66 @@ namespace ClientData
 
         public MusicSortType SortType = MusicSortType.Default;
 
+        public static ClientRoom Instance
+        {
+            get { return Singleton; }
+        }
+
+        /// <summary>
+        /// Whether the room being entered is a wedding room.
+        /// </summary>
+        public bool IsEnterMarryRoom;
+
+        /// <summary>
+        /// The kind of dance the room starts.
+        /// </summary>
+        public Dance.eDanceGameType currDanceGameType;
+
+        /// <summary>
+        /// The own role as a dancer: its entry in the room, or, out of a room, one made from the
+        /// role's data.
+        /// </summary>
+        public RoomPlayerData GetSelfRoomData()
+        {
+            RoomPlayerData data = m_CurrRoomInfo.meInfo;
+            if (data != null)
+            {
+                return data;
+            }
+            RoleInfoData role = ClientPlayer.Singleton.RoleInfo;
+            data = new RoomPlayerData();
+            data.roleId = role.RoleID;
+            data.roleName = role.RoleName;
+            data.sextype = role.RoleSex;
+            data.modelIndex = role.ModelID;
+            data.vipLevel = role.VipLevel;
+            data.FrameID = role.HeadFrame;
+            for (int i = 0; i < role.Equip.Count; i++)
+            {
+                data.equipIdList.Add(role.Equip[i].ItemID);
+            }
+            return data;
+        }
+
+        public void SendMsgCreateRoom(GameMsg_C2S_CreateRoom msg)
+        {
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// Leaves the room; the server's answer is broadcast as str_NotifyQuitRoomSucHandle.
+        /// </summary>
+        public void SendMsgQuitRoom()
+        {
+            AppInterface.ClientHandle.SendMsg(new GameMsg_C2S_QuitRoom());
+        }
+
+        private void OnQuitRoomSuc(GameMsg_S2C_QuitRoomSuc msg)
+        {
+            Messenger<GameMsg_S2C_QuitRoomSuc>.Broadcast(str_NotifyQuitRoomSucHandle, msg);
+            m_CurrRoomInfo.isInRoom = false;
+        }
+
         public bool CheckIsCollectMusicById(uint musicID)
         {
             return m_CollectMusic.Contains(musicID);
@@ -209,6 +269,7 @@ namespace ClientData
         public void RegisterMessage()
         {
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_CollectMusic_ModifyRes>(GameMsgType.MSG_S2C_CollectMusic_ModifyRes, GameMsg_S2C_CollectMusic_ModifyRes.CreateMsg, OnModifyCollectMusicRes);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_QuitRoomSuc>(GameMsgType.MSG_S2C_QuitRoomSuc, GameMsg_S2C_QuitRoomSuc.CreateMsg, OnQuitRoomSuc);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_GetRoomListRes>(GameMsgType.MSG_S2C_GetRoomListRes, GameMsg_S2C_GetRoomListRes.CreateMsg, OnGetRoomListRes);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_EnterRoomFail>(GameMsgType.MSG_S2C_EnterRoomFail, GameMsg_S2C_EnterRoomFail.CreateMsg, OnEnterRoomFail);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_QuickEnterRoomFail>(GameMsgType.MSG_S2C_QuickEnterRoomFail, GameMsg_S2C_QuickEnterRoomFail.CreateMsg, OnQuickEnterRoomFail);
@@ -225,6 +286,7 @@ namespace ClientData
             m_SongItemList.Clear();
             songIdOnSetWnd = 0;
             m_RoomBriefInfoList = new List<RoomBriefInfo>();
+            IsEnterMarryRoom = false;
         }
 
         public void Update()

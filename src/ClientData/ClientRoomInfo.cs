@@ -14,6 +14,10 @@ namespace ClientData
         public string roomName = "";
         public bool roomHasPwd;
         public int roomSceneId;
+        /// <summary>
+        /// The stage (t_scene) the room dances on.
+        /// </summary>
+        public int chooseSceneId;
         public uint bossId;
         public uint chooseSongId;
         public Dance.eDanceGameMode chooseGameMode;

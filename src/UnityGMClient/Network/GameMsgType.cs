@@ -210,6 +210,7 @@ namespace UnityGMClient.Network
         MSG_C2S_EnterHomeRoom = 0x147F,
         MSG_S2C_EnterRoomFail = 0x1480,
         MSG_S2C_QuickEnterRoomFail = 0x1481,
+        MSG_C2S_QuitRoom = 0x1482,
         // 0x1500
         GameMsg_S2C_CoupleAction_ChangeStateRes = 0x1501,
         GameMsg_S2C_CoupleAction_Remove = 0x1502,
