@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using SeldaLor;
+using Service = SeldaLor.Service;
 using SeldaLor.Utilities;
 using UnityEngine;
 using UnityEngine.SceneManagement;

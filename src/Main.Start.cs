@@ -16,7 +16,7 @@ using UYooAsset;
 /// </summary>
 public partial class Main
 {
-    private readonly List<IClentDataProcesser> m_DataProcessers = new List<IClentDataProcesser>();
+    private static readonly List<IClentDataProcesser> s_DataProcessers = new List<IClentDataProcesser>();
 
     partial void StartGame()
     {
@@ -61,15 +61,24 @@ public partial class Main
                 continue;
             IClentDataProcesser processer = (IClentDataProcesser)singleton.GetValue(null);
             processer.RegisterMessage();
-            m_DataProcessers.Add(processer);
+            s_DataProcessers.Add(processer);
         }
+    }
+
+    /// <summary>
+    /// Every data singleton forgets the role it held, as on going back to the login.
+    /// </summary>
+    public static void ClearData()
+    {
+        for (int i = 0; i < s_DataProcessers.Count; i++)
+            s_DataProcessers[i].ClearData();
     }
 
     partial void UpdateGame()
     {
         AppInterface.Update();
-        for (int i = 0; i < m_DataProcessers.Count; i++)
-            m_DataProcessers[i].Update();
+        for (int i = 0; i < s_DataProcessers.Count; i++)
+            s_DataProcessers[i].Update();
         GameDefine.Update();
     }
 

@@ -79,7 +79,7 @@ namespace Common
         void CreateUISacrificeBoss(uint bossId, Action<UISacrificeBoss> callback);
         void DestroyUISacrificeBoss(uint number);
 
-        Modules.UI.BillboardUIManager BillboardUI { get; }
+        Modules.UI.BillboardUI BillboardUI { get; }
 
         void DestroyBillboardUI();
         void RemoveDisConnetListener();

@@ -30,6 +30,11 @@ namespace UnityEngine
                 Debug.LogError("Trying to read pixel out of bounds");
         }
 
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        {
+            ReadPixels(source, destX, destY);
+        }
+
         public bool Resize(int width, int height)
         {
             this.width = width;

@@ -22,7 +22,7 @@ namespace Modules.UI
         private WorldMapController m_WorldMap;
         private RankController m_Rank;
         private IdolStageController m_IdolStage;
-        private BillboardUIManager m_Billboard;
+        private BillboardUI m_Billboard;
         private GameObject m_UIModelLight;
         private Dictionary<uint, UISpirit> m_Spirits = new Dictionary<uint, UISpirit>();
         private Dictionary<uint, UISacrificeBoss> m_Bosses = new Dictionary<uint, UISacrificeBoss>();
@@ -301,13 +301,13 @@ namespace Modules.UI
             }
         }
 
-        public BillboardUIManager BillboardUI
+        public BillboardUI BillboardUI
         {
             get
             {
                 if (m_Billboard == null)
                 {
-                    m_Billboard = new BillboardUIManager();
+                    m_Billboard = new BillboardUI();
                 }
                 return m_Billboard;
             }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common.Messenger;
 using System;
+using UnityGMClient;
 
 namespace Modules.UI
 {

@@ -4,6 +4,7 @@ using ClientData;
 using System.Collections.Generic;
 using Common;
 using Common.Messenger;
+using UnityGMClient.Network.Utility;
 namespace Modules.UI
 {
     /// <summary>

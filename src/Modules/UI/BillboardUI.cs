@@ -6,7 +6,7 @@ namespace Modules.UI
     /// 头顶信息: the root the name boards over the roles' heads hang under; a window hides them
     /// all at once.
     /// </summary>
-    public class BillboardUIManager
+    public class BillboardUI
     {
         private GameObject m_ParentRoot;
 
