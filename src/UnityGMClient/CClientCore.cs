@@ -108,6 +108,7 @@ namespace UnityGMClient
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
+        private PartyProcesser m_PartyProcesser = new PartyProcesser();
 
         /// <summary>
         /// The quest replies' hooks, which ClientTask sets.
@@ -132,7 +133,7 @@ namespace UnityGMClient
             m_Processers.Add(m_StarlightTheatreProcesser);
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
-            m_Processers.Add(new PartyProcesser());
+            m_Processers.Add(m_PartyProcesser);
             m_Processers.Add(QuestProcesser);
             m_Processers.Add(SpriteProcesser);
             m_Processers.Add(StarSignProcesser);
@@ -265,6 +266,14 @@ namespace UnityGMClient
         public FishProcesser FishHandle
         {
             get { return m_FishProcesser; }
+        }
+
+        /// <summary>
+        /// The yacht parties' replies go to this processor's callbacks.
+        /// </summary>
+        public PartyProcesser PartyHandle
+        {
+            get { return m_PartyProcesser; }
         }
 
         public bool SendMsg(GameMsgBase msg)
@@ -578,6 +587,12 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsg_Perform_GetAlbumInfo(Action<GameMsg_S2C_Perform_GetAlbumInfoRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetAlbumInfoResHandler = onReturn;
+            SendMsg(new GameMsg_C2S_Perform_GetAlbumInfo());
+        }
+
         public void SendMsg_Perform_GetAlbumReward(short albumID, byte index, Action<GameMsg_S2C_Perform_GetAlbumRewardRes> onReturn)
         {
             m_StarlightTheatreProcesser.GetAlbumRewardResHandler = onReturn;
@@ -668,6 +683,18 @@ namespace UnityGMClient
             msg.m_nStyle = style;
             msg.m_strContent = content;
             SendMsg(msg);
+        }
+
+        public void RegPushMsgMarriage(Action<GameMsg_S2C_NotifyCreateWeddingRoom> onWeddingRoom, Action<GameMsg_S2C_NotifyDivorced> onDivorced)
+        {
+            m_CoupleProcesser.OnNotifyCreateWeddingRoom = onWeddingRoom;
+            m_CoupleProcesser.OnNotifyDivorced = onDivorced;
+        }
+
+        public void SendMsgApplyForDivorce(Action<GameMsg_S2C_ApplyForDivorceRes> onReturn)
+        {
+            m_CoupleProcesser.OnApplyForDivorcesRes = onReturn;
+            SendMsg(new GameMsg_C2S_ApplyForDivorce());
         }
 
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
@@ -780,12 +807,52 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 
+        public void SendMsgDeleteFriend(List<uint> roleIDs, Action<GameMsg_S2C_DeleteFriendRes> onReturn)
+        {
+            GameMsg_C2S_DeleteFriend msg = new GameMsg_C2S_DeleteFriend();
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg, GameMsgType.MSG_S2C_DeleteFriendRes, GameMsg_S2C_DeleteFriendRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgRemoveBlackList(uint roleID, Action<GameMsg_S2C_RemoveBlackListRes> onReturn)
+        {
+            GameMsg_C2S_RemoveBlackList msg = new GameMsg_C2S_RemoveBlackList();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_RemoveBlackListRes, GameMsg_S2C_RemoveBlackListRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgChangeFriendComment(uint friendID, string comment, Action<GameMsg_S2C_ChangeFriendCommentRes> onReturn)
         {
             GameMsg_C2S_ChangeFriendComment msg = new GameMsg_C2S_ChangeFriendComment();
             msg.m_nFriendID = friendID;
             msg.m_strComment = comment;
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeFriendCommentRes, GameMsg_S2C_ChangeFriendCommentRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 其他玩家
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 礼物
+        public void RegPushMsgPresentInfo(Action<GameMSG_S2C_PushPresentInfo> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_PushPresentInfo, GameMSG_S2C_PushPresentInfo.CreateMsg, onPush);
+        }
+
+        public void RemovePresentRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_PushPresentInfo);
         }
         #endregion
 
@@ -1302,24 +1369,6 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
-        {
-            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
-            msg.m_nRoleID = roleID;
-            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
-        }
-
-        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
-        {
-            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
-        }
-
-        public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
-        {
-            GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
-            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineInfoRes, GameMsg_S2C_GetGrowthLineInfoRes.CreateMsg, onReturn);
-        }
-
         public void SendMsgGetGrowthLineReward(uint funcID, Action<GameMsg_S2C_GetGrowthLineRewardRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineReward msg = new GameMsg_C2S_GetGrowthLineReward();
@@ -1343,6 +1392,16 @@ namespace UnityGMClient
         public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPool(Action<GameMsg_S2C_GetActivitySpriteHatchPoolRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivitySpriteHatchPool(), GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRes, GameMsg_S2C_GetActivitySpriteHatchPoolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPoolReward(GameMsg_C2S_GetActivitySpriteHatchPoolReward msg, Action<GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRewardRes, GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes.CreateMsg, onReturn);
         }
 
         public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
@@ -1426,6 +1485,16 @@ namespace UnityGMClient
         public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
         }
         #endregion
     }
