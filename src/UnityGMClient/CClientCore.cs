@@ -453,6 +453,40 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADRewardRes, GameMsg_S2C_GetActivityADRewardRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_PVPEnterTeam(uint roleID, Action<GameMsg_S2C_PVP_EnterTeamRes> onReturn)
+        {
+            GameMsg_C2S_PVP_EnterTeam msg = new GameMsg_C2S_PVP_EnterTeam();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_EnterTeamRes, GameMsg_S2C_PVP_EnterTeamRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPLeaveTeam(Action<GameMsg_S2C_PVP_LeaveTeamRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PVP_LeaveTeam(), GameMsgType.MSG_S2C_PVP_LeaveTeamRes, GameMsg_S2C_PVP_LeaveTeamRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPStartMatch(List<byte> modes, Action<GameMsg_S2C_PVP_StartMatchRes> onReturn)
+        {
+            GameMsg_C2S_PVP_StartMatch msg = new GameMsg_C2S_PVP_StartMatch();
+            msg.m_listMode.AddRange(modes);
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_StartMatchRes, GameMsg_S2C_PVP_StartMatchRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPDissRoom(bool force, Action<GameMsg_S2C_PVP_DissRoomRes> onReturn)
+        {
+            GameMsg_C2S_PVP_DissRoom msg = new GameMsg_C2S_PVP_DissRoom();
+            msg.m_bForce = force;
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_DissRoomRes, GameMsg_S2C_PVP_DissRoomRes.CreateMsg, onReturn);
+        }
+
+        /// <summary>The casual battle team's pushes: the team as it stands, a match found, the end reward.</summary>
+        public void RegMsg_PVPTeam(Action<GameMsg_S2C_PVP_SyncTeamInfo> onSync, Action<GameMsg_S2C_PVP_NotifyMatchSuc> onMatchSuc, Action<GameMsg_S2C_PVP_EndGameReward> onReward)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_SyncTeamInfo, GameMsg_S2C_PVP_SyncTeamInfo.CreateMsg, onSync);
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_NotifyMatchSuc, GameMsg_S2C_PVP_NotifyMatchSuc.CreateMsg, onMatchSuc);
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_EndGameReward, GameMsg_S2C_PVP_EndGameReward.CreateMsg, onReward);
+        }
+
         public void RegMsg_SynActivityMystic(Action<object> onPush)
         {
             SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_SynActivityMystic, GameMsg_S2C_SynActivityMystic.CreateMsg, onPush);

@@ -4,35 +4,41 @@ namespace UnityGMClient
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Protocol data; its fields travel in the order declared.
+    /// Protocol data: a casual battle team, its kind (single or double), whether this player
+    /// leads it, where it stands (inviting, matching, ...) and its members; its fields travel in
+    /// the order declared.
     /// </summary>
     public class PVPTeamInfo
     {
-        public byte pvpTpye;
+        public EPVPType pvpTpye;
         public bool selfIsLeader;
-        public List<uint> listPlayer = new List<uint>();
+        public EPVPState state;
+        public List<CasualBattlePlayerInfo> listPlayer = new List<CasualBattlePlayerInfo>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutByte(pvpTpye);
+            DataOut.PutByte((byte)pvpTpye);
             DataOut.PutBool(selfIsLeader);
+            DataOut.PutByte((byte)state);
             DataOut.PutUShort((ushort)listPlayer.Count);
-            foreach (uint item in listPlayer)
+            foreach (CasualBattlePlayerInfo item in listPlayer)
             {
-                DataOut.PutUInt(item);
+                item.doEncode(DataOut);
             }
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
-            pvpTpye = DataIn.GetByte();
+            pvpTpye = (EPVPType)DataIn.GetByte();
             selfIsLeader = DataIn.GetBool();
+            state = (EPVPState)DataIn.GetByte();
             listPlayer.Clear();
             ushort cnt3 = DataIn.GetUShort();
             for (int i3 = 0; i3 < cnt3; ++i3)
             {
-                uint item3 = DataIn.GetUInt();
+                CasualBattlePlayerInfo item3 = new CasualBattlePlayerInfo();
+                item3.doDecode(DataIn);
                 listPlayer.Add(item3);
             }
             return true;

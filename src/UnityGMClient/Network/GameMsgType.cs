@@ -652,6 +652,13 @@ namespace UnityGMClient.Network
         MSG_S2C_PVP_EnterTeamRes = 0x3802,
         MSG_S2C_PVP_LeaveTeamRes = 0x3803,
         MSG_S2C_PVP_StartMatchRes = 0x3804,
+        MSG_C2S_PVP_EnterTeam = 0x38F1,
+        MSG_C2S_PVP_LeaveTeam = 0x38F2,
+        MSG_C2S_PVP_StartMatch = 0x38F3,
+        MSG_C2S_PVP_DissRoom = 0x38F4,
+        MSG_S2C_PVP_SyncTeamInfo = 0x38F5,
+        MSG_S2C_PVP_NotifyMatchSuc = 0x38F6,
+        MSG_S2C_PVP_EndGameReward = 0x38F7,
         // 0x3A00
         MSG_S2C_DanceParty_ChangeAreaRes = 0x3A01,
         MSG_S2C_DanceParty_DanceInviteRes = 0x3A02,
