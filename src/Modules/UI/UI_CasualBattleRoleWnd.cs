@@ -72,7 +72,7 @@ namespace Modules.UI
         /// ExData carries true for solo play; OnShowWnd casts it to bool, so every caller must pass
         /// a bool.
         /// </summary>
-        public static void CreateView(EPVPType pVPType, UIFlag preID, UIFlag hideID)
+        public static void CreateView(EPVPType pVPType, UIFlag preID = UIFlag.none, UIFlag hideID = UIFlag.none)
         {
             UIManager.ShowUISync(UIFlag.ui_casual_battle, UIFlag.ui_casual_battle_role, preID, false, pVPType == EPVPType.EPVPType_Single, hideID);
         }
@@ -227,12 +227,12 @@ namespace Modules.UI
             {
                 // The previous model is destroyed first, so swapping between solo and couple
                 // rendering never leaves two models.
-                PlayerManager.DestroyUICharacter(m_selfCharacter.number);
+                AppInterface.GUIModule.PlayerManager.DestroyUICharacter(m_selfCharacter.number);
                 m_selfCharacter = null;
             }
             if (m_RenderSingle)
             {
-                AppGUIModule.ShowUIPlayer(CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID, CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth(), delegate(UIPlayer result)
+                AppInterface.GUIModule.ShowUIPlayer(CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID, CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth(), delegate(UIPlayer result)
                 {
                     isLoad = true;
                     m_selfCharacter = result;
