@@ -26,6 +26,10 @@ namespace ClientData
         public PartyInfo myPartyInfo = new PartyInfo();
         public List<PartyInviteInfo> myPartyInviteList = new List<PartyInviteInfo>();
         /// <summary>
+        /// The page of parties the server last listed.
+        /// </summary>
+        public List<PartyBriefInfo> m_PartyBriefInfoList = new List<PartyBriefInfo>();
+        /// <summary>
         /// An invitation came since the list was last asked for.
         /// </summary>
         public bool isGetNewInvite;
@@ -47,6 +51,9 @@ namespace ClientData
             party.getMyPartyInfoCallBack = OnPartyInfoRes;
             party.getJoinPartyResCallBack = OnJoinPartyRes;
             party.getSearchMyInviteCallBack = OnInviteListRes;
+            party.getPartyRoomListResCallback = OnPartyListRes;
+            party.getSearchPartyResCallBack = OnSearchPartyRes;
+            party.getQuickEnterPartyResCallBack = OnQuickEnterRes;
             party.regNotifyInviteRole = OnNotifyInviteRole;
             party.partyInviteRoleRes = OnInviteRoleRes;
             ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyPartyBulletScreen>(GameMsgType.MSG_S2C_NotifyPartyBulletScreen, GameMsg_S2C_NotifyPartyBulletScreen.CreateMsg, OnNotifyBulletScreen);
@@ -59,6 +66,9 @@ namespace ClientData
             party.getMyPartyInfoCallBack = null;
             party.getJoinPartyResCallBack = null;
             party.getSearchMyInviteCallBack = null;
+            party.getPartyRoomListResCallback = null;
+            party.getSearchPartyResCallBack = null;
+            party.getQuickEnterPartyResCallBack = null;
             party.regNotifyInviteRole = null;
             party.partyInviteRoleRes = null;
             ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyPartyBulletScreen>(GameMsgType.MSG_S2C_NotifyPartyBulletScreen, null);
@@ -69,6 +79,7 @@ namespace ClientData
         {
             myPartyInfo = new PartyInfo();
             myPartyInviteList = new List<PartyInviteInfo>();
+            m_PartyBriefInfoList = new List<PartyBriefInfo>();
             isGetNewInvite = false;
             GameTimes = 0;
             LastSkyWheelTime = 0;
@@ -93,6 +104,45 @@ namespace ClientData
         private void OnJoinPartyRes(GameMsg_S2C_Party_JoinRes msg)
         {
             Messenger<GameMsg_S2C_Party_JoinRes>.Broadcast(str_CallBackJoinParty, msg);
+        }
+
+        /// <summary>
+        /// Asks for a page of parties; the answer is kept in m_PartyBriefInfoList and broadcast as
+        /// str_CallBackUpdatePartyRoomList.
+        /// </summary>
+        public void SendGetPartyRoomList(ushort page)
+        {
+            GameMsg_C2S_Party_List msg = new GameMsg_C2S_Party_List();
+            msg.m_nPage = page;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnPartyListRes(GameMsg_S2C_Party_ListRes msg)
+        {
+            m_PartyBriefInfoList = msg.m_listParty;
+            Messenger<GameMsg_S2C_Party_ListRes>.Broadcast(str_CallBackUpdatePartyRoomList, msg);
+        }
+
+        public void SendSearchParty(uint partyID)
+        {
+            GameMsg_C2S_Party_Search msg = new GameMsg_C2S_Party_Search();
+            msg.m_nPartyID = partyID;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnSearchPartyRes(GameMsg_S2C_Party_SearchRes msg)
+        {
+            Messenger<GameMsg_S2C_Party_SearchRes>.Broadcast(str_CallBackSearchParty, msg);
+        }
+
+        public void SendQuickJoinParty()
+        {
+            ClientHandle.SendMsg(new GameMsg_C2S_Party_QuickEnter());
+        }
+
+        private void OnQuickEnterRes(GameMsg_S2C_Party_QuickEnterRes msg)
+        {
+            Messenger<GameMsg_S2C_Party_QuickEnterRes>.Broadcast(str_CallBackQuickJoinParty, msg);
         }
 
         public void SendSearchMyInvite(GameMsg_C2S_Party_InviteList msg)

@@ -1,5 +1,6 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network;
     using UnityGMClient.Network.Utility;
 
@@ -10,6 +11,7 @@ namespace UnityGMClient
     {
         public int m_nCurPage;
         public uint m_nTotalCount;
+        public List<PartyBriefInfo> m_listParty = new List<PartyBriefInfo>();
 
         public GameMsg_S2C_Party_ListRes() : base(GameMsgType.MSG_S2C_Party_ListRes)
         {
@@ -19,6 +21,11 @@ namespace UnityGMClient
         {
             DataOut.PutInt(m_nCurPage);
             DataOut.PutUInt(m_nTotalCount);
+            DataOut.PutUShort((ushort)m_listParty.Count);
+            foreach (PartyBriefInfo item in m_listParty)
+            {
+                item.doEncode(DataOut);
+            }
             return true;
         }
 
@@ -26,6 +33,14 @@ namespace UnityGMClient
         {
             m_nCurPage = DataIn.GetInt();
             m_nTotalCount = DataIn.GetUInt();
+            m_listParty.Clear();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; ++i)
+            {
+                PartyBriefInfo item = new PartyBriefInfo();
+                item.doDecode(DataIn);
+                m_listParty.Add(item);
+            }
             return true;
         }
 
