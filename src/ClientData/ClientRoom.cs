@@ -104,6 +104,14 @@ namespace ClientData
         }
 
         /// <summary>
+        /// Makes a room on a home stage, the role's own.
+        /// </summary>
+        public void SendCreateHomeWaitRoom(GameMsg_C2S_CreateHomeDanceRoom msg)
+        {
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
         /// Leaves the room; the server's answer is broadcast as str_NotifyQuitRoomSucHandle.
         /// </summary>
         public void SendMsgQuitRoom()
