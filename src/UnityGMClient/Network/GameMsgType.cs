@@ -210,6 +210,7 @@ namespace UnityGMClient.Network
         MSG_C2S_EnterHomeRoom = 0x147F,
         MSG_S2C_EnterRoomFail = 0x1480,
         MSG_S2C_QuickEnterRoomFail = 0x1481,
+        MSG_C2S_QuitRoom = 0x1482,
         // 0x1500
         GameMsg_S2C_CoupleAction_ChangeStateRes = 0x1501,
         GameMsg_S2C_CoupleAction_Remove = 0x1502,
@@ -705,6 +706,13 @@ namespace UnityGMClient.Network
         MSG_S2C_PVP_EnterTeamRes = 0x3802,
         MSG_S2C_PVP_LeaveTeamRes = 0x3803,
         MSG_S2C_PVP_StartMatchRes = 0x3804,
+        MSG_C2S_PVP_EnterTeam = 0x38F1,
+        MSG_C2S_PVP_LeaveTeam = 0x38F2,
+        MSG_C2S_PVP_StartMatch = 0x38F3,
+        MSG_C2S_PVP_DissRoom = 0x38F4,
+        MSG_S2C_PVP_SyncTeamInfo = 0x38F5,
+        MSG_S2C_PVP_NotifyMatchSuc = 0x38F6,
+        MSG_S2C_PVP_EndGameReward = 0x38F7,
         // 0x3A00
         MSG_S2C_DanceParty_ChangeAreaRes = 0x3A01,
         MSG_S2C_DanceParty_DanceInviteRes = 0x3A02,
@@ -715,6 +723,8 @@ namespace UnityGMClient.Network
         MSG_S2C_DanceParty_ReplyDanceInviteRes = 0x3A07,
         MSG_S2C_DanceParty_SelectMusicRes = 0x3A08,
         MSG_S2C_DanceParty_TeamInviteListRes = 0x3A09,
+        MSG_C2S_DanceParty_Info = 0x3A7A,
+        MSG_C2S_DanceParty_EnterWait = 0x3A7B,
         // 0x8000
         MSG_C2P_PVP_GameLogin = 0x8001,
         MSG_C2P_PVP_Ping = 0x8002,
