@@ -77,6 +77,26 @@ namespace ClientData
         }
 
         /// <summary>
+        /// Asks whether the player may go into this role's courtyard (invited, or on their own);
+        /// the server then brings them in, and onCanVisit runs.
+        /// </summary>
+        public void SendCheckHomeVisit(uint roleID, Action onCanVisit = null, bool isInvite = false)
+        {
+            GameMsg_C2S_CheckHomeVisit msg = new GameMsg_C2S_CheckHomeVisit();
+            msg.m_nRoleID = roleID;
+            msg.m_bInvite = isInvite;
+            ClientHandle.SendMsg_CheckHomeVisit(msg, (GameMsg_S2C_CheckHomeVisitRes r) =>
+            {
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                    return;
+                }
+                onCanVisit?.Invoke();
+            });
+        }
+
+        /// <summary>
         /// Who may visit the player's courtyard; onReturn tells whether the server took it.
         /// </summary>
         public void SendHomeChangeCanVisit(GameMsg_C2S_ChangeHomeVisit msg, Action<bool> onReturn)

@@ -1437,6 +1437,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_CheckHomeVisit(GameMsg_C2S_CheckHomeVisit msg, Action<GameMsg_S2C_CheckHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_CheckHomeVisitRes, GameMsg_S2C_CheckHomeVisitRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);

@@ -682,6 +682,8 @@ namespace UnityGMClient.Network
         MSG_S2C_HomeOrderHelpRes = 0x37B8,
         MSG_C2S_HomeBuyOrderTimes = 0x37B9,
         MSG_S2C_HomeBuyOrderTimesRes = 0x37BA,
+        MSG_C2S_CheckHomeVisit = 0x37BB,
+        MSG_S2C_CheckHomeVisitRes = 0x37BC,
         // 0x3800
         MSG_S2C_PVP_DissRoomRes = 0x3801,
         MSG_S2C_PVP_EnterTeamRes = 0x3802,
