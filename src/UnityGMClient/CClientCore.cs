@@ -1452,5 +1452,12 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
         }
         #endregion
+
+        #region 世界
+        public void SendMsg_PushPopConfig(Action<GameMsg_S2C_PushPopConfigRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PushPopConfig(), GameMsgType.MSG_S2C_PushPopConfigRes, GameMsg_S2C_PushPopConfigRes.CreateMsg, onReturn);
+        }
+        #endregion
     }
 }

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using Modules.UI;
+using UnityGMClient;
+using UnityGMClient.Network.Utility;
+
+namespace ClientData
+{
+    /// <summary>
+    /// The world: the windows that pop up, one after another, when the player comes into the
+    /// world (the server says which), until all have been shown for this round.
+    /// </summary>
+    public class ClientWorld : CSingleton<ClientWorld>, IClentDataProcesser
+    {
+        /// <summary>
+        /// Asks the world window to start a round of pop-up windows.
+        /// </summary>
+        public const string Str_RefreshPopWnd = "Str_RefreshPopWnd";
+
+        private Queue<UIFlag> m_PopWnds = new Queue<UIFlag>();
+        private bool m_PopWndsShown;
+
+        public void RegisterMessage()
+        {
+        }
+
+        public void RemoveMessage()
+        {
+        }
+
+        public void ClearData()
+        {
+            m_PopWnds.Clear();
+            m_PopWndsShown = false;
+        }
+
+        public void Update()
+        {
+        }
+
+        /// <summary>
+        /// Marks this round's pop-up windows as shown, or (false) lets a new round start.
+        /// </summary>
+        public void SaveWorldWndCount(bool shown)
+        {
+            m_PopWndsShown = shown;
+            if (!shown)
+            {
+                m_PopWnds.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Asks which windows pop up now; the first of them opens at once.
+        /// </summary>
+        public void SendMsgPushPopConfig()
+        {
+            if (m_PopWndsShown)
+            {
+                return;
+            }
+            CSingleton<CClientCore>.Singleton.SendMsg_PushPopConfig((GameMsg_S2C_PushPopConfigRes r) =>
+            {
+                m_PopWnds.Clear();
+                foreach (ushort wnd in r.m_listWnd)
+                {
+                    m_PopWnds.Enqueue((UIFlag)wnd);
+                }
+                RefreshNextPopWndShow();
+            });
+        }
+
+        /// <summary>
+        /// A pop-up window closed: the next one opens, or the round is over.
+        /// </summary>
+        public void RefreshNextPopWndShow()
+        {
+            if (m_PopWnds.Count == 0)
+            {
+                m_PopWndsShown = true;
+                return;
+            }
+            UIManager.ShowUISync(m_PopWnds.Dequeue());
+        }
+    }
+}

@@ -1,0 +1,45 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_PushPopConfigRes : GameMsgBase
+    {
+        public List<ushort> m_listWnd = new List<ushort>();
+
+        public GameMsg_S2C_PushPopConfigRes() : base(GameMsgType.MSG_S2C_PushPopConfigRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listWnd.Count);
+            foreach (ushort item in m_listWnd)
+            {
+                DataOut.PutUShort(item);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listWnd.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                ushort item1 = DataIn.GetUShort();
+                m_listWnd.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_PushPopConfigRes();
+        }
+    }
+}
