@@ -5,6 +5,6 @@ namespace Room
     /// </summary>
     public class FishingParameter
     {
-        public int index;
+        public byte index;
     }
 }
