@@ -1521,6 +1521,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_CheckHomeVisit(GameMsg_C2S_CheckHomeVisit msg, Action<GameMsg_S2C_CheckHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_CheckHomeVisitRes, GameMsg_S2C_CheckHomeVisitRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
@@ -1529,6 +1534,13 @@ namespace UnityGMClient
         public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 世界
+        public void SendMsg_PushPopConfig(Action<GameMsg_S2C_PushPopConfigRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PushPopConfig(), GameMsgType.MSG_S2C_PushPopConfigRes, GameMsg_S2C_PushPopConfigRes.CreateMsg, onReturn);
         }
         #endregion
     }

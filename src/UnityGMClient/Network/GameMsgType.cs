@@ -439,6 +439,8 @@ namespace UnityGMClient.Network
         MSG_S2C_WorldTour_ParachutingRes = 0x1D11,
         MSG_S2C_WorldTour_UpdateSoulRes = 0x1D12,
         MSG_S2C_WorldTour_UseTicketRes = 0x1D13,
+        MSG_C2S_PushPopConfig = 0x1DAE,
+        MSG_S2C_PushPopConfigRes = 0x1DAF,
         // 0x1F00
         MSG_C2S_Party_InviteList = 0x1F01,
         MSG_C2S_Party_Join = 0x1F02,
@@ -701,6 +703,8 @@ namespace UnityGMClient.Network
         MSG_S2C_HomeOrderHelpRes = 0x37B8,
         MSG_C2S_HomeBuyOrderTimes = 0x37B9,
         MSG_S2C_HomeBuyOrderTimesRes = 0x37BA,
+        MSG_C2S_CheckHomeVisit = 0x37BB,
+        MSG_S2C_CheckHomeVisitRes = 0x37BC,
         // 0x3800
         MSG_S2C_PVP_DissRoomRes = 0x3801,
         MSG_S2C_PVP_EnterTeamRes = 0x3802,
