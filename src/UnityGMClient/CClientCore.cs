@@ -109,6 +109,21 @@ namespace UnityGMClient
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
 
+        /// <summary>
+        /// The quest replies' hooks, which ClientTask sets.
+        /// </summary>
+        public readonly QuestMsgProgresser QuestProcesser = new QuestMsgProgresser();
+
+        /// <summary>
+        /// The spirit replies' hooks, which ClientSpirit sets.
+        /// </summary>
+        public readonly SpriteMsgProgresser SpriteProcesser = new SpriteMsgProgresser();
+
+        /// <summary>
+        /// The star sign replies' hooks, which ClientStarSign sets.
+        /// </summary>
+        public readonly StarSignMsgProcesser StarSignProcesser = new StarSignMsgProcesser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -118,9 +133,9 @@ namespace UnityGMClient
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
             m_Processers.Add(new PartyProcesser());
-            m_Processers.Add(new QuestMsgProgresser());
-            m_Processers.Add(new SpriteMsgProgresser());
-            m_Processers.Add(new StarSignMsgProcesser());
+            m_Processers.Add(QuestProcesser);
+            m_Processers.Add(SpriteProcesser);
+            m_Processers.Add(StarSignProcesser);
             m_Processers.Add(new SyncMsgProgresser());
             m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)
@@ -800,20 +815,6 @@ namespace UnityGMClient
         }
         #endregion
 
-        #region 其他玩家
-        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
-        {
-            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
-            msg.m_nRoleID = roleID;
-            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
-        }
-
-        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
-        {
-            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
-        }
-        #endregion
-
         #region 礼物
         public void RegPushMsgPresentInfo(Action<GameMSG_S2C_PushPresentInfo> onPush)
         {
@@ -1339,6 +1340,18 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
@@ -1370,11 +1383,33 @@ namespace UnityGMClient
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
         {
             GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();
             msg.m_nGiftID = giftID;
             SendMsg(msg, GameMsgType.MSG_S2C_GetDancerGiftRewardRes, GameMsg_S2C_GetDancerGiftRewardRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 庭院
+        public void SendMsg_HomeSellItems(GameMsg_C2S_HomeSellItems msg, Action<GameMsg_S2C_HomeSellItemsRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeSellItemsRes, GameMsg_S2C_HomeSellItemsRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ChangeHomeVisit(GameMsg_C2S_ChangeHomeVisit msg, Action<GameMsg_S2C_ChangeHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ChangeHomeVisitRes, GameMsg_S2C_ChangeHomeVisitRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
         }
         #endregion
     }

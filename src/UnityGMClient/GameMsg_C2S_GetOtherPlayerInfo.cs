@@ -4,7 +4,7 @@ namespace UnityGMClient
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Request: another player's profile; its fields travel in the order declared.
+    /// Request; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_C2S_GetOtherPlayerInfo : GameMsgBase
     {

@@ -3,7 +3,7 @@ namespace UnityGMClient
     using UnityGMClient.Network;
 
     /// <summary>
-    /// Request: the popularity ranking; its fields travel in the order declared.
+    /// Request; it carries no fields.
     /// </summary>
     public class GameMsg_C2S_GetPopularityRank : GameMsgBase
     {

@@ -1,14 +1,12 @@
 namespace UnityGMClient
 {
-    using System.Collections.Generic;
     using ClientData;
     using UnityGMClient.Network;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Message from the server: another player's profile (null when there is no such player); its
-    /// fields travel in the order declared. A profile travels as EncodeInfo writes it, the clothes
-    /// worn by item id.
+    /// Message from the server: another player's profile (null when there is no such player);
+    /// its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_GetOtherPlayerInfoRes : GameMsgBase
     {
@@ -23,21 +21,20 @@ namespace UnityGMClient
             DataOut.PutBool(m_Info != null);
             if (m_Info != null)
             {
-                EncodeInfo(DataOut, m_Info);
+                Encode(DataOut, m_Info);
             }
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
-            m_Info = DataIn.GetBool() ? DecodeInfo(DataIn) : null;
+            m_Info = DataIn.GetBool() ? Decode(DataIn) : null;
             return true;
         }
 
-        public static void EncodeInfo(NetWriteBuffer DataOut, OtherPlayerInfo info)
+        public static void Encode(NetWriteBuffer DataOut, OtherPlayerInfo info)
         {
             DataOut.PutUInt(info.RoleID);
-            DataOut.PutUInt(info.SereverID);
             DataOut.PutString(info.Name);
             DataOut.PutByte((byte)info.RoleSex);
             DataOut.PutByte(info.ModelID);
@@ -46,11 +43,6 @@ namespace UnityGMClient
             DataOut.PutBool(info.IsHideVIP);
             DataOut.PutBool(info.IsOnline);
             DataOut.PutUShort(info.HeadFrame);
-            DataOut.PutUShort((ushort)info.Equip.Count);
-            foreach (ClientItemData item in info.Equip)
-            {
-                DataOut.PutUInt(item.ItemID);
-            }
             DataOut.PutString(info.Signature);
             DataOut.PutByte(info.Mood);
             DataOut.PutUInt(info.Popularity);
@@ -59,24 +51,25 @@ namespace UnityGMClient
             DataOut.PutString(info.CityName);
             DataOut.PutUInt(info.Theme);
             DataOut.PutUInt(info.Background);
-            DataOut.PutUInt(info.DanceGroupID);
-            DataOut.PutString(info.DanceGroupName);
-            DataOut.PutString(info.Position);
             DataOut.PutUInt(info.CoupleID);
             DataOut.PutUInt(info.CoupleDayData);
             DataOut.PutUInt(info.RingID);
-            DataOut.PutBool(info.PresentInfo != null);
-            if (info.PresentInfo != null)
+            DataOut.PutUShort((ushort)info.Equip.Count);
+            foreach (ClientItemData item in info.Equip)
             {
-                info.PresentInfo.doEncode(DataOut);
+                DataOut.PutUInt(item.ItemID);
+            }
+            DataOut.PutUShort((ushort)info.BadgeList.Count);
+            foreach (uint badge in info.BadgeList)
+            {
+                DataOut.PutUInt(badge);
             }
         }
 
-        public static OtherPlayerInfo DecodeInfo(NetReadBuffer DataIn)
+        public static OtherPlayerInfo Decode(NetReadBuffer DataIn)
         {
             OtherPlayerInfo info = new OtherPlayerInfo();
             info.RoleID = DataIn.GetUInt();
-            info.SereverID = DataIn.GetUInt();
             info.Name = DataIn.GetPerfixString();
             info.RoleSex = (Sex_Type)DataIn.GetByte();
             info.ModelID = DataIn.GetByte();
@@ -85,15 +78,6 @@ namespace UnityGMClient
             info.IsHideVIP = DataIn.GetBool();
             info.IsOnline = DataIn.GetBool();
             info.HeadFrame = DataIn.GetUShort();
-            ushort cnt = DataIn.GetUShort();
-            for (int i = 0; i < cnt; ++i)
-            {
-                ClientItemData item = ClientItemData.CreateItem(DataIn.GetUInt());
-                if (item != null)
-                {
-                    info.Equip.Add(item);
-                }
-            }
             info.Signature = DataIn.GetPerfixString();
             info.Mood = DataIn.GetByte();
             info.Popularity = DataIn.GetUInt();
@@ -102,16 +86,18 @@ namespace UnityGMClient
             info.CityName = DataIn.GetPerfixString();
             info.Theme = DataIn.GetUInt();
             info.Background = DataIn.GetUInt();
-            info.DanceGroupID = DataIn.GetUInt();
-            info.DanceGroupName = DataIn.GetPerfixString();
-            info.Position = DataIn.GetPerfixString();
             info.CoupleID = DataIn.GetUInt();
             info.CoupleDayData = DataIn.GetUInt();
             info.RingID = DataIn.GetUInt();
-            if (DataIn.GetBool())
+            ushort equips = DataIn.GetUShort();
+            for (int i = 0; i < equips; ++i)
             {
-                info.PresentInfo = new CRolePresentInfo();
-                info.PresentInfo.doDecode(DataIn);
+                info.Equip.Add(ClientItemData.CreateItem(DataIn.GetUInt()));
+            }
+            ushort badges = DataIn.GetUShort();
+            for (int i = 0; i < badges; ++i)
+            {
+                info.BadgeList.Add(DataIn.GetUInt());
             }
             return info;
         }

@@ -6,7 +6,8 @@ namespace UnityGMClient
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Message from the server: the popularity ranking, each row with its player's profile; its fields travel in the order declared.
+    /// Message from the server: the popularity ranking, each row with its player's profile; its
+    /// fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_GetPopularityRankRes : GameMsgBase
     {
@@ -19,11 +20,12 @@ namespace UnityGMClient
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort((ushort)m_listRank.Count);
-            foreach (PopularityRankData row in m_listRank)
+            foreach (PopularityRankData item in m_listRank)
             {
-                DataOut.PutUInt(row._Ranking);
-                DataOut.PutUInt(row._PopularityValue);
-                GameMsg_S2C_GetOtherPlayerInfoRes.EncodeInfo(DataOut, row._OtherPlayer);
+                DataOut.PutUInt(item._Ranking);
+                DataOut.PutUInt(item._RoleID);
+                DataOut.PutUInt(item._PopularityValue);
+                GameMsg_S2C_GetOtherPlayerInfoRes.Encode(DataOut, item._OtherPlayer);
             }
             return true;
         }
@@ -34,12 +36,12 @@ namespace UnityGMClient
             ushort cnt = DataIn.GetUShort();
             for (int i = 0; i < cnt; ++i)
             {
-                PopularityRankData row = new PopularityRankData();
-                row._Ranking = DataIn.GetUInt();
-                row._PopularityValue = DataIn.GetUInt();
-                row._OtherPlayer = GameMsg_S2C_GetOtherPlayerInfoRes.DecodeInfo(DataIn);
-                row._RoleID = row._OtherPlayer.RoleID;
-                m_listRank.Add(row);
+                PopularityRankData item = new PopularityRankData();
+                item._Ranking = DataIn.GetUInt();
+                item._RoleID = DataIn.GetUInt();
+                item._PopularityValue = DataIn.GetUInt();
+                item._OtherPlayer = GameMsg_S2C_GetOtherPlayerInfoRes.Decode(DataIn);
+                m_listRank.Add(item);
             }
             return true;
         }

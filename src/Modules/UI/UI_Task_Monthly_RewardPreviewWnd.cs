@@ -144,7 +144,7 @@ namespace Modules.UI
             byte modelID = CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID;
             // The player is created with no costumes; the config outfit in coreEquipList is put on
             // in the callback once the model exists.
-            GUIModule.ShowUIPlayer(modelID,new List<ClientItemData>{}, result =>
+            Common.AppInterface.GUIModule.ShowUIPlayer(modelID,new List<ClientItemData>{}, result =>
             {                   
                 m_SelfCharacter = result;
                 Camera playerCamera = m_SelfCharacter.CreateRoleCamera();
@@ -273,7 +273,7 @@ namespace Modules.UI
             // cleared first so the controller does not keep a destroyed player.
             if (m_SelfCharacter != null)
             {
-                GUIModule.PlayerManager.DestroyUICharacter(m_SelfCharacter.number);
+                Common.AppInterface.GUIModule.PlayerManager.DestroyUICharacter(m_SelfCharacter.number);
                 m_CharacterCtr.TargetPlayer = null;
                 m_SelfCharacter = null;
             }
