@@ -7,7 +7,7 @@ namespace ClientData
     /// The room the player is in, the songs they keep as favourites and how the song lists are
     /// sorted. The event names are the messages that the room's answers are broadcast as.
     /// </summary>
-    public class ClientRoom : CSingleton<ClientRoom>, IClentDataProcesser
+    public partial class ClientRoom : CSingleton<ClientRoom>, IClentDataProcesser
     {
         public const string QuitRoomFun = "QuitRoomFun";
         public const string m_StringCallBackCreateRoomSuc = "m_StringCallBackCreateRoomSuc";

@@ -84,6 +84,19 @@ namespace NewPlayer
             return uiPlayerCa;
         }
 
+        /// <summary>The camera, drawing into a texture of the size of the window's picture.</summary>
+        public Camera CreateRoleCamera(int width, int height)
+        {
+            Camera cam = CreateRoleCamera();
+            if (m_Texture != null && (m_Texture.width != width || m_Texture.height != height))
+            {
+                RenderTexture.ReleaseTemporary(m_Texture);
+                m_Texture = RenderTexture.GetTemporary(width, height, 24);
+                cam.targetTexture = m_Texture;
+            }
+            return cam;
+        }
+
         public void DestroyRoleCamera()
         {
             if (m_Texture != null)

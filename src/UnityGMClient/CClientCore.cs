@@ -725,6 +725,23 @@ namespace UnityGMClient
         }
         #endregion
 
+        #region 房间邀请
+        public void SendMsgGetInviteeList(byte type, Action<GameMsg_S2C_GetInviteeListRes> onReturn)
+        {
+            GameMsg_C2S_GetInviteeList msg = new GameMsg_C2S_GetInviteeList();
+            msg.m_nType = type;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetInviteeListRes, GameMsg_S2C_GetInviteeListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgInvitePlayer(List<uint> roleIDs, byte type)
+        {
+            GameMsg_C2S_InvitePlayer msg = new GameMsg_C2S_InvitePlayer();
+            msg.m_nType = type;
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg);
+        }
+        #endregion
+
         #region 好友
         public void RegPushMsgSyncFriendList(Action<GameMsg_S2C_SyncFriendList> onPush)
         {

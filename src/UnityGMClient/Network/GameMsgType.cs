@@ -198,6 +198,9 @@ namespace UnityGMClient.Network
         MSG_S2C_CreateRoomSuc = 0x1402,
         MSG_S2C_GetRoomListRes = 0x1403,
         MSG_S2C_QuitRoomSuc = 0x1404,
+        MSG_C2S_GetInviteeList = 0x14C8,
+        MSG_C2S_InvitePlayer = 0x14C9,
+        MSG_S2C_GetInviteeListRes = 0x14CA,
         // 0x1500
         GameMsg_S2C_CoupleAction_ChangeStateRes = 0x1501,
         GameMsg_S2C_CoupleAction_Remove = 0x1502,
