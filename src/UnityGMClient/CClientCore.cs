@@ -108,6 +108,7 @@ namespace UnityGMClient
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
+        private PartyProcesser m_PartyProcesser = new PartyProcesser();
 
         /// <summary>
         /// The quest replies' hooks, which ClientTask sets.
@@ -132,7 +133,7 @@ namespace UnityGMClient
             m_Processers.Add(m_StarlightTheatreProcesser);
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
-            m_Processers.Add(new PartyProcesser());
+            m_Processers.Add(m_PartyProcesser);
             m_Processers.Add(QuestProcesser);
             m_Processers.Add(SpriteProcesser);
             m_Processers.Add(StarSignProcesser);
@@ -265,6 +266,14 @@ namespace UnityGMClient
         public FishProcesser FishHandle
         {
             get { return m_FishProcesser; }
+        }
+
+        /// <summary>
+        /// The yacht parties' replies go to this processor's callbacks.
+        /// </summary>
+        public PartyProcesser PartyHandle
+        {
+            get { return m_PartyProcesser; }
         }
 
         public bool SendMsg(GameMsgBase msg)
@@ -576,6 +585,12 @@ namespace UnityGMClient
             GameMsg_C2S_Perform_GetMusicInfo msg = new GameMsg_C2S_Perform_GetMusicInfo();
             msg.m_nAlbumID = albumID;
             SendMsg(msg);
+        }
+
+        public void SendMsg_Perform_GetAlbumInfo(Action<GameMsg_S2C_Perform_GetAlbumInfoRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetAlbumInfoResHandler = onReturn;
+            SendMsg(new GameMsg_C2S_Perform_GetAlbumInfo());
         }
 
         public void SendMsg_Perform_GetAlbumReward(short albumID, byte index, Action<GameMsg_S2C_Perform_GetAlbumRewardRes> onReturn)
@@ -1357,24 +1372,6 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
-        {
-            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
-            msg.m_nRoleID = roleID;
-            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
-        }
-
-        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
-        {
-            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
-        }
-
-        public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
-        {
-            GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
-            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineInfoRes, GameMsg_S2C_GetGrowthLineInfoRes.CreateMsg, onReturn);
-        }
-
         public void SendMsgGetGrowthLineReward(uint funcID, Action<GameMsg_S2C_GetGrowthLineRewardRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineReward msg = new GameMsg_C2S_GetGrowthLineReward();
@@ -1400,9 +1397,73 @@ namespace UnityGMClient
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_GetActivitySpriteHatchPool(Action<GameMsg_S2C_GetActivitySpriteHatchPoolRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivitySpriteHatchPool(), GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRes, GameMsg_S2C_GetActivitySpriteHatchPoolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPoolReward(GameMsg_C2S_GetActivitySpriteHatchPoolReward msg, Action<GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRewardRes, GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRankRes, GameMsg_S2C_ActivityStarAvenueRankRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityStarAvenueReward(GameMsg_C2S_ActivityStarAvenueReward msg, Action<GameMsg_S2C_ActivityStarAvenueRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueRewardRes, GameMsg_S2C_ActivityStarAvenueRewardRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ActivityStarAvenueBuyLevel(byte index, Action<GameMsg_S2C_ActivityStarAvenueBuyLevelRes> onReturn)
+        {
+            GameMsg_C2S_ActivityStarAvenueBuyLevel msg = new GameMsg_C2S_ActivityStarAvenueBuyLevel();
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_ActivityStarAvenueBuyLevelRes, GameMsg_S2C_ActivityStarAvenueBuyLevelRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivityEgg(Action<GameMsg_S2C_GetActivityEggRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivityEgg(), GameMsgType.MSG_S2C_GetActivityEggRes, GameMsg_S2C_GetActivityEggRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_ReceiveEggWelfare(byte index, Action<GameMsg_S2C_ReceiveEggWelfareRes> onReturn)
+        {
+            GameMsg_C2S_ReceiveEggWelfare msg = new GameMsg_C2S_ReceiveEggWelfare();
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_ReceiveEggWelfareRes, GameMsg_S2C_ReceiveEggWelfareRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_RefreshBlindBox(GameMsg_C2S_RefreshBlindBox msg, Action<GameMsg_S2C_RefreshBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_RefreshBlindBoxRes, GameMsg_S2C_RefreshBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BuyBlindBox(GameMsg_C2S_BuyBlindBox msg, Action<GameMsg_S2C_BuyBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_BuyBlindBoxRes, GameMsg_S2C_BuyBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BlindBoxUseLucky(GameMsg_C2S_BlindBoxUseLucky msg, Action<GameMsg_S2C_BlindBoxUseLuckyRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_BlindBoxUseLuckyRes, GameMsg_S2C_BlindBoxUseLuckyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OpenBlindBox(GameMsg_C2S_OpenBlindBox msg, Action<GameMsg_S2C_OpenBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OpenBlindBoxRes, GameMsg_S2C_OpenBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_SendBlindBox(GameMsg_C2S_SendBlindBox msg, Action<GameMsg_S2C_SendBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_SendBlindBoxRes, GameMsg_S2C_SendBlindBoxRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_DestroyBlindBox(GameMsg_C2S_DestroyBlindBox msg, Action<GameMsg_S2C_DestroyBlindBoxRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_DestroyBlindBoxRes, GameMsg_S2C_DestroyBlindBoxRes.CreateMsg, onReturn);
         }
 
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
@@ -1427,6 +1488,16 @@ namespace UnityGMClient
         public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
         }
         #endregion
     }
