@@ -20,6 +20,11 @@ namespace ClientData
 
         public CCoupleInfo CoupleInfo { get; private set; }
 
+        /// <summary>
+        /// Set while the player goes from another stage to the meet room; the world waits on it.
+        /// </summary>
+        public bool isEnterMeetRoomFromOtherStage;
+
         public uint RoleId
         {
             get { return ClientPlayer.Singleton.RoleInfo.RoleID; }

@@ -847,6 +847,20 @@ namespace UnityGMClient
         }
         #endregion
 
+        #region 其他玩家
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+        #endregion
+
         #region 礼物
         public void RegPushMsgPresentInfo(Action<GameMSG_S2C_PushPresentInfo> onPush)
         {
@@ -1370,6 +1384,12 @@ namespace UnityGMClient
             msg.m_strRoleName = name;
             msg.m_bUseCard = useCard;
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
+            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineInfoRes, GameMsg_S2C_GetGrowthLineInfoRes.CreateMsg, onReturn);
         }
 
         public void SendMsgGetGrowthLineReward(uint funcID, Action<GameMsg_S2C_GetGrowthLineRewardRes> onReturn)
