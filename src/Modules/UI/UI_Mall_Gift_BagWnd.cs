@@ -91,7 +91,7 @@ namespace Modules.UI {
         /// Opens the window only when the chosen country, or the recommended list for Default, has
         /// at least one gift for the player's sex; act is always told whether anything was shown.
         /// </summary>
-        public static void CreateView(MallFilter_CountryType1 type, Action<bool> act) {
+        public static void CreateView(MallFilter_CountryType1 type, Action<bool> act = null) {
             Sex_Type sex = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex;
 
             int num;
