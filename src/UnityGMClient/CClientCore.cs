@@ -774,6 +774,23 @@ namespace UnityGMClient
         }
         #endregion
 
+        #region 房间邀请
+        public void SendMsgGetInviteeList(byte type, Action<GameMsg_S2C_GetInviteeListRes> onReturn)
+        {
+            GameMsg_C2S_GetInviteeList msg = new GameMsg_C2S_GetInviteeList();
+            msg.m_nType = type;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetInviteeListRes, GameMsg_S2C_GetInviteeListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgInvitePlayer(List<uint> roleIDs, byte type)
+        {
+            GameMsg_C2S_InvitePlayer msg = new GameMsg_C2S_InvitePlayer();
+            msg.m_nType = type;
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg);
+        }
+        #endregion
+
         #region 好友
         public void RegPushMsgSyncFriendList(Action<GameMsg_S2C_SyncFriendList> onPush)
         {
@@ -1401,6 +1418,12 @@ namespace UnityGMClient
             msg.m_strRoleName = name;
             msg.m_bUseCard = useCard;
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
+            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineInfoRes, GameMsg_S2C_GetGrowthLineInfoRes.CreateMsg, onReturn);
         }
 
         public void SendMsgGetGrowthLineReward(uint funcID, Action<GameMsg_S2C_GetGrowthLineRewardRes> onReturn)
