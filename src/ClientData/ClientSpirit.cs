@@ -15,6 +15,12 @@ namespace ClientData
 
         public const string Str_OnClickFilterOption = "Str_OnClickFilterOption";
 
+        /// <summary>The one instance, as the spirit windows name it.</summary>
+        public static ClientSpirit Instance
+        {
+            get { return Singleton; }
+        }
+
         /// <summary>The groups the spirit filter window shows, in its order.</summary>
         public enum eSpiritFilterStyle
         {
