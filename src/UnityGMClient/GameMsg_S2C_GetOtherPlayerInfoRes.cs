@@ -64,6 +64,14 @@ namespace UnityGMClient
             {
                 DataOut.PutUInt(badge);
             }
+            DataOut.PutUInt(info.DanceGroupID);
+            DataOut.PutString(info.DanceGroupName);
+            DataOut.PutString(info.Position);
+            DataOut.PutBool(info.PresentInfo != null);
+            if (info.PresentInfo != null)
+            {
+                info.PresentInfo.doEncode(DataOut);
+            }
         }
 
         public static OtherPlayerInfo Decode(NetReadBuffer DataIn)
@@ -98,6 +106,14 @@ namespace UnityGMClient
             for (int i = 0; i < badges; ++i)
             {
                 info.BadgeList.Add(DataIn.GetUInt());
+            }
+            info.DanceGroupID = DataIn.GetUInt();
+            info.DanceGroupName = DataIn.GetPerfixString();
+            info.Position = DataIn.GetPerfixString();
+            if (DataIn.GetBool())
+            {
+                info.PresentInfo = new CRolePresentInfo();
+                info.PresentInfo.doDecode(DataIn);
             }
             return info;
         }
