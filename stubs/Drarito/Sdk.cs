@@ -11,6 +11,12 @@ namespace Drarito
     {
         const int NotSignedIn = -1;
 
+        /// <summary>What a signed-in account is bound to; None for a guest that is not bound yet.</summary>
+        public enum BindTypeEnum
+        {
+            None = 0,
+        }
+
         public class GenericReturn
         {
             public int Code;

@@ -4,6 +4,7 @@ using ClientData;
 using UnityGMClient;
 using ClientNetwork;
 using GMProto;
+using Drarito;
 using static Drarito.Sdk;
 using UnityGMClient.Network.Utility;
 using Common;

@@ -1,6 +1,7 @@
 using ClientData;
 using ClientNetwork;
 using UnityEngine;
+using Drarito;
 using static Drarito.Sdk;
 using UnityEngine.UI;
 using GMProto;
