@@ -462,6 +462,40 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADRewardRes, GameMsg_S2C_GetActivityADRewardRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_PVPEnterTeam(uint roleID, Action<GameMsg_S2C_PVP_EnterTeamRes> onReturn)
+        {
+            GameMsg_C2S_PVP_EnterTeam msg = new GameMsg_C2S_PVP_EnterTeam();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_EnterTeamRes, GameMsg_S2C_PVP_EnterTeamRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPLeaveTeam(Action<GameMsg_S2C_PVP_LeaveTeamRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PVP_LeaveTeam(), GameMsgType.MSG_S2C_PVP_LeaveTeamRes, GameMsg_S2C_PVP_LeaveTeamRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPStartMatch(List<byte> modes, Action<GameMsg_S2C_PVP_StartMatchRes> onReturn)
+        {
+            GameMsg_C2S_PVP_StartMatch msg = new GameMsg_C2S_PVP_StartMatch();
+            msg.m_listMode.AddRange(modes);
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_StartMatchRes, GameMsg_S2C_PVP_StartMatchRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPDissRoom(bool force, Action<GameMsg_S2C_PVP_DissRoomRes> onReturn)
+        {
+            GameMsg_C2S_PVP_DissRoom msg = new GameMsg_C2S_PVP_DissRoom();
+            msg.m_bForce = force;
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_DissRoomRes, GameMsg_S2C_PVP_DissRoomRes.CreateMsg, onReturn);
+        }
+
+        /// <summary>The casual battle team's pushes: the team as it stands, a match found, the end reward.</summary>
+        public void RegMsg_PVPTeam(Action<GameMsg_S2C_PVP_SyncTeamInfo> onSync, Action<GameMsg_S2C_PVP_NotifyMatchSuc> onMatchSuc, Action<GameMsg_S2C_PVP_EndGameReward> onReward)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_SyncTeamInfo, GameMsg_S2C_PVP_SyncTeamInfo.CreateMsg, onSync);
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_NotifyMatchSuc, GameMsg_S2C_PVP_NotifyMatchSuc.CreateMsg, onMatchSuc);
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_EndGameReward, GameMsg_S2C_PVP_EndGameReward.CreateMsg, onReward);
+        }
+
         public void RegMsg_SynActivityMystic(Action<object> onPush)
         {
             SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_SynActivityMystic, GameMsg_S2C_SynActivityMystic.CreateMsg, onPush);
@@ -737,6 +771,23 @@ namespace UnityGMClient
         public void SendMsgGetReportInfo(Action<GameMsg_S2C_GetReportInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetReportInfo(), GameMsgType.MSG_S2C_GetReportInfoRes, GameMsg_S2C_GetReportInfoRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 房间邀请
+        public void SendMsgGetInviteeList(byte type, Action<GameMsg_S2C_GetInviteeListRes> onReturn)
+        {
+            GameMsg_C2S_GetInviteeList msg = new GameMsg_C2S_GetInviteeList();
+            msg.m_nType = type;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetInviteeListRes, GameMsg_S2C_GetInviteeListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgInvitePlayer(List<uint> roleIDs, byte type)
+        {
+            GameMsg_C2S_InvitePlayer msg = new GameMsg_C2S_InvitePlayer();
+            msg.m_nType = type;
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg);
         }
         #endregion
 
@@ -1493,6 +1544,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_CheckHomeVisit(GameMsg_C2S_CheckHomeVisit msg, Action<GameMsg_S2C_CheckHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_CheckHomeVisitRes, GameMsg_S2C_CheckHomeVisitRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
@@ -1501,6 +1557,13 @@ namespace UnityGMClient
         public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 世界
+        public void SendMsg_PushPopConfig(Action<GameMsg_S2C_PushPopConfigRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PushPopConfig(), GameMsgType.MSG_S2C_PushPopConfigRes, GameMsg_S2C_PushPopConfigRes.CreateMsg, onReturn);
         }
         #endregion
     }
