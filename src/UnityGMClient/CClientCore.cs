@@ -774,6 +774,23 @@ namespace UnityGMClient
         }
         #endregion
 
+        #region 房间邀请
+        public void SendMsgGetInviteeList(byte type, Action<GameMsg_S2C_GetInviteeListRes> onReturn)
+        {
+            GameMsg_C2S_GetInviteeList msg = new GameMsg_C2S_GetInviteeList();
+            msg.m_nType = type;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetInviteeListRes, GameMsg_S2C_GetInviteeListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgInvitePlayer(List<uint> roleIDs, byte type)
+        {
+            GameMsg_C2S_InvitePlayer msg = new GameMsg_C2S_InvitePlayer();
+            msg.m_nType = type;
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg);
+        }
+        #endregion
+
         #region 好友
         public void RegPushMsgSyncFriendList(Action<GameMsg_S2C_SyncFriendList> onPush)
         {
@@ -1403,6 +1420,12 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
+        public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
+            SendMsg(msg, GameMsgType.MSG_S2C_GetGrowthLineInfoRes, GameMsg_S2C_GetGrowthLineInfoRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgGetGrowthLineReward(uint funcID, Action<GameMsg_S2C_GetGrowthLineRewardRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineReward msg = new GameMsg_C2S_GetGrowthLineReward();
@@ -1521,6 +1544,11 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_CheckHomeVisit(GameMsg_C2S_CheckHomeVisit msg, Action<GameMsg_S2C_CheckHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_CheckHomeVisitRes, GameMsg_S2C_CheckHomeVisitRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
@@ -1529,6 +1557,13 @@ namespace UnityGMClient
         public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 世界
+        public void SendMsg_PushPopConfig(Action<GameMsg_S2C_PushPopConfigRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PushPopConfig(), GameMsgType.MSG_S2C_PushPopConfigRes, GameMsg_S2C_PushPopConfigRes.CreateMsg, onReturn);
         }
         #endregion
     }

@@ -202,6 +202,9 @@ namespace UnityGMClient.Network
         MSG_S2C_CreateRoomSuc = 0x1402,
         MSG_S2C_GetRoomListRes = 0x1403,
         MSG_S2C_QuitRoomSuc = 0x1404,
+        MSG_C2S_GetInviteeList = 0x14C8,
+        MSG_C2S_InvitePlayer = 0x14C9,
+        MSG_S2C_GetInviteeListRes = 0x14CA,
         MSG_C2S_EnterLobby = 0x147A,
         MSG_C2S_ExitLobby = 0x147B,
         MSG_C2S_GetRoomList = 0x147C,
@@ -439,6 +442,8 @@ namespace UnityGMClient.Network
         MSG_S2C_WorldTour_ParachutingRes = 0x1D11,
         MSG_S2C_WorldTour_UpdateSoulRes = 0x1D12,
         MSG_S2C_WorldTour_UseTicketRes = 0x1D13,
+        MSG_C2S_PushPopConfig = 0x1DAE,
+        MSG_S2C_PushPopConfigRes = 0x1DAF,
         // 0x1F00
         MSG_C2S_Party_InviteList = 0x1F01,
         MSG_C2S_Party_Join = 0x1F02,
@@ -704,6 +709,8 @@ namespace UnityGMClient.Network
         MSG_S2C_HomeOrderHelpRes = 0x37B8,
         MSG_C2S_HomeBuyOrderTimes = 0x37B9,
         MSG_S2C_HomeBuyOrderTimesRes = 0x37BA,
+        MSG_C2S_CheckHomeVisit = 0x37BB,
+        MSG_S2C_CheckHomeVisitRes = 0x37BC,
         // 0x3800
         MSG_S2C_PVP_DissRoomRes = 0x3801,
         MSG_S2C_PVP_EnterTeamRes = 0x3802,
