@@ -20,6 +20,11 @@ namespace ClientData
 
         public CCoupleInfo CoupleInfo { get; private set; }
 
+        /// <summary>
+        /// Set while the player goes from another stage to the meet room; the world waits on it.
+        /// </summary>
+        public bool isEnterMeetRoomFromOtherStage;
+
         public uint RoleId
         {
             get { return ClientPlayer.Singleton.RoleInfo.RoleID; }
@@ -62,12 +67,14 @@ namespace ClientData
         {
             RegisterActionMessage();
             RegisterRingMessage();
+            RegisterMarriageMessage();
         }
 
         public void RemoveMessage()
         {
             RemoveActionMessage();
             RemoveRingMessage();
+            RemoveMarriageMessage();
         }
 
         public void ClearData()
@@ -86,6 +93,10 @@ namespace ClientData
         partial void RegisterRingMessage();
         partial void RemoveRingMessage();
         partial void ClearRings();
+
+        // The marriage (ClientCouple.Marriage.cs).
+        partial void RegisterMarriageMessage();
+        partial void RemoveMarriageMessage();
 
         public void Update()
         {

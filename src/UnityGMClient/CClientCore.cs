@@ -108,6 +108,7 @@ namespace UnityGMClient
         private StarlightTheatreMsgProgresser m_StarlightTheatreProcesser = new StarlightTheatreMsgProgresser();
         private VIPMsgProgresser m_VIPProcesser = new VIPMsgProgresser();
         private FishProcesser m_FishProcesser = new FishProcesser();
+        private PartyProcesser m_PartyProcesser = new PartyProcesser();
 
         /// <summary>
         /// The quest replies' hooks, which ClientTask sets.
@@ -132,7 +133,7 @@ namespace UnityGMClient
             m_Processers.Add(m_StarlightTheatreProcesser);
             m_Processers.Add(m_VIPProcesser);
             m_Processers.Add(m_FishProcesser);
-            m_Processers.Add(new PartyProcesser());
+            m_Processers.Add(m_PartyProcesser);
             m_Processers.Add(QuestProcesser);
             m_Processers.Add(SpriteProcesser);
             m_Processers.Add(StarSignProcesser);
@@ -265,6 +266,14 @@ namespace UnityGMClient
         public FishProcesser FishHandle
         {
             get { return m_FishProcesser; }
+        }
+
+        /// <summary>
+        /// The yacht parties' replies go to this processor's callbacks.
+        /// </summary>
+        public PartyProcesser PartyHandle
+        {
+            get { return m_PartyProcesser; }
         }
 
         public bool SendMsg(GameMsgBase msg)
@@ -453,6 +462,40 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetActivityADRewardRes, GameMsg_S2C_GetActivityADRewardRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_PVPEnterTeam(uint roleID, Action<GameMsg_S2C_PVP_EnterTeamRes> onReturn)
+        {
+            GameMsg_C2S_PVP_EnterTeam msg = new GameMsg_C2S_PVP_EnterTeam();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_EnterTeamRes, GameMsg_S2C_PVP_EnterTeamRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPLeaveTeam(Action<GameMsg_S2C_PVP_LeaveTeamRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PVP_LeaveTeam(), GameMsgType.MSG_S2C_PVP_LeaveTeamRes, GameMsg_S2C_PVP_LeaveTeamRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPStartMatch(List<byte> modes, Action<GameMsg_S2C_PVP_StartMatchRes> onReturn)
+        {
+            GameMsg_C2S_PVP_StartMatch msg = new GameMsg_C2S_PVP_StartMatch();
+            msg.m_listMode.AddRange(modes);
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_StartMatchRes, GameMsg_S2C_PVP_StartMatchRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_PVPDissRoom(bool force, Action<GameMsg_S2C_PVP_DissRoomRes> onReturn)
+        {
+            GameMsg_C2S_PVP_DissRoom msg = new GameMsg_C2S_PVP_DissRoom();
+            msg.m_bForce = force;
+            SendMsg(msg, GameMsgType.MSG_S2C_PVP_DissRoomRes, GameMsg_S2C_PVP_DissRoomRes.CreateMsg, onReturn);
+        }
+
+        /// <summary>The casual battle team's pushes: the team as it stands, a match found, the end reward.</summary>
+        public void RegMsg_PVPTeam(Action<GameMsg_S2C_PVP_SyncTeamInfo> onSync, Action<GameMsg_S2C_PVP_NotifyMatchSuc> onMatchSuc, Action<GameMsg_S2C_PVP_EndGameReward> onReward)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_SyncTeamInfo, GameMsg_S2C_PVP_SyncTeamInfo.CreateMsg, onSync);
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_NotifyMatchSuc, GameMsg_S2C_PVP_NotifyMatchSuc.CreateMsg, onMatchSuc);
+            SetMsgHandler(GameMsgType.MSG_S2C_PVP_EndGameReward, GameMsg_S2C_PVP_EndGameReward.CreateMsg, onReward);
+        }
+
         public void RegMsg_SynActivityMystic(Action<object> onPush)
         {
             SetMsgHandler<GameMsgBase>(GameMsgType.MSG_S2C_SynActivityMystic, GameMsg_S2C_SynActivityMystic.CreateMsg, onPush);
@@ -578,6 +621,12 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsg_Perform_GetAlbumInfo(Action<GameMsg_S2C_Perform_GetAlbumInfoRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.GetAlbumInfoResHandler = onReturn;
+            SendMsg(new GameMsg_C2S_Perform_GetAlbumInfo());
+        }
+
         public void SendMsg_Perform_GetAlbumReward(short albumID, byte index, Action<GameMsg_S2C_Perform_GetAlbumRewardRes> onReturn)
         {
             m_StarlightTheatreProcesser.GetAlbumRewardResHandler = onReturn;
@@ -670,6 +719,18 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgMarriage(Action<GameMsg_S2C_NotifyCreateWeddingRoom> onWeddingRoom, Action<GameMsg_S2C_NotifyDivorced> onDivorced)
+        {
+            m_CoupleProcesser.OnNotifyCreateWeddingRoom = onWeddingRoom;
+            m_CoupleProcesser.OnNotifyDivorced = onDivorced;
+        }
+
+        public void SendMsgApplyForDivorce(Action<GameMsg_S2C_ApplyForDivorceRes> onReturn)
+        {
+            m_CoupleProcesser.OnApplyForDivorcesRes = onReturn;
+            SendMsg(new GameMsg_C2S_ApplyForDivorce());
+        }
+
         public void SendCoupleHide(bool hide, Action<GameMsg_S2C_CoupleHideRes> onReturn)
         {
             m_CoupleProcesser.OnCoupleHideRes = onReturn;
@@ -710,6 +771,23 @@ namespace UnityGMClient
         public void SendMsgGetReportInfo(Action<GameMsg_S2C_GetReportInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetReportInfo(), GameMsgType.MSG_S2C_GetReportInfoRes, GameMsg_S2C_GetReportInfoRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 房间邀请
+        public void SendMsgGetInviteeList(byte type, Action<GameMsg_S2C_GetInviteeListRes> onReturn)
+        {
+            GameMsg_C2S_GetInviteeList msg = new GameMsg_C2S_GetInviteeList();
+            msg.m_nType = type;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetInviteeListRes, GameMsg_S2C_GetInviteeListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgInvitePlayer(List<uint> roleIDs, byte type)
+        {
+            GameMsg_C2S_InvitePlayer msg = new GameMsg_C2S_InvitePlayer();
+            msg.m_nType = type;
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg);
         }
         #endregion
 
@@ -780,12 +858,52 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_GetRecommendFriendsResult, GameMsg_S2C_GetRecommendFriendsResult.CreateMsg, onReturn);
         }
 
+        public void SendMsgDeleteFriend(List<uint> roleIDs, Action<GameMsg_S2C_DeleteFriendRes> onReturn)
+        {
+            GameMsg_C2S_DeleteFriend msg = new GameMsg_C2S_DeleteFriend();
+            msg.m_listRoleID.AddRange(roleIDs);
+            SendMsg(msg, GameMsgType.MSG_S2C_DeleteFriendRes, GameMsg_S2C_DeleteFriendRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgRemoveBlackList(uint roleID, Action<GameMsg_S2C_RemoveBlackListRes> onReturn)
+        {
+            GameMsg_C2S_RemoveBlackList msg = new GameMsg_C2S_RemoveBlackList();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_RemoveBlackListRes, GameMsg_S2C_RemoveBlackListRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgChangeFriendComment(uint friendID, string comment, Action<GameMsg_S2C_ChangeFriendCommentRes> onReturn)
         {
             GameMsg_C2S_ChangeFriendComment msg = new GameMsg_C2S_ChangeFriendComment();
             msg.m_nFriendID = friendID;
             msg.m_strComment = comment;
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeFriendCommentRes, GameMsg_S2C_ChangeFriendCommentRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 其他玩家
+        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
+        {
+            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
+            msg.m_nRoleID = roleID;
+            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 礼物
+        public void RegPushMsgPresentInfo(Action<GameMSG_S2C_PushPresentInfo> onPush)
+        {
+            SetMsgHandler(GameMsgType.MSG_S2C_PushPresentInfo, GameMSG_S2C_PushPresentInfo.CreateMsg, onPush);
+        }
+
+        public void RemovePresentRegisterMsg()
+        {
+            RemoveMsgHandlers(GameMsgType.MSG_S2C_PushPresentInfo);
         }
         #endregion
 
@@ -1302,18 +1420,6 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeRoleNameRes, GameMsg_S2C_ChangeRoleNameRes.CreateMsg, onReturn);
         }
 
-        public void SendMsgGetOtherPlayerInfo(uint roleID, Action<GameMsg_S2C_GetOtherPlayerInfoRes> onReturn)
-        {
-            GameMsg_C2S_GetOtherPlayerInfo msg = new GameMsg_C2S_GetOtherPlayerInfo();
-            msg.m_nRoleID = roleID;
-            SendMsg(msg, GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, GameMsg_S2C_GetOtherPlayerInfoRes.CreateMsg, onReturn);
-        }
-
-        public void SendMsgGetPopularityRank(Action<GameMsg_S2C_GetPopularityRankRes> onReturn)
-        {
-            SendMsg(new GameMsg_C2S_GetPopularityRank(), GameMsgType.MSG_S2C_GetPopularityRankRes, GameMsg_S2C_GetPopularityRankRes.CreateMsg, onReturn);
-        }
-
         public void SendMsgGetGrowthLineInfo(Action<GameMsg_S2C_GetGrowthLineInfoRes> onReturn)
         {
             GameMsg_C2S_GetGrowthLineInfo msg = new GameMsg_C2S_GetGrowthLineInfo();
@@ -1343,6 +1449,16 @@ namespace UnityGMClient
         public void SendMsg_GetActivityStarAvenueInfo(Action<GameMsg_S2C_GetActivityStarAvenueInfoRes> onReturn)
         {
             SendMsg(new GameMsg_C2S_GetActivityStarAvenueInfo(), GameMsgType.MSG_S2C_GetActivityStarAvenueInfoRes, GameMsg_S2C_GetActivityStarAvenueInfoRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPool(Action<GameMsg_S2C_GetActivitySpriteHatchPoolRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_GetActivitySpriteHatchPool(), GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRes, GameMsg_S2C_GetActivitySpriteHatchPoolRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_GetActivitySpriteHatchPoolReward(GameMsg_C2S_GetActivitySpriteHatchPoolReward msg, Action<GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_GetActivitySpriteHatchPoolRewardRes, GameMsg_S2C_GetActivitySpriteHatchPoolRewardRes.CreateMsg, onReturn);
         }
 
         public void SendMsg_ActivityStarAvenueRank(GameMsg_C2S_ActivityStarAvenueRank msg, Action<GameMsg_S2C_ActivityStarAvenueRankRes> onReturn)
@@ -1426,6 +1542,28 @@ namespace UnityGMClient
         public void SendMsg_GetHomePlayerList(GameMsg_C2S_GetHomePlayerList msg, Action<GameMsg_S2C_GetHomePlayerListRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_GetHomePlayerListRes, GameMsg_S2C_GetHomePlayerListRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_CheckHomeVisit(GameMsg_C2S_CheckHomeVisit msg, Action<GameMsg_S2C_CheckHomeVisitRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_CheckHomeVisitRes, GameMsg_S2C_CheckHomeVisitRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeOrderHelp(GameMsg_C2S_HomeOrderHelp msg, Action<GameMsg_S2C_HomeOrderHelpRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeOrderHelpRes, GameMsg_S2C_HomeOrderHelpRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
+        }
+        #endregion
+
+        #region 世界
+        public void SendMsg_PushPopConfig(Action<GameMsg_S2C_PushPopConfigRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_PushPopConfig(), GameMsgType.MSG_S2C_PushPopConfigRes, GameMsg_S2C_PushPopConfigRes.CreateMsg, onReturn);
         }
         #endregion
     }
