@@ -1520,6 +1520,19 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_DestroyBlindBoxRes, GameMsg_S2C_DestroyBlindBoxRes.CreateMsg, onReturn);
         }
 
+        public void SendMsg_NationRebateCharge(GameMsg_C2S_NationRebateCharge msg, Action<GameMsg_S2C_NationRebateChargeRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_NationRebateChargeRes, GameMsg_S2C_NationRebateChargeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_BuyLimitedTimePurchase(byte id, byte count, Action<GameMsg_S2C_BuyLimitedTimePurchaseRes> onReturn)
+        {
+            GameMsg_C2S_BuyLimitedTimePurchase msg = new GameMsg_C2S_BuyLimitedTimePurchase();
+            msg.m_nID = id;
+            msg.m_nCount = count;
+            SendMsg(msg, GameMsgType.MSG_S2C_BuyLimitedTimePurchaseRes, GameMsg_S2C_BuyLimitedTimePurchaseRes.CreateMsg, onReturn);
+        }
+
         public void SendMsg_GetDancerGiftReward(uint giftID, Action<GameMsg_S2C_GetDancerGiftRewardRes> onReturn)
         {
             GameMsg_C2S_GetDancerGiftReward msg = new GameMsg_C2S_GetDancerGiftReward();

@@ -110,6 +110,9 @@ namespace UnityGMClient.Network
         MSG_S2C_UnlockClothGroupRes = 0x05CF,
         MSG_S2C_UpdateClothGroupRes = 0x05D0,
         MSG_S2C_OpenCarnivalRes = 0x05E2,
+        MSG_S2C_NationRebateChargeRes = 0x05E3,
+        MSG_C2S_BuyLimitedTimePurchase = 0x05E4,
+        MSG_S2C_BuyLimitedTimePurchaseRes = 0x05E5,
         // 0x0600
         MSG_S2C_BuyActivenessRes = 0x0601,
         MSG_S2C_DeleteRandQuestRes = 0x0602,
