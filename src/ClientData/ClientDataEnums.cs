@@ -667,6 +667,7 @@ namespace ClientData
         FishQuest = 7,
         StarLightDayQuest = 8,
         SevenDaysQuest = 9,
+        MasterQuest = 10,
     }
 
     public enum eSpiritState : byte

@@ -290,6 +290,35 @@ namespace ClientData
             return HasRewardsToReceive(eQuestType.StarLightDayQuest);
         }
 
+        /// <summary>
+        /// The random quests' tab (Gain): a reward waits.
+        /// </summary>
+        public bool IsGainTaskRedPointShow()
+        {
+            return HasRewardsToReceive(eQuestType.RandQuest);
+        }
+
+        /// <summary>
+        /// Every random quest held is rewarded (or none is held), so the task window opens on
+        /// the active quests instead.
+        /// </summary>
+        public bool IsGainTaskAllDone()
+        {
+            foreach (ClientQuestData quest in m_Quests.Values)
+            {
+                if (quest.EQuestType == eQuestType.RandQuest && quest.EState != eQuestState.eQuestState_HasReward)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public bool IsMasterTaskRedPointShow()
+        {
+            return HasRewardsToReceive(eQuestType.MasterQuest);
+        }
+
         public bool IsMonthlyTaskRedPointShow()
         {
             return HasRewardsToReceive(eQuestType.MonthlyQuest);
