@@ -9,7 +9,7 @@ namespace ClientData
     /// <summary>
     /// The player's spirits. SpiritEvent tells the spirit screens' red points to look again.
     /// </summary>
-    public class ClientSpirit : CSingleton<ClientSpirit>, IClentDataProcesser
+    public partial class ClientSpirit : CSingleton<ClientSpirit>, IClentDataProcesser
     {
         public Action<bool> SpiritEvent;
 
@@ -97,6 +97,7 @@ namespace ClientData
             UnityGMClient.Network.SpriteMsgProgresser processer = CSingleton<CClientCore>.Singleton.SpriteProcesser;
             processer.onPushMsgSpriteSelfSprites = OnSyncSelfSprites;
             processer.onSpriteChangeCarriedResCallback = OnChangeCarriedRes;
+            processer.regPushUpdateSpriteTrainerInfoRes = OnUpdateTrainerInfo;
         }
 
         private void OnSyncSelfSprites(GameMsg_S2C_Sprite_SyncSelfSprites msg)
@@ -144,6 +145,7 @@ namespace ClientData
         public void ClearData()
         {
             m_OwnedSpirits.Clear();
+            SpiritTrainerInfo = null;
         }
 
         public void Update()

@@ -513,6 +513,8 @@ namespace UnityGMClient.Network
         MSG_S2C_UseSpriteItemRes = 0x242F,
         MSG_S2S_Sprite_UseStarSkillRes = 0x2430,
         MSG_S2c_Sprite_SportsBettingRes = 0x2431,
+        MSG_C2S_Sprite_EndCatching = 0x2471,
+        MSG_C2S_Sprite_PVPEnterTeam = 0x2472,
         MSG_C2S_Sprite_ChangeCarried = 0x2494,
         MSG_C2S_GetActivitySpriteHatchPool = 0x2495,
         MSG_S2C_GetActivitySpriteHatchPoolRes = 0x2496,
