@@ -8,7 +8,7 @@ namespace ClientData
     /// 超粉 (the idol feature): the role's idol info and group, and the one-shot routes that the
     /// world and the loading take into the idol screens.
     /// </summary>
-    public class ClientIdol : CSingleton<ClientIdol>, IClentDataProcesser
+    public partial class ClientIdol : CSingleton<ClientIdol>, IClentDataProcesser
     {
         /// <summary>The role's idol info; isHaveGroup tells whether it is in a group.</summary>
         public ClientIdolBaseInfo roleInfo = new ClientIdolBaseInfo();
@@ -48,6 +48,10 @@ namespace ClientData
 
         public void RegisterMessage()
         {
+            UnityGMClient.Network.IdolMsgProcesser processer = CSingleton<UnityGMClient.CClientCore>.Singleton.IdolProcesser;
+            processer.onRoadRes = OnRoadRes;
+            processer.onSyncExchangeInfo = OnSyncExchangeInfo;
+            processer.onExchangeItemRes = OnExchangeItemRes;
         }
 
         public void RemoveMessage()
@@ -63,6 +67,8 @@ namespace ClientData
             isDanceEndToCompetePanel = false;
             isOtherSceneToIdolScene = false;
             isOtherSceneToIdolRoad = false;
+            IdolRoadInfo = null;
+            IdolExchangeInfo = null;
         }
 
         public void Update()

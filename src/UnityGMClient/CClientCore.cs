@@ -125,6 +125,11 @@ namespace UnityGMClient
         /// </summary>
         public readonly StarSignMsgProcesser StarSignProcesser = new StarSignMsgProcesser();
 
+        /// <summary>
+        /// The idol replies' hooks, which ClientIdol sets.
+        /// </summary>
+        public readonly IdolMsgProcesser IdolProcesser = new IdolMsgProcesser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -137,6 +142,7 @@ namespace UnityGMClient
             m_Processers.Add(QuestProcesser);
             m_Processers.Add(SpriteProcesser);
             m_Processers.Add(StarSignProcesser);
+            m_Processers.Add(IdolProcesser);
             m_Processers.Add(new SyncMsgProgresser());
             m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)

@@ -522,6 +522,15 @@ namespace UnityGMClient.Network
         // 0x2500
         MSG_S2C_Idol_ExchangeItemRes = 0x2501,
         MSG_S2C_Idol_WorshipRes = 0x2502,
+        MSG_C2S_Idol_GetRoadReward = 0x2571,
+        MSG_C2S_Idol_BuyEnergy = 0x2572,
+        MSG_C2S_Idol_EnterEventRoom = 0x2573,
+        MSG_C2S_Idol_GetEventReward = 0x2574,
+        MSG_C2S_Idol_UseEventSpeedUp = 0x2575,
+        MSG_S2C_Idol_RoadRes = 0x2576,
+        MSG_C2S_Idol_Exchange = 0x2577,
+        MSG_C2S_Idol_ExchangeRefresh = 0x2578,
+        MSG_S2C_Idol_SyncExchangeInfo = 0x2579,
         // 0x2B00
         MSG_S2C_GodBless_SyncCancel = 0x2B01,
         MSG_S2C_GodBless_SyncClose = 0x2B02,

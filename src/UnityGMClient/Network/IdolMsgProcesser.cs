@@ -1,0 +1,50 @@
+using System;
+using UnityGMClient.Network.Utility;
+
+namespace UnityGMClient.Network
+{
+    /// <summary>
+    /// Handles the idol group of server replies (the 0x25 block, MSG_TYPE_IDOL): each reply is
+    /// handed to the callback that ClientIdol sets for it.
+    /// </summary>
+    public class IdolMsgProcesser : IMsgProcesser
+    {
+        public Action<GameMsg_S2C_Idol_RoadRes> onRoadRes;
+        public Action<GameMsg_S2C_Idol_SyncExchangeInfo> onSyncExchangeInfo;
+        public Action<GameMsg_S2C_Idol_ExchangeItemRes> onExchangeItemRes;
+        public Action<GameMsg_S2C_Idol_WorshipRes> onWorshipRes;
+
+        public void RegMsgConstruct()
+        {
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_RoadRes, GameMsg_S2C_Idol_RoadRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_SyncExchangeInfo, GameMsg_S2C_Idol_SyncExchangeInfo.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_ExchangeItemRes, GameMsg_S2C_Idol_ExchangeItemRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_WorshipRes, GameMsg_S2C_Idol_WorshipRes.CreateMsg);
+        }
+
+        public bool ContainsMsgProcesser(ushort msgId)
+        {
+            return (msgId & 0xFF00) == NetMsgTypeDef.MSG_TYPE_IDOL;
+        }
+
+        public void DispatchMsg(GameMsgBase msg)
+        {
+            if (msg.Type == GameMsgType.MSG_S2C_Idol_RoadRes)
+            {
+                onRoadRes?.Invoke(msg as GameMsg_S2C_Idol_RoadRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_SyncExchangeInfo)
+            {
+                onSyncExchangeInfo?.Invoke(msg as GameMsg_S2C_Idol_SyncExchangeInfo);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_ExchangeItemRes)
+            {
+                onExchangeItemRes?.Invoke(msg as GameMsg_S2C_Idol_ExchangeItemRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_WorshipRes)
+            {
+                onWorshipRes?.Invoke(msg as GameMsg_S2C_Idol_WorshipRes);
+            }
+        }
+    }
+}
