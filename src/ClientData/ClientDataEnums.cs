@@ -350,6 +350,8 @@ namespace ClientData
         PlayoffEnd = 12,
         CompeteCancel = 13,
         Error = 14,
+        /// <summary>No compete state known yet (the role has not signed up).</summary>
+        None = 15,
     }
 
     public enum IdolDialogType

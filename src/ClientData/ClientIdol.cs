@@ -69,6 +69,14 @@ namespace ClientData
             isOtherSceneToIdolRoad = false;
             IdolRoadInfo = null;
             IdolExchangeInfo = null;
+            competeType = IdolCompeteType.None;
+            isEnterCompeteWnd = false;
+            isEnterSignUpWnd = false;
+            isJoinCompete = false;
+            isCanCompete = false;
+            cantCompeteHint = "";
+            OldBaseInfo = new ClientIdolBaseInfo();
+            NewBaseInfo = new ClientIdolBaseInfo();
         }
 
         public void Update()

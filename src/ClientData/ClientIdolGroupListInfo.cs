@@ -7,6 +7,7 @@ namespace ClientData
     /// </summary>
     public class ClientIdolGroupListInfo
     {
+        public uint groupId;
         public string groupName = "";
 
         private List<ClientIdolMemberInfo> m_MemberList = new List<ClientIdolMemberInfo>();

@@ -1,0 +1,85 @@
+using System;
+using UnityGMClient;
+
+namespace ClientData
+{
+    /// <summary>
+    /// The idol group compete (观摩赛) and its playoff: the state the windows read and set, and
+    /// the role's idol stats before and after a level-up.
+    /// </summary>
+    public partial class ClientIdol
+    {
+        public IdolCompeteType competeType = IdolCompeteType.None;
+
+        /// <summary>The gather window opens the compete window (one shot).</summary>
+        public bool isEnterCompeteWnd;
+
+        /// <summary>The gather window opened on the sign-up step.</summary>
+        public bool isEnterSignUpWnd;
+
+        /// <summary>The role's group takes part in the compete.</summary>
+        public bool isJoinCompete;
+
+        /// <summary>The role may start a compete or playoff match; else cantCompeteHint says why.</summary>
+        public bool isCanCompete;
+
+        public string cantCompeteHint = "";
+
+        /// <summary>Tells listeners whether the arena hub is shown.</summary>
+        public Action<bool> ArenaEvent;
+
+        /// <summary>The role's idol stats before and after its last level-up.</summary>
+        public ClientIdolBaseInfo OldBaseInfo = new ClientIdolBaseInfo();
+        public ClientIdolBaseInfo NewBaseInfo = new ClientIdolBaseInfo();
+
+        public uint mineGroupId
+        {
+            get { return groupInfo.groupId; }
+        }
+
+        public bool IsHadGroup
+        {
+            get { return roleInfo.isHaveGroup; }
+        }
+
+        /// <summary>A compete is on and the role may still dance in it.</summary>
+        public bool IsShowCompeteRedPoint
+        {
+            get { return competeType == IdolCompeteType.Compete && isJoinCompete && isCanCompete; }
+        }
+
+        public void SetCantCompete()
+        {
+            isCanCompete = false;
+        }
+
+        /// <summary>The battle stage a compete step is fought in.</summary>
+        public EIdolBattleStage CompeteType2BattleStage(IdolCompeteType type)
+        {
+            switch (type)
+            {
+                case IdolCompeteType.SignUp:
+                    return EIdolBattleStage.EIdolBattleStage_Apply;
+                case IdolCompeteType.Compete:
+                case IdolCompeteType.CompeteEnd:
+                    return EIdolBattleStage.EIdolBattleStage_WeedOut;
+                case IdolCompeteType.Playoff:
+                    return EIdolBattleStage.EIdolBattleStage_Sixteen;
+                case IdolCompeteType.Playoff_8:
+                case IdolCompeteType.PlayoffEnd_8:
+                    return EIdolBattleStage.EIdolBattleStage_Eight;
+                case IdolCompeteType.Playoff_4:
+                case IdolCompeteType.PlayoffEnd_4:
+                    return EIdolBattleStage.EIdolBattleStage_Four;
+                case IdolCompeteType.Playoff_2:
+                case IdolCompeteType.PlayoffEnd_2:
+                    return EIdolBattleStage.EIdolBattleStage_Two;
+                case IdolCompeteType.Playoff_1:
+                case IdolCompeteType.PlayoffEnd_1:
+                case IdolCompeteType.PlayoffEnd:
+                    return EIdolBattleStage.EIdolBattleStage_Champion;
+            }
+            return EIdolBattleStage.EIdolBattleStage_Reset;
+        }
+    }
+}
