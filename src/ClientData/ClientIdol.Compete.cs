@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityGMClient;
 
 namespace ClientData
@@ -25,6 +26,9 @@ namespace ClientData
 
         public string cantCompeteHint = "";
 
+        /// <summary>The playoff bracket's groups, in bracket order.</summary>
+        public List<ClientIdolPlayoffGroupInfo> playoffGroupList = new List<ClientIdolPlayoffGroupInfo>();
+
         /// <summary>Tells listeners whether the arena hub is shown.</summary>
         public Action<bool> ArenaEvent;
 
@@ -46,6 +50,20 @@ namespace ClientData
         public bool IsShowCompeteRedPoint
         {
             get { return competeType == IdolCompeteType.Compete && isJoinCompete && isCanCompete; }
+        }
+
+        /// <summary>The reward rows of a compete step's rankings (t_teambattle_reward by battle type).</summary>
+        public List<Item_t_teambattle_reward> GetRewardPreviewList(IdolCompeteType type)
+        {
+            List<Item_t_teambattle_reward> list = new List<Item_t_teambattle_reward>();
+            foreach (Item_t_teambattle_reward item in Config_t_teambattle_reward.Singleton.Array)
+            {
+                if (item.f_BattleType == (uint)type)
+                {
+                    list.Add(item);
+                }
+            }
+            return list;
         }
 
         public void SetCantCompete()

@@ -75,6 +75,7 @@ namespace ClientData
             isJoinCompete = false;
             isCanCompete = false;
             cantCompeteHint = "";
+            playoffGroupList.Clear();
             OldBaseInfo = new ClientIdolBaseInfo();
             NewBaseInfo = new ClientIdolBaseInfo();
         }

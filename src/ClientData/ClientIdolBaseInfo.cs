@@ -3,7 +3,7 @@ namespace ClientData
     /// <summary>
     /// A role's idol level and stats (feel, beat, technique, shape), and whether it is in a group.
     /// </summary>
-    public class ClientIdolBaseInfo
+    public partial class ClientIdolBaseInfo
     {
         public ushort idolLevel;
         public uint feel;
