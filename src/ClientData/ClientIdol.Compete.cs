@@ -26,6 +26,9 @@ namespace ClientData
 
         public string cantCompeteHint = "";
 
+        /// <summary>The next group list asked for should hold the role's own group too.</summary>
+        public bool isIncludeMineWithGetGroup;
+
         /// <summary>The playoff bracket's groups, in bracket order.</summary>
         public List<ClientIdolPlayoffGroupInfo> playoffGroupList = new List<ClientIdolPlayoffGroupInfo>();
 
