@@ -732,6 +732,14 @@ namespace UnityGMClient.Network
         MSG_S2C_DanceParty_TeamInviteListRes = 0x3A09,
         MSG_C2S_DanceParty_Info = 0x3A7A,
         MSG_C2S_DanceParty_EnterWait = 0x3A7B,
+        // 0x3B00
+        MSG_C2S_Master_Info = 0x3B6A,
+        MSG_S2C_Master_InfoRes = 0x3B6B,
+        MSG_C2S_Master_Apply = 0x3B6C,
+        MSG_S2C_Master_ApplyRes = 0x3B6D,
+        MSG_C2S_Master_SetCityInfo = 0x3B6E,
+        MSG_S2C_Master_SetCityInfoRes = 0x3B6F,
+        MSG_S2C_Master_SyncBaseInfo = 0x3B70,
         // 0x8000
         MSG_C2P_PVP_GameLogin = 0x8001,
         MSG_C2P_PVP_Ping = 0x8002,
