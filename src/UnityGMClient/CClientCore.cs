@@ -536,6 +536,11 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgDanceGroup(PushDanceGroup_SyncInfo onSync)
+        {
+            m_DanceGroupProcesser.pushDanceGroup_SyncInfo = onSync;
+        }
+
         public void SendMsgGod_BuySacrificeCount(GameMsg_C2S_God_BuySacrificeCount msg, Action<GameMsg_S2C_God_BuySacrificeCountRes> onReturn)
         {
             m_DanceGroupProcesser.buySacrificeCountRes = onReturn;

@@ -1,14 +1,36 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Message from the server; its fields travel in the order declared.
+    /// Message from the server: the player's dance group (id 0 and an empty name when in none),
+    /// and whether they were put out of it while away; its fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_DanceGroup_SyncInfo : GameMsgBase
     {
+        public uint m_nGroupID;
+        public string m_strGroupName = "";
+        public bool m_bKickedOut;
+
         public GameMsg_S2C_DanceGroup_SyncInfo() : base(GameMsgType.MSG_S2C_DanceGroup_SyncInfo)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nGroupID);
+            DataOut.PutString(m_strGroupName);
+            DataOut.PutBool(m_bKickedOut);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nGroupID = DataIn.GetUInt();
+            m_strGroupName = DataIn.GetPerfixString();
+            m_bKickedOut = DataIn.GetBool();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
