@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Common.Messenger;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
 
@@ -41,6 +43,16 @@ namespace ClientData
         /// </summary>
         private bool m_bKickedOut;
 
+        /// <summary>
+        /// Whether the player may still pray to the group's god today; cleared once they pray.
+        /// </summary>
+        public bool NowCanPay;
+
+        /// <summary>
+        /// The members who have prayed, as the last pray info told.
+        /// </summary>
+        public List<uint> CurrPrayRoleIdList = new List<uint>();
+
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
         public ClientDanceRegiment()
@@ -55,6 +67,35 @@ namespace ClientData
                 m_bKickedOut = false;
                 UIMessageMgr.ShowMessageTips(Localization.Get("你已被移出舞团"));
             }
+        }
+
+        public bool CanPray()
+        {
+            return IsJoinDanceGroup && NowCanPay;
+        }
+
+        /// <summary>
+        /// The answer is kept and told as EMessengerType.GetPrayInfoRes.
+        /// </summary>
+        public void SendMsgGetPrayInfo(GameMsg_C2S_God_GetPrayInfo msg)
+        {
+            ClientHandle.SendMsgGod_GetPrayInfo(msg, (GameMsg_S2C_God_GetPrayInfoRes r) =>
+            {
+                NowCanPay = r.m_bCanPray;
+                CurrPrayRoleIdList = r.m_listPrayRoleID;
+                Messenger.Broadcast(EMessengerType.GetPrayInfoRes);
+            });
+        }
+
+        /// <summary>
+        /// The answer is told as EMessengerType.GodPrayRes; the pray window then clears NowCanPay.
+        /// </summary>
+        public void SendMsgGodPray(GameMsg_C2S_God_Pray msg)
+        {
+            ClientHandle.SendMsgGod_Pray(msg, (GameMsg_S2C_God_PrayRes r) =>
+            {
+                Messenger<GameMsg_S2C_God_PrayRes>.Broadcast(EMessengerType.GodPrayRes, r);
+            });
         }
 
         private void OnSyncInfo(GameMsg_S2C_DanceGroup_SyncInfo msg)
@@ -79,6 +120,8 @@ namespace ClientData
             SelfDGName = "";
             SelfDGID = 0;
             m_bKickedOut = false;
+            NowCanPay = false;
+            CurrPrayRoleIdList = new List<uint>();
         }
 
         public void Update()

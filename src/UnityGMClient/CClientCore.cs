@@ -547,6 +547,18 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsgGod_GetPrayInfo(GameMsg_C2S_God_GetPrayInfo msg, Action<GameMsg_S2C_God_GetPrayInfoRes> onReturn)
+        {
+            m_DanceGroupProcesser.getPrayInfoRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGod_Pray(GameMsg_C2S_God_Pray msg, Action<GameMsg_S2C_God_PrayRes> onReturn)
+        {
+            m_DanceGroupProcesser.godPrayRes = onReturn;
+            SendMsg(msg);
+        }
+
         public void SendMsgGetFamilyMemberSuggestionList(Action<GameMsg_S2C_GetFamilyMemberSuggestionListRes> onReturn)
         {
             m_FamilyProcesser.onGetFamilyMemberSuggestionListRes = onReturn;
