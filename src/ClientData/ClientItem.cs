@@ -492,6 +492,8 @@ namespace ClientData
                 Messenger.Broadcast("Str_OnRefreshFishMeat");
             else if (refreshId == Config_t_consume.Singleton.GetConsumeItemID(Config_t_consume.eConsumeItemType.Courtyard))
                 Messenger.Broadcast("OnRefreshCourtyard");
+            else
+                CSingleton<ClientMaster>.Singleton.RefreshConsumeItem(refreshId);
         }
 
         public uint GetItemNum(Config_t_consume.eConsumeItemType eConsumeItemType)

@@ -76,6 +76,34 @@ namespace ClientData
             return MasterInfo.m_listRedPoint.Contains((byte)type);
         }
 
+        private static readonly Config_t_consume.eConsumeItemType[] s_MasterConsumeTypes =
+        {
+            Config_t_consume.eConsumeItemType.MasterActive,
+            Config_t_consume.eConsumeItemType.MasterBuild,
+            Config_t_consume.eConsumeItemType.MasterBond,
+            Config_t_consume.eConsumeItemType.MasterReputation,
+            Config_t_consume.eConsumeItemType.MasterHorn,
+        };
+
+        /// <summary>
+        /// An item's count changed: when it is one of the master currencies, NotifyMasterConsume
+        /// tells which.
+        /// </summary>
+        public void RefreshConsumeItem(uint itemID)
+        {
+            for (int i = 0; i < s_MasterConsumeTypes.Length; i++)
+            {
+                if (itemID == Config_t_consume.Singleton.GetConsumeItemID(s_MasterConsumeTypes[i]))
+                {
+                    if (NotifyMasterConsume != null)
+                    {
+                        NotifyMasterConsume(s_MasterConsumeTypes[i]);
+                    }
+                    return;
+                }
+            }
+        }
+
         public void SendMasterInfo()
         {
             ClientHandle.SendMsg(new GameMsg_C2S_Master_Info());
