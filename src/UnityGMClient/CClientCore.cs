@@ -542,9 +542,26 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgDanceGroup(PushDanceGroup_SyncInfo onSync)
+        {
+            m_DanceGroupProcesser.pushDanceGroup_SyncInfo = onSync;
+        }
+
         public void SendMsgGod_BuySacrificeCount(GameMsg_C2S_God_BuySacrificeCount msg, Action<GameMsg_S2C_God_BuySacrificeCountRes> onReturn)
         {
             m_DanceGroupProcesser.buySacrificeCountRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGod_GetPrayInfo(GameMsg_C2S_God_GetPrayInfo msg, Action<GameMsg_S2C_God_GetPrayInfoRes> onReturn)
+        {
+            m_DanceGroupProcesser.getPrayInfoRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGod_Pray(GameMsg_C2S_God_Pray msg, Action<GameMsg_S2C_God_PrayRes> onReturn)
+        {
+            m_DanceGroupProcesser.godPrayRes = onReturn;
             SendMsg(msg);
         }
 
