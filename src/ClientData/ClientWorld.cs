@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using Common.Messenger;
 using Modules.UI;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
@@ -19,6 +21,11 @@ namespace ClientData
         private Queue<UIFlag> m_PopWnds = new Queue<UIFlag>();
         private bool m_PopWndsShown;
 
+        /// <summary>
+        /// The paid scenes' tickets by scene id, as the server last sent them.
+        /// </summary>
+        public Dictionary<uint, ClientPaySceneData> PaySceneDic = new Dictionary<uint, ClientPaySceneData>();
+
         public void RegisterMessage()
         {
         }
@@ -31,6 +38,7 @@ namespace ClientData
         {
             m_PopWnds.Clear();
             m_PopWndsShown = false;
+            PaySceneDic.Clear();
         }
 
         public void Update()
@@ -80,6 +88,38 @@ namespace ClientData
                 return;
             }
             UIManager.ShowUISync(m_PopWnds.Dequeue());
+        }
+    
+        /// <summary>
+        /// Asks for the paid scenes' tickets; the reply fills PaySceneDic and tells the windows
+        /// (Str_GetScenePayRes).
+        /// </summary>
+        public void SendMsg_GetScenePay()
+        {
+            CSingleton<CClientCore>.Singleton.SendMsg_GetScenePay((GameMsg_S2C_WorldTour_GetScenePayRes r) =>
+            {
+                PaySceneDic.Clear();
+                foreach (ClientPaySceneData data in r.m_listScene)
+                {
+                    PaySceneDic[data.sceneID] = data;
+                }
+                Messenger.Broadcast("Str_GetScenePayRes");
+            });
+        }
+
+        /// <summary>
+        /// Asks the server whether the player may enter this paid scene; onEnter runs only when
+        /// the server lets the player in.
+        /// </summary>
+        public void SendMsg_CheckPayScene(uint sceneID, Action onEnter)
+        {
+            CSingleton<CClientCore>.Singleton.SendMsg_CheckPayScene(sceneID, (GameMsg_S2C_WorldTour_CheckPaySceneRes r) =>
+            {
+                if (r.m_nResult == 0 && onEnter != null)
+                {
+                    onEnter();
+                }
+            });
         }
     }
 }

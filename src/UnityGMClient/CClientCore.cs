@@ -1578,6 +1578,18 @@ namespace UnityGMClient
         {
             SendMsg(new GameMsg_C2S_PushPopConfig(), GameMsgType.MSG_S2C_PushPopConfigRes, GameMsg_S2C_PushPopConfigRes.CreateMsg, onReturn);
         }
+
+        public void SendMsg_GetScenePay(Action<GameMsg_S2C_WorldTour_GetScenePayRes> onReturn)
+        {
+            SendMsg(new GameMsg_C2S_WorldTour_GetScenePay(), GameMsgType.MSG_S2C_WorldTour_GetScenePayRes, GameMsg_S2C_WorldTour_GetScenePayRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_CheckPayScene(uint sceneID, Action<GameMsg_S2C_WorldTour_CheckPaySceneRes> onReturn)
+        {
+            GameMsg_C2S_WorldTour_CheckPayScene msg = new GameMsg_C2S_WorldTour_CheckPayScene();
+            msg.m_nSceneID = sceneID;
+            SendMsg(msg, GameMsgType.MSG_S2C_WorldTour_CheckPaySceneRes, GameMsg_S2C_WorldTour_CheckPaySceneRes.CreateMsg, onReturn);
+        }
         #endregion
     }
 }

@@ -445,6 +445,8 @@ namespace UnityGMClient.Network
         MSG_S2C_WorldTour_ParachutingRes = 0x1D11,
         MSG_S2C_WorldTour_UpdateSoulRes = 0x1D12,
         MSG_S2C_WorldTour_UseTicketRes = 0x1D13,
+        MSG_C2S_WorldTour_GetScenePay = 0x1D94,
+        MSG_C2S_WorldTour_CheckPayScene = 0x1D95,
         MSG_C2S_PushPopConfig = 0x1DAE,
         MSG_S2C_PushPopConfigRes = 0x1DAF,
         // 0x1F00
