@@ -125,6 +125,11 @@ namespace UnityGMClient
         /// </summary>
         public readonly StarSignMsgProcesser StarSignProcesser = new StarSignMsgProcesser();
 
+        /// <summary>
+        /// The idol replies' hooks, which ClientIdol sets.
+        /// </summary>
+        public readonly IdolMsgProcesser IdolProcesser = new IdolMsgProcesser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -137,6 +142,7 @@ namespace UnityGMClient
             m_Processers.Add(QuestProcesser);
             m_Processers.Add(SpriteProcesser);
             m_Processers.Add(StarSignProcesser);
+            m_Processers.Add(IdolProcesser);
             m_Processers.Add(new SyncMsgProgresser());
             m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)
@@ -544,6 +550,18 @@ namespace UnityGMClient
         public void SendMsgGod_BuySacrificeCount(GameMsg_C2S_God_BuySacrificeCount msg, Action<GameMsg_S2C_God_BuySacrificeCountRes> onReturn)
         {
             m_DanceGroupProcesser.buySacrificeCountRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGod_GetPrayInfo(GameMsg_C2S_God_GetPrayInfo msg, Action<GameMsg_S2C_God_GetPrayInfoRes> onReturn)
+        {
+            m_DanceGroupProcesser.getPrayInfoRes = onReturn;
+            SendMsg(msg);
+        }
+
+        public void SendMsgGod_Pray(GameMsg_C2S_God_Pray msg, Action<GameMsg_S2C_God_PrayRes> onReturn)
+        {
+            m_DanceGroupProcesser.godPrayRes = onReturn;
             SendMsg(msg);
         }
 
