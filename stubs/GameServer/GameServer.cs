@@ -69,6 +69,8 @@ namespace GameServer
             m_Requests[GameMsgType.MSG_C2S_GetGameServersInfo] = GameMsg_C2S_GetGameServersInfo.CreateMsg;
             m_Requests[GameMsgType.MSG_C2S_SwitchLine] = GameMsg_C2S_SwitchLine.CreateMsg;
             m_Requests[GameMsgType.MSG_C2S_GetChargeInfo] = GameMsg_C2S_GetChargeInfo.CreateMsg;
+            m_Requests[GameMsgType.MSG_C2S_WorldTour_GetScenePay] = GameMsg_C2S_WorldTour_GetScenePay.CreateMsg;
+            m_Requests[GameMsgType.MSG_C2S_WorldTour_CheckPayScene] = GameMsg_C2S_WorldTour_CheckPayScene.CreateMsg;
         }
 
         public int Port
@@ -245,6 +247,16 @@ namespace GameServer
                     case GameMsgType.MSG_C2S_GetChargeInfo:
                         // Billing answers unpaid: nothing has ever been charged.
                         Send(session, new GameMsg_S2C_GetChargeInfoRes());
+                        break;
+                    case GameMsgType.MSG_C2S_WorldTour_GetScenePay:
+                        // No ticket can be bought (billing answers unpaid), so no paid scene has one.
+                        Send(session, new GameMsg_S2C_WorldTour_GetScenePayRes());
+                        break;
+                    case GameMsgType.MSG_C2S_WorldTour_CheckPayScene:
+                        GameMsg_S2C_WorldTour_CheckPaySceneRes check = new GameMsg_S2C_WorldTour_CheckPaySceneRes();
+                        check.m_nSceneID = ((GameMsg_C2S_WorldTour_CheckPayScene)request).m_nSceneID;
+                        check.m_nResult = 1;
+                        Send(session, check);
                         break;
                 }
             }
