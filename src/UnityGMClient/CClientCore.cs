@@ -1407,6 +1407,26 @@ namespace UnityGMClient
             SendMsg(msg, GameMsgType.MSG_S2C_ChangeHeadFrameRes, GameMsg_S2C_ChangeHeadFrameRes.CreateMsg, onReturn);
         }
 
+        public void SendMsgBuyBeautify(byte type, ushort index, Action<GameMsg_S2C_BuyBeautifyRes> onReturn)
+        {
+            GameMsg_C2S_BuyBeautify msg = new GameMsg_C2S_BuyBeautify();
+            msg.m_nType = type;
+            msg.m_nIndex = index;
+            SendMsg(msg, GameMsgType.MSG_S2C_BuyBeautifyRes, GameMsg_S2C_BuyBeautifyRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgBeautifyExchange(ushort exchangeID, Action<GameMsg_S2C_BeautifyExchangeRes> onReturn)
+        {
+            GameMsg_C2S_BeautifyExchange msg = new GameMsg_C2S_BeautifyExchange();
+            msg.m_nExchangeID = exchangeID;
+            SendMsg(msg, GameMsgType.MSG_S2C_BeautifyExchangeRes, GameMsg_S2C_BeautifyExchangeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgSetBeautify(GameMsg_C2S_SetBeautify msg, Action<GameMsg_S2C_SetBeautifyRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_SetBeautifyRes, GameMsg_S2C_SetBeautifyRes.CreateMsg, onReturn);
+        }
+
         public void SendMsgChangeMood(byte mood, Action<GameMsg_S2C_ChangeMoodRes> onReturn)
         {
             GameMsg_C2S_ChangeMood msg = new GameMsg_C2S_ChangeMood();
