@@ -35,6 +35,7 @@ public class CommonFunJump : CSingleton<CommonFunJump>
         { eFuncOpenKey.Honor, UIFlag.ui_honor },
         { eFuncOpenKey.Arena, UIFlag.ui_casual_battle },
         { eFuncOpenKey.Baby, UIFlag.ui_baby_house },
+        { eFuncOpenKey.IdolTrone, UIFlag.ui_idol_throne },
     };
 
     /// <summary>The room windows, one of which is open while the player is in a room.</summary>

@@ -52,6 +52,7 @@ public enum eFuncOpenKey
     // 追星
     IdolStudent = 401,
     IdolTrone = 402,
+    IdolRanking = IdolTrone,    //偶像王座的排行
 
     // 萌娃
     Baby = 403,
