@@ -53,6 +53,12 @@ namespace ClientData
         /// </summary>
         public List<uint> CurrPrayRoleIdList = new List<uint>();
 
+        /// <summary>
+        /// The players waiting on the group's answer: each apply the server tells of adds one,
+        /// each withdrawn apply takes one off.
+        /// </summary>
+        private int m_nAskCount;
+
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
         public ClientDanceRegiment()
@@ -66,6 +72,24 @@ namespace ClientData
             {
                 m_bKickedOut = false;
                 UIMessageMgr.ShowMessageTips(Localization.Get("你已被移出舞团"));
+            }
+        }
+
+        public bool HavePlayersInAskList()
+        {
+            return IsJoinDanceGroup && m_nAskCount > 0;
+        }
+
+        private void OnNotifyApply(GameMsg_S2C_DanceGroup_NotifyApply msg)
+        {
+            m_nAskCount++;
+        }
+
+        private void OnNotifyCancelApply(GameMsg_S2C_DanceGroup_NotifyCancelApply msg)
+        {
+            if (m_nAskCount > 0)
+            {
+                m_nAskCount--;
             }
         }
 
@@ -108,11 +132,13 @@ namespace ClientData
         public void RegisterMessage()
         {
             ClientHandle.RegPushMsgDanceGroup(OnSyncInfo);
+            ClientHandle.RegPushMsgDanceGroupApply(OnNotifyApply, OnNotifyCancelApply);
         }
 
         public void RemoveMessage()
         {
             ClientHandle.RegPushMsgDanceGroup(null);
+            ClientHandle.RegPushMsgDanceGroupApply(null, null);
         }
 
         public void ClearData()
@@ -120,6 +146,7 @@ namespace ClientData
             SelfDGName = "";
             SelfDGID = 0;
             m_bKickedOut = false;
+            m_nAskCount = 0;
             NowCanPay = false;
             CurrPrayRoleIdList = new List<uint>();
         }

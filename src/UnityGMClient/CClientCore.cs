@@ -547,6 +547,12 @@ namespace UnityGMClient
             m_DanceGroupProcesser.pushDanceGroup_SyncInfo = onSync;
         }
 
+        public void RegPushMsgDanceGroupApply(Action<GameMsg_S2C_DanceGroup_NotifyApply> onApply, Action<GameMsg_S2C_DanceGroup_NotifyCancelApply> onCancelApply)
+        {
+            m_DanceGroupProcesser.notifyApply = onApply;
+            m_DanceGroupProcesser.notifyCancelApply = onCancelApply;
+        }
+
         public void SendMsgGod_BuySacrificeCount(GameMsg_C2S_God_BuySacrificeCount msg, Action<GameMsg_S2C_God_BuySacrificeCountRes> onReturn)
         {
             m_DanceGroupProcesser.buySacrificeCountRes = onReturn;
