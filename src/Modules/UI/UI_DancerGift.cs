@@ -1,0 +1,13 @@
+namespace Modules.UI
+{
+    /// <summary>
+    /// The dancer gift activity, one of the Lua scripts' windows.
+    /// </summary>
+    public class UI_DancerGift
+    {
+        public static void CreateUI()
+        {
+            UILuaWnd.Show("UI_DancerGift");
+        }
+    }
+}
