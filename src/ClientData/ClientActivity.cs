@@ -31,6 +31,10 @@ namespace ClientData
         public void ClearData()
         {
             CarnivalOpen = false;
+            m_OpenActIds.Clear();
+            m_ActivityExchanges.Clear();
+            IsOpenStarLight = IsOpenMagicMark = IsOpenSongZiTreasure = IsOpenTuanZiGift = false;
+            DancerGiftIsOpen = SpecialGiftIsOpen = false;
             m_AdInfos.Clear();
             CurrPage = 0;
             CurrRowItemDataList.Clear();
