@@ -33,6 +33,7 @@ namespace ClientData
             CarnivalOpen = false;
             m_OpenActIds.Clear();
             m_ActivityExchanges.Clear();
+            m_HatchPool = new UnityGMClient.ActivitySpriteHatchPool();
             IsOpenStarLight = IsOpenMagicMark = IsOpenSongZiTreasure = IsOpenTuanZiGift = false;
             DancerGiftIsOpen = SpecialGiftIsOpen = false;
             m_AdInfos.Clear();
