@@ -31,6 +31,11 @@ namespace ClientData
         public void ClearData()
         {
             CarnivalOpen = false;
+            m_OpenActIds.Clear();
+            m_ActivityExchanges.Clear();
+            m_HatchPool = new UnityGMClient.ActivitySpriteHatchPool();
+            IsOpenStarLight = IsOpenMagicMark = IsOpenSongZiTreasure = IsOpenTuanZiGift = false;
+            DancerGiftIsOpen = SpecialGiftIsOpen = false;
             m_AdInfos.Clear();
             CurrPage = 0;
             CurrRowItemDataList.Clear();
