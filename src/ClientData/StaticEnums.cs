@@ -181,8 +181,10 @@ public enum TryClothType
     /// </summary>
     TryOff = 2,
 
+    /// <summary>Not clothing: nothing changed.</summary>
     None = Fail,
-    Denied = Fail,
+    /// <summary>It can't be worn by this sex.</summary>
+    Denied = 3,
 }
 
 /// <summary>
