@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using BGM;
 using HotFix.Network.Core.Network;
 using Dance;
+using Modules.Sys;
 using Modules.UI;
 using Room;
 using SelectRole;

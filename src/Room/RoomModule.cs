@@ -1,8 +1,9 @@
 using ClientData;
 using Common;
+using Room;
 using UnityEngine;
 
-namespace Room
+namespace Modules.Sys
 {
     /// <summary>
     /// 房间模块: enters a room of a kind (one at a time; entering quits the last), hands it out

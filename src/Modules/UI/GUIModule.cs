@@ -3,10 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using ClientData;
 using Common;
+using Modules.UI;
 using NewPlayer;
 using UnityEngine;
 
-namespace Modules.UI
+namespace Modules.Sys
 {
     /// <summary>
     /// 界面模块: the 3D things the windows show — characters, models, fish, spirits and gods in

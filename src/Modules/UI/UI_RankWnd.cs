@@ -6,7 +6,6 @@ using UnityGMClient.Network.Utility;
 using System.Collections;
 using System.Collections.Generic;
 using static Common.AppInterface;
-using static Common.AppInterface.GUIModule;
 using Common.Messenger;
 using ClientData;
 using NewPlayer;
@@ -682,7 +681,7 @@ namespace Modules.UI
             characterTexCtrl.TargetPlayer = null;
             if (otherCharacter != null)
             {
-                PlayerManager.DestroyUICharacter(otherCharacter.number);
+                GUIModule.PlayerManager.DestroyUICharacter(otherCharacter.number);
                 otherCharacter = null;
             }
             if (null != m_animCouple)
