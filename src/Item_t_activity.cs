@@ -30,4 +30,12 @@ public class Item_t_activity
 	{
 		get { return DateTime.Parse(f_EndTime, System.Globalization.CultureInfo.InvariantCulture); }
 	}
+
+	/// <summary>
+	/// Whether the activity runs at this time: from f_StartTime up to f_EndTime.
+	/// </summary>
+	public bool IsOpen(DateTime time)
+	{
+		return DateTime.Parse(f_StartTime, System.Globalization.CultureInfo.InvariantCulture) <= time && time < EndTime;
+	}
 }

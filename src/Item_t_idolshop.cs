@@ -1,4 +1,5 @@
 using System;
+using UnityGMClient;
 
 /// <summary>
 /// 本代码由表生成器生成

@@ -128,9 +128,9 @@ public static class UIMessageMgr
         ShowMessageBoxNew(MsgBoxType.OK, "", msg, ok, null, close);
     }
 
-    public static void ShowMessageBoxOKCancel(string msg, Callback ok, Callback cancel = null, Callback close = null)
+    public static void ShowMessageBoxOKCancel(string msg, Callback okCallBack, Callback cancelCallBack = null, Callback close = null)
     {
-        ShowMessageBoxNew(MsgBoxType.OKAndCancel, "", msg, ok, cancel, close);
+        ShowMessageBoxNew(MsgBoxType.OKAndCancel, "", msg, okCallBack, cancelCallBack, close);
     }
 
     public static void ShowMessageBox(MsgBoxType type, string msg, Callback ok = null, Callback cancel = null)

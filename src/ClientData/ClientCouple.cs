@@ -68,6 +68,8 @@ namespace ClientData
             RegisterActionMessage();
             RegisterRingMessage();
             RegisterMarriageMessage();
+            RegisterDiaryMessage();
+            RegisterMeetMessage();
         }
 
         public void RemoveMessage()
@@ -75,6 +77,8 @@ namespace ClientData
             RemoveActionMessage();
             RemoveRingMessage();
             RemoveMarriageMessage();
+            RemoveDiaryMessage();
+            RemoveMeetMessage();
         }
 
         public void ClearData()
@@ -82,6 +86,8 @@ namespace ClientData
             ClearCouple();
             ClearActions();
             ClearRings();
+            ClearDiary();
+            ClearMeet();
         }
 
         // The couple's actions (ClientCouple.Actions.cs).
@@ -97,6 +103,16 @@ namespace ClientData
         // The marriage (ClientCouple.Marriage.cs).
         partial void RegisterMarriageMessage();
         partial void RemoveMarriageMessage();
+
+        // The couple diary (ClientCouple.Diary.cs).
+        partial void RegisterDiaryMessage();
+        partial void RemoveDiaryMessage();
+        partial void ClearDiary();
+
+        // The meet (ClientCouple.Meet.cs).
+        partial void RegisterMeetMessage();
+        partial void RemoveMeetMessage();
+        partial void ClearMeet();
 
         public void Update()
         {

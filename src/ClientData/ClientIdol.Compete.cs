@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityGMClient;
+using UnityGMClient.Network.Utility;
 
 namespace ClientData
 {
@@ -25,6 +26,9 @@ namespace ClientData
         public bool isCanCompete;
 
         public string cantCompeteHint = "";
+
+        /// <summary>The playoff matches the role's group has danced this round.</summary>
+        public uint playoffCount;
 
         /// <summary>The next group list asked for should hold the role's own group too.</summary>
         public bool isIncludeMineWithGetGroup;
@@ -67,6 +71,38 @@ namespace ClientData
                 }
             }
             return list;
+        }
+
+        public uint GetPlayoffCount()
+        {
+            return playoffCount;
+        }
+
+        public void SendMsgGetCompeteMessage()
+        {
+            CSingleton<CClientCore>.Singleton.SendMsg(new GameMsg_C2S_Idol_GetCompete());
+        }
+
+        public void SendMsgStartCompeteMessage(uint musicId)
+        {
+            GameMsg_C2S_Idol_StartCompete msg = new GameMsg_C2S_Idol_StartCompete();
+            msg.m_nMusicID = musicId;
+            CSingleton<CClientCore>.Singleton.SendMsg(msg);
+        }
+
+        /// <summary>The group's playoff match: its song is the server's choice.</summary>
+        public void SendMsgStartPlayoffMessage()
+        {
+            SendMsgStartCompeteMessage(0);
+        }
+
+        /// <summary>The battle histories of these groups at a stage.</summary>
+        public void SendMsgSearchBattleGroupMessage(List<uint> groupIdList, EIdolBattleStage stage)
+        {
+            GameMsg_C2S_Idol_SearchBattleGroup msg = new GameMsg_C2S_Idol_SearchBattleGroup();
+            msg.m_listGroupID.AddRange(groupIdList);
+            msg.m_nStage = (byte)stage;
+            CSingleton<CClientCore>.Singleton.SendMsg(msg);
         }
 
         public void SetCantCompete()

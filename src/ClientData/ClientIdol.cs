@@ -52,6 +52,7 @@ namespace ClientData
             processer.onRoadRes = OnRoadRes;
             processer.onSyncExchangeInfo = OnSyncExchangeInfo;
             processer.onExchangeItemRes = OnExchangeItemRes;
+            processer.onWorshipRes = OnWorshipRes;
         }
 
         public void RemoveMessage()
@@ -76,6 +77,8 @@ namespace ClientData
             isCanCompete = false;
             cantCompeteHint = "";
             playoffGroupList.Clear();
+            playoffCount = 0;
+            throneInfo = null;
             OldBaseInfo = new ClientIdolBaseInfo();
             NewBaseInfo = new ClientIdolBaseInfo();
         }

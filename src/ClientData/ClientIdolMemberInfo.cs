@@ -5,6 +5,9 @@ namespace ClientData
     /// </summary>
     public class ClientIdolMemberInfo
     {
+        public uint roleId;
+        public string name = "";
+        public byte sex;
         public ushort idolLevel;
     }
 }

@@ -62,10 +62,10 @@ namespace ClientData
         }
 
         /// <summary>The row index of the ring worn at its star; 0 for none.</summary>
-        public uint GetUsedRingIndex()
+        public ushort GetUsedRingIndex()
         {
             Ring ring = usedRing;
-            return ring != null ? ring.data.f_IndexID : 0u;
+            return ring != null ? ring.data.f_IndexID : (ushort)0;
         }
 
         /// <summary>

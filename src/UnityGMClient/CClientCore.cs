@@ -767,6 +767,51 @@ namespace UnityGMClient
             msg.m_bHide = hide;
             SendMsg(msg);
         }
+
+        public void SendMsgWaterMarryTree(uint count, Action<GameMsg_S2C_WaterMarryTreeRes> onReturn)
+        {
+            m_CoupleProcesser.OnWaterMarryTreeRes = onReturn;
+            GameMsg_C2S_WaterMarryTree msg = new GameMsg_C2S_WaterMarryTree();
+            msg.m_nCount = count;
+            SendMsg(msg);
+        }
+
+        public void RegPushMsgCoupleDiary(Action<GameMsg_S2C_CoupleDiary_SynInfo> onSync)
+        {
+            m_CoupleProcesser.OnCoupleDiarySynInfo = onSync;
+        }
+
+        public void SendMsgCoupleDiaryCheckIn(Action<GameMsg_S2C_CoupleDiary_CheckInRes> onReturn)
+        {
+            m_CoupleProcesser.OnCoupleDiaryCheckInRes = onReturn;
+            SendMsg(new GameMsg_C2S_CoupleDiary_CheckIn());
+        }
+
+        public void SendMsgCoupleDiaryPublish(Action<GameMsg_S2C_CoupleDiary_PublishRes> onReturn)
+        {
+            m_CoupleProcesser.OnCoupleDiaryPublishRes = onReturn;
+            SendMsg(new GameMsg_C2S_CoupleDiary_Publish());
+        }
+
+        public void SendMsgCoupleDiaryGetContent(uint coupleID, uint page, Action<GameMsg_S2C_CoupleDiary_GetContentRes> onReturn)
+        {
+            GameMsg_C2S_CoupleDiary_GetContent msg = new GameMsg_C2S_CoupleDiary_GetContent();
+            msg.m_nCoupleID = coupleID;
+            msg.m_nPage = page;
+            SendMsg(msg, GameMsgType.MSG_S2C_CoupleDiary_GetContentRes, GameMsg_S2C_CoupleDiary_GetContentRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsgCoupleDiaryPost(string content, Action<GameMsg_S2C_CoupleDiary_PostRes> onReturn)
+        {
+            GameMsg_C2S_CoupleDiary_Post msg = new GameMsg_C2S_CoupleDiary_Post();
+            msg.m_strContent = content;
+            SendMsg(msg, GameMsgType.MSG_S2C_CoupleDiary_PostRes, GameMsg_S2C_CoupleDiary_PostRes.CreateMsg, onReturn);
+        }
+
+        public void RegPushMsgMeet(Action<GameMsg_S2C_Meet_Sync> onSync)
+        {
+            m_CoupleProcesser.OnMeetInfoSync = onSync;
+        }
         #endregion
 
         #region 聊天

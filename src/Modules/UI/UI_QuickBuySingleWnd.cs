@@ -28,7 +28,7 @@ namespace Modules.UI
 
         ClientGoodsData goodsData;
 
-        public static void CreateWnd(uint itemID, System.Action onBuyFinished)
+        public static void CreateWnd(uint itemID, System.Action onBuyFinished = null)
         {
             QuickBuyExData exdata = new QuickBuyExData();
             exdata.buyID = itemID;
