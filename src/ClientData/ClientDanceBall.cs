@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Common;
 using UnityGMClient;
+using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 
 namespace ClientData
@@ -228,7 +229,7 @@ namespace ClientData
         }
 
         /// <summary>Sets (or with null clears) the handler of a reply that is only broadcast.</summary>
-        private static void Relay<T>(GameMsgType type, UnityGMClient.Network.MsgMap.MsgConstruct create, string eventName, bool register) where T : GameMsgBase
+        private static void Relay<T>(GameMsgType type, MsgMap.MsgConstruct create, string eventName, bool register) where T : GameMsgBase
         {
             if (register)
             {

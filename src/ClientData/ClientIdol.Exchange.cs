@@ -39,7 +39,7 @@ namespace ClientData
             if (msg.m_nMsgCode == 0 && IdolExchangeInfo != null)
             {
                 byte type = (byte)m_CurExchangeID;
-                uint count;
+                int count;
                 IdolExchangeInfo.m_mapDay.TryGetValue(type, out count);
                 IdolExchangeInfo.m_mapDay[type] = count + 1;
                 IdolExchangeInfo.m_mapTotal.TryGetValue(type, out count);

@@ -10,8 +10,8 @@ namespace UnityGMClient
     public class IdolExchangeInfo
     {
         public uint m_nRefreshCount;
-        public Dictionary<byte, uint> m_mapDay = new Dictionary<byte, uint>();
-        public Dictionary<byte, uint> m_mapTotal = new Dictionary<byte, uint>();
+        public Dictionary<byte, int> m_mapDay = new Dictionary<byte, int>();
+        public Dictionary<byte, int> m_mapTotal = new Dictionary<byte, int>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
@@ -29,24 +29,24 @@ namespace UnityGMClient
             return true;
         }
 
-        private static void PutMap(NetWriteBuffer DataOut, Dictionary<byte, uint> map)
+        private static void PutMap(NetWriteBuffer DataOut, Dictionary<byte, int> map)
         {
             DataOut.PutUShort((ushort)map.Count);
-            foreach (KeyValuePair<byte, uint> pair in map)
+            foreach (KeyValuePair<byte, int> pair in map)
             {
                 DataOut.PutByte(pair.Key);
-                DataOut.PutUInt(pair.Value);
+                DataOut.PutInt(pair.Value);
             }
         }
 
-        private static void GetMap(NetReadBuffer DataIn, Dictionary<byte, uint> map)
+        private static void GetMap(NetReadBuffer DataIn, Dictionary<byte, int> map)
         {
             map.Clear();
             ushort cnt = DataIn.GetUShort();
             for (int i = 0; i < cnt; ++i)
             {
                 byte key = DataIn.GetByte();
-                map[key] = DataIn.GetUInt();
+                map[key] = DataIn.GetInt();
             }
         }
     }
