@@ -196,6 +196,14 @@ namespace ClientData
             AppInterface.ClientHandle.SendMsg(msg);
         }
 
+        /// <summary>Claims a gift; the server answers with the ball's state.</summary>
+        public void SendMsgGetGift(uint rewardID)
+        {
+            GameMsg_C2S_DanceParty_GetGift msg = new GameMsg_C2S_DanceParty_GetGift();
+            msg.m_nRewardID = rewardID;
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
         public void SendMsgDancePartyDancePowerChange()
         {
             AppInterface.ClientHandle.SendMsg(new GameMsg_C2S_DanceParty_DancePowerChange());

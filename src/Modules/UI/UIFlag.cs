@@ -127,6 +127,7 @@ namespace Modules.UI
         ui_createrole_reward,
         ui_dance,
         ui_dance_ball,
+        ui_dance_ball_gift,
         ui_dance_ball_invite,
         ui_dance_ball_inviter,
         ui_dance_ball_music,
