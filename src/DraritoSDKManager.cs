@@ -9,7 +9,7 @@ using static Drarito.Sdk;
 /// event reports). This player has no platform SDK: the user stays signed out, a payment is never
 /// made, no ad is shown, a share fails, and a permission is granted, as on a desktop.
 /// </summary>
-public class DraritoSDKManager
+public partial class DraritoSDKManager
 {
     public enum UIType
     {

@@ -47,6 +47,14 @@ public class GameDefine : GameDefineAot
     public static bool ISOpenDelAccount = false;
 
     /// <summary>
+    /// A model's sex (Player.PlayerSex) under the names the screens compare it with.
+    /// </summary>
+    public static class PlayerSex
+    {
+        public const Sex_Type Male = Sex_Type.Boy;
+    }
+
+    /// <summary>
     /// 开启lua入口(打lua热更包时 开启ab加入走lua流程 打原包安装 此开关无效)
     /// </summary>
     public static bool IsOpenLua = true;

@@ -136,9 +136,10 @@ namespace ClientData
         }
 
         /// <summary>
-        /// Sums the points of the achievements reached.
+        /// Sums the points of the achievements reached; gives the smallest milestone whose reward
+        /// is not taken yet (0 once all are).
         /// </summary>
-        public void NextGetAchievementRewardPoints()
+        public uint NextGetAchievementRewardPoints()
         {
             uint total = 0;
             foreach (AchievementInfo info in m_Achievements.Values)
@@ -150,6 +151,15 @@ namespace ClientData
                 }
             }
             newTotalScore = total;
+            uint next = 0;
+            foreach (Item_t_achievement_reward config in Config_t_achievement_reward.Singleton.configDic.Values)
+            {
+                if (!_scoreList.Contains(config.f_Points) && (next == 0 || config.f_Points < next))
+                {
+                    next = config.f_Points;
+                }
+            }
+            return next;
         }
 
         /// <summary>

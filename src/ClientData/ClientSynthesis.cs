@@ -139,6 +139,27 @@ namespace ClientData
             return CanMakeAny(formulaType, babyInfo, item => IsSpecial(item, type));
         }
 
+        /// <summary>
+        /// The player's recipes that make courtyard furniture of the kind.
+        /// </summary>
+        public void GetFilteredItemOfFurniture(Room.ItemBagFilter_Furniture type, ref List<ClientFormulaData> list)
+        {
+            Filter(list, PlayerSex, FormulaType.Player, item => Config_t_home_furniture.Singleton.IsFilteredItemOfFurniture(type, item));
+        }
+
+        public bool HasFurnitureToSynthetise(Room.ItemBagFilter_Furniture type)
+        {
+            return CanMakeAny(FormulaType.Player, null, item => Config_t_home_furniture.Singleton.IsFilteredItemOfFurniture(type, item));
+        }
+
+        /// <summary>
+        /// Whether a baby's recipe of any kind can be made now.
+        /// </summary>
+        public bool HasItemToSynthetiseByBaby()
+        {
+            return CanMakeAny(FormulaType.Baby, null, item => true);
+        }
+
         private static Sex_Type PlayerSex
         {
             get { return CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex; }

@@ -423,6 +423,7 @@ namespace ClientData
         gem = MallCurrencyType_Gem,
         MallCurrencyType_GEM = MallCurrencyType_Gem,
         MallCurrencyType_Diamond = MallCurrencyType_Gem,
+        MallCurrencyType_VIP = MallCurrencyType_Gem,
         MallCurrencyType_Point = MallCurrencyType_Pt,
         BlueDia = MallCurrencyType_Pt,
         MallCurrencyType_CURRENCY_MAX = Max,
@@ -479,7 +480,10 @@ namespace ClientData
 
         NotSale = 6,            //不出售
         Country = 7,            //国家商店
-        Max
+        Max,
+
+        // The baby mall's items.
+        BABY_ITEM = Item,
     }
     public enum MallFilter_Recommend : byte
     {

@@ -10,7 +10,7 @@ namespace UnityGMClient
     /// each parent, abilities and clothes. The words it knows, the actions still locked and the
     /// cloth formulas unlocked follow from its abilities and the study tables (the Refresh methods).
     /// </summary>
-    public class BabyInfo
+    public partial class BabyInfo
     {
         public enum Stage : byte
         {

@@ -217,7 +217,8 @@ namespace UnityGMClient
 		EHomeItemType_Crop,
 		EHomeItemType_FurnSuit,
 		EHomeItemType_Material,
-		EHomeItemType_Timber
+		EHomeItemType_Timber,
+		UnKnown = EHomeItemType_All
 	}
 	public enum EHomePetState
 	{
@@ -633,7 +634,8 @@ namespace UnityGMClient
 		ERequestToStartRes_InDancing = 3,
 		ERequestToStartRes_NotAllReady = 4,
 		ERequestToStartRes_NotEnoughDancer = 5,
-		ERequestToStartRes_TeamPlayerNumNotEqual = 6
+		ERequestToStartRes_TeamPlayerNumNotEqual = 6,
+		eStartRes_Success = ERequestToStartRes_Success
 	}
 	public enum ERoomInviteType : byte
 	{

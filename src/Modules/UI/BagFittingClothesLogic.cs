@@ -15,7 +15,7 @@ namespace Modules.UI
         protected Dictionary<ItemCloth_3rdType, ClientItemData> m_CurrentCloths = new Dictionary<ItemCloth_3rdType, ClientItemData>();
 
         /// <summary>Both outfits become the one the player wears now.</summary>
-        public void InitData()
+        public virtual void InitData()
         {
             CleanData();
             foreach (ClientItemData item in CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth())
@@ -41,7 +41,7 @@ namespace Modules.UI
         {
             if (item == null || !item.IsEquip())
                 return TryClothType.None;
-            if (!item.ComparedToSex(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex))
+            if (!item.ComparedToSex(FittedSex))
                 return TryClothType.Denied;
             ItemCloth_3rdType place = Place(item);
             if (IsTryOn(item))
@@ -51,6 +51,12 @@ namespace Modules.UI
             }
             m_CurrentCloths[place] = item;
             return TryClothType.TryOn;
+        }
+
+        /// <summary>The sex of whoever is fitted: the player.</summary>
+        protected virtual Sex_Type FittedSex
+        {
+            get { return CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex; }
         }
 
         public bool IsTryOn(ClientItemData item)
@@ -83,6 +89,18 @@ namespace Modules.UI
                     return true;
             }
             return false;
+        }
+
+        /// <summary>The tried-on piece whose colours can wake (its equip row has an effect); null for none.</summary>
+        public ClientItemData CurrentClothCanAwake()
+        {
+            foreach (ClientItemData item in m_CurrentCloths.Values)
+            {
+                Item_t_equip equip = Config_t_equip.Singleton.GetConfig(item.ItemID);
+                if (equip != null && equip.f_CanEffect != 0)
+                    return item;
+            }
+            return null;
         }
 
         public bool HasClothInOrigin(ItemCloth_3rdType place)

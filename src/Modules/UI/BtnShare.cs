@@ -24,6 +24,7 @@ namespace Modules.UI
             FengXiang,
             DianZan,
             FengXiang_New,
+            Left,
         }
 
         UIFlag flag;

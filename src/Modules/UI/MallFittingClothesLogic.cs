@@ -11,10 +11,10 @@ namespace Modules.UI
     /// </summary>
     public class MallFittingClothesLogic
     {
-        private Dictionary<ItemCloth_3rdType, ClientItemData> m_OriginCloths = new Dictionary<ItemCloth_3rdType, ClientItemData>();
-        private Dictionary<ItemCloth_3rdType, ClientGoodsData> m_TryOnGoods = new Dictionary<ItemCloth_3rdType, ClientGoodsData>();
-        private Sex_Type m_Sex;
-        private bool m_WasSelfData;
+        protected Dictionary<ItemCloth_3rdType, ClientItemData> m_OriginCloths = new Dictionary<ItemCloth_3rdType, ClientItemData>();
+        protected Dictionary<ItemCloth_3rdType, ClientGoodsData> m_TryOnGoods = new Dictionary<ItemCloth_3rdType, ClientGoodsData>();
+        protected Sex_Type m_Sex;
+        protected bool m_WasSelfData;
 
         public uint modelID;
 
@@ -24,7 +24,7 @@ namespace Modules.UI
             get { return m_WasSelfData; }
         }
 
-        public void InitData(Sex_Type sex)
+        public virtual void InitData(Sex_Type sex)
         {
             m_Sex = sex;
             m_OriginCloths.Clear();
@@ -150,7 +150,7 @@ namespace Modules.UI
             }
             foreach (KeyValuePair<ItemCloth_3rdType, ClientGoodsData> kv in m_TryOnGoods)
             {
-                ClientItemData owned = CSingleton<ClientItem>.Singleton.GetItemByItemID(kv.Value.ItemID);
+                ClientItemData owned = OwnedItem(kv.Value.ItemID);
                 if (owned != null)
                     cloths[kv.Key] = owned.SingleID;
             }
@@ -172,12 +172,18 @@ namespace Modules.UI
             return cart.Count > 0;
         }
 
-        private static bool IsOwned(ClientGoodsData goods)
+        private bool IsOwned(ClientGoodsData goods)
         {
-            return CSingleton<ClientItem>.Singleton.GetItemByItemID(goods.ItemID) != null;
+            return OwnedItem(goods.ItemID) != null;
         }
 
-        private static ItemCloth_3rdType Place(ClientItemData item)
+        /// <summary>The owned piece of an item, in the bag of whoever is fitted; null when none.</summary>
+        protected virtual ClientItemData OwnedItem(uint itemID)
+        {
+            return CSingleton<ClientItem>.Singleton.GetItemByItemID(itemID);
+        }
+
+        protected static ItemCloth_3rdType Place(ClientItemData item)
         {
             return (ItemCloth_3rdType)item.GetClothPos();
         }

@@ -5,7 +5,8 @@ namespace Modules.UI
     public enum eSlideInPage
     {
         Horizontal = 0,
-        Vertical = 1
+        Vertical = 1,
+        None = 2
     }
 	/// <summary>
 	/// Turns one press and release into a swipe event along the axis chosen by the static slideDir.

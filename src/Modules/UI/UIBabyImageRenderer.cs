@@ -178,7 +178,7 @@ namespace Modules.UI
             });
             return baby;
         }
-        public Baby.Baby CreateModel(UnityGMClient.BabyInfo.Stage stage, ClientData.Sex_Type sex, List<uint> putOnItems)
+        public Baby.Baby CreateModel(UnityGMClient.BabyInfo.Stage stage, ClientData.Sex_Type sex, List<uint> putOnItems = null)
         {
             uint modelID = Baby.BabyHouseScene.GetModelID(stage, sex);
 

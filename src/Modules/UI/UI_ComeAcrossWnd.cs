@@ -228,7 +228,7 @@ namespace Modules.UI
             autoCtrl.Hide();
             setNodeCtrl.Hide();
 
-            EMeetState state = Network.Utility.CSingleton<ClientCouple>.Singleton.CurrMeetInfo.m_nState;
+            EMeetState state = UnityGMClient.Network.Utility.CSingleton<ClientCouple>.Singleton.CurrMeetInfo.m_nState;
             switch (state)
             {
                 // Init, matching and cooldown all share the manual-mode panel, which decides for
@@ -243,7 +243,7 @@ namespace Modules.UI
                 case EMeetState.EMeetState_Executing:
                     {
                         //如果是正在进行偶遇，那么显示的是偶遇信息
-                        resultCtrl.ShowTaskInfo(Network.Utility.CSingleton<ClientCouple>.Singleton.CurrMeetInfo.QuestId);
+                        resultCtrl.ShowTaskInfo(UnityGMClient.Network.Utility.CSingleton<ClientCouple>.Singleton.CurrMeetInfo.QuestId);
                         break;
                     }
                 case EMeetState.EMeetState_Selecting:
@@ -405,8 +405,8 @@ namespace Modules.UI
         private void EnterRoom()
         {
             UIMessageMgr.ShowMsgWait(true, "");
-            Network.Utility.CSingleton<ClientRoom>.Singleton.SendMsgEnterLobby(CreateRoomType.Meet);
-            Network.Utility.CSingleton<ClientRoom>.Singleton.SendMsgQuickEnterRoom();
+            UnityGMClient.Network.Utility.CSingleton<ClientRoom>.Singleton.SendMsgEnterLobby(CreateRoomType.Meet);
+            UnityGMClient.Network.Utility.CSingleton<ClientRoom>.Singleton.SendMsgQuickEnterRoom();
 
         }
 

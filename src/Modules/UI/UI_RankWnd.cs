@@ -285,7 +285,7 @@ namespace Modules.UI
         {
             // Platform flags are turned on only after the podium model has shown. ShowMsgWait is
             // cleared at once, without waiting for that.
-            RankCtrl.ShowPlatformModel(delegate
+            GUIModule.RankCtrl.ShowPlatformModel(delegate
             {
                 ActivePaltformFlag(true);
             });
@@ -333,7 +333,7 @@ namespace Modules.UI
             {
                 listPlatform[i].DestroyTopUI();
             }
-            DestroyRankCtrl();
+            GUIModule.DestroyRankCtrl();
         }
 
         private void ClickGoBackBtn(GameObject go)
@@ -363,7 +363,7 @@ namespace Modules.UI
             // The podium controller is updated each frame only while the gem category is active.
             if (CurrSelectRankType == ERankType.ERankDataType_Gem)
             {
-                RankCtrl.Update();
+                GUIModule.RankCtrl.Update();
             }
         }
 
@@ -405,8 +405,8 @@ namespace Modules.UI
             // skips its list branch for the same type.
             if (CurrSelectRankType == ERankType.ERankDataType_Gem)
             {
-                RankCtrl.Root.SetActive(true);
-                RankCtrl.LoadModel();
+                GUIModule.RankCtrl.Root.SetActive(true);
+                GUIModule.RankCtrl.LoadModel();
                 GetRankHallData();
                 ActivePaltformFlag(true);
                 goUserHomeBtn.SetActive(false);
@@ -414,7 +414,7 @@ namespace Modules.UI
             }
             else
             {
-                RankCtrl.Root.SetActive(false);
+                GUIModule.RankCtrl.Root.SetActive(false);
             }
             rankTitleLbl.text = GetRankTitleName((ERankType)(byte)index);
             GetCurrRankData();

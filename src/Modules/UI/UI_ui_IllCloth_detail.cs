@@ -706,7 +706,7 @@ namespace Modules.UI
                     UIMessageMgr.ShowMessageTips(Localization.Get("请先领取密钥币奖励"));
 
                 List<ClientItemData> itemList = new List<ClientItemData>();
-                foreach (RewardItem item in config_Three.StarSuitRewardList)
+                foreach (GameHelper.RewardItem item in config_Three.StarSuitRewardList)
                 {
                     itemList.Add(ClientItemData.CreateItem(item.ItemID, (uint)item.ItemCount));
                 }

@@ -281,6 +281,8 @@ namespace UnityGMClient.Network
         // 0x1600
         MSG_C2S_GetRankHall = 0x1601,
         MSG_S2C_GetRankHallResult = 0x1602,
+        MSG_C2S_GetRankData = 0x16D5,
+        MSG_S2C_GetRankDataRes = 0x16D6,
         // 0x1800
         MSG_C2S_GetVIPDailyReward = 0x1801,
         MSG_C2S_GetVIPLevelUpReward = 0x1802,
