@@ -911,7 +911,7 @@ public static class GameHelper
         
     }
 
-    public static void ShowSelfCharacterModelID(this UICharacterTextureCtrl characterCtrl, List<ClientItemData> items, bool showSpirit, System.Action onFinished)
+    public static void ShowSelfCharacterModelID(this UICharacterTextureCtrl characterCtrl, List<ClientItemData> items, bool showSpirit = false, System.Action onFinished = null)
     {
         IEnumerator iter = YieldShowSelfCharacterModelID(characterCtrl, items, showSpirit, onFinished);
         UICoroutine.uiCoroutine.StartCoroutine(iter);
@@ -1096,7 +1096,7 @@ public static class GameHelper
     /// </summary>
     /// <param name="assest"></param>
     /// <param name="texture"></param>
-    public static void UnLoadImage(ImageAssetItem assest, UITexture texture)
+    public static void UnLoadImage(ImageAssetItem assest, UITexture texture = null)
     {
         if (assest != null)
         {

@@ -20,6 +20,12 @@ public static partial class LittleRedPointHelper
             || CSingleton<ClientActivity>.Singleton.CheckIsHatchRewardCanReceive();
     }
 
+    /// <summary>The ranked challenge's daily box waits.</summary>
+    public static bool ShowRedPoint_Challenge()
+    {
+        return CSingleton<ClientChallenge>.Singleton.HasRewardToReceive();
+    }
+
     /// <summary>Some function of this room's quick-enter list has a red point.</summary>
     public static bool ShowRedPoint_QuickEnterButton()
     {

@@ -22,11 +22,17 @@ namespace ClientData
 
         public void RegisterMessage()
         {
+            RegisterTuanZiGiftMessages();
         }
+
+        partial void RegisterTuanZiGiftMessages();
 
         public void RemoveMessage()
         {
+            RemoveTuanZiGiftMessages();
         }
+
+        partial void RemoveTuanZiGiftMessages();
 
         public void ClearData()
         {

@@ -22,7 +22,7 @@ namespace NewPlayer
             return m_Colors.TryGetValue(Key(materialId, channelId), out color) ? color : Color.white;
         }
 
-        public void SetColor(int materialId, int channelId, Color color)
+        public void SetDiscolor(int materialId, int channelId, Color color)
         {
             m_Colors[Key(materialId, channelId)] = color;
         }

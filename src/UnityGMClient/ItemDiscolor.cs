@@ -1,20 +1,36 @@
 namespace UnityGMClient
 {
+    using System.Collections.Generic;
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Protocol data; its fields travel in the order declared.
+    /// Protocol data; its fields travel in the order declared: a dyed item's colours, by colour
+    /// channel (RGBA, a byte each, red highest).
     /// </summary>
     public class ItemDiscolor
     {
+        public Dictionary<byte, uint> m_mapColor = new Dictionary<byte, uint>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
+            DataOut.PutUShort((ushort)m_mapColor.Count);
+            foreach (KeyValuePair<byte, uint> item in m_mapColor)
+            {
+                DataOut.PutByte(item.Key);
+                DataOut.PutUInt(item.Value);
+            }
             return true;
         }
 
         public bool doDecode(NetReadBuffer DataIn)
         {
+            m_mapColor.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                byte key1 = DataIn.GetByte();
+                m_mapColor[key1] = DataIn.GetUInt();
+            }
             return true;
         }
     }

@@ -161,7 +161,7 @@ namespace Modules.UI
                 m_assetEffect = new EffectAssetItem(EffectAssetHelp.Subfolder_UI_WaitRoom, "uifx_jiesuan");
                 m_assetEffect.Load(() =>
                 {
-                    var effect = NGUITools.AddChild(m_root.gameObject, m_assetEffect.Prefab);
+                    var effect = NGUITools.AddChild(m_root.gameObject, m_assetEffect.Prefab as GameObject);
                     effect.transform.localPosition = new Vector3(49, -135, 0);
                     effect.transform.localScale = new Vector3(135, 135, 135);
                     effect.SetActive(true);

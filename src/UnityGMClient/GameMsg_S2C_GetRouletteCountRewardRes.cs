@@ -1,0 +1,49 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared.
+    /// </summary>
+    public class GameMsg_S2C_GetRouletteCountRewardRes : GameMsgBase
+    {
+        public uint m_nMsgCode;
+        public List<RewardItemElem> m_listReward = new List<RewardItemElem>();
+
+        public GameMsg_S2C_GetRouletteCountRewardRes() : base(GameMsgType.MSG_S2C_GetRouletteCountRewardRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUShort((ushort)m_listReward.Count);
+            foreach (RewardItemElem item in m_listReward)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            m_listReward.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                RewardItemElem item1 = new RewardItemElem();
+                item1.doDecode(DataIn);
+                m_listReward.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetRouletteCountRewardRes();
+        }
+    }
+}
