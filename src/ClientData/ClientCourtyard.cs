@@ -11,7 +11,7 @@ namespace ClientData
     /// The courtyard: where the player is (in or out of their own courtyard, or in another's), the
     /// courtyard they are in, and who may visit their own.
     /// </summary>
-    public class ClientCourtyard : CSingleton<ClientCourtyard>, IClentDataProcesser
+    public partial class ClientCourtyard : CSingleton<ClientCourtyard>, IClentDataProcesser
     {
         public eCourtyardRoomState selfState = eCourtyardRoomState.SelfOutRoom;
         public HomeInfo CurHomeInfo = new HomeInfo();
@@ -22,6 +22,10 @@ namespace ClientData
         public long order_singleID_help;
         public List<uint> selected_playerID = new List<uint>();
         public List<HomeFriendsInfo> m_playerList = new List<HomeFriendsInfo>();
+        /// <summary>
+        /// The courtyard shop's goods bought, by goods.
+        /// </summary>
+        private Dictionary<uint, uint> m_PurchaseCounts = new Dictionary<uint, uint>();
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
@@ -39,6 +43,9 @@ namespace ClientData
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetShowRes>(GameMsgType.MSG_S2C_ChangeHomePetShowRes, GameMsg_S2C_ChangeHomePetShowRes.CreateMsg, OnChangeHomePetShowRes);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomeSpriteShowRes>(GameMsgType.MSG_S2C_ChangeHomeSpriteShowRes, GameMsg_S2C_ChangeHomeSpriteShowRes.CreateMsg, OnChangeHomeSpriteShowRes);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetNameRes>(GameMsgType.MSG_S2C_ChangeHomePetNameRes, GameMsg_S2C_ChangeHomePetNameRes.CreateMsg, OnChangeHomePetNameRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeSynthesizeRes>(GameMsgType.MSG_S2C_HomeSynthesizeRes, GameMsg_S2C_HomeSynthesizeRes.CreateMsg, OnHomeSynthesizeRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeBuyItemsRes>(GameMsgType.MSG_S2C_HomeBuyItemsRes, GameMsg_S2C_HomeBuyItemsRes.CreateMsg, OnHomeBuyItemsRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomePurchaseShopItemRes>(GameMsgType.MSG_S2C_HomePurchaseShopItemRes, GameMsg_S2C_HomePurchaseShopItemRes.CreateMsg, OnHomePurchaseShopItemRes);
         }
 
         public void RemoveMessage()
@@ -47,6 +54,9 @@ namespace ClientData
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetShowRes>(GameMsgType.MSG_S2C_ChangeHomePetShowRes, null);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomeSpriteShowRes>(GameMsgType.MSG_S2C_ChangeHomeSpriteShowRes, null);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetNameRes>(GameMsgType.MSG_S2C_ChangeHomePetNameRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeSynthesizeRes>(GameMsgType.MSG_S2C_HomeSynthesizeRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeBuyItemsRes>(GameMsgType.MSG_S2C_HomeBuyItemsRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomePurchaseShopItemRes>(GameMsgType.MSG_S2C_HomePurchaseShopItemRes, null);
         }
 
         public void ClearData()
@@ -57,10 +67,116 @@ namespace ClientData
             order_singleID_help = 0;
             selected_playerID.Clear();
             m_playerList.Clear();
+            m_PurchaseCounts.Clear();
         }
 
         public void Update()
         {
+        }
+
+        /// <summary>
+        /// The courtyard level at which the workshop makes furniture.
+        /// </summary>
+        public uint WorkshopLevel
+        {
+            get { return Config_t_home_constant.Singleton.Array[0].f_LimitedLevelMake; }
+        }
+
+        public bool CheckWorkshopLevel()
+        {
+            return CurHomeInfo.m_nLev >= WorkshopLevel;
+        }
+
+        /// <summary>
+        /// The role level at which the courtyard opens.
+        /// </summary>
+        public static uint GetCourtyardOpenLevel()
+        {
+            Item_t_levellock config = Config_t_levellock.Singleton.GetConfig((uint)eFuncOpenKey.Courtyard);
+            return config != null ? config.f_UnlockLevel : 0;
+        }
+
+        /// <summary>
+        /// Makes a furniture recipe in the workshop; the answer goes to "OnSynthetiseRes", as
+        /// the other recipes' do.
+        /// </summary>
+        public void SendHomeSynthesize(uint formulaID, ushort count)
+        {
+            GameMsg_C2S_HomeSynthesize msg = new GameMsg_C2S_HomeSynthesize();
+            msg.m_nFormulaID = formulaID;
+            msg.m_nCount = count;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnHomeSynthesizeRes(GameMsg_S2C_HomeSynthesizeRes msg)
+        {
+            if (msg.m_nResult != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nResult.ToString());
+            }
+            Messenger<bool>.Broadcast("OnSynthetiseRes", msg.m_nResult == 0);
+        }
+
+        /// <summary>
+        /// Buys courtyard items; the items bought go to "str_OnBuyItemRes".
+        /// </summary>
+        public void SendHomeBuyItems(GameMsg_C2S_HomeBuyItems msg)
+        {
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnHomeBuyItemsRes(GameMsg_S2C_HomeBuyItemsRes msg)
+        {
+            if (msg.m_nMsgCode != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nMsgCode.ToString());
+                return;
+            }
+            Messenger<List<HomeItemInfo>>.Broadcast("str_OnBuyItemRes", msg.m_listInfo);
+        }
+
+        /// <summary>
+        /// Whether the shop's goods have a purchase limit (a day's or a total) and how many more
+        /// may be bought under it.
+        /// </summary>
+        public CourtyardPurchaseInfo GetPurchaseInfo(uint itemID)
+        {
+            CourtyardPurchaseInfo info = new CourtyardPurchaseInfo();
+            Item_t_home_purchase config = Config_t_home_purchase.Singleton.GetConfig(itemID);
+            if (config == null)
+            {
+                return info;
+            }
+            uint limit = config.f_LimitedTimesPerDay > 0 ? config.f_LimitedTimesPerDay : config.f_LimitedTimes;
+            uint bought;
+            m_PurchaseCounts.TryGetValue(itemID, out bought);
+            info.HasLimit = limit > 0;
+            info.CanBuyCount = limit > bought ? limit - bought : 0;
+            return info;
+        }
+
+        /// <summary>
+        /// Buys goods of the courtyard shop; "OnPurchaseShopItemRes" tells once the server took it.
+        /// </summary>
+        public void SendGetHomePurchaseShopItem(uint itemID, uint count)
+        {
+            GameMsg_C2S_HomePurchaseShopItem msg = new GameMsg_C2S_HomePurchaseShopItem();
+            msg.m_nItemID = itemID;
+            msg.m_nCount = count;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnHomePurchaseShopItemRes(GameMsg_S2C_HomePurchaseShopItemRes msg)
+        {
+            if (msg.m_nMsgCode != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nMsgCode.ToString());
+                return;
+            }
+            uint bought;
+            m_PurchaseCounts.TryGetValue(msg.m_nItemID, out bought);
+            m_PurchaseCounts[msg.m_nItemID] = bought + msg.m_nCount;
+            Messenger.Broadcast("OnPurchaseShopItemRes");
         }
 
         /// <summary>

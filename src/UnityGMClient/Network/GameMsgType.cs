@@ -750,6 +750,11 @@ namespace UnityGMClient.Network
         MSG_S2C_HomeBuyOrderTimesRes = 0x37BA,
         MSG_C2S_CheckHomeVisit = 0x37BB,
         MSG_S2C_CheckHomeVisitRes = 0x37BC,
+        MSG_C2S_HomeSynthesize = 0x37D5,
+        MSG_S2C_HomeSynthesizeRes = 0x37D6,
+        MSG_S2C_HomeBuyItemsRes = 0x37D7,
+        MSG_C2S_HomePurchaseShopItem = 0x37D8,
+        MSG_S2C_HomePurchaseShopItemRes = 0x37D9,
         // 0x3800
         MSG_S2C_PVP_DissRoomRes = 0x3801,
         MSG_S2C_PVP_EnterTeamRes = 0x3802,

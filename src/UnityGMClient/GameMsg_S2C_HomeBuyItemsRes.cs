@@ -1,0 +1,49 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared: the items bought.
+    /// </summary>
+    public class GameMsg_S2C_HomeBuyItemsRes : GameMsgBase
+    {
+        public uint m_nMsgCode;
+        public List<HomeItemInfo> m_listInfo = new List<HomeItemInfo>();
+
+        public GameMsg_S2C_HomeBuyItemsRes() : base(GameMsgType.MSG_S2C_HomeBuyItemsRes)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUShort((ushort)m_listInfo.Count);
+            foreach (HomeItemInfo item in m_listInfo)
+            {
+                item.doEncode(DataOut);
+            }
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nMsgCode = DataIn.GetUInt();
+            m_listInfo.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                HomeItemInfo item1 = new HomeItemInfo();
+                item1.doDecode(DataIn);
+                m_listInfo.Add(item1);
+            }
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_HomeBuyItemsRes();
+        }
+    }
+}
