@@ -26,6 +26,11 @@ namespace ClientData
         /// The courtyard shop's goods bought, by goods.
         /// </summary>
         private Dictionary<uint, uint> m_PurchaseCounts = new Dictionary<uint, uint>();
+        /// <summary>
+        /// The fields of the courtyard the player is in, and the seeds planted and fertilizers
+        /// used today.
+        /// </summary>
+        private GameMsg_S2C_SyncHomeField m_Fields = new GameMsg_S2C_SyncHomeField();
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
@@ -46,6 +51,7 @@ namespace ClientData
             ClientHandle.SetMsgHandler<GameMsg_S2C_HomeSynthesizeRes>(GameMsgType.MSG_S2C_HomeSynthesizeRes, GameMsg_S2C_HomeSynthesizeRes.CreateMsg, OnHomeSynthesizeRes);
             ClientHandle.SetMsgHandler<GameMsg_S2C_HomeBuyItemsRes>(GameMsgType.MSG_S2C_HomeBuyItemsRes, GameMsg_S2C_HomeBuyItemsRes.CreateMsg, OnHomeBuyItemsRes);
             ClientHandle.SetMsgHandler<GameMsg_S2C_HomePurchaseShopItemRes>(GameMsgType.MSG_S2C_HomePurchaseShopItemRes, GameMsg_S2C_HomePurchaseShopItemRes.CreateMsg, OnHomePurchaseShopItemRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_SyncHomeField>(GameMsgType.MSG_S2C_SyncHomeField, GameMsg_S2C_SyncHomeField.CreateMsg, OnSyncHomeField);
         }
 
         public void RemoveMessage()
@@ -57,6 +63,7 @@ namespace ClientData
             ClientHandle.SetMsgHandler<GameMsg_S2C_HomeSynthesizeRes>(GameMsgType.MSG_S2C_HomeSynthesizeRes, null);
             ClientHandle.SetMsgHandler<GameMsg_S2C_HomeBuyItemsRes>(GameMsgType.MSG_S2C_HomeBuyItemsRes, null);
             ClientHandle.SetMsgHandler<GameMsg_S2C_HomePurchaseShopItemRes>(GameMsgType.MSG_S2C_HomePurchaseShopItemRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_SyncHomeField>(GameMsgType.MSG_S2C_SyncHomeField, null);
         }
 
         public void ClearData()
@@ -68,6 +75,7 @@ namespace ClientData
             selected_playerID.Clear();
             m_playerList.Clear();
             m_PurchaseCounts.Clear();
+            m_Fields = new GameMsg_S2C_SyncHomeField();
         }
 
         public void Update()
@@ -80,6 +88,66 @@ namespace ClientData
         public uint WorkshopLevel
         {
             get { return Config_t_home_constant.Singleton.Array[0].f_LimitedLevelMake; }
+        }
+
+        private void OnSyncHomeField(GameMsg_S2C_SyncHomeField msg)
+        {
+            m_Fields = msg;
+        }
+
+        /// <summary>
+        /// Whether a seed or a fertilizer is locked: the courtyard's level is below the one it
+        /// needs.
+        /// </summary>
+        public bool CheckItemIsLock(EHomeItemType type, uint itemID)
+        {
+            uint needLevel = 0;
+            if (type == EHomeItemType.EHomeItemType_Seed)
+            {
+                Item_t_home_seed seed = Config_t_home_seed.Singleton.GetConfig(itemID);
+                needLevel = seed != null ? seed.f_HomeLevelOfUnlock : 0;
+            }
+            else if (type == EHomeItemType.EHomeItemType_Feri)
+            {
+                Item_t_home_fertilizer fertilizer = Config_t_home_fertilizer.Singleton.GetConfig(itemID);
+                needLevel = fertilizer != null ? fertilizer.f_HomeLevelOfUnlock : 0;
+            }
+            return CurHomeInfo.m_nLev < needLevel;
+        }
+
+        /// <summary>
+        /// The fields unlocked at the courtyard's level with nothing planted.
+        /// </summary>
+        public uint GetFreeField()
+        {
+            uint free = 0;
+            foreach (Item_t_home_field field in Config_t_home_field.Singleton.Array)
+            {
+                if (field.f_HomeLevelOfUnlock <= CurHomeInfo.m_nLev
+                    && !m_Fields.m_listField.Exists(f => f.m_nFieldID == field.f_FieldID && f.m_nSeedID != 0))
+                {
+                    free++;
+                }
+            }
+            return free;
+        }
+
+        /// <summary>
+        /// The seeds the player may still plant today.
+        /// </summary>
+        public uint DayPlantCount()
+        {
+            uint max = Config_t_home_constant.Singleton.Array[0].f_DailySeedingTimes;
+            return max > m_Fields.m_nDayPlantCount ? max - m_Fields.m_nDayPlantCount : 0;
+        }
+
+        /// <summary>
+        /// The fertilizers the player may still use today in others' courtyards.
+        /// </summary>
+        public uint DayShifeiCount()
+        {
+            uint max = Config_t_home_constant.Singleton.Array[0].f_DailyFertilizationTimes;
+            return max > m_Fields.m_nDayFertilizeCount ? max - m_Fields.m_nDayFertilizeCount : 0;
         }
 
         public bool CheckWorkshopLevel()

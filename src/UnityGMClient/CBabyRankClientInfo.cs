@@ -9,13 +9,13 @@ namespace UnityGMClient
     /// </summary>
     public class CBabyRankClientInfo
     {
-        public List<CRankPlayerInfo> coupleList = new List<CRankPlayerInfo>();
+        public List<CBabyRankPlayerInfo> coupleList = new List<CBabyRankPlayerInfo>();
         public List<BabyInfo> babyList = new List<BabyInfo>();
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort((ushort)coupleList.Count);
-            foreach (CRankPlayerInfo item in coupleList)
+            foreach (CBabyRankPlayerInfo item in coupleList)
             {
                 item.doEncode(DataOut);
             }
@@ -33,7 +33,7 @@ namespace UnityGMClient
             ushort cnt1 = DataIn.GetUShort();
             for (int i1 = 0; i1 < cnt1; ++i1)
             {
-                CRankPlayerInfo item1 = new CRankPlayerInfo();
+                CBabyRankPlayerInfo item1 = new CBabyRankPlayerInfo();
                 item1.doDecode(DataIn);
                 coupleList.Add(item1);
             }

@@ -32,7 +32,7 @@ namespace Modules.UI
             m_data = data;
             m_wnd = wnd;
             m_babyData = null;
-            m_labelName.text = Names(data.rowInfo.m_listPlayersInfo);
+            m_labelName.text = Names(data.rowInfo.m_listPlayersInfo.ConvertAll(p => p.m_Info));
             RefreshItemBG();
             if (showSelected && data.isSelected)
             {
@@ -45,7 +45,7 @@ namespace Modules.UI
             m_babyData = data;
             m_babyWnd = wnd;
             m_data = null;
-            m_labelName.text = Names(data.rowInfo.coupleList);
+            m_labelName.text = Names(data.rowInfo.coupleList.ConvertAll(p => p.m_Info));
             RefreshItemBG();
             if (showSelected && data.isSelected)
             {
@@ -58,12 +58,12 @@ namespace Modules.UI
             m_objSelected.SetActive(m_data != null ? m_data.isSelected : m_babyData != null && m_babyData.isSelected);
         }
 
-        private static string Names(System.Collections.Generic.List<CRankPlayerInfo> players)
+        private static string Names(System.Collections.Generic.List<BasePlayerInfo> players)
         {
             string names = "";
             for (int i = 0; i < players.Count; i++)
             {
-                names += (i > 0 ? " & " : "") + players[i].m_Info.m_strName;
+                names += (i > 0 ? " & " : "") + players[i].m_strName;
             }
             return names;
         }

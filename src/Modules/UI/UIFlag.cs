@@ -30,6 +30,7 @@ namespace Modules.UI
         ui_aquarium_fishexchange,
         ui_aquarium_fishhourse,
         ui_aquarium_other,
+        ui_baby_action_card,
         ui_baby_album,
         ui_baby_bag,
         ui_baby_change_sex,

@@ -755,6 +755,7 @@ namespace UnityGMClient.Network
         MSG_S2C_HomeBuyItemsRes = 0x37D7,
         MSG_C2S_HomePurchaseShopItem = 0x37D8,
         MSG_S2C_HomePurchaseShopItemRes = 0x37D9,
+        MSG_S2C_SyncHomeField = 0x37DA,
         // 0x3800
         MSG_S2C_PVP_DissRoomRes = 0x3801,
         MSG_S2C_PVP_EnterTeamRes = 0x3802,

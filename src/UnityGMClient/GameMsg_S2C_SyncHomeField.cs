@@ -1,0 +1,54 @@
+namespace UnityGMClient
+{
+    using System.Collections.Generic;
+    using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
+
+    /// <summary>
+    /// Message from the server; its fields travel in the order declared: the fields of the
+    /// courtyard the player is in, and how many seeds the player planted and fertilizers used
+    /// today.
+    /// </summary>
+    public class GameMsg_S2C_SyncHomeField : GameMsgBase
+    {
+        public List<HomeFieldInfo> m_listField = new List<HomeFieldInfo>();
+        public uint m_nDayPlantCount;
+        public uint m_nDayFertilizeCount;
+
+        public GameMsg_S2C_SyncHomeField() : base(GameMsgType.MSG_S2C_SyncHomeField)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_listField.Count);
+            foreach (HomeFieldInfo item in m_listField)
+            {
+                item.doEncode(DataOut);
+            }
+            DataOut.PutUInt(m_nDayPlantCount);
+            DataOut.PutUInt(m_nDayFertilizeCount);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_listField.Clear();
+            ushort cnt1 = DataIn.GetUShort();
+            for (int i1 = 0; i1 < cnt1; ++i1)
+            {
+                HomeFieldInfo item1 = new HomeFieldInfo();
+                item1.doDecode(DataIn);
+                m_listField.Add(item1);
+            }
+            m_nDayPlantCount = DataIn.GetUInt();
+            m_nDayFertilizeCount = DataIn.GetUInt();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_SyncHomeField();
+        }
+    }
+}
