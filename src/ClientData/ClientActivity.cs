@@ -42,6 +42,8 @@ namespace ClientData
             m_HatchPool = new UnityGMClient.ActivitySpriteHatchPool();
             IsOpenStarLight = IsOpenMagicMark = IsOpenSongZiTreasure = IsOpenTuanZiGift = false;
             DancerGiftIsOpen = SpecialGiftIsOpen = false;
+            ActivityTuanZiGifit = null;
+            _BusineExchangeInfo = null;
             m_AdInfos.Clear();
             CurrPage = 0;
             CurrRowItemDataList.Clear();
