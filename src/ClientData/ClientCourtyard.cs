@@ -11,7 +11,7 @@ namespace ClientData
     /// The courtyard: where the player is (in or out of their own courtyard, or in another's), the
     /// courtyard they are in, and who may visit their own.
     /// </summary>
-    public class ClientCourtyard : CSingleton<ClientCourtyard>, IClentDataProcesser
+    public partial class ClientCourtyard : CSingleton<ClientCourtyard>, IClentDataProcesser
     {
         public eCourtyardRoomState selfState = eCourtyardRoomState.SelfOutRoom;
         public HomeInfo CurHomeInfo = new HomeInfo();
@@ -22,6 +22,15 @@ namespace ClientData
         public long order_singleID_help;
         public List<uint> selected_playerID = new List<uint>();
         public List<HomeFriendsInfo> m_playerList = new List<HomeFriendsInfo>();
+        /// <summary>
+        /// The courtyard shop's goods bought, by goods.
+        /// </summary>
+        private Dictionary<uint, uint> m_PurchaseCounts = new Dictionary<uint, uint>();
+        /// <summary>
+        /// The fields of the courtyard the player is in, and the seeds planted and fertilizers
+        /// used today.
+        /// </summary>
+        private GameMsg_S2C_SyncHomeField m_Fields = new GameMsg_S2C_SyncHomeField();
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
@@ -39,6 +48,10 @@ namespace ClientData
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetShowRes>(GameMsgType.MSG_S2C_ChangeHomePetShowRes, GameMsg_S2C_ChangeHomePetShowRes.CreateMsg, OnChangeHomePetShowRes);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomeSpriteShowRes>(GameMsgType.MSG_S2C_ChangeHomeSpriteShowRes, GameMsg_S2C_ChangeHomeSpriteShowRes.CreateMsg, OnChangeHomeSpriteShowRes);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetNameRes>(GameMsgType.MSG_S2C_ChangeHomePetNameRes, GameMsg_S2C_ChangeHomePetNameRes.CreateMsg, OnChangeHomePetNameRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeSynthesizeRes>(GameMsgType.MSG_S2C_HomeSynthesizeRes, GameMsg_S2C_HomeSynthesizeRes.CreateMsg, OnHomeSynthesizeRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeBuyItemsRes>(GameMsgType.MSG_S2C_HomeBuyItemsRes, GameMsg_S2C_HomeBuyItemsRes.CreateMsg, OnHomeBuyItemsRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomePurchaseShopItemRes>(GameMsgType.MSG_S2C_HomePurchaseShopItemRes, GameMsg_S2C_HomePurchaseShopItemRes.CreateMsg, OnHomePurchaseShopItemRes);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_SyncHomeField>(GameMsgType.MSG_S2C_SyncHomeField, GameMsg_S2C_SyncHomeField.CreateMsg, OnSyncHomeField);
         }
 
         public void RemoveMessage()
@@ -47,6 +60,10 @@ namespace ClientData
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetShowRes>(GameMsgType.MSG_S2C_ChangeHomePetShowRes, null);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomeSpriteShowRes>(GameMsgType.MSG_S2C_ChangeHomeSpriteShowRes, null);
             ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeHomePetNameRes>(GameMsgType.MSG_S2C_ChangeHomePetNameRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeSynthesizeRes>(GameMsgType.MSG_S2C_HomeSynthesizeRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomeBuyItemsRes>(GameMsgType.MSG_S2C_HomeBuyItemsRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_HomePurchaseShopItemRes>(GameMsgType.MSG_S2C_HomePurchaseShopItemRes, null);
+            ClientHandle.SetMsgHandler<GameMsg_S2C_SyncHomeField>(GameMsgType.MSG_S2C_SyncHomeField, null);
         }
 
         public void ClearData()
@@ -57,10 +74,177 @@ namespace ClientData
             order_singleID_help = 0;
             selected_playerID.Clear();
             m_playerList.Clear();
+            m_PurchaseCounts.Clear();
+            m_Fields = new GameMsg_S2C_SyncHomeField();
         }
 
         public void Update()
         {
+        }
+
+        /// <summary>
+        /// The courtyard level at which the workshop makes furniture.
+        /// </summary>
+        public uint WorkshopLevel
+        {
+            get { return Config_t_home_constant.Singleton.Array[0].f_LimitedLevelMake; }
+        }
+
+        private void OnSyncHomeField(GameMsg_S2C_SyncHomeField msg)
+        {
+            m_Fields = msg;
+        }
+
+        /// <summary>
+        /// Whether a seed or a fertilizer is locked: the courtyard's level is below the one it
+        /// needs.
+        /// </summary>
+        public bool CheckItemIsLock(EHomeItemType type, uint itemID)
+        {
+            uint needLevel = 0;
+            if (type == EHomeItemType.EHomeItemType_Seed)
+            {
+                Item_t_home_seed seed = Config_t_home_seed.Singleton.GetConfig(itemID);
+                needLevel = seed != null ? seed.f_HomeLevelOfUnlock : 0;
+            }
+            else if (type == EHomeItemType.EHomeItemType_Feri)
+            {
+                Item_t_home_fertilizer fertilizer = Config_t_home_fertilizer.Singleton.GetConfig(itemID);
+                needLevel = fertilizer != null ? fertilizer.f_HomeLevelOfUnlock : 0;
+            }
+            return CurHomeInfo.m_nLev < needLevel;
+        }
+
+        /// <summary>
+        /// The fields unlocked at the courtyard's level with nothing planted.
+        /// </summary>
+        public uint GetFreeField()
+        {
+            uint free = 0;
+            foreach (Item_t_home_field field in Config_t_home_field.Singleton.Array)
+            {
+                if (field.f_HomeLevelOfUnlock <= CurHomeInfo.m_nLev
+                    && !m_Fields.m_listField.Exists(f => f.m_nFieldID == field.f_FieldID && f.m_nSeedID != 0))
+                {
+                    free++;
+                }
+            }
+            return free;
+        }
+
+        /// <summary>
+        /// The seeds the player may still plant today.
+        /// </summary>
+        public uint DayPlantCount()
+        {
+            uint max = Config_t_home_constant.Singleton.Array[0].f_DailySeedingTimes;
+            return max > m_Fields.m_nDayPlantCount ? max - m_Fields.m_nDayPlantCount : 0;
+        }
+
+        /// <summary>
+        /// The fertilizers the player may still use today in others' courtyards.
+        /// </summary>
+        public uint DayShifeiCount()
+        {
+            uint max = Config_t_home_constant.Singleton.Array[0].f_DailyFertilizationTimes;
+            return max > m_Fields.m_nDayFertilizeCount ? max - m_Fields.m_nDayFertilizeCount : 0;
+        }
+
+        public bool CheckWorkshopLevel()
+        {
+            return CurHomeInfo.m_nLev >= WorkshopLevel;
+        }
+
+        /// <summary>
+        /// The role level at which the courtyard opens.
+        /// </summary>
+        public static uint GetCourtyardOpenLevel()
+        {
+            Item_t_levellock config = Config_t_levellock.Singleton.GetConfig((uint)eFuncOpenKey.Courtyard);
+            return config != null ? config.f_UnlockLevel : 0;
+        }
+
+        /// <summary>
+        /// Makes a furniture recipe in the workshop; the answer goes to "OnSynthetiseRes", as
+        /// the other recipes' do.
+        /// </summary>
+        public void SendHomeSynthesize(uint formulaID, ushort count)
+        {
+            GameMsg_C2S_HomeSynthesize msg = new GameMsg_C2S_HomeSynthesize();
+            msg.m_nFormulaID = formulaID;
+            msg.m_nCount = count;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnHomeSynthesizeRes(GameMsg_S2C_HomeSynthesizeRes msg)
+        {
+            if (msg.m_nResult != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nResult.ToString());
+            }
+            Messenger<bool>.Broadcast("OnSynthetiseRes", msg.m_nResult == 0);
+        }
+
+        /// <summary>
+        /// Buys courtyard items; the items bought go to "str_OnBuyItemRes".
+        /// </summary>
+        public void SendHomeBuyItems(GameMsg_C2S_HomeBuyItems msg)
+        {
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnHomeBuyItemsRes(GameMsg_S2C_HomeBuyItemsRes msg)
+        {
+            if (msg.m_nMsgCode != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nMsgCode.ToString());
+                return;
+            }
+            Messenger<List<HomeItemInfo>>.Broadcast("str_OnBuyItemRes", msg.m_listInfo);
+        }
+
+        /// <summary>
+        /// Whether the shop's goods have a purchase limit (a day's or a total) and how many more
+        /// may be bought under it.
+        /// </summary>
+        public CourtyardPurchaseInfo GetPurchaseInfo(uint itemID)
+        {
+            CourtyardPurchaseInfo info = new CourtyardPurchaseInfo();
+            Item_t_home_purchase config = Config_t_home_purchase.Singleton.GetConfig(itemID);
+            if (config == null)
+            {
+                return info;
+            }
+            uint limit = config.f_LimitedTimesPerDay > 0 ? config.f_LimitedTimesPerDay : config.f_LimitedTimes;
+            uint bought;
+            m_PurchaseCounts.TryGetValue(itemID, out bought);
+            info.HasLimit = limit > 0;
+            info.CanBuyCount = limit > bought ? limit - bought : 0;
+            return info;
+        }
+
+        /// <summary>
+        /// Buys goods of the courtyard shop; "OnPurchaseShopItemRes" tells once the server took it.
+        /// </summary>
+        public void SendGetHomePurchaseShopItem(uint itemID, uint count)
+        {
+            GameMsg_C2S_HomePurchaseShopItem msg = new GameMsg_C2S_HomePurchaseShopItem();
+            msg.m_nItemID = itemID;
+            msg.m_nCount = count;
+            ClientHandle.SendMsg(msg);
+        }
+
+        private void OnHomePurchaseShopItemRes(GameMsg_S2C_HomePurchaseShopItemRes msg)
+        {
+            if (msg.m_nMsgCode != 0)
+            {
+                UIMessageMgr.ShowMessageTipsById(msg.m_nMsgCode.ToString());
+                return;
+            }
+            uint bought;
+            m_PurchaseCounts.TryGetValue(msg.m_nItemID, out bought);
+            m_PurchaseCounts[msg.m_nItemID] = bought + msg.m_nCount;
+            Messenger.Broadcast("OnPurchaseShopItemRes");
         }
 
         /// <summary>
