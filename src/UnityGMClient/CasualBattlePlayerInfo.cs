@@ -15,11 +15,29 @@ namespace UnityGMClient
         public bool m_IsRobot;
         /// <summary>A robot's result for each note, in the notes' order.</summary>
         public List<PVPRobotScoreInfo> m_listRobotScore = new List<PVPRobotScoreInfo>();
+        public uint m_ModelID;
+        /// <summary>The item ids of what the member wears.</summary>
+        public List<uint> m_ListEquip = new List<uint>();
 
         public uint RoleID { get { return basePlayerInfo.m_nRoleID; } }
         public uint SereverID { get { return m_nServerID; } }
         public int VipLevel { get { return basePlayerInfo.m_nVipLev; } }
         public Sex_Type RoleSex { get { return (Sex_Type)basePlayerInfo.m_nSex; } }
+
+        /// <summary>What the member wears, as items a model can put on.</summary>
+        public List<ClientItemData> GetEquipItems()
+        {
+            List<ClientItemData> items = new List<ClientItemData>();
+            for (int i = 0; i < m_ListEquip.Count; i++)
+            {
+                ClientItemData item = ClientItemData.CreateItem(m_ListEquip[i]);
+                if (item != null)
+                {
+                    items.Add(item);
+                }
+            }
+            return items;
+        }
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
@@ -30,6 +48,12 @@ namespace UnityGMClient
             foreach (PVPRobotScoreInfo item in m_listRobotScore)
             {
                 item.doEncode(DataOut);
+            }
+            DataOut.PutUInt(m_ModelID);
+            DataOut.PutUShort((ushort)m_ListEquip.Count);
+            foreach (uint equip in m_ListEquip)
+            {
+                DataOut.PutUInt(equip);
             }
             return true;
         }
@@ -47,6 +71,13 @@ namespace UnityGMClient
                 PVPRobotScoreInfo item = new PVPRobotScoreInfo();
                 item.doDecode(DataIn);
                 m_listRobotScore.Add(item);
+            }
+            m_ModelID = DataIn.GetUInt();
+            m_ListEquip.Clear();
+            ushort equipCnt = DataIn.GetUShort();
+            for (int i = 0; i < equipCnt; ++i)
+            {
+                m_ListEquip.Add(DataIn.GetUInt());
             }
             return true;
         }

@@ -31,5 +31,32 @@ namespace Dance.MusicTool
         public float DisplayTime;
         [NonSerialized]
         public List<NoteJudgeRange> RangeList = new List<NoteJudgeRange>();
+
+        /// <summary>
+        /// The level for a hit offset seconds from the hit point; outside every window it is a
+        /// miss.
+        /// </summary>
+        public eNoteJudgeLevel Judge(float offset)
+        {
+            for (int i = 0; i < RangeList.Count; i++)
+            {
+                if (RangeList[i].IsInRange(offset))
+                {
+                    return RangeList[i].RangeRank;
+                }
+            }
+            return eNoteJudgeLevel.Miss;
+        }
+
+        /// <summary>Seconds from the hit point to the start of the first window (negative) and to the end of the last.</summary>
+        public float FirstJudgeTime
+        {
+            get { return RangeList.Count > 0 ? RangeList[0].Start : 0f; }
+        }
+
+        public float LastJudgeTime
+        {
+            get { return RangeList.Count > 0 ? RangeList[RangeList.Count - 1].End : 0f; }
+        }
     }
 }

@@ -29,6 +29,7 @@ namespace Dance.MusicTool
 
         private static VOSNoteController _ins;
         public static VOSNoteController Instance { get { if (_ins == null) { _ins = new VOSNoteController(); } return _ins; } }
+        private static BaseDance DanceLogic { get { return AppInterface.DanceModule.DanceLogic; } }
 
         #region 初始化
         private MusicData musicData;

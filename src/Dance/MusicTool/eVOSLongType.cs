@@ -13,5 +13,9 @@ namespace Dance.MusicTool
         Drag = 2,
         Node = 3,
         End = 4,
+        /// <summary>
+        /// The chart's marker of a hold's head; it shows no note of its own.
+        /// </summary>
+        Head = 5,
     }
 }

@@ -17,6 +17,7 @@ namespace Modules.UI
         /// </summary>
         [SerializeField]
         private UILabel m_Score;
+        private static BaseDance DanceLogic { get { return Common.AppInterface.DanceModule.DanceLogic; } }
 
         protected override void SetWndFlag()
         {

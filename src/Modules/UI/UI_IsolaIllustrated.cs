@@ -32,7 +32,7 @@ namespace Modules.UI
         /// <summary>
         /// Tells whether the head shown belongs to the player or to another player.
         /// </summary>
-        Self,
+        Mine,
         Other
     }
 }

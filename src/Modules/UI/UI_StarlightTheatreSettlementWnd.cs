@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ClientData;
 using Common;
 using Dance;
+using MusicTool = Dance.MusicTool;
 using UnityEvent;
 using NetMessages;
 using UnityGMClient;

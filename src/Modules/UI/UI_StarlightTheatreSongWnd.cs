@@ -1,6 +1,7 @@
 using Common;
 using ClientData;
 using Dance;
+using MusicTool = Dance.MusicTool;
 using GameData;
 using Modules.UI;
 using System;
@@ -226,7 +227,7 @@ namespace Modules.UI
                 }
                 else
                 {
-                    widget = m_widgetTemplate.Instantiate(m_grid.transform);
+                    widget = m_widgetTemplate.Instantiate<UI_StarlightTheatreSongWidget>(m_grid.transform);
                     m_widgets.Add(widget);
                 }
                 widget.Show = true;

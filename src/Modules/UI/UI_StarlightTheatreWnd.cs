@@ -97,7 +97,7 @@ namespace Modules.UI
             base.OnShowWnd(wndData);
             // Album progress is requested on every show, so the red points and lists stay current.
             CSingleton<ClientData.ClientStarlightTheatre>.Singleton.RequestAllAlbumsInfo();
-            GameHelper.ShowSelfCharacter(m_CharacterCtrl);
+            GameHelper.ShowSelfCharacter(m_CharacterCtrl, null);
 
             m_imageAsset = new ImageAssetItem("UI_BG/", BackgroundImage, true, false);
             m_imageAsset.Load(() =>
