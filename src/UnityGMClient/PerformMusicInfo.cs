@@ -10,7 +10,7 @@ namespace UnityGMClient
         public byte m_nGrade;
         public bool m_bAllCombo;
         public bool m_bAllPerfect;
-        public uint m_nMaxScore;
+        public int m_nMaxScore;
         public uint m_nOrderID;
 
         public bool doEncode(NetWriteBuffer DataOut)
@@ -18,7 +18,7 @@ namespace UnityGMClient
             DataOut.PutByte(m_nGrade);
             DataOut.PutBool(m_bAllCombo);
             DataOut.PutBool(m_bAllPerfect);
-            DataOut.PutUInt(m_nMaxScore);
+            DataOut.PutInt(m_nMaxScore);
             DataOut.PutUInt(m_nOrderID);
             return true;
         }
@@ -28,7 +28,7 @@ namespace UnityGMClient
             m_nGrade = DataIn.GetByte();
             m_bAllCombo = DataIn.GetBool();
             m_bAllPerfect = DataIn.GetBool();
-            m_nMaxScore = DataIn.GetUInt();
+            m_nMaxScore = DataIn.GetInt();
             m_nOrderID = DataIn.GetUInt();
             return true;
         }
