@@ -979,7 +979,7 @@ public static class GameHelper
                .Broadcast("ShowMsgBoxAndCurrency", MsgBoxType.OKAndCancel, content, (MallCurrencyType)(byte)currency, ok, cancel);
     }
 
-    public static void ShowMsgBoxNewWithCurrency(string content, int currency, Common.Messenger.Callback ok, Common.Messenger.Callback cancel)
+    public static void ShowMsgBoxNewWithCurrency(string content, int currency, Common.Messenger.Callback ok, Common.Messenger.Callback cancel = null)
     {
         Common.Messenger.Messenger
                <MsgBoxType, string, MallCurrencyType, Common.Messenger.Callback, Common.Messenger.Callback>

@@ -96,14 +96,19 @@ public class Item_t_Illustratedhandbook
 	}
 
 	[NonSerialized]
-	List<GameHelper.RewardItem> m_operationAttrList;
-	public List<GameHelper.RewardItem> OperationAttrList
+	List<int> m_operationAttrList;
+	/// <summary>
+	/// The garment's abilities (EQUIPMENTOperationAttr values) from '|'-separated f_OperationAttr.
+	/// </summary>
+	public List<int> OperationAttrList
 	{
 		get
 		{
 			if (m_operationAttrList == null)
 			{
-				m_operationAttrList = GameHelper.ParseRewards(f_OperationAttr);
+				m_operationAttrList = new List<int>();
+				foreach (uint attr in ParseIDs(f_OperationAttr))
+					m_operationAttrList.Add((int)attr);
 			}
 			return m_operationAttrList;
 		}

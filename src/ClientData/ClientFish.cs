@@ -357,13 +357,13 @@ namespace ClientData
         /// Feeds every fish (all) or the hungry ones at once, one food each. Short of food,
         /// onLack gets how many are missing and nothing is sent.
         /// </summary>
-        public void SendFeedAllFish(Action<int> onLack, bool all, Action onSent)
+        public void SendFeedAllFish(Action<uint> onLack, bool all, Action onSent)
         {
             List<long> fishs = all ? GetAllFishList() : GetHangerFishIDList();
             uint food = AquariumFoodCount;
             if (food < fishs.Count)
             {
-                onLack?.Invoke(fishs.Count - (int)food);
+                onLack?.Invoke((uint)fishs.Count - food);
                 return;
             }
             GameMsg_C2S_Feed msg = new GameMsg_C2S_Feed();

@@ -681,6 +681,26 @@ namespace ClientData
         /// </summary>
         public const byte MAXUSECOUNT = 99;
 
+        /// <summary>The one instance, as the spirit windows name it.</summary>
+        public static ClientItem Instance
+        {
+            get { return Singleton; }
+        }
+
+        /// <summary>
+        /// The baby bag's names for a use request's two bytes: one item from the bag (the count),
+        /// with no option.
+        /// </summary>
+        public enum eUseItemPos : byte
+        {
+            ePos_BagItem = 1,
+        }
+
+        public enum eUseItemType : byte
+        {
+            eType_Normal = 0,
+        }
+
         /// <summary>
         /// 等级限制礼包
         /// </summary>

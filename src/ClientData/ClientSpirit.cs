@@ -98,6 +98,10 @@ namespace ClientData
             processer.onPushMsgSpriteSelfSprites = OnSyncSelfSprites;
             processer.onSpriteChangeCarriedResCallback = OnChangeCarriedRes;
             processer.regPushUpdateSpriteTrainerInfoRes = OnUpdateTrainerInfo;
+            RegisterGameMessage(processer);
+            RegisterCareMessage(processer);
+            RegisterMagicArrayMessage(processer);
+            RegisterShopMessage(processer);
         }
 
         private void OnSyncSelfSprites(GameMsg_S2C_Sprite_SyncSelfSprites msg)
@@ -138,6 +142,12 @@ namespace ClientData
             Messenger.Broadcast("OnSpiritChangeCarriedSucceed");
         }
 
+        // The magic array's and the shops' parts, each in its own file.
+        partial void RegisterMagicArrayMessage(UnityGMClient.Network.SpriteMsgProgresser processer);
+        partial void RegisterShopMessage(UnityGMClient.Network.SpriteMsgProgresser processer);
+        partial void ClearMagicArrayData();
+        partial void ClearShopData();
+
         public void RemoveMessage()
         {
         }
@@ -146,6 +156,11 @@ namespace ClientData
         {
             m_OwnedSpirits.Clear();
             SpiritTrainerInfo = null;
+            ClearShopData();
+            ClearMagicArrayData();
+            m_UsingSkillType = eSpiritSkillType.None;
+            m_HasCarrySkillReward = false;
+            RecoveryTime = 0;
         }
 
         public void Update()

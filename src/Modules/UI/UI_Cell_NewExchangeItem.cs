@@ -1,3 +1,4 @@
+using ClientData;
 using Common;
 using Common.Messenger;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ClientData;
+using Common;
 using NewPlayer;
 using UnityEngine;
 

@@ -67,7 +67,7 @@ namespace Modules.UI
 
         public static void Create(uint id, uint count, int time, string specialDropTip = null)
         {
-            ClientItemData item = ClientItemData.CreateItem(id, count, (long) time);
+            ClientItemData item = ClientItemData.CreateItem(id, count, time);
             Create(item, specialDropTip);
         }
 
