@@ -67,9 +67,19 @@ namespace ClientData
             return data != null ? new List<ClientItemData>(data.dicCloths.Values) : new List<ClientItemData>();
         }
 
-        public List<ClientItemData> currentEquipedCloth()
+        /// <summary>The current group's clothes by slot, as an update of the group sends them.</summary>
+        public Dictionary<ItemCloth_3rdType, long> currentEquipedCloth()
         {
-            return GetCurrentEquipedCloth();
+            Dictionary<ItemCloth_3rdType, long> cloths = new Dictionary<ItemCloth_3rdType, long>();
+            ClientClothGroupData data = CurrentGroupData;
+            if (data != null)
+            {
+                foreach (KeyValuePair<ItemCloth_3rdType, ClientItemData> kv in data.dicCloths)
+                {
+                    cloths[kv.Key] = kv.Value.SingleID;
+                }
+            }
+            return cloths;
         }
 
         public List<uint> GetCurrentEquipedClothByID()

@@ -102,6 +102,7 @@ namespace ClientData
             RegisterCareMessage(processer);
             RegisterMagicArrayMessage(processer);
             RegisterShopMessage(processer);
+            RegisterExchangeMessage(processer);
         }
 
         private void OnSyncSelfSprites(GameMsg_S2C_Sprite_SyncSelfSprites msg)
@@ -157,6 +158,9 @@ namespace ClientData
             m_OwnedSpirits.Clear();
             SpiritTrainerInfo = null;
             ClearShopData();
+            ExchangeInfo = new ClientSpiritExchangeInfo();
+            RefreshExchangePrices.Clear();
+            IsNeedGetInfo = true;
             ClearMagicArrayData();
             m_UsingSkillType = eSpiritSkillType.None;
             m_HasCarrySkillReward = false;

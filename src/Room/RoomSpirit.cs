@@ -53,6 +53,20 @@ namespace Room
         {
         }
 
+        /// <summary>Shows or hides the name billboard hung on the spirit's model, if it has one.</summary>
+        public void SetTopActive(bool active)
+        {
+            if (SpiritObject == null)
+            {
+                return;
+            }
+            Modules.UI.UI_Billboard_SpiritTopUI topUI = SpiritObject.GetComponentInChildren<Modules.UI.UI_Billboard_SpiritTopUI>(true);
+            if (topUI != null)
+            {
+                topUI.SetTopUIShow(active);
+            }
+        }
+
         public void Destroy()
         {
             if (SpiritObject != null)

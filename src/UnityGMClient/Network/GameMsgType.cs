@@ -561,6 +561,7 @@ namespace UnityGMClient.Network
         MSG_C2S_Sprite_DestinyOpenBox = 0x25A4,
         MSG_C2S_Sprite_NewDoTestOpenBox = 0x25A5,
         MSG_C2S_Sprite_MagicArrayReplace = 0x25A6,
+        MSG_C2S_Sprite_GetExchangeList = 0x25A7,
         // 0x2B00
         MSG_S2C_GodBless_SyncCancel = 0x2B01,
         MSG_S2C_GodBless_SyncClose = 0x2B02,
@@ -587,6 +588,11 @@ namespace UnityGMClient.Network
         MSG_S2C_UpdateNameColor = 0x2B17,
         MSG_S2C_UpdateRoleLevel = 0x2B18,
         MSG_S2C_UpdateRoleName = 0x2B19,
+        // More spirit requests: the spirit blocks' ids in this range are all taken.
+        MSG_C2S_GetSpriteShopExchangeInfo = 0x2BA0,
+        MSG_C2S_Sprite_ExchangeRefresh = 0x2BA1,
+        MSG_C2S_Sprite_ExchangeUnlock = 0x2BA2,
+        MSG_C2S_Sprite_Exchange = 0x2BA3,
         // 0x2D00
         MSG_S2C_StarSign_InjectSandRes = 0x2D01,
         MSG_S2C_StarSign_OpenChartRes = 0x2D02,
