@@ -13,5 +13,16 @@ namespace ClientData
         {
             get { return AppInterface.RoomModule.GetRoom() as SpiritCityRoom; }
         }
+
+        /// <summary>The city's jump points, by their ids (the stage's "JumpPoint_&lt;id&gt;").</summary>
+        public enum eSpiritCityJumpArea : byte
+        {
+        }
+
+        /// <summary>The jump point's area name, localized under "SpiritCityJumpArea_&lt;id&gt;".</summary>
+        public string GetSpiritAreaNameByArea(eSpiritCityJumpArea area)
+        {
+            return Localization.Get(string.Format("SpiritCityJumpArea_{0}", (byte)area));
+        }
     }
 }
