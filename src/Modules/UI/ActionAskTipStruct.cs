@@ -4,7 +4,7 @@ namespace Modules.UI
     /// An invitation to join an action card (a ride, a couple action) waiting in a window's queue:
     /// the card and the role who sent it.
     /// </summary>
-    public struct ActionAskTipStruct
+    public class ActionAskTipStruct
     {
         public Item_t_animation_card config;
         public uint inviteRoleId;

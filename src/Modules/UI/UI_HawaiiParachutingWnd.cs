@@ -12,7 +12,7 @@ namespace Modules.UI
 
         public static void CreateUI()
         {
-            UIManager.ShowUISync(UIFlag.ui_hawaii_parachuting);
+            UIManager.ShowUISync(UIFlag.ui_travel_world, UIFlag.ui_hawaii_parachuting);
         }
 
         protected override void SetWndFlag()

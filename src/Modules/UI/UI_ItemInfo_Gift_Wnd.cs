@@ -20,7 +20,7 @@ namespace Modules.UI
 
         public static void Create(ClientItemData itemData)
         {
-            UIManager.ShowUISync(UIFlag.ui_item_info_gift, itemData);
+            UIManager.ShowUISync(UIFlag.ui_item_info, UIFlag.ui_item_info_gift, UIFlag.none, false, itemData);
         }
 
         protected override void SetWndFlag()

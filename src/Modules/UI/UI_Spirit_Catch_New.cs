@@ -22,7 +22,7 @@ namespace Modules.UI
         {
             s_GameData = data;
             s_Mode = mode;
-            UIManager.ShowUISync(UIFlag.ui_spirit, UIFlag.ui_spirit_catch_new, UIFlag.ui_spirit);
+            UIManager.ShowUISync(UIFlag.ui_spirit_new, UIFlag.ui_spirit_catch_new, UIFlag.ui_spirit);
         }
 
         protected override void SetWndFlag()
