@@ -98,6 +98,11 @@ namespace ClientData
             processer.onPushMsgSpriteSelfSprites = OnSyncSelfSprites;
             processer.onSpriteChangeCarriedResCallback = OnChangeCarriedRes;
             processer.regPushUpdateSpriteTrainerInfoRes = OnUpdateTrainerInfo;
+            RegisterGameMessage(processer);
+            RegisterCareMessage(processer);
+            RegisterMagicArrayMessage(processer);
+            RegisterShopMessage(processer);
+            RegisterExchangeMessage(processer);
         }
 
         private void OnSyncSelfSprites(GameMsg_S2C_Sprite_SyncSelfSprites msg)
@@ -138,6 +143,12 @@ namespace ClientData
             Messenger.Broadcast("OnSpiritChangeCarriedSucceed");
         }
 
+        // The magic array's and the shops' parts, each in its own file.
+        partial void RegisterMagicArrayMessage(UnityGMClient.Network.SpriteMsgProgresser processer);
+        partial void RegisterShopMessage(UnityGMClient.Network.SpriteMsgProgresser processer);
+        partial void ClearMagicArrayData();
+        partial void ClearShopData();
+
         public void RemoveMessage()
         {
         }
@@ -146,6 +157,14 @@ namespace ClientData
         {
             m_OwnedSpirits.Clear();
             SpiritTrainerInfo = null;
+            ClearShopData();
+            ExchangeInfo = new ClientSpiritExchangeInfo();
+            RefreshExchangePrices.Clear();
+            IsNeedGetInfo = true;
+            ClearMagicArrayData();
+            m_UsingSkillType = eSpiritSkillType.None;
+            m_HasCarrySkillReward = false;
+            RecoveryTime = 0;
         }
 
         public void Update()

@@ -557,6 +557,14 @@ namespace UnityGMClient.Network
         MSG_C2S_GetActivitySpriteHatchPool = 0x2495,
         MSG_S2C_GetActivitySpriteHatchPoolRes = 0x2496,
         MSG_S2C_GetActivitySpriteHatchPoolRewardRes = 0x2497,
+        MSG_C2S_Sprite_Feeding = 0x24A0,
+        MSG_C2S_Sprite_Hatch = 0x24A1,
+        MSG_C2S_Sprite_MagicArraySpeedUp = 0x24A2,
+        MSG_C2S_Sprite_GetCarrySkillReward = 0x24A3,
+        MSG_C2S_Sprite_Catch = 0x24A4,
+        MSG_C2S_Sprite_DoTest = 0x24A5,
+        MSG_C2S_Sprite_UseStarSkill = 0x24A6,
+        MSG_C2S_SpriteShopExchangeItem = 0x24A7,
         // 0x2500
         MSG_S2C_Idol_ExchangeItemRes = 0x2501,
         MSG_S2C_Idol_WorshipRes = 0x2502,
@@ -577,6 +585,15 @@ namespace UnityGMClient.Network
         MSG_C2S_Idol_GetCompete = 0x25C2,
         MSG_C2S_Idol_GetThroneChampionInfo = 0x25C3,
         MSG_C2S_Idol_Worship = 0x25C4,
+        // More spirit requests: the spirit block's ids in this range are all taken.
+        MSG_C2S_Sprite_DoSlotMachine = 0x25A0,
+        MSG_C2S_Sprite_SportsBetting = 0x25A1,
+        MSG_C2S_Sprite_DoSportsMeeting = 0x25A2,
+        MSG_C2S_Sprite_DestinyRandom = 0x25A3,
+        MSG_C2S_Sprite_DestinyOpenBox = 0x25A4,
+        MSG_C2S_Sprite_NewDoTestOpenBox = 0x25A5,
+        MSG_C2S_Sprite_MagicArrayReplace = 0x25A6,
+        MSG_C2S_Sprite_GetExchangeList = 0x25A7,
         // 0x2B00
         MSG_S2C_GodBless_SyncCancel = 0x2B01,
         MSG_S2C_GodBless_SyncClose = 0x2B02,
@@ -603,6 +620,11 @@ namespace UnityGMClient.Network
         MSG_S2C_UpdateNameColor = 0x2B17,
         MSG_S2C_UpdateRoleLevel = 0x2B18,
         MSG_S2C_UpdateRoleName = 0x2B19,
+        // More spirit requests: the spirit blocks' ids in this range are all taken.
+        MSG_C2S_GetSpriteShopExchangeInfo = 0x2BA0,
+        MSG_C2S_Sprite_ExchangeRefresh = 0x2BA1,
+        MSG_C2S_Sprite_ExchangeUnlock = 0x2BA2,
+        MSG_C2S_Sprite_Exchange = 0x2BA3,
         // 0x2D00
         MSG_S2C_StarSign_InjectSandRes = 0x2D01,
         MSG_S2C_StarSign_OpenChartRes = 0x2D02,
