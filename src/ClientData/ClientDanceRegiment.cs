@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Common.Messenger;
 using UnityGMClient;
+using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 
 namespace ClientData
@@ -10,7 +11,7 @@ namespace ClientData
     /// The player's dance group. DanceRegimentEvent tells the group screens' red points to look
     /// again.
     /// </summary>
-    public class ClientDanceRegiment : CSingleton<ClientDanceRegiment>, IClentDataProcesser
+    public partial class ClientDanceRegiment : CSingleton<ClientDanceRegiment>, IClentDataProcesser
     {
         public Action<bool> DanceRegimentEvent;
 
@@ -38,6 +39,27 @@ namespace ClientData
         }
 
         /// <summary>
+        /// The player's group with its members and posts, as the last group sync told; null
+        /// before the first sync.
+        /// </summary>
+        public DanceGroupInfo CurrDanceGroupInfo { get; private set; }
+
+        public int CurrMemberCount
+        {
+            get { return CurrDanceGroupInfo != null ? CurrDanceGroupInfo.MemberList.Count : 0; }
+        }
+
+        public DanceGroupMember LeaderInfo
+        {
+            get { return CurrDanceGroupInfo != null ? CurrDanceGroupInfo.GetMember(CurrDanceGroupInfo.BaseInfo.m_nLeaderRoleID) : null; }
+        }
+
+        /// <summary>
+        /// The groups the player has applied to, as the last self apply list reply told.
+        /// </summary>
+        public List<DanceGroupListInfo> SelfApplyList = new List<DanceGroupListInfo>();
+
+        /// <summary>
         /// Set when the server tells that the player was put out of their group while away; the
         /// world tells them once it is loaded.
         /// </summary>
@@ -60,6 +82,8 @@ namespace ClientData
         private int m_nAskCount;
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
+
+        private static DanceGroupMsgProcesser DanceGroupHandle { get { return ClientHandle.DanceGroupHandle; } }
 
         public ClientDanceRegiment()
         {
@@ -127,18 +151,155 @@ namespace ClientData
             SelfDGID = msg.m_nGroupID;
             SelfDGName = msg.m_strGroupName;
             m_bKickedOut = msg.m_bKickedOut;
+            CurrDanceGroupInfo = msg.m_DanceGroupInfo;
+            Messenger.Broadcast("DanceGroupSyncInfo");
         }
+
+        /// <summary>
+        /// The leader holds every right; any other member holds those whose bit is set in their
+        /// post's rights.
+        /// </summary>
+        public bool HasRight(uint roleId, ePosJurisdiction right)
+        {
+            if (CurrDanceGroupInfo == null)
+            {
+                return false;
+            }
+            if (CurrDanceGroupInfo.BaseInfo.m_nLeaderRoleID == roleId)
+            {
+                return true;
+            }
+            DanceGroupMember member = CurrDanceGroupInfo.GetMember(roleId);
+            DanceGroupTitle title = member != null ? CurrDanceGroupInfo.GetTitle(member.m_nTitleID) : null;
+            return title != null && (title.m_nRight & (1u << (int)right)) != 0;
+        }
+
+        /// <summary>
+        /// The group's posts in order, then one entry marked isLastItem that stands for the end of
+        /// the list.
+        /// </summary>
+        public List<RedefineDanceGroupTitle> GetTitleList()
+        {
+            List<RedefineDanceGroupTitle> list = new List<RedefineDanceGroupTitle>();
+            if (CurrDanceGroupInfo != null)
+            {
+                foreach (DanceGroupTitle title in CurrDanceGroupInfo.TitleList)
+                {
+                    RedefineDanceGroupTitle item = new RedefineDanceGroupTitle();
+                    item.titleInfo = title;
+                    list.Add(item);
+                }
+            }
+            RedefineDanceGroupTitle last = new RedefineDanceGroupTitle();
+            last.isLastItem = true;
+            list.Add(last);
+            return list;
+        }
+
+        /// <summary>
+        /// The answer is told as "CreateDanceGroupRes".
+        /// </summary>
+        public void CreateDanceGroup(string name)
+        {
+            GameMsg_C2S_DanceGroup_Create msg = new GameMsg_C2S_DanceGroup_Create();
+            msg.m_strName = name;
+            DanceGroupHandle.createResRes = r => Messenger<GameMsg_S2C_DanceGroup_CreateRes>.Broadcast("CreateDanceGroupRes", r);
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// The group found (none when not found) and its rank are told as "SearchDanceGroupRes".
+        /// </summary>
+        public void SearchDanceGroupById(uint groupId)
+        {
+            GameMsg_C2S_DanceGroup_SearchGroup msg = new GameMsg_C2S_DanceGroup_SearchGroup();
+            msg.m_nDanceGroupID = groupId;
+            DanceGroupHandle.searchGroupRes = r =>
+            {
+                List<DanceGroupListInfo> list = new List<DanceGroupListInfo>();
+                if (r.m_bFound)
+                {
+                    list.Add(r.m_info);
+                }
+                Messenger<List<DanceGroupListInfo>, int>.Broadcast("SearchDanceGroupRes", list, (int)r.m_nRank);
+            };
+            ClientHandle.SendMsg(msg);
+        }
+
+        public void GetSelfApplyList()
+        {
+            DanceGroupHandle.getSelfApplyListRes = r => SelfApplyList = r.m_listInfo;
+            ClientHandle.SendMsg(new GameMsg_C2S_DanceGroup_GetSelfApplyList());
+        }
+
+        /// <summary>
+        /// Once accepted the group keeps the new announcement; the answer is told as
+        /// "DanceGroupUpdateAnnouncement".
+        /// </summary>
+        public void SendMsgDanceGroupUpdateAnnoncement(string content)
+        {
+            GameMsg_C2S_DanceGroup_UpdateAnnouncement msg = new GameMsg_C2S_DanceGroup_UpdateAnnouncement();
+            msg.m_strAnnouncement = content;
+            DanceGroupHandle.updateAnnouncementRes = r =>
+            {
+                if (r.m_nMsgCode == 0 && CurrDanceGroupInfo != null)
+                {
+                    CurrDanceGroupInfo.BaseInfo.m_strAnno = content;
+                }
+                Messenger<GameMsg_S2C_DanceGroup_UpdateAnnouncementRes>.Broadcast("DanceGroupUpdateAnnouncement", r);
+            };
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// Once accepted the member holds the post; the answer is told as
+        /// "DanceGroupAssignTitleRes".
+        /// </summary>
+        public void SendMsgDanceGroupAssignTitle(GameMsg_C2S_DanceGroup_AssignTitle msg)
+        {
+            DanceGroupHandle.assignTitleRes = r =>
+            {
+                DanceGroupMember member = CurrDanceGroupInfo != null ? CurrDanceGroupInfo.GetMember(msg.m_nRoleId) : null;
+                if (r.m_nMsgCode == 0 && member != null)
+                {
+                    member.m_nTitleID = msg.m_nTitleId;
+                }
+                Messenger<GameMsg_S2C_DanceGroup_AssignTitleRes>.Broadcast("DanceGroupAssignTitleRes", r);
+            };
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// The answer is told as "SendMsgDanceGroupSendMailRes".
+        /// </summary>
+        public void SendMsgDanceGroupSendMail(GameMsg_C2S_DanceGroup_SendMail msg)
+        {
+            DanceGroupHandle.sendMailRes = r => Messenger<GameMsg_S2C_DanceGroup_SendMailRes>.Broadcast("SendMsgDanceGroupSendMailRes", r);
+            ClientHandle.SendMsg(msg);
+        }
+
+        // The facility's and the god's parts register, remove and clear their own state.
+        partial void RegisterFacilityMessage();
+        partial void RemoveFacilityMessage();
+        partial void ClearFacilityData();
+        partial void RegisterGodMessage();
+        partial void RemoveGodMessage();
+        partial void ClearGodData();
 
         public void RegisterMessage()
         {
             ClientHandle.RegPushMsgDanceGroup(OnSyncInfo);
             ClientHandle.RegPushMsgDanceGroupApply(OnNotifyApply, OnNotifyCancelApply);
+            RegisterFacilityMessage();
+            RegisterGodMessage();
         }
 
         public void RemoveMessage()
         {
             ClientHandle.RegPushMsgDanceGroup(null);
             ClientHandle.RegPushMsgDanceGroupApply(null, null);
+            RemoveFacilityMessage();
+            RemoveGodMessage();
         }
 
         public void ClearData()
@@ -149,6 +310,10 @@ namespace ClientData
             m_nAskCount = 0;
             NowCanPay = false;
             CurrPrayRoleIdList = new List<uint>();
+            CurrDanceGroupInfo = null;
+            SelfApplyList = new List<DanceGroupListInfo>();
+            ClearFacilityData();
+            ClearGodData();
         }
 
         public void Update()

@@ -282,6 +282,14 @@ namespace UnityGMClient
             get { return m_PartyProcesser; }
         }
 
+        /// <summary>
+        /// The dance group's and its god's replies go to this processor's callbacks.
+        /// </summary>
+        public DanceGroupMsgProcesser DanceGroupHandle
+        {
+            get { return m_DanceGroupProcesser; }
+        }
+
         public bool SendMsg(GameMsgBase msg)
         {
             return CGameClient.Singleton.net.SendMsg(msg);

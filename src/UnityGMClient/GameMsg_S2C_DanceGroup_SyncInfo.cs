@@ -5,13 +5,15 @@ namespace UnityGMClient
 
     /// <summary>
     /// Message from the server: the player's dance group (id 0 and an empty name when in none),
-    /// and whether they were put out of it while away; its fields travel in the order declared.
+    /// whether they were put out of it while away, and the group with its members and posts; its
+    /// fields travel in the order declared.
     /// </summary>
     public class GameMsg_S2C_DanceGroup_SyncInfo : GameMsgBase
     {
         public uint m_nGroupID;
         public string m_strGroupName = "";
         public bool m_bKickedOut;
+        public DanceGroupInfo m_DanceGroupInfo = new DanceGroupInfo();
 
         public GameMsg_S2C_DanceGroup_SyncInfo() : base(GameMsgType.MSG_S2C_DanceGroup_SyncInfo)
         {
@@ -22,6 +24,7 @@ namespace UnityGMClient
             DataOut.PutUInt(m_nGroupID);
             DataOut.PutString(m_strGroupName);
             DataOut.PutBool(m_bKickedOut);
+            m_DanceGroupInfo.doEncode(DataOut);
             return true;
         }
 
@@ -30,6 +33,7 @@ namespace UnityGMClient
             m_nGroupID = DataIn.GetUInt();
             m_strGroupName = DataIn.GetPerfixString();
             m_bKickedOut = DataIn.GetBool();
+            m_DanceGroupInfo.doDecode(DataIn);
             return true;
         }
 

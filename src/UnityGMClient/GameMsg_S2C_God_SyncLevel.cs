@@ -1,14 +1,33 @@
 namespace UnityGMClient
 {
     using UnityGMClient.Network;
+    using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Message from the server; its fields travel in the order declared.
+    /// Message from the server: the group's god gained experience or a level; its fields travel
+    /// in the order declared.
     /// </summary>
     public class GameMsg_S2C_God_SyncLevel : GameMsgBase
     {
+        public uint m_nGodExp;
+        public ushort m_nGodLv;
+
         public GameMsg_S2C_God_SyncLevel() : base(GameMsgType.MSG_S2C_God_SyncLevel)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nGodExp);
+            DataOut.PutUShort(m_nGodLv);
+            return true;
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nGodExp = DataIn.GetUInt();
+            m_nGodLv = DataIn.GetUShort();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -422,6 +422,7 @@ namespace UnityGMClient.Network
         MSG_S2C_God_UpgradeRes = 0x1B59,
         Msg_S2C_DanceGroup_NotifyApply = 0x1B5A,
         Msg_S2C_DanceGroup_NotifyCancelApply = 0x1B5B,
+        MSG_C2S_DanceGroup_Sign = 0x1B98,
         // 0x1C00
         MSG_C2S_Perform_GetAlbumReward = 0x1C01,
         MSG_C2S_Perform_GetMusicInfo = 0x1C02,
