@@ -27,8 +27,14 @@ namespace ClientData
 
         private uint m_RewardingAchieveID;
 
+        // The titles' part registers, removes and clears its own state.
+        partial void RegisterTitleMessage();
+        partial void RemoveTitleMessage();
+        partial void ClearTitleData();
+
         public void RegisterMessage()
         {
+            RegisterTitleMessage();
             CClientCore client = Common.AppInterface.ClientHandle;
             client.SetMsgHandler<GameMsg_S2C_SyncAchievementList>(GameMsgType.MSG_S2C_SyncAchievementList, GameMsg_S2C_SyncAchievementList.CreateMsg, OnSyncAchievementList);
             client.SetMsgHandler<GameMsg_S2C_GetAchievementRewardRes>(GameMsgType.MSG_S2C_GetAchievementRewardRes, GameMsg_S2C_GetAchievementRewardRes.CreateMsg, OnGetAchievementRewardRes);
@@ -37,6 +43,7 @@ namespace ClientData
 
         public void RemoveMessage()
         {
+            RemoveTitleMessage();
             CClientCore client = Common.AppInterface.ClientHandle;
             client.SetMsgHandler<GameMsg_S2C_SyncAchievementList>(GameMsgType.MSG_S2C_SyncAchievementList, null);
             client.SetMsgHandler<GameMsg_S2C_GetAchievementRewardRes>(GameMsgType.MSG_S2C_GetAchievementRewardRes, null);
@@ -48,6 +55,7 @@ namespace ClientData
             m_Achievements.Clear();
             _scoreList.Clear();
             newTotalScore = 0;
+            ClearTitleData();
         }
 
         public void Update()

@@ -50,9 +50,9 @@ namespace ClientData
         }
 
         /// <summary>A compete is on and the role may still dance in it.</summary>
-        public bool IsShowCompeteRedPoint
+        public bool IsShowCompeteRedPoint()
         {
-            get { return competeType == IdolCompeteType.Compete && isJoinCompete && isCanCompete; }
+            return competeType == IdolCompeteType.Compete && isJoinCompete && isCanCompete;
         }
 
         /// <summary>The reward rows of a compete step's rankings (t_teambattle_reward by battle type).</summary>

@@ -582,6 +582,8 @@ namespace UnityGMClient.Network
         // 0x2F00
         MSG_S2C_GetAchievementRewardRes = 0x2F01,
         MSG_S2C_GetFinishAchievementRewardRes = 0x2F02,
+        MSG_S2C_SyncTitleList = 0x2F98,
+        MSG_C2S_EquipTitle = 0x2F99,
         MSG_S2C_SyncAchievementList = 0x2FE2,
         MSG_C2S_GetAchievementReward = 0x2FE3,
         MSG_C2S_GetAchievementRewardAll = 0x2FE4,
