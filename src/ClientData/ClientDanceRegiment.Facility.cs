@@ -154,6 +154,25 @@ namespace ClientData
         }
 
         /// <summary>
+        /// A refused action is told as a tip; the new counts come with the facility sync.
+        /// </summary>
+        public void SendMsgUpdateFacility(eBaseBuildType type, uint files)
+        {
+            GameMsg_C2S_DanceGroup_UpdateFacility msg = new GameMsg_C2S_DanceGroup_UpdateFacility();
+            msg.m_nType = (byte)type;
+            msg.m_nFiles = files;
+            DanceGroupHandle.updateFacilityRes = r =>
+            {
+                UIMessageMgr.ShowMsgWait(false);
+                if (r.m_nMsgCode != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nMsgCode.ToString());
+                }
+            };
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
         /// Each facility the sync names is told as "DanceGroupSyncUpdateFacility" with its type.
         /// </summary>
         private void OnSyncFacility(GameMsg_S2C_DanceGroup_SyncFacility msg)

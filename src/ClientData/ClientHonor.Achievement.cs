@@ -179,6 +179,64 @@ namespace ClientData
         }
 
         /// <summary>
+        /// Whether an achievement reached waits for its reward to be taken, or a milestone does.
+        /// </summary>
+        public bool CanReceiveAchievementRewards()
+        {
+            foreach (AchievementInfo info in m_Achievements.Values)
+            {
+                if (info.m_nState == EAchievementState.EAchievementState_Completed)
+                {
+                    return true;
+                }
+            }
+            return CanGetAchievementReward;
+        }
+
+        /// <summary>
+        /// Whether an achievement of the kind waits for its reward to be taken.
+        /// </summary>
+        public bool RedPointStateCheck_AchievementType(eAhievementType achieveType)
+        {
+            foreach (Item_t_achievement config in Config_t_achievement.Singleton.GetAchievementListByType((uint)achieveType))
+            {
+                AchievementInfo info;
+                if (m_Achievements.TryGetValue(config.f_AchieveID, out info) && info.m_nState == EAchievementState.EAchievementState_Completed)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The personal page shows the points of the achievements reached; they are summed again
+        /// as it opens.
+        /// </summary>
+        public void InitAchievementItemList()
+        {
+            NextGetAchievementRewardPoints();
+        }
+
+        /// <summary>
+        /// Another player's page: one entry a kind, and the points of the achievements they
+        /// reached.
+        /// </summary>
+        public void SetOtherRoleAchDataList(List<AchievementInfo> achievements, ref List<PernalShowAchievementItem> items, ref uint totalPoint)
+        {
+            items = PerAchievementItemList;
+            totalPoint = 0;
+            foreach (AchievementInfo info in achievements)
+            {
+                Item_t_achievement config = Config_t_achievement.Singleton.GetConfig(info.m_nAchieveID);
+                if (config != null && IsReached(info))
+                {
+                    totalPoint += config.f_PointReward;
+                }
+            }
+        }
+
+        /// <summary>
         /// Whether every milestone's reward is taken.
         /// </summary>
         public bool IsAllAchievemnetDone

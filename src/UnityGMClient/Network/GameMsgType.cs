@@ -423,6 +423,7 @@ namespace UnityGMClient.Network
         Msg_S2C_DanceGroup_NotifyApply = 0x1B5A,
         Msg_S2C_DanceGroup_NotifyCancelApply = 0x1B5B,
         MSG_C2S_DanceGroup_Sign = 0x1B98,
+        MSG_C2S_DanceGroup_UpdateFacility = 0x1B99,
         // 0x1C00
         MSG_C2S_Perform_GetAlbumReward = 0x1C01,
         MSG_C2S_Perform_GetMusicInfo = 0x1C02,
