@@ -43,14 +43,14 @@ namespace ClientData
             return 0;
         }
 
-        public bool CanGrowTree
+        public bool CanGrowTree()
         {
-            get { return IsJoinDanceGroup && TreeGrowCount < GetMaxCount(eBaseBuildType.FosterTree); }
+            return IsJoinDanceGroup && TreeGrowCount < GetMaxCount(eBaseBuildType.FosterTree);
         }
 
-        public bool CanCleanSpring
+        public bool CanCleanSpring()
         {
-            get { return IsJoinDanceGroup && SpringCleanCount < GetMaxCount(eBaseBuildType.CleanHotSpring); }
+            return IsJoinDanceGroup && SpringCleanCount < GetMaxCount(eBaseBuildType.CleanHotSpring);
         }
 
         public uint CurrTreeLevelCultureVal

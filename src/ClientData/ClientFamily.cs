@@ -20,6 +20,7 @@ namespace ClientData
         public const string strFamilySendExchangeGiftRes = "ClientFamily_FamilySendExchangeGiftRes";
         public const string strFamilySendToggleSelect = "ClientFamily_FamilySendToggleSelect";
         public const string strGetFamilyHeadFrameRes = "ClientFamily_GetFamilyHeadFrameRes";
+        public const string strFamilySendKinshipGiftRes = "ClientFamily_FamilySendKinshipGiftRes";
 
         private List<ClientFamilyMember> m_SelfFamilyMemberList = new List<ClientFamilyMember>();
         private List<BasePlayerInfo> m_Applicants = new List<BasePlayerInfo>();
@@ -198,6 +199,29 @@ namespace ClientData
                 {
                     UIMessageMgr.ShowMessageTipsById(r.m_nMsgCode.ToString());
                 }
+            });
+        }
+
+        /// <summary>
+        /// Once given, the member's kinship is kept and told as strFamilySendKinshipGiftRes with
+        /// their role id.
+        /// </summary>
+        public void SendMsgFamilySendKinshipGift(uint roleID, long itemSingleID, byte count)
+        {
+            Common.AppInterface.ClientHandle.SendMsgSendFamilyMemberKinshipGift(roleID, itemSingleID, count, (GameMsg_S2C_SendFamilyMemberKinshipGiftRes r) =>
+            {
+                UIMessageMgr.ShowMsgWait(false);
+                if (r.m_nMsgCode != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nMsgCode.ToString());
+                    return;
+                }
+                ClientFamilyMember member = m_SelfFamilyMemberList.Find(m => m.roleID == r.m_nRoleID);
+                if (member != null)
+                {
+                    member.kinshipValue = r.m_nKinshipValue;
+                }
+                Messenger<uint>.Broadcast(strFamilySendKinshipGiftRes, r.m_nRoleID);
             });
         }
 

@@ -602,6 +602,16 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void SendMsgSendFamilyMemberKinshipGift(uint roleID, long itemSingleID, byte count, Action<GameMsg_S2C_SendFamilyMemberKinshipGiftRes> onReturn)
+        {
+            m_FamilyProcesser.onSendFamilyMemberrKinshipGiftRes = onReturn;
+            GameMsg_C2S_SendFamilyMemberKinshipGift msg = new GameMsg_C2S_SendFamilyMemberKinshipGift();
+            msg.m_nRoleID = roleID;
+            msg.m_nItemSingleID = itemSingleID;
+            msg.m_nCount = count;
+            SendMsg(msg);
+        }
+
         public void SendMsgSendFamilyMemberExchangeGift(uint roleID, uint exchangeID, bool buy, Action<GameMsg_S2C_SendFamilyMemberExchangeGiftRes> onReturn)
         {
             m_FamilyProcesser.onSendFamilyMemberrExchangeGiftRes = onReturn;

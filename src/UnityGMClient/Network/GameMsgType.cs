@@ -679,6 +679,7 @@ namespace UnityGMClient.Network
         MSG_S2C_SendFamilyMemberKinshipGiftRes = 0x340B,
         MSG_S2C_UpdateFamilyMemberPositionRes = 0x340C,
         MSG_S2C_UpdateFamilyMemberRemarkRes = 0x340D,
+        MSG_C2S_SendFamilyMemberKinshipGift = 0x3498,
         MSG_C2S_DeleteFamilyMember = 0x34C8,
         MSG_C2S_FamilyApplication = 0x34C9,
         MSG_C2S_GetFamilyHeadFrame = 0x34CA,
