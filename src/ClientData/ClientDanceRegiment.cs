@@ -175,6 +175,67 @@ namespace ClientData
         }
 
         /// <summary>
+        /// The post being edited, as the post list picked it.
+        /// </summary>
+        public DanceGroupTitle CurrSelectDanceGroupTitleInfo;
+
+        /// <summary>
+        /// How many members a post may hold: the group's member cap at its base level.
+        /// </summary>
+        public ushort TitleMemberUpperLimit
+        {
+            get
+            {
+                Item_t_dance_company_upgrade cfg = CurrDanceGroupInfo != null ? Config_t_dance_company_upgrade.Singleton.GetConfig(CurrDanceGroupInfo.BaseInfo.m_nLevel) : null;
+                return cfg != null ? (ushort)cfg.f_UpperLimit : (ushort)0;
+            }
+        }
+
+        public DanceGroupTitle GetTitleInfoFromAllDanceGroupById(uint titleId)
+        {
+            return CurrDanceGroupInfo != null ? CurrDanceGroupInfo.GetTitle(titleId) : null;
+        }
+
+        /// <summary>
+        /// The members who hold the post.
+        /// </summary>
+        public List<DanceGroupMember> GetPostMemberListByTitleId(uint titleId)
+        {
+            return CurrDanceGroupInfo != null ? CurrDanceGroupInfo.MemberList.FindAll(m => m.m_nTitleID == titleId) : new List<DanceGroupMember>();
+        }
+
+        /// <summary>
+        /// The answer is told as "DanceGroupAddTitleRes"; the new post comes with the post
+        /// notices.
+        /// </summary>
+        public void SendMsgDanceGroupAddTitle(GameMsg_C2S_DanceGroup_AddTitle msg)
+        {
+            DanceGroupHandle.addTitleRes = r => Messenger<GameMsg_S2C_DanceGroup_AddTitleRes>.Broadcast("DanceGroupAddTitleRes", r);
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// Once accepted the group keeps the post as sent; the answer is told as
+        /// "DanceGroupUpdateTitleRes".
+        /// </summary>
+        public void SendMsgDanceGroupUpdateTitle(GameMsg_C2S_DanceGroup_UpdateTitle msg)
+        {
+            DanceGroupHandle.updateTitleRes = r =>
+            {
+                if (r.m_nMsgCode == 0 && CurrDanceGroupInfo != null)
+                {
+                    int index = CurrDanceGroupInfo.TitleList.FindIndex(t => t.m_nID == msg.m_title.m_nID);
+                    if (index >= 0)
+                    {
+                        CurrDanceGroupInfo.TitleList[index] = msg.m_title;
+                    }
+                }
+                Messenger<GameMsg_S2C_DanceGroup_UpdateTitleRes>.Broadcast("DanceGroupUpdateTitleRes", r);
+            };
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
         /// The group's posts in order, then one entry marked isLastItem that stands for the end of
         /// the list.
         /// </summary>
@@ -311,6 +372,7 @@ namespace ClientData
             NowCanPay = false;
             CurrPrayRoleIdList = new List<uint>();
             CurrDanceGroupInfo = null;
+            CurrSelectDanceGroupTitleInfo = null;
             SelfApplyList = new List<DanceGroupListInfo>();
             ClearFacilityData();
             ClearGodData();

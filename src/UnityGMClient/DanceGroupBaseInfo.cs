@@ -3,8 +3,8 @@ namespace UnityGMClient
     using UnityGMClient.Network.Utility;
 
     /// <summary>
-    /// Protocol data: the player's group itself (its name, announcement and leader, its god, its
-    /// money tree and its hot spring); its fields travel in the order declared.
+    /// Protocol data: the player's group itself (its name, announcement, leader and base level,
+    /// its god, its money tree and its hot spring); its fields travel in the order declared.
     /// </summary>
     public class DanceGroupBaseInfo
     {
@@ -13,6 +13,7 @@ namespace UnityGMClient
         public string m_strAnno = "";
         public bool m_nIsCustomPhoto;
         public uint m_nLeaderRoleID;
+        public uint m_nLevel;
         public uint m_nGodId;
         public uint m_nGodExp;
         public ushort m_nGodLv;
@@ -28,6 +29,7 @@ namespace UnityGMClient
             DataOut.PutString(m_strAnno);
             DataOut.PutBool(m_nIsCustomPhoto);
             DataOut.PutUInt(m_nLeaderRoleID);
+            DataOut.PutUInt(m_nLevel);
             DataOut.PutUInt(m_nGodId);
             DataOut.PutUInt(m_nGodExp);
             DataOut.PutUShort(m_nGodLv);
@@ -45,6 +47,7 @@ namespace UnityGMClient
             m_strAnno = DataIn.GetPerfixString();
             m_nIsCustomPhoto = DataIn.GetBool();
             m_nLeaderRoleID = DataIn.GetUInt();
+            m_nLevel = DataIn.GetUInt();
             m_nGodId = DataIn.GetUInt();
             m_nGodExp = DataIn.GetUInt();
             m_nGodLv = DataIn.GetUShort();

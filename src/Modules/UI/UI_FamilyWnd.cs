@@ -160,7 +160,7 @@ namespace Modules.UI
 
         public void AddMember(bool isLovers)
         {
-            UIFamilyInviteForm.CreateWnd(isLovers);
+            UI_FamilyInvite.CreateWnd(isLovers);
         }
 
         public void ClickMember(byte pos)
@@ -168,7 +168,7 @@ namespace Modules.UI
             ClientFamilyMember member = GetMember(pos);
             if (member != null)
             {
-                UIFamilyMemberCardForm.CreateWnd(exData.isSelf, member, exData.playerInfo, UIID);
+                UI_FamilyMemberCard.CreateWnd(exData.isSelf, member, exData.playerInfo, UIID);
             }
         }
 
