@@ -27,8 +27,14 @@ namespace ClientData
 
         private uint m_RewardingAchieveID;
 
+        // The titles' part registers, removes and clears its own state.
+        partial void RegisterTitleMessage();
+        partial void RemoveTitleMessage();
+        partial void ClearTitleData();
+
         public void RegisterMessage()
         {
+            RegisterTitleMessage();
             CClientCore client = Common.AppInterface.ClientHandle;
             client.SetMsgHandler<GameMsg_S2C_SyncAchievementList>(GameMsgType.MSG_S2C_SyncAchievementList, GameMsg_S2C_SyncAchievementList.CreateMsg, OnSyncAchievementList);
             client.SetMsgHandler<GameMsg_S2C_GetAchievementRewardRes>(GameMsgType.MSG_S2C_GetAchievementRewardRes, GameMsg_S2C_GetAchievementRewardRes.CreateMsg, OnGetAchievementRewardRes);
@@ -37,6 +43,7 @@ namespace ClientData
 
         public void RemoveMessage()
         {
+            RemoveTitleMessage();
             CClientCore client = Common.AppInterface.ClientHandle;
             client.SetMsgHandler<GameMsg_S2C_SyncAchievementList>(GameMsgType.MSG_S2C_SyncAchievementList, null);
             client.SetMsgHandler<GameMsg_S2C_GetAchievementRewardRes>(GameMsgType.MSG_S2C_GetAchievementRewardRes, null);
@@ -48,6 +55,7 @@ namespace ClientData
             m_Achievements.Clear();
             _scoreList.Clear();
             newTotalScore = 0;
+            ClearTitleData();
         }
 
         public void Update()
@@ -177,6 +185,64 @@ namespace ClientData
                     }
                 }
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Whether an achievement reached waits for its reward to be taken, or a milestone does.
+        /// </summary>
+        public bool CanReceiveAchievementRewards()
+        {
+            foreach (AchievementInfo info in m_Achievements.Values)
+            {
+                if (info.m_nState == EAchievementState.EAchievementState_Completed)
+                {
+                    return true;
+                }
+            }
+            return CanGetAchievementReward;
+        }
+
+        /// <summary>
+        /// Whether an achievement of the kind waits for its reward to be taken.
+        /// </summary>
+        public bool RedPointStateCheck_AchievementType(eAhievementType achieveType)
+        {
+            foreach (Item_t_achievement config in Config_t_achievement.Singleton.GetAchievementListByType((uint)achieveType))
+            {
+                AchievementInfo info;
+                if (m_Achievements.TryGetValue(config.f_AchieveID, out info) && info.m_nState == EAchievementState.EAchievementState_Completed)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The personal page shows the points of the achievements reached; they are summed again
+        /// as it opens.
+        /// </summary>
+        public void InitAchievementItemList()
+        {
+            NextGetAchievementRewardPoints();
+        }
+
+        /// <summary>
+        /// Another player's page: one entry a kind, and the points of the achievements they
+        /// reached.
+        /// </summary>
+        public void SetOtherRoleAchDataList(List<AchievementInfo> achievements, ref List<PernalShowAchievementItem> items, ref uint totalPoint)
+        {
+            items = PerAchievementItemList;
+            totalPoint = 0;
+            foreach (AchievementInfo info in achievements)
+            {
+                Item_t_achievement config = Config_t_achievement.Singleton.GetConfig(info.m_nAchieveID);
+                if (config != null && IsReached(info))
+                {
+                    totalPoint += config.f_PointReward;
+                }
             }
         }
 

@@ -282,6 +282,14 @@ namespace UnityGMClient
             get { return m_PartyProcesser; }
         }
 
+        /// <summary>
+        /// The dance group's and its god's replies go to this processor's callbacks.
+        /// </summary>
+        public DanceGroupMsgProcesser DanceGroupHandle
+        {
+            get { return m_DanceGroupProcesser; }
+        }
+
         public bool SendMsg(GameMsgBase msg)
         {
             return CGameClient.Singleton.net.SendMsg(msg);
@@ -591,6 +599,16 @@ namespace UnityGMClient
             GameMsg_C2S_UpdateFamilyMemberRemark msg = new GameMsg_C2S_UpdateFamilyMemberRemark();
             msg.m_nRoleID = roleID;
             msg.m_strRemark = remark;
+            SendMsg(msg);
+        }
+
+        public void SendMsgSendFamilyMemberKinshipGift(uint roleID, long itemSingleID, byte count, Action<GameMsg_S2C_SendFamilyMemberKinshipGiftRes> onReturn)
+        {
+            m_FamilyProcesser.onSendFamilyMemberrKinshipGiftRes = onReturn;
+            GameMsg_C2S_SendFamilyMemberKinshipGift msg = new GameMsg_C2S_SendFamilyMemberKinshipGift();
+            msg.m_nRoleID = roleID;
+            msg.m_nItemSingleID = itemSingleID;
+            msg.m_nCount = count;
             SendMsg(msg);
         }
 

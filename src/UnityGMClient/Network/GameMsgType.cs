@@ -446,6 +446,8 @@ namespace UnityGMClient.Network
         MSG_S2C_God_UpgradeRes = 0x1B59,
         Msg_S2C_DanceGroup_NotifyApply = 0x1B5A,
         Msg_S2C_DanceGroup_NotifyCancelApply = 0x1B5B,
+        MSG_C2S_DanceGroup_Sign = 0x1B98,
+        MSG_C2S_DanceGroup_UpdateFacility = 0x1B99,
         // 0x1C00
         MSG_C2S_Perform_GetAlbumReward = 0x1C01,
         MSG_C2S_Perform_GetMusicInfo = 0x1C02,
@@ -635,6 +637,8 @@ namespace UnityGMClient.Network
         // 0x2F00
         MSG_S2C_GetAchievementRewardRes = 0x2F01,
         MSG_S2C_GetFinishAchievementRewardRes = 0x2F02,
+        MSG_S2C_SyncTitleList = 0x2F98,
+        MSG_C2S_EquipTitle = 0x2F99,
         MSG_S2C_SyncAchievementList = 0x2FE2,
         MSG_C2S_GetAchievementReward = 0x2FE3,
         MSG_C2S_GetAchievementRewardAll = 0x2FE4,
@@ -729,6 +733,7 @@ namespace UnityGMClient.Network
         MSG_S2C_SendFamilyMemberKinshipGiftRes = 0x340B,
         MSG_S2C_UpdateFamilyMemberPositionRes = 0x340C,
         MSG_S2C_UpdateFamilyMemberRemarkRes = 0x340D,
+        MSG_C2S_SendFamilyMemberKinshipGift = 0x3498,
         MSG_C2S_DeleteFamilyMember = 0x34C8,
         MSG_C2S_FamilyApplication = 0x34C9,
         MSG_C2S_GetFamilyHeadFrame = 0x34CA,
