@@ -206,6 +206,22 @@ namespace ClientData
         }
 
         /// <summary>
+        /// The quests of this kind the player holds, in the order the server listed them.
+        /// </summary>
+        public List<ClientQuestData> GetQuestListByType(eQuestType type)
+        {
+            List<ClientQuestData> list = new List<ClientQuestData>();
+            foreach (ClientQuestData quest in m_Quests.Values)
+            {
+                if (quest.EQuestType == type)
+                {
+                    list.Add(quest);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// A main quest's data, or null when the player has not got it.
         /// </summary>
         public ClientQuestData GetLevelQuestDataById(uint questID)
