@@ -294,12 +294,17 @@ namespace Modules.UI
             masterTaskCtrl.HidePanel();
             this.coupleTaskCtrl.HidePanel();
             this.familyTaskCtrl.HidePanel();
+            this.randomTaskCtrl.HidePanel();
             // This is stored statically so other code and later opens see the last chosen tab.
             ClientTask.CurrSelectQuestIndex = index;
             this.CurrTagIndex = index;
             if ((int)eTaskTagCostum.Main == index)
             {
                 this.mainTaskCtrl.ChooseHandle(this);
+            }
+            else if ((int)eTaskTagCostum.Gain == index)
+            {
+                this.randomTaskCtrl.ChooseHandle(this);
             }
             else if ((int)eTaskTagCostum.Active == index)
             {
