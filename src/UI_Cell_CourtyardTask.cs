@@ -5,6 +5,7 @@ using UnityGMClient;
 using ClientData;
 using Common;
 using Common.Messenger;
+using UnityGMClient.Network.Utility;
 
 /// <summary>
 /// One courtyard task entry showing up to three gender-specific rewards, progress text and a state

@@ -281,6 +281,7 @@ namespace ClientData
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_GetRoomListRes>(GameMsgType.MSG_S2C_GetRoomListRes, GameMsg_S2C_GetRoomListRes.CreateMsg, OnGetRoomListRes);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_EnterRoomFail>(GameMsgType.MSG_S2C_EnterRoomFail, GameMsg_S2C_EnterRoomFail.CreateMsg, OnEnterRoomFail);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_QuickEnterRoomFail>(GameMsgType.MSG_S2C_QuickEnterRoomFail, GameMsg_S2C_QuickEnterRoomFail.CreateMsg, OnQuickEnterRoomFail);
+            RegisterActionMessage();
         }
 
         public void RemoveMessage()

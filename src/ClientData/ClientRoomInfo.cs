@@ -6,7 +6,7 @@ namespace ClientData
     /// The room the player is in: what room it is, the song and mode chosen, and who is in it at
     /// which place.
     /// </summary>
-    public class ClientRoomInfo
+    public partial class ClientRoomInfo
     {
         public bool isInRoom;
         public CreateRoomType roomType;

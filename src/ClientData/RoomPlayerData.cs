@@ -25,11 +25,28 @@ namespace ClientData
         public RoomRoleMoveType moveType;
         public RoomBabyInfo roomBaby;
         public bool IsBabyView;
+        /// <summary>Where the player is in the dance's round: waiting, ready, dancing.</summary>
+        public RoleRoomState roleState;
+        /// <summary>Whether the player bathes in the dance group room's hot spring.</summary>
+        public bool IsInHotSpring;
+        /// <summary>The skills of the player's spirit in use, such as its form or its mount.</summary>
+        public List<eSpiritSkillType> useSpriteSkills = new List<eSpiritSkillType>();
+
+        public bool IsFlight
+        {
+            get { return moveType == RoomRoleMoveType.Flight || moveType == RoomRoleMoveType.DriveFlight || moveType == RoomRoleMoveType.SpriteFlight; }
+        }
+
+        public bool IsUseSpriteSkill(eSpiritSkillType type)
+        {
+            return useSpriteSkills.Contains(type);
+        }
 
         public object Clone()
         {
             RoomPlayerData data = (RoomPlayerData)MemberwiseClone();
             data.equipIdList = new List<uint>(equipIdList);
+            data.useSpriteSkills = new List<eSpiritSkillType>(useSpriteSkills);
             return data;
         }
     }

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
 using YooAsset;
+using PlatformType = CurrentPlatform;
 
 namespace Dance.MusicTool
 {

@@ -205,7 +205,7 @@ namespace Modules.UI
                     vipLeft = msg.m_nVIPLeft;
                     ShowLabel(vipLeft);
 
-                    var list = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == RoleSex.Female ? adInfo.m_AdConfig.m_listRewardFemale : adInfo.m_AdConfig.m_listRewardMale;
+                    var list = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Girl ? adInfo.m_AdConfig.m_listRewardFemale : adInfo.m_AdConfig.m_listRewardMale;
                     m_LblReward.text = adInfo.m_AdConfig.m_strName;
 
                     switch (m_Type)
@@ -411,7 +411,7 @@ namespace Modules.UI
             AdDataInfo adDataInfo = CSingleton<ClientActivity>.Singleton.GetAdInfo(m_Type);
             if (adDataInfo != null)
             {
-                UI_ItemRewardWnd.Create(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == RoleSex.Male ? adDataInfo.m_AdConfig.m_listRewardMale : adDataInfo.m_AdConfig.m_listRewardFemale);
+                UI_ItemRewardWnd.Create(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? adDataInfo.m_AdConfig.m_listRewardMale : adDataInfo.m_AdConfig.m_listRewardFemale);
             }
 
             // Power rewards also warn when stamina is at or above its cap.

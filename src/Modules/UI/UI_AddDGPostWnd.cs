@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network;
 using Common.Messenger;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {

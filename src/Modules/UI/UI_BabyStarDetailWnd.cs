@@ -2,6 +2,7 @@ using System;
 using Common;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
+using ClientData;
 
 namespace Modules.UI
 {

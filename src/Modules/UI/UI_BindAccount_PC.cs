@@ -5,6 +5,7 @@ using Drarito;
 using static Drarito.Sdk;
 using UnityEngine.UI;
 using GMProto;
+using UnityGMClient.Network.Utility;
 
 
 

@@ -3,6 +3,7 @@ using UIAnimation;
 using UnityEngine;
 using UnityGMClient.Network;
 using Common.Messenger;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {

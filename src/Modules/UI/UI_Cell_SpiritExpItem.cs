@@ -2,6 +2,7 @@ using UnityEngine;
 using ClientData;
 using UnityEngine.UI;
 using Common;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {

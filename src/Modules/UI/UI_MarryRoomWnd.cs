@@ -494,7 +494,7 @@ namespace Modules.UI
             if (temp != null)
             {
                 // NGUI colour tags tint the inviter's name by sex.
-                string str1 = string.Format(Localization.Get(temp.sextype == (byte)ESex.Boy ? "[0071e4]{0}[-]" : "[ff28c5]{0}[-]"), temp.roleName);
+                string str1 = string.Format(Localization.Get(temp.sextype == (byte)Sex_Type.Boy ? "[0071e4]{0}[-]" : "[ff28c5]{0}[-]"), temp.roleName);
 
                 Item_t_item itemConfig = Config_t_item.Singleton.GetConfig(data.config.f_item);
                 string str2 = null;

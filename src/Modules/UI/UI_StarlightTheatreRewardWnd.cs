@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityGMClient;
 using UnityEngine;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {

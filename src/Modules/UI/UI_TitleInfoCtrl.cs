@@ -80,7 +80,7 @@ namespace Modules.UI
                     titleBG.spriteName = string.Format(path, titleInfo.Config.f_TextBG);
                     titleName.cachedTransform.localPosition =
                         new Vector3(0f, CSingleton<ClientHonor>.Singleton.GetTitleLabelOffYByLevel(titleInfo.Config.f_TitleQuality));
-                    var bgOffSetY = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == DataBase.eSex.eSex_man ? 7 : 6;
+                    var bgOffSetY = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? 7 : 6;
                     titleBG.cachedTransform.localPosition = new Vector3(0, bgOffSetY, 0f);
                 }
                 else if (1u == titleInfo.Config.f_TitleType)
