@@ -27,6 +27,8 @@ namespace ClientData
         public CRolePresentInfo PresentInfo;
         /// <summary>Where the player is now, as the server names it; empty when unknown.</summary>
         public string Position = "";
+        /// <summary>The player as lists of players show it, with the colour of its name.</summary>
+        public BasePlayerInfo BaseInfo = new BasePlayerInfo();
 
         public uint CoupleID;
         public uint CoupleDayData;

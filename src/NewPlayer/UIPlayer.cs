@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ClientData;
 using UnityEngine;
+using Common;
 
 namespace NewPlayer
 {
@@ -29,6 +30,12 @@ namespace NewPlayer
         private bool m_IsShowAction;
         private Dictionary<uint, ClientItemData> m_Worn = new Dictionary<uint, ClientItemData>();
         private Dictionary<uint, Discolor> m_Discolors = new Dictionary<uint, Discolor>();
+
+        private const float CameraFOV = 30f;
+        private EffectAssetItem m_RingAsset;
+        private GameObject m_RingObj;
+        private EffectAssetItem m_RingEffectAsset;
+        private GameObject m_RingEffectObj;
 
         public bool CanFly { get; private set; }
         /// <summary>The motion, track or skill being previewed, null when none.</summary>
@@ -79,7 +86,7 @@ namespace NewPlayer
             {
                 return uiPlayerCa;
             }
-            uiPlayerCa = UIPlayerManager.CreateCamera(m_Slot, "UIPlayerCamera", new Vector3(0f, 1f, 4f), new Vector3(0f, 0.9f, 0f), 30f, out m_Texture);
+            uiPlayerCa = UIPlayerManager.CreateCamera(m_Slot, "UIPlayerCamera", new Vector3(0f, 1f, 4f), new Vector3(0f, 0.9f, 0f), CameraFOV, out m_Texture);
             playerCamer = uiPlayerCa.gameObject;
             return uiPlayerCa;
         }
@@ -109,6 +116,85 @@ namespace NewPlayer
                 UnityEngine.Object.Destroy(playerCamer);
                 playerCamer = null;
                 uiPlayerCa = null;
+            }
+        }
+
+        /// <summary>Where the camera stands when no window has taken it elsewhere.</summary>
+        public Transform parent
+        {
+            get { return m_Slot; }
+        }
+
+        /// <summary>The camera's own field of view, after a window has changed it.</summary>
+        public void ResetCameraFOVValue()
+        {
+            if (uiPlayerCa != null)
+            {
+                uiPlayerCa.fieldOfView = CameraFOV;
+            }
+        }
+
+        /// <summary>
+        /// Shows the wedding ring of that index (t_marry_ring) by the name label that goes with
+        /// the character; 0 takes it off.
+        /// </summary>
+        public void AddRing(uint ringIndex, Transform nameTrans)
+        {
+            DestroyEffect(ref m_RingAsset, ref m_RingObj);
+            Item_t_marry_ring config = ringIndex != 0 ? Array.Find(Config_t_marry_ring.Singleton.Array, c => c.f_IndexID == ringIndex) : null;
+            if (config != null && !string.IsNullOrEmpty(config.f_RingEffect))
+            {
+                LoadEffect(config.f_RingEffect, nameTrans, out m_RingAsset, obj => m_RingObj = obj);
+            }
+        }
+
+        /// <summary>
+        /// Wraps the character in the ring effect of that id (t_marry_ring_effect); 0 takes it off.
+        /// </summary>
+        public void AddRingEffect(uint effectId)
+        {
+            DestroyRingEffect();
+            Item_t_marry_ring_effect config = effectId != 0 ? Config_t_marry_ring_effect.Singleton.GetConfig(effectId) : null;
+            if (config != null && !string.IsNullOrEmpty(config.f_EffectResource))
+            {
+                LoadEffect(config.f_EffectResource, PlayerModelTrans, out m_RingEffectAsset, obj => m_RingEffectObj = obj);
+            }
+        }
+
+        public void DestroyRingEffect()
+        {
+            DestroyEffect(ref m_RingEffectAsset, ref m_RingEffectObj);
+        }
+
+        private void LoadEffect(string name, Transform parentTrans, out EffectAssetItem asset, Action<GameObject> onLoaded)
+        {
+            EffectAssetItem item = new EffectAssetItem(EffectAssetHelp.Subfolder_UI_Ring, name);
+            asset = item;
+            item.Load(() =>
+            {
+                if (item.Prefab == null || parentTrans == null)
+                {
+                    return;
+                }
+                GameObject obj = (GameObject)UnityEngine.Object.Instantiate(item.Prefab);
+                obj.transform.parent = parentTrans;
+                obj.transform.localPosition = Vector3.zero;
+                obj.transform.localScale = Vector3.one;
+                onLoaded(obj);
+            });
+        }
+
+        private static void DestroyEffect(ref EffectAssetItem asset, ref GameObject obj)
+        {
+            if (obj != null)
+            {
+                UnityEngine.Object.Destroy(obj);
+                obj = null;
+            }
+            if (asset != null)
+            {
+                asset.Destroy();
+                asset = null;
             }
         }
 
@@ -256,6 +342,8 @@ namespace NewPlayer
 
         public void Destroy()
         {
+            DestroyEffect(ref m_RingAsset, ref m_RingObj);
+            DestroyRingEffect();
             DestroyRoleCamera();
             model.Destroy();
             if (m_Slot != null)

@@ -18,6 +18,8 @@ namespace UnityGMClient
         public uint m_nHeadFrame;
         public string m_strDanceGroupName = "";
         public string m_strBirthDay = "";
+        /// <summary>The colour effect of the player's name; 0 for the plain name.</summary>
+        public uint m_nNameColor;
 
         public bool doEncode(NetWriteBuffer DataOut)
         {
@@ -32,6 +34,7 @@ namespace UnityGMClient
             DataOut.PutUInt(m_nHeadFrame);
             DataOut.PutString(m_strDanceGroupName);
             DataOut.PutString(m_strBirthDay);
+            DataOut.PutUInt(m_nNameColor);
             return true;
         }
 
@@ -48,6 +51,7 @@ namespace UnityGMClient
             m_nHeadFrame = DataIn.GetUInt();
             m_strDanceGroupName = DataIn.GetPerfixString();
             m_strBirthDay = DataIn.GetPerfixString();
+            m_nNameColor = DataIn.GetUInt();
             return true;
         }
     }

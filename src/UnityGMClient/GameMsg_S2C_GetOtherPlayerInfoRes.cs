@@ -72,6 +72,7 @@ namespace UnityGMClient
             {
                 info.PresentInfo.doEncode(DataOut);
             }
+            info.BaseInfo.doEncode(DataOut);
         }
 
         public static OtherPlayerInfo Decode(NetReadBuffer DataIn)
@@ -115,6 +116,7 @@ namespace UnityGMClient
                 info.PresentInfo = new CRolePresentInfo();
                 info.PresentInfo.doDecode(DataIn);
             }
+            info.BaseInfo.doDecode(DataIn);
             return info;
         }
 

@@ -141,7 +141,7 @@ namespace Modules.UI
                 // Room cards with actions or expressions are always usable here. The player's own
                 // count is not checked for them.
                 currItemData = ClientItemData.CreateItem(cfg.f_item);
-                ClientPlayer player = AppInterface.RoomModule.GetRoom().LocalPlayer;
+                var player = AppInterface.RoomModule.GetRoom().LocalPlayer;
                 itemBgSpr.spriteName = borderNameArray[1];
                 useEquipUnequipBtnGo.SetActive(true);
                 SetUseLblState(eBtnState.Use);

@@ -190,7 +190,7 @@ namespace Modules.UI
                     if (wndBase != null)
                         wndBase.SetActiveByRoot(active);
 
-                    WorldMapCtrl.SetActive(active);
+                    AppInterface.GUIModule.WorldMapCtrl.SetActive(active);
                 }
             }
         }
