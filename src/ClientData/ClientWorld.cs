@@ -11,7 +11,7 @@ namespace ClientData
     /// The world: the windows that pop up, one after another, when the player comes into the
     /// world (the server says which), until all have been shown for this round.
     /// </summary>
-    public class ClientWorld : CSingleton<ClientWorld>, IClentDataProcesser
+    public partial class ClientWorld : CSingleton<ClientWorld>, IClentDataProcesser
     {
         /// <summary>
         /// Asks the world window to start a round of pop-up windows.
@@ -28,6 +28,7 @@ namespace ClientData
 
         public void RegisterMessage()
         {
+            RegisterTourMessage();
         }
 
         public void RemoveMessage()
@@ -39,6 +40,7 @@ namespace ClientData
             m_PopWnds.Clear();
             m_PopWndsShown = false;
             PaySceneDic.Clear();
+            ClearTourData();
         }
 
         public void Update()

@@ -463,6 +463,13 @@ namespace UnityGMClient.Network
         MSG_S2C_WorldTour_UseTicketRes = 0x1D13,
         MSG_C2S_WorldTour_GetScenePay = 0x1D94,
         MSG_C2S_WorldTour_CheckPayScene = 0x1D95,
+        MSG_C2S_WorldTour_GetExchangeList = 0x1D83,
+        MSG_C2S_WorldTour_ExchangeRefresh = 0x1D84,
+        MSG_C2S_WorldTour_Exchange = 0x1D85,
+        MSG_C2S_WorldTour_Jigsaw = 0x1D86,
+        MSG_C2S_WorldTour_UseTicket = 0x1D87,
+        MSG_C2S_WorldTour_InviteUser = 0x1D88,
+        MSG_C2S_WorldTour_Parachuting = 0x1D89,
         MSG_C2S_PushPopConfig = 0x1DAE,
         MSG_S2C_PushPopConfigRes = 0x1DAF,
         // 0x1F00
