@@ -10,7 +10,7 @@ namespace ClientData
     /// Yacht parties: the player's own party, the invitations received, the party rooms listed,
     /// the games played at the party. The windows hear of the replies through the messenger.
     /// </summary>
-    public class ClientParty : CSingleton<ClientParty>, IClentDataProcesser
+    public partial class ClientParty : CSingleton<ClientParty>, IClentDataProcesser
     {
         public const string str_CallBackUpdatePartyRoomList = "str_CallBackUpdatePartyRoomList";
         public const string str_CallBackSearchParty = "str_CallBackSearchParty";

@@ -8,7 +8,7 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_C2S_God_Pray : GameMsgBase
     {
-        public byte m_nPrayID;
+        public uint m_nPrayID;
 
         public GameMsg_C2S_God_Pray() : base(GameMsgType.MSG_C2S_God_Pray)
         {
@@ -16,13 +16,13 @@ namespace UnityGMClient
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutByte(m_nPrayID);
+            DataOut.PutUInt(m_nPrayID);
             return true;
         }
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
-            m_nPrayID = DataIn.GetByte();
+            m_nPrayID = DataIn.GetUInt();
             return true;
         }
 

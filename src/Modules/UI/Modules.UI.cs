@@ -435,7 +435,7 @@ namespace Modules.UI
 			sendRewardTimeLbl.text = Localization.Get("God_PraySendRewardTime");
 		}
 
-		private void GodPray(byte prayId)
+		private void GodPray(uint prayId)
 		{
 			UIMessageMgr.ShowMsgWait(true);
 

@@ -237,7 +237,7 @@ namespace Modules.UI
             _listBgRow[wrapIndex].InitData(minIndex, maxIndex, _listCurBg, this, m_ScrollBG, m_ScrollTheme);
         }
 
-        public void ShowDressedUp(int index)
+        public void ShowDressedUp(int index = 0)
         {     
             m_CurrSelectData = ClientData.ClientPlayer.Singleton.GetCurrDressedUp;
             ColliderState(false);

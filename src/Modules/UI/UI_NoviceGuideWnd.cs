@@ -6,6 +6,7 @@ using ClientData;
 using System;
 using Cinemachine;
 using Room;
+using UI_Tag_Cell = UI_TagCell;
 
 namespace Modules.UI
 {
