@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's WWW: a web request, sent for real over HTTP with .NET's
-// HttpClient; a coroutine that yields it goes on when the answer (or the error) is in.
+// HttpClient (a GET, or a POST of a WWWForm); a coroutine that yields it goes on when the answer (or the error) is in.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -17,7 +17,14 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            m_Request = Fetch(url);
+            m_Request = Fetch(url, null);
+        }
+
+        /// <summary>Posts the form to the address.</summary>
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            m_Request = Fetch(url, form);
         }
 
         public string url { get; }
@@ -55,11 +62,11 @@ namespace UnityEngine
 
         public void Dispose() { }
 
-        async Task Fetch(string address)
+        async Task Fetch(string address, WWWForm form)
         {
             try
             {
-                using (var response = await s_Client.GetAsync(address).ConfigureAwait(false))
+                using (var response = await (form == null ? s_Client.GetAsync(address) : s_Client.PostAsync(address, form.Content)).ConfigureAwait(false))
                 {
                     m_Bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
