@@ -29,6 +29,8 @@ namespace ClientData
         public string Position = "";
         /// <summary>The player as lists of players show it, with the colour of its name.</summary>
         public BasePlayerInfo BaseInfo = new BasePlayerInfo();
+        /// <summary>The player's achievements, as the server keeps them.</summary>
+        public List<AchievementInfo> ListAchievement = new List<AchievementInfo>();
 
         public uint CoupleID;
         public uint CoupleDayData;

@@ -73,6 +73,11 @@ namespace UnityGMClient
                 info.PresentInfo.doEncode(DataOut);
             }
             info.BaseInfo.doEncode(DataOut);
+            DataOut.PutUShort((ushort)info.ListAchievement.Count);
+            foreach (AchievementInfo achievement in info.ListAchievement)
+            {
+                achievement.doEncode(DataOut);
+            }
         }
 
         public static OtherPlayerInfo Decode(NetReadBuffer DataIn)
@@ -117,6 +122,13 @@ namespace UnityGMClient
                 info.PresentInfo.doDecode(DataIn);
             }
             info.BaseInfo.doDecode(DataIn);
+            ushort achievements = DataIn.GetUShort();
+            for (int i = 0; i < achievements; ++i)
+            {
+                AchievementInfo achievement = new AchievementInfo();
+                achievement.doDecode(DataIn);
+                info.ListAchievement.Add(achievement);
+            }
             return info;
         }
 
