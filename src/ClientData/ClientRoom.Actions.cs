@@ -145,6 +145,7 @@ namespace ClientData
 
         private void RegisterActionMessage()
         {
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_CreateRoomSuc>(GameMsgType.MSG_S2C_CreateRoomSuc, GameMsg_S2C_CreateRoomSuc.CreateMsg, OnCreateRoomSuc);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyUseAniCard>(GameMsgType.MSG_S2C_NotifyUseAniCard, GameMsg_S2C_NotifyUseAniCard.CreateMsg, OnNotifyUseAniCard);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyStopAniCard>(GameMsgType.MSG_S2C_NotifyStopAniCard, GameMsg_S2C_NotifyStopAniCard.CreateMsg, OnNotifyStopAniCard);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeRoomHostFail>(GameMsgType.MSG_S2C_ChangeRoomHostFail, GameMsg_S2C_ChangeRoomHostFail.CreateMsg, OnChangeRoomHostFail);
