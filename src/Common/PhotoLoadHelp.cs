@@ -57,7 +57,7 @@ namespace Common
             item.texture = texture;
         }
 
-        public void DeletePhotoItem(uint serverID, uint roleID, uint index, bool isSelf = true)
+        public void DeletePhotoItem(long serverID, uint roleID, uint index, bool isSelf = true)
         {
             list.RemoveAll(p => p.serverID == serverID && p.playerID == roleID && !p.isHeadIcon && p.index == index);
         }
