@@ -22,6 +22,34 @@ namespace Modules.UI
         private List<uint> inviteePlayerRoleIdList = new List<uint>();
         /// <summary>Kept across openings, so the cooldown outlives the window.</summary>
         private static Dictionary<uint, float> invitedPlayerTime = new Dictionary<uint, float>();
+        private static Common.NGUIAssetItem s_Asset;
+        private static GameObject s_Panel;
+
+        /// <summary>
+        /// Opens the list over the window of the room (a wedding room, or a casual battle's team,
+        /// which is a room too); from either entry the player's friends are invited into the
+        /// player's room. A list already open comes to the front again.
+        /// </summary>
+        public static void CreateUI(EInviteEntry entry)
+        {
+            if (s_Panel != null)
+            {
+                s_Panel.SetActive(true);
+                return;
+            }
+            if (s_Asset == null)
+            {
+                s_Asset = new Common.NGUIAssetItem("ui_waite_room", "ui_invite_friends");
+            }
+            s_Asset.Load(() =>
+            {
+                if (s_Panel == null)
+                {
+                    s_Panel = s_Asset.AddToUIRoot();
+                }
+                s_Panel.SetActive(true);
+            });
+        }
 
         void Awake()
         {
