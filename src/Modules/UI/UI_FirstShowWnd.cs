@@ -172,7 +172,7 @@ namespace Modules.UI
                 playerMode.CreateRoleCamera(1296, 720);
                 txCtrl.TargetPlayer = this.playerMode;
 
-            }, null, false, isActiveShowMd: true, isNeedLoadAnimCtrl: true);
+            }, null, false, true, true);
             // Polls each frame until ShowUIPlayer calls back with the model.
             while (!isLoad)
             {
