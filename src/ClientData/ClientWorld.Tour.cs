@@ -30,6 +30,9 @@ namespace ClientData
         public uint m_lockPuzzleID;
         /// <summary>The player's interactions with the deer today.</summary>
         public uint m_deerInteractCount;
+        /// <summary>Who dances at each place of the scene's stage.</summary>
+        private Dictionary<byte, uint> m_DancePos = new Dictionary<byte, uint>();
+
         /// <summary>The parachute jumps left today.</summary>
         public uint LeftParachutingCount { get; private set; }
 
@@ -49,6 +52,13 @@ namespace ClientData
         public uint MaxrefreshCount()
         {
             return m_MaxRefreshCount;
+        }
+
+        /// <summary>The player dancing at a place of the stage; 0 when the place is free.</summary>
+        public uint GetDancePosRoleID(byte pos)
+        {
+            uint roleID;
+            return m_DancePos.TryGetValue(pos, out roleID) ? roleID : 0;
         }
 
         /// <summary>Asks a shop's goods; the reply is broadcast as "WorldTourGetExchangeListRes".</summary>
@@ -160,6 +170,8 @@ namespace ClientData
             client.SetMsgHandler<GameMsg_S2C_WorldTour_JigsawInteractionRes>(GameMsgType.MSG_S2C_WorldTour_JigsawInteractionRes, GameMsg_S2C_WorldTour_JigsawInteractionRes.CreateMsg, OnJigsawInteractionRes);
             client.SetMsgHandler<GameMsg_S2C_WorldTour_ParachutingRes>(GameMsgType.MSG_S2C_WorldTour_ParachutingRes, GameMsg_S2C_WorldTour_ParachutingRes.CreateMsg, OnParachutingRes);
             client.SetMsgHandler<GameMsg_S2C_WorldTour_UseTicketRes>(GameMsgType.MSG_S2C_WorldTour_UseTicketRes, GameMsg_S2C_WorldTour_UseTicketRes.CreateMsg, OnUseTicketRes);
+            client.SetMsgHandler<GameMsg_S2C_WorldTour_NotifyBeginRoomDance>(GameMsgType.MSG_S2C_WorldTour_NotifyBeginRoomDance, GameMsg_S2C_WorldTour_NotifyBeginRoomDance.CreateMsg, OnNotifyBeginRoomDance);
+            client.SetMsgHandler<GameMsg_S2C_WorldTour_NotifyEndRoomDance>(GameMsgType.MSG_S2C_WorldTour_NotifyEndRoomDance, GameMsg_S2C_WorldTour_NotifyEndRoomDance.CreateMsg, OnNotifyEndRoomDance);
             client.SetMsgHandler<GameMsg_S2C_WorldTour_InviteUserRes>(GameMsgType.MSG_S2C_WorldTour_InviteUserRes, GameMsg_S2C_WorldTour_InviteUserRes.CreateMsg, OnInviteUserRes);
         }
 
@@ -173,6 +185,7 @@ namespace ClientData
             m_lockPuzzleID = 0;
             m_deerInteractCount = 0;
             LeftParachutingCount = 0;
+            m_DancePos.Clear();
         }
 
         private void SetExchangeList(uint result, Dictionary<uint, byte> goods, uint refreshCount, uint maxRefreshCount, uint refreshPrice, byte refreshCurrency)
@@ -319,6 +332,20 @@ namespace ClientData
             {
                 Messenger.Broadcast("Str_TW_InviteUser");
             }
+        }
+
+        /// <summary>A place of the stage is taken: the stage windows hear "Str_BeginRoomDance".</summary>
+        private void OnNotifyBeginRoomDance(GameMsg_S2C_WorldTour_NotifyBeginRoomDance msg)
+        {
+            m_DancePos[msg.m_nPos] = msg.m_nRoleID;
+            Messenger<byte, bool>.Broadcast("Str_BeginRoomDance", msg.m_nPos, msg.m_bOnHook);
+        }
+
+        /// <summary>A place of the stage is freed: the stage windows hear "Str_EndRoomDance".</summary>
+        private void OnNotifyEndRoomDance(GameMsg_S2C_WorldTour_NotifyEndRoomDance msg)
+        {
+            m_DancePos.Remove(msg.m_nPos);
+            Messenger<uint, byte>.Broadcast("Str_EndRoomDance", msg.m_nRoleID, msg.m_nPos);
         }
     }
 }

@@ -470,6 +470,8 @@ namespace UnityGMClient.Network
         MSG_C2S_WorldTour_UseTicket = 0x1D87,
         MSG_C2S_WorldTour_InviteUser = 0x1D88,
         MSG_C2S_WorldTour_Parachuting = 0x1D89,
+        MSG_S2C_WorldTour_NotifyBeginRoomDance = 0x1D8A,
+        MSG_S2C_WorldTour_NotifyEndRoomDance = 0x1D8B,
         MSG_C2S_PushPopConfig = 0x1DAE,
         MSG_S2C_PushPopConfigRes = 0x1DAF,
         // 0x1F00
