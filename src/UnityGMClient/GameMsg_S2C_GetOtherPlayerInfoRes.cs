@@ -72,6 +72,12 @@ namespace UnityGMClient
             {
                 info.PresentInfo.doEncode(DataOut);
             }
+            info.BaseInfo.doEncode(DataOut);
+            DataOut.PutUShort((ushort)info.ListAchievement.Count);
+            foreach (AchievementInfo achievement in info.ListAchievement)
+            {
+                achievement.doEncode(DataOut);
+            }
         }
 
         public static OtherPlayerInfo Decode(NetReadBuffer DataIn)
@@ -114,6 +120,14 @@ namespace UnityGMClient
             {
                 info.PresentInfo = new CRolePresentInfo();
                 info.PresentInfo.doDecode(DataIn);
+            }
+            info.BaseInfo.doDecode(DataIn);
+            ushort achievements = DataIn.GetUShort();
+            for (int i = 0; i < achievements; ++i)
+            {
+                AchievementInfo achievement = new AchievementInfo();
+                achievement.doDecode(DataIn);
+                info.ListAchievement.Add(achievement);
             }
             return info;
         }
