@@ -209,6 +209,28 @@ namespace ClientData
             AppInterface.ClientHandle.SendMsg(new GameMsg_C2S_DanceParty_DancePowerChange());
         }
 
+        /// <summary>Asks for the players of that kind; the list comes back as "str_CallDancePartyTeamInviteListRes".</summary>
+        public void SendMsgTeamInviteList(EDancePartyType type)
+        {
+            GameMsg_C2S_DanceParty_TeamInviteList msg = new GameMsg_C2S_DanceParty_TeamInviteList();
+            msg.m_nType = (byte)type;
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        public void SendMsgLobbyInvite(List<uint> roleIDs)
+        {
+            GameMsg_C2S_DanceParty_LobbyInvite msg = new GameMsg_C2S_DanceParty_LobbyInvite();
+            msg.m_listRoleID.AddRange(roleIDs);
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        public void SendMsgTeamInvite(List<uint> roleIDs)
+        {
+            GameMsg_C2S_DanceParty_TeamInvite msg = new GameMsg_C2S_DanceParty_TeamInvite();
+            msg.m_listRoleID.AddRange(roleIDs);
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
         private void OnInfoRes(GameMsg_S2C_DanceParty_InfoRes msg)
         {
             m_party = msg.m_party;

@@ -19,5 +19,25 @@ namespace ClientData
         public byte Constellation;
         public string DGName = "";
         public ushort frameID;
+
+        public FriendInfo()
+        {
+        }
+
+        /// <summary>An online player that a server list names (the dance ball's invite list).</summary>
+        public FriendInfo(UnityGMClient.BasePlayerInfo player)
+        {
+            RoleID = player.m_nRoleID;
+            Name = player.m_strName;
+            Sex = (Sex_Type)player.m_nSex;
+            Level = player.m_nLev;
+            VipLevel = player.m_nVipLev;
+            IsHideVIP = player.m_bHideVIP;
+            IsOnline = true;
+            CityName = player.m_strCity;
+            Constellation = player.m_nConstellation;
+            DGName = player.m_strDanceGroupName;
+            frameID = (ushort)player.m_nHeadFrame;
+        }
     }
 }

@@ -284,7 +284,7 @@ namespace Modules.UI
 
         void OnClickInvite(GameObject go)
         {
-            UI_DanceBall_InviteWnd.Create();
+            UI_DanceBall_InviteWnd.Create(false);
         }
 
         void OnClickAction(GameObject go)

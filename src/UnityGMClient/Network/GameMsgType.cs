@@ -856,6 +856,9 @@ namespace UnityGMClient.Network
         MSG_C2S_DanceParty_ReplyDanceInvite = 0x3AC1,
         MSG_C2S_DanceParty_DancePowerChange = 0x3AC2,
         MSG_C2S_DanceParty_GetGift = 0x3AC3,
+        MSG_C2S_DanceParty_TeamInviteList = 0x3AF8,
+        MSG_C2S_DanceParty_LobbyInvite = 0x3AF9,
+        MSG_C2S_DanceParty_TeamInvite = 0x3AFA,
         // 0x3B00
         MSG_C2S_Master_Info = 0x3B6A,
         MSG_S2C_Master_InfoRes = 0x3B6B,
