@@ -37,6 +37,15 @@ namespace ClientData
             CSingleton<CClientCore>.Singleton.SendMsg(msg);
         }
 
+        /// <summary>The group's leader lets a role that asked to join in, or turns it away.</summary>
+        public void SendMsgReplyApply(uint roleId, bool isAllow)
+        {
+            GameMsg_C2S_Idol_ReplyApply msg = new GameMsg_C2S_Idol_ReplyApply();
+            msg.m_nRoleID = roleId;
+            msg.m_bAllow = isAllow;
+            CSingleton<CClientCore>.Singleton.SendMsg(msg);
+        }
+
         /// <summary>
         /// Shows a group's logo. A custom logo lives on the badge server, which is not reached,
         /// so every group shows the default logo.

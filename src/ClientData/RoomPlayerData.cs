@@ -27,6 +27,8 @@ namespace ClientData
         public bool IsBabyView;
         /// <summary>Where the player is in the dance's round: waiting, ready, dancing.</summary>
         public RoleRoomState roleState;
+        /// <summary>The player's team in a team dance, such as the couple dance's red or blue side.</summary>
+        public ERoomTeamColor TeamColor;
         /// <summary>Whether the player bathes in the dance group room's hot spring.</summary>
         public bool IsInHotSpring;
         /// <summary>The skills of the player's spirit in use, such as its form or its mount.</summary>

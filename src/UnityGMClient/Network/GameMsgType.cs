@@ -606,6 +606,7 @@ namespace UnityGMClient.Network
         MSG_C2S_Idol_GetCompete = 0x25C2,
         MSG_C2S_Idol_GetThroneChampionInfo = 0x25C3,
         MSG_C2S_Idol_Worship = 0x25C4,
+        MSG_C2S_Idol_ReplyApply = 0x25C5,
         // More spirit requests: the spirit block's ids in this range are all taken.
         MSG_C2S_Sprite_DoSlotMachine = 0x25A0,
         MSG_C2S_Sprite_SportsBetting = 0x25A1,
