@@ -193,6 +193,7 @@ public partial class Main : MonoBehaviour
         Config_t_purchase_times.Init();
         Config_t_quest.Init();
         Config_t_quest_condition.Init();
+        Config_t_quest_encounter.Init();
         Config_t_quest_hint.Init();
         Config_t_quest_monthly.Init();
         Config_t_quest_monthly_config.Init();

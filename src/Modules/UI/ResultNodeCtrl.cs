@@ -3,14 +3,17 @@ using UnityEngine;
 namespace Modules.UI
 {
     /// <summary>
-    /// 偶遇结果: the meet window's panel for a meet under way: the quest the pair runs (its text is part of the panel), or, once
-    /// the choice is made, the end of the quest; a tip shows when the partner liked the player.
+    /// 偶遇结果: the meet window's panel for a meet under way: the quest the pair runs (its name
+    /// and description from t_quest_encounter), or, once the choice is made, the end of the
+    /// quest; a tip shows when the partner liked the player.
     /// </summary>
     public class ResultNodeCtrl : MonoBehaviour
     {
         [SerializeField] GameObject taskNode;
         [SerializeField] GameObject overTaskNode;
         [SerializeField] GameObject beLikedTips;
+        [SerializeField] UILabel taskNameLbl;
+        [SerializeField] UILabel taskDescLbl;
 
         public void ShowTaskInfo(uint questId)
         {
@@ -18,6 +21,12 @@ namespace Modules.UI
             taskNode.SetActive(true);
             overTaskNode.SetActive(false);
             beLikedTips.SetActive(false);
+            Item_t_quest_encounter quest = Config_t_quest_encounter.Singleton.GetConfig(questId);
+            if (quest != null)
+            {
+                taskNameLbl.text = quest.f_Name;
+                taskDescLbl.text = quest.f_Describe;
+            }
         }
 
         public void ShowOverTaskInfo()
