@@ -52,4 +52,23 @@ public static partial class LittleRedPointHelper
     {
         return CSingleton<ClientVIP>.Singleton.MonthCardHasRewardsToReceive();
     }
+
+    /// <summary>A spirit city task (a row of t_spirit_quest) is done and its reward not yet taken.</summary>
+    public static bool SpiritCityTaskHaskComplete()
+    {
+        if (Config_t_spirit_quest.Singleton == null)
+        {
+            return false;
+        }
+        ClientTask task = CSingleton<ClientTask>.Singleton;
+        foreach (Item_t_spirit_quest row in Config_t_spirit_quest.Singleton.Array)
+        {
+            ClientQuestData quest = task.GetQuestInfoById(row.f_TaskId);
+            if (quest != null && quest.EState == UnityGMClient.eQuestState.eQuestState_Completed)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
 }

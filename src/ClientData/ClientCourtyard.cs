@@ -96,6 +96,59 @@ namespace ClientData
         }
 
         /// <summary>
+        /// Sows a seed in as many free fields as the message asks, at one click; once the server
+        /// answers, the plant panel takes clicks again and onReturn runs.
+        /// </summary>
+        public void SendOneClick_Plant(GameMsg_C2S_OneClick_Plant msg, Action onReturn)
+        {
+            ClientHandle.SendMsg_OneClickPlant(msg, (GameMsg_S2C_OneClick_PlantRes r) =>
+            {
+                Messenger<bool>.Broadcast("str_OnPlantPanelCanClick", true);
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                    return;
+                }
+                onReturn?.Invoke();
+            });
+        }
+
+        /// <summary>
+        /// Fertilizes the own courtyard's growing fields at one click; onReturn gets how many
+        /// fertilizers the server used.
+        /// </summary>
+        public void SendOneClick_FertilizePlant(GameMsg_C2S_OneClick_Fertilize msg, Action<int> onReturn)
+        {
+            ClientHandle.SendMsg_OneClickFertilize(msg, (GameMsg_S2C_OneClick_FertilizeRes r) =>
+            {
+                Messenger<bool>.Broadcast("str_OnPlantPanelCanClick", true);
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                    return;
+                }
+                onReturn?.Invoke(r.m_nUseCount);
+            });
+        }
+
+        /// <summary>
+        /// Fertilizes the visited courtyard's growing fields at one click.
+        /// </summary>
+        public void SendOneClickFertilizerOther(GameMsg_C2S_VisitOneClickFertilizer msg, Action onReturn)
+        {
+            ClientHandle.SendMsg_VisitOneClickFertilizer(msg, (GameMsg_S2C_VisitOneClickFertilizerRes r) =>
+            {
+                Messenger<bool>.Broadcast("str_OnPlantPanelCanClick", true);
+                if (r.m_nResult != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
+                    return;
+                }
+                onReturn?.Invoke();
+            });
+        }
+
+        /// <summary>
         /// Whether a seed or a fertilizer is locked: the courtyard's level is below the one it
         /// needs.
         /// </summary>

@@ -103,6 +103,7 @@ namespace ClientData
             RegisterMagicArrayMessage(processer);
             RegisterShopMessage(processer);
             RegisterExchangeMessage(processer);
+            CSingleton<CClientCore>.Singleton.SyncProcesser.spriteRefreshPointState = OnSyncRefreshPointState;
         }
 
         private void OnSyncSelfSprites(GameMsg_S2C_Sprite_SyncSelfSprites msg)
@@ -165,6 +166,7 @@ namespace ClientData
             m_UsingSkillType = eSpiritSkillType.None;
             m_HasCarrySkillReward = false;
             RecoveryTime = 0;
+            m_RefreshPointState = new GameMsg_S2C_SyncSpriteRefreshPointState();
         }
 
         public void Update()

@@ -130,6 +130,11 @@ namespace UnityGMClient
         /// </summary>
         public readonly IdolMsgProcesser IdolProcesser = new IdolMsgProcesser();
 
+        /// <summary>
+        /// The server's sync messages' hooks, which the client data classes set.
+        /// </summary>
+        public readonly SyncMsgProgresser SyncProcesser = new SyncMsgProgresser();
+
         public CClientCore()
         {
             m_Processers.Add(m_DanceGroupProcesser);
@@ -143,7 +148,7 @@ namespace UnityGMClient
             m_Processers.Add(SpriteProcesser);
             m_Processers.Add(StarSignProcesser);
             m_Processers.Add(IdolProcesser);
-            m_Processers.Add(new SyncMsgProgresser());
+            m_Processers.Add(SyncProcesser);
             m_Processers.Add(new WorldMsgProgresser());
             for (int i = 0; i < m_Processers.Count; ++i)
             {
@@ -1682,6 +1687,21 @@ namespace UnityGMClient
         public void SendMsg_HomeBuyOrderTimes(GameMsg_C2S_HomeBuyOrderTimes msg, Action<GameMsg_S2C_HomeBuyOrderTimesRes> onReturn)
         {
             SendMsg(msg, GameMsgType.MSG_S2C_HomeBuyOrderTimesRes, GameMsg_S2C_HomeBuyOrderTimesRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OneClickPlant(GameMsg_C2S_OneClick_Plant msg, Action<GameMsg_S2C_OneClick_PlantRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OneClick_PlantRes, GameMsg_S2C_OneClick_PlantRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_OneClickFertilize(GameMsg_C2S_OneClick_Fertilize msg, Action<GameMsg_S2C_OneClick_FertilizeRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_OneClick_FertilizeRes, GameMsg_S2C_OneClick_FertilizeRes.CreateMsg, onReturn);
+        }
+
+        public void SendMsg_VisitOneClickFertilizer(GameMsg_C2S_VisitOneClickFertilizer msg, Action<GameMsg_S2C_VisitOneClickFertilizerRes> onReturn)
+        {
+            SendMsg(msg, GameMsgType.MSG_S2C_VisitOneClickFertilizerRes, GameMsg_S2C_VisitOneClickFertilizerRes.CreateMsg, onReturn);
         }
         #endregion
 

@@ -65,6 +65,13 @@ namespace Modules.UI
             return item != null && m_CurrentCloths.TryGetValue(Place(item), out worn) && worn.ItemID == item.ItemID;
         }
 
+        /// <summary>Whether this very piece (by its single ID) is the one tried on in its place.</summary>
+        public bool IsMagicTryOn(ClientItemData item)
+        {
+            ClientItemData worn;
+            return item != null && m_CurrentCloths.TryGetValue(Place(item), out worn) && worn.SingleID == item.SingleID;
+        }
+
         /// <summary>True when the tried-on outfit is not the worn one.</summary>
         public bool IsChangeByEquiped()
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ClientData;
 using Common.Messenger;
 using CustomLog;
 using UnityEngine;

@@ -1,6 +1,7 @@
 using ClientData;
 using Common;
 using UnityEngine;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {
