@@ -117,6 +117,7 @@ namespace Modules.UI
         ui_courtyard_setpetname,
         ui_courtyard_setting,
         ui_courtyard_spirit,
+        ui_courtyard_task,
         ui_courtyard_unlockshow,
         ui_courtyard_warehouse,
         ui_courtyard_warehouse_sell,
