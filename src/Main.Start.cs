@@ -36,13 +36,14 @@ public partial class Main
     private IEnumerator StartAfterAssets()
     {
         InitTables();
+        // The tables load asynchronously, together; the data singletons and the login window read
+        // them as they are made.
+        while (Config_t_system_config.Singleton == null)
+            yield return null;
         AppInterface.Start();
         RegisterDataMessages();
         UIMessageMgr.Init();
         FilterSensitiveWords.Init();
-        // The login window reads the system settings as it opens; the tables load asynchronously.
-        while (Config_t_system_config.Singleton == null)
-            yield return null;
         UIManager.ShowUISync(UIFlag.ui_login);
     }
 

@@ -166,7 +166,15 @@ namespace Modules.UI
                     if (type.IsAbstract || type.ContainsGenericParameters || !typeof(UIWndBase).IsAssignableFrom(type))
                         continue;
                     UIWndBase probe = (UIWndBase)RuntimeHelpers.GetUninitializedObject(type);
-                    setWndFlag.Invoke(probe, null);
+                    // Some windows also bind their prefab's buttons there, which a bare instance
+                    // lacks; the flag is set first.
+                    try
+                    {
+                        setWndFlag.Invoke(probe, null);
+                    }
+                    catch (TargetInvocationException)
+                    {
+                    }
                     // A subclass that does not set a flag of its own inherits its base's; the base
                     // keeps the flag.
                     Type known;
