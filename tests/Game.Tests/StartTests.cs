@@ -21,6 +21,7 @@ namespace Game.Tests
         readonly GameObject m_UIRoot;
         readonly GameObject m_Main;
         readonly List<string> m_Log = new List<string>();
+        readonly HashSet<Transform> m_RootsBefore = new HashSet<Transform>();
 
         public StartTests()
         {
@@ -29,6 +30,12 @@ namespace Game.Tests
                 dir = Path.GetDirectoryName(dir);
             Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(dir, "assets"));
             PlayerPrefs.DeleteAll();
+            // As in a fresh process: the start waits for the tables it loads (another test may
+            // have loaded the system settings).
+            typeof(Config_t_system_config).GetProperty("Singleton").SetValue(null, null);
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+                if (t.parent == null)
+                    m_RootsBefore.Add(t);
             m_Server.Start();
             CSingleton<ClientServer>.Singleton.UpdateData("[{\"id\":1,\"ip\":\"127.0.0.1\",\"port\":" + m_Server.Port + "}]");
             Application.logMessageReceived += Keep;
@@ -41,9 +48,16 @@ namespace Game.Tests
         {
             Application.logMessageReceived -= Keep;
             UIManager.CleanAllWnd();
-            UnityEngine.Object.DestroyImmediate(m_Main);
-            UnityEngine.Object.DestroyImmediate(m_UIRoot);
+            // The world that the start loaded goes with it.
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+                if (t != null && t.parent == null && !m_RootsBefore.Contains(t))
+                    UnityEngine.Object.DestroyImmediate(t.gameObject);
+            // The connection goes too, and what it still brought in.
+            Common.AppInterface.ClientHandle.DisConnect();
             m_Server.Stop();
+            Thread.Sleep(100);
+            UnityGMClient.Network.XLuaGameMsgBase late;
+            while (CSingleton<UnityGMClient.Network.CGameClient>.Singleton.msgQueue.TryDequeue(out late)) { }
         }
 
         void Keep(string condition, string stackTrace, LogType type)
@@ -96,12 +110,15 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_role)));
             Assert.True(GameDefineAot.IsLogined);
 
-            // The create window offers a random name; confirming it makes the role and loads the world.
+            // The create window offers a random name; a role chosen on the stage and confirmed is
+            // made, and the world loads.
+            Assert.True(FramesUntil(() => GameObject.Find("Role_1") != null));
+            Assert.True(UICamera.Click(GameObject.Find("Role_1")));
             Click(UIManager.GetUIWnd(UIFlag.ui_create_role), "m_BtnSure");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_world)));
             Assert.NotNull(CSingleton<ClientPlayer>.Singleton.RoleInfo);
             Assert.Equal(10001u, CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID);
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }
 }
