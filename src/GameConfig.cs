@@ -31,8 +31,9 @@ public static class GameConfig
 
     public static bool OpenDraritoSDK = false;
 
-    /// <summary>Assets come from this machine, not from an asset server.</summary>
-    public static bool UseLocalAsset = true;
+    /// <summary>A developer's local bundle folder (PlayerPrefs "Local_AssetBundlePath") in place of
+    /// the asset server that PackageConfig names; off, as PackageConfig points at this machine.</summary>
+    public static bool UseLocalAsset = false;
 
     public const string AndroidJavaObjectName_Plugin = "com.drarito.sdk.PluginSDK";
     public const string Fun_SetsDebugLog = "SetsDebugLog";
