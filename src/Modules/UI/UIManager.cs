@@ -197,6 +197,15 @@ namespace Modules.UI
                 SingleUIMgr.HideWnd(flag);
         }
 
+        /// <summary>Goes back from the window of flag to the window of backFlag: the one hides, the
+        /// other shows.</summary>
+        public static void BackWithFlags(UIFlag flag, UIFlag backFlag)
+        {
+            HideUIWnd(flag);
+            if (!IsUIShowing(backFlag))
+                ShowUISync(backFlag);
+        }
+
         /// <summary>Hides the window, and destroys it when bDestroy is true.</summary>
         public static void HideUIWnd(UIFlag flag, bool bDestroy)
         {

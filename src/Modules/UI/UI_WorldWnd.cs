@@ -46,6 +46,8 @@ namespace Modules.UI
         private ImageAssetItem m_IconElem = null;
 
         public static UIFlag NEEDOPENUI = UIFlag.none;
+        // The window that a window over the world goes back to.
+        public static UIFlag WndToFlag = UIFlag.ui_world;
         public static ClientData.CreateRoomType NEEDCREATEROOMTYPE = ClientData.CreateRoomType.Unknown;
         #endregion
 
