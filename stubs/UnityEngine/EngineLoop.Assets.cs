@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         [ThreadStatic] static List<Type> s_Filling;
         /// <summary>How deep the blank components made for fields get fields of their own filled.</summary>
-        const int MaxFillDepth = 3;
+        const int MaxFillDepth = 6;
 
         /// <summary>Loads assets/&lt;path&gt; (or the one file assets/&lt;path&gt;.&lt;extension&gt;) as the
         /// asked type: a ScriptableObject from a JSON file whose "m_Script" names its class, else a
