@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// A row of tabs: one is selected at a time, and selecting one (by a click on its cell or by
-/// SetSelectedIndex) marks the cells and tells onChooseHandle the index. A hidden tab
+/// SetSelectedIndex) marks the cells and tells onChooseHandle the index when it is another tab
+/// than the selected one (a handler may select its own tab again). A hidden tab
 /// (SetTagStatus) can still be selected by code.
 /// </summary>
 public class UI_TagManager : MonoBehaviour
@@ -39,10 +40,11 @@ public class UI_TagManager : MonoBehaviour
 
     public void SetSelectedIndex(int index)
     {
+        bool changed = index != m_SelectedIndex;
         m_SelectedIndex = index;
         for (int i = 0; i < TagArray.Count; i++)
             TagArray[i].m_Cell.SetSelected(i == index);
-        if (onChooseHandle != null)
+        if (changed && onChooseHandle != null)
             onChooseHandle(index);
     }
 
