@@ -146,35 +146,59 @@ namespace UnityEngine
 
         /// <summary>Gives a component added to a placeholder object what its prefab would have held:
         /// its null serialized fields of a concrete component or GameObject type get blank placeholder
-        /// children named after the field; arrays, lists and strings are empty, not null. A type
+        /// children named after the field; strings and arrays are empty, not null; a list of
+        /// components, GameObjects or serializable classes holds one blank entry, as a prefab's list
+        /// holds its entries, and a serializable class's own fields are filled the same way. A type
         /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again.</summary>
         internal static void FillPlaceholderFields(Component c)
         {
+            FillFields(c, c.transform);
+        }
+
+        static void FillFields(object target, Transform parent)
+        {
             var filling = s_Filling ?? (s_Filling = new List<Type>());
-            if (filling.Contains(c.GetType()) || filling.Count >= MaxFillDepth) return;
-            filling.Add(c.GetType());
+            if (filling.Contains(target.GetType()) || filling.Count >= MaxFillDepth) return;
+            filling.Add(target.GetType());
             try
             {
-                foreach (var f in JsonUtility.SerializedFields(c.GetType()))
+                foreach (var f in JsonUtility.SerializedFields(target.GetType()))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(target) != null && !(f.GetValue(target) is System.Collections.IList l && l.Count == 0 && !f.FieldType.IsArray)) continue;
                     var t = f.FieldType;
-                    object value = null;
+                    object value;
                     if (t == typeof(string)) value = string.Empty;
                     else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
-                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(t);
-                    else if (t == typeof(GameObject)) value = PlaceholderChild(c.transform, f.Name, typeof(Transform));
-                    else if (typeof(Transform).IsAssignableFrom(t) && !t.IsAbstract) value = PlaceholderChild(c.transform, f.Name, t).transform;
-                    else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !filling.Contains(t))
-                        value = PlaceholderChild(c.transform, f.Name, typeof(Transform)).AddComponent(t);
-                    else if (!typeof(Object).IsAssignableFrom(t) && !t.IsValueType && !t.IsAbstract) value = Activator.CreateInstance(t, true);
-                    if (value != null) f.SetValue(c, value);
+                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        var list = (System.Collections.IList)Activator.CreateInstance(t);
+                        var e = t.GetGenericArguments()[0];
+                        var entry = typeof(Object).IsAssignableFrom(e) || (e.IsSerializable && e.IsClass && e != typeof(string)) ? Blank(e, parent, f.Name, filling) : null;
+                        if (entry != null) list.Add(entry);
+                        value = list;
+                    }
+                    else value = Blank(t, parent, f.Name, filling);
+                    if (value != null) f.SetValue(target, value);
                 }
             }
             finally
             {
-                filling.Remove(c.GetType());
+                filling.Remove(target.GetType());
             }
+        }
+
+        /// <summary>A blank value of type t for a serialized field named name, or null for a type
+        /// that gets none (values, strings, abstract types, a component type being filled).</summary>
+        static object Blank(Type t, Transform parent, string name, List<Type> filling)
+        {
+            if (t == typeof(GameObject)) return PlaceholderChild(parent, name, typeof(Transform));
+            if (typeof(Transform).IsAssignableFrom(t) && !t.IsAbstract) return PlaceholderChild(parent, name, t).transform;
+            if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !filling.Contains(t))
+                return PlaceholderChild(parent, name, typeof(Transform)).AddComponent(t);
+            if (typeof(Object).IsAssignableFrom(t) || t.IsValueType || t.IsAbstract || t == typeof(string) || t.IsArray || t.IsInterface) return null;
+            var value = Activator.CreateInstance(t, true);
+            if (t.IsSerializable && !t.IsGenericType) FillFields(value, parent);
+            return value;
         }
 
         /// <summary>A blank placeholder child of parent, as Transform.Find makes on a placeholder.</summary>
