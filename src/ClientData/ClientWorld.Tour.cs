@@ -188,28 +188,29 @@ namespace ClientData
             m_DancePos.Clear();
         }
 
-        private void SetExchangeList(uint result, Dictionary<uint, byte> goods, uint refreshCount, uint maxRefreshCount, uint refreshPrice, byte refreshCurrency)
+        /// <summary>The shop's goods and refreshes, from a list reply or a refresh reply.</summary>
+        private void SetExchangeList(GameMsg_S2C_WorldTour_GetExchangeListRes msg)
         {
-            if (result != 0)
+            if (msg.m_nResult != 0)
             {
                 return;
             }
-            m_mapExchangeData = goods;
-            RefreshCount = refreshCount;
-            m_MaxRefreshCount = maxRefreshCount;
-            RefreshPrice = refreshPrice;
-            RefreshCurrency = (MallCurrencyType)refreshCurrency;
+            m_mapExchangeData = msg.m_mapExchange;
+            RefreshCount = msg.m_nRefreshCount;
+            m_MaxRefreshCount = msg.m_nMaxRefreshCount;
+            RefreshPrice = msg.m_nRefreshPrice;
+            RefreshCurrency = (MallCurrencyType)msg.m_nRefreshCurrency;
         }
 
         private void OnGetExchangeListRes(GameMsg_S2C_WorldTour_GetExchangeListRes msg)
         {
-            SetExchangeList(msg.m_nResult, msg.m_mapExchange, msg.m_nRefreshCount, msg.m_nMaxRefreshCount, msg.m_nRefreshPrice, msg.m_nRefreshCurrency);
+            SetExchangeList(msg);
             Messenger<uint>.Broadcast("WorldTourGetExchangeListRes", msg.m_nResult);
         }
 
         private void OnExchangeRefreshRes(GameMsg_S2C_WorldTour_ExchangeRefreshRes msg)
         {
-            SetExchangeList(msg.m_nResult, msg.m_mapExchange, msg.m_nRefreshCount, msg.m_nMaxRefreshCount, msg.m_nRefreshPrice, msg.m_nRefreshCurrency);
+            SetExchangeList(msg);
             Messenger<uint>.Broadcast("WorldTourExchangeRefreshRes", msg.m_nResult);
         }
 

@@ -21,6 +21,11 @@ namespace UnityGMClient
         {
         }
 
+        /// <summary>For a reply that carries the same list under its own id.</summary>
+        protected GameMsg_S2C_WorldTour_GetExchangeListRes(GameMsgType type) : base(type)
+        {
+        }
+
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nResult);
