@@ -164,7 +164,8 @@ namespace UnityEngine
             {
                 foreach (var f in JsonUtility.SerializedFields(target.GetType()))
                 {
-                    if (f.GetValue(target) != null && !(f.GetValue(target) is System.Collections.IList l && l.Count == 0 && !f.FieldType.IsArray)) continue;
+                    var current = f.GetValue(target);
+                    if (current != null && !(current is System.Collections.IList l && l.Count == 0 && !f.FieldType.IsArray)) continue;
                     var t = f.FieldType;
                     object value;
                     if (t == typeof(string)) value = string.Empty;
