@@ -34,7 +34,6 @@ namespace Common.UI.SkillCheck { }
 namespace Common.Utility { }
 namespace Common.Utils { }
 namespace CommonColor { }
-namespace Communication.DataStruct { }
 namespace Configuration { }
 namespace Context { }
 namespace Core.FileEncrypt { }
@@ -42,8 +41,6 @@ namespace Core.Windows { }
 namespace Cross { }
 namespace CustomLog { }
 namespace Dance.Card { }
-namespace Dance.DanceAnim { }
-namespace Dance.DanceNote { }
 namespace Dance.UI { }
 namespace DataCenter { }
 namespace DataItem { }
@@ -72,14 +69,12 @@ namespace GrabCamera { }
 namespace GUIFramework { }
 namespace GUIModuleDefine { }
 namespace HandlerMsg { }
-namespace Help { }
 namespace HotFix.Framework { }
 namespace HotFix.Framework.Module { }
 namespace Hotfix.Utility { }
 namespace HotFix_Project { }
 namespace iGUI { }
 namespace Items { }
-namespace JaldeLio { }
 namespace LoaderModule { }
 namespace Logic { }
 namespace Logic.Entity { }
@@ -101,7 +96,6 @@ namespace Modules.Net { }
 namespace Modules.NewTutorial { }
 namespace Modules.Patch { }
 namespace Modules.Render.RenderFeature { }
-namespace Modules.Sys { }
 namespace Modules.Update { }
 namespace Modules.Usual.UI { }
 namespace Net { }
@@ -112,7 +106,6 @@ namespace NetProto { }
 namespace Network.Core.Component { }
 namespace Network.Message { }
 namespace Newbie { }
-namespace NewPlayer { }
 namespace NewPlayer.Logic { }
 namespace NewShop { }
 namespace NHttpData { }
@@ -130,7 +123,6 @@ namespace Realtime.MMVoice { }
 namespace Resource_Module { }
 namespace ResTable { }
 namespace ReWorked { }
-namespace SelectRole { }
 namespace SerializeAssemblySpace { }
 namespace ServerMsg.QueryMsg { }
 namespace Services { }
@@ -140,13 +132,11 @@ namespace SYCommonDefine { }
 namespace SysMsg { }
 namespace Team1Stage { }
 namespace Transfer { }
-namespace UI { }
 namespace UI.FashionDress { }
 namespace UI.Repository.ConfigManager { }
 namespace UI.ShopMall { }
 namespace UI.SortLayerMaxDepthSetting { }
 namespace UI.UIAnimation { }
-namespace UI.UILogic { }
 namespace UI_CurrencyTips { }
 namespace UIExt { }
 namespace UIExtensionTool { }
