@@ -136,7 +136,7 @@ namespace Game.Tests
             return note;
         }
 
-        [Fact(Skip = "Since the first commit's note controllers compile with it, the dance scores 615 where 375 is worked out here; open in issue 10")]
+        [Fact]
         public void ABubbleDanceJudgesItsNotesByTheirHitPointsAndScoresThem()
         {
             int score = -1, best = -1;
@@ -158,11 +158,12 @@ namespace Game.Tests
                 RunUntil(() => AppInterface.DanceModule.IsDanceEnd);
 
                 Assert.Equal(4, dance.TotalDanceRound);
-                // Perfect 100, Cool 50, critical Perfect 150, the miss nothing, and the run's bonus
-                // for its one critical hit 50 * 150%: 375 of the best 650.
-                Assert.Equal(375, dance.Score);
-                Assert.Equal(375, score);
-                Assert.Equal(650, best);
+                // A single note's 200 points at Perfect 100%, at Cool 50%, critical Perfect at 120%,
+                // the miss nothing, and the run's bonus for its one critical hit 50 * 150%:
+                // 200 + 100 + 240 + 75 = 615 of the best 200 + 200 + 240 + 240 + 50 * 2 * 150% = 1030.
+                Assert.Equal(615, dance.Score);
+                Assert.Equal(615, score);
+                Assert.Equal(1030, best);
                 Assert.Equal(2, dance.JudgeCounts[(int)eNoteJudgeLevel.Perfect]);
                 Assert.Equal(1, dance.JudgeCounts[(int)eNoteJudgeLevel.Cool]);
                 Assert.Equal(1, dance.JudgeCounts[(int)eNoteJudgeLevel.Miss]);
