@@ -33,6 +33,7 @@ namespace Game.Tests
             // As in a fresh process: the start waits for the tables it loads (another test may
             // have loaded the system settings).
             typeof(Config_t_system_config).GetProperty("Singleton").SetValue(null, null);
+            typeof(CSingleton<UYooAsset.YooAssetMgr>).GetField("s_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
                 if (t.parent == null)
                     m_RootsBefore.Add(t);
@@ -62,7 +63,7 @@ namespace Game.Tests
 
         void Keep(string condition, string stackTrace, LogType type)
         {
-            m_Log.Add(type + " " + condition);
+            m_Log.Add(type + " " + condition + (type == LogType.Exception ? " " + stackTrace.Split('\n')[0] : ""));
         }
 
         /// <summary>Runs frames, giving the server's replies time to come, until done or 30 s.</summary>
@@ -102,6 +103,13 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => m_Log.Contains(refused)));
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_create_role));
 
+            ReachTheWorld(login);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>Registers an account from the login window, makes its role and waits for the world.</summary>
+        void ReachTheWorld(UIWndBase login)
+        {
             // Registering logs in; an account without a role makes one first.
             Click(login, "m_BtnRegister");
             Enter(login, "m_InputRegAccount", "player01");
@@ -118,7 +126,63 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_world)));
             Assert.NotNull(CSingleton<ClientPlayer>.Singleton.RoleInfo);
             Assert.Equal(10001u, CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID);
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// From the world, every flag that a window class names opens on its placeholder prefab,
+        /// with the data its callers hand it (WindowWalkData), and closes again; a flag that no
+        /// window class names (a package) is refused.
+        /// </summary>
+        [Fact(Skip = "183 windows still throw as they open or close; open in issue 12")]
+        public void EveryWindowOpensFromTheWorldAndClosesAgain()
+        {
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_login)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_login), "m_BtnDraritoLogin");
+            ReachTheWorld(UIManager.GetUIWnd(UIFlag.ui_login));
+            List<string> faults = new List<string>();
+            int windows = 0;
+            foreach (UIFlag flag in Enum.GetValues(typeof(UIFlag)))
+            {
+                if (flag == UIFlag.none || flag == UIFlag.ui_world || UIManager.IsUIShowing(flag))
+                    continue;
+                List<UIFlag> shown = new List<UIFlag>();
+                foreach (UIFlag other in Enum.GetValues(typeof(UIFlag)))
+                    if (UIManager.IsUIShowing(other))
+                        shown.Add(other);
+                m_Log.Clear();
+                Func<object> exData;
+                try
+                {
+                    UIManager.ShowUISync(flag, WindowWalkData.ExData.TryGetValue(flag, out exData) ? exData() : null);
+                }
+                catch (ArgumentException e) when (e.Message == "No window class names the flag " + flag)
+                {
+                    continue;
+                }
+                catch (Exception e)
+                {
+                    faults.Add(flag + " shows: " + e);
+                }
+                windows++;
+                EngineLoop.Frame(0.05f);
+                // The window closes, and any window it opened with it.
+                try
+                {
+                    foreach (UIFlag other in Enum.GetValues(typeof(UIFlag)))
+                        if (UIManager.IsUIShowing(other) && !shown.Contains(other))
+                            UIManager.HideUIWnd(other);
+                }
+                catch (Exception e)
+                {
+                    faults.Add(flag + " closes: " + e);
+                }
+                EngineLoop.Frame(0.05f);
+                if (UIManager.IsUIShowing(flag))
+                    faults.Add(flag + " stays");
+                faults.AddRange(m_Log.FindAll(l => l.StartsWith("Exception")).ConvertAll(l => flag + ": " + l));
+            }
+            Assert.True(faults.Count == 0, string.Join("\n", faults));
+            Assert.True(windows > 300, windows + " windows");
         }
     }
 }
