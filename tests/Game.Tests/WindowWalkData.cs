@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ClientData;
 using Modules.UI;
 
 namespace Game.Tests
@@ -12,6 +13,21 @@ namespace Game.Tests
     {
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
+            { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
+            { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
+            { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
+            // UI_IllRewardPrevious.Create's RewardStruct is private to the window.
+            { UIFlag.ui_illrewardprevious, () => { Type t = typeof(UIManager).Assembly.GetType("Modules.UI.UI_IllRewardPrevious+RewardStruct"); object o = Activator.CreateInstance(t); t.GetProperty("items").SetValue(o, new ClientItemData[0]); return o; } },
+            { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
+            { UIFlag.ui_lovers_cloths_show, () => 1u },
+            { UIFlag.ui_spirit_consume_tips, () => 10u },
+            { UIFlag.ui_spirit_game_help, () => new SpiritGameExData { gameModel = eSpiritCatchType.Lottery } },
+            { UIFlag.ui_spirit_hatch_detailwnd, () => 1u },
+            { UIFlag.ui_spirit_lottery, () => (ushort)1 },
+            { UIFlag.ui_spirit_showhatchfeedback, () => new List<ushort>() },
+            { UIFlag.ui_spirit_sports, () => 1u },
+            { UIFlag.ui_spirit_summonEvolution, () => 1u },
+            { UIFlag.ui_spirit_whell_fortune_help, () => { UI_SpiritWhellFortune.Create(new SpiritGameExData { gameModel = eSpiritCatchType.Destiny }); return UIManager.GetUIWnd(UIFlag.ui_spirit_whell_fortune); } },
         };
     }
 }
