@@ -370,6 +370,10 @@ namespace GameServer
             info.m_nLevel = role.Level;
             info.m_nServerTime = ServerTime();
             Send(session, info);
+            // The role's outfits: one, empty, which it wears.
+            GameMsg_S2C_SyncClothGroup groups = new GameMsg_S2C_SyncClothGroup();
+            groups.m_listGroup.Add(new ClothGroupInfo());
+            Send(session, groups);
         }
     }
 }
