@@ -31,7 +31,12 @@ namespace UnityEngine
 
         public int childCount { get { return m_Children.Count; } }
 
-        public Transform GetChild(int index) { return m_Children[index]; }
+        public Transform GetChild(int index)
+        {
+            // A placeholder has the children that are asked of it, as Find makes them.
+            while (index >= m_Children.Count && gameObject.m_Placeholder) EngineLoop.PlaceholderChild(this, m_Children.Count.ToString(), typeof(Transform));
+            return m_Children[index];
+        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 

@@ -6,6 +6,7 @@ using Modules.UI;
 using Room;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
+using UnityEngine;
 
 namespace Game.Tests
 {
@@ -21,19 +22,44 @@ namespace Game.Tests
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
             // UI_IllRewardPrevious.Create's RewardStruct is private to the window.
-            { UIFlag.ui_illrewardprevious, () => { Type t = typeof(UIManager).Assembly.GetType("Modules.UI.UI_IllRewardPrevious+RewardStruct"); object o = Activator.CreateInstance(t); t.GetProperty("items").SetValue(o, new ClientItemData[0]); return o; } },
+            { UIFlag.ui_illrewardprevious, () =>
+                {
+                    Type t = typeof(UIManager).Assembly.GetType("Modules.UI.UI_IllRewardPrevious+RewardStruct");
+                    object content = Activator.CreateInstance(t);
+                    t.GetProperty("items").SetValue(content, new ClientItemData[0]);
+                    return content;
+                } },
             { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
             { UIFlag.ui_lovers_cloths_show, () => 1u },
-            { UIFlag.ui_spirit, () => { AppInterface.RoomModule.EnterRoom(eRoomModel.SpiritCity, new RoomParam { m_StageName = "SpiritStage" }); return null; } },
+            // The spirit city window opens in the spirit city room, once its stage is there.
+            { UIFlag.ui_spirit, () =>
+                {
+                    AppInterface.RoomModule.EnterRoom(eRoomModel.SpiritCity, new RoomParam { m_StageName = "SpiritStage" });
+                    for (int i = 0; i < 10 && !AppInterface.RoomModule.GetRoom().IsLoadStageComplete; i++)
+                        EngineLoop.Frame(0.05f);
+                    return null;
+                } },
             { UIFlag.ui_spirit_consume_tips, () => 10u },
             { UIFlag.ui_spirit_game_help, () => new SpiritGameExData { gameModel = eSpiritCatchType.Lottery } },
             { UIFlag.ui_spirit_hatch_detailwnd, () => 10001u },
-            { UIFlag.ui_spirit_levelup, () => { CSingleton<CClientCore>.Singleton.SpriteProcesser.onPushMsgSpriteSelfSprites(new GameMsg_S2C_Sprite_SyncSelfSprites { m_listSprites = { new SpriteInfo { m_strSingleID = "1", m_nConfigID = 1, m_nLevel = 1 } } }); return "1"; } },
+            // The level-up window shows a spirit that the role owns, as the server's list of them gives it.
+            { UIFlag.ui_spirit_levelup, () =>
+                {
+                    GameMsg_S2C_Sprite_SyncSelfSprites sprites = new GameMsg_S2C_Sprite_SyncSelfSprites();
+                    sprites.m_listSprites.Add(new SpriteInfo { m_strSingleID = "1", m_nConfigID = 1, m_nLevel = 1 });
+                    CSingleton<CClientCore>.Singleton.SpriteProcesser.onPushMsgSpriteSelfSprites(sprites);
+                    return "1";
+                } },
             { UIFlag.ui_spirit_lottery, () => (ushort)1 },
             { UIFlag.ui_spirit_showhatchfeedback, () => new List<ushort>() },
+            { UIFlag.ui_spirit_skill_preview, () => 1u },
             { UIFlag.ui_spirit_sports, () => 1u },
             { UIFlag.ui_spirit_summonEvolution, () => 1u },
-            { UIFlag.ui_spirit_whell_fortune_help, () => { UI_SpiritWhellFortune.Create(new SpiritGameExData { gameModel = eSpiritCatchType.Destiny }); return UIManager.GetUIWnd(UIFlag.ui_spirit_whell_fortune); } },
+            { UIFlag.ui_spirit_whell_fortune_help, () =>
+                {
+                    UI_SpiritWhellFortune.Create(new SpiritGameExData { gameModel = eSpiritCatchType.Destiny });
+                    return UIManager.GetUIWnd(UIFlag.ui_spirit_whell_fortune);
+                } },
             { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
         };
     }
