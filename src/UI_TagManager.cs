@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A row of tabs: one is selected at a time, and selecting one (by a click on its cell or by
-/// SetSelectedIndex) marks the cells and tells onChooseHandle the index when it is another tab
-/// than the selected one (a handler may select its own tab again). A hidden tab
-/// (SetTagStatus) can still be selected by code.
+/// A row of tabs: one is selected at a time. SetSelectedIndex marks the cells only: the code that
+/// selects a tab fills it itself (windows select their tabs in Awake, before their data is there,
+/// and a handler may select its own tab again). A click on another tab's cell selects it and tells
+/// onChooseHandle the index. A hidden tab (SetTagStatus) can still be selected by code.
 /// </summary>
 public class UI_TagManager : MonoBehaviour
 {
@@ -34,18 +34,23 @@ public class UI_TagManager : MonoBehaviour
         for (int i = 0; i < TagArray.Count; i++)
         {
             int index = i;
-            UIEventListener.Get(TagArray[i].m_Cell.gameObject).onClick = go => SetSelectedIndex(index);
+            UIEventListener.Get(TagArray[i].m_Cell.gameObject).onClick = go => OnClickTag(index);
         }
+    }
+
+    private void OnClickTag(int index)
+    {
+        bool changed = index != m_SelectedIndex;
+        SetSelectedIndex(index);
+        if (changed && onChooseHandle != null)
+            onChooseHandle(index);
     }
 
     public void SetSelectedIndex(int index)
     {
-        bool changed = index != m_SelectedIndex;
         m_SelectedIndex = index;
         for (int i = 0; i < TagArray.Count; i++)
             TagArray[i].m_Cell.SetSelected(i == index);
-        if (changed && onChooseHandle != null)
-            onChooseHandle(index);
     }
 
     /// <summary>Shows or hides the tab at this index.</summary>

@@ -182,21 +182,29 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
-            CollectChildren(typeof(T), includeInactive, list);
+            CollectInChildren(typeof(T), includeInactive, list);
             return list.ToArray();
         }
 
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
         {
             result.Clear();
-            CollectChildren(typeof(T), includeInactive, result);
+            CollectInChildren(typeof(T), includeInactive, result);
         }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var list = new List<Component>();
-            CollectChildren(type, includeInactive, list);
+            CollectInChildren(type, includeInactive, list);
             return list.ToArray();
+        }
+
+        /// <summary>On a placeholder, where none of the tree has the type, the one that
+        /// GetComponentInChildren adds.</summary>
+        void CollectInChildren<T>(Type type, bool includeInactive, List<T> into)
+        {
+            CollectChildren(type, includeInactive, into);
+            if (into.Count == 0 && m_Placeholder && (includeInactive || activeInTree) && GetComponent(type) is T c) into.Add(c);
         }
 
         internal void CollectChildren<T>(Type type, bool includeInactive, List<T> into)

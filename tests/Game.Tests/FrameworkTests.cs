@@ -185,7 +185,7 @@ namespace Game.Tests
             Assert.True(UICamera.Click(tags.TagArray[2].m_Cell.gameObject));
             Assert.Equal(2, chosen);
             tags.SetSelectedIndex(0);
-            Assert.Equal(0, chosen);
+            Assert.Equal(2, chosen);
             Assert.Equal(0, tags.SelectedIndex);
         }
 
