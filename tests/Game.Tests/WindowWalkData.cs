@@ -4,6 +4,7 @@ using ClientData;
 using Common;
 using Modules.UI;
 using UnityEngine;
+using UnityGMClient;
 using UnityGMClient.Network.Utility;
 
 namespace Game.Tests
@@ -26,6 +27,7 @@ namespace Game.Tests
             { UIFlag.ui_first_show, () => new UI_FirstShowWnd.FirstShowParam() },
             { UIFlag.ui_item_info, () => ClientItemData.CreateItem(1) },
             { UIFlag.ui_item_info_preview, () => new UI_ItemInfoPreviewWnd.ClothsShowParam() },
+            { UIFlag.ui_item_reward, () => new List<RewardItemElem>() },
             { UIFlag.ui_item_reward_preview, () => new[] { ClientItemData.CreateItem(1) } },
             { UIFlag.ui_lock_level, () => CSingleton<ClientPlayer>.Singleton.GrowthLineFuncId },
             { UIFlag.ui_mall_gift_bag, () => MallFilter_CountryType1.Default },
