@@ -34,10 +34,18 @@ namespace Game.Tests
             { UIFlag.ui_baby_study, () => Baby() },
             { UIFlag.ui_baby_study_tool, () => Baby().m_nID },
             { UIFlag.ui_baby_travel_prepare, () => Baby().m_nID },
+            { UIFlag.ui_bag_resolve, () => ShowResolvePwdType.Set },
+            { UIFlag.ui_blind_box_buy, () => new BliendBuyExtend { m_SeriesID = 1 } },
+            { UIFlag.ui_buy_gold, () => (int)MallCurrencyType.MallCurrencyType_Point },
+            { UIFlag.ui_confirm_buy_coin, () => Config_t_consume.eConsumeItemType.SpriteHatchCoin },
+            { UIFlag.ui_confirm_buy_posture, () => new Item_t_animation_card { f_item = 1 } },
             { UIFlag.ui_courtyard_order_help_playerList, () => new List<HomeFriendsInfo>() },
             { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
             { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
             { UIFlag.ui_courtyard_warehouse_sell, () => new HomeHouseData { itemID = 1, count = 1 } },
+            { UIFlag.ui_discolor, () => new UI_DiscolorWnd.Payload { itemData = ClientItemData.CreateItem(1) } },
+            { UIFlag.ui_egg_welfareWnd, () => 1u },
+            { UIFlag.ui_first_show, () => new UI_FirstShowWnd.FirstShowParam() },
             { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
 
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
@@ -52,7 +60,22 @@ namespace Game.Tests
                     return content;
                 } },
             { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
+            { UIFlag.ui_item_info, () => ClientItemData.CreateItem(1) },
+            { UIFlag.ui_item_info_preview, () => new UI_ItemInfoPreviewWnd.ClothsShowParam() },
+            { UIFlag.ui_item_reward, () => new List<RewardItemElem>() },
+            { UIFlag.ui_item_reward_preview, () => new[] { ClientItemData.CreateItem(1) } },
+            { UIFlag.ui_lock_level, () => CSingleton<ClientPlayer>.Singleton.GrowthLineFuncId },
             { UIFlag.ui_lovers_cloths_show, () => 1u },
+            { UIFlag.ui_mall_gift_bag, () => MallFilter_CountryType1.Default },
+            { UIFlag.ui_present_gift, () => new UI_PresentGiftWnd.Content(0, "") },
+            { UIFlag.ui_present_gift_done, () => new UI_PrecentGiftDoneWnd.Content(0, 0, 1, 1) },
+            { UIFlag.ui_quick_buy, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
+            { UIFlag.ui_quick_buy_limit, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
+            { UIFlag.ui_quick_buy_not_in_mall, () => new UI_QuickBuyNotInMallWnd.Extend { buyID = 1, buyCount = 1 } },
+            { UIFlag.ui_quick_buy_single, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
+            { UIFlag.ui_quickresolve, () => false },
+            { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
+            { UIFlag.ui_shopping_symbol, () => new Item_t_sticker { f_Price = "1,0" } },
             // The spirit city window opens in the spirit city room, once its stage is there.
             { UIFlag.ui_spirit, () =>
                 {
@@ -82,7 +105,17 @@ namespace Game.Tests
                     UI_SpiritWhellFortune.Create(new SpiritGameExData { gameModel = eSpiritCatchType.Destiny });
                     return UIManager.GetUIWnd(UIFlag.ui_spirit_whell_fortune);
                 } },
+            // Opened from the wishing well, whose stage has loaded.
+            { UIFlag.ui_star_exchange, () =>
+                {
+                    AppInterface.GUIModule.WishingWellCtrl.LoadModel();
+                    while (!AppInterface.GUIModule.WishingWellCtrl.IsLoadFinished)
+                        EngineLoop.Frame(0.05f);
+                    return null;
+                } },
+
             { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
+
 
         };
 
