@@ -149,7 +149,8 @@ namespace UnityEngine
         /// children named after the field; strings and arrays are empty, not null; a list of
         /// components, GameObjects or serializable classes holds one blank entry, as a prefab's list
         /// holds its entries, and a serializable class's own fields are filled the same way. A type
-        /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again.</summary>
+        /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again: a
+        /// field of a component type that is being filled gets the nearest such owner.</summary>
         internal static void FillPlaceholderFields(Component c)
         {
             FillFields(c, c.transform);
@@ -196,6 +197,9 @@ namespace UnityEngine
             if (typeof(Transform).IsAssignableFrom(t) && !t.IsAbstract) return PlaceholderChild(parent, name, t).transform;
             if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !filling.Contains(t))
                 return PlaceholderChild(parent, name, typeof(Transform)).AddComponent(t);
+            // a field of a type that is being filled points back at that owner, as in the prefab
+            if (typeof(Component).IsAssignableFrom(t) && filling.Contains(t))
+                return Array.Find(parent.gameObject.GetComponentsInParent<Component>(true), t.IsInstanceOfType);
             if (typeof(Object).IsAssignableFrom(t) || t.IsValueType || t.IsAbstract || t == typeof(string) || t.IsArray || t.IsInterface) return null;
             var value = Activator.CreateInstance(t, true);
             if (t.IsSerializable && !t.IsGenericType) FillFields(value, parent);
