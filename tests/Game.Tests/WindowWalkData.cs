@@ -17,6 +17,7 @@ namespace Game.Tests
             { UIFlag.ui_ad_pray, () => new AdDataInfo { m_AdConfig = new AdInfoConfigData() } },
             { UIFlag.ui_constellation_boss_info, () => Config_t_star_sign.Singleton.Array[0].f_BossID },
             { UIFlag.ui_constellation_inject_sand, () => new UI_ConstellationInjectSandWnd.Content { StarID = ClientStarSign.Singleton.ListAllSign[0].Stars[0].ID, CanClick = true } },
+            { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
             { UIFlag.ui_pray, JoinDanceGroup },
             { UIFlag.ui_sacrifice, JoinDanceGroup },
             { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
