@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using ClientData;
+using Dance;
+using Dance.MusicTool;
 using Modules.UI;
+using UnityEngine;
 using UnityGMClient;
 
 namespace Game.Tests
@@ -20,8 +23,18 @@ namespace Game.Tests
             { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
             { UIFlag.ui_pray, JoinDanceGroup },
             { UIFlag.ui_sacrifice, JoinDanceGroup },
+            { UIFlag.ui_starlight_theatre_dance, () => new UI_StarlightTheatreDanceWnd.Content { ConfigMusic = Config_t_perform_music.Singleton.Array[0], Players = new List<RoomPlayerData>(), MusicData = Chart() } },
             { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
             { UIFlag.ui_starlight_theatre_reward, () => new UI_StarlightTheatreRewardWnd.Content { Config = Config_t_perform_album.Singleton.Array[0], Data = new PerformAlbumInfo() } },
+            { UIFlag.ui_starlight_theatre_settlement, () =>
+                {
+                    MusicData chart = Chart();
+                    var song = new UI_StarlightTheatreSongInfoWidget.Content { Config = Config_t_perform_music.Singleton.Array[0], MusicData = chart };
+                    var settlement = new SettlementInfo();
+                    settlement.listPlayer.Add(new SettlementPlayer());
+                    return new UI_StarlightTheatreSettlementWnd.Content { Players = new List<RoomPlayerData>(), SettlementInfo = settlement, SongInfoContent = song, MusicData = chart };
+                }
+            },
             { UIFlag.ui_starlight_theatre_song, () => Config_t_perform_album.Singleton.Array[0] },
             { UIFlag.ui_start_feta, () =>
                 {
@@ -32,6 +45,16 @@ namespace Game.Tests
                 }
             },
         };
+
+        /// <summary>The theatre song's chart, loaded as its song list loads it (on a later frame).</summary>
+        static MusicData Chart()
+        {
+            MusicData chart = null;
+            BaseDance.LoadMusicData(Config_t_perform_music.Singleton.Array[0].f_MusicID, (asset, data) => chart = data);
+            for (int i = 0; chart == null && i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            return chart;
+        }
 
         /// <summary>The server's push of the role's dance group, as it comes for a member.</summary>
         static object JoinDanceGroup()
