@@ -26,15 +26,6 @@ namespace Game.Tests
             { UIFlag.ui_starlight_theatre_dance, () => new UI_StarlightTheatreDanceWnd.Content { ConfigMusic = Config_t_perform_music.Singleton.Array[0], Players = new List<RoomPlayerData>(), MusicData = Chart() } },
             { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
             { UIFlag.ui_starlight_theatre_reward, () => new UI_StarlightTheatreRewardWnd.Content { Config = Config_t_perform_album.Singleton.Array[0], Data = new PerformAlbumInfo() } },
-            { UIFlag.ui_starlight_theatre_settlement, () =>
-                {
-                    MusicData chart = Chart();
-                    var song = new UI_StarlightTheatreSongInfoWidget.Content { Config = Config_t_perform_music.Singleton.Array[0], MusicData = chart };
-                    var settlement = new SettlementInfo();
-                    settlement.listPlayer.Add(new SettlementPlayer());
-                    return new UI_StarlightTheatreSettlementWnd.Content { Players = new List<RoomPlayerData>(), SettlementInfo = settlement, SongInfoContent = song, MusicData = chart };
-                }
-            },
             { UIFlag.ui_starlight_theatre_song, () => Config_t_perform_album.Singleton.Array[0] },
             { UIFlag.ui_start_feta, () =>
                 {
