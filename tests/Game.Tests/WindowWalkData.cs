@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using ClientData;
 using Common;
+using Dance;
+using Dance.MusicTool;
 using Modules.UI;
 using Room;
 using UnityEngine;
@@ -19,6 +21,7 @@ namespace Game.Tests
     {
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
+            { UIFlag.ui_ad_pray, () => new AdDataInfo { m_AdConfig = new AdInfoConfigData() } },
             { UIFlag.ui_aquarium_other, () => new OtherRolerFish() },
             { UIFlag.ui_baby_action_card, () => Baby().m_nID },
             { UIFlag.ui_baby_bag, () => Baby().m_nID },
@@ -39,6 +42,8 @@ namespace Game.Tests
             { UIFlag.ui_buy_gold, () => (int)MallCurrencyType.MallCurrencyType_Point },
             { UIFlag.ui_confirm_buy_coin, () => Config_t_consume.eConsumeItemType.SpriteHatchCoin },
             { UIFlag.ui_confirm_buy_posture, () => new Item_t_animation_card { f_item = 1 } },
+            { UIFlag.ui_constellation_boss_info, () => Config_t_star_sign.Singleton.Array[0].f_BossID },
+            { UIFlag.ui_constellation_inject_sand, () => new UI_ConstellationInjectSandWnd.Content { StarID = ClientStarSign.Singleton.ListAllSign[0].Stars[0].ID, CanClick = true } },
             { UIFlag.ui_courtyard_order_help_playerList, () => new List<HomeFriendsInfo>() },
             { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
             { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
@@ -48,6 +53,7 @@ namespace Game.Tests
             { UIFlag.ui_first_show, () => new UI_FirstShowWnd.FirstShowParam() },
             { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
 
+            { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
@@ -67,6 +73,7 @@ namespace Game.Tests
             { UIFlag.ui_lock_level, () => CSingleton<ClientPlayer>.Singleton.GrowthLineFuncId },
             { UIFlag.ui_lovers_cloths_show, () => 1u },
             { UIFlag.ui_mall_gift_bag, () => MallFilter_CountryType1.Default },
+            { UIFlag.ui_pray, JoinDanceGroup },
             { UIFlag.ui_present_gift, () => new UI_PresentGiftWnd.Content(0, "") },
             { UIFlag.ui_present_gift_done, () => new UI_PrecentGiftDoneWnd.Content(0, 0, 1, 1) },
             { UIFlag.ui_quick_buy, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
@@ -75,6 +82,7 @@ namespace Game.Tests
             { UIFlag.ui_quick_buy_single, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
             { UIFlag.ui_quickresolve, () => false },
             { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
+            { UIFlag.ui_sacrifice, JoinDanceGroup },
             { UIFlag.ui_shopping_symbol, () => new Item_t_sticker { f_Price = "1,0" } },
             // The spirit city window opens in the spirit city room, once its stage is there.
             { UIFlag.ui_spirit, () =>
@@ -114,6 +122,18 @@ namespace Game.Tests
                     return null;
                 } },
 
+            { UIFlag.ui_starlight_theatre_dance, () => new UI_StarlightTheatreDanceWnd.Content { ConfigMusic = Config_t_perform_music.Singleton.Array[0], Players = new List<RoomPlayerData>(), MusicData = Chart() } },
+            { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
+            { UIFlag.ui_starlight_theatre_reward, () => new UI_StarlightTheatreRewardWnd.Content { Config = Config_t_perform_album.Singleton.Array[0], Data = new PerformAlbumInfo() } },
+            { UIFlag.ui_starlight_theatre_song, () => Config_t_perform_album.Singleton.Array[0] },
+            { UIFlag.ui_start_feta, () =>
+                {
+                    JoinDanceGroup();
+                    ClientDanceRegiment.Singleton.SendMsgGetSacrificeInfo(new GameMsg_C2S_God_GetSacrificeInfo());
+                    CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_God_GetSacrificeInfoRes());
+                    return null;
+                }
+            },
             { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
 
 
@@ -128,6 +148,23 @@ namespace Game.Tests
                 baby.m_mapAbility[(byte)type] = new BabyAbility();
             CSingleton<ClientBaby>.Singleton.SetBaby(baby);
             return baby;
+        }
+
+        /// <summary>The theatre song's chart, loaded as its song list loads it (on a later frame).</summary>
+        static MusicData Chart()
+        {
+            MusicData chart = null;
+            BaseDance.LoadMusicData(Config_t_perform_music.Singleton.Array[0].f_MusicID, (asset, data) => chart = data);
+            for (int i = 0; chart == null && i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            return chart;
+        }
+
+        /// <summary>The server's push of the role's dance group, as it comes for a member.</summary>
+        static object JoinDanceGroup()
+        {
+            CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo());
+            return null;
         }
     }
 }
