@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using ClientData;
 using Modules.UI;
+using UnityGMClient;
 
 namespace Game.Tests
 {
@@ -12,6 +15,34 @@ namespace Game.Tests
     {
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
+            { UIFlag.ui_achievement_event, () => new Item_t_achievement() },
+            { UIFlag.ui_change_name, () => new FriendInfo() },
+            { UIFlag.ui_chat_player_board, () => 1u },
+            { UIFlag.ui_come_across_res, () => (int)EMeetRes.EMeetRes_BeFriend },
+            { UIFlag.ui_express_love, () => 1u },
+            { UIFlag.ui_family, () => Nested(typeof(UI_FamilyWnd), "FamilyWndExData", "roleID", 1u) },
+            { UIFlag.ui_family_invite, () => false },
+            { UIFlag.ui_family_member_card, () => new UIFamilyMemberCardExtendData { member = new ClientFamilyMember { playerInfo = new FamilyMemberInfo() } } },
+            { UIFlag.ui_family_send_list, () => new FamilySendListExData() },
+            { UIFlag.ui_lover_diary, () => Nested(typeof(UI_LoverDiaryWnd), "LoverDiaryExData", "info", new CCoupleInfo(), "diaryInfo", new CoupleDiary(), "roleData", new Dictionary<uint, UI_LoverDiaryWnd.DiaryRoleData>()) },
+            { UIFlag.ui_marry_letter, () => new RoomInviterInfo { m_listInfo = { new RoomInviterRoleInfo(), new RoomInviterRoleInfo() } } },
+            { UIFlag.ui_npc_dialog, () => new Item_t_world_npc { f_NpcFunction = "" } },
+            { UIFlag.ui_other_player_info_new, () => 1u },
+            { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
+            { UIFlag.ui_select_friend, () => new UI_SelectFriendWnd.Content() },
+            // Opens in a month that runs a monthly activity (the server's reply says which).
+            { UIFlag.ui_task_monthly_rewardpreviewwnd, () => { Common.AppInterface.ClientHandle.QuestProcesser.DispatchMsg(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }); return null; } },
+            { UIFlag.ui_write_love_letter, () => new UI_WriteLoveLetterWnd.Content(1u, ClientCouple.LoveLetterStyle.Normal) },
+            { UIFlag.ui_yacht_invitation, () => new PartyInviteInfo() },
         };
+
+        /// <summary>A window's own private data class, with these fields (name, value, ...) set, as its Create builds it.</summary>
+        static object Nested(Type wnd, string name, params object[] fields)
+        {
+            object data = Activator.CreateInstance(wnd.GetNestedType(name, BindingFlags.NonPublic), true);
+            for (int i = 0; i < fields.Length; i += 2)
+                data.GetType().GetField((string)fields[i]).SetValue(data, fields[i + 1]);
+            return data;
+        }
     }
 }
