@@ -60,7 +60,7 @@ public class UICenterOnChild : MonoBehaviour
             offset.z = 0f;
             mScrollView.currentMomentum = Vector3.zero;
             SpringPanel.Begin(mScrollView.gameObject, svt.localPosition - offset, springStrength);
+            if (onCenter != null) onCenter(mCenteredObject);
         }
-        if (onCenter != null) onCenter(mCenteredObject);
     }
 }

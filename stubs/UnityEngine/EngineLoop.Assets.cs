@@ -149,7 +149,8 @@ namespace UnityEngine
         /// children named after the field; strings and arrays are empty, not null; a list of
         /// components, GameObjects or serializable classes holds one blank entry, as a prefab's list
         /// holds its entries, and a serializable class's own fields are filled the same way. A type
-        /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again.</summary>
+        /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again; a
+        /// field of a type that is being filled above is that component.</summary>
         internal static void FillPlaceholderFields(Component c)
         {
             FillFields(c, c.transform);
@@ -196,6 +197,11 @@ namespace UnityEngine
             if (typeof(Transform).IsAssignableFrom(t) && !t.IsAbstract) return PlaceholderChild(parent, name, t).transform;
             if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !filling.Contains(t))
                 return PlaceholderChild(parent, name, typeof(Transform)).AddComponent(t);
+            // a part's field of the type being filled above it is that one, as a part of a prefab
+            // holds its window
+            if (typeof(Component).IsAssignableFrom(t) && filling.Exists(t.IsAssignableFrom))
+                for (var p = parent.parent; p != null; p = p.parent)
+                    if (p.gameObject.FindComponent(t) is Component above) return above;
             if (typeof(Object).IsAssignableFrom(t) || t.IsValueType || t.IsAbstract || t == typeof(string) || t.IsArray || t.IsInterface) return null;
             var value = Activator.CreateInstance(t, true);
             if (t.IsSerializable && !t.IsGenericType) FillFields(value, parent);

@@ -127,10 +127,15 @@ namespace UnityEngine
             if (r is IEnumerator e && c is MonoBehaviour owner && owner.gameObject.activeInHierarchy) StartCoroutine(owner, e);
         }
 
+        /// <summary>The script whose message method or coroutine is running, or null.</summary>
+        internal static Object Running { get; private set; }
+
         internal static object Call(Object c, string method, params object[] args)
         {
             var m = Method(c.GetType(), method, args.Length);
             if (m == null) return null;
+            var caller = Running;
+            Running = c;
             try
             {
                 return m.Invoke(c, args);
@@ -139,6 +144,10 @@ namespace UnityEngine
             {
                 Debug.LogException(e.InnerException, c);
                 return null;
+            }
+            finally
+            {
+                Running = caller;
             }
         }
 
@@ -275,6 +284,8 @@ namespace UnityEngine
             {
                 var top = co.m_Stack.Peek();
                 bool more;
+                var caller = Running;
+                Running = co.m_Owner;
                 try
                 {
                     more = top.MoveNext();
@@ -284,6 +295,10 @@ namespace UnityEngine
                     Debug.LogException(e, co.m_Owner);
                     Finish(co);
                     return;
+                }
+                finally
+                {
+                    Running = caller;
                 }
                 if (co.m_Done) return;
                 if (!more)

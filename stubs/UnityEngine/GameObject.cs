@@ -215,7 +215,10 @@ namespace UnityEngine
                 var c = t.gameObject.FindComponent(typeof(T));
                 if (c != null) return (T)(object)c;
             }
-            return default(T);
+            // On a placeholder, a component that its parents lack is its placeholder parent's, or
+            // its own (see GetComponent).
+            var holder = m_Transform.parent != null && m_Transform.parent.gameObject.m_Placeholder ? m_Transform.parent.gameObject : this;
+            return holder.m_Placeholder ? (T)(object)holder.GetComponent(typeof(T)) : default(T);
         }
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
@@ -238,6 +241,14 @@ namespace UnityEngine
                 if (slash < 0) found = FindByName(root, path);
                 else if (root.name == path.Substring(0, slash)) found = root.Find(path.Substring(slash + 1))?.gameObject;
                 if (found != null && found.activeInHierarchy) return found;
+            }
+            // A name that a script on a placeholder looks for and the scene lacks is the blank
+            // object that its prefab would hold.
+            if (slash < 0 && EngineLoop.Running is Component running && running.gameObject.m_Placeholder)
+            {
+                var top = running.transform;
+                while (top.parent != null && top.parent.gameObject.m_Placeholder) top = top.parent;
+                return EngineLoop.PlaceholderChild(top, path, typeof(Transform));
             }
             return null;
         }

@@ -31,7 +31,12 @@ namespace UnityEngine
 
         public int childCount { get { return m_Children.Count; } }
 
-        public Transform GetChild(int index) { return m_Children[index]; }
+        /// <summary>On a placeholder, a child that the code counts on is there, blank.</summary>
+        public Transform GetChild(int index)
+        {
+            while (index >= m_Children.Count && gameObject.m_Placeholder) EngineLoop.PlaceholderChild(this, m_Children.Count.ToString(), typeof(Transform));
+            return m_Children[index];
+        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 

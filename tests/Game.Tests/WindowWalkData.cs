@@ -24,8 +24,14 @@ namespace Game.Tests
             { UIFlag.ui_family_invite, () => false },
             { UIFlag.ui_family_member_card, () => new UIFamilyMemberCardExtendData { member = new ClientFamilyMember { playerInfo = new FamilyMemberInfo() } } },
             { UIFlag.ui_family_send_list, () => new FamilySendListExData() },
+            // Opens for a player in a dance group (the server's sync says which).
+            { UIFlag.ui_guardian_angle, () => { Common.AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1 }); return null; } },
             { UIFlag.ui_lover_diary, () => Nested(typeof(UI_LoverDiaryWnd), "LoverDiaryExData", "info", new CCoupleInfo(), "diaryInfo", new CoupleDiary(), "roleData", new Dictionary<uint, UI_LoverDiaryWnd.DiaryRoleData>()) },
             { UIFlag.ui_marry_letter, () => new RoomInviterInfo { m_listInfo = { new RoomInviterRoleInfo(), new RoomInviterRoleInfo() } } },
+            // Opens when a level-up unlocks a function, as GameLogic.ShowNewFunTipWnd finds.
+            { UIFlag.ui_new_fun_tip, () => { NewFunExtendData data = new NewFunExtendData { oldLevel = 1, newLevel = 10 }; Config_t_levellock.Singleton.IsOpenNewFunc(data.oldLevel, data.newLevel, NewFunManager.configList); return data; } },
+            // Opens once the notice and its picture have come.
+            { UIFlag.ui_notice, () => { ClientNotice.Singleton.textureNotice.Add(new UnityEngine.Texture2D(1, 1)); return null; } },
             { UIFlag.ui_npc_dialog, () => new Item_t_world_npc { f_NpcFunction = "" } },
             { UIFlag.ui_other_player_info_new, () => 1u },
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
