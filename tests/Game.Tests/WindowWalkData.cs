@@ -25,7 +25,7 @@ namespace Game.Tests
             { UIFlag.ui_family_member_card, () => new UIFamilyMemberCardExtendData { member = new ClientFamilyMember { playerInfo = new FamilyMemberInfo() } } },
             { UIFlag.ui_family_send_list, () => new FamilySendListExData() },
             // Opens for a player in a dance group (the server's sync says which).
-            { UIFlag.ui_guardian_angle, () => { Common.AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1 }); return null; } },
+            { UIFlag.ui_guardian_angle, () => { Common.AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } }); return null; } },
             { UIFlag.ui_lover_diary, () => Nested(typeof(UI_LoverDiaryWnd), "LoverDiaryExData", "info", new CCoupleInfo(), "diaryInfo", new CoupleDiary(), "roleData", new Dictionary<uint, UI_LoverDiaryWnd.DiaryRoleData>()) },
             { UIFlag.ui_marry_letter, () => new RoomInviterInfo { m_listInfo = { new RoomInviterRoleInfo(), new RoomInviterRoleInfo() } } },
             // Opens when a level-up unlocks a function, as GameLogic.ShowNewFunTipWnd finds.

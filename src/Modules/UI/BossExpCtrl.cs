@@ -11,7 +11,7 @@ namespace Modules.UI
     public class BossExpCtrl : MonoBehaviour
     {
         [SerializeField]
-        private UIBasicSprite m_ExpBar;
+        private UISprite m_ExpBar;
         [SerializeField]
         private UILabel m_LabelLevel;
         [SerializeField]
