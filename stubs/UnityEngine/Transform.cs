@@ -31,9 +31,9 @@ namespace UnityEngine
 
         public int childCount { get { return m_Children.Count; } }
 
-        /// <summary>On a placeholder, a child that the code counts on is there, blank.</summary>
         public Transform GetChild(int index)
         {
+            // A placeholder has the children that are asked of it, as Find makes them.
             while (index >= m_Children.Count && gameObject.m_Placeholder) EngineLoop.PlaceholderChild(this, m_Children.Count.ToString(), typeof(Transform));
             return m_Children[index];
         }

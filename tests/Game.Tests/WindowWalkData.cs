@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using ClientData;
+using Common;
 using Modules.UI;
+using Room;
+using UnityEngine;
 using UnityGMClient;
+using UnityGMClient.Network.Utility;
 
 namespace Game.Tests
 {
@@ -16,31 +20,105 @@ namespace Game.Tests
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
             { UIFlag.ui_achievement_event, () => new Item_t_achievement() },
+            { UIFlag.ui_aquarium_other, () => new OtherRolerFish() },
+            { UIFlag.ui_baby_action_card, () => Baby().m_nID },
+            { UIFlag.ui_baby_bag, () => Baby().m_nID },
+            { UIFlag.ui_baby_change_sex, () => Baby().m_nID },
+            { UIFlag.ui_baby_data, () => Baby().m_nID },
+            { UIFlag.ui_baby_embryo, () => Baby(BabyInfo.Stage.Unknow).m_nID },
+            { UIFlag.ui_baby_feed, () => Baby().m_nID },
+            { UIFlag.ui_baby_fix_name, () => Baby() },
+            { UIFlag.ui_baby_mall, () => { Baby(); return null; } },
+            // its callers hand it their own private PowerDetailData (type, sex, level)
+            { UIFlag.ui_baby_power_detail, () => Activator.CreateInstance(typeof(UI_BabyPowerDetailWnd).GetNestedType("PowerDetailData", BindingFlags.NonPublic)) },
+            { UIFlag.ui_baby_quick_action, () => Baby().m_nID },
+            { UIFlag.ui_baby_study, () => Baby() },
+            { UIFlag.ui_baby_study_tool, () => Baby().m_nID },
+            { UIFlag.ui_baby_travel_prepare, () => Baby().m_nID },
             { UIFlag.ui_change_name, () => new FriendInfo() },
             { UIFlag.ui_chat_player_board, () => 1u },
             { UIFlag.ui_come_across_res, () => (int)EMeetRes.EMeetRes_BeFriend },
+            { UIFlag.ui_courtyard_order_help_playerList, () => new List<HomeFriendsInfo>() },
+            { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
+            { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
+            { UIFlag.ui_courtyard_warehouse_sell, () => new HomeHouseData { itemID = 1, count = 1 } },
             { UIFlag.ui_express_love, () => 1u },
             { UIFlag.ui_family, () => Nested(typeof(UI_FamilyWnd), "FamilyWndExData", "roleID", 1u) },
             { UIFlag.ui_family_invite, () => false },
             { UIFlag.ui_family_member_card, () => new UIFamilyMemberCardExtendData { member = new ClientFamilyMember { playerInfo = new FamilyMemberInfo() } } },
             { UIFlag.ui_family_send_list, () => new FamilySendListExData() },
+            { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
             // Opens for a player in a dance group (the server's sync says which).
-            { UIFlag.ui_guardian_angle, () => { Common.AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } }); return null; } },
+            { UIFlag.ui_guardian_angle, () => { AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } }); return null; } },
+            { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
+            { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
+            { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
+            // UI_IllRewardPrevious.Create's RewardStruct is private to the window.
+            { UIFlag.ui_illrewardprevious, () =>
+                {
+                    Type t = typeof(UIManager).Assembly.GetType("Modules.UI.UI_IllRewardPrevious+RewardStruct");
+                    object content = Activator.CreateInstance(t);
+                    t.GetProperty("items").SetValue(content, new ClientItemData[0]);
+                    return content;
+                } },
+            { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
             { UIFlag.ui_lover_diary, () => Nested(typeof(UI_LoverDiaryWnd), "LoverDiaryExData", "info", new CCoupleInfo(), "diaryInfo", new CoupleDiary(), "roleData", new Dictionary<uint, UI_LoverDiaryWnd.DiaryRoleData>()) },
+            { UIFlag.ui_lovers_cloths_show, () => 1u },
             { UIFlag.ui_marry_letter, () => new RoomInviterInfo { m_listInfo = { new RoomInviterRoleInfo(), new RoomInviterRoleInfo() } } },
             // Opens when a level-up unlocks a function, as GameLogic.ShowNewFunTipWnd finds.
             { UIFlag.ui_new_fun_tip, () => { NewFunExtendData data = new NewFunExtendData { oldLevel = 1, newLevel = 10 }; Config_t_levellock.Singleton.IsOpenNewFunc(data.oldLevel, data.newLevel, NewFunManager.configList); return data; } },
             // Opens once the notice and its picture have come.
-            { UIFlag.ui_notice, () => { ClientNotice.Singleton.textureNotice.Add(new UnityEngine.Texture2D(1, 1)); return null; } },
+            { UIFlag.ui_notice, () => { ClientNotice.Singleton.textureNotice.Add(new Texture2D(1, 1)); return null; } },
             { UIFlag.ui_npc_dialog, () => new Item_t_world_npc { f_NpcFunction = "" } },
             { UIFlag.ui_other_player_info_new, () => 1u },
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
             { UIFlag.ui_select_friend, () => new UI_SelectFriendWnd.Content() },
+            // The spirit city window opens in the spirit city room, once its stage is there.
+            { UIFlag.ui_spirit, () =>
+                {
+                    AppInterface.RoomModule.EnterRoom(eRoomModel.SpiritCity, new RoomParam { m_StageName = "SpiritStage" });
+                    for (int i = 0; i < 10 && !AppInterface.RoomModule.GetRoom().IsLoadStageComplete; i++)
+                        EngineLoop.Frame(0.05f);
+                    return null;
+                } },
+            { UIFlag.ui_spirit_consume_tips, () => 10u },
+            { UIFlag.ui_spirit_game_help, () => new SpiritGameExData { gameModel = eSpiritCatchType.Lottery } },
+            { UIFlag.ui_spirit_hatch_detailwnd, () => 10001u },
+            // The level-up window shows a spirit that the role owns, as the server's list of them gives it.
+            { UIFlag.ui_spirit_levelup, () =>
+                {
+                    GameMsg_S2C_Sprite_SyncSelfSprites sprites = new GameMsg_S2C_Sprite_SyncSelfSprites();
+                    sprites.m_listSprites.Add(new SpriteInfo { m_strSingleID = "1", m_nConfigID = 1, m_nLevel = 1 });
+                    CSingleton<CClientCore>.Singleton.SpriteProcesser.onPushMsgSpriteSelfSprites(sprites);
+                    return "1";
+                } },
+            { UIFlag.ui_spirit_lottery, () => (ushort)1 },
+            { UIFlag.ui_spirit_showhatchfeedback, () => new List<ushort>() },
+            { UIFlag.ui_spirit_skill_preview, () => 1u },
+            { UIFlag.ui_spirit_sports, () => 1u },
+            { UIFlag.ui_spirit_summonEvolution, () => 1u },
+            { UIFlag.ui_spirit_whell_fortune_help, () =>
+                {
+                    UI_SpiritWhellFortune.Create(new SpiritGameExData { gameModel = eSpiritCatchType.Destiny });
+                    return UIManager.GetUIWnd(UIFlag.ui_spirit_whell_fortune);
+                } },
             // Opens in a month that runs a monthly activity (the server's reply says which).
-            { UIFlag.ui_task_monthly_rewardpreviewwnd, () => { Common.AppInterface.ClientHandle.QuestProcesser.DispatchMsg(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }); return null; } },
+            { UIFlag.ui_task_monthly_rewardpreviewwnd, () => { AppInterface.ClientHandle.QuestProcesser.DispatchMsg(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }); return null; } },
+            { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
             { UIFlag.ui_write_love_letter, () => new UI_WriteLoveLetterWnd.Content(1u, ClientCouple.LoveLetterStyle.Normal) },
             { UIFlag.ui_yacht_invitation, () => new PartyInviteInfo() },
         };
+
+        /// <summary>The player's child (or unborn baby) with its three abilities, as a reply hands it to
+        /// ClientBaby.</summary>
+        static BabyInfo Baby(BabyInfo.Stage stage = BabyInfo.Stage.Child)
+        {
+            BabyInfo baby = new BabyInfo { m_nID = 1, m_nStage = (byte)stage };
+            foreach (EBabyAbilityType type in new[] { EBabyAbilityType.EBabyAbilityType_Language, EBabyAbilityType.EBabyAbilityType_Motion, EBabyAbilityType.EBabyAbilityType_DIY })
+                baby.m_mapAbility[(byte)type] = new BabyAbility();
+            CSingleton<ClientBaby>.Singleton.SetBaby(baby);
+            return baby;
+        }
 
         /// <summary>A window's own private data class, with these fields (name, value, ...) set, as its Create builds it.</summary>
         static object Nested(Type wnd, string name, params object[] fields)
