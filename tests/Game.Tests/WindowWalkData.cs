@@ -42,6 +42,7 @@ namespace Game.Tests
             { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
             { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
             { UIFlag.ui_courtyard_warehouse_sell, () => new HomeHouseData { itemID = 1, count = 1 } },
+            { UIFlag.ui_createrole_reward, () => new List<RewardItemElem>() },
             { UIFlag.ui_express_love, () => 1u },
             { UIFlag.ui_family, () => Nested(typeof(UI_FamilyWnd), "FamilyWndExData", "roleID", 1u) },
             { UIFlag.ui_family_invite, () => false },
