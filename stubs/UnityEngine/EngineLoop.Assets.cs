@@ -197,8 +197,9 @@ namespace UnityEngine
             if (typeof(Transform).IsAssignableFrom(t) && !t.IsAbstract) return PlaceholderChild(parent, name, t).transform;
             if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !filling.Contains(t))
                 return PlaceholderChild(parent, name, typeof(Transform)).AddComponent(t);
-            // a field of a type that is being filled points back at that owner, as in the prefab
-            if (typeof(Component).IsAssignableFrom(t) && filling.Contains(t))
+            // a part's field of the type being filled above it is that owner, as a part of a prefab
+            // holds its window
+            if (typeof(Component).IsAssignableFrom(t) && filling.Exists(t.IsAssignableFrom))
                 return Array.Find(parent.gameObject.GetComponentsInParent<Component>(true), t.IsInstanceOfType);
             if (typeof(Object).IsAssignableFrom(t) || t.IsValueType || t.IsAbstract || t == typeof(string) || t.IsArray || t.IsInterface) return null;
             var value = Activator.CreateInstance(t, true);

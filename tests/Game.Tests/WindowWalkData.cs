@@ -21,7 +21,10 @@ namespace Game.Tests
     {
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
+            { UIFlag.ui_achievement_event, () => new Item_t_achievement() },
+
             { UIFlag.ui_ad_pray, () => new AdDataInfo { m_AdConfig = new AdInfoConfigData() } },
+
             { UIFlag.ui_aquarium_other, () => new OtherRolerFish() },
             { UIFlag.ui_baby_action_card, () => Baby().m_nID },
             { UIFlag.ui_baby_bag, () => Baby().m_nID },
@@ -40,20 +43,35 @@ namespace Game.Tests
             { UIFlag.ui_bag_resolve, () => ShowResolvePwdType.Set },
             { UIFlag.ui_blind_box_buy, () => new BliendBuyExtend { m_SeriesID = 1 } },
             { UIFlag.ui_buy_gold, () => (int)MallCurrencyType.MallCurrencyType_Point },
+            { UIFlag.ui_change_name, () => new FriendInfo() },
+            { UIFlag.ui_chat_player_board, () => 1u },
+            { UIFlag.ui_come_across_res, () => (int)EMeetRes.EMeetRes_BeFriend },
+
             { UIFlag.ui_confirm_buy_coin, () => Config_t_consume.eConsumeItemType.SpriteHatchCoin },
             { UIFlag.ui_confirm_buy_posture, () => new Item_t_animation_card { f_item = 1 } },
             { UIFlag.ui_constellation_boss_info, () => Config_t_star_sign.Singleton.Array[0].f_BossID },
             { UIFlag.ui_constellation_inject_sand, () => new UI_ConstellationInjectSandWnd.Content { StarID = ClientStarSign.Singleton.ListAllSign[0].Stars[0].ID, CanClick = true } },
+
             { UIFlag.ui_courtyard_order_help_playerList, () => new List<HomeFriendsInfo>() },
             { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
             { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
             { UIFlag.ui_courtyard_warehouse_sell, () => new HomeHouseData { itemID = 1, count = 1 } },
+            { UIFlag.ui_createrole_reward, () => new List<RewardItemElem>() },
             { UIFlag.ui_discolor, () => new UI_DiscolorWnd.Payload { itemData = ClientItemData.CreateItem(1) } },
             { UIFlag.ui_egg_welfareWnd, () => 1u },
+            { UIFlag.ui_express_love, () => 1u },
+            { UIFlag.ui_family, () => Nested(typeof(UI_FamilyWnd), "FamilyWndExData", "roleID", 1u) },
+            { UIFlag.ui_family_invite, () => false },
+            { UIFlag.ui_family_member_card, () => new UIFamilyMemberCardExtendData { member = new ClientFamilyMember { playerInfo = new FamilyMemberInfo() } } },
+            { UIFlag.ui_family_send_list, () => new FamilySendListExData() },
             { UIFlag.ui_first_show, () => new UI_FirstShowWnd.FirstShowParam() },
             { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
 
+            // Opens for a player in a dance group (the server's sync says which).
+            { UIFlag.ui_guardian_angle, () => { AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } }); return null; } },
+
             { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
+
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
@@ -71,8 +89,16 @@ namespace Game.Tests
             { UIFlag.ui_item_reward, () => new List<RewardItemElem>() },
             { UIFlag.ui_item_reward_preview, () => new[] { ClientItemData.CreateItem(1) } },
             { UIFlag.ui_lock_level, () => CSingleton<ClientPlayer>.Singleton.GrowthLineFuncId },
+            { UIFlag.ui_lover_diary, () => Nested(typeof(UI_LoverDiaryWnd), "LoverDiaryExData", "info", new CCoupleInfo(), "diaryInfo", new CoupleDiary(), "roleData", new Dictionary<uint, UI_LoverDiaryWnd.DiaryRoleData>()) },
             { UIFlag.ui_lovers_cloths_show, () => 1u },
             { UIFlag.ui_mall_gift_bag, () => MallFilter_CountryType1.Default },
+            { UIFlag.ui_marry_letter, () => new RoomInviterInfo { m_listInfo = { new RoomInviterRoleInfo(), new RoomInviterRoleInfo() } } },
+            // Opens when a level-up unlocks a function, as GameLogic.ShowNewFunTipWnd finds.
+            { UIFlag.ui_new_fun_tip, () => { NewFunExtendData data = new NewFunExtendData { oldLevel = 1, newLevel = 10 }; Config_t_levellock.Singleton.IsOpenNewFunc(data.oldLevel, data.newLevel, NewFunManager.configList); return data; } },
+            // Opens once the notice and its picture have come.
+            { UIFlag.ui_notice, () => { ClientNotice.Singleton.textureNotice.Add(new Texture2D(1, 1)); return null; } },
+            { UIFlag.ui_npc_dialog, () => new Item_t_world_npc { f_NpcFunction = "" } },
+            { UIFlag.ui_other_player_info_new, () => 1u },
             { UIFlag.ui_pray, JoinDanceGroup },
             { UIFlag.ui_present_gift, () => new UI_PresentGiftWnd.Content(0, "") },
             { UIFlag.ui_present_gift_done, () => new UI_PrecentGiftDoneWnd.Content(0, 0, 1, 1) },
@@ -82,8 +108,12 @@ namespace Game.Tests
             { UIFlag.ui_quick_buy_single, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
             { UIFlag.ui_quickresolve, () => false },
             { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
+            { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
             { UIFlag.ui_sacrifice, JoinDanceGroup },
+            { UIFlag.ui_select_friend, () => new UI_SelectFriendWnd.Content() },
+
             { UIFlag.ui_shopping_symbol, () => new Item_t_sticker { f_Price = "1,0" } },
+
             // The spirit city window opens in the spirit city room, once its stage is there.
             { UIFlag.ui_spirit, () =>
                 {
@@ -134,8 +164,14 @@ namespace Game.Tests
                     return null;
                 }
             },
+            // Opens in a month that runs a monthly activity (the server's reply says which).
+            { UIFlag.ui_task_monthly_rewardpreviewwnd, () => { AppInterface.ClientHandle.QuestProcesser.DispatchMsg(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }); return null; } },
             { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
 
+
+
+            { UIFlag.ui_write_love_letter, () => new UI_WriteLoveLetterWnd.Content(1u, ClientCouple.LoveLetterStyle.Normal) },
+            { UIFlag.ui_yacht_invitation, () => new PartyInviteInfo() },
 
         };
 
@@ -150,21 +186,7 @@ namespace Game.Tests
             return baby;
         }
 
-        /// <summary>The theatre song's chart, loaded as its song list loads it (on a later frame).</summary>
-        static MusicData Chart()
-        {
-            MusicData chart = null;
-            BaseDance.LoadMusicData(Config_t_perform_music.Singleton.Array[0].f_MusicID, (asset, data) => chart = data);
-            for (int i = 0; chart == null && i < 10; i++)
-                EngineLoop.Frame(0.05f);
-            return chart;
-        }
 
-        /// <summary>The server's push of the role's dance group, as it comes for a member.</summary>
-        static object JoinDanceGroup()
-        {
-            CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo());
-            return null;
         }
     }
 }
