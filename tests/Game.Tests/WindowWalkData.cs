@@ -186,7 +186,30 @@ namespace Game.Tests
             return baby;
         }
 
+        /// <summary>The theatre song's chart, loaded as its song list loads it (on a later frame).</summary>
+        static MusicData Chart()
+        {
+            MusicData chart = null;
+            BaseDance.LoadMusicData(Config_t_perform_music.Singleton.Array[0].f_MusicID, (asset, data) => chart = data);
+            for (int i = 0; chart == null && i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            return chart;
+        }
 
+        /// <summary>The server's push of the role's dance group, as it comes for a member.</summary>
+        static object JoinDanceGroup()
+        {
+            CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo());
+            return null;
+        }
+
+        /// <summary>A window's own private data class, with these fields (name, value, ...) set, as its Create builds it.</summary>
+        static object Nested(Type wnd, string name, params object[] fields)
+        {
+            object data = Activator.CreateInstance(wnd.GetNestedType(name, BindingFlags.NonPublic), true);
+            for (int i = 0; i < fields.Length; i += 2)
+                data.GetType().GetField((string)fields[i]).SetValue(data, fields[i + 1]);
+            return data;
         }
     }
 }
