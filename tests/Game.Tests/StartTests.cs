@@ -129,8 +129,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// From the world, every flag that a window class names opens on its placeholder prefab,
-        /// with the data its callers hand it (WindowWalkData), and closes again; a flag that no
+        /// From the world, every flag that a window class names opens from the world window on its
+        /// placeholder prefab, with the data its callers hand it (WindowWalkData), and closes again; a flag that no
         /// window class names (a package) is refused.
         /// </summary>
         [Fact(Skip = "183 windows still throw as they open or close; open in issue 12")]
@@ -153,7 +153,7 @@ namespace Game.Tests
                 Func<object> exData;
                 try
                 {
-                    UIManager.ShowUISync(flag, WindowWalkData.ExData.TryGetValue(flag, out exData) ? exData() : null);
+                    UIManager.ShowUISync(flag, UIFlag.ui_world, WindowWalkData.ExData.TryGetValue(flag, out exData) ? exData() : null);
                 }
                 catch (ArgumentException e) when (e.Message == "No window class names the flag " + flag)
                 {
@@ -164,7 +164,9 @@ namespace Game.Tests
                     faults.Add(flag + " shows: " + e);
                 }
                 windows++;
-                EngineLoop.Frame(0.05f);
+                // It shows a moment, as its models load.
+                for (int i = 0; i < 5; i++)
+                    EngineLoop.Frame(0.05f);
                 // The window closes, and any window it opened with it.
                 try
                 {

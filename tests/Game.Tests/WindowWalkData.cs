@@ -68,7 +68,7 @@ namespace Game.Tests
             { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
 
             // Opens for a player in a dance group (the server's sync says which).
-            { UIFlag.ui_guardian_angle, () => { AppInterface.ClientHandle.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } }); return null; } },
+            { UIFlag.ui_guardian_angle, JoinDanceGroup },
 
             { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
 
@@ -196,10 +196,10 @@ namespace Game.Tests
             return chart;
         }
 
-        /// <summary>The server's push of the role's dance group, as it comes for a member.</summary>
+        /// <summary>The server's push of the role's dance group, with its guardian god, as it comes for a member.</summary>
         static object JoinDanceGroup()
         {
-            CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo());
+            CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } });
             return null;
         }
 
