@@ -22,9 +22,7 @@ namespace Game.Tests
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
             { UIFlag.ui_achievement_event, () => new Item_t_achievement() },
-
             { UIFlag.ui_ad_pray, () => new AdDataInfo { m_AdConfig = new AdInfoConfigData() } },
-
             { UIFlag.ui_aquarium_other, () => new OtherRolerFish() },
             { UIFlag.ui_baby_action_card, () => Baby().m_nID },
             { UIFlag.ui_baby_bag, () => Baby().m_nID },
@@ -46,12 +44,10 @@ namespace Game.Tests
             { UIFlag.ui_change_name, () => new FriendInfo() },
             { UIFlag.ui_chat_player_board, () => 1u },
             { UIFlag.ui_come_across_res, () => (int)EMeetRes.EMeetRes_BeFriend },
-
             { UIFlag.ui_confirm_buy_coin, () => Config_t_consume.eConsumeItemType.SpriteHatchCoin },
             { UIFlag.ui_confirm_buy_posture, () => new Item_t_animation_card { f_item = 1 } },
             { UIFlag.ui_constellation_boss_info, () => Config_t_star_sign.Singleton.Array[0].f_BossID },
             { UIFlag.ui_constellation_inject_sand, () => new UI_ConstellationInjectSandWnd.Content { StarID = ClientStarSign.Singleton.ListAllSign[0].Stars[0].ID, CanClick = true } },
-
             { UIFlag.ui_courtyard_order_help_playerList, () => new List<HomeFriendsInfo>() },
             { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
             { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
@@ -66,12 +62,9 @@ namespace Game.Tests
             { UIFlag.ui_family_send_list, () => new FamilySendListExData() },
             { UIFlag.ui_first_show, () => new UI_FirstShowWnd.FirstShowParam() },
             { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
-
             // Opens for a player in a dance group (the server's sync says which).
             { UIFlag.ui_guardian_angle, JoinDanceGroup },
-
             { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
-
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
@@ -111,9 +104,8 @@ namespace Game.Tests
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
             { UIFlag.ui_sacrifice, JoinDanceGroup },
             { UIFlag.ui_select_friend, () => new UI_SelectFriendWnd.Content() },
-
+            { UIFlag.ui_shopping_cart, () => Nested(typeof(UI_ShoppingCartWnd), "Content") },
             { UIFlag.ui_shopping_symbol, () => new Item_t_sticker { f_Price = "1,0" } },
-
             // The spirit city window opens in the spirit city room, once its stage is there.
             { UIFlag.ui_spirit, () =>
                 {
@@ -151,7 +143,6 @@ namespace Game.Tests
                         EngineLoop.Frame(0.05f);
                     return null;
                 } },
-
             { UIFlag.ui_starlight_theatre_dance, () => new UI_StarlightTheatreDanceWnd.Content { ConfigMusic = Config_t_perform_music.Singleton.Array[0], Players = new List<RoomPlayerData>(), MusicData = Chart() } },
             { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
             { UIFlag.ui_starlight_theatre_reward, () => new UI_StarlightTheatreRewardWnd.Content { Config = Config_t_perform_album.Singleton.Array[0], Data = new PerformAlbumInfo() } },
@@ -167,9 +158,6 @@ namespace Game.Tests
             // Opens in a month that runs a monthly activity (the server's reply says which).
             { UIFlag.ui_task_monthly_rewardpreviewwnd, () => { AppInterface.ClientHandle.QuestProcesser.DispatchMsg(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }); return null; } },
             { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
-
-
-
             { UIFlag.ui_write_love_letter, () => new UI_WriteLoveLetterWnd.Content(1u, ClientCouple.LoveLetterStyle.Normal) },
             { UIFlag.ui_yacht_invitation, () => new PartyInviteInfo() },
 
