@@ -207,6 +207,7 @@ namespace UnityEngine
                 m_Transform.GetChild(i).gameObject.CollectChildren(type, includeInactive, into);
         }
 
+        /// <summary>On a placeholder, a concrete component type that none of its parents has is added to it.</summary>
         public T GetComponentInParent<T>()
         {
             for (var t = m_Transform; t != null; t = t.parent)
@@ -215,7 +216,7 @@ namespace UnityEngine
                 var c = t.gameObject.FindComponent(typeof(T));
                 if (c != null) return (T)(object)c;
             }
-            return default(T);
+            return m_Placeholder && activeInTree ? GetComponent<T>() : default(T);
         }
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false)

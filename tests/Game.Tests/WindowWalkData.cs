@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using ClientData;
+using Common;
 using Modules.UI;
+using UnityGMClient;
+using UnityGMClient.Network;
 
 namespace Game.Tests
 {
@@ -12,6 +16,23 @@ namespace Game.Tests
     {
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
+            { UIFlag.ui_actioncard, () => ClientPlayer.Singleton.RoleInfo.RoleID },
+            { UIFlag.ui_bubble_info, () => BubbleInfoData.CreateBubbleInfoData(new Item_t_beautify_bubble(), 0) },
+            { UIFlag.ui_casual_battle_role, () => true },
+            { UIFlag.ui_casual_battle_settlement, () => new SettlementInfo() },
+            { UIFlag.ui_create_room, () => new UI_CreateRoomWnd.Payload { createRoomType = CreateRoomType.Normal } },
+            { UIFlag.ui_dance_ball_invite, () => false },
+            { UIFlag.ui_dance_ball_music, () => Reply(new GameMsg_S2C_DanceParty_InfoRes(), true) },
+            { UIFlag.ui_quick_action, () => ClientRoom.Singleton.GetSelfRoomData() },
+            { UIFlag.ui_settlement, () => new SettlementInfo() },
         };
+
+        /// <summary>A server's reply, handled as the client core handles one that comes in; then the window's data.</summary>
+        static object Reply(GameMsgBase reply, object exData)
+        {
+            CGameClient.Singleton.msgQueue.Enqueue(reply);
+            AppInterface.ClientHandle.Update();
+            return exData;
+        }
     }
 }

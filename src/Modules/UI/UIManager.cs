@@ -176,9 +176,11 @@ namespace Modules.UI
                     {
                     }
                     // A subclass that does not set a flag of its own inherits its base's; the base
-                    // keeps the flag.
+                    // keeps the flag. Of two classes that set one flag, the one named after it
+                    // (its prefab) has it.
                     Type known;
-                    if (!s_WndTypes.TryGetValue(probe.UIID, out known) || type.IsAssignableFrom(known))
+                    if (!s_WndTypes.TryGetValue(probe.UIID, out known) || type.IsAssignableFrom(known)
+                        || string.Equals(type.Name.Replace("_", ""), probe.UIID.ToString().Replace("_", "") + "Wnd", StringComparison.OrdinalIgnoreCase))
                         s_WndTypes[probe.UIID] = type;
                 }
             }
