@@ -4,6 +4,7 @@ using ClientData;
 using Common;
 using Dance;
 using Modules.UI;
+using Room;
 using UnityGMClient;
 using UnityGMClient.Network;
 
@@ -27,6 +28,7 @@ namespace Game.Tests
             { UIFlag.ui_dance_ball_room, () => Reply(new GameMsg_S2C_CreateRoomSuc { m_RoomInfo = { m_nType = (byte)CreateRoomType.DanceBall } }, null) },
             { UIFlag.ui_dance_bubble, () => Dancing(null) },
             { UIFlag.ui_quick_action, () => ClientRoom.Singleton.GetSelfRoomData() },
+            { UIFlag.ui_room_left_player_list, () => { AppInterface.RoomModule.EnterRoom(eRoomModel.DanceBall, new RoomParam { m_StageName = "TuShuGuan_New", isNeedLoadUI = false }); return null; } },
             { UIFlag.ui_settlement, () => Dancing(new SettlementInfo()) },
         };
 
