@@ -9,6 +9,7 @@ using Modules.UI;
 using Room;
 using UnityEngine;
 using UnityGMClient;
+using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 
 namespace Game.Tests
@@ -22,6 +23,7 @@ namespace Game.Tests
         public static readonly Dictionary<UIFlag, Func<object>> ExData = new Dictionary<UIFlag, Func<object>>
         {
             { UIFlag.ui_achievement_event, () => new Item_t_achievement() },
+            { UIFlag.ui_actioncard, () => ClientPlayer.Singleton.RoleInfo.RoleID },
             { UIFlag.ui_ad_pray, () => new AdDataInfo { m_AdConfig = new AdInfoConfigData() } },
             { UIFlag.ui_aquarium_other, () => new OtherRolerFish() },
             { UIFlag.ui_baby_action_card, () => Baby().m_nID },
@@ -40,7 +42,10 @@ namespace Game.Tests
             { UIFlag.ui_baby_travel_prepare, () => Baby().m_nID },
             { UIFlag.ui_bag_resolve, () => ShowResolvePwdType.Set },
             { UIFlag.ui_blind_box_buy, () => new BliendBuyExtend { m_SeriesID = 1 } },
+            { UIFlag.ui_bubble_info, () => BubbleInfoData.CreateBubbleInfoData(new Item_t_beautify_bubble(), 0) },
             { UIFlag.ui_buy_gold, () => (int)MallCurrencyType.MallCurrencyType_Point },
+            { UIFlag.ui_casual_battle_role, () => Reply(new GameMsg_S2C_PVP_SyncTeamInfo(), true) },
+            { UIFlag.ui_casual_battle_settlement, () => Dancing(new SettlementInfo()) },
             { UIFlag.ui_change_name, () => new FriendInfo() },
             { UIFlag.ui_chat_player_board, () => 1u },
             { UIFlag.ui_come_across_res, () => (int)EMeetRes.EMeetRes_BeFriend },
@@ -52,7 +57,12 @@ namespace Game.Tests
             { UIFlag.ui_courtyard_setpetname, () => new HomePetInfo() },
             { UIFlag.ui_courtyard_unlockshow, () => new UI_Courtyard_UnLockShow.UnLockData { itemList = new List<uint>() } },
             { UIFlag.ui_courtyard_warehouse_sell, () => new HomeHouseData { itemID = 1, count = 1 } },
+            { UIFlag.ui_create_room, () => new UI_CreateRoomWnd.Payload { createRoomType = CreateRoomType.Normal } },
             { UIFlag.ui_createrole_reward, () => new List<RewardItemElem>() },
+            { UIFlag.ui_dance_ball_invite, () => false },
+            { UIFlag.ui_dance_ball_music, () => Reply(new GameMsg_S2C_DanceParty_InfoRes(), true) },
+            { UIFlag.ui_dance_ball_room, () => Reply(new GameMsg_S2C_CreateRoomSuc { m_RoomInfo = { m_nType = (byte)CreateRoomType.DanceBall } }, null) },
+            { UIFlag.ui_dance_bubble, () => Dancing(null) },
             { UIFlag.ui_discolor, () => new UI_DiscolorWnd.Payload { itemData = ClientItemData.CreateItem(1) } },
             { UIFlag.ui_egg_welfareWnd, () => 1u },
             { UIFlag.ui_express_love, () => 1u },
@@ -95,6 +105,7 @@ namespace Game.Tests
             { UIFlag.ui_pray, JoinDanceGroup },
             { UIFlag.ui_present_gift, () => new UI_PresentGiftWnd.Content(0, "") },
             { UIFlag.ui_present_gift_done, () => new UI_PrecentGiftDoneWnd.Content(0, 0, 1, 1) },
+            { UIFlag.ui_quick_action, () => ClientRoom.Singleton.GetSelfRoomData() },
             { UIFlag.ui_quick_buy, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
             { UIFlag.ui_quick_buy_limit, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
             { UIFlag.ui_quick_buy_not_in_mall, () => new UI_QuickBuyNotInMallWnd.Extend { buyID = 1, buyCount = 1 } },
@@ -102,8 +113,10 @@ namespace Game.Tests
             { UIFlag.ui_quickresolve, () => false },
             { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
+            { UIFlag.ui_room_left_player_list, () => { AppInterface.RoomModule.EnterRoom(eRoomModel.DanceBall, new RoomParam { m_StageName = "TuShuGuan_New", isNeedLoadUI = false }); return null; } },
             { UIFlag.ui_sacrifice, JoinDanceGroup },
             { UIFlag.ui_select_friend, () => new UI_SelectFriendWnd.Content() },
+            { UIFlag.ui_settlement, () => Dancing(new SettlementInfo()) },
             { UIFlag.ui_shopping_cart, () => Nested(typeof(UI_ShoppingCartWnd), "Content") },
             { UIFlag.ui_shopping_symbol, () => new Item_t_sticker { f_Price = "1,0" } },
             // The spirit city window opens in the spirit city room, once its stage is there.
@@ -198,6 +211,23 @@ namespace Game.Tests
             for (int i = 0; i < fields.Length; i += 2)
                 data.GetType().GetField((string)fields[i]).SetValue(data, fields[i + 1]);
             return data;
+        }
+
+        /// <summary>A server's reply, handled as the client core handles one that comes in; then the window's data.</summary>
+        static object Reply(GameMsgBase reply, object exData)
+        {
+            CGameClient.Singleton.msgQueue.Enqueue(reply);
+            AppInterface.ClientHandle.Update();
+            return exData;
+        }
+
+        /// <summary>A bubble dance of the test song by the own role, as a room starts one; then the window's data.</summary>
+        static object Dancing(object exData)
+        {
+            DanceParameter param = new DanceParameter { MusicID = 1, difficulty = 1 };
+            param.DancePlayerDataList.Add(ClientRoom.Singleton.GetSelfRoomData());
+            AppInterface.DanceModule.StartDance(eDanceGameMode.Bubble, param);
+            return exData;
         }
     }
 }
