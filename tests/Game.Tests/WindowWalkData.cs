@@ -106,10 +106,10 @@ namespace Game.Tests
             { UIFlag.ui_present_gift, () => new UI_PresentGiftWnd.Content(0, "") },
             { UIFlag.ui_present_gift_done, () => new UI_PrecentGiftDoneWnd.Content(0, 0, 1, 1) },
             { UIFlag.ui_quick_action, () => ClientRoom.Singleton.GetSelfRoomData() },
-            { UIFlag.ui_quick_buy, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
+            { UIFlag.ui_quick_buy, () => Selling(new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 }) },
             { UIFlag.ui_quick_buy_limit, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
             { UIFlag.ui_quick_buy_not_in_mall, () => new UI_QuickBuyNotInMallWnd.Extend { buyID = 1, buyCount = 1 } },
-            { UIFlag.ui_quick_buy_single, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
+            { UIFlag.ui_quick_buy_single, () => Selling(new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 }) },
             { UIFlag.ui_quickresolve, () => false },
             { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
@@ -219,6 +219,14 @@ namespace Game.Tests
             CGameClient.Singleton.msgQueue.Enqueue(reply);
             AppInterface.ClientHandle.Update();
             return exData;
+        }
+
+        /// <summary>The mall's goods as the server syncs them once: item 1, at 10 for each time; then the window's data.</summary>
+        static object Selling(object exData)
+        {
+            if (ClientMall.Singleton.GetGoodsByID(1) != null)
+                return exData;
+            return Reply(new GameMsg_S2C_Mall_Sync { m_listData = { new MallData { m_nItemType = 1, m_nPrice1 = 10, m_nPrice2 = 10, m_nPrice3 = 10, m_bShow = true } } }, exData);
         }
 
         /// <summary>A bubble dance of the test song by the own role, as a room starts one; then the window's data.</summary>
