@@ -128,12 +128,35 @@ namespace Game.Tests
             Assert.Equal(10001u, CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID);
         }
 
+        /// <summary>The windows that do not open yet (issue 12).</summary>
+        static readonly HashSet<UIFlag> NotYet = new HashSet<UIFlag>
+        {
+            // They read fixed slots of a serialized array or list (tabs, seats, items) that only the
+            // real prefab holds: a placeholder's arrays are empty and its lists hold one entry.
+            UIFlag.ui_bulim_gather, UIFlag.ui_mall, UIFlag.ui_marry_lobby, UIFlag.ui_marry_room,
+            UIFlag.ui_quick_buy_limit, UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_ring_star,
+            UIFlag.ui_room_common, UIFlag.ui_select_room, UIFlag.ui_shopping_symbol, UIFlag.ui_society,
+            UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
+            // Its tween field is NGUI's abstract UITweener, which no placeholder can fill.
+            UIFlag.ui_courtyard_playerlist,
+            // Its master control starts on an active placeholder page and reads a master the role
+            // does not have.
+            UIFlag.ui_personal_info_new,
+            // It hides the spirit evolve chain window, whose class is not there.
+            UIFlag.ui_spirit_skill_preview,
+            // They need what the server stand-in does not give: the wishing well's prices, gift goods.
+            UIFlag.ui_star_exchange, UIFlag.ui_mall_gift_bag,
+            // They open in a star sign room, which loads its own scene away from the world.
+            UIFlag.ui_change_star_sign_boss, UIFlag.ui_star_sign_begin,
+        };
+
         /// <summary>
         /// From the world, every flag that a window class names opens from the world window on its
-        /// placeholder prefab, with the data its callers hand it (WindowWalkData), and closes again; a flag that no
+        /// placeholder prefab, with the data its callers hand it (WindowWalkData), and closes again
+        /// (but for those NotYet names); a flag that no
         /// window class names (a package) is refused.
         /// </summary>
-        [Fact(Skip = "183 windows still throw as they open or close; open in issue 12")]
+        [Fact]
         public void EveryWindowOpensFromTheWorldAndClosesAgain()
         {
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_login)));
@@ -145,6 +168,7 @@ namespace Game.Tests
             {
                 if (flag == UIFlag.none || flag == UIFlag.ui_world || UIManager.IsUIShowing(flag))
                     continue;
+                int before = faults.Count;
                 List<UIFlag> shown = new List<UIFlag>();
                 foreach (UIFlag other in Enum.GetValues(typeof(UIFlag)))
                     if (UIManager.IsUIShowing(other))
@@ -182,6 +206,9 @@ namespace Game.Tests
                 if (UIManager.IsUIShowing(flag))
                     faults.Add(flag + " stays");
                 faults.AddRange(m_Log.FindAll(l => l.StartsWith("Exception")).ConvertAll(l => flag + ": " + l));
+                // A window that does not open yet is still loaded, as the windows it opens read it.
+                if (NotYet.Contains(flag))
+                    faults.RemoveRange(before, faults.Count - before);
             }
             Assert.True(faults.Count == 0, string.Join("\n", faults));
             Assert.True(windows > 300, windows + " windows");
