@@ -154,7 +154,8 @@ namespace Game.Tests
                     AppInterface.GUIModule.WishingWellCtrl.LoadModel();
                     while (!AppInterface.GUIModule.WishingWellCtrl.IsLoadFinished)
                         EngineLoop.Frame(0.05f);
-                    return null;
+                    // and the well's info reply, with one refresh a day at 10
+                    return Reply(new GameMsg_S2C_GetWishingWellInfoRes { m_nMaxRefreshNum = 1, m_listRefreshPrice = { 10 } }, null);
                 } },
             { UIFlag.ui_starlight_theatre_dance, () => new UI_StarlightTheatreDanceWnd.Content { ConfigMusic = Config_t_perform_music.Singleton.Array[0], Players = new List<RoomPlayerData>(), MusicData = Chart() } },
             { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
