@@ -144,8 +144,6 @@ namespace Game.Tests
             UIFlag.ui_personal_info_new,
             // It hides the spirit evolve chain window, whose class is not there.
             UIFlag.ui_spirit_skill_preview,
-            // It needs gift goods, which the server stand-in's mall does not sell.
-            UIFlag.ui_mall_gift_bag,
             // They open in a star sign room, which loads its own scene away from the world.
             UIFlag.ui_change_star_sign_boss, UIFlag.ui_star_sign_begin,
         };
