@@ -142,8 +142,6 @@ namespace Game.Tests
             // Its master control starts on an active placeholder page and reads a master the role
             // does not have.
             UIFlag.ui_personal_info_new,
-            // It hides the spirit evolve chain window, whose class is not there.
-            UIFlag.ui_spirit_skill_preview,
             // They open in a star sign room, which loads its own scene away from the world.
             UIFlag.ui_change_star_sign_boss, UIFlag.ui_star_sign_begin,
         };

@@ -128,6 +128,8 @@ namespace Game.Tests
                     return null;
                 } },
             { UIFlag.ui_spirit_consume_tips, () => 10u },
+            // The hatch rewards open it on a spirit's group.
+            { UIFlag.ui_spirit_evolve_chain, () => Config_t_spirit.Singleton.GetConfigById(1).f_Group },
             { UIFlag.ui_spirit_game_help, () => new SpiritGameExData { gameModel = eSpiritCatchType.Lottery } },
             { UIFlag.ui_spirit_hatch_detailwnd, () => 10001u },
             // The level-up window shows a spirit that the role owns, as the server's list of them gives it.
@@ -140,7 +142,12 @@ namespace Game.Tests
                 } },
             { UIFlag.ui_spirit_lottery, () => (ushort)1 },
             { UIFlag.ui_spirit_showhatchfeedback, () => new List<ushort>() },
-            { UIFlag.ui_spirit_skill_preview, () => 1u },
+            // A spirit of the evolve chain, which it is opened from.
+            { UIFlag.ui_spirit_skill_preview, () =>
+                {
+                    UIManager.ShowUISync(UIFlag.ui_spirit, UIFlag.ui_spirit_evolve_chain, UIFlag.ui_spirit_cultivate, false, Config_t_spirit.Singleton.GetConfigById(1).f_Group);
+                    return 1u;
+                } },
             { UIFlag.ui_spirit_sports, () => 1u },
             { UIFlag.ui_spirit_summonEvolution, () => 1u },
             { UIFlag.ui_spirit_whell_fortune_help, () =>
