@@ -688,16 +688,17 @@ namespace ClientData
     }
 
     /// <summary>
-    /// The skill a spirit lends its owner while it is in use.
+    /// The skill a spirit lends its owner while it is in use. The skill preview and the quick carry
+    /// cell run from Zoarium, at 1, to Fretting, and index their cells by type minus one.
     /// </summary>
     public enum eSpiritSkillType : byte
     {
         None = 0,
-        Avatar = 1,
-        Fretting = 2,
-        Illusion = 3,
-        SpiritMount = 4,
-        Zoarium = 5,
+        Zoarium = 1,
+        Illusion = 2,
+        SpiritMount = 3,
+        Avatar = 4,
+        Fretting = 5,
     }
 
     // The spirit filter's groups; their values come with the spirit tables (the cast quality

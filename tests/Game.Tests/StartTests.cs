@@ -136,7 +136,7 @@ namespace Game.Tests
             UIFlag.ui_bulim_gather, UIFlag.ui_mall, UIFlag.ui_marry_lobby, UIFlag.ui_marry_room,
             UIFlag.ui_quick_buy_limit, UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_ring_star,
             UIFlag.ui_room_common, UIFlag.ui_select_room, UIFlag.ui_shopping_symbol, UIFlag.ui_society,
-            UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
+            UIFlag.ui_spirit_skill_preview, UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
             // Its tween field is NGUI's abstract UITweener, which no placeholder can fill.
             UIFlag.ui_courtyard_playerlist,
             // Its master control starts on an active placeholder page and reads a master the role
