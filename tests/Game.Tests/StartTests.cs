@@ -146,8 +146,6 @@ namespace Game.Tests
             UIFlag.ui_spirit_skill_preview,
             // It needs gift goods, which the server stand-in's mall does not sell.
             UIFlag.ui_mall_gift_bag,
-            // They open in a star sign room, which loads its own scene away from the world.
-            UIFlag.ui_change_star_sign_boss, UIFlag.ui_star_sign_begin,
         };
 
         /// <summary>

@@ -47,6 +47,7 @@ namespace Game.Tests
             { UIFlag.ui_casual_battle_role, () => Reply(new GameMsg_S2C_PVP_SyncTeamInfo(), true) },
             { UIFlag.ui_casual_battle_settlement, () => Dancing(new SettlementInfo()) },
             { UIFlag.ui_change_name, () => new FriendInfo() },
+            { UIFlag.ui_change_star_sign_boss, StarSignRoom },
             { UIFlag.ui_chat_player_board, () => 1u },
             { UIFlag.ui_come_across_res, () => (int)EMeetRes.EMeetRes_BeFriend },
             { UIFlag.ui_confirm_buy_coin, () => Config_t_consume.eConsumeItemType.SpriteHatchCoin },
@@ -157,6 +158,7 @@ namespace Game.Tests
                     // and the well's info reply, with one refresh a day at 10
                     return Reply(new GameMsg_S2C_GetWishingWellInfoRes { m_nMaxRefreshNum = 1, m_listRefreshPrice = { 10 } }, null);
                 } },
+            { UIFlag.ui_star_sign_begin, StarSignRoom },
             { UIFlag.ui_starlight_theatre_dance, () => new UI_StarlightTheatreDanceWnd.Content { ConfigMusic = Config_t_perform_music.Singleton.Array[0], Players = new List<RoomPlayerData>(), MusicData = Chart() } },
             { UIFlag.ui_starlight_theatre_request_friend, () => new UI_StarlightTheatreRequestFriendWnd.Content { Index = 1, Friends = new List<FriendInfo>() } },
             { UIFlag.ui_starlight_theatre_reward, () => new UI_StarlightTheatreRewardWnd.Content { Config = Config_t_perform_album.Singleton.Array[0], Data = new PerformAlbumInfo() } },
@@ -228,6 +230,14 @@ namespace Game.Tests
             if (ClientMall.Singleton.GetGoodsByID(1) != null)
                 return exData;
             return Reply(new GameMsg_S2C_Mall_Sync { m_listData = { new MallData { m_nItemType = 1, m_nPrice1 = 10, m_nPrice2 = 10, m_nPrice3 = 10, m_bShow = true } } }, exData);
+        }
+
+        /// <summary>The star sign room of the first sign, with the test song chosen on the room settings window,
+        /// as the server's yes to its creation makes it (the world window enters its wait room).</summary>
+        static object StarSignRoom()
+        {
+            ClientRoom.Singleton.songIdOnSetWnd = 1;
+            return Reply(new GameMsg_S2C_CreateRoomSuc { m_RoomInfo = { m_nType = (byte)CreateRoomType.StarSignRoom, m_nScene = Config_t_scene.Singleton.GetRoomDatasByType(3)[0].f_SceneID, m_nExtend = (int)Config_t_star_sign.Singleton.Array[0].f_StarSignID } }, null);
         }
 
         /// <summary>A bubble dance of the test song by the own role, as a room starts one; then the window's data.</summary>
