@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Modules.UI
 {
     /// <summary>
@@ -6,10 +8,17 @@ namespace Modules.UI
     public class UI_MusicPLayerWnd : UIWndBase
     {
         public UI_Cell_SongItem currSelectSongItem;
+        [SerializeField] private GameObject m_BtnClose;
 
         protected override void SetWndFlag()
         {
             m_UIID = UIFlag.ui_music_player;
+        }
+
+        public override void InitWndOnAwake()
+        {
+            base.InitWndOnAwake();
+            UIEventListener.Get(m_BtnClose).onClick = go => Close();
         }
     }
 }

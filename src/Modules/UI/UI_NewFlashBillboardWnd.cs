@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Modules.UI
 {
     /// <summary>
@@ -6,9 +8,17 @@ namespace Modules.UI
     /// </summary>
     public class UI_NewFlashBillboardWnd : UIWndBase
     {
+        [SerializeField] private GameObject m_BtnClose;
+
         protected override void SetWndFlag()
         {
             m_UIID = UIFlag.ui_newflash_billboard;
+        }
+
+        public override void InitWndOnAwake()
+        {
+            base.InitWndOnAwake();
+            UIEventListener.Get(m_BtnClose).onClick = go => Close();
         }
 
         public void Show()
