@@ -29,7 +29,7 @@ namespace YooAsset
             {
                 Run();
             }
-            catch (Exception e)
+            catch (Exception e) when (!IsDone)
             {
                 Finish(e.Message);
             }
