@@ -146,9 +146,9 @@ namespace UnityEngine
 
         /// <summary>Gives a component added to a placeholder object what its prefab would have held:
         /// its null serialized fields of a concrete component or GameObject type get blank placeholder
-        /// children named after the field; strings and arrays are empty, not null; a list of
-        /// components, GameObjects or serializable classes holds one blank entry, as a prefab's list
-        /// holds its entries, and a serializable class's own fields are filled the same way. A type
+        /// children named after the field; strings are empty, not null; an array or a list of
+        /// components, GameObjects or serializable classes holds one blank entry, as a prefab's array
+        /// or list holds its entries (of other types, none), and a serializable class's own fields are filled the same way. A type
         /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again: a
         /// field of a component type that is being filled gets the nearest such owner.</summary>
         internal static void FillPlaceholderFields(Component c)
@@ -170,13 +170,12 @@ namespace UnityEngine
                     var t = f.FieldType;
                     object value;
                     if (t == typeof(string)) value = string.Empty;
-                    else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
-                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                    else if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
                     {
-                        var list = (System.Collections.IList)Activator.CreateInstance(t);
-                        var e = t.GetGenericArguments()[0];
+                        var e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
                         var entry = typeof(Object).IsAssignableFrom(e) || (e.IsSerializable && e.IsClass && e != typeof(string)) ? Blank(e, parent, f.Name, filling) : null;
-                        if (entry != null) list.Add(entry);
+                        var list = t.IsArray ? Array.CreateInstance(e, entry != null ? 1 : 0) : (System.Collections.IList)Activator.CreateInstance(t);
+                        if (entry != null) { if (t.IsArray) list[0] = entry; else list.Add(entry); }
                         value = list;
                     }
                     else value = Blank(t, parent, f.Name, filling);

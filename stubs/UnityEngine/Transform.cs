@@ -148,9 +148,12 @@ namespace UnityEngine
 
         void MarkDestroyed()
         {
-            foreach (var c in gameObject.m_Components.ToArray())
-            {
+            // every component's OnDestroy still finds the object whole (its transform among them)
+            var components = gameObject.m_Components.ToArray();
+            foreach (var c in components)
                 if (c.m_Awoken) EngineLoop.Send(c, "OnDestroy");
+            foreach (var c in components)
+            {
                 c.m_Destroyed = true;
                 EngineLoop.Forget(c);
             }

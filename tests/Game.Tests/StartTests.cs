@@ -131,12 +131,15 @@ namespace Game.Tests
         /// <summary>The windows that do not open yet (issue 12).</summary>
         static readonly HashSet<UIFlag> NotYet = new HashSet<UIFlag>
         {
-            // They read fixed slots of a serialized array or list (tabs, seats, items) that only the
-            // real prefab holds: a placeholder's arrays are empty and its lists hold one entry.
+            // They read more fixed slots of a serialized array or list (tabs, seats, items) than the
+            // one entry a placeholder's hold: three target marks, price roots or main items, 4 + 8
+            // seats, four spirit skill buttons, three players, the seventh mall tab, the task tabs.
             UIFlag.ui_bulim_gather, UIFlag.ui_mall, UIFlag.ui_marry_lobby, UIFlag.ui_marry_room,
-            UIFlag.ui_quick_buy_limit, UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_ring_star,
-            UIFlag.ui_room_common, UIFlag.ui_select_room, UIFlag.ui_shopping_symbol, UIFlag.ui_society,
+            UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_ring_star, UIFlag.ui_room_common,
             UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
+            // Its mode buttons are named by their game mode, and its speed-up item is set by its
+            // ID: on the real prefab only.
+            UIFlag.ui_select_room, UIFlag.ui_idol_speedup,
             // Its tween field is NGUI's abstract UITweener, which no placeholder can fill.
             UIFlag.ui_courtyard_playerlist,
             // Its master control starts on an active placeholder page and reads a master the role
