@@ -113,6 +113,8 @@ namespace Game.Tests
             { UIFlag.ui_quickresolve, () => false },
             { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
+            // the ring's row and the next star's, as the church ring's upgrade button sets them
+            { UIFlag.ui_ring_star, () => { UI_RingLStarsWnd.currentRing = Config_t_marry_ring.Singleton.GetConfig(1); UI_RingLStarsWnd.nextRing = Config_t_marry_ring.Singleton.GetConfig(2); return null; } },
             { UIFlag.ui_room_left_player_list, () => { AppInterface.RoomModule.EnterRoom(eRoomModel.DanceBall, new RoomParam { m_StageName = "TuShuGuan_New", isNeedLoadUI = false }); return null; } },
             { UIFlag.ui_sacrifice, JoinDanceGroup },
             { UIFlag.ui_select_friend, () => new UI_SelectFriendWnd.Content() },
