@@ -133,12 +133,13 @@ namespace Game.Tests
         {
             // They read more fixed slots of a serialized array or list (tabs, seats, items) than the
             // one entry a placeholder's hold: three target marks, price roots or main items, 4 + 8
-            // seats, four spirit skill buttons, three players, the seventh mall tab, the task tabs.
+            // seats, four spirit skill buttons (and a loaded local player), three players, the
+            // seventh mall tab, the task tabs.
             UIFlag.ui_bulim_gather, UIFlag.ui_mall, UIFlag.ui_marry_lobby, UIFlag.ui_marry_room,
             UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_room_common,
             UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
-            // Its mode buttons are named by their game mode, and its speed-up item is set by its
-            // ID: on the real prefab only.
+            // The mode buttons are named by their game mode, and the speed-up item is set by its
+            // ID, on the real prefab only.
             UIFlag.ui_select_room, UIFlag.ui_idol_speedup,
             // Its tween field is NGUI's abstract UITweener, which no placeholder can fill.
             UIFlag.ui_courtyard_playerlist,
