@@ -35,7 +35,7 @@ namespace Game.Tests
             { UIFlag.ui_baby_fix_name, () => Baby() },
             { UIFlag.ui_baby_mall, () => { Baby(); return null; } },
             // its callers hand it their own private PowerDetailData (type, sex, level)
-            { UIFlag.ui_baby_power_detail, () => Activator.CreateInstance(typeof(UI_BabyPowerDetailWnd).GetNestedType("PowerDetailData", BindingFlags.NonPublic)) },
+            { UIFlag.ui_baby_power_detail, () => Nested(typeof(UI_BabyPowerDetailWnd), "PowerDetailData") },
             { UIFlag.ui_baby_quick_action, () => Baby().m_nID },
             { UIFlag.ui_baby_study, () => Baby() },
             { UIFlag.ui_baby_study_tool, () => Baby().m_nID },
@@ -75,7 +75,7 @@ namespace Game.Tests
             { UIFlag.ui_fish_info, () => ClientItemData.CreateItem(1, 1, 0) },
             // Opens for a player in a dance group (the server's sync says which).
             { UIFlag.ui_guardian_angle, JoinDanceGroup },
-            { UIFlag.ui_idol_exchange, () => { CClientCore.Singleton.IdolProcesser.DispatchMsg(new GameMsg_S2C_Idol_SyncExchangeInfo()); return null; } },
+            { UIFlag.ui_idol_exchange, () => Reply(new GameMsg_S2C_Idol_SyncExchangeInfo(), null) },
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
@@ -140,8 +140,7 @@ namespace Game.Tests
                 {
                     GameMsg_S2C_Sprite_SyncSelfSprites sprites = new GameMsg_S2C_Sprite_SyncSelfSprites();
                     sprites.m_listSprites.Add(new SpriteInfo { m_strSingleID = "1", m_nConfigID = 1, m_nLevel = 1 });
-                    CSingleton<CClientCore>.Singleton.SpriteProcesser.onPushMsgSpriteSelfSprites(sprites);
-                    return "1";
+                    return Reply(sprites, "1");
                 } },
             { UIFlag.ui_spirit_lottery, () => (ushort)1 },
             { UIFlag.ui_spirit_showhatchfeedback, () => new List<ushort>() },
@@ -176,12 +175,11 @@ namespace Game.Tests
                 {
                     JoinDanceGroup();
                     ClientDanceRegiment.Singleton.SendMsgGetSacrificeInfo(new GameMsg_C2S_God_GetSacrificeInfo());
-                    CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_God_GetSacrificeInfoRes());
-                    return null;
+                    return Reply(new GameMsg_S2C_God_GetSacrificeInfoRes(), null);
                 }
             },
             // Opens in a month that runs a monthly activity (the server's reply says which).
-            { UIFlag.ui_task_monthly_rewardpreviewwnd, () => { AppInterface.ClientHandle.QuestProcesser.DispatchMsg(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }); return null; } },
+            { UIFlag.ui_task_monthly_rewardpreviewwnd, () => Reply(new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }, null) },
             { UIFlag.ui_transformation_change_cloth, () => (byte)0 },
             { UIFlag.ui_write_love_letter, () => new UI_WriteLoveLetterWnd.Content(1u, ClientCouple.LoveLetterStyle.Normal) },
             { UIFlag.ui_yacht_invitation, () => new PartyInviteInfo() },
@@ -212,8 +210,7 @@ namespace Game.Tests
         /// <summary>The server's push of the role's dance group, with its guardian god, as it comes for a member.</summary>
         static object JoinDanceGroup()
         {
-            CClientCore.Singleton.DanceGroupHandle.DispatchMsg(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } });
-            return null;
+            return Reply(new GameMsg_S2C_DanceGroup_SyncInfo { m_nGroupID = 1, m_DanceGroupInfo = { BaseInfo = { m_nGodId = 1 } } }, null);
         }
 
         /// <summary>A window's own private data class, with these fields (name, value, ...) set, as its Create builds it.</summary>
