@@ -148,9 +148,10 @@ namespace UnityEngine
         /// its null serialized fields of a concrete component or GameObject type get blank placeholder
         /// children named after the field; strings are empty, not null; an array or a list of
         /// components, GameObjects or serializable classes holds one blank entry, as a prefab's array
-        /// or list holds its entries (of other types, none), and a serializable class's own fields are filled the same way. A type
-        /// that is being filled already, or a chain deeper than MaxFillDepth, is not filled again: a
-        /// field of a component type that is being filled gets the nearest such owner.</summary>
+        /// or list holds its entries (of other types, none), and a serializable class's own fields
+        /// are filled the same way. A type that is being filled already, or a chain deeper than
+        /// MaxFillDepth, is not filled again: a field of a component type that is being filled gets
+        /// the nearest such owner.</summary>
         internal static void FillPlaceholderFields(Component c)
         {
             FillFields(c, c.transform);

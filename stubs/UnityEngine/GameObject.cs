@@ -215,7 +215,6 @@ namespace UnityEngine
                 m_Transform.GetChild(i).gameObject.CollectChildren(type, includeInactive, into);
         }
 
-        /// <summary>On a placeholder, a concrete component type that none of its parents has is added to it.</summary>
         public T GetComponentInParent<T>()
         {
             for (var t = m_Transform; t != null; t = t.parent)
