@@ -146,6 +146,9 @@ namespace Game.Tests
             // Its master control starts on an active placeholder page and reads a master the role
             // does not have.
             UIFlag.ui_personal_info_new,
+            // It opens on the star sign room that its caller enters, whose common window
+            // (ui_room_common) reads four spirit skill buttons.
+            UIFlag.ui_change_star_sign_boss,
         };
 
         /// <summary>
