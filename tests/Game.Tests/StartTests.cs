@@ -134,17 +134,19 @@ namespace Game.Tests
             // They read more fixed slots of a serialized array or list (tabs, seats, items) than the
             // one entry a placeholder's hold: three target marks, price roots or main items, 4 + 8
             // seats, four spirit skill buttons (and a loaded local player), five skill cells, three
-            // players, the seventh mall tab, the task tabs.
+            // assist players (given the content that no code hands it yet), the seventh mall tab,
+            // the task tabs.
             UIFlag.ui_bulim_gather, UIFlag.ui_mall, UIFlag.ui_marry_lobby, UIFlag.ui_marry_room,
             UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_room_common, UIFlag.ui_spirit_skill_preview,
             UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
-            // The mode buttons are named by their game mode, and the speed-up item is set by its
-            // ID, on the real prefab only.
+            // The mode buttons are named by their game mode (a click parses the name), and the
+            // speed-up item's ID is a serialized field that nothing but the prefab sets.
             UIFlag.ui_select_room, UIFlag.ui_idol_speedup,
-            // Its tween field is NGUI's abstract UITweener, which no placeholder can fill.
+            // Its tween field is NGUI's abstract UITweener; which tween the prefab holds is not known.
             UIFlag.ui_courtyard_playerlist,
-            // Its master control starts on an active placeholder page and reads a master the role
-            // does not have.
+            // Its master page's control starts on an active placeholder and reads the mentor group
+            // that a new role is not in; the master tab is always hidden and no code hides a page,
+            // so on the prefab that page is inactive.
             UIFlag.ui_personal_info_new,
         };
 
