@@ -371,12 +371,14 @@ namespace GameServer
             info.m_nServerTime = ServerTime();
             Send(session, info);
             // Then what the client keeps of the role from the server's pushes: one outfit, worn
-            // and empty; no gifts; and the mall's goods (it sells none).
+            // and empty; no gifts; the mall's goods (it sells none); and its VIP state (no level,
+            // as nothing is paid).
             GameMsg_S2C_SyncClothGroup groups = new GameMsg_S2C_SyncClothGroup();
             groups.m_listGroup.Add(new ClothGroupInfo());
             Send(session, groups);
             Send(session, new GameMSG_S2C_PushPresentInfo());
             Send(session, new GameMsg_S2C_Mall_Sync());
+            Send(session, new GameMSG_S2C_UpdateVIPInfo());
         }
     }
 }
