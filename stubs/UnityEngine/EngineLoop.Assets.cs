@@ -147,8 +147,9 @@ namespace UnityEngine
         /// <summary>Gives a component added to a placeholder object what its prefab would have held:
         /// its null serialized fields of a concrete component or GameObject type get blank placeholder
         /// children named after the field; strings are empty, not null; an array or a list of
-        /// components, GameObjects or serializable classes holds one blank entry, as a prefab's array
-        /// or list holds its entries (of other types, none), and a serializable class's own fields
+        /// components, GameObjects or serializable classes holds a blank entry for each slot that the
+        /// code reads by a fixed index (FixedSlots; at least one), as a prefab's array or list holds
+        /// its entries (of other types, none), and a serializable class's own fields
         /// are filled the same way. A type that is being filled already, or a chain deeper than
         /// MaxFillDepth, is not filled again: a field of a component type that is being filled gets
         /// the nearest such owner.</summary>
@@ -174,9 +175,13 @@ namespace UnityEngine
                     else if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
                     {
                         var e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-                        var entry = typeof(Object).IsAssignableFrom(e) || (e.IsSerializable && e.IsClass && e != typeof(string)) ? Blank(e, parent, f.Name, filling) : null;
-                        var list = t.IsArray ? Array.CreateInstance(e, entry != null ? 1 : 0) : (System.Collections.IList)Activator.CreateInstance(t);
-                        if (entry != null) { if (t.IsArray) list[0] = entry; else list.Add(entry); }
+                        var entries = new List<object>();
+                        int count = typeof(Object).IsAssignableFrom(e) || (e.IsSerializable && e.IsClass && e != typeof(string)) ? FixedSlots(f) : 0;
+                        for (object entry; entries.Count < count && (entry = Blank(e, parent, f.Name, filling)) != null;)
+                            entries.Add(entry);
+                        var list = t.IsArray ? Array.CreateInstance(e, entries.Count) : (System.Collections.IList)Activator.CreateInstance(t);
+                        for (int i = 0; i < entries.Count; i++)
+                            if (t.IsArray) list[i] = entries[i]; else list.Add(entries[i]);
                         value = list;
                     }
                     else value = Blank(t, parent, f.Name, filling);

@@ -131,14 +131,12 @@ namespace Game.Tests
         /// <summary>The windows that do not open yet (issue 12).</summary>
         static readonly HashSet<UIFlag> NotYet = new HashSet<UIFlag>
         {
-            // They read more fixed slots of a serialized array or list (tabs, seats, items) than the
-            // one entry a placeholder's hold: three target marks, price roots or main items, 4 + 8
-            // seats, four spirit skill buttons (and a loaded local player), five skill cells, three
-            // assist players (given the content that no code hands it yet), the seventh mall tab,
-            // the task tabs.
-            UIFlag.ui_bulim_gather, UIFlag.ui_mall, UIFlag.ui_marry_lobby, UIFlag.ui_marry_room,
-            UIFlag.ui_quick_buy_not_in_mall, UIFlag.ui_room_common, UIFlag.ui_spirit_skill_preview,
-            UIFlag.ui_starlight_theatre_settlement, UIFlag.ui_task,
+            // They read more slots of a serialized array or list than a placeholder's hold (as many
+            // as the code reads by a fixed index): 4 + 8 seats in a loop, five skill cells by skill
+            // type, three assist players (given the content that no code hands it yet), the task
+            // tabs by a tab index handed on.
+            UIFlag.ui_marry_room, UIFlag.ui_spirit_skill_preview, UIFlag.ui_starlight_theatre_settlement,
+            UIFlag.ui_task,
             // The mode buttons are named by their game mode (a click parses the name), and the
             // speed-up item's ID is a serialized field that nothing but the prefab sets.
             UIFlag.ui_select_room, UIFlag.ui_idol_speedup,
@@ -148,9 +146,6 @@ namespace Game.Tests
             // that a new role is not in; the master tab is always hidden and no code hides a page,
             // so on the prefab that page is inactive.
             UIFlag.ui_personal_info_new,
-            // It opens on the star sign room that its caller enters, whose common window
-            // (ui_room_common) reads four spirit skill buttons.
-            UIFlag.ui_change_star_sign_boss,
         };
 
         /// <summary>
