@@ -133,10 +133,8 @@ namespace Game.Tests
         {
             // They read more slots of a serialized array or list than a placeholder's hold (as many
             // as the code reads by a fixed index): 4 + 8 seats in a loop, five skill cells by skill
-            // type, three assist players (given the content that no code hands it yet), the task
-            // tabs by a tab index handed on.
+            // type, three assist players (given the content that no code hands it yet).
             UIFlag.ui_marry_room, UIFlag.ui_spirit_skill_preview, UIFlag.ui_starlight_theatre_settlement,
-            UIFlag.ui_task,
             // The mode buttons are named by their game mode (a click parses the name), and the
             // speed-up item's ID is a serialized field that nothing but the prefab sets.
             UIFlag.ui_select_room, UIFlag.ui_idol_speedup,
