@@ -23,7 +23,7 @@ namespace SelectRole
             Dispose();
             m_SelectRole = new SelectRole();
             m_SelectRole.Load();
-            UIManager.ShowUISync(UIFlag.ui_create_role);
+            UIManager.ShowUISync(UIFlag.ui_create_role, UIFlag.none, null, UIFlag.ui_login);
         }
 
         /// <summary>The select camera draws into a texture of the screen's size.</summary>
