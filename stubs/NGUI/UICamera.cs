@@ -1,7 +1,10 @@
 // Stand-in for NGUI's UICamera, written from the game's calls; it replaces NGUI. NGUI's camera finds
 // the object under a touch and sends it the event messages (OnPress, OnClick, OnSelect, OnDrag, OnKey);
 // here there is no pointer, so the host names the object: Click, Press, Drag, Select, Submit, Key and
-// Type below are that way in, and the messages then go as NGUI sends them.
+// Type below are that way in, and the messages then go as NGUI sends them. A scene object outside
+// the UI takes touches through its UIEventListener (as NGUI's camera sends them to what it hits); a
+// touch on any other one hits no widget: it is at that object's place on the screen and goes to
+// fallThrough.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -19,6 +22,9 @@ public class UICamera : MonoBehaviour
     public static UICamera current;
 
     static GameObject mSelected;
+
+    /// <summary>The object that takes the touches that hit no widget.</summary>
+    public static GameObject fallThrough;
 
     public static UICamera first { get { return list.Count > 0 ? list[0] : null; } }
 
@@ -115,11 +121,27 @@ public class UICamera : MonoBehaviour
         return col == null || col.enabled;
     }
 
+    /// <summary>The object that a touch on go reaches: go itself, in the UI or with a listener;
+    /// else fallThrough, with the pointer at go's place as the camera that draws it shows it.</summary>
+    static GameObject Touched(GameObject go)
+    {
+        if (go == null || go.GetComponents<UIEventListener>().Length > 0) return go;
+        foreach (var cam in list)
+            if (go.transform.IsChildOf(cam.transform.root)) return go;
+        Camera drawing = null;
+        foreach (var c in Object.FindObjectsOfType<Camera>())
+            if (c.isActiveAndEnabled && (c.cullingMask & (1 << go.layer)) != 0 && !list.Exists(u => u.gameObject == c.gameObject)
+                && (drawing == null || c.depth > drawing.depth)) drawing = c;
+        if (drawing != null) EngineLoop.MoveMouse(drawing.WorldToScreenPoint(go.transform.position));
+        return fallThrough;
+    }
+
     public static bool Click(string name) { return Click(Find(name)); }
 
     /// <summary>A touch that presses and lets go on the object: OnPress(true), OnSelect, OnPress(false), OnClick.</summary>
     public static bool Click(GameObject go)
     {
+        go = Touched(go);
         if (!Press(go, true)) return false;
         Press(go, false);
         Notify(go, "OnClick", null);
@@ -130,6 +152,7 @@ public class UICamera : MonoBehaviour
 
     public static bool Press(GameObject go, bool pressed)
     {
+        go = Touched(go);
         if (!Reachable(go)) return false;
         current = first;
         Notify(go, "OnPress", pressed);
@@ -142,6 +165,7 @@ public class UICamera : MonoBehaviour
     /// <summary>A touch that presses the object, moves by delta and lets go: no click follows.</summary>
     public static bool Drag(GameObject go, Vector2 delta)
     {
+        go = Touched(go);
         if (!Press(go, true)) return false;
         Notify(go, "OnDragStart", null);
         Notify(go, "OnDrag", delta);

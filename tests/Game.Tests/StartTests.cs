@@ -128,6 +128,33 @@ namespace Game.Tests
             Assert.Equal(10001u, CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID);
         }
 
+        /// <summary>
+        /// Under the world window, a tap on the map opens the building under it and a drag scrolls
+        /// the map.
+        /// </summary>
+        [Fact]
+        public void ATapOnTheMapOpensTheBuildingUnderItAndADragScrollsIt()
+        {
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_login)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_login), "m_BtnDraritoLogin");
+            ReachTheWorld(UIManager.GetUIWnd(UIFlag.ui_login));
+            // The map's art has its buildings' colliders on layer 11; the blank map has none there.
+            GameObject well = GameObject.Find("WorldMap2(Clone)/City/Buildings/WishingWell/Collider");
+            well.layer = 11;
+            Assert.True(UICamera.Click(well));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_wishingwell)));
+            for (int i = 0; i < 5; i++)
+                EngineLoop.Frame(0.05f);
+
+            UIManager.HideUIWnd(UIFlag.ui_wishingwell);
+            Transform city = GameObject.Find("WorldMap2(Clone)/City").transform;
+            float x = city.localPosition.x;
+            Assert.True(UICamera.Drag(well, new Vector2(-30, 0)));
+            EngineLoop.Frame(0.05f);
+            Assert.True(city.localPosition.x < x);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         /// <summary>The windows that do not open yet (issue 12).</summary>
         static readonly HashSet<UIFlag> NotYet = new HashSet<UIFlag>
         {

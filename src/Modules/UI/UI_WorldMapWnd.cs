@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using Common;
 using UnityEngine;
 
 namespace Modules.UI
 {
 	/// <summary>
 	/// The world map's window: the buildings' names (UI_Panel/Names/&lt;building type&gt;), kept
-	/// over the buildings as the map moves.
+	/// over the buildings as the map moves; it takes the touches that no widget takes, as the map
+	/// under the screens: a tap opens the building under it, a drag scrolls the map.
 	/// </summary>
 	public class UI_WorldMapWnd : UIWndBase
 	{
@@ -22,6 +24,24 @@ namespace Modules.UI
 		protected override void SetWndFlag()
 		{
 			m_UIID = UIFlag.ui_world_map;
+		}
+
+		public override void InitWndOnAwake()
+		{
+			base.InitWndOnAwake();
+			UICamera.fallThrough = gameObject;
+			UIEventListener.Get(gameObject).onClick = OnClickMap;
+			UIEventListener.Get(gameObject).onDrag = OnDragMap;
+		}
+
+		void OnClickMap(GameObject go)
+		{
+			AppInterface.GUIModule.WorldMapCtrl.View.ClickMap();
+		}
+
+		void OnDragMap(GameObject go, Vector2 delta)
+		{
+			AppInterface.GUIModule.WorldMapCtrl.View.DragMap(delta.x);
 		}
 
 		/// <summary>
