@@ -53,6 +53,12 @@ namespace Modules.UI
             return SingleUIMgr.Show(wnd, wnd, UIFlag.none, false, exData, UIFlag.none);
         }
 
+        /// <summary>An int's data, which a constant 0 would otherwise give as a second flag (none).</summary>
+        public static UIWndBase ShowUISync(UIFlag wnd, int exData)
+        {
+            return ShowUISync(wnd, (object)exData);
+        }
+
         public static UIWndBase ShowUISync(UIFlag wnd, UIFlag preFlag, object exData, UIFlag hideFlag = UIFlag.none)
         {
             return SingleUIMgr.Show(wnd, wnd, preFlag, false, exData, hideFlag);
