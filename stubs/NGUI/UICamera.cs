@@ -2,8 +2,8 @@
 // the object under a touch and sends it the event messages (OnPress, OnClick, OnSelect, OnDrag, OnKey);
 // here there is no pointer, so the host names the object: Click, Press, Drag, Select, Submit, Key and
 // Type below are that way in, and the messages then go as NGUI sends them. A scene object outside
-// the UI takes touches through its UIEventListener (as NGUI's camera sends them to what it hits); a
-// touch on any other one hits no widget: it is at that object's place on the screen and goes to
+// the UI takes touches through its scripts (as NGUI's camera sends them to what it hits); a touch
+// on one without any hits no widget: it is at that object's place on the screen and goes to
 // fallThrough.
 using System.Collections.Generic;
 using System.Reflection;
@@ -121,11 +121,11 @@ public class UICamera : MonoBehaviour
         return col == null || col.enabled;
     }
 
-    /// <summary>The object that a touch on go reaches: go itself, in the UI or with a listener;
+    /// <summary>The object that a touch on go reaches: go itself, in the UI or with a script;
     /// else fallThrough, with the pointer at go's place as the camera that draws it shows it.</summary>
     static GameObject Touched(GameObject go)
     {
-        if (go == null || go.GetComponents<UIEventListener>().Length > 0) return go;
+        if (go == null || go.GetComponents<MonoBehaviour>().Length > 0) return go;
         foreach (var cam in list)
             if (go.transform.IsChildOf(cam.transform.root)) return go;
         Camera drawing = null;
