@@ -53,12 +53,6 @@ namespace Modules.UI
             return SingleUIMgr.Show(wnd, wnd, UIFlag.none, false, exData, UIFlag.none);
         }
 
-        /// <summary>An int's data, which a constant 0 would otherwise give as a second flag (none).</summary>
-        public static UIWndBase ShowUISync(UIFlag wnd, int exData)
-        {
-            return ShowUISync(wnd, (object)exData);
-        }
-
         public static UIWndBase ShowUISync(UIFlag wnd, UIFlag preFlag, object exData, UIFlag hideFlag = UIFlag.none)
         {
             return SingleUIMgr.Show(wnd, wnd, preFlag, false, exData, hideFlag);
@@ -105,6 +99,10 @@ namespace Modules.UI
         {
             if (hideFlag != UIFlag.none && hideFlag != wnd)
                 HideWnd(hideFlag);
+            // A package named with no window of its own shows itself (a constant 0 given as a
+            // window's data binds to the package form as the window none).
+            if (wnd == UIFlag.none)
+                wnd = package;
             if (wnd == UIFlag.none)
                 return null;
 
