@@ -57,6 +57,9 @@ namespace Game.Tests
             YooAssetLoadAot.Single = new PackageLoader();
             m_UIRoot = new GameObject("UI Root", typeof(UIRoot));
             new GameObject("Camera", typeof(Camera), typeof(UICamera)).transform.SetParent(m_UIRoot.transform, false);
+            // Async loads that an earlier test left (with no asset driver to step them since) end
+            // before this test listens.
+            EngineLoop.Frame(0.1f);
             Application.logMessageReceived += KeepError;
         }
 
