@@ -61,7 +61,7 @@ namespace UnityEngine
                     int count;
                     if (!slots.TryGetValue(field, out count) || count < index + 1) slots[field] = index + 1;
                 }
-                if (op == OpCodes.Ldfld || op == OpCodes.Ldsfld) { field = BitConverter.ToInt32(il, operand); step = 1; }
+                if (op == OpCodes.Ldfld) { field = BitConverter.ToInt32(il, operand); step = 1; }
                 else if (step == 1 && (index = Constant(op, il, operand)) >= 0) step = 2;
                 else step = 0;
             }
