@@ -1,43 +1,39 @@
 // A stand-in for the game's server, written from the client's calls; not the real server. It
-// speaks the client's framing with the game's own message classes, keeps accounts and roles in
-// memory, and answers account creation, login, role creation and the role data that the client
-// needs to enter the world; billing answers unpaid. Requests it does not know are logged and left
-// unanswered.
+// speaks the client's framing with the game's own message classes and keeps its state in memory.
+// This file holds the connections, the framing and what the parts share (the roles, their money
+// and items); each part's requests are answered in a file of its own (GameServer.<Part>.cs), which
+// registers them with On and the pushes that follow the role data with OnRoleData. Requests that
+// no part knows are logged and left unanswered.
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using ClientData;
 using UnityGMClient;
 using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
 
 namespace GameServer
 {
-    public class GameServer
+    public partial class GameServer
     {
-        public const uint Code_OK = 0;
-        public const uint Code_AccountExists = 1;
-        public const uint Code_InvalidAccount = 2;
-        public const uint Code_NoAccount = 3;
-        public const uint Code_WrongPassword = 4;
-        public const uint Code_NotLoggedIn = 5;
-        public const uint Code_HasRole = 6;
-        public const uint Code_RoleNameUsed = 7;
-        public const uint Code_EmptyRoleName = 8;
         public const int HeartBeatSeconds = 10;
-        public const int Line = 1;
 
-        public class Role
+        public partial class Role
         {
             public uint RoleID;
             public string Name;
             public byte Sex;
             public byte ModelID;
             public ushort Level = 1;
+            public uint Pt;
+            public uint Gold;
+            public uint Gem;
+            public readonly List<Item> Items = new List<Item>();
         }
 
-        public class Account
+        public partial class Account
         {
             public string Name;
             public string Password;
@@ -49,28 +45,61 @@ namespace GameServer
             public Socket Socket;
             public Account Account;
             public NetWriteBuffer WriteBuffer = new NetWriteBuffer();
+
+            public Role Role
+            {
+                get { return Account == null ? null : Account.Role; }
+            }
         }
 
         private readonly Dictionary<GameMsgType, MsgMap.MsgConstruct> m_Requests = new Dictionary<GameMsgType, MsgMap.MsgConstruct>();
+        private readonly Dictionary<GameMsgType, Action<Session, GameMsgBase>> m_Handlers = new Dictionary<GameMsgType, Action<Session, GameMsgBase>>();
+        private readonly List<Action<Session, Role>> m_RoleDataPushes = new List<Action<Session, Role>>();
         private readonly Dictionary<string, Account> m_Accounts = new Dictionary<string, Account>();
         private readonly List<Session> m_Sessions = new List<Session>();
         private readonly DateTime m_Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private TcpListener m_Listener;
         private Timer m_HeartBeat;
-        private uint m_nNextRoleID = 10001;
+        private long m_nNextItemID = 1;
 
         public GameServer(int port)
         {
             m_Listener = new TcpListener(IPAddress.Loopback, port);
-            m_Requests[GameMsgType.MSG_C2S_CreateAccount] = GameMsg_C2S_CreateAccount.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_Login] = GameMsg_C2S_Login.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_CreateRole] = GameMsg_C2S_CreateRole.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_HeartBeatResponse] = GameMsg_HeartBeatResponse.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_GetGameServersInfo] = GameMsg_C2S_GetGameServersInfo.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_SwitchLine] = GameMsg_C2S_SwitchLine.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_GetChargeInfo] = GameMsg_C2S_GetChargeInfo.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_WorldTour_GetScenePay] = GameMsg_C2S_WorldTour_GetScenePay.CreateMsg;
-            m_Requests[GameMsgType.MSG_C2S_WorldTour_CheckPayScene] = GameMsg_C2S_WorldTour_CheckPayScene.CreateMsg;
+            RegisterLogin();
+            RegisterRooms();
+            RegisterItems();
+            RegisterSocial();
+            RegisterGroups();
+            RegisterHome();
+            RegisterTasks();
+            RegisterIdol();
+        }
+
+        // The parts, each in its file: GameServer.Login.cs, .Rooms.cs (rooms and the dance),
+        // .Items.cs (mall, bag and items), .Social.cs (friends, chat, mail), .Groups.cs (dance
+        // group, family, couple, marriage), .Home.cs (baby, spirits, courtyard, aquarium),
+        // .Tasks.cs (tasks, achievements, check-in, activities, VIP, parties), .Idol.cs (idol,
+        // theatre, constellation, ranks, personal info).
+        partial void RegisterLogin();
+        partial void RegisterRooms();
+        partial void RegisterItems();
+        partial void RegisterSocial();
+        partial void RegisterGroups();
+        partial void RegisterHome();
+        partial void RegisterTasks();
+        partial void RegisterIdol();
+
+        /// <summary>Answers requests of this type with the handler.</summary>
+        private void On<T>(GameMsgType type, MsgMap.MsgConstruct construct, Action<Session, T> handler) where T : GameMsgBase
+        {
+            m_Requests[type] = construct;
+            m_Handlers[type] = (session, request) => handler(session, (T)request);
+        }
+
+        /// <summary>Sends this after the role data, in the order the parts registered.</summary>
+        private void OnRoleData(Action<Session, Role> push)
+        {
+            m_RoleDataPushes.Add(push);
         }
 
         public int Port
@@ -220,165 +249,150 @@ namespace GameServer
         {
             lock (m_Accounts)
             {
-                switch (request.Type)
+                m_Handlers[request.Type](session, request);
+            }
+        }
+
+        /// <summary>The connection of the role's player, or null when the role is not on.</summary>
+        private Session SessionOf(uint roleID)
+        {
+            lock (m_Sessions)
+            {
+                return m_Sessions.Find(s => s.Role != null && s.Role.RoleID == roleID);
+            }
+        }
+
+        /// <summary>Sends to the role's player, when the role is on.</summary>
+        private void SendTo(uint roleID, GameMsgBase msg)
+        {
+            Session session = SessionOf(roleID);
+            if (session != null)
+            {
+                Send(session, msg);
+            }
+        }
+
+        /// <summary>Sends to every player who has a role on.</summary>
+        private void SendToAll(GameMsgBase msg)
+        {
+            foreach (Session session in m_Sessions.ToArray())
+            {
+                if (session.Role != null)
                 {
-                    case GameMsgType.MSG_C2S_CreateAccount:
-                        CreateAccount(session, (GameMsg_C2S_CreateAccount)request);
-                        break;
-                    case GameMsgType.MSG_C2S_Login:
-                        Login(session, (GameMsg_C2S_Login)request);
-                        break;
-                    case GameMsgType.MSG_C2S_CreateRole:
-                        CreateRole(session, (GameMsg_C2S_CreateRole)request);
-                        break;
-                    case GameMsgType.MSG_C2S_GetGameServersInfo:
-                        GameMsg_S2C_GetGameServersInfoRes lines = new GameMsg_S2C_GetGameServersInfoRes();
-                        lines.m_currentLine = Line;
-                        lines.m_listGameServersInfo = new CGameServerInfo[] { new CGameServerInfo { m_nLine = Line } };
-                        Send(session, lines);
-                        break;
-                    case GameMsgType.MSG_C2S_SwitchLine:
-                        GameMsg_S2C_SwitchLineRes switched = new GameMsg_S2C_SwitchLineRes();
-                        int line = ((GameMsg_C2S_SwitchLine)request).m_nLine;
-                        switched.m_enumResult = line == Line ? SwitchLineResult.Success : SwitchLineResult.ServerNotExists;
-                        switched.m_dstLine = Line;
-                        Send(session, switched);
-                        break;
-                    case GameMsgType.MSG_C2S_GetChargeInfo:
-                        // Billing answers unpaid: nothing has ever been charged.
-                        Send(session, new GameMsg_S2C_GetChargeInfoRes());
-                        break;
-                    case GameMsgType.MSG_C2S_WorldTour_GetScenePay:
-                        // No ticket can be bought (billing answers unpaid), so no paid scene has one.
-                        Send(session, new GameMsg_S2C_WorldTour_GetScenePayRes());
-                        break;
-                    case GameMsgType.MSG_C2S_WorldTour_CheckPayScene:
-                        GameMsg_S2C_WorldTour_CheckPaySceneRes check = new GameMsg_S2C_WorldTour_CheckPaySceneRes();
-                        check.m_nSceneID = ((GameMsg_C2S_WorldTour_CheckPayScene)request).m_nSceneID;
-                        check.m_nResult = 1;
-                        Send(session, check);
-                        break;
+                    Send(session, msg);
                 }
             }
         }
 
-        private void CreateAccount(Session session, GameMsg_C2S_CreateAccount request)
+        /// <summary>Every role the server keeps.</summary>
+        private IEnumerable<Role> Roles
         {
-            GameMsg_S2C_CreateAccountResult res = new GameMsg_S2C_CreateAccountResult();
-            if (string.IsNullOrEmpty(request.m_strAccount) || string.IsNullOrEmpty(request.m_arPwd))
+            get
             {
-                res.m_nMsgCode = Code_InvalidAccount;
+                foreach (Account account in m_Accounts.Values)
+                {
+                    if (account.Role != null)
+                    {
+                        yield return account.Role;
+                    }
+                }
             }
-            else if (m_Accounts.ContainsKey(request.m_strAccount))
+        }
+
+        private Role RoleOf(uint roleID)
+        {
+            foreach (Role role in Roles)
             {
-                res.m_nMsgCode = Code_AccountExists;
+                if (role.RoleID == roleID)
+                {
+                    return role;
+                }
             }
-            else
+            return null;
+        }
+
+        /// <summary>The role's data, then what the parts push after it.</summary>
+        private void SendRoleData(Session session, Role role)
+        {
+            SendRoleInfo(session, role);
+            foreach (Action<Session, Role> push in m_RoleDataPushes)
             {
-                m_Accounts[request.m_strAccount] = new Account { Name = request.m_strAccount, Password = request.m_arPwd };
-                res.m_nMsgCode = Code_OK;
+                push(session, role);
             }
-            Send(session, res);
+        }
+
+        private void PushMoney(Session session)
+        {
+            GameMsg_S2C_UpdateRoleMoney money = new GameMsg_S2C_UpdateRoleMoney();
+            money.m_nPtCount = session.Role.Pt;
+            money.m_nGoldCount = session.Role.Gold;
+            money.m_nGemCount = session.Role.Gem;
+            Send(session, money);
         }
 
         /// <summary>
-        /// A login with the account's password is answered with code 0, then with the role's data,
-        /// or, when the account has no role yet, with the request to create one.
+        /// Takes the cost in the currency from the role's money; false, and nothing taken, when
+        /// the role has too little.
         /// </summary>
-        private void Login(Session session, GameMsg_C2S_Login request)
+        private bool Spend(Role role, MallCurrencyType currency, uint cost)
         {
-            GameMsg_S2C_LoginResult res = new GameMsg_S2C_LoginResult();
-            Account account;
-            if (!m_Accounts.TryGetValue(request.m_strAccountName, out account))
+            switch (currency)
             {
-                res.m_nMsgCode = Code_NoAccount;
-            }
-            else if (account.Password != request.m_arPwd)
-            {
-                res.m_nMsgCode = Code_WrongPassword;
-            }
-            else
-            {
-                session.Account = account;
-                res.m_nMsgCode = Code_OK;
-            }
-            Send(session, res);
-            if (res.m_nMsgCode == Code_OK)
-            {
-                if (account.Role != null)
-                {
-                    SendRoleInfo(session, account.Role);
-                }
-                else
-                {
-                    Send(session, new GameMsg_S2C_RequireCreateRole());
-                }
-            }
-        }
-
-        private void CreateRole(Session session, GameMsg_C2S_CreateRole request)
-        {
-            GameMsg_S2C_CreateRoleResult res = new GameMsg_S2C_CreateRoleResult();
-            string name = request.m_strRoleName == null ? "" : request.m_strRoleName.Trim();
-            if (session.Account == null)
-            {
-                res.m_nMsgCode = Code_NotLoggedIn;
-            }
-            else if (session.Account.Role != null)
-            {
-                res.m_nMsgCode = Code_HasRole;
-            }
-            else if (name.Length == 0)
-            {
-                res.m_nMsgCode = Code_EmptyRoleName;
-            }
-            else if (RoleNameUsed(name))
-            {
-                res.m_nMsgCode = Code_RoleNameUsed;
-            }
-            else
-            {
-                session.Account.Role = new Role { RoleID = m_nNextRoleID++, Name = name, Sex = request.m_nSex, ModelID = request.m_nModelID };
-                res.m_nMsgCode = Code_OK;
-            }
-            Send(session, res);
-            if (res.m_nMsgCode == Code_OK)
-            {
-                SendRoleInfo(session, session.Account.Role);
-            }
-        }
-
-        private bool RoleNameUsed(string name)
-        {
-            foreach (Account account in m_Accounts.Values)
-            {
-                if (account.Role != null && account.Role.Name == name)
-                {
+                case MallCurrencyType.MallCurrencyType_Gem:
+                    if (role.Gem < cost) return false;
+                    role.Gem -= cost;
                     return true;
-                }
+                case MallCurrencyType.MallCurrencyType_Pt:
+                    if (role.Pt < cost) return false;
+                    role.Pt -= cost;
+                    return true;
+                case MallCurrencyType.MallCurrencyType_Gold:
+                    if (role.Gold < cost) return false;
+                    role.Gold -= cost;
+                    return true;
             }
             return false;
         }
 
-        private void SendRoleInfo(Session session, Role role)
+        /// <summary>Adds the items to the role's stack of the type (a new one if it has none); the
+        /// changed stacks go in the update, which the caller sends (to the role's player, if on).</summary>
+        private Item AddItem(Role role, uint type, uint count, GameMsg_S2C_Item_Update update)
         {
-            GameMsg_S2C_RoleInfo info = new GameMsg_S2C_RoleInfo();
-            info.m_nRoleID = role.RoleID;
-            info.m_strRoleName = role.Name;
-            info.m_nSex = role.Sex;
-            info.m_nModelID = role.ModelID;
-            info.m_nLevel = role.Level;
-            info.m_nServerTime = ServerTime();
-            Send(session, info);
-            // Then what the client keeps of the role from the server's pushes: one outfit, worn
-            // and empty; no gifts; the mall's goods (it sells none); and its VIP state (no level,
-            // as nothing is paid).
-            GameMsg_S2C_SyncClothGroup groups = new GameMsg_S2C_SyncClothGroup();
-            groups.m_listGroup.Add(new ClothGroupInfo());
-            Send(session, groups);
-            Send(session, new GameMSG_S2C_PushPresentInfo());
-            Send(session, new GameMsg_S2C_Mall_Sync());
-            Send(session, new GameMSG_S2C_UpdateVIPInfo());
+            Item item = role.Items.Find(i => i.m_nType == type);
+            if (item == null)
+            {
+                item = new Item { m_nID = m_nNextItemID++, m_nType = type, m_nUpdateTime = ServerTime() };
+                role.Items.Add(item);
+            }
+            item.m_nCount += count;
+            if (!update.m_setUpdate.Contains(item))
+            {
+                update.m_setUpdate.Add(item);
+            }
+            return item;
+        }
+
+        /// <summary>Takes count of the role's item; false, and nothing taken, when it holds fewer.
+        /// A stack used up is deleted.</summary>
+        private bool TakeItem(Role role, long itemID, uint count, GameMsg_S2C_Item_Update update)
+        {
+            Item item = role.Items.Find(i => i.m_nID == itemID);
+            if (item == null || item.m_nCount < count)
+            {
+                return false;
+            }
+            item.m_nCount -= count;
+            if (item.m_nCount == 0)
+            {
+                role.Items.Remove(item);
+                update.m_setDelete.Add(item.m_nID);
+                update.m_setUpdate.Remove(item);
+            }
+            else if (!update.m_setUpdate.Contains(item))
+            {
+                update.m_setUpdate.Add(item);
+            }
+            return true;
         }
     }
 }
