@@ -30,6 +30,9 @@ namespace GameServer
             public uint Pt;
             public uint Gold;
             public uint Gem;
+            // The role's lover, 0 while single: the couple part sets it, the baby and the marriage
+            // read it.
+            public uint LoverID;
             public readonly List<Item> Items = new List<Item>();
         }
 
