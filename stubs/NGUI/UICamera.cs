@@ -111,8 +111,34 @@ public class UICamera : MonoBehaviour
     // The host's way in. An object is reached when it is active and its collider, if it has one,
     // is enabled, as a touch reaches only what NGUI's raycast hits.
 
-    /// <summary>The active object of that name, or at that path from a root ("UI Root/Panel/Button").</summary>
-    public static GameObject Find(string name) { return GameObject.Find(name); }
+    /// <summary>The active object of that name, or at that path from a root ("UI Root/Panel/Button").
+    /// NAME#N is the Nth (from 1) of the active objects of that name: in the scene's order for a
+    /// bare name ("UI_SingleNote#2"), among its parent's children in a path ("UI Root/ui_society/m_Cell#2").</summary>
+    public static GameObject Find(string name)
+    {
+        if (name == null || name.IndexOf('#') < 0) return GameObject.Find(name);
+        var parts = name.TrimStart('/').Split('/');
+        var all = Object.FindObjectsOfType<Transform>();
+        IEnumerable<Transform> among = parts.Length == 1 ? all : System.Array.FindAll(all, t => t.parent == null);
+        Transform found = null;
+        foreach (var part in parts)
+        {
+            int hash = part.LastIndexOf('#');
+            if (found != null && hash < 0) found = found.Find(part);
+            else
+            {
+                int n = hash < 0 ? 1 : int.Parse(part.Substring(hash + 1), System.Globalization.CultureInfo.InvariantCulture);
+                var partName = hash < 0 ? part : part.Substring(0, hash);
+                var named = new List<Transform>();
+                foreach (Transform t in among ?? (System.Collections.IEnumerable)found)
+                    if (t.name == partName && t.gameObject.activeInHierarchy) named.Add(t);
+                found = n >= 1 && n <= named.Count ? named[n - 1] : null;
+            }
+            if (found == null) return null;
+            among = null;
+        }
+        return found.gameObject.activeInHierarchy ? found.gameObject : null;
+    }
 
     static bool Reachable(GameObject go)
     {

@@ -1,7 +1,8 @@
 // The user's side of the player: typed commands passed to the screens as NGUI's camera passes a
 // touch or a key, and what the screens show, printed. One command a line:
 //   frames N            run N frames
-//   click PATH          press and let go on the object ("UI Root/ui_login/btn_Login" or a name)
+//   click PATH          press and let go on the object ("UI Root/ui_login/btn_Login" or a name;
+//                       NAME#N is the Nth object of that name)
 //   press PATH          press and hold; release PATH lets go
 //   drag PATH DX DY     press, move by (DX, DY) and let go
 //   select PATH         give the object the keyboard (an input field takes typed text)

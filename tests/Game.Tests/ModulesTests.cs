@@ -132,7 +132,9 @@ namespace Game.Tests
         {
             RunUntil(() => UI_SingleNote.SongTime >= time);
             UI_SingleNote note = Bubble(beat);
-            Assert.True(UICamera.Click(note.gameObject));
+            // The player names it as the Nth bubble of the scene.
+            int n = Array.IndexOf(Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "UI_SingleNote"), note.transform) + 1;
+            Assert.True(UICamera.Click("UI_SingleNote#" + n));
             return note;
         }
 
