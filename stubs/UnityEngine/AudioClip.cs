@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's AudioClip: a sound's length; nothing is played.
+// Stand-in for the Unity engine's AudioClip: a sound's length (a placeholder's, from its song's
+// table row, else a second: EngineLoop.ClipLength); nothing is played.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object

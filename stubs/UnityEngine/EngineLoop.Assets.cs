@@ -54,7 +54,21 @@ namespace UnityEngine
             if (type.IsAbstract || type == typeof(Object)) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = name;
+            if (blank is AudioClip clip) clip.length = ClipLength(name);
             return blank;
+        }
+
+        /// <summary>A placeholder sound's length in seconds: a song's, as its row in the song table
+        /// gives it (f_Time, in the row whose f_Resources names the sound), else a plain second.</summary>
+        static float ClipLength(string name)
+        {
+            var table = AssetFile("data/t_music.u");
+            if (table != null)
+                foreach (var row in JsonDocument.Parse(File.ReadAllBytes(table)).RootElement.GetProperty("Array").EnumerateArray())
+                    if (row.TryGetProperty("f_Resources", out var sound) && sound.GetString() == name && row.TryGetProperty("f_Time", out var time)
+                        && float.TryParse(time.GetString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var seconds))
+                        return seconds;
+            return 1f;
         }
 
         static Type PlaceholderType(string path, Type type)

@@ -1,0 +1,28 @@
+using ClientData;
+using Common;
+using Dance;
+using Room;
+using UnityEngine;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>What the jobs from the world need of the views, the input and the sounds, through the player.</summary>
+    public class ViewsJobTests : PlayerTests
+    {
+        [Fact]
+        public void ABubbleDanceStartedAfterLoginLastsItsSongsLength()
+        {
+            ReachTheWorld("player01");
+            DanceParameter param = new DanceParameter { MusicID = 1, StageName = "TestStage", difficulty = 1 };
+            param.DancePlayerDataList.Add(new RoomPlayerData { roleId = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, modelIndex = 1 });
+            float start = Time.time;
+            AppInterface.DanceModule.StartDance(eDanceGameMode.Bubble, param);
+            Assert.True(FramesUntil(() => AppInterface.DanceModule.IsDanceEnd));
+            // The test song's row gives it 4 s; the music no longer loops after the login.
+            Assert.InRange(Time.time - start, 4f, 4.5f);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+    }
+}
