@@ -19,8 +19,9 @@ namespace UnityEngine
         const int MaxFillDepth = 6;
 
         /// <summary>Loads assets/&lt;path&gt; (or the one file assets/&lt;path&gt;.&lt;extension&gt;) as the
-        /// asked type: a ScriptableObject from a JSON file whose "m_Script" names its class, else a
-        /// TextAsset; a missing file gives Placeholder. A second load gives the same object.</summary>
+        /// asked type: a prefab from a view's data file (.prefab, EngineLoop.Views), a ScriptableObject
+        /// from a JSON file whose "m_Script" names its class, else a TextAsset; a missing file gives
+        /// Placeholder. A second load gives the same object.</summary>
         public static Object LoadAsset(string path, Type type)
         {
             if (string.IsNullOrEmpty(path)) return null;
@@ -109,6 +110,11 @@ namespace UnityEngine
 
         static Object Read(string file, Type type)
         {
+            if (file.EndsWith(".prefab"))
+            {
+                var view = ReadView(file);
+                return typeof(Component).IsAssignableFrom(type) ? view.GetComponent(type) : view;
+            }
             var bytes = File.ReadAllBytes(file);
             var script = typeof(TextAsset).IsAssignableFrom(type) ? null : ScriptName(bytes);
             if (script == null) return new TextAsset(NameOf(file), bytes);

@@ -45,9 +45,7 @@ namespace Game.Tests
         public void ATapOnTheMapOpensTheBuildingUnderItAndADragScrollsIt()
         {
             ReachTheWorld("player01");
-            // The map's art has its buildings' colliders on layer 11; the blank map has none there.
             GameObject well = GameObject.Find("WorldMap2(Clone)/City/Buildings/WishingWell/Collider");
-            well.layer = 11;
             Assert.True(UICamera.Click(well));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_wishingwell)));
             for (int i = 0; i < 5; i++)
@@ -69,9 +67,8 @@ namespace Game.Tests
             // as the code reads by a fixed index): 4 + 8 seats in a loop, five skill cells by skill
             // type, three assist players (given the content that no code hands it yet).
             UIFlag.ui_marry_room, UIFlag.ui_spirit_skill_preview, UIFlag.ui_starlight_theatre_settlement,
-            // The mode buttons are named by their game mode (a click parses the name), and the
-            // speed-up item's ID is a serialized field that nothing but the prefab sets.
-            UIFlag.ui_select_room, UIFlag.ui_idol_speedup,
+            // The speed-up item's ID is a serialized field that nothing but the prefab sets.
+            UIFlag.ui_idol_speedup,
             // Its tween field is NGUI's abstract UITweener; which tween the prefab holds is not known.
             UIFlag.ui_courtyard_playerlist,
             // Its master page's control starts on an active placeholder and reads the mentor group

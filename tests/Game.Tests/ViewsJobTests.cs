@@ -1,6 +1,7 @@
 using ClientData;
 using Common;
 using Dance;
+using Modules.UI;
 using Room;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
@@ -11,6 +12,15 @@ namespace Game.Tests
     /// <summary>What the jobs from the world need of the views, the input and the sounds, through the player.</summary>
     public class ViewsJobTests : PlayerTests
     {
+        [Fact]
+        public void ATapOnTheDanceHallOpensTheRoomList()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_select_room)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         [Fact]
         public void ABubbleDanceStartedAfterLoginLastsItsSongsLength()
         {
