@@ -71,10 +71,6 @@ namespace Game.Tests
             UIFlag.ui_idol_speedup,
             // Its tween field is NGUI's abstract UITweener; which tween the prefab holds is not known.
             UIFlag.ui_courtyard_playerlist,
-            // Its master page's control starts on an active placeholder and reads the mentor group
-            // that a new role is not in; the master tab is always hidden and no code hides a page,
-            // so on the prefab that page is inactive.
-            UIFlag.ui_personal_info_new,
         };
 
         /// <summary>

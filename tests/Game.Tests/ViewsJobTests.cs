@@ -22,6 +22,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSocietysSecondTabShowsWhenClicked()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Socity/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_society)));
+            // Its tabs start on the next frame.
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_society/Tags/m_Tags#2"));
+            EngineLoop.Frame(0.05f);
+            Transform society = UIManager.GetUIWnd(UIFlag.ui_society).transform;
+            Assert.True(society.Find("m_SocietyMakingFriend/m_Root").gameObject.activeSelf);
+            Assert.False(society.Find("m_SocietyFriend/m_Root").gameObject.activeSelf);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void ThePersonalInfoWindowOpensFromTheWorld()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("m_BtnPersonalInfo"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+            for (int i = 0; i < 5; i++)
+                EngineLoop.Frame(0.05f);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void ABubbleDanceStartedAfterLoginLastsItsSongsLength()
         {
             ReachTheWorld("player01");
@@ -36,3 +63,4 @@ namespace Game.Tests
         }
     }
 }
+
