@@ -60,16 +60,14 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        /// <summary>The windows that do not open yet (issue 12).</summary>
+        /// <summary>The windows that do not open on their view or placeholder, which no job reaches.</summary>
         static readonly HashSet<UIFlag> NotYet = new HashSet<UIFlag>
         {
-            // They read more slots of a serialized array or list than a placeholder's hold (as many
-            // as the code reads by a fixed index): 4 + 8 seats in a loop, five skill cells by skill
-            // type, three assist players (given the content that no code hands it yet).
-            UIFlag.ui_marry_room, UIFlag.ui_spirit_skill_preview, UIFlag.ui_starlight_theatre_settlement,
-            // The speed-up item's ID is a serialized field that nothing but the prefab sets.
-            UIFlag.ui_idol_speedup,
-            // Its tween field is NGUI's abstract UITweener; which tween the prefab holds is not known.
+            // It reads three assist players from the content that no code hands it yet, so no job
+            // reaches it.
+            UIFlag.ui_starlight_theatre_settlement,
+            // No code opens it (only the preload list names it), so no job reaches it; its tween
+            // field is NGUI's abstract UITweener, and which tween the prefab holds is not known.
             UIFlag.ui_courtyard_playerlist,
         };
 
@@ -98,7 +96,9 @@ namespace Game.Tests
                 Func<object> exData;
                 try
                 {
-                    UIManager.ShowUISync(flag, UIFlag.ui_world, WindowWalkData.ExData.TryGetValue(flag, out exData) ? exData() : null);
+                    UIFlag package;
+                    UIManager.ShowUISync(WindowWalkData.Package.TryGetValue(flag, out package) ? package : flag, flag, UIFlag.ui_world, false,
+                        WindowWalkData.ExData.TryGetValue(flag, out exData) ? exData() : null);
                 }
                 catch (ArgumentException e) when (e.Message == "No window class names the flag " + flag)
                 {

@@ -186,6 +186,16 @@ namespace Game.Tests
 
         };
 
+        /// <summary>The package that its callers open a window in, where that is not its own flag
+        /// and its view lies there.</summary>
+        public static readonly Dictionary<UIFlag, UIFlag> Package = new Dictionary<UIFlag, UIFlag>
+        {
+            { UIFlag.ui_chat, UIFlag.ui_world },
+            { UIFlag.ui_create_room, UIFlag.ui_select_room },
+            { UIFlag.ui_idol_speedup, UIFlag.ui_idol },
+            { UIFlag.ui_spirit_skill_preview, UIFlag.ui_spirit },
+        };
+
         /// <summary>The player's child (or unborn baby) with its three abilities, as a reply hands it to
         /// ClientBaby.</summary>
         static BabyInfo Baby(BabyInfo.Stage stage = BabyInfo.Stage.Child)
