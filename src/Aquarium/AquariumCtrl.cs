@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using ClientData;
 using Common;
@@ -34,10 +35,20 @@ namespace Aquarium
         public uint OwnerID { get; private set; }
 
         /// <summary>
-        /// Fills the tank with the player's own fish; onLoaded runs once all are in.
+        /// Fills the tank with the player's own fish, once the server has told of them if they
+        /// were asked for; onLoaded runs once all are in.
         /// </summary>
         public void Init(GameObject content, Action onLoaded)
         {
+            StartCoroutine(InitWhenKnown(content, onLoaded));
+        }
+
+        private IEnumerator InitWhenKnown(GameObject content, Action onLoaded)
+        {
+            while (CSingleton<ClientFish>.Singleton.AquariumInfoAsked)
+            {
+                yield return null;
+            }
             InitOther(content, CSingleton<ClientFish>.Singleton.myAquariumFishDir, CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, onLoaded);
         }
 

@@ -52,6 +52,11 @@ namespace ClientData
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
+        /// <summary>
+        /// Whether the own aquarium was asked for and the answer is not in yet.
+        /// </summary>
+        public bool AquariumInfoAsked { get; private set; }
+
         public uint AquariumDefCapCount
         {
             get { return Config_t_aquarium_constant.Singleton.GetConfig(1).f_Default_Capacity; }
@@ -139,6 +144,7 @@ namespace ClientData
             otherRolerFish = null;
             curCollectCountOfFriamy = 0;
             m_Capacity = 0;
+            AquariumInfoAsked = false;
             m_DeadFish.Clear();
             m_OnDaily = null;
             m_OnDelFish = null;
@@ -154,11 +160,13 @@ namespace ClientData
         #region 自己的水族馆
         public void GetSelfAquariumInfo()
         {
+            AquariumInfoAsked = true;
             ClientHandle.SendMsg(new GameMsg_C2S_GetFish());
         }
 
         private void OnGetFishRes(GameMsg_S2C_GetFishRes msg)
         {
+            AquariumInfoAsked = false;
             uint oldCapacity = AquariumCapCount;
             m_Capacity = msg.m_nCapacity;
             myAquariumFishDir.Clear();
