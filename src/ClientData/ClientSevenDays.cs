@@ -7,13 +7,14 @@ using UnityGMClient.Network.Utility;
 namespace ClientData
 {
     /// <summary>
-    /// The seven days' battle: the state of each day's quest as the server last told, and the
-    /// claim of a day's reward.
+    /// The seven days' battle: the state of each day's quest (the player's seven-day quests, which
+    /// the window draws) as the server last told, and the claim of a day's reward.
     /// </summary>
     public class ClientSevenDays : CSingleton<ClientSevenDays>, IClentDataProcesser
     {
-        private List<eQuestState> m_DayStates = new List<eQuestState>();
         private byte m_RewardingDay;
+
+        private static List<ClientQuestData> DayQuests { get { return CSingleton<ClientTask>.Singleton.SevenDaysActivityQuestList; } }
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
@@ -31,7 +32,6 @@ namespace ClientData
 
         public void ClearData()
         {
-            m_DayStates.Clear();
         }
 
         public void Update()
@@ -45,10 +45,9 @@ namespace ClientData
 
         private void OnGetActivitySevenFightRes(GameMsg_S2C_GetActivitySevenFightRes msg)
         {
-            m_DayStates.Clear();
-            foreach (byte state in msg.m_listState)
+            for (int i = 0; i < msg.m_listState.Count && i < DayQuests.Count; i++)
             {
-                m_DayStates.Add((eQuestState)state);
+                DayQuests[i].EState = (eQuestState)msg.m_listState[i];
             }
         }
 
@@ -63,9 +62,9 @@ namespace ClientData
 
         private void OnActivitySevenFightRewardRes(GameMsg_S2C_ActivitySevenFightRewardRes msg)
         {
-            if (msg.m_nMsgCode == 0 && m_RewardingDay >= 1 && m_RewardingDay <= m_DayStates.Count)
+            if (msg.m_nMsgCode == 0 && m_RewardingDay >= 1 && m_RewardingDay <= DayQuests.Count)
             {
-                m_DayStates[m_RewardingDay - 1] = eQuestState.eQuestState_HasReward;
+                DayQuests[m_RewardingDay - 1].EState = eQuestState.eQuestState_HasReward;
             }
             Messenger<GameMsg_S2C_ActivitySevenFightRewardRes>.Broadcast("SubmitSevenDayFightDateRes", msg);
         }
@@ -73,7 +72,7 @@ namespace ClientData
         /// <summary>A day's quest is done and its reward not yet claimed.</summary>
         public bool isNeedShowRedPoint()
         {
-            return m_DayStates.Contains(eQuestState.eQuestState_Completed);
+            return DayQuests.Exists(q => q.EState == eQuestState.eQuestState_Completed);
         }
     }
 }

@@ -155,12 +155,12 @@ namespace Modules.UI
             Messenger<GameMsg_S2C_RefreshCoupleQuestRes>.AddListener("RefreshCoupleQuestRes", this.RefreshCoupleQuestRes);
             ClientMaster.Singleton.NotifyMasterConsume += NotifyMasterConsume;
             ClientMaster.Singleton.GetAccumuActiveRewardRes += GetAccumuActiveRewardRes;
-            this.tagManager.onChooseHandle += this.OnChooseTagTaskHandle;
+            this.tagManager.onChooseHandle += this.OnClickTag;
             // The Lover and Family tags are set before a tag is selected, so a hidden tag is not
             // chosen as the default.
             this.RefreshLoveTagStatus(ClientCouple.Singleton.IsMarried);
             var familyOpen = ClientPlayer.Singleton.isSystemOpen(EFunctionSwitch.EFunctionSWitch_Family);
-            tagManager.SetTagStatus((int)eTaskTagCostum.Family, familyOpen);
+            tagManager.SetTagStatus((int)eTaskTagCostum.Family - 1, familyOpen);
             if (wndData != null && wndData.ExData != null)
             {
                 // The caller's tag index wins and is also stored in the shared ClientTask
@@ -178,7 +178,7 @@ namespace Modules.UI
 
             this.SelectTag(this.CurrTagIndex);
             // The Monthly tag is visible only while a monthly activity ID exists.
-            tagManager.SetTagStatus((int) eTaskTagCostum.Monthly,
+            tagManager.SetTagStatus((int) eTaskTagCostum.Monthly - 1,
                 ClientTask.Singleton.GetMonthlyTaskActivityID().HasValue);
             ClientTask.Singleton.TaskChangeEvent += OnTaskEvent;
         }
@@ -222,7 +222,7 @@ namespace Modules.UI
                 this.RefreshCoupleQuestRes);
             ClientMaster.Singleton.NotifyMasterConsume -= NotifyMasterConsume;
             ClientMaster.Singleton.GetAccumuActiveRewardRes -= GetAccumuActiveRewardRes;
-            this.tagManager.onChooseHandle -= this.OnChooseTagTaskHandle;
+            this.tagManager.onChooseHandle -= this.OnClickTag;
             // Resets the shared KeyCtrl counter so the next show starts counting from zero.
             KeyCtrl.count = 0;
             // The controllers are null-checked here because hiding can run during teardown.
@@ -257,8 +257,16 @@ namespace Modules.UI
         /// </summary>
         private void SelectTag(int index)
         {
-            this.tagManager.SetSelectedIndex(index);
+            this.tagManager.SetSelectedIndex(index - 1);
             this.OnChooseTagTaskHandle(index);
+        }
+
+        /// <summary>
+        /// The tag manager counts its tabs from 0, eTaskTagCostum from 1.
+        /// </summary>
+        private void OnClickTag(int slot)
+        {
+            this.OnChooseTagTaskHandle(slot + 1);
         }
 
         /// <summary>
@@ -279,7 +287,7 @@ namespace Modules.UI
             // The parameter is overridden. The Lover tag needs both the couple-quest switch open
             // and the requested state to be true.
             active = ClientPlayer.Singleton.isSystemOpen(EFunctionSwitch.EFunctionSWitch_CoupleQuest) && active;
-            this.tagManager.SetTagStatus((int) eTaskTagCostum.Lover, active);
+            this.tagManager.SetTagStatus((int) eTaskTagCostum.Lover - 1, active);
         }
 
         /// <summary>

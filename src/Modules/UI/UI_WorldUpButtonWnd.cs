@@ -253,6 +253,7 @@ namespace Modules.UI
             UIEventListener.Get(m_BtnDancerGift).onClick = OnClickDancerGift;
             UIEventListener.Get(m_BtnSongZiTreasure).onClick = OnClickSongZiTreasure;
             UIEventListener.Get(m_Btn_TuanZiGift).onClick = OnClickTuanZiGift;
+            UIEventListener.Get(m_BtnSevenDaysBattle).onClick = ClickSevenDaysBattle;
             openMenuCollider = m_btnOpenMenu.GetComponent<BoxCollider>();
 			// SafeArea keeps the top-right anchor inside the screen cutout. MenuBg is passed
 			// separately, as a child path under the anchor.
@@ -315,6 +316,7 @@ namespace Modules.UI
             IsShowSongZiShop(CSingleton<ClientSongZiShop>.Singleton.isOpen);
             IsShowSongZiTreasure(CSingleton<ClientActivity>.Singleton.IsOpenSongZiTreasure);
             IsShowTuanZiGitf(CSingleton<ClientActivity>.Singleton.IsOpenTuanZiGift);
+            IsShowSevenDays(CSingleton<ClientTask>.Singleton.SevenDaysActivityQuestList.Count > 0);
 
             LittleRedPointManager.Singleton.Register(this);
             CSingleton<ClientTask>.Singleton.TaskChangeEvent += OnStarLight;
