@@ -79,8 +79,8 @@ namespace ClientData
                 if (r.m_nResult == (byte)ChangeRoleNameResult.CHANGEROLENAME_SUCCESS)
                 {
                     m_RoleInfo.RoleName = name;
+                    Messenger.Broadcast("ChangeNickNameResHandle");
                 }
-                Messenger<byte>.Broadcast("OnChangeRoleNameRes", r.m_nResult);
             });
         }
 
@@ -94,22 +94,38 @@ namespace ClientData
 
         public void SendMsgChangeCity(GameMsg_C2S_ChangeRoleCity msg)
         {
-            Common.AppInterface.ClientHandle.SendMsgChangeRoleCity(msg, (r) => { m_RoleInfo.City = msg.m_strChangeCity; });
+            Common.AppInterface.ClientHandle.SendMsgChangeRoleCity(msg, (r) =>
+            {
+                m_RoleInfo.City = msg.m_strChangeCity;
+                Messenger.Broadcast("ChangeInfoRes");
+            });
         }
 
         public void SendMsgChangeSignature(GameMsg_C2S_ChangeSignature msg)
         {
-            Common.AppInterface.ClientHandle.SendMsgChangeSignature(msg, (r) => { m_RoleInfo.Signature = msg.m_strChangeSignature; });
+            Common.AppInterface.ClientHandle.SendMsgChangeSignature(msg, (r) =>
+            {
+                m_RoleInfo.Signature = msg.m_strChangeSignature;
+                Messenger.Broadcast("ChangeInfoRes");
+            });
         }
 
         public void SendMsgChangeMood(byte mood)
         {
-            Common.AppInterface.ClientHandle.SendMsgChangeMood(mood, (r) => { m_RoleInfo.Mood = mood; });
+            Common.AppInterface.ClientHandle.SendMsgChangeMood(mood, (r) =>
+            {
+                m_RoleInfo.Mood = mood;
+                Messenger.Broadcast("OnChangeMoodSuc");
+            });
         }
 
         public void SendMsgChangeHeadFrame(uint headFrame)
         {
-            Common.AppInterface.ClientHandle.SendMsgChangeHeadFrame(headFrame, (r) => { m_RoleInfo.HeadFrame = (ushort)headFrame; });
+            Common.AppInterface.ClientHandle.SendMsgChangeHeadFrame(headFrame, (r) =>
+            {
+                m_RoleInfo.HeadFrame = (ushort)headFrame;
+                Messenger.Broadcast("OnChangeHeadFrameSuc");
+            });
         }
 
         public void SendMsgChangeTheme(uint theme)

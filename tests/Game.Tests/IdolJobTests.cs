@@ -1,0 +1,85 @@
+using System.Linq;
+using ClientData;
+using Modules.UI;
+using UnityEngine;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The idol, the starlight theatre, the constellation, the ranks and the personal info, from
+    /// the world window as the player reaches them, against the server stand-in.
+    /// </summary>
+    public class IdolJobTests : PlayerTests
+    {
+        /// <summary>The texts of the window's labels, those that a blank list's layout culls too.</summary>
+        static string[] Labels(UIWndBase wnd)
+        {
+            return wnd.GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
+        }
+
+        [Fact]
+        public void TheRankListShowsTheRolesTheServerKeeps()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            ReachTheWorld("player01");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world_up_button), "m_BtnRank");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_rank)));
+            UIWndBase rank = UIManager.GetUIWnd(UIFlag.ui_rank);
+            Assert.True(FramesUntil(() => Labels(rank).Contains("Lily")), string.Join(",", Labels(rank)));
+            Assert.Contains(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleName, Labels(rank));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>The role's gems, as a recharge would give them, and their push.</summary>
+        void GiveGems(uint gems)
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            uint id = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
+            ((GameServer.GameServer.Role)typeof(GameServer.GameServer).GetMethod("RoleOf", flags).Invoke(m_Server, new object[] { id })).Gem = gems;
+            object session = typeof(GameServer.GameServer).GetMethod("SessionOf", flags).Invoke(m_Server, new object[] { id });
+            typeof(GameServer.GameServer).GetMethod("PushMoney", flags).Invoke(m_Server, new[] { session });
+            Assert.True(FramesUntil(() => CSingleton<ClientPlayer>.Singleton.RoleInfo.GemCount == gems));
+        }
+
+        [Fact]
+        public void TheSignatureAndANewNameShowOnThePersonalInfoPageAndTooFewGemsOpenTheRechargeTip()
+        {
+            ReachTheWorld("player01");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
+            // The prefab's pages: the master page is inactive until chosen; the info page's badge
+            // row is a child of its own.
+            wnd.GetComponentInChildren<UIMasterCtrl>(true).gameObject.SetActive(false);
+            UIInfoCtrl_Info info = wnd.GetComponentInChildren<UIInfoCtrl_Info>(true);
+            Transform badges = info.transform.Find("badgeParent");
+            badges.SetParent(new GameObject("Badges").transform, false);
+            badges.parent.SetParent(info.transform, false);
+            info.gameObject.SetActive(true);
+
+            // The player clears the input's placeholder text, and types the signature.
+            info.transform.Find("m_SignInput").GetComponent<UIInput>().value = "";
+            Assert.True(UICamera.Click(info.transform.Find("m_SignInput").gameObject));
+            Assert.True(UICamera.Type("Dancing all night"));
+            UICamera.Key(KeyCode.Return);
+            Assert.True(FramesUntil(() => info.transform.Find("m_labelSign").GetComponent<UILabel>().text == "Dancing all night"));
+
+            // A new name costs gems: with too few, the recharge tip opens and nothing is sent.
+            Assert.True(UICamera.Click(info.transform.Find("m_buttonChangeName").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_fix_name)));
+            UIWndBase fix = UIManager.GetUIWnd(UIFlag.ui_fix_name);
+            Enter(fix, "m_NewNickName", "Starlight");
+            Click(fix, "m_ConfirmBtn");
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_rechrage_tips));
+            UIManager.HideUIWnd(UIFlag.ui_rechrage_tips);
+
+            GiveGems(100);
+            Click(fix, "m_ConfirmBtn");
+            Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_fix_name)));
+            Assert.Equal("Starlight", info.transform.Find("m_labelName").GetComponent<UILabel>().text);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+    }
+}
