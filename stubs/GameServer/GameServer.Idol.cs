@@ -1,7 +1,10 @@
 // A stand-in for the game's server (see GameServer.cs): the idol, the starlight theatre and
 // road, the constellation, the ranks and the personal info.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using ClientData;
 using UnityGMClient;
 using UnityGMClient.Network;
@@ -16,10 +19,29 @@ namespace GameServer
             public string City = "";
             public byte Mood;
             public uint HeadFrame;
+            // The constellation: the sign chosen, the sand in each star, and whether the role has
+            // had its first gold star sand.
+            public uint StarSignID;
+            public readonly Dictionary<uint, uint> StarSand = new Dictionary<uint, uint>();
+            public bool GoldStarGiven;
         }
+
+        /// <summary>The gold star sand's item (t_consume's GoldStar row), and what a new role gets.</summary>
+        public const uint GoldStarItem = 8;
+        public const uint GoldStarStart = 10;
+        /// <summary>Star sign refusals, the client shows their code's text.</summary>
+        public const uint Code_NotEnoughSand = 1;
+        private Dictionary<uint, uint> m_StarSandNeeded;
 
         partial void RegisterIdol()
         {
+            OnRoleData(PushStarSign);
+            On<GameMsg_C2S_StarSign_Switch>(GameMsgType.MSG_C2S_StarSign_Switch, GameMsg_C2S_StarSign_Switch.CreateMsg, (session, request) =>
+            {
+                session.Role.StarSignID = request.m_nStarSignID;
+                Send(session, new GameMsg_S2C_StarSign_SwitchRes { m_nStarSignID = request.m_nStarSignID });
+            });
+            On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);
@@ -44,6 +66,66 @@ namespace GameServer
                 session.Role.HeadFrame = request.m_nHeadFrame;
                 Send(session, new GameMsg_S2C_ChangeHeadFrameRes());
             });
+        }
+
+        /// <summary>The role's star sign and its stars' sand; a new role's first gold star sand.</summary>
+        private void PushStarSign(Session session, Role role)
+        {
+            if (!role.GoldStarGiven)
+            {
+                role.GoldStarGiven = true;
+                GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+                AddItem(role, GoldStarItem, GoldStarStart, update);
+                Send(session, update);
+            }
+            GameMsg_S2C_StarSign_SyncInfo info = new GameMsg_S2C_StarSign_SyncInfo();
+            info.m_nCurrStarSignID = role.StarSignID;
+            foreach (KeyValuePair<uint, uint> star in role.StarSand)
+            {
+                info.m_listRecords.Add(StarRecord(star.Key, star.Value));
+            }
+            Send(session, info);
+        }
+
+        /// <summary>A star is lit when it holds the sand that t_light_star asks of it.</summary>
+        private StarSignRecord StarRecord(uint starID, uint sand)
+        {
+            if (m_StarSandNeeded == null)
+            {
+                m_StarSandNeeded = new Dictionary<uint, uint>();
+                string path = Path.Combine(Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? "assets", "data", "t_light_star.u");
+                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+                {
+                    foreach (JsonElement row in doc.RootElement.GetProperty("Array").EnumerateArray())
+                    {
+                        m_StarSandNeeded[row.GetProperty("f_StarID").GetUInt32()] = row.GetProperty("f_StarSandNum").GetUInt32();
+                    }
+                }
+            }
+            uint needed;
+            return new StarSignRecord { m_nStarID = starID, m_nCount = sand, bFinished = m_StarSandNeeded.TryGetValue(starID, out needed) && sand >= needed };
+        }
+
+        /// <summary>Puts the role's gold star sand into the star; refused when it holds too little.</summary>
+        private void OnInjectSand(Session session, GameMsg_C2S_StarSign_InjectSand request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_StarSign_InjectSandRes res = new GameMsg_S2C_StarSign_InjectSandRes();
+            GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+            Item sand = role.Items.Find(i => i.m_nType == GoldStarItem);
+            if (sand == null || !TakeItem(role, sand.m_nID, request.m_nCount, update))
+            {
+                res.m_nMsgCode = Code_NotEnoughSand;
+            }
+            else
+            {
+                uint held;
+                role.StarSand.TryGetValue(request.m_nStarID, out held);
+                role.StarSand[request.m_nStarID] = held + request.m_nCount;
+                res.m_record = StarRecord(request.m_nStarID, held + request.m_nCount);
+                Send(session, update);
+            }
+            Send(session, res);
         }
 
         /// <summary>Every ranking lists the roles the server keeps, the highest level first.</summary>

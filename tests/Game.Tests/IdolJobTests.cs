@@ -81,5 +81,41 @@ namespace Game.Tests
             Assert.Equal("Starlight", info.transform.Find("m_labelName").GetComponent<UILabel>().text);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>A tap on the map's building, its collider on the buildings' layer as the map's art has it.</summary>
+        static void Tap(string building)
+        {
+            GameObject collider = GameObject.Find("WorldMap2(Clone)/City/Buildings/" + building + "/Collider");
+            collider.layer = 11;
+            Assert.True(UICamera.Click(collider));
+        }
+
+        [Fact]
+        public void AtThePlanetariumTheFirstSignIsChosenAndSandLightsItsStar()
+        {
+            ReachTheWorld("player01");
+            Tap("Planetarium");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation)));
+            ClientStarSign signs = CSingleton<ClientStarSign>.Singleton;
+            Assert.True(FramesUntil(() => signs.CurrStarSignID == 1));
+
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_constellation);
+            // The sign's one star, on the plate (not the plate's template).
+            Assert.True(UICamera.Click(wnd.GetComponentsInChildren<UI_ConstellationStarWidget>().First(w => w.transform.parent.name == "m_starRoot").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation_inject_sand)));
+            UIWndBase inject = UIManager.GetUIWnd(UIFlag.ui_constellation_inject_sand);
+            UILabel sand = inject.transform.Find("m_LabelStarCount").GetComponent<UILabel>();
+            int held = int.Parse(sand.text);
+            Assert.True(held >= 1);
+            Click(inject, "m_BtnInject");
+            Assert.True(FramesUntil(() => signs.GetStarData(1).IsFinished));
+            Assert.Equal(1u, signs.GetStarData(1).CurrentCount);
+            Assert.Equal((held - 1).ToString(), sand.text);
+            // The lit star's rewards show; closed, the star is done and its window closes.
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_item_reward));
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_constellation_inject_sand)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }
