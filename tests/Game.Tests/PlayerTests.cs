@@ -34,6 +34,9 @@ namespace Game.Tests
             // have loaded the system settings).
             typeof(Config_t_system_config).GetProperty("Singleton").SetValue(null, null);
             typeof(CSingleton<UYooAsset.YooAssetMgr>).GetField("s_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            // The items an earlier test's role held are not this one's (a full sync only adds).
+            Type items = typeof(Main).Assembly.GetType("ClientData.ClientItem");
+            items.GetMethod("ClearData").Invoke(items.GetProperty("Singleton", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy).GetValue(null), null);
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
                 if (t.parent == null)
                     m_RootsBefore.Add(t);
