@@ -98,8 +98,12 @@ namespace ClientData
             return data;
         }
 
+        /// <summary>The mode the room being made was asked with, which the server's yes does not carry.</summary>
+        private byte m_nCreateMusicMode;
+
         public void SendMsgCreateRoom(GameMsg_C2S_CreateRoom msg)
         {
+            m_nCreateMusicMode = msg.m_info.m_nMusicMode;
             AppInterface.ClientHandle.SendMsg(msg);
         }
 

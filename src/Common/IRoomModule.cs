@@ -21,6 +21,12 @@ namespace Common
         /// 退出房间
         void QuitRoom();
 
+        /// <summary>
+        /// After a room's dance, enters again the room that was quit for it; nothing after
+        /// another dance.
+        /// </summary>
+        void BackToDanceRoom();
+
         /// 外部更改准备状态
         void SetPlayerReadyEffectState(RoleRoomState state, RoomPlayerData playerInfo);
 

@@ -211,7 +211,8 @@ namespace Dance
         }
 
         /// <summary>
-        /// The song is over: a result nothing lowered is an AP, and the song stops.
+        /// The song is over: a result nothing lowered is an AP, the song stops and the settlement
+        /// shows.
         /// </summary>
         protected virtual void EndDance()
         {
@@ -222,6 +223,39 @@ namespace Dance
                 mineDanceResult = eDanceResult.AP;
             }
             AudioManager.Stop(eAudioChannel.BGM);
+            Modules.UI.UIManager.ShowUISync(Modules.UI.UIFlag.ui_settlement, GetSettlement());
+        }
+
+        /// <summary>
+        /// The dance's settlement: each dancer with its score and place (1 for the best score),
+        /// the local role with its judgements by level; the other dancers' scores do not reach
+        /// this client and count 0. The best placed local role wins.
+        /// </summary>
+        public SettlementInfo GetSettlement()
+        {
+            SettlementInfo info = new SettlementInfo();
+            info.isCoupleDance = IsCoupleDance;
+            uint selfId = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
+            foreach (RoomPlayerData data in m_Param.DancePlayerDataList)
+            {
+                SettlementPlayer player = new SettlementPlayer { roleId = data.roleId, name = data.roleName, sexType = data.sextype, playerData = data };
+                if (data.roleId == selfId)
+                {
+                    player.score = info.myScore = Score;
+                    player.perfectCount = JudgeCounts[(int)eNoteJudgeLevel.Perfect];
+                    player.greatCount = JudgeCounts[(int)eNoteJudgeLevel.Great];
+                    player.coolCount = JudgeCounts[(int)eNoteJudgeLevel.Cool];
+                    player.badCount = JudgeCounts[(int)eNoteJudgeLevel.Bad];
+                    player.missCount = JudgeCounts[(int)eNoteJudgeLevel.Miss];
+                }
+                info.listPlayer.Add(player);
+            }
+            foreach (SettlementPlayer player in info.listPlayer)
+            {
+                player.rank = 1 + info.listPlayer.FindAll(p => p.score > player.score).Count;
+                info.isWin |= player.roleId == selfId && player.rank == 1;
+            }
+            return info;
         }
 
         /// <summary>

@@ -44,6 +44,13 @@ namespace Dance
             m_NoteCtrl.Init(m_Wnd.CachedGameObject, AudioManager.GetAudioSource(eAudioChannel.BGM), m_MusicData, m_Param.difficulty, m_NotePool, m_StarBoss);
         }
 
+        /// <summary>The bubbles' window closes with the song, before the settlement.</summary>
+        protected override void EndDance()
+        {
+            UIManager.HideUIWnd(UIFlag.ui_dance_bubble);
+            base.EndDance();
+        }
+
         protected override bool IsNotesEnd()
         {
             return m_NoteCtrl != null && m_NoteCtrl.IsEnd;

@@ -66,13 +66,14 @@ namespace Dance
         {
             if (m_Dance != null)
             {
-                FinishDance();
+                m_Dance.Finish();
             }
             m_Mode = mode;
             m_Dance = CreateDance(mode);
             m_Dance.Start(mode, param ?? new DanceParameter());
         }
 
+        /// <summary>Ends the dance; a room's dance goes back to its room.</summary>
         public void FinishDance()
         {
             if (m_Dance != null)
@@ -81,6 +82,7 @@ namespace Dance
                 m_Dance = null;
             }
             m_Mode = eDanceGameMode.All;
+            AppInterface.RoomModule.BackToDanceRoom();
         }
 
         public BaseDance DanceLogic

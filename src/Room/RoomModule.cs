@@ -1,6 +1,7 @@
 using ClientData;
 using Common;
 using Room;
+using UnityGMClient.Network.Utility;
 using UnityEngine;
 
 namespace Modules.Sys
@@ -12,6 +13,7 @@ namespace Modules.Sys
     public class RoomModule : IRoomModule
     {
         private RoomBase m_Room;
+        private RoomBase m_DanceRoom;
 
         public void Start()
         {
@@ -79,12 +81,28 @@ namespace Modules.Sys
             m_Room.Enter(model, param);
         }
 
+        /// <summary>Quits the room; one quit for its dance (ClientRoomInfo.isEnterDance) is kept to go back to.</summary>
         public void QuitRoom()
         {
             if (m_Room != null)
             {
+                if (CSingleton<ClientRoom>.Singleton.CurrRoomInfo.isEnterDance)
+                {
+                    m_DanceRoom = m_Room;
+                }
                 m_Room.Quit();
                 m_Room = null;
+            }
+        }
+
+        public void BackToDanceRoom()
+        {
+            ClientRoomInfo roomInfo = CSingleton<ClientRoom>.Singleton.CurrRoomInfo;
+            if (roomInfo.isEnterDance && m_DanceRoom != null)
+            {
+                roomInfo.isEnterDance = false;
+                EnterRoom(m_DanceRoom.EModel, m_DanceRoom.RoomParam);
+                m_DanceRoom = null;
             }
         }
 

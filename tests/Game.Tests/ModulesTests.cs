@@ -76,6 +76,8 @@ namespace Game.Tests
             YooAssetLoadAot.Single = new PackageLoader();
             m_UIRoot = new GameObject("UI Root", typeof(UIRoot));
             new GameObject("Camera", typeof(Camera), typeof(UICamera)).transform.SetParent(m_UIRoot.transform, false);
+            // The settlement's coroutines run on the start's MonoBehaviour.
+            GameDefine.Mono = m_UIRoot.GetComponent<UIRoot>();
             Config_t_system_config.Init();
             Config_t_music.Init();
             AudioManager.Init();

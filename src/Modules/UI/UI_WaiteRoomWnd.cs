@@ -1,21 +1,92 @@
 using System.Collections.Generic;
 using ClientData;
 using Common;
+using Common.Messenger;
 using Dance;
+using UnityEngine;
+using UnityGMClient;
 using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {
     /// <summary>
-    /// 等待房间界面: the window of a room where its players wait to dance. When the room's dance
-    /// begins (the star boss's countdown ends), every player of the room goes into the dance
-    /// with the room's song, stage, level and boss.
+    /// 等待房间界面: the window of a room where its players wait to dance. It shows the room's
+    /// number, song and mode; the host sets the song on the set-room window and starts the dance
+    /// (a star sign room first shows its boss, ui_star_sign_begin, whose countdown starts it).
+    /// When the room's dance begins, every player of the room goes into the dance with the room's
+    /// song, stage, level and boss. Leaving asks the server, and its answer quits the room for
+    /// the world.
     /// </summary>
     public class UI_WaiteRoomWnd : UIWndBase
     {
+        [SerializeField] UILabel m_RoomNumLbl;
+        [SerializeField] UILabel m_SongNameLbl;
+        [SerializeField] UILabel m_ModeLbl;
+        [SerializeField] GameObject m_SetRoomBtn;
+        [SerializeField] GameObject m_StartBtn;
+        [SerializeField] GameObject m_QuitBtn;
+
         protected override void SetWndFlag()
         {
             m_UIID = UIFlag.ui_waite_room;
+        }
+
+        public override void InitWndOnAwake()
+        {
+            base.InitWndOnAwake();
+            UIEventListener.Get(m_SetRoomBtn).onClick = go => UIManager.ShowUISync(UIFlag.ui_waite_room, UIFlag.ui_set_room);
+            UIEventListener.Get(m_StartBtn).onClick = OnClickStart;
+            UIEventListener.Get(m_QuitBtn).onClick = go => QuitRoom();
+        }
+
+        public override void RegisterMessage()
+        {
+            base.RegisterMessage();
+            Messenger.AddListener(ClientRoom.QuitRoomFun, QuitRoom);
+            Messenger<GameMsg_S2C_QuitRoomSuc>.AddListener(ClientRoom.str_NotifyQuitRoomSucHandle, QuitRoomSuc);
+        }
+
+        public override void RemoveMessage()
+        {
+            base.RemoveMessage();
+            Messenger.RemoveListener(ClientRoom.QuitRoomFun, QuitRoom);
+            Messenger<GameMsg_S2C_QuitRoomSuc>.RemoveListener(ClientRoom.str_NotifyQuitRoomSucHandle, QuitRoomSuc);
+        }
+
+        public override void OnShowWnd(UIWndData wndData)
+        {
+            base.OnShowWnd(wndData);
+            ClientRoomInfo roomInfo = CSingleton<ClientRoom>.Singleton.CurrRoomInfo;
+            m_RoomNumLbl.text = roomInfo.roomNum.ToString();
+            Item_t_music song = Config_t_music.Singleton.GetConfigById(roomInfo.chooseSongId);
+            m_SongNameLbl.text = song == null ? Localization.Get("random") : song.f_Name_old;
+            m_ModeLbl.text = CSingleton<ClientRoom>.Singleton.GetModeNameByMode(roomInfo.chooseGameMode);
+            bool isHost = roomInfo.meInfo != null && roomInfo.meInfo.isHost;
+            m_SetRoomBtn.SetActive(isHost);
+            m_StartBtn.SetActive(isHost);
+        }
+
+        void OnClickStart(GameObject go)
+        {
+            if (CSingleton<ClientRoom>.Singleton.CurrRoomInfo.bossId != 0)
+            {
+                UIManager.ShowUISync(UIFlag.ui_waite_room, UIFlag.ui_star_sign_begin);
+            }
+            else
+            {
+                EnterDanceRoom();
+            }
+        }
+
+        void QuitRoom()
+        {
+            CSingleton<ClientRoom>.Singleton.SendMsgQuitRoom();
+        }
+
+        void QuitRoomSuc(GameMsg_S2C_QuitRoomSuc msg)
+        {
+            AppInterface.RoomModule.QuitRoom();
+            CSingleton<GameLogic>.Singleton.LoadWorldUI(true);
         }
 
         /// <summary>
@@ -29,7 +100,9 @@ namespace Modules.UI
             roomInfo.ResetAllDancersWaiteState();
 
             DanceParameter danceParameter = new DanceParameter();
-            danceParameter.MusicID = roomInfo.chooseSongId;
+            // The random song (0) is one of the music table's, drawn as the dance starts.
+            Item_t_music[] songs = Config_t_music.Singleton.Array;
+            danceParameter.MusicID = roomInfo.chooseSongId != 0 ? roomInfo.chooseSongId : songs[Random.Range(0, songs.Length)].f_MusicId;
             danceParameter.DancePlayerDataList.Clear();
             List<RoomPlayerData> dancers = roomInfo.GetListDancer();
             for (int i = 0; i < dancers.Count; i++)

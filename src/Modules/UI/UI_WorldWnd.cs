@@ -861,6 +861,8 @@ namespace Modules.UI
                 {
                     roomParam.m_StageName = "TuShuGuan_New";//临时处理
                 }
+                // The room takes the place of the world and the windows that made it.
+                UIManager.HideUIWnd(UIFlag.ui_world, UIFlag.ui_select_room, UIFlag.ui_create_room);
                 AppInterface.RoomModule.EnterRoom(eRoomModel.Waite, roomParam);
             }
             else if (curRoomInfo.roomType == ClientData.CreateRoomType.IdolPlayoffRoom)//超粉复赛

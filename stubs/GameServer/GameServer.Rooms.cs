@@ -1,0 +1,207 @@
+// A stand-in for the game's server (see GameServer.cs): rooms and the dance. It keeps the rooms
+// that players make, lists a lobby's rooms, refuses what the rooms' state refuses and lets a
+// player leave. The protocol has no message that tells a player who enters another's room of it,
+// so a room is entered only by its maker (README, "Where jobs end").
+using System.Collections.Generic;
+using ClientData;
+using UnityGMClient;
+using UnityGMClient.Network;
+
+namespace GameServer
+{
+    public partial class GameServer
+    {
+        /// <summary>Players a room holds.</summary>
+        public const int RoomCapacity = 4;
+
+        /// <summary>Rooms on a page of the lobby's list, as the client shows them.</summary>
+        public const int RoomsAPage = 10;
+
+        /// <summary>
+        /// A room: its number, kind (CreateRoomType), stage, extend (a star sign room's star
+        /// sign), mode, password, host and players by role id in the order they came.
+        /// </summary>
+        public class Room
+        {
+            public uint RoomID;
+            public CreateRoomType Type;
+            public uint Scene;
+            public int Extend;
+            public string Name = "";
+            public string Password = "";
+            public byte MusicMode;
+            public byte TeamType;
+            public uint HostID;
+            public readonly List<uint> Players = new List<uint>();
+        }
+
+        public partial class Role
+        {
+            /// <summary>The kind of rooms the role's lobby shows (EnterLobby); rooms it makes are of it.</summary>
+            public CreateRoomType Lobby = CreateRoomType.Normal;
+            /// <summary>The room the role is in; null outside one.</summary>
+            public Room Room;
+        }
+
+        private readonly Dictionary<uint, Room> m_Rooms = new Dictionary<uint, Room>();
+        private uint m_nNextRoomID = 1;
+
+        partial void RegisterRooms()
+        {
+            On<GameMsg_C2S_EnterLobby>(GameMsgType.MSG_C2S_EnterLobby, GameMsg_C2S_EnterLobby.CreateMsg, (session, request) => session.Role.Lobby = (CreateRoomType)request.m_nRoomType);
+            On<GameMsg_C2S_ExitLobby>(GameMsgType.MSG_C2S_ExitLobby, GameMsg_C2S_ExitLobby.CreateMsg, (session, request) => { });
+            On<GameMsg_C2S_GetRoomList>(GameMsgType.MSG_C2S_GetRoomList, GameMsg_C2S_GetRoomList.CreateMsg, GetRoomList);
+            On<GameMsg_C2S_CreateRoom>(GameMsgType.MSG_C2S_CreateRoom, GameMsg_C2S_CreateRoom.CreateMsg, (session, request) =>
+            {
+                CreateRoomInfo info = request.m_info;
+                CreateRoom(session, session.Role.Lobby, (uint)info.m_nScene, (int)info.m_nExtend, info.m_strName, info.m_strPassword, info.m_nMusicMode, info.m_nTeamType);
+            });
+            On<GameMsg_C2S_EnterRoom>(GameMsgType.MSG_C2S_EnterRoom, GameMsg_C2S_EnterRoom.CreateMsg, EnterRoom);
+            On<GameMsg_C2S_QuickEnterRoom>(GameMsgType.MSG_C2S_QuickEnterRoom, GameMsg_C2S_QuickEnterRoom.CreateMsg, QuickEnterRoom);
+            On<GameMsg_C2S_QuitRoom>(GameMsgType.MSG_C2S_QuitRoom, GameMsg_C2S_QuitRoom.CreateMsg, (session, request) =>
+            {
+                QuitRoom(session.Role);
+                Send(session, new GameMsg_S2C_QuitRoomSuc());
+            });
+        }
+
+        /// <summary>What the lobby's list and the makers' answers tell of a room.</summary>
+        private RoomBriefInfo Brief(Room room)
+        {
+            RoomBriefInfo brief = new RoomBriefInfo();
+            brief.m_nRoomID = room.RoomID;
+            brief.m_strRoomName = room.Name;
+            brief.m_nType = (byte)room.Type;
+            brief.m_nScene = room.Scene;
+            brief.m_nExtend = room.Extend;
+            brief.m_bHasPassword = room.Password.Length > 0;
+            brief.m_nCurCount = (uint)room.Players.Count;
+            brief.m_nCapacity = RoomCapacity;
+            brief.m_nHostRoleId = room.HostID;
+            foreach (uint id in room.Players)
+            {
+                Role role = RoleOf(id);
+                brief.m_listPlayerName.Add(role.Name);
+                brief.m_listPlayerSex.Add(role.Sex);
+            }
+            return brief;
+        }
+
+        /// <summary>
+        /// Makes a room of the kind, the role in it as its host, and answers its maker with
+        /// CreateRoomSuc (the client enters the room by its kind). A role in a room leaves it first.
+        /// </summary>
+        private Room CreateRoom(Session session, CreateRoomType type, uint scene, int extend, string name, string password, byte musicMode, byte teamType)
+        {
+            QuitRoom(session.Role);
+            Room room = new Room
+            {
+                RoomID = m_nNextRoomID++, Type = type, Scene = scene, Extend = extend, Name = name ?? "",
+                Password = password ?? "", MusicMode = musicMode, TeamType = teamType, HostID = session.Role.RoleID,
+            };
+            room.Players.Add(session.Role.RoleID);
+            m_Rooms[room.RoomID] = room;
+            session.Role.Room = room;
+            GameMsg_S2C_CreateRoomSuc suc = new GameMsg_S2C_CreateRoomSuc();
+            suc.m_RoomInfo = Brief(room);
+            Send(session, suc);
+            return room;
+        }
+
+        /// <summary>Takes the role out of its room; the last to leave closes it, a host's leaving hands it on.</summary>
+        private void QuitRoom(Role role)
+        {
+            Room room = role.Room;
+            if (room == null)
+            {
+                return;
+            }
+            role.Room = null;
+            room.Players.Remove(role.RoleID);
+            if (room.Players.Count == 0)
+            {
+                m_Rooms.Remove(room.RoomID);
+            }
+            else if (room.HostID == role.RoleID)
+            {
+                room.HostID = room.Players[0];
+            }
+        }
+
+        /// <summary>A page of the rooms of the role's lobby, of the asked mode (0 for all).</summary>
+        private void GetRoomList(Session session, GameMsg_C2S_GetRoomList request)
+        {
+            List<Room> rooms = new List<Room>();
+            foreach (Room room in m_Rooms.Values)
+            {
+                if (room.Type == session.Role.Lobby && (request.m_nMode == 0 || room.Type != CreateRoomType.Normal || room.MusicMode == request.m_nMode))
+                {
+                    rooms.Add(room);
+                }
+            }
+            GameMsg_S2C_GetRoomListRes res = new GameMsg_S2C_GetRoomListRes();
+            res.m_nCurPage = request.m_nPage;
+            res.m_nTotalCount = (uint)rooms.Count;
+            for (int i = request.m_nPage * RoomsAPage; i < rooms.Count && i < (request.m_nPage + 1) * RoomsAPage; i++)
+            {
+                res.m_RoomInfoList.Add(Brief(rooms[i]));
+            }
+            Send(session, res);
+        }
+
+        /// <summary>
+        /// Refuses what the room's state refuses: no such room, a role already in one, a password
+        /// asked for or wrong, a full room. A room that may be entered gets no answer.
+        /// </summary>
+        private void EnterRoom(Session session, GameMsg_C2S_EnterRoom request)
+        {
+            Room room;
+            EEnterRoomRes result;
+            if (!m_Rooms.TryGetValue(request.m_nRoomID, out room))
+                result = EEnterRoomRes.EEnterRoomRes_NoRoom;
+            else if (session.Role.Room != null)
+                result = EEnterRoomRes.EEnterRoomRes_InRoom;
+            else if (room.Password.Length > 0 && request.m_strPassword.Length == 0)
+                result = EEnterRoomRes.EEnterRoomRes_RequirePassword;
+            else if (room.Password.Length > 0 && request.m_strPassword != room.Password)
+                result = EEnterRoomRes.EEnterRoomRes_IncorrectPassword;
+            else if (room.Players.Count >= RoomCapacity)
+                result = EEnterRoomRes.EEnterRoomRes_Full;
+            else
+            {
+                System.Console.WriteLine("GameServer: no message enters room {0}", room.RoomID);
+                return;
+            }
+            GameMsg_S2C_EnterRoomFail fail = new GameMsg_S2C_EnterRoomFail();
+            fail.m_nResult = result;
+            Send(session, fail);
+        }
+
+        /// <summary>
+        /// Refused when the role is in a room, or when the lobby has no open room with a place
+        /// free (the client then opens the create window).
+        /// </summary>
+        private void QuickEnterRoom(Session session, GameMsg_C2S_QuickEnterRoom request)
+        {
+            EQuickEnterRoomRes result = EQuickEnterRoomRes.EQuickEnterRoomRes_NoEmptyRoom;
+            if (session.Role.Room != null)
+            {
+                result = EQuickEnterRoomRes.EQuickEnterRoomRes_InRoom;
+            }
+            else
+            {
+                foreach (Room room in m_Rooms.Values)
+                {
+                    if (room.Type == session.Role.Lobby && room.Password.Length == 0 && room.Players.Count < RoomCapacity)
+                    {
+                        System.Console.WriteLine("GameServer: no message enters room {0}", room.RoomID);
+                        return;
+                    }
+                }
+            }
+            GameMsg_S2C_QuickEnterRoomFail fail = new GameMsg_S2C_QuickEnterRoomFail();
+            fail.m_nResult = result;
+            Send(session, fail);
+        }
+    }
+}

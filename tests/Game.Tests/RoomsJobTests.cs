@@ -1,0 +1,142 @@
+using System.Linq;
+using ClientData;
+using Common;
+using Dance;
+using Modules.UI;
+using Room;
+using UnityEngine;
+using UnityGMClient;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Rooms and the dance from the world, as the player meets them against the server stand-in:
+    /// the dance hall's room made, its song set, danced, judged from touches, settled and left;
+    /// then the refusals of the rooms that the client shows.
+    /// </summary>
+    public class RoomsJobTests : PlayerTests
+    {
+        /// <summary>From the world, a tap on the map's dance hall opens the room list.</summary>
+        UIWndBase OpenTheDanceHall(string account)
+        {
+            ReachTheWorld(account);
+            // The map's art has its buildings' colliders on layer 11; the blank map has none there.
+            GameObject hall = GameObject.Find("WorldMap2(Clone)/City/Buildings/DanceHall/Collider");
+            hall.layer = 11;
+            Assert.True(UICamera.Click(hall));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_select_room)));
+            return UIManager.GetUIWnd(UIFlag.ui_select_room);
+        }
+
+        static string Text(UIWndBase wnd, string path)
+        {
+            return wnd.transform.Find(path).GetComponent<UILabel>().text;
+        }
+
+        /// <summary>Exceptions but the select room's mode buttons', which the views name by their mode (issue 19).</summary>
+        void AssertNoException()
+        {
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") && !l.Contains("'m_SimpAllModeArray'"));
+        }
+
+        [Fact]
+        public void ARoomMadeWithSong1AndTheBubbleModeIsDancedJudgedSettledAndLeftForTheWorld()
+        {
+            UIWndBase select = OpenTheDanceHall("player01");
+            Click(select, "m_CreateRoomBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+            // The create window's first mode, the bubbles, is the one it sends.
+            Click(UIManager.GetUIWnd(UIFlag.ui_create_room), "m_MakeSureBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_world) || UIManager.IsUIShowing(UIFlag.ui_select_room) || UIManager.IsUIShowing(UIFlag.ui_create_room));
+
+            // The host picks song 1 on the set-room window.
+            UIWndBase waite = UIManager.GetUIWnd(UIFlag.ui_waite_room);
+            Click(waite, "m_SetRoomBtn");
+            UIWndBase set = UIManager.GetUIWnd(UIFlag.ui_set_room);
+            UI_Cell_SongItem song = set.GetComponentsInChildren<UI_Cell_SongItem>().First(c => c.currSongData != null && c.currSongData.musicConfig != null && c.currSongData.musicConfig.f_MusicId == 1);
+            Assert.True(UICamera.Click(song.transform.Find("m_IconTex").gameObject));
+            Click(set, "m_SureBtn");
+            Assert.Equal("测试舞曲", Text(waite, "m_SongNameLbl"));
+            Assert.Equal("Bubble", Text(waite, "m_ModeLbl"));
+
+            // The song's placeholder sound has no length yet (issue 19): it gets the chart's 4 s.
+            bool loaded = false;
+            AudioManager.PlayAudio("test_song", eAudioChannel.BGM, item => { typeof(AudioClip).GetProperty("length").SetValue(item.Clip, 4f); loaded = true; });
+            Assert.True(FramesUntil(() => loaded));
+            Click(waite, "m_StartBtn");
+            Assert.True(FramesUntil(() => UI_SingleNote.SongTime >= 0.99f));
+            BubbleDance dance = Assert.IsType<BubbleDance>(AppInterface.DanceModule.DanceLogic);
+            Assert.Null(AppInterface.RoomModule.GetRoom());
+
+            // 120 BPM, two lead beats: beat 3's bubble is hit at 1 s, beat 4's, tapped now, 0.5 s early.
+            UI_SingleNote[] notes = UIManager.GetUIWnd(UIFlag.ui_dance_bubble).GetComponentsInChildren<UI_SingleNote>();
+            UI_SingleNote beat3 = notes.First(n => n.bubbleNote.Beat == 3), beat4 = notes.First(n => n.bubbleNote.Beat == 4);
+            Assert.True(UICamera.Click(beat3.gameObject));
+            Assert.True(UICamera.Click(beat4.gameObject));
+            Assert.Equal(Dance.MusicTool.eNoteJudgeLevel.Perfect, beat3.ClickRank);
+            Assert.Equal(Dance.MusicTool.eNoteJudgeLevel.Miss, beat4.ClickRank);
+
+            // The other two go by; the settlement shows the 200 points of the one Perfect.
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_dance_bubble));
+            UIWndBase settlement = UIManager.GetUIWnd(UIFlag.ui_settlement);
+            Assert.Equal(200, dance.Score);
+            // Its cells fill once the role's model has loaded.
+            Assert.True(FramesUntil(() => Text(settlement, "m_DancersArray/m_ScoreLbl") == "200"));
+            Assert.Equal("S.Perfect 1", Text(settlement, "m_DancersArray/s_perfectLbl"));
+            Assert.Equal("Miss 3", Text(settlement, "m_DancersArray/missLbl"));
+            Assert.Equal("1", Text(settlement, "m_DancersArray/m_labelRank"));
+
+            // Back goes to the room; leaving it, to the world.
+            Click(settlement, "m_GoBackBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+            Assert.Null(AppInterface.DanceModule.DanceLogic);
+            Assert.IsType<WaiteRoom>(AppInterface.RoomModule.GetRoom());
+            Click(UIManager.GetUIWnd(UIFlag.ui_waite_room), "m_QuitBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_world)));
+            Assert.Null(AppInterface.RoomModule.GetRoom());
+            Assert.False(CSingleton<ClientRoom>.Singleton.CurrRoomInfo.isInRoom);
+            AssertNoException();
+        }
+
+        /// <summary>
+        /// Another player's room with a password: a wrong number is refused, the room's number
+        /// asks for the password and a wrong one is refused; a quick join finds no room open to
+        /// all and opens the create window.
+        /// </summary>
+        [Fact]
+        public void TheRoomsRefusalsShowTheClientsMessages()
+        {
+            UIWndBase select = OpenTheDanceHall("player01");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "player02", "Other"))
+            {
+                GameMsg_C2S_CreateRoom create = new GameMsg_C2S_CreateRoom();
+                create.m_info = new CreateRoomInfo { m_strName = "Room", m_strPassword = "secret", m_nScene = 1, m_nMusicMode = 1 };
+                other.Send(create);
+                uint roomID = other.Expect<GameMsg_S2C_CreateRoomSuc>().m_RoomInfo.m_nRoomID;
+
+                Click(select, "m_FindBtn");
+                Enter(select, "searchRoomCtrl/m_Input", (roomID + 1).ToString());
+                Click(select, "searchRoomCtrl/m_OkBtn");
+                Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] EEnterRoomRes_NoRoom")));
+
+                Click(select, "m_FindBtn");
+                Enter(select, "searchRoomCtrl/m_Input", roomID.ToString());
+                Click(select, "searchRoomCtrl/m_OkBtn");
+                GameObject password = select.transform.Find("m_UIRoomPwd").gameObject;
+                Assert.True(FramesUntil(() => password.activeSelf));
+                Enter(select, "m_UIRoomPwd/m_InputPwd", "secret0");
+                Click(select, "m_UIRoomPwd/m_ConfirmBtn");
+                Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] EEnterRoomRes_IncorrectPassword")));
+
+                Click(select, "m_QuickJoin");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+                Assert.False(UIManager.IsUIShowing(UIFlag.ui_waite_room));
+            }
+            AssertNoException();
+        }
+    }
+}
