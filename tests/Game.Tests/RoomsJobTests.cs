@@ -22,10 +22,7 @@ namespace Game.Tests
         UIWndBase OpenTheDanceHall(string account)
         {
             ReachTheWorld(account);
-            // The map's art has its buildings' colliders on layer 11; the blank map has none there.
-            GameObject hall = GameObject.Find("WorldMap2(Clone)/City/Buildings/DanceHall/Collider");
-            hall.layer = 11;
-            Assert.True(UICamera.Click(hall));
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_select_room)));
             return UIManager.GetUIWnd(UIFlag.ui_select_room);
         }
@@ -33,12 +30,6 @@ namespace Game.Tests
         static string Text(UIWndBase wnd, string path)
         {
             return wnd.transform.Find(path).GetComponent<UILabel>().text;
-        }
-
-        /// <summary>Exceptions but the select room's mode buttons', which the views name by their mode (issue 19).</summary>
-        void AssertNoException()
-        {
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") && !l.Contains("'m_SimpAllModeArray'"));
         }
 
         [Fact]
@@ -62,10 +53,6 @@ namespace Game.Tests
             Assert.Equal("测试舞曲", Text(waite, "m_SongNameLbl"));
             Assert.Equal("Bubble", Text(waite, "m_ModeLbl"));
 
-            // The song's placeholder sound has no length yet (issue 19): it gets the chart's 4 s.
-            bool loaded = false;
-            AudioManager.PlayAudio("test_song", eAudioChannel.BGM, item => { typeof(AudioClip).GetProperty("length").SetValue(item.Clip, 4f); loaded = true; });
-            Assert.True(FramesUntil(() => loaded));
             Click(waite, "m_StartBtn");
             Assert.True(FramesUntil(() => UI_SingleNote.SongTime >= 0.99f));
             BubbleDance dance = Assert.IsType<BubbleDance>(AppInterface.DanceModule.DanceLogic);
@@ -90,7 +77,8 @@ namespace Game.Tests
             Assert.Equal("Miss 3", Text(settlement, "m_DancersArray/missLbl"));
             Assert.Equal("1", Text(settlement, "m_DancersArray/m_labelRank"));
 
-            // Back goes to the room; leaving it, to the world.
+            // Back, which takes touches from the window's Start, goes to the room; leaving it, to the world.
+            EngineLoop.Frame(0.05f);
             Click(settlement, "m_GoBackBtn");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
             Assert.Null(AppInterface.DanceModule.DanceLogic);
@@ -99,7 +87,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_world)));
             Assert.Null(AppInterface.RoomModule.GetRoom());
             Assert.False(CSingleton<ClientRoom>.Singleton.CurrRoomInfo.isInRoom);
-            AssertNoException();
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
         /// <summary>
@@ -136,7 +124,7 @@ namespace Game.Tests
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
                 Assert.False(UIManager.IsUIShowing(UIFlag.ui_waite_room));
             }
-            AssertNoException();
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }
 }
