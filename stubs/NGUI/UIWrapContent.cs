@@ -53,7 +53,8 @@ public class UIWrapContent : MonoBehaviour
         return mHorizontal ? Mathf.RoundToInt(pos.x / itemSize) : Mathf.RoundToInt(-pos.y / itemSize);
     }
 
-    /// <summary>Puts the children in a line from the origin, in their order under this object.</summary>
+    /// <summary>Puts the children in a line from the origin, in their order under this object, and
+    /// fills each for its place in the list.</summary>
     public void SortBasedOnScrollMovement()
     {
         CacheScrollView();
@@ -63,6 +64,7 @@ public class UIWrapContent : MonoBehaviour
         {
             var t = mChildren[i];
             t.localPosition = mHorizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+            if (!Bounded || (minIndex <= RealIndex(t) && RealIndex(t) <= maxIndex)) UpdateItem(t, i);
         }
     }
 

@@ -19,6 +19,8 @@ namespace Game.Tests
 
         public NetworkTests()
         {
+            // As in a fresh process: no mall goods are left from another test's login.
+            ClientData.ClientMall.Singleton.ClearData();
             m_Server.Start();
             GameMsg_Connect connected = null;
             m_Client.Connect("127.0.0.1", m_Server.Port, msg => connected = msg, null);

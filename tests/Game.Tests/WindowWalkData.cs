@@ -95,7 +95,7 @@ namespace Game.Tests
             { UIFlag.ui_lock_level, () => CSingleton<ClientPlayer>.Singleton.GrowthLineFuncId },
             { UIFlag.ui_lover_diary, () => Nested(typeof(UI_LoverDiaryWnd), "LoverDiaryExData", "info", new CCoupleInfo(), "diaryInfo", new CoupleDiary(), "roleData", new Dictionary<uint, UI_LoverDiaryWnd.DiaryRoleData>()) },
             { UIFlag.ui_lovers_cloths_show, () => 1u },
-            { UIFlag.ui_mall_gift_bag, () => Selling(MallFilter_CountryType1.Default) },
+            { UIFlag.ui_mall_gift_bag, () => MallFilter_CountryType1.Default },
             { UIFlag.ui_marry_letter, () => new RoomInviterInfo { m_listInfo = { new RoomInviterRoleInfo(), new RoomInviterRoleInfo() } } },
             // Opens when a level-up unlocks a function, as GameLogic.ShowNewFunTipWnd finds.
             { UIFlag.ui_new_fun_tip, () => { NewFunExtendData data = new NewFunExtendData { oldLevel = 1, newLevel = 10 }; Config_t_levellock.Singleton.IsOpenNewFunc(data.oldLevel, data.newLevel, NewFunManager.configList); return data; } },
@@ -107,10 +107,10 @@ namespace Game.Tests
             { UIFlag.ui_present_gift, () => new UI_PresentGiftWnd.Content(0, "") },
             { UIFlag.ui_present_gift_done, () => new UI_PrecentGiftDoneWnd.Content(0, 0, 1, 1) },
             { UIFlag.ui_quick_action, () => ClientRoom.Singleton.GetSelfRoomData() },
-            { UIFlag.ui_quick_buy, () => Selling(new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 }) },
+            { UIFlag.ui_quick_buy, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 94, buyCount = 1 } },
             { UIFlag.ui_quick_buy_limit, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 } },
             { UIFlag.ui_quick_buy_not_in_mall, () => new UI_QuickBuyNotInMallWnd.Extend { buyID = 1, buyCount = 1 } },
-            { UIFlag.ui_quick_buy_single, () => Selling(new UI_QuickBuyWnd.QuickBuyExData { buyID = 1, buyCount = 1 }) },
+            { UIFlag.ui_quick_buy_single, () => new UI_QuickBuyWnd.QuickBuyExData { buyID = 94, buyCount = 1 } },
             { UIFlag.ui_quickresolve, () => false },
             { UIFlag.ui_rechrage_tips, () => new CurGemInfo { hasGemCount = 0, needGemCount = 1 } },
             { UIFlag.ui_report, () => new ChatParam(1u, "", ReportType.InfoReport) },
@@ -228,17 +228,6 @@ namespace Game.Tests
             CGameClient.Singleton.msgQueue.Enqueue(reply);
             AppInterface.ClientHandle.Update();
             return exData;
-        }
-
-        /// <summary>The mall's goods as the server syncs them once: item 1, at 10 for each time, and the
-        /// gift item 2 at 10; then the window's data.</summary>
-        static object Selling(object exData)
-        {
-            if (ClientMall.Singleton.GetGoodsByID(1) != null)
-                return exData;
-            return Reply(new GameMsg_S2C_Mall_Sync { m_listData = {
-                new MallData { m_nItemType = 1, m_nPrice1 = 10, m_nPrice2 = 10, m_nPrice3 = 10, m_bShow = true },
-                new MallData { m_nItemType = 2, m_nPrice3 = 10, m_bShow = true, m_nIsShowGift = true } } }, exData);
         }
 
         /// <summary>The star sign room of the first sign, with the test song chosen on the room settings window,

@@ -1,0 +1,260 @@
+using System.Collections.Generic;
+using ClientData;
+using Modules.UI;
+using UnityEngine;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The mall and the bag as the player meets them, from the world, against the server
+    /// stand-in's goods and the new role's money and items.
+    /// </summary>
+    public class ItemsJobTests : PlayerTests
+    {
+        const string Goods = "m_WrapContentHelp/m_WrapContent/{0}/m_ArryGoods";
+        const string BagItems = "m_WrapContentHelp/m_WrapContent/{0}/m_ArryItem";
+
+        static RoleInfoData Role
+        {
+            get { return CSingleton<ClientPlayer>.Singleton.RoleInfo; }
+        }
+
+        /// <summary>How many of the item the bag holds (ClientItem is internal to the game).</summary>
+        static uint Held(uint item)
+        {
+            System.Type items = typeof(ClientMall).Assembly.GetType("ClientData.ClientItem");
+            object bag = typeof(CSingleton<>).MakeGenericType(items).GetProperty("Singleton").GetValue(null);
+            return (uint)items.GetMethod("GetItemAllCount").Invoke(bag, new object[] { item });
+        }
+
+        /// <summary>Runs frames, as the player's "frames" line does: the role's model loads.</summary>
+        static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineLoop.Frame(0.05f);
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>The bag's shown cell of the item, lasting or expiring.</summary>
+        static UI_Cell_BagItem BagCell(uint item, bool lasting)
+        {
+            return System.Array.Find(Object.FindObjectsOfType<UI_Cell_BagItem>(), c => c.ItemData != null && c.ItemData.ItemID == item && c.ItemData.IsForever == lasting);
+        }
+
+        static void ClickGoods(UIWndBase mall, int row, string button)
+        {
+            Click(mall, string.Format(Goods, row));
+            Assert.True(FramesUntil(() => mall.transform.Find(string.Format(Goods, row) + "/" + button).gameObject.activeInHierarchy));
+            Click(mall, string.Format(Goods, row) + "/" + button);
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_shopping_cart)));
+        }
+
+        /// <summary>
+        /// The mall lists the goods; one is bought alone and two through the cart, and the money
+        /// drops by their cost as the bag gets them; the dearest is refused for too little money;
+        /// a goods cell clicked is tried on.
+        /// </summary>
+        [Fact]
+        public void TheMallSellsGoodsAloneAndThroughTheCartAndRefusesWhatTheMoneyCannotPay()
+        {
+            ReachTheWorld("items01");
+            Assert.Equal(GameServer.GameServer.StartPt, Role.PtCount);
+            Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnShop");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_mall)));
+            UI_MallWnd mall = (UI_MallWnd)UIManager.GetUIWnd(UIFlag.ui_mall);
+            // The rows come with their prefab's load (a path looked up before would make blank ones).
+            Assert.True(FramesUntil(() => Object.FindObjectsOfType<UI_Cell_MallGoods>().Length == 6));
+            Frames(30);
+            Assert.Equal("外套", mall.transform.Find(string.Format(Goods, 0) + "/m_LabelName").GetComponent<UILabel>().text);
+
+            // The currency bar, as the mall's prefab holds it (its placeholder has none).
+            UI_CommonCurrency bar = mall.transform.Find("UI_CommonCurrency").gameObject.AddComponent<UI_CommonCurrency>();
+            Assert.Equal(GameServer.GameServer.StartPt.ToString(), bar.LabelPt.text);
+
+            // The fish food (10 gold), alone.
+            ClickGoods(mall, 3, "m_BtnBuyGoods");
+            Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
+            Assert.True(FramesUntil(() => Held(94) == 1));
+            Assert.True(FramesUntil(() => Role.GoldCount == GameServer.GameServer.StartGold - 10));
+
+            // The coat, tried on as its cell is chosen, for 7 days (100 points) and the trousers
+            // (200 points), through the cart.
+            Click(mall, string.Format(Goods, 0));
+            Assert.True(mall.transform.Find(string.Format(Goods, 0) + "/m_IsEquipped").gameObject.activeSelf);
+            Click(mall, string.Format(Goods, 0) + "/m_BtnAddShoppingCar");
+            Click(mall, string.Format(Goods, 1));
+            Click(mall, string.Format(Goods, 1) + "/m_BtnAddShoppingCar");
+            Click(mall, "m_BtnOpenCar");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_shopping_cart)));
+            UIWndBase cart = UIManager.GetUIWnd(UIFlag.ui_shopping_cart);
+            Assert.Equal("300", cart.transform.Find("m_LabelTotalPt").GetComponent<UILabel>().text);
+            Click(cart, "m_BtnBuy");
+            Assert.True(UICamera.Click(GameObject.Find("BtnOK")));
+            Assert.True(FramesUntil(() => Held(101) == 1 && Held(102) == 1));
+            Assert.True(FramesUntil(() => Role.PtCount == GameServer.GameServer.StartPt - 300));
+            Assert.Equal((GameServer.GameServer.StartPt - 300).ToString(), bar.LabelPt.text);
+            Assert.Equal((GameServer.GameServer.StartGold - 10).ToString(), bar.LabelGold.text);
+
+            // The dress (2000 points) is more than the points and the gems together.
+            ClickGoods(mall, 2, "m_BtnBuyGoods");
+            Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
+            Assert.True(UICamera.Click(GameObject.Find("BtnOK")));
+            Assert.Contains("Log [Tips] " + Localization.Get("MallReturn_5"), m_Log);
+            Assert.Equal(0u, Held(103));
+            Assert.Equal(GameServer.GameServer.StartPt - 300, Role.PtCount);
+        }
+
+        /// <summary>
+        /// In the bag: an outfit is worn and saved, the starting gift pack is used and its contents
+        /// shown, the hairstyle that expires is resolved and a recipe synthesised.
+        /// </summary>
+        [Fact]
+        public void TheBagSavesAnOutfitUsesAGiftResolvesAndSynthesises()
+        {
+            ReachTheWorld("items02");
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnSwitch")));
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBag")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_bag)));
+            UIWndBase bag = UIManager.GetUIWnd(UIFlag.ui_bag);
+            Assert.True(FramesUntil(() => BagCell(104, true) != null && BagCell(104, false) != null));
+            Frames(30);
+
+            Assert.True(UICamera.Click(BagCell(104, true).gameObject));
+            Click(bag, "m_BtnSaveImage");
+            Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] " + Localization.Get("形象保存成功！"))));
+
+            // The gift pack, under the bag's props tab (its tab row is not in the placeholder).
+            uint food = Held(94), material = Held(201);
+            UI_TagManager tabs = (UI_TagManager)typeof(UI_BagWnd).GetField("m_BagTagManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bag);
+            tabs.onChooseHandle((int)ItemBagFilter_Main.Item);
+            Assert.True(FramesUntil(() => BagCell(2, true) != null));
+            Assert.True(UICamera.Click(BagCell(2, true).gameObject));
+            Assert.True(UICamera.Click(BagCell(2, true).transform.Find("m_BtnUse").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_use_common_gift)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_use_common_gift), "m_BtnOk");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_item_reward)));
+            Assert.Equal(0u, Held(2));
+            Assert.Equal(food + 5, Held(94));
+            Assert.Equal(material + 2, Held(201));
+
+            // The hairstyle that expires (kept out of no outfit) resolves into a gold coin.
+            uint gold = Role.GoldCount;
+            Click(bag, "m_BtnQuickResolve");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_quickresolve)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_quickresolve), "BtnQuickResolve");
+            Assert.True(FramesUntil(() => Held(104) == 1 && Role.GoldCount == gold + 1));
+
+            // The workshop's recipe makes shoes of two materials.
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnSwitch")));
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBag")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_bag)));
+            Click(bag, "m_BtnSynthetise");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_magic_shop)));
+            UIWndBase workshop = UIManager.GetUIWnd(UIFlag.ui_magic_shop);
+            Click(workshop, "BtnSynthesisGo");
+            Frames(5);
+            Click(workshop, "m_BtnSynthesis");
+            Assert.True(FramesUntil(() => Held(202) == 1));
+            Assert.Equal(material, Held(201));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// A goods' prices: only the time limits it has a price for, each at its discount, and the
+        /// time limit button cycles through them.
+        /// </summary>
+        [Fact]
+        public void GoodsArePricedForTheirTimeLimitsAtTheirDiscount()
+        {
+            ReachTheWorld("items03");
+            ClientGoodsData coat = ClientGoodsData.Create(new UnityGMClient.MallData { m_nItemType = 101, m_nPrice2 = 300, m_nPrice3 = 1000, m_nDiscount = 80, m_nCarnivalDiscount = 50, m_bShow = true });
+            Assert.Null(coat.GetGoodsPrices(ePriceType.ePriceType_SevenDay));
+            Assert.Equal(ePriceType.ePriceType_ThirtyDay, coat.FirstPrice.PriceType);
+            Assert.Equal(300u, coat.FirstPrice.OriginalPrice);
+            Assert.Equal(240u, coat.FirstPrice.CurrentPrice);
+            Assert.Equal(800u, coat.HighestPrices.CurrentPrice);
+            Assert.True(coat.IsDiscount);
+            Assert.Equal("8", coat.StrDiscount);
+            Assert.Equal(ePriceType.ePriceType_Permanent, coat.GetNextPriceType(ePriceType.ePriceType_ThirtyDay));
+            Assert.Equal(ePriceType.ePriceType_ThirtyDay, coat.GetNextPriceType(ePriceType.ePriceType_Permanent));
+        }
+
+        /// <summary>
+        /// The cart holds a goods once for each time limit it is sold for; it totals the ticked lines
+        /// by currency, points beyond the role's made up in gems unless it is a gift; goods that
+        /// can't be given stay out of the gift cart.
+        /// </summary>
+        [Fact]
+        public void TheCartTotalsItsTickedLinesAndMakesUpMissingPointsInGems()
+        {
+            ReachTheWorld("items04");
+            ClientMall mall = ClientMall.Singleton;
+            ShoppingCartData cart = ShoppingCartData.Singleton;
+            cart.CleanData(OpenShoppingCartType.OpenShoppingCart);
+            Assert.True(cart.AddInShoppingCart(mall.GetGoodsByID(101), ePriceType.ePriceType_SevenDay));
+            Assert.False(cart.AddInShoppingCart(mall.GetGoodsByID(101), ePriceType.ePriceType_SevenDay));
+            Assert.False(cart.AddInShoppingCart(mall.GetGoodsByID(101), ePriceType.ePriceType_ThirtyDay));
+            Assert.True(cart.AddInShoppingCart(mall.GetGoodsByID(101), ePriceType.ePriceType_Permanent));
+            Assert.True(cart.AddInShoppingCart(mall.GetGoodsByID(103), ePriceType.ePriceType_Permanent));
+            Assert.True(cart.AddInShoppingCart(mall.GetGoodsByID(94), ePriceType.ePriceType_Permanent));
+            cart.GetGoodsByType(OpenShoppingCartType.OpenShoppingCart)[1].m_IsSelected = false;
+
+            // 100 + 2000 points for a role with 1000: 1100 in gems.
+            cart.CalculateAllPrice(OpenShoppingCartType.OpenShoppingCart, false);
+            Assert.Equal(GameServer.GameServer.StartPt, cart.GetTotalPriceByType(MallCurrencyType.MallCurrencyType_Pt));
+            Assert.Equal(2100 - GameServer.GameServer.StartPt, cart.GetTotalPriceByType(MallCurrencyType.MallCurrencyType_Gem));
+            Assert.Equal(10u, cart.GetTotalPriceByType(MallCurrencyType.MallCurrencyType_Gold));
+            Assert.Equal(2100u, cart.GetOriginPriceByType(OpenShoppingCartType.OpenShoppingCart, MallCurrencyType.MallCurrencyType_Pt));
+            cart.CalculateAllPrice(OpenShoppingCartType.OpenShoppingCart, true);
+            Assert.Equal(2100u, cart.GetTotalPriceByType(MallCurrencyType.MallCurrencyType_Pt));
+            Assert.Equal(0u, cart.GetTotalPriceByType(MallCurrencyType.MallCurrencyType_Gem));
+
+            Assert.False(cart.AddInSendShoppingCart(mall.GetGoodsByID(103), ePriceType.ePriceType_Permanent));
+            Assert.True(cart.AddInSendShoppingCart(mall.GetGoodsByID(101), ePriceType.ePriceType_Permanent));
+            cart.CleanData(OpenShoppingCartType.OpenShoppingCart);
+            cart.CleanData(OpenShoppingCartType.SendShoppingCart);
+        }
+
+        /// <summary>
+        /// The mall's tabs: hot goods first; a gift pack shown as a gift only under gifts; clothes
+        /// by their place; goods hidden or not yet on sale nowhere; sorted by price either way.
+        /// </summary>
+        [Fact]
+        public void TheMallFiltersItsGoodsByTabAndSortsThemByPrice()
+        {
+            ReachTheWorld("items05");
+            ClientMall mall = ClientMall.Singleton;
+            Sex_Type sex = Role.RoleSex;
+            Assert.Equal(6, mall.GetRecommendGoods(MallFilter_Recommend.Hot, sex).Count);
+            Assert.Equal(new uint[] { 2 }, mall.GetRecommendGoods(MallFilter_Recommend.Gift, sex).ConvertAll(g => g.ItemID));
+            Assert.Equal(new uint[] { 94, 201 }, mall.GetPropsGoodsByType(MallFilter_Props.All, sex).ConvertAll(g => g.ItemID));
+            Assert.Equal(new uint[] { 101 }, mall.GetClothingGoodsByType(MallFilter_Clothing.Coat, sex).ConvertAll(g => g.ItemID));
+            Assert.Equal(new uint[] { 103 }, mall.GetClothingGoodsByType(MallFilter_Clothing.Set, sex).ConvertAll(g => g.ItemID));
+
+            // A hairstyle not shown and shoes not on sale till tomorrow.
+            CGameClientEnqueue(new UnityGMClient.GameMsg_S2C_Mall_Sync { m_listData = {
+                new UnityGMClient.MallData { m_nItemType = 104, m_nPrice3 = 10, m_nDiscount = 100, m_bHot = true },
+                new UnityGMClient.MallData { m_nItemType = 202, m_nPrice3 = 10, m_nDiscount = 100, m_bHot = true, m_bShow = true, m_nSellTime0 = (uint)CSingleton<ClientPlayer>.Singleton.SavedServerTime + 86400 } } });
+            Assert.NotNull(mall.GetGoodsByID(202));
+            Assert.Empty(mall.GetClothingGoodsByType(MallFilter_Clothing.Hair, sex));
+            Assert.Equal(6, mall.GetRecommendGoods(MallFilter_Recommend.Hot, sex).Count);
+
+            List<ClientGoodsData> clothes = mall.GetClothingGoodsByType(MallFilter_Clothing.All, sex);
+            mall.SortGoodsByType(ref clothes, eMallGoodsSortType.PriceHighToLow);
+            Assert.Equal(new uint[] { 103, 102, 101 }, clothes.ConvertAll(g => g.ItemID));
+            mall.SortGoodsByType(ref clothes, eMallGoodsSortType.PriceLowToHigh);
+            Assert.Equal(new uint[] { 101, 102, 103 }, clothes.ConvertAll(g => g.ItemID));
+        }
+
+        /// <summary>A server's push, handled as the client core handles one that comes in.</summary>
+        static void CGameClientEnqueue(UnityGMClient.Network.GameMsgBase msg)
+        {
+            CSingleton<UnityGMClient.Network.CGameClient>.Singleton.msgQueue.Enqueue(msg);
+            Common.AppInterface.ClientHandle.Update();
+        }
+    }
+}
