@@ -76,9 +76,10 @@ namespace Game.Tests
             Assert.Equal(GameServer.GameServer.StartPt.ToString(), bar.LabelPt.text);
 
             // The fish food (10 gold), alone.
+            uint food = Held(94);
             ClickGoods(mall, 3, "m_BtnBuyGoods");
             Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
-            Assert.True(FramesUntil(() => Held(94) == 1));
+            Assert.True(FramesUntil(() => Held(94) == food + 1));
             Assert.True(FramesUntil(() => Role.GoldCount == GameServer.GameServer.StartGold - 10));
 
             // The coat, tried on as its cell is chosen, for 7 days (100 points) and the trousers
