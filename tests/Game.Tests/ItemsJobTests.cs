@@ -71,8 +71,7 @@ namespace Game.Tests
             Frames(30);
             Assert.Equal("外套", mall.transform.Find(string.Format(Goods, 0) + "/m_LabelName").GetComponent<UILabel>().text);
 
-            // The currency bar, as the mall's prefab holds it (its placeholder has none).
-            UI_CommonCurrency bar = mall.transform.Find("UI_CommonCurrency").gameObject.AddComponent<UI_CommonCurrency>();
+            UI_CommonCurrency bar = mall.transform.Find("UI_CommonCurrency").GetComponent<UI_CommonCurrency>();
             Assert.Equal(GameServer.GameServer.StartPt.ToString(), bar.LabelPt.text);
 
             // The fish food (10 gold), alone.
@@ -110,11 +109,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// In the bag: an outfit is worn and saved, the starting gift pack is used and its contents
-        /// shown, the hairstyle that expires is resolved and a recipe synthesised.
+        /// In the bag: the hairstyle that expires is resolved, an outfit is worn and saved, the
+        /// starting gift pack is used and its contents shown, and a recipe synthesised.
         /// </summary>
         [Fact]
-        public void TheBagSavesAnOutfitUsesAGiftResolvesAndSynthesises()
+        public void TheBagResolvesSavesAnOutfitUsesAGiftAndSynthesises()
         {
             ReachTheWorld("items02");
             Assert.True(UICamera.Click(GameObject.Find("m_BtnSwitch")));
@@ -124,6 +123,16 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => BagCell(104, true) != null && BagCell(104, false) != null));
             Frames(30);
 
+            // The hairstyle that expires resolves into a gold coin (the resolve window's OK).
+            uint gold = Role.GoldCount;
+            Assert.True(UICamera.Click(BagCell(104, false).gameObject));
+            Assert.True(UICamera.Click(BagCell(104, false).transform.Find("m_BtnResolve").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_item_resolve)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_item_resolve), "m_BtnOk");
+            Assert.True(FramesUntil(() => Held(104) == 1 && Role.GoldCount == gold + 1));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_item_reward) && BagCell(104, true) != null));
+
+            // The lasting one, worn and saved.
             Assert.True(UICamera.Click(BagCell(104, true).gameObject));
             Click(bag, "m_BtnSaveImage");
             Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] " + Localization.Get("形象保存成功！"))));
@@ -137,22 +146,12 @@ namespace Game.Tests
             Assert.True(UICamera.Click(BagCell(2, true).transform.Find("m_BtnUse").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_use_common_gift)));
             Click(UIManager.GetUIWnd(UIFlag.ui_use_common_gift), "m_BtnOk");
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_item_reward)));
-            Assert.Equal(0u, Held(2));
+            Assert.True(FramesUntil(() => Held(2) == 0));
+            Assert.True(FramesUntil(() => System.Array.Exists(UIManager.GetUIWnd(UIFlag.ui_item_reward).GetComponentsInChildren<UILabel>(), l => l.text == "x5")));
             Assert.Equal(food + 5, Held(94));
             Assert.Equal(material + 2, Held(201));
 
-            // The hairstyle that expires (kept out of no outfit) resolves into a gold coin.
-            uint gold = Role.GoldCount;
-            Click(bag, "m_BtnQuickResolve");
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_quickresolve)));
-            Click(UIManager.GetUIWnd(UIFlag.ui_quickresolve), "BtnQuickResolve");
-            Assert.True(FramesUntil(() => Held(104) == 1 && Role.GoldCount == gold + 1));
-
             // The workshop's recipe makes shoes of two materials.
-            Assert.True(UICamera.Click(GameObject.Find("m_BtnSwitch")));
-            Assert.True(UICamera.Click(GameObject.Find("m_BtnBag")));
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_bag)));
             Click(bag, "m_BtnSynthetise");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_magic_shop)));
             UIWndBase workshop = UIManager.GetUIWnd(UIFlag.ui_magic_shop);

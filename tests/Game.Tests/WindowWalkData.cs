@@ -90,6 +90,7 @@ namespace Game.Tests
             { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
             { UIFlag.ui_item_info, () => ClientItemData.CreateItem(1) },
             { UIFlag.ui_item_info_preview, () => new UI_ItemInfoPreviewWnd.ClothsShowParam() },
+            { UIFlag.ui_item_resolve, () => ClientItemData.CreateItem(104, 1) },
             { UIFlag.ui_item_reward, () => new List<RewardItemElem>() },
             { UIFlag.ui_item_reward_preview, () => new[] { ClientItemData.CreateItem(1) } },
             { UIFlag.ui_lock_level, () => CSingleton<ClientPlayer>.Singleton.GrowthLineFuncId },
