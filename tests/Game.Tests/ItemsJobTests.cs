@@ -160,6 +160,16 @@ namespace Game.Tests
             Click(workshop, "m_BtnSynthesis");
             Assert.True(FramesUntil(() => Held(202) == 1));
             Assert.Equal(material, Held(201));
+
+            // Shown again, the bag's outfit list has one cell for the one outfit.
+            UIManager.HideUIWnd(UIFlag.ui_magic_shop);
+            UIManager.HideUIWnd(UIFlag.ui_bag);
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnSwitch")));
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBag")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_bag)));
+            Frames(2);
+            // The cell it copies, and one cell.
+            Assert.Equal(2, bag.GetComponentsInChildren<UI_MagicTransformationThemeCell>().Length);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 

@@ -1620,6 +1620,10 @@ namespace Modules.UI
 
         private void RefreshMagicCell()
         {
+            // The cells of the last show go first, so each group has one.
+            for (int i = 0; i < m_MagicCellList.Count; i++)
+                Destroy(m_MagicCellList[i].gameObject);
+            m_MagicCellList.Clear();
             var list = ClientClothGroups.Singleton.ClothGroups;
             // Group counts are cast to byte, so at most 255 cells are made; cell positions are
             // used as group ids by RefreshMagicCurName.
