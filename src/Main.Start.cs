@@ -44,6 +44,8 @@ public partial class Main
         RegisterDataMessages();
         UIMessageMgr.Init();
         FilterSensitiveWords.Init();
+        // The VIP badge that chat lines and player lists copy.
+        UI_VIPIcon.LoadPrefab();
         UIManager.ShowUISync(UIFlag.ui_login);
     }
 

@@ -66,7 +66,9 @@ public class WebServer
         {
             UIMessageMgr.ShowMsgWait(false);
         }
-        if (callback != null)
+        // A post that no web server answered (the photo and feedback servers are not there) is
+        // not handed on: its callers read the server's reply.
+        if (callback != null && string.IsNullOrEmpty(request.error))
         {
             callback(request);
         }

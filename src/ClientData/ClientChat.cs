@@ -10,7 +10,7 @@ namespace ClientData
     /// The chat: the lines heard, by tab and by private talk, the channels the player listens to
     /// (settings) and shows (the channel list), the auto horn that says a line a number of times,
     /// the chat symbols owned, and whether reports keep the player from chatting. Each line heard
-    /// is broadcast as "OnRefreshChat".
+    /// is broadcast as "OnRefreshChat", with the words players may not use masked.
     /// </summary>
     public class ClientChat : CSingleton<ClientChat>, IClentDataProcesser
     {
@@ -278,6 +278,11 @@ namespace ClientData
             info.HornType = msg.m_nHornType;
             info.OriginContent = msg.m_strContent;
             info.IsVoice = msg.m_bIsVoice;
+            // A text line is kept with the words players may not use masked, as the chat bar
+            // shows it.
+            string word;
+            if (!info.IsVoice)
+                FilterSensitiveWords.IsContainSensitiveWords(ref info.OriginContent, out word);
             info.chatBubbleID = msg.m_nBubbleID;
             info.SenderRoleID = msg.m_Sender.m_nRoleID;
             info.SenderRoleName = msg.m_Sender.m_strName;

@@ -15,11 +15,27 @@ namespace ClientData
         {
             Common.AppInterface.ClientHandle.RegPushMsgSyncFriendList(OnPushMsgSyncFriendList);
             Common.AppInterface.ClientHandle.RegPushMsgReceiveFriendApply(OnPushMsgReceiveFriendApply);
+            Messenger.AddListener("ShowFriendAppltTipWnd", ShowApplyBox);
         }
 
         partial void RemoveRequestMessage()
         {
             Common.AppInterface.ClientHandle.RemoveFriendRegisterMsg();
+            Messenger.RemoveListener("ShowFriendAppltTipWnd", ShowApplyBox);
+        }
+
+        /// <summary>
+        /// The request box asks about the first request waiting; while a stage loads, the loading
+        /// window asks again when it ends.
+        /// </summary>
+        private void ShowApplyBox()
+        {
+            if (m_ListFriendApply.Count == 0)
+                return;
+            if (UI_LoadingWnd.isLoading)
+                IsShowApplyWndFinishLoadingStage = true;
+            else
+                UIManager.ShowUISync(UIFlag.ui_society, UIFlag.ui_friend_apply_box, UIFlag.none, false, m_ListFriendApply[0]);
         }
 
         private void OnPushMsgSyncFriendList(GameMsg_S2C_SyncFriendList msg)

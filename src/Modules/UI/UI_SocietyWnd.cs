@@ -128,6 +128,13 @@ namespace Modules.UI
                 m_Tags[2].startsActive = true;
             }
             ShowCurrentPanel();
+            // The new mail's button names its mail, which the mail tab opens on.
+            SocietyParam param = wndData.ExData as SocietyParam;
+            if (param != null && param.mailID != 0)
+            {
+                m_SocietyMail.clickMailID = param.mailID;
+                m_SocietyMail.InitialMailInfo(param.mailID);
+            }
 
         }
         public override void OnHideWnd()
