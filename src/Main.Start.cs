@@ -44,6 +44,7 @@ public partial class Main
         RegisterDataMessages();
         UIMessageMgr.Init();
         FilterSensitiveWords.Init();
+        BtnShare.LoadPrefab();
         UIManager.ShowUISync(UIFlag.ui_login);
     }
 

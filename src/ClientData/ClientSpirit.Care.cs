@@ -24,8 +24,6 @@ namespace ClientData
         /// <summary>The server time at which the spirit power next grows; 0 when it is full.</summary>
         public int RecoveryTime { get; private set; }
 
-        private eSpiritSkillType m_UsingSkillType = eSpiritSkillType.None;
-
         /// <summary>Set when the carried spirit's skill has gathered a reward not yet taken.</summary>
         private bool m_HasCarrySkillReward;
 
@@ -50,7 +48,8 @@ namespace ClientData
         /// <summary>Whether the carried spirit's skill of that type is in use.</summary>
         public bool SpriteIsUseSkillByType(eSpiritSkillType type)
         {
-            return m_UsingSkillType != eSpiritSkillType.None && m_UsingSkillType == type;
+            ClientSpiritData leading = LeadingSpirit;
+            return leading != null && leading.IsUseSkillByType(type);
         }
 
         /// <summary>The spirit screens' red point: the carried spirit's skill has a reward waiting.</summary>
@@ -118,7 +117,11 @@ namespace ClientData
                 UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get(msg.m_nRes.ToString()));
                 return;
             }
-            m_UsingSkillType = (eSpiritSkillType)msg.m_nSkillType;
+            ClientSpiritData leading = LeadingSpirit;
+            if (leading != null)
+            {
+                leading.TakeSkillType = (eSpiritSkillType)msg.m_nSkillType;
+            }
         }
 
         private void OnGetCarrySkillRewardRes(GameMsg_S2C_Sprite_GetCarrySkillRewardRes msg)

@@ -163,7 +163,6 @@ namespace ClientData
             RefreshExchangePrices.Clear();
             IsNeedGetInfo = true;
             ClearMagicArrayData();
-            m_UsingSkillType = eSpiritSkillType.None;
             m_HasCarrySkillReward = false;
             RecoveryTime = 0;
             m_RefreshPointState = new GameMsg_S2C_SyncSpriteRefreshPointState();

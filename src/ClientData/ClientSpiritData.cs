@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace ClientData
 {
     /// <summary>
@@ -15,8 +13,6 @@ namespace ClientData
         public eSpiritQuality Quality;
         public eSpiritState CurrentState;
         public eSpiritSkillType TakeSkillType;
-        // The skill types whose skills the spirit has all learnt.
-        public List<eSpiritSkillType> FullSkillTypes = new List<eSpiritSkillType>();
 
         public Item_t_spirit Config
         {
@@ -47,9 +43,11 @@ namespace ClientData
             return type != eSpiritSkillType.None && TakeSkillType == type;
         }
 
+        /// <summary>Whether the skill is the one the spirit's config lets it carry.</summary>
         public bool WhetherHasFullSkill(eSpiritSkillType type)
         {
-            return FullSkillTypes.Contains(type);
+            Item_t_spirit config = Config;
+            return type != eSpiritSkillType.None && config != null && config.f_PortabilitySkills == (uint)type;
         }
 
         /// <summary>

@@ -14,17 +14,27 @@ namespace GameServer
         public const uint FishFullHunger = 100;
         public const uint FishBiteValue = 10;
         public const byte FishActionFeed = 1;
+        public const uint Code_NoHatchCoin = 1;
+        public const uint Code_NoSuchSpirit = 2;
+        // The hatch coin item (t_consume's SpriteHatchCoin), of which one hatch takes one.
+        public const uint HatchCoinItem = 95;
+        // What a hatch gives: t_spirit_hatch's row 1, spirit 1, which comes three stars (made up).
+        public const ushort HatchRow = 1;
+        public const uint HatchSpirit = 1;
+        public const byte HatchStars = 3;
 
         public partial class Role
         {
             // The aquarium: two made-up hungry fish from the start, and what was done there.
             public List<FishInfo> Fish;
             public readonly List<FishDailyInfo> FishDaily = new List<FishDailyInfo>();
+            public readonly List<SpriteInfo> Spirits = new List<SpriteInfo>();
         }
 
         partial void RegisterHome()
         {
-            // A new role's aquarium, with one fish food to feed it (made up).
+            // A new role's aquarium, with one fish food to feed it, and one hatch coin (made up);
+            // the role's spirits.
             OnRoleData((session, role) =>
             {
                 if (role.Fish == null)
@@ -32,9 +42,12 @@ namespace GameServer
                     FishOf(role);
                     GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
                     AddItem(role, FishFoodItem, 1, update);
+                    AddItem(role, HatchCoinItem, 1, update);
                     Send(session, update);
                 }
+                PushSpirits(session);
             });
+            RegisterSpirits();
             On<GameMsg_C2S_GetFish>(GameMsgType.MSG_C2S_GetFish, GameMsg_C2S_GetFish.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetFishRes res = new GameMsg_S2C_GetFishRes();
@@ -62,6 +75,72 @@ namespace GameServer
                 Send(session, new GameMsg_S2C_RewardRes { m_nFishID = request.m_nFishID }));
             On<GameMsg_C2S_RewardAll>(GameMsgType.MSG_C2S_RewardAll, GameMsg_C2S_RewardAll.CreateMsg, (session, request) =>
                 Send(session, new GameMsg_S2C_RewardAllRes()));
+        }
+
+        private void RegisterSpirits()
+        {
+            On<GameMsg_C2S_Sprite_Hatch>(GameMsgType.MSG_C2S_Sprite_Hatch, GameMsg_C2S_Sprite_Hatch.CreateMsg, (session, request) =>
+            {
+                uint count = request.m_nHatchType == (byte)ESpriteHatchType.ESpriteHatchType_Once ? 1u : 10u;
+                GameMsg_S2C_Sprite_HatchRes res = new GameMsg_S2C_Sprite_HatchRes();
+                Item coins = session.Role.Items.Find(i => i.m_nType == HatchCoinItem);
+                GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+                if (coins == null || !TakeItem(session.Role, coins.m_nID, count, update))
+                {
+                    res.m_nRes = Code_NoHatchCoin;
+                    Send(session, res);
+                    return;
+                }
+                Send(session, update);
+                for (uint i = 0; i < count; i++)
+                {
+                    session.Role.Spirits.Add(new SpriteInfo { m_strSingleID = session.Role.RoleID + "-" + (session.Role.Spirits.Count + 1), m_nConfigID = HatchSpirit, m_nLevel = 1, m_nStarLevel = HatchStars });
+                    res.m_listHatchIDs.Add(HatchRow);
+                }
+                PushSpirits(session);
+                Send(session, res);
+            });
+            // The spirit named leads; an empty id carries none.
+            On<GameMsg_C2S_Sprite_ChangeCarried>(GameMsgType.MSG_C2S_Sprite_ChangeCarried, GameMsg_C2S_Sprite_ChangeCarried.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_Sprite_ChangeCarriedRes res = new GameMsg_S2C_Sprite_ChangeCarriedRes { m_strSingleID = request.m_strSingleID };
+                if (request.m_strSingleID != "" && !session.Role.Spirits.Exists(s => s.m_strSingleID == request.m_strSingleID))
+                {
+                    res.m_nResult = Code_NoSuchSpirit;
+                }
+                else
+                {
+                    foreach (SpriteInfo spirit in session.Role.Spirits)
+                    {
+                        spirit.m_nState = (byte)(spirit.m_strSingleID == request.m_strSingleID ? 1 : 0);
+                        spirit.m_nTakeSkillType = 0;
+                    }
+                }
+                Send(session, res);
+            });
+            // The carried spirit's skill starts or stops; with none carried it is refused.
+            On<GameMsg_C2S_Sprite_UseStarSkill>(GameMsgType.MSG_C2S_Sprite_UseStarSkill, GameMsg_C2S_Sprite_UseStarSkill.CreateMsg, (session, request) =>
+            {
+                SpriteInfo carried = session.Role.Spirits.Find(s => s.m_nState == 1);
+                GameMsg_S2C_Sprite_UseStarSkillRes res = new GameMsg_S2C_Sprite_UseStarSkillRes();
+                if (carried == null)
+                {
+                    res.m_nRes = Code_NoSuchSpirit;
+                }
+                else
+                {
+                    carried.m_nTakeSkillType = request.m_bUse ? request.m_nSkillType : (byte)0;
+                    res.m_nSkillType = carried.m_nTakeSkillType;
+                }
+                Send(session, res);
+            });
+        }
+
+        private void PushSpirits(Session session)
+        {
+            GameMsg_S2C_Sprite_SyncSelfSprites spirits = new GameMsg_S2C_Sprite_SyncSelfSprites();
+            spirits.m_listSprites.AddRange(session.Role.Spirits);
+            Send(session, spirits);
         }
 
         private List<FishInfo> FishOf(Role role)

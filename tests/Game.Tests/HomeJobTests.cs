@@ -1,5 +1,7 @@
+using System.Reflection;
 using Aquarium;
 using ClientData;
+using Common;
 using Modules.UI;
 using UnityEngine;
 using UnityGMClient.Network.Utility;
@@ -13,6 +15,57 @@ namespace Game.Tests
     /// </summary>
     public class HomeJobTests : PlayerTests
     {
+        static GameObject Field(object owner, string name)
+        {
+            object value = owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            return value as GameObject ?? ((Component)value).gameObject;
+        }
+
+        /// <summary>
+        /// The map's elven town enters the spirit city with the player in it; the hatch coin that a
+        /// new role holds hatches a spirit, which the quick carry window carries, and the room's
+        /// first skill button starts its skill.
+        /// </summary>
+        [Fact]
+        public void TheSpiritCityIsEnteredAndASpiritHatchedCarriedAndItsSkillUsed()
+        {
+            ReachTheWorld("player01");
+            ClientSpirit spirits = CSingleton<ClientSpirit>.Singleton;
+            GameObject town = GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider");
+            town.layer = 11;
+            Assert.True(UICamera.Click(town));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit)));
+            Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+
+            Click(UIManager.GetUIWnd(UIFlag.ui_spirit), "btnIncubate");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_hatch_eggs)));
+            // The window adds its pools' cells as it starts, after its cell's template.
+            UIWndBase hatch = UIManager.GetUIWnd(UIFlag.ui_spirit_hatch_eggs);
+            Assert.True(FramesUntil(() => hatch.GetComponentsInChildren<UI_Cell_SpiritHatchPool>().Length > 1));
+            UI_Cell_SpiritHatchPool pool = System.Array.FindLast(hatch.GetComponentsInChildren<UI_Cell_SpiritHatchPool>(), c => true);
+            Assert.True(UICamera.Click(Field(pool, "btn_HatchOne")));
+            Assert.True(FramesUntil(() => spirits.GetAllOwnedSpiritList().Count == 1));
+
+            UIWndBase room = UIManager.GetUIWnd(UIFlag.ui_room_common);
+            Assert.True(UICamera.Click(Field(room, "btnQuickCarry")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_quick_carry)));
+            // The window's list holds a cell on the prefab; the blank one holds none until given.
+            UIWndBase carry = UIManager.GetUIWnd(UIFlag.ui_spirit_quick_carry);
+            UIWrapContent list = Field(carry, "wrapContent").GetComponent<UIWrapContent>();
+            Component blank = (Component)EngineLoop.Placeholder("cell", typeof(UI_Cell_QuickCarry));
+            UI_Cell_QuickCarry cell = Object.Instantiate(blank.gameObject, list.transform).GetComponent<UI_Cell_QuickCarry>();
+            // Its four skill tags, by skill type, as on the prefab.
+            typeof(UI_Cell_QuickCarry).GetField("tagArray", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cell, new[] { new GameObject(), new GameObject(), new GameObject(), new GameObject() });
+            list.UpdateAllItem(false);
+            Assert.True(UICamera.Click(Field(cell, "btnCarry")));
+            Assert.True(FramesUntil(() => spirits.LeadingSpirit != null));
+
+            UISprite[] skills = (UISprite[])room.GetType().GetField("btnSpiritSkill", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(room);
+            Assert.True(UICamera.Click(skills[0].gameObject));
+            Assert.True(FramesUntil(() => spirits.SpriteIsUseSkillByType(eSpiritSkillType.Zoarium)));
+            Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+        }
+
         /// <summary>
         /// The world's aquarium button opens the tank with the role's fish; the one food that a
         /// new role holds feeds one of them, and a feed with none left opens the quick buy; the
