@@ -29,11 +29,11 @@ namespace Game.Tests
         [Fact]
         public void TheSpiritCityIsEnteredAndASpiritHatchedCarriedAndItsSkillUsed()
         {
+            // As in a fresh process: no room that an earlier test entered.
+            CSingleton<ClientRoom>.Singleton.ClearData();
             ReachTheWorld("player01");
             ClientSpirit spirits = CSingleton<ClientSpirit>.Singleton;
-            GameObject town = GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider");
-            town.layer = 11;
-            Assert.True(UICamera.Click(town));
+            Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider")));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit)));
             Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
 
