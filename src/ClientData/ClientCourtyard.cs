@@ -315,7 +315,7 @@ namespace ClientData
 
         /// <summary>
         /// Asks whether the player may go into this role's courtyard (invited, or on their own);
-        /// the server then brings them in, and onCanVisit runs.
+        /// the server then brings them in, the player enters it, and onCanVisit runs.
         /// </summary>
         public void SendCheckHomeVisit(uint roleID, Action onCanVisit = null, bool isInvite = false)
         {
@@ -329,6 +329,7 @@ namespace ClientData
                     UIMessageMgr.ShowMessageTipsById(r.m_nResult.ToString());
                     return;
                 }
+                Common.AppInterface.RoomModule.EnterRoom(Room.eRoomModel.CourtyardExternal, new Room.RoomParam { m_StageName = Room.CourtyardExternalRoom.StageName });
                 onCanVisit?.Invoke();
             });
         }

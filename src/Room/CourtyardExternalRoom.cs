@@ -8,9 +8,17 @@ namespace Room
     /// </summary>
     public class CourtyardExternalRoom : RoomBase
     {
+        /// <summary>The courtyard's stage (no table names it).</summary>
+        public const string StageName = "Courtyard";
+
         protected override UIFlag[] RoomUIs
         {
             get { return new UIFlag[] { UIFlag.ui_joy_stick, UIFlag.ui_room_common, UIFlag.ui_courtyard_external_main }; }
+        }
+
+        protected override List<ClientData.RoomPlayerData> GetAllRoomPlayers()
+        {
+            return OwnRoleOnly();
         }
 
         /// <summary>

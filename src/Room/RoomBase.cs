@@ -162,6 +162,18 @@ namespace Room
             return CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer;
         }
 
+        /// <summary>
+        /// For a room entered without the server's room (the spirit city, the courtyard): the own
+        /// role is the room's one player, as the room's windows read it.
+        /// </summary>
+        protected List<RoomPlayerData> OwnRoleOnly()
+        {
+            List<RoomPlayerData> players = CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer;
+            players.Clear();
+            players.Add(CSingleton<ClientRoom>.Singleton.GetSelfRoomData());
+            return players;
+        }
+
         /// <summary>A role stands at its place in the row: places alternate right and left of the middle.</summary>
         protected virtual Vector3 GetBornPosition(RoomPlayerData data)
         {

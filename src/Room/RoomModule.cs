@@ -57,7 +57,7 @@ namespace Modules.Sys
                 case eRoomModel.IdolRoadWaitRoom:
                     return new IdolWaitRoom();
                 case eRoomModel.CourtyardWait:
-                    return new CourtyardInternalRoom();
+                    return new CourtyardWaitRoom();
                 case eRoomModel.CourtyardExternal:
                     return new CourtyardExternalRoom();
                 case eRoomModel.PartyRoom:

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ClientData;
-using UnityGMClient.Network.Utility;
 using Modules.UI;
 using UnityEngine;
 
@@ -22,16 +21,9 @@ namespace Room
             get { return new UIFlag[] { UIFlag.ui_joy_stick, UIFlag.ui_room_common, UIFlag.ui_spirit }; }
         }
 
-        /// <summary>
-        /// The city is entered without the server's room: the own role is the room's one player,
-        /// as the room's windows read it.
-        /// </summary>
         protected override List<RoomPlayerData> GetAllRoomPlayers()
         {
-            List<RoomPlayerData> players = CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer;
-            players.Clear();
-            players.Add(CSingleton<ClientRoom>.Singleton.GetSelfRoomData());
-            return players;
+            return OwnRoleOnly();
         }
 
         protected override void LoadStageCompleteEx()

@@ -22,6 +22,11 @@ namespace GameServer
         public const ushort HatchRow = 1;
         public const uint HatchSpirit = 1;
         public const byte HatchStars = 3;
+        public const ushort Code_NoSuchHome = 1;
+        public const ushort Code_NoSuchPet = 2;
+        // eCourtyardRoomState: in one's own courtyard, or in another's.
+        public const byte HomeSelfIn = 1;
+        public const byte HomeOtherIn = 2;
 
         public partial class Role
         {
@@ -29,6 +34,7 @@ namespace GameServer
             public List<FishInfo> Fish;
             public readonly List<FishDailyInfo> FishDaily = new List<FishDailyInfo>();
             public readonly List<SpriteInfo> Spirits = new List<SpriteInfo>();
+            public HomeInfo Home;
         }
 
         partial void RegisterHome()
@@ -48,6 +54,7 @@ namespace GameServer
                 PushSpirits(session);
             });
             RegisterSpirits();
+            RegisterCourtyard();
             On<GameMsg_C2S_GetFish>(GameMsgType.MSG_C2S_GetFish, GameMsg_C2S_GetFish.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetFishRes res = new GameMsg_S2C_GetFishRes();
@@ -134,6 +141,66 @@ namespace GameServer
                 }
                 Send(session, res);
             });
+        }
+
+        private void RegisterCourtyard()
+        {
+            // The courtyard the player may go into (any role's the server knows), which it then
+            // brings them into.
+            On<GameMsg_C2S_CheckHomeVisit>(GameMsgType.MSG_C2S_CheckHomeVisit, GameMsg_C2S_CheckHomeVisit.CreateMsg, (session, request) =>
+            {
+                Role owner = RoleOf(request.m_nRoleID);
+                GameMsg_S2C_CheckHomeVisitRes res = new GameMsg_S2C_CheckHomeVisitRes { m_nRoleID = request.m_nRoleID };
+                if (owner == null)
+                {
+                    res.m_nResult = Code_NoSuchHome;
+                }
+                else
+                {
+                    Send(session, new GameMsg_S2C_SyncHomeInfo { m_nState = owner == session.Role ? HomeSelfIn : HomeOtherIn, m_HomeInfo = HomeOf(owner) });
+                }
+                Send(session, res);
+            });
+            // One of the own courtyard's pets goes on show at a place (0 or 1).
+            On<GameMsg_C2S_ChangeHomePetShow>(GameMsgType.MSG_C2S_ChangeHomePetShow, GameMsg_C2S_ChangeHomePetShow.CreateMsg, (session, request) =>
+            {
+                HomeInfo home = HomeOf(session.Role);
+                GameMsg_S2C_ChangeHomePetShowRes res = new GameMsg_S2C_ChangeHomePetShowRes { m_nPos = request.m_nPos, m_nType = request.m_nType };
+                if (request.m_nType != 0 && !home.m_mapPet.ContainsKey(request.m_nType))
+                {
+                    res.m_nResult = Code_NoSuchPet;
+                }
+                else
+                {
+                    home.m_mapShowPetType[request.m_nPos] = request.m_nType;
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_ChangeHomePetName>(GameMsgType.MSG_C2S_ChangeHomePetName, GameMsg_C2S_ChangeHomePetName.CreateMsg, (session, request) =>
+            {
+                HomePetInfo pet;
+                GameMsg_S2C_ChangeHomePetNameRes res = new GameMsg_S2C_ChangeHomePetNameRes { m_nType = request.m_nType, m_strName = request.m_strName };
+                if (HomeOf(session.Role).m_mapPet.TryGetValue(request.m_nType, out pet))
+                {
+                    pet.m_strName = request.m_strName;
+                }
+                else
+                {
+                    res.m_nResult = Code_NoSuchPet;
+                }
+                Send(session, res);
+            });
+        }
+
+        /// <summary>The role's courtyard: level 1, open to all, with one pet (t_home_pet's 1, made up).</summary>
+        private HomeInfo HomeOf(Role role)
+        {
+            if (role.Home == null)
+            {
+                role.Home = new HomeInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nLev = 1 };
+                role.Home.m_mapPet[1] = new HomePetInfo { m_nTypeID = 1, m_strName = "Pet" };
+            }
+            return role.Home;
         }
 
         private void PushSpirits(Session session)

@@ -17,7 +17,7 @@ namespace Game.Tests
     {
         static GameObject Field(object owner, string name)
         {
-            object value = owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            object value = owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
             return value as GameObject ?? ((Component)value).gameObject;
         }
 
@@ -63,6 +63,35 @@ namespace Game.Tests
             UISprite[] skills = (UISprite[])room.GetType().GetField("btnSpiritSkill", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(room);
             Assert.True(UICamera.Click(skills[0].gameObject));
             Assert.True(FramesUntil(() => spirits.SpriteIsUseSkillByType(eSpiritSkillType.Zoarium)));
+            Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+        }
+
+        /// <summary>
+        /// The map's courtyard enters the own courtyard with its main window; its pet window shows
+        /// the courtyard's pet at the first place.
+        /// </summary>
+        [Fact]
+        public void TheOwnCourtyardIsEnteredAndAPetShown()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/Courtyard/Collider")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_courtyard_external_main)));
+            Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+            ClientCourtyard court = CSingleton<ClientCourtyard>.Singleton;
+            Assert.Equal(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, court.CurHomeID);
+
+            Click(UIManager.GetUIWnd(UIFlag.ui_courtyard_external_main), "m_BtnPet");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_courtyard_pet)));
+            UIWndBase pets = UIManager.GetUIWnd(UIFlag.ui_courtyard_pet);
+            Assert.True(UICamera.Click(Field(pets, "Button1")));
+            // The window's list holds a cell on the prefab; the blank one holds none until given.
+            UIWrapContent list = Field(pets, "WrapContent").GetComponent<UIWrapContent>();
+            Component blank = (Component)EngineLoop.Placeholder("cell", typeof(HomePetItemCtrl));
+            HomePetItemCtrl cell = Object.Instantiate(blank.gameObject, list.transform).GetComponent<HomePetItemCtrl>();
+            list.UpdateAllItem(false);
+            Assert.True(UICamera.Click(Field(cell, "m_BtnShow")));
+            Assert.True(FramesUntil(() => court.CurHomeInfo.m_mapShowPetType.ContainsKey(0)));
+            Assert.Equal(1u, court.CurHomeInfo.m_mapShowPetType[0]);
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
         }
 
