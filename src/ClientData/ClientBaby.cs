@@ -64,12 +64,10 @@ namespace ClientData
             {
                 if (r.m_baby != null)
                 {
-                    // SetBaby runs before the lookup, so GetBabyByID returns the entry SetBaby
-                    // just stored, which is r.m_baby itself for an existing id; isTravel and the
-                    // stage comparison below therefore compare the new object with itself, and the
-                    // local travel flag is not carried over from the replaced entry.
-                    SetBaby(r.m_baby);
+                    // The entry being replaced is looked up first: its local travel flag carries
+                    // over, and its stage is compared with the new one.
                     BabyInfo oldBaby = GetBabyByID(r.m_baby.m_nID);
+                    SetBaby(r.m_baby);
                     if (oldBaby != null)
                     {
                         r.m_baby.isTravel = oldBaby.isTravel;

@@ -27,6 +27,16 @@ namespace GameServer
         // eCourtyardRoomState: in one's own courtyard, or in another's.
         public const byte HomeSelfIn = 1;
         public const byte HomeOtherIn = 2;
+        public const uint Code_NoSuchBaby = 1;
+        public const uint BabyFeedValue = 10;
+        public const uint BabyTravelEnergy = 10;
+        // BabyInfo.Stage: unborn, born.
+        public const byte BabyUnborn = 0;
+        public const byte BabyBornStage = 1;
+
+        // A couple's one baby (made up, unborn at first), by the smaller of the two role ids.
+        private readonly Dictionary<uint, BabyInfo> m_Babies = new Dictionary<uint, BabyInfo>();
+        private uint m_nNextBabyID = 1;
 
         public partial class Role
         {
@@ -52,8 +62,10 @@ namespace GameServer
                     Send(session, update);
                 }
                 PushSpirits(session);
+                Send(session, BabiesOf(role));
             });
             RegisterSpirits();
+            RegisterBaby();
             RegisterCourtyard();
             On<GameMsg_C2S_GetFish>(GameMsgType.MSG_C2S_GetFish, GameMsg_C2S_GetFish.CreateMsg, (session, request) =>
             {
@@ -201,6 +213,76 @@ namespace GameServer
                 role.Home.m_mapPet[1] = new HomePetInfo { m_nTypeID = 1, m_strName = "Pet" };
             }
             return role.Home;
+        }
+
+        private void RegisterBaby()
+        {
+            On<GameMsg_C2S_GetBaby>(GameMsgType.MSG_C2S_GetBaby, GameMsg_C2S_GetBaby.CreateMsg, (session, request) => Send(session, BabiesOf(session.Role)));
+            On<GameMsg_C2S_BabyBorn>(GameMsgType.MSG_C2S_BabyBorn, GameMsg_C2S_BabyBorn.CreateMsg, (session, request) =>
+            {
+                BabyInfo baby = BabyOf(session.Role, request.m_nBabyID);
+                GameMsg_S2C_BabyBornRes res = new GameMsg_S2C_BabyBornRes { m_nMsgCode = Code_NoSuchBaby };
+                if (baby != null && baby.m_nStage == BabyUnborn)
+                {
+                    baby.m_nStage = BabyBornStage;
+                    res.m_nMsgCode = 0;
+                    res.m_baby = baby;
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_BabyFeed>(GameMsgType.MSG_C2S_BabyFeed, GameMsg_C2S_BabyFeed.CreateMsg, (session, request) =>
+            {
+                BabyInfo baby = BabyOf(session.Role, request.m_nBabyID);
+                GameMsg_S2C_BabyFeedRes res = new GameMsg_S2C_BabyFeedRes { m_nMsgCode = Code_NoSuchBaby, m_nBabyID = request.m_nBabyID };
+                if (baby != null && baby.m_nStage != BabyUnborn)
+                {
+                    baby.m_nValue += BabyFeedValue * request.m_nCount;
+                    res.m_nMsgCode = 0;
+                    res.m_nTotalValue = baby.m_nValue;
+                    res.m_nStage = baby.m_nStage;
+                }
+                Send(session, res);
+            });
+            // The trip is told to both parents.
+            On<GameMsg_C2S_BabyTravel>(GameMsgType.MSG_C2S_BabyTravel, GameMsg_C2S_BabyTravel.CreateMsg, (session, request) =>
+            {
+                BabyInfo baby = BabyOf(session.Role, request.m_nBabyID);
+                GameMsg_S2C_BabyTravelRes res = new GameMsg_S2C_BabyTravelRes { code = Code_NoSuchBaby, babyId = request.m_nBabyID };
+                if (baby == null || baby.m_nStage == BabyUnborn)
+                {
+                    Send(session, res);
+                    return;
+                }
+                baby.m_nValue += BabyTravelEnergy;
+                res.code = 0;
+                res.energy = baby.m_nValue;
+                Send(session, res);
+                SendTo(session.Role.LoverID, res);
+            });
+        }
+
+        /// <summary>The couple's babies: one, made up unborn when first asked for; none for a single role.</summary>
+        private GameMsg_S2C_GetBabyRes BabiesOf(Role role)
+        {
+            GameMsg_S2C_GetBabyRes res = new GameMsg_S2C_GetBabyRes();
+            if (role.LoverID != 0)
+            {
+                uint couple = System.Math.Min(role.RoleID, role.LoverID);
+                BabyInfo baby;
+                if (!m_Babies.TryGetValue(couple, out baby))
+                {
+                    baby = new BabyInfo { m_nID = m_nNextBabyID++, m_nStage = BabyUnborn };
+                    m_Babies[couple] = baby;
+                }
+                res.m_listBaby[baby.m_nID] = baby;
+            }
+            return res;
+        }
+
+        private BabyInfo BabyOf(Role role, uint babyID)
+        {
+            BabyInfo baby;
+            return BabiesOf(role).m_listBaby.TryGetValue(babyID, out baby) ? baby : null;
         }
 
         private void PushSpirits(Session session)

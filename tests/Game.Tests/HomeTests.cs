@@ -65,5 +65,24 @@ namespace Game.Tests
                 court.ClearData();
             }
         }
+
+        /// <summary>A baby's update replaces the kept one, which was travelling: it still is.</summary>
+        [Fact]
+        public void ABabysUpdateKeepsItTravelling()
+        {
+            ClientBaby babies = CSingleton<ClientBaby>.Singleton;
+            typeof(ClientBaby).GetMethod("ClientData.IClentDataProcesser.RegisterMessage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(babies, null);
+            try
+            {
+                babies.SetBaby(new BabyInfo { m_nID = 7, m_nStage = (byte)BabyInfo.Stage.Baby, isTravel = true });
+                Receive(new GameMsg_S2C_UpdateBabyRes { m_baby = new BabyInfo { m_nID = 7, m_nStage = (byte)BabyInfo.Stage.Child } });
+                Assert.True(babies.GetBabyByID(7).isTravel);
+                Assert.Equal(BabyInfo.Stage.Child, babies.GetBabyByID(7).EnumStage);
+            }
+            finally
+            {
+                babies.Babies.Clear();
+            }
+        }
     }
 }
