@@ -50,8 +50,23 @@ namespace GameServer
         // The week's check-in rewards, day 1 to 7 (t_check's rows).
         private static readonly string[] s_CheckInRewards = { "4,100,0", "4,200,0", "4,300,0", "4,400,0", "4,500,0", "4,600,0", "4,1000,0" };
 
+        // The wishing well's pools (t_wish_pool's rows): pool 1 is the angels' well, pool 2 the
+        // sprites'; a wish takes the well's coin (t_consume's angel and sprite coins, items 13
+        // and 14) and gives the pool's gift (item 601) for each coin.
+        private static readonly Dictionary<uint, eWishingWellType> s_WishPools = new Dictionary<uint, eWishingWellType>
+        {
+            { 1, eWishingWellType.Angel },
+            { 2, eWishingWellType.Sprite },
+        };
+        private const uint AngelCoinItem = 13;
+        private const uint SpriteCoinItem = 14;
+        private const uint WishGiftItem = 601;
+
         public partial class Role
         {
+            // Each well's free wish, one a day: the time it comes again.
+            public readonly Dictionary<eWishingWellType, uint> NextFreeWish = new Dictionary<eWishingWellType, uint>();
+            public readonly Dictionary<uint, uint> PoolWishes = new Dictionary<uint, uint>();
             public Dictionary<uint, QuestInfo> Quests;
             public readonly HashSet<uint> ActiveBoxesTaken = new HashSet<uint>();
             public uint CheckInCount;
@@ -74,6 +89,18 @@ namespace GameServer
                 Send(session, res);
             });
             On<GameMsg_C2S_ActivitySevenFightReward>(GameMsgType.MSG_C2S_ActivitySevenFightReward, GameMsg_C2S_ActivitySevenFightReward.CreateMsg, TakeSevenDaysReward);
+            On<GameMsg_C2S_GetWishingWellInfo>(GameMsgType.MSG_C2S_GetWishingWellInfo, GameMsg_C2S_GetWishingWellInfo.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_GetWishingWellInfoRes res = new GameMsg_S2C_GetWishingWellInfoRes();
+                res.m_listRecord.Add(WishRecord(session.Role, eWishingWellType.Angel));
+                res.m_listRecord.Add(WishRecord(session.Role, eWishingWellType.Sprite));
+                foreach (KeyValuePair<uint, uint> pool in session.Role.PoolWishes)
+                {
+                    res.m_listPoolCount.Add(new WishPoolCount { m_nPoolID = pool.Key, m_nCount = pool.Value });
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_WishingWellCall>(GameMsgType.MSG_C2S_WishingWellCall, GameMsg_C2S_WishingWellCall.CreateMsg, WishingWellCall);
             On<GameMsg_C2S_GetMonthQuestInfo>(GameMsgType.MSG_C2S_GetMonthQuestInfo, GameMsg_C2S_GetMonthQuestInfo.CreateMsg,
                 // No monthly activity runs.
                 (session, request) => Send(session, new GameMsg_S2C_GetMonthQuestInfoRes()));
@@ -189,6 +216,54 @@ namespace GameServer
             role.LastCheckIn = System.DateTime.UtcNow.Date;
             res.m_ItemReward = new RewardItemElem(reward);
             Give(session, reward);
+            Send(session, res);
+        }
+
+        private WishingWellRecord WishRecord(Role role, eWishingWellType type)
+        {
+            uint next;
+            role.NextFreeWish.TryGetValue(type, out next);
+            return new WishingWellRecord { m_nType = (byte)type, m_LeftFreeCount = next <= ServerTime() ? 1u : 0u, m_LastFreeTime = next };
+        }
+
+        /// <summary>A wish of 1, 10 or 100 coins in a pool: a single wish is free once a day, else
+        /// the well's coins are taken (code 1 when the role has too few, or no such pool); each
+        /// coin gives the pool's gift.</summary>
+        private void WishingWellCall(Session session, GameMsg_C2S_WishingWellCall request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_WishingWellCallRes res = new GameMsg_S2C_WishingWellCallRes();
+            res.m_nPoolID = request.m_nPoolID;
+            eWishingWellType type;
+            uint count = request.m_nCallType;
+            if (!s_WishPools.TryGetValue(request.m_nPoolID, out type) || (count != 1 && count != 10 && count != 100))
+            {
+                res.m_nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+            if (count == 1 && WishRecord(role, type).m_LeftFreeCount > 0)
+            {
+                role.NextFreeWish[type] = (uint)(ServerTime() + 24 * 3600);
+            }
+            else
+            {
+                Item coins = role.Items.Find(i => i.m_nType == (type == eWishingWellType.Angel ? AngelCoinItem : SpriteCoinItem));
+                if (coins == null || !TakeItem(role, coins.m_nID, count, update))
+                {
+                    res.m_nMsgCode = 1;
+                    Send(session, res);
+                    return;
+                }
+            }
+            uint wishes;
+            role.PoolWishes.TryGetValue(request.m_nPoolID, out wishes);
+            role.PoolWishes[request.m_nPoolID] = wishes + count;
+            AddItem(role, WishGiftItem, count, update);
+            Send(session, update);
+            res.m_Record = WishRecord(role, type);
+            res.m_listItems.Add(new RewardItemElem { m_nItemID = WishGiftItem, m_nCount = count });
             Send(session, res);
         }
 

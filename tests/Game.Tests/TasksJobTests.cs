@@ -13,6 +13,13 @@ namespace Game.Tests
     /// </summary>
     public class TasksJobTests : PlayerTests
     {
+        public TasksJobTests()
+        {
+            // The data singletons still hold an earlier test's role (its items by their IDs, which
+            // each server counts from 1), as on going back to the login.
+            Main.ClearData();
+        }
+
         static bool Showing(UIFlag flag)
         {
             return UIManager.IsUIShowing(flag);
@@ -67,6 +74,28 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
             Assert.False(ClientSevenDays.Singleton.isNeedShowRedPoint());
             Assert.True(wnd.transform.Find("cell_TaskList/task_RewardReceived").gameObject.activeSelf);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The wishing well's button opens it; in the angels' well the day's free wish is made and
+        /// its gift shown; a second wish, with no coins, asks to buy some.
+        /// </summary>
+        [Fact]
+        public void AWishIsMadeAtTheWishingWell()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnWishingWell")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_wishingwell) && ClientWishingWell.Singleton.IsGetInfo));
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_wishingwell);
+            Click(wnd, "m_TpAngel");
+            Assert.Equal(Localization.Get("CoinFree"), wnd.transform.Find("m_LabelOne").GetComponent<UILabel>().text);
+            Click(wnd, "m_BtnOne");
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            Assert.Equal(1u, ClientWishingWell.Singleton.GetOpenPoolNumDic[1]);
+            Assert.False(ClientWishingWell.IsAngelFree());
+            Click(wnd, "m_BtnOne");
+            Assert.Contains("Log [MessageBox] " + Localization.Get("CoinDontEnough"), m_Log);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }

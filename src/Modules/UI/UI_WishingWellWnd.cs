@@ -174,6 +174,10 @@ namespace Modules.UI
             }
 
             m_FreeTips.onFinished = OnCountDownFinished;
+            // The coin's flick: HideCoinUI clears these once the coin is thrown.
+            m_CoinView.panel.onClipMove = OnCoinViewMove;
+            m_CoinView.onDragStarted = OnDragStarted;
+            m_CoinView.onDragFinished = OnDragFinished;
 
             Transform top = transform.Find("UI_CommonCurrency_Sprite/Panel_20/Anchor_TR");
             SafeArea.AddComponent(top, ESafeArea.Top, new List<string>{"CurrencyRoot/Sprite_TopCurrencyBG"});
