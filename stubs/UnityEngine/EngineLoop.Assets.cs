@@ -19,8 +19,9 @@ namespace UnityEngine
         const int MaxFillDepth = 6;
 
         /// <summary>Loads assets/&lt;path&gt; (or the one file assets/&lt;path&gt;.&lt;extension&gt;) as the
-        /// asked type: a ScriptableObject from a JSON file whose "m_Script" names its class, else a
-        /// TextAsset; a missing file gives Placeholder. A second load gives the same object.</summary>
+        /// asked type: a prefab from a view's data file (.prefab, EngineLoop.Views), a ScriptableObject
+        /// from a JSON file whose "m_Script" names its class, else a TextAsset; a missing file gives
+        /// Placeholder. A second load gives the same object.</summary>
         public static Object LoadAsset(string path, Type type)
         {
             if (string.IsNullOrEmpty(path)) return null;
@@ -54,7 +55,21 @@ namespace UnityEngine
             if (type.IsAbstract || type == typeof(Object)) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = name;
+            if (blank is AudioClip clip) clip.length = ClipLength(name);
             return blank;
+        }
+
+        /// <summary>A placeholder sound's length in seconds: a song's, as its row in the song table
+        /// gives it (f_Time, in the row whose f_Resources names the sound), else a plain second.</summary>
+        static float ClipLength(string name)
+        {
+            var table = AssetFile("data/t_music.u");
+            if (table != null)
+                foreach (var row in JsonDocument.Parse(File.ReadAllBytes(table)).RootElement.GetProperty("Array").EnumerateArray())
+                    if (row.TryGetProperty("f_Resources", out var sound) && sound.GetString() == name && row.TryGetProperty("f_Time", out var time)
+                        && float.TryParse(time.GetString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var seconds))
+                        return seconds;
+            return 1f;
         }
 
         static Type PlaceholderType(string path, Type type)
@@ -95,6 +110,11 @@ namespace UnityEngine
 
         static Object Read(string file, Type type)
         {
+            if (file.EndsWith(".prefab"))
+            {
+                var view = ReadView(file);
+                return typeof(Component).IsAssignableFrom(type) ? view.GetComponent(type) : view;
+            }
             var bytes = File.ReadAllBytes(file);
             var script = typeof(TextAsset).IsAssignableFrom(type) ? null : ScriptName(bytes);
             if (script == null) return new TextAsset(NameOf(file), bytes);
