@@ -62,9 +62,15 @@ namespace ClientData
         public bool GetTopUIOnoff() { return GetBool(Key_TopUIOnoff, true); }
         public void SetTopUIOnoff(bool value) { SetBool(Key_TopUIOnoff, value); }
 
-        // The windows that open by themselves on entering the world, until the player says not to.
-        public bool IsOpenCheckIn() { return GetBool(Key_OpenCheckIn, true); }
-        public void SetOpenCheckInStatus(bool value) { SetBool(Key_OpenCheckIn, value); }
+        // The windows that open by themselves on entering the world, until the player says not to;
+        // the check-in's once a day for each role.
+        public bool IsOpenCheckIn() { return GetBool(OpenCheckInKey, true); }
+        public void SetOpenCheckInStatus(bool value) { SetBool(OpenCheckInKey, value); }
+
+        private static string OpenCheckInKey
+        {
+            get { return Key_OpenCheckIn + "_" + ClientPlayer.Singleton.RoleInfo.RoleID + "_" + ClientPlayer.Singleton.CurDtServerTime.ToString("yyyyMMdd"); }
+        }
 
         public bool IsOpenNewFlash() { return GetBool(Key_OpenNewFlash, true); }
         public void SetOpenNewFlashStatus(bool value) { SetBool(Key_OpenNewFlash, value); }

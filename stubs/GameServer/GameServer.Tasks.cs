@@ -79,6 +79,7 @@ namespace GameServer
             OnRoleData((session, role) => Send(session, new GameMSG_S2C_UpdateVIPInfo()));
             OnRoleData(PushQuests);
             OnRoleData((session, role) => Send(session, new GameMsg_S2C_SyncCheckInInfo { m_nTotalCheckInCount = role.CheckInCount, m_bIsCheckIn = CheckedInToday(role) }));
+            On<GameMsg_C2S_CheckIn>(GameMsgType.MSG_C2S_CheckIn, GameMsg_C2S_CheckIn.CreateMsg, CheckIn);
             On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetActivitySevenFightRes res = new GameMsg_S2C_GetActivitySevenFightRes();

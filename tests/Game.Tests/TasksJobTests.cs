@@ -20,6 +20,15 @@ namespace Game.Tests
             Main.ClearData();
         }
 
+        /// <summary>To the world, past the first entry's check-in and its reward.</summary>
+        void ReachTheWorld()
+        {
+            ReachTheWorld("player01");
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            UIManager.HideUIWnd(UIFlag.ui_checkin);
+        }
+
         static bool Showing(UIFlag flag)
         {
             return UIManager.IsUIShowing(flag);
@@ -33,7 +42,7 @@ namespace Game.Tests
         [Fact]
         public void AQuestIsSubmittedAndAnActiveBoxTaken()
         {
-            ReachTheWorld("player01");
+            ReachTheWorld();
             Assert.True(UICamera.Click(GameObject.Find("m_BtnMission")));
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_task)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_task);
@@ -65,7 +74,7 @@ namespace Game.Tests
         [Fact]
         public void TheSevenDaysWindowOpensFromItsButtonAndADayIsClaimed()
         {
-            ReachTheWorld("player01");
+            ReachTheWorld();
             Assert.True(UICamera.Click(GameObject.Find("m_BtnSevenDaysBattle")));
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_seven_days_of_battle)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_seven_days_of_battle);
@@ -84,7 +93,7 @@ namespace Game.Tests
         [Fact]
         public void AWishIsMadeAtTheWishingWell()
         {
-            ReachTheWorld("player01");
+            ReachTheWorld();
             Assert.True(UICamera.Click(GameObject.Find("m_BtnWishingWell")));
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_wishingwell) && ClientWishingWell.Singleton.IsGetInfo));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_wishingwell);
@@ -96,6 +105,33 @@ namespace Game.Tests
             Assert.False(ClientWishingWell.IsAngelFree());
             Click(wnd, "m_BtnOne");
             Assert.Contains("Log [MessageBox] " + Localization.Get("CoinDontEnough"), m_Log);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The check-in opens on the first entry and takes the day's sign-in, once: shown again
+        /// from its button, it asks no more; closed, it does not open by itself again for this
+        /// role today.
+        /// </summary>
+        [Fact]
+        public void TheCheckInIsTakenOnce()
+        {
+            ReachTheWorld("player01");
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            Assert.True(ClientCheckIn.Singleton.IsCheckIn);
+            Assert.Equal(1u, ClientCheckIn.Singleton.TotalCheckInCount);
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_checkin);
+            Click(wnd, "m_BtnClose");
+            Assert.False(ClientSetting.Singleton.IsOpenCheckIn());
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+
+            m_Log.Clear();
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnCheckIn")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_checkin)));
+            for (int i = 0; i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            Assert.False(Showing(UIFlag.ui_item_reward));
+            Assert.Equal(1u, ClientCheckIn.Singleton.TotalCheckInCount);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }
