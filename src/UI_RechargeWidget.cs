@@ -25,6 +25,7 @@ public class UI_RechargeWidget : UI_BaseWidget
 
     public void Reset()
     {
+        int shown = 0;
         for (int i = 0; i < Config_t_Recharge.Singleton.Array.Length; i++)
         {
             Item_t_Recharge config = Config_t_Recharge.Singleton.Array[i];
@@ -33,11 +34,10 @@ public class UI_RechargeWidget : UI_BaseWidget
             if (config.f_ID >= 1000 && config.f_ID < 2000)
             {
                 UI_RechargeItemWidget widget;
-                // Widgets are matched by config array index, not by count of shown items, so
-                // skipped configs still shift which widget is reused.
-                if (i < m_widgets.Count)
+                // Widgets are matched by the count of shown items.
+                if (shown < m_widgets.Count)
                 {
-                    widget = m_widgets[i];
+                    widget = m_widgets[shown];
                 }
                 else
                 {
@@ -47,6 +47,7 @@ public class UI_RechargeWidget : UI_BaseWidget
 
                 widget.Show = true;
                 widget.Reset(config);
+                shown++;
             }
         }
 

@@ -80,6 +80,10 @@ namespace GameServer
             OnRoleData(PushQuests);
             OnRoleData((session, role) => Send(session, new GameMsg_S2C_SyncCheckInInfo { m_nTotalCheckInCount = role.CheckInCount, m_bIsCheckIn = CheckedInToday(role) }));
             On<GameMsg_C2S_CheckIn>(GameMsgType.MSG_C2S_CheckIn, GameMsg_C2S_CheckIn.CreateMsg, CheckIn);
+            // A charge of the shop's (t_Recharge's rows) is let through to the store's payment,
+            // which answers unpaid, so no charge is ever granted here.
+            On<GameMsg_C2S_CheckCharge>(GameMsgType.MSG_C2S_CheckCharge, GameMsg_C2S_CheckCharge.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_CheckChargeRes { m_nChargeID = request.m_nChargeID, m_nAccountID = session.Role.RoleID }));
             On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetActivitySevenFightRes res = new GameMsg_S2C_GetActivitySevenFightRes();

@@ -134,5 +134,34 @@ namespace Game.Tests
             Assert.Equal(1u, ClientCheckIn.Singleton.TotalCheckInCount);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>
+        /// The recharge button opens the VIP window; its month card tab shows the card alone, and
+        /// the card's purchase, let through by the server, reaches the store's payment, which
+        /// leaves it unpaid: nothing is granted.
+        /// </summary>
+        [Fact]
+        public void TheMonthCardsPurchaseReachesBillingAndIsLeftUnpaid()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_btnRecharge")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_vip)));
+            UI_VIPWnd wnd = (UI_VIPWnd)UIManager.GetUIWnd(UIFlag.ui_vip);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_vip/m_tagManager/m_Cell#3"));
+            Assert.True(wnd.MonthCardWnd.Show);
+            Assert.False(wnd.GetComponentInChildren<UI_RechargeWidget>(true).Show);
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(GameObject.Find("m_btnShijinBuy")));
+            Assert.True(FramesUntil(() => m_Log.Exists(l => l.StartsWith("Log Drarito SDK: no store, order") && l.EndsWith("is not paid"))));
+            for (int i = 0; i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            float left;
+            Assert.False(ClientVIP.Singleton.GetMonthCardInfo(1, out left));
+            Assert.Equal(0u, CSingleton<ClientPlayer>.Singleton.RoleInfo.VipLevel);
+            // Back on the recharge tab, the card's page goes.
+            Assert.True(UICamera.Click("UI Root/Camera/ui_vip/m_tagManager/m_Cell#1"));
+            Assert.False(wnd.MonthCardWnd.Show);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }

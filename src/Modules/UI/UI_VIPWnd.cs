@@ -235,8 +235,8 @@ namespace Modules.UI
         /// <param name="target"></param>
         void SwitchWidget(Widget target)
         {
-            // Shows exactly one of the privilege, recharge and official recharge widgets. The
-            // month card window is not toggled here and only gets Reset on its own tab.
+            // Shows exactly one of the privilege, recharge, month card and official recharge
+            // widgets.
             m_currentWidget = target;
 
             bool showPrivilege = target == Widget.VipPrivilege;
@@ -245,6 +245,7 @@ namespace Modules.UI
             this.m_vipPrivilegeWidget.Show = showPrivilege;
             this.m_rechargeWidget.Show = showRecharge;
             this.m_rechargeWidget_CN_activity.Show = showWidget_Official;
+            this.m_monthCardWnd.Show = target == Widget.MonthCard;
             switch (target)
             {
                 case Widget.VipPrivilege:
