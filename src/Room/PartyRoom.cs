@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using Common.Messenger;
+using ClientData;
 using Modules.UI;
+using UnityGMClient.Network.Utility;
 
 namespace Room
 {
@@ -11,6 +14,17 @@ namespace Room
     {
         public const string PartyRoomSitDownSkyWheel = "PartyRoomSitDownSkyWheel";
         public const string PartyRoomSitDownCopter = "PartyRoomSitDownCopter";
+
+        /// <summary>No message lists who is in it: the room's info holds the player alone, and
+        /// others come as they enter.</summary>
+        protected override List<RoomPlayerData> GetAllRoomPlayers()
+        {
+            RoomPlayerData self = CSingleton<ClientRoom>.Singleton.GetSelfRoomData();
+            List<RoomPlayerData> players = CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer;
+            players.Clear();
+            players.Add(self);
+            return players;
+        }
 
         protected override UIFlag[] RoomUIs
         {

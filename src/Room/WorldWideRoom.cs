@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using ClientData;
 using Modules.UI;
+using UnityGMClient.Network.Utility;
 using UnityEngine;
 
 namespace Room
@@ -15,6 +17,17 @@ namespace Room
         public const float SpeakDistance = 1.5f;
 
         private Dictionary<uint, JapanNPC> m_NPCs = new Dictionary<uint, JapanNPC>();
+
+        /// <summary>No message lists who is in it: the room's info holds the player alone, and
+        /// others come as they enter.</summary>
+        protected override List<RoomPlayerData> GetAllRoomPlayers()
+        {
+            RoomPlayerData self = CSingleton<ClientRoom>.Singleton.GetSelfRoomData();
+            List<RoomPlayerData> players = CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer;
+            players.Clear();
+            players.Add(self);
+            return players;
+        }
 
         protected override UIFlag[] RoomUIs
         {

@@ -62,6 +62,12 @@ namespace GameServer
         private const uint SpriteCoinItem = 14;
         private const uint WishGiftItem = 601;
 
+        // The parties open (made up: one birthday party, which no player hosts).
+        private readonly List<PartyBriefInfo> m_Parties = new List<PartyBriefInfo>
+        {
+            new PartyBriefInfo { m_nType = ERoomType.ERoomType_Birthday, m_nPartyID = 1 },
+        };
+
         public partial class Role
         {
             // Each well's free wish, one a day: the time it comes again.
@@ -84,6 +90,17 @@ namespace GameServer
             // which answers unpaid, so no charge is ever granted here.
             On<GameMsg_C2S_CheckCharge>(GameMsgType.MSG_C2S_CheckCharge, GameMsg_C2S_CheckCharge.CreateMsg, (session, request) =>
                 Send(session, new GameMsg_S2C_CheckChargeRes { m_nChargeID = request.m_nChargeID, m_nAccountID = session.Role.RoleID }));
+            On<GameMsg_C2S_Party_List>(GameMsgType.MSG_C2S_Party_List, GameMsg_C2S_Party_List.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_Party_ListRes res = new GameMsg_S2C_Party_ListRes();
+                res.m_nCurPage = request.m_nPage;
+                res.m_nTotalCount = (uint)m_Parties.Count;
+                res.m_listParty.AddRange(m_Parties);
+                Send(session, res);
+            });
+            // A party that is open is joined; else refused (code 1).
+            On<GameMsg_C2S_Party_Join>(GameMsgType.MSG_C2S_Party_Join, GameMsg_C2S_Party_Join.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_Party_JoinRes { m_nMsgCode = m_Parties.Exists(p => p.m_nPartyID == request.m_nPartyID) ? 0u : 1u }));
             On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetActivitySevenFightRes res = new GameMsg_S2C_GetActivitySevenFightRes();

@@ -1,4 +1,5 @@
 using ClientData;
+using Common;
 using Modules.UI;
 using UnityEngine;
 using UnityGMClient;
@@ -162,6 +163,44 @@ namespace Game.Tests
             Assert.True(UICamera.Click("UI Root/Camera/ui_vip/m_tagManager/m_Cell#1"));
             Assert.False(wnd.MonthCardWnd.Show);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The dance hall's party tab lists the open party, which is joined: the party room opens
+        /// with the player in it.
+        /// </summary>
+        [Fact]
+        public void APartyIsJoined()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_room)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#3"));
+            Assert.True(FramesUntil(() => ClientParty.Singleton.m_PartyBriefInfoList.Count == 1));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/m_YachtRoomItemArray"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_room_common)));
+            Assert.IsType<Room.PartyRoom>(AppInterface.RoomModule.GetRoom());
+            Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
+        /// The map's plane opens the world tour, whose free city is entered.
+        /// </summary>
+        [Fact]
+        public void AWorldTourCityIsEntered()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Plane/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_travel_world)));
+            for (int i = 0; i < 3; i++)
+                EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_travel_world/m_grid/5/Icon"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_room_common)));
+            Assert.IsType<Room.WorldWideRoom>(AppInterface.RoomModule.GetRoom());
+            Assert.Equal(5u, Config_t_scene_pay.Singleton.CurSceneID);
+            Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
         }
     }
 }
