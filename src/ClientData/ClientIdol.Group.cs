@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Common.Messenger;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using UnityEngine;
@@ -44,6 +46,23 @@ namespace ClientData
             msg.m_nRoleID = roleId;
             msg.m_bAllow = isAllow;
             CSingleton<CClientCore>.Singleton.SendMsg(msg);
+        }
+
+        private void OnGetGroupListRes(GameMsg_S2C_Idol_GetGroupListRes msg)
+        {
+            Messenger<ushort, List<IdolGroupListInfo>>.Broadcast("msg_idolGetGroupListFinish", msg.m_nPage, msg.m_listGroup);
+        }
+
+        /// <summary>A group made is the role's group.</summary>
+        private void OnCreateGroupRes(GameMsg_S2C_Idol_CreateGroupRes msg)
+        {
+            if (msg.m_nMsgCode == 0)
+            {
+                roleInfo.isHaveGroup = true;
+                groupInfo = new ClientIdolGroupListInfo();
+                groupInfo.Init(msg.m_group);
+            }
+            Messenger<uint>.Broadcast("msg_idolCreateGroupFinish", msg.m_nMsgCode);
         }
 
         /// <summary>

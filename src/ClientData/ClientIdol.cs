@@ -53,6 +53,8 @@ namespace ClientData
             processer.onSyncExchangeInfo = OnSyncExchangeInfo;
             processer.onExchangeItemRes = OnExchangeItemRes;
             processer.onWorshipRes = OnWorshipRes;
+            processer.onGetGroupListRes = OnGetGroupListRes;
+            processer.onCreateGroupRes = OnCreateGroupRes;
         }
 
         public void RemoveMessage()

@@ -24,7 +24,22 @@ namespace GameServer
             public uint StarSignID;
             public readonly Dictionary<uint, uint> StarSand = new Dictionary<uint, uint>();
             public bool GoldStarGiven;
+            public IdolGroup IdolGroup;
         }
+
+        public class IdolGroup
+        {
+            public uint ID;
+            public string Name;
+            public readonly List<Role> Members = new List<Role>();
+        }
+
+        /// <summary>An idol group's seats, and the groups a page of the list holds.</summary>
+        public const int IdolGroupSize = 4;
+        public const int IdolGroupPage = 10;
+        /// <summary>An idol group's refusal, the client shows its code's text: the name is taken.</summary>
+        public const uint Code_IdolGroupNameTaken = 1;
+        private readonly List<IdolGroup> m_IdolGroups = new List<IdolGroup>();
 
         /// <summary>The gold star sand's item (t_consume's GoldStar row), and what a new role gets.</summary>
         public const uint GoldStarItem = 8;
@@ -41,6 +56,8 @@ namespace GameServer
                 session.Role.StarSignID = request.m_nStarSignID;
                 Send(session, new GameMsg_S2C_StarSign_SwitchRes { m_nStarSignID = request.m_nStarSignID });
             });
+            On<GameMsg_C2S_Idol_GetGroupList>(GameMsgType.MSG_C2S_Idol_GetGroupList, GameMsg_C2S_Idol_GetGroupList.CreateMsg, OnGetIdolGroupList);
+            On<GameMsg_C2S_Idol_CreateGroup>(GameMsgType.MSG_C2S_Idol_CreateGroup, GameMsg_C2S_Idol_CreateGroup.CreateMsg, OnCreateIdolGroup);
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
@@ -66,6 +83,50 @@ namespace GameServer
                 session.Role.HeadFrame = request.m_nHeadFrame;
                 Send(session, new GameMsg_S2C_ChangeHeadFrameRes());
             });
+        }
+
+        private IdolGroupListInfo IdolGroupInfo(IdolGroup group)
+        {
+            IdolGroupListInfo info = new IdolGroupListInfo { groupId = group.ID, groupName = group.Name, maxMemberCount = IdolGroupSize };
+            foreach (Role member in group.Members)
+            {
+                info.memberList.Add(new IdolMemberInfo { roleId = member.RoleID, name = member.Name, sex = member.Sex });
+            }
+            return info;
+        }
+
+        /// <summary>A page of the idol groups of the kind asked for (all, those with a free seat,
+        /// the full ones), the role's own among them only when asked.</summary>
+        private void OnGetIdolGroupList(Session session, GameMsg_C2S_Idol_GetGroupList request)
+        {
+            GameMsg_S2C_Idol_GetGroupListRes res = new GameMsg_S2C_Idol_GetGroupListRes { m_nPage = request.m_nPage };
+            IEnumerable<IdolGroup> groups = m_IdolGroups.Where(g => (request.m_bIncludeMine || g != session.Role.IdolGroup)
+                && (request.m_nSearchType != (byte)EIdolGroupSearchType.EIdolGroupSearchType_Idle || g.Members.Count < IdolGroupSize)
+                && (request.m_nSearchType != (byte)EIdolGroupSearchType.EIdolGroupSearchType_Full || g.Members.Count >= IdolGroupSize));
+            foreach (IdolGroup group in groups.Skip(request.m_nPage * IdolGroupPage).Take(IdolGroupPage))
+            {
+                res.m_listGroup.Add(IdolGroupInfo(group));
+            }
+            Send(session, res);
+        }
+
+        /// <summary>A new idol group with the role in it, unless another group has the name.</summary>
+        private void OnCreateIdolGroup(Session session, GameMsg_C2S_Idol_CreateGroup request)
+        {
+            GameMsg_S2C_Idol_CreateGroupRes res = new GameMsg_S2C_Idol_CreateGroupRes();
+            if (m_IdolGroups.Any(g => g.Name == request.m_strName))
+            {
+                res.m_nMsgCode = Code_IdolGroupNameTaken;
+            }
+            else
+            {
+                IdolGroup group = new IdolGroup { ID = (uint)m_IdolGroups.Count + 1, Name = request.m_strName };
+                group.Members.Add(session.Role);
+                session.Role.IdolGroup = group;
+                m_IdolGroups.Add(group);
+                res.m_group = IdolGroupInfo(group);
+            }
+            Send(session, res);
         }
 
         /// <summary>The role's star sign and its stars' sand; a new role's first gold star sand.</summary>

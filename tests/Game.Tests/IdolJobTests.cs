@@ -117,5 +117,39 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_constellation_inject_sand)));
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        [Fact]
+        public void AnIdolGroupIsMadeAndAnotherPlayerFindsItInTheGroupList()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Tap("DanceRegiment");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
+
+            // The list's row on the prefab has the group's four seats; a placeholder's has one.
+            UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_grouplist, UIFlag.none, false, new System.Collections.Generic.List<UnityGMClient.IdolGroupListInfo>());
+            UI_IdolGroupItem row = UIManager.GetUIWnd(UIFlag.ui_idol_grouplist).GetComponentInChildren<UI_IdolGroupItem>(true);
+            System.Reflection.FieldInfo seats = typeof(UI_IdolGroupItem).GetField("m_spiritMemberArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            seats.SetValue(row, Enumerable.Range(0, 4).Select(i => NGUITools.AddChild(row.gameObject).AddComponent<UISprite>()).ToArray());
+            UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
+
+            Click(entry, "m_btnShowGroupList");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
+            Assert.Contains("Stars", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist)));
+            Assert.Contains("1/4", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist)));
+            UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
+
+            // A group of one's own: its stage window opens.
+            Click(entry, "m_btnCreate");
+            Enter(entry, "m_inputName", "Moon");
+            Click(entry, "m_btnDialogConfirm");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+            Assert.True(CSingleton<ClientIdol>.Singleton.IsHadGroup);
+            Assert.Equal("Moon", CSingleton<ClientIdol>.Singleton.groupInfo.groupName);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }

@@ -13,6 +13,8 @@ namespace UnityGMClient.Network
         public Action<GameMsg_S2C_Idol_SyncExchangeInfo> onSyncExchangeInfo;
         public Action<GameMsg_S2C_Idol_ExchangeItemRes> onExchangeItemRes;
         public Action<GameMsg_S2C_Idol_WorshipRes> onWorshipRes;
+        public Action<GameMsg_S2C_Idol_GetGroupListRes> onGetGroupListRes;
+        public Action<GameMsg_S2C_Idol_CreateGroupRes> onCreateGroupRes;
 
         public void RegMsgConstruct()
         {
@@ -20,6 +22,8 @@ namespace UnityGMClient.Network
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_SyncExchangeInfo, GameMsg_S2C_Idol_SyncExchangeInfo.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_ExchangeItemRes, GameMsg_S2C_Idol_ExchangeItemRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_WorshipRes, GameMsg_S2C_Idol_WorshipRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetGroupListRes, GameMsg_S2C_Idol_GetGroupListRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_CreateGroupRes, GameMsg_S2C_Idol_CreateGroupRes.CreateMsg);
         }
 
         public bool ContainsMsgProcesser(ushort msgId)
@@ -44,6 +48,14 @@ namespace UnityGMClient.Network
             else if (msg.Type == GameMsgType.MSG_S2C_Idol_WorshipRes)
             {
                 onWorshipRes?.Invoke(msg as GameMsg_S2C_Idol_WorshipRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_GetGroupListRes)
+            {
+                onGetGroupListRes?.Invoke(msg as GameMsg_S2C_Idol_GetGroupListRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_CreateGroupRes)
+            {
+                onCreateGroupRes?.Invoke(msg as GameMsg_S2C_Idol_CreateGroupRes);
             }
         }
     }
