@@ -25,7 +25,13 @@ namespace GameServer
             public readonly Dictionary<uint, uint> StarSand = new Dictionary<uint, uint>();
             public bool GoldStarGiven;
             public IdolGroup IdolGroup;
+            // The idol road: the events done, and the day's energy.
+            public readonly IdolRoadInfo IdolRoad = new IdolRoadInfo { m_daily = new IdolRoadDailyInfo { m_nLeftPoint = IdolRoadEnergy } };
         }
+
+        /// <summary>The idol road's energy a day; an event costs one.</summary>
+        public const uint IdolRoadEnergy = 5;
+        public const uint Code_NoIdolRoadEnergy = 1;
 
         public class IdolGroup
         {
@@ -51,6 +57,8 @@ namespace GameServer
         partial void RegisterIdol()
         {
             OnRoleData(PushStarSign);
+            OnRoleData((session, role) => Send(session, new GameMsg_S2C_Idol_RoadRes { m_nAction = GameMsg_S2C_Idol_RoadRes.Action_Sync, m_info = role.IdolRoad }));
+            On<GameMsg_C2S_Idol_EnterEventRoom>(GameMsgType.MSG_C2S_Idol_EnterEventRoom, GameMsg_C2S_Idol_EnterEventRoom.CreateMsg, OnEnterIdolEvent);
             On<GameMsg_C2S_StarSign_Switch>(GameMsgType.MSG_C2S_StarSign_Switch, GameMsg_C2S_StarSign_Switch.CreateMsg, (session, request) =>
             {
                 session.Role.StarSignID = request.m_nStarSignID;
@@ -125,6 +133,22 @@ namespace GameServer
                 session.Role.IdolGroup = group;
                 m_IdolGroups.Add(group);
                 res.m_group = IdolGroupInfo(group);
+            }
+            Send(session, res);
+        }
+
+        /// <summary>An idol road event is entered for a day's energy; refused when none is left.</summary>
+        private void OnEnterIdolEvent(Session session, GameMsg_C2S_Idol_EnterEventRoom request)
+        {
+            IdolRoadInfo road = session.Role.IdolRoad;
+            GameMsg_S2C_Idol_RoadRes res = new GameMsg_S2C_Idol_RoadRes { m_nAction = GameMsg_S2C_Idol_RoadRes.Action_EnterEventRoom, m_info = road };
+            if (road.m_daily.m_nLeftPoint == 0)
+            {
+                res.m_nMsgCode = Code_NoIdolRoadEnergy;
+            }
+            else
+            {
+                road.m_daily.m_nLeftPoint--;
             }
             Send(session, res);
         }

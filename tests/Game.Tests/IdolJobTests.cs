@@ -118,8 +118,16 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
+        /// <summary>A serialized array of the window's part as long as the prefab's.</summary>
+        static void Slots<TPart, TSlot>(UIWndBase wnd, string field, int count) where TPart : Component where TSlot : Component
+        {
+            TPart part = wnd.GetComponentInChildren<TPart>(true);
+            typeof(TPart).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                .SetValue(part, Enumerable.Range(0, count).Select(i => NGUITools.AddChild(part.gameObject).AddComponent<TSlot>()).ToArray());
+        }
+
         [Fact]
-        public void AnIdolGroupIsMadeAndAnotherPlayerFindsItInTheGroupList()
+        public void AnIdolGroupIsMadeAndListedAndTheIdolRoadsCityEventIsEntered()
         {
             using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
             other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
@@ -129,12 +137,14 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
             UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
 
-            // The list's row on the prefab has the group's four seats; a placeholder's has one.
+            // The prefabs' rows: a group's four seats, a city's three events' feet; a placeholder's
+            // hold one.
             UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_grouplist, UIFlag.none, false, new System.Collections.Generic.List<UnityGMClient.IdolGroupListInfo>());
-            UI_IdolGroupItem row = UIManager.GetUIWnd(UIFlag.ui_idol_grouplist).GetComponentInChildren<UI_IdolGroupItem>(true);
-            System.Reflection.FieldInfo seats = typeof(UI_IdolGroupItem).GetField("m_spiritMemberArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            seats.SetValue(row, Enumerable.Range(0, 4).Select(i => NGUITools.AddChild(row.gameObject).AddComponent<UISprite>()).ToArray());
+            Slots<UI_IdolGroupItem, UISprite>(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist), "m_spiritMemberArray", 4);
             UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
+            UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_cityevent, UIFlag.none, false, null);
+            Slots<UI_IdolRoad_CityEventWnd, UIToggle>(UIManager.GetUIWnd(UIFlag.ui_idol_cityevent), "FootToggleArray", 3);
+            UIManager.HideUIWnd(UIFlag.ui_idol_cityevent);
 
             Click(entry, "m_btnShowGroupList");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
@@ -149,6 +159,16 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
             Assert.True(CSingleton<ClientIdol>.Singleton.IsHadGroup);
             Assert.Equal("Moon", CSingleton<ClientIdol>.Singleton.groupInfo.groupName);
+
+            // On the idol road, the first city's event is entered: its wait room is made.
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_combination), "m_btnRoad");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_road)));
+            UIWndBase road = UIManager.GetUIWnd(UIFlag.ui_idol_road);
+            Assert.True(UICamera.Click(road.GetComponentsInChildren<CityItem>()[0].gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_cityevent)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_cityevent), "BtnStart");
+            Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.IdolWaitRoom));
+            Assert.Equal(GameServer.GameServer.IdolRoadEnergy - 1, CSingleton<ClientIdol>.Singleton.IdolRoadInfo.m_daily.m_nLeftPoint);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }

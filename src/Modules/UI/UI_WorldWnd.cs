@@ -798,6 +798,10 @@ namespace Modules.UI
             {
                 UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_entry, UIFlag.ui_world);
             }
+            else if (NEEDOPENUI == UIFlag.ui_idol_road)
+            {
+                UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_road, UIFlag.ui_world, false, new ExtendIdolCombinationWnd { preWnd = UIFlag.ui_world });
+            }
             else if(NEEDOPENUI==UIFlag.ui_courtyard_external_main)
             {
                 WorldMapView.OpenBuilding(WorldMapView.BuildingType.Courtyard);
