@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Modules.UI;
+using UnityEngine;
 using UnityGMClient;
 using UnityGMClient.Network.Utility;
 
@@ -58,13 +61,48 @@ namespace ClientData
             get { return !Single && CoupleInfo.m_nMarriageDate != 0; }
         }
 
+        /// <summary>The love letters that came to the role, oldest first.</summary>
+        public readonly List<GameMsg_S2C_ReceiveCoupleRequest> LoveLetters = new List<GameMsg_S2C_ReceiveCoupleRequest>();
+
         public void ClearCouple()
         {
             CoupleInfo = null;
         }
 
+        /// <summary>The couple the server keeps for the role; one with no partner is none.</summary>
+        private void SetCoupleInfo(CCoupleInfo info)
+        {
+            CoupleInfo = info.m_nMaleRoleID == 0 && info.m_nFemaleRoleID == 0 ? null : info;
+        }
+
+        /// <summary>A couple formed (or changed) now: becoming lovers is celebrated.</summary>
+        private void OnPushCoupleInfo(GameMSG_S2C_PushCoupleInfo msg)
+        {
+            bool wasSingle = Single;
+            SetCoupleInfo(msg.m_CoupleInfo);
+            if (wasSingle && !Single)
+            {
+                UI_BecomeLoversWnd.Create();
+            }
+        }
+
+        private void OnReceiveCoupleRequest(GameMsg_S2C_ReceiveCoupleRequest msg)
+        {
+            LoveLetters.Add(msg);
+            Debug.Log("Love letter from " + msg.m_strSenderName + ": " + msg.m_strContent);
+        }
+
+        private void OnUpdateIntimacy(GameMSG_S2C_UpdateCoupleIntimacy msg)
+        {
+            if (CoupleInfo != null)
+            {
+                CoupleInfo.m_nIntimacy = msg.m_nIntimacy;
+            }
+        }
+
         public void RegisterMessage()
         {
+            Common.AppInterface.ClientHandle.RegPushMsgCouple(r => SetCoupleInfo(r.m_CoupleInfo), OnPushCoupleInfo, OnReceiveCoupleRequest, OnUpdateIntimacy);
             RegisterActionMessage();
             RegisterRingMessage();
             RegisterMarriageMessage();
@@ -74,6 +112,7 @@ namespace ClientData
 
         public void RemoveMessage()
         {
+            Common.AppInterface.ClientHandle.RegPushMsgCouple(null, null, null, null);
             RemoveActionMessage();
             RemoveRingMessage();
             RemoveMarriageMessage();
@@ -84,6 +123,7 @@ namespace ClientData
         public void ClearData()
         {
             ClearCouple();
+            LoveLetters.Clear();
             ClearActions();
             ClearRings();
             ClearDiary();

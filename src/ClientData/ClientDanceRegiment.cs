@@ -77,9 +77,10 @@ namespace ClientData
 
         /// <summary>
         /// The players waiting on the group's answer: each apply the server tells of adds one,
-        /// each withdrawn apply takes one off.
+        /// each withdrawn apply takes one off, each answer takes its player off. Changes are told
+        /// as "DanceGroupApplicants".
         /// </summary>
-        private int m_nAskCount;
+        public readonly List<GameMsg_S2C_DanceGroup_NotifyApply> Applicants = new List<GameMsg_S2C_DanceGroup_NotifyApply>();
 
         private static CClientCore ClientHandle { get { return CSingleton<CClientCore>.Singleton; } }
 
@@ -101,20 +102,22 @@ namespace ClientData
 
         public bool HavePlayersInAskList()
         {
-            return IsJoinDanceGroup && m_nAskCount > 0;
+            return IsJoinDanceGroup && Applicants.Count > 0;
         }
 
         private void OnNotifyApply(GameMsg_S2C_DanceGroup_NotifyApply msg)
         {
-            m_nAskCount++;
+            Applicants.Add(msg);
+            Messenger.Broadcast("DanceGroupApplicants");
         }
 
         private void OnNotifyCancelApply(GameMsg_S2C_DanceGroup_NotifyCancelApply msg)
         {
-            if (m_nAskCount > 0)
+            if (Applicants.Count > 0)
             {
-                m_nAskCount--;
+                Applicants.RemoveAt(0);
             }
+            Messenger.Broadcast("DanceGroupApplicants");
         }
 
         public bool CanPray()
@@ -287,6 +290,39 @@ namespace ClientData
             ClientHandle.SendMsg(msg);
         }
 
+        /// <summary>
+        /// A page (from 0) of the groups; the answer is told as "DanceGroupGetListRes".
+        /// </summary>
+        public void GetDanceGroupList(ushort page, byte count)
+        {
+            GameMsg_C2S_DanceGroup_GetList msg = new GameMsg_C2S_DanceGroup_GetList();
+            msg.m_nPage = page;
+            msg.m_nCount = count;
+            DanceGroupHandle.danceGroup_GetListRes = r => Messenger<GameMsg_S2C_DanceGroup_GetListRes>.Broadcast("DanceGroupGetListRes", r);
+            ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// The leader's answer to a player's apply; once given, the player is off the applicants.
+        /// </summary>
+        public void ReplyApply(uint roleID, bool allow)
+        {
+            GameMsg_C2S_DanceGroup_ReplyApply msg = new GameMsg_C2S_DanceGroup_ReplyApply();
+            msg.m_nRoleID = roleID;
+            msg.m_bAllow = allow;
+            DanceGroupHandle.replyApplyRes = r =>
+            {
+                if (r.m_nMsgCode != 0)
+                {
+                    UIMessageMgr.ShowMessageTipsById(r.m_nMsgCode.ToString());
+                    return;
+                }
+                Applicants.RemoveAll(a => a.m_nRoleID == r.m_nRemoveRoleId);
+                Messenger.Broadcast("DanceGroupApplicants");
+            };
+            ClientHandle.SendMsg(msg);
+        }
+
         public void GetSelfApplyList()
         {
             DanceGroupHandle.getSelfApplyListRes = r => SelfApplyList = r.m_listInfo;
@@ -368,7 +404,7 @@ namespace ClientData
             SelfDGName = "";
             SelfDGID = 0;
             m_bKickedOut = false;
-            m_nAskCount = 0;
+            Applicants.Clear();
             NowCanPay = false;
             CurrPrayRoleIdList = new List<uint>();
             CurrDanceGroupInfo = null;

@@ -771,6 +771,14 @@ namespace UnityGMClient
             SendMsg(msg);
         }
 
+        public void RegPushMsgCouple(Action<GameMSG_S2C_GetCoupleInfoResult> onInfo, Action<GameMSG_S2C_PushCoupleInfo> onPush, Action<GameMsg_S2C_ReceiveCoupleRequest> onRequest, Action<GameMSG_S2C_UpdateCoupleIntimacy> onIntimacy)
+        {
+            m_CoupleProcesser.OnCoupleInfoReturn = onInfo;
+            m_CoupleProcesser.OnPushCoupleInfo = onPush;
+            m_CoupleProcesser.OnReceiveCoupleRequest = onRequest;
+            m_CoupleProcesser.OnUpdateIntimacy = onIntimacy;
+        }
+
         public void RegPushMsgMarriage(Action<GameMsg_S2C_NotifyCreateWeddingRoom> onWeddingRoom, Action<GameMsg_S2C_NotifyDivorced> onDivorced)
         {
             m_CoupleProcesser.OnNotifyCreateWeddingRoom = onWeddingRoom;

@@ -19,5 +19,11 @@ namespace UnityGMClient
             DataOut.PutUInt(m_nDanceGroupID);
             return true;
         }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nDanceGroupID = DataIn.GetUInt();
+            return true;
+        }
     }
 }

@@ -19,5 +19,11 @@ namespace UnityGMClient
             DataOut.PutString(m_strName);
             return true;
         }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strName = DataIn.GetPerfixString();
+            return true;
+        }
     }
 }

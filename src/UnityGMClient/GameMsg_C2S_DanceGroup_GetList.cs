@@ -23,5 +23,12 @@ namespace UnityGMClient
             DataOut.PutByte(m_nCount);
             return true;
         }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nPage = DataIn.GetUShort();
+            m_nCount = DataIn.GetByte();
+            return true;
+        }
     }
 }

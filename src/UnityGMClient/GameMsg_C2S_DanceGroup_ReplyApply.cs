@@ -21,5 +21,12 @@ namespace UnityGMClient
             DataOut.PutUInt(m_nRoleID);
             return true;
         }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_bAllow = DataIn.GetBool();
+            m_nRoleID = DataIn.GetUInt();
+            return true;
+        }
     }
 }

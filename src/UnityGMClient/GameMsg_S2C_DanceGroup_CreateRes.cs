@@ -14,6 +14,12 @@ namespace UnityGMClient
         {
         }
 
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            return true;
+        }
+
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nMsgCode = DataIn.GetUInt();

@@ -19,6 +19,19 @@ namespace UnityGMClient
         {
         }
 
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nPage);
+            DataOut.PutByte(m_nApplyCount);
+            DataOut.PutUInt(m_nTotalCount);
+            DataOut.PutUShort((ushort)m_listInfo.Count);
+            foreach (DanceGroupListInfo info in m_listInfo)
+            {
+                info.doEncode(DataOut);
+            }
+            return true;
+        }
+
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nPage = DataIn.GetUShort();

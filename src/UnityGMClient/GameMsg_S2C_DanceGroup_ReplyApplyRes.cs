@@ -16,6 +16,13 @@ namespace UnityGMClient
         {
         }
 
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMsgCode);
+            DataOut.PutUInt(m_nRemoveRoleId);
+            return true;
+        }
+
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nMsgCode = DataIn.GetUInt();

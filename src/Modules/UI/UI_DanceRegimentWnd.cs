@@ -1,13 +1,16 @@
 using System.Collections.Generic;
 using ClientData;
+using Common.Messenger;
 using UnityEngine;
+using UnityGMClient;
 using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {
     /// <summary>
     /// The dance group's main window: the members in the group's room, a cell each; a click on a
-    /// member's portrait opens the member's profile.
+    /// member's portrait opens the member's profile. The leader also sees the players who applied,
+    /// a row each with the buttons that take them in or turn them away.
     /// </summary>
     public class UI_DanceRegimentWnd : UIWndBase
     {
@@ -17,8 +20,13 @@ namespace Modules.UI
         private GameObject cellPrefab;
         [SerializeField]
         private UIGrid grid;
+        [SerializeField]
+        private GameObject applyCellPrefab;
+        [SerializeField]
+        private UIGrid applyGrid;
 
         private List<UI_Cell_DGPlayerInfo> cellList = new List<UI_Cell_DGPlayerInfo>();
+        private List<GameObject> applyCells = new List<GameObject>();
 
         protected override void SetWndFlag()
         {
@@ -49,11 +57,33 @@ namespace Modules.UI
                 cellList[i].cachedGameObject.SetActive(false);
             }
             grid.Reposition();
+            Messenger.AddListener("DanceGroupApplicants", ShowApplicants);
+            ShowApplicants();
+        }
+
+        private void ShowApplicants()
+        {
+            ClientDanceRegiment group = CSingleton<ClientDanceRegiment>.Singleton;
+            List<GameMsg_S2C_DanceGroup_NotifyApply> applicants = group.LeaderInfo != null && group.LeaderInfo.m_nRoleID == CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID ? group.Applicants : new List<GameMsg_S2C_DanceGroup_NotifyApply>();
+            for (int i = 0; i < applicants.Count; i++)
+            {
+                uint roleID = applicants[i].m_nRoleID;
+                if (i == applyCells.Count)
+                    applyCells.Add(NGUITools.AddChild(applyGrid.gameObject, applyCellPrefab));
+                applyCells[i].SetActive(true);
+                applyCells[i].transform.Find("lblName").GetComponent<UILabel>().text = applicants[i].m_strRoleName;
+                UIEventListener.Get(applyCells[i].transform.Find("btnAllow").gameObject).onClick = go => group.ReplyApply(roleID, true);
+                UIEventListener.Get(applyCells[i].transform.Find("btnRefuse").gameObject).onClick = go => group.ReplyApply(roleID, false);
+            }
+            for (int i = applicants.Count; i < applyCells.Count; i++)
+                applyCells[i].SetActive(false);
+            applyGrid.Reposition();
         }
 
         public override void OnHideWnd()
         {
             base.OnHideWnd();
+            Messenger.RemoveListener("DanceGroupApplicants", ShowApplicants);
             for (int i = 0; i < cellList.Count; i++)
                 cellList[i].Hide();
         }

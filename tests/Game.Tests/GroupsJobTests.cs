@@ -1,0 +1,117 @@
+using ClientData;
+using Modules.UI;
+using UnityEngine;
+using UnityGMClient;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The dance group, the family, the couple and the marriage, from Main as the player meets
+    /// them, with a second player that the test speaks for.
+    /// </summary>
+    public class GroupsJobTests : PlayerTests
+    {
+        [Fact]
+        public void ALoveLetterReachesTheOtherPlayerAndALetterBackMakesThemACouple()
+        {
+            ReachTheWorld("lover01");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "lover02", "Juliet"))
+            {
+                uint otherID = other.Role.m_nRoleID;
+                // A single's say-love button opens the express-love window with the single's ID.
+                UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_express_love, UIFlag.ui_personal_info_new, false, otherID);
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_express_love)));
+                EngineLoop.Frame(0.05f);
+                Click(UIManager.GetUIWnd(UIFlag.ui_express_love), "m_normalExpress");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_write_love_letter)));
+                UIWndBase letter = UIManager.GetUIWnd(UIFlag.ui_write_love_letter);
+                Enter(letter, "m_input", "Be mine");
+                Click(letter, "m_btnConfirm");
+                Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_write_love_letter)));
+
+                GameMsg_S2C_ReceiveCoupleRequest received = other.Expect<GameMsg_S2C_ReceiveCoupleRequest>();
+                Assert.Equal(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, received.m_nSenderID);
+                Assert.Equal("Be mine", received.m_strContent);
+                Assert.True(CSingleton<ClientCouple>.Singleton.Single);
+
+                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = received.m_nSenderID, m_strContent = "Yes" });
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == otherID));
+                Assert.Equal("Juliet", CSingleton<ClientCouple>.Singleton.CoupleName);
+                Assert.Equal("Yes", CSingleton<ClientCouple>.Singleton.LoveLetters[0].m_strContent);
+                Assert.Equal(received.m_nSenderID, other.Expect<GameMSG_S2C_PushCoupleInfo>().m_CoupleInfo.m_nMaleRoleID);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void AnInvitationIntoTheFamilyIsTakenFromTheChatBarAndBothFamiliesHoldIt()
+        {
+            ReachTheWorld("family01");
+            uint self = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "family02", "Cousin"))
+            {
+                UI_FamilyWnd.CreateUI(self, true, null, UIFlag.ui_world);
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_family)));
+
+                other.Send(new GameMsg_C2S_FamilyApplication { m_nRoleID = self });
+                Assert.Equal(0u, other.Expect<GameMsg_S2C_FamilyApplicationRes>().m_nMsgCode);
+                // The chat bar's button shows once the invitation came; it asks whether to take it.
+                Assert.True(FramesUntil(() => CSingleton<ClientFamily>.Singleton.HasApplicant));
+                GameObject button = GameObject.Find("m_BtnRecvFamilyApply");
+                Assert.True(UICamera.Click(button));
+                UI_MessageBoxAcceptWnd box = Object.FindObjectOfType<UI_MessageBoxAcceptWnd>();
+                Assert.True(UICamera.Click(box.transform.Find("m_BtnOK").gameObject));
+                GameMsg_S2C_ProcessFamilyApplicationRes taken = other.Expect<GameMsg_S2C_ProcessFamilyApplicationRes>();
+                Assert.True(taken.m_bAccept);
+                Assert.Equal(self, taken.m_nRoleID);
+                Assert.True(FramesUntil(() => CSingleton<ClientFamily>.Singleton.IsFamilyMember(other.Role.m_nRoleID)));
+                Assert.False(button.activeSelf);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void AGroupIsMadeItsRoomEnteredAndALeaderTakesInAPlayerWhoApplied()
+        {
+            ReachTheWorld("leader01");
+            // The crew page's join button and the map's group building open the group list.
+            UIManager.ShowUISync(UIFlag.ui_dance_regiment, UIFlag.ui_dance_regiment_list);
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_dance_regiment_list)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_dance_regiment_list), "btnCreate");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_dance_regiment)));
+            UIWndBase create = UIManager.GetUIWnd(UIFlag.ui_create_dance_regiment);
+
+            // A name is asked for before any request.
+            Click(create, "okBtn");
+            Assert.Contains("Log [Tips] " + Localization.Get("DanceGroup_CreateName"), m_Log);
+            Enter(create, "inPut", "Stars");
+            Click(create, "okBtn");
+            // The group's room is entered: its stage loads. (Its windows need the room's info,
+            // which no request brings for this room; README, "Where jobs end".)
+            Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.DanceGroupRoom && Common.AppInterface.RoomModule.GetRoom().IsLoadStageComplete));
+            ClientDanceRegiment group = CSingleton<ClientDanceRegiment>.Singleton;
+            Assert.True(FramesUntil(() => group.SelfDGName == "Stars"));
+
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "member01", "Dancer"))
+            {
+                other.Send(new GameMsg_C2S_DanceGroup_GetList { m_nCount = 20 });
+                DanceGroupListInfo listed = other.Expect<GameMsg_S2C_DanceGroup_GetListRes>().m_listInfo[0];
+                Assert.Equal("Stars", listed.m_strName);
+                other.Send(new GameMsg_C2S_DanceGroup_Apply { m_nDanceGroupID = listed.m_nDanceGroupID });
+                Assert.Equal(0u, other.Expect<GameMsg_S2C_DanceGroup_ApplyRes>().m_nMsgCode);
+
+                // The leader's window shows the player who applied.
+                Assert.True(FramesUntil(() => group.HavePlayersInAskList()));
+                UIManager.ShowUISync(UIFlag.ui_dance_regiment);
+                Assert.True(FramesUntil(() => GameObject.Find("btnAllow") != null));
+                Assert.True(UICamera.Click(GameObject.Find("btnAllow")));
+                Assert.Equal(2, other.Expect<GameMsg_S2C_DanceGroup_SyncInfo>(m => m.m_nGroupID == listed.m_nDanceGroupID).m_DanceGroupInfo.MemberList.Count);
+                Assert.True(FramesUntil(() => group.CurrMemberCount == 2));
+                Assert.False(group.HavePlayersInAskList());
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+    }
+}
