@@ -35,12 +35,15 @@ public class FuncOpenManager : CSingleton<FuncOpenManager>
         return config == null || CSingleton<ClientPlayer>.Singleton.RoleInfo.Level >= config.f_UnlockLevel;
     }
 
-    /// <summary>The function of a building on the world map; None when no function is its.</summary>
+    /// <summary>
+    /// The function of a building on the world map; None when no function is its. The table counts
+    /// the buildings from 1 (0: none), as the new function tip reads it.
+    /// </summary>
     public eFuncOpenKey GetFunOpenKeyByMapType(WorldMapView.BuildingType type)
     {
         foreach (Item_t_levellock config in Config_t_levellock.Singleton.Array)
         {
-            if (config.f_BuildingType == (uint)type)
+            if (config.f_BuildingType == (uint)type + 1)
                 return (eFuncOpenKey)config.f_FuncID;
         }
         return eFuncOpenKey.None;

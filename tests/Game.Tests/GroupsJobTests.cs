@@ -76,8 +76,8 @@ namespace Game.Tests
         public void AGroupIsMadeItsRoomEnteredAndALeaderTakesInAPlayerWhoApplied()
         {
             ReachTheWorld("leader01");
-            // The crew page's join button and the map's group building open the group list.
-            UIManager.ShowUISync(UIFlag.ui_dance_regiment, UIFlag.ui_dance_regiment_list);
+            // The map's group building (open to a new role) shows the groups.
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Home/Collider"));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_dance_regiment_list)));
             Click(UIManager.GetUIWnd(UIFlag.ui_dance_regiment_list), "btnCreate");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_dance_regiment)));
