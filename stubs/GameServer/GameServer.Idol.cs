@@ -219,6 +219,7 @@ namespace GameServer
             return Roles.OrderByDescending(r => r.Level).ThenBy(r => r.RoleID).ToList();
         }
 
+        /// <summary>What the lists of players (ranks, friends, chat lines) show of a role.</summary>
         private BasePlayerInfo PlayerInfo(Role role)
         {
             return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };

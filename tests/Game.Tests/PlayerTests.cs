@@ -71,7 +71,8 @@ namespace Game.Tests
         /// <summary>Runs frames, giving the server's replies time to come, until done or 30 s.</summary>
         protected static bool FramesUntil(Func<bool> done)
         {
-            for (int i = 0; i < 600 && !done(); i++)
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < 30)
             {
                 EngineLoop.Frame(0.05f);
                 Thread.Sleep(5);
