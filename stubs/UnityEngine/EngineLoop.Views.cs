@@ -5,8 +5,8 @@
 //    "components": {"Class": {"field": value, ...}}, "children": [objects]}
 // with every key but "name" left out where it holds the default (the root's name is the file's).
 // A component's values are its serialized fields as JsonUtility reads them; a field of an object
-// type, or an array or list of them, names objects by their path from the root, where "Tabs/m_Tag#2"
-// is the second child named m_Tag of Tabs.
+// type, or an array or list of them (or such a field of a serializable class in a list), names
+// objects by their path from the root, where "Tabs/m_Tag#2" is the second child named m_Tag of Tabs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,7 +30,16 @@ namespace UnityEngine
                         var field = JsonUtility.SerializedFields(pair.Key.GetType()).Find(f => f.Name == value.Name);
                         var type = field.FieldType;
                         var element = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : type;
-                        if (!typeof(Object).IsAssignableFrom(element)) continue;
+                        if (!typeof(Object).IsAssignableFrom(element))
+                        {
+                            // a list of serializable classes: their fields that hold objects name them too
+                            if (value.Value.ValueKind == JsonValueKind.Array && field.GetValue(pair.Key) is IList items)
+                                for (int i = 0; i < items.Count; i++)
+                                    foreach (var inner in value.Value[i].EnumerateObject())
+                                        if (element.GetField(inner.Name) is var f && f != null && typeof(Object).IsAssignableFrom(f.FieldType))
+                                            f.SetValue(items[i], ViewReference(root.transform, inner.Value.GetString(), f.FieldType));
+                            continue;
+                        }
                         if (value.Value.ValueKind == JsonValueKind.String)
                         {
                             field.SetValue(pair.Key, ViewReference(root.transform, value.Value.GetString(), element));

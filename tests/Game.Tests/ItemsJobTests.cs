@@ -137,10 +137,9 @@ namespace Game.Tests
             Click(bag, "m_BtnSaveImage");
             Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] " + Localization.Get("形象保存成功！"))));
 
-            // The gift pack, under the bag's props tab (its tab row is not in the placeholder).
+            // The gift pack, under the bag's props tab (the fourth).
             uint food = Held(94), material = Held(201);
-            UI_TagManager tabs = (UI_TagManager)typeof(UI_BagWnd).GetField("m_BagTagManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bag);
-            tabs.onChooseHandle((int)ItemBagFilter_Main.Item);
+            Assert.True(UICamera.Click(UICamera.Find("m_Tag#4")));
             Assert.True(FramesUntil(() => BagCell(2, true) != null));
             Assert.True(UICamera.Click(BagCell(2, true).gameObject));
             Assert.True(UICamera.Click(BagCell(2, true).transform.Find("m_BtnUse").gameObject));
