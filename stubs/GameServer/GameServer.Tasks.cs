@@ -1,15 +1,323 @@
 // A stand-in for the game's server (see GameServer.cs): tasks, achievements, check-in,
 // activities, VIP and recharge, parties.
+using System.Collections.Generic;
+using ClientData;
 using UnityGMClient;
+using UnityGMClient.Network;
 
 namespace GameServer
 {
     public partial class GameServer
     {
+        // The items the rewards name, as the shipped tables have them: gold (t_consume's gold is
+        // item 4; it goes to the role's money) and activeness (t_consume's activeness, item 5).
+        private const uint GoldItem = 4;
+        private const uint ActivenessItem = 5;
+
+        /// <summary>A quest the server hands out: its t_quest row, kind, target and rewards
+        /// ("item,count,time|...", as t_quest's f_MaleReward); those done at login start done.</summary>
+        private class QuestRule
+        {
+            public uint ID;
+            public eQuestType Type;
+            public uint Target;
+            public bool DoneAtLogin;
+            public string Reward;
+        }
+
+        private static readonly QuestRule[] s_Quests =
+        {
+            new QuestRule { ID = 101, Type = eQuestType.ActiveQuest, Target = 1, DoneAtLogin = true, Reward = "4,100,0|5,20,0" },
+            new QuestRule { ID = 102, Type = eQuestType.ActiveQuest, Target = 1, Reward = "4,100,0|5,20,0" },
+            new QuestRule { ID = 103, Type = eQuestType.MainQuest, Target = 1, Reward = "4,200,0" },
+            new QuestRule { ID = 104, Type = eQuestType.RandQuest, Target = 3, Reward = "4,50,0" },
+            new QuestRule { ID = 1, Type = eQuestType.SevenDaysQuest, Target = 1, DoneAtLogin = true, Reward = "4,100,0" },
+            new QuestRule { ID = 2, Type = eQuestType.SevenDaysQuest, Target = 1, Reward = "4,100,0" },
+            new QuestRule { ID = 3, Type = eQuestType.SevenDaysQuest, Target = 1, Reward = "4,100,0" },
+            new QuestRule { ID = 4, Type = eQuestType.SevenDaysQuest, Target = 1, Reward = "4,100,0" },
+            new QuestRule { ID = 5, Type = eQuestType.SevenDaysQuest, Target = 1, Reward = "4,100,0" },
+            new QuestRule { ID = 6, Type = eQuestType.SevenDaysQuest, Target = 1, Reward = "4,100,0" },
+            new QuestRule { ID = 7, Type = eQuestType.SevenDaysQuest, Target = 1, Reward = "4,100,0" },
+        };
+
+        // The activeness boxes (t_active's rows): the activeness each needs and its reward.
+        private static readonly Dictionary<uint, string> s_ActiveBoxes = new Dictionary<uint, string>
+        {
+            { 20, "4,300,0" },
+            { 60, "4,600,0" },
+        };
+
+        // The week's check-in rewards, day 1 to 7 (t_check's rows).
+        private static readonly string[] s_CheckInRewards = { "4,100,0", "4,200,0", "4,300,0", "4,400,0", "4,500,0", "4,600,0", "4,1000,0" };
+
+        // The wishing well's pools (t_wish_pool's rows): pool 1 is the angels' well, pool 2 the
+        // sprites'; a wish takes the well's coin (t_consume's angel and sprite coins, items 13
+        // and 14) and gives the pool's gift (item 601) for each coin.
+        private static readonly Dictionary<uint, eWishingWellType> s_WishPools = new Dictionary<uint, eWishingWellType>
+        {
+            { 1, eWishingWellType.Angel },
+            { 2, eWishingWellType.Sprite },
+        };
+        private const uint AngelCoinItem = 13;
+        private const uint SpriteCoinItem = 14;
+        private const uint WishGiftItem = 601;
+
+        // The parties open (made up: one birthday party, which no player hosts).
+        private readonly List<PartyBriefInfo> m_Parties = new List<PartyBriefInfo>
+        {
+            new PartyBriefInfo { m_nType = ERoomType.ERoomType_Birthday, m_nPartyID = 1 },
+        };
+
+        public partial class Role
+        {
+            // Each well's free wish, one a day: the time it comes again.
+            public readonly Dictionary<eWishingWellType, uint> NextFreeWish = new Dictionary<eWishingWellType, uint>();
+            public readonly Dictionary<uint, uint> PoolWishes = new Dictionary<uint, uint>();
+            public Dictionary<uint, QuestInfo> Quests;
+            public readonly HashSet<uint> ActiveBoxesTaken = new HashSet<uint>();
+            public uint CheckInCount;
+            public System.DateTime LastCheckIn;
+        }
+
         partial void RegisterTasks()
         {
             // The role's VIP state: no level, as nothing is paid.
             OnRoleData((session, role) => Send(session, new GameMSG_S2C_UpdateVIPInfo()));
+            OnRoleData(PushQuests);
+            OnRoleData((session, role) => Send(session, new GameMsg_S2C_SyncCheckInInfo { m_nTotalCheckInCount = role.CheckInCount, m_bIsCheckIn = CheckedInToday(role) }));
+            On<GameMsg_C2S_CheckIn>(GameMsgType.MSG_C2S_CheckIn, GameMsg_C2S_CheckIn.CreateMsg, CheckIn);
+            // A charge of the shop's (t_Recharge's rows) is let through to the store's payment,
+            // which answers unpaid, so no charge is ever granted here.
+            On<GameMsg_C2S_CheckCharge>(GameMsgType.MSG_C2S_CheckCharge, GameMsg_C2S_CheckCharge.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_CheckChargeRes { m_nChargeID = request.m_nChargeID, m_nAccountID = session.Role.RoleID }));
+            On<GameMsg_C2S_Party_List>(GameMsgType.MSG_C2S_Party_List, GameMsg_C2S_Party_List.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_Party_ListRes res = new GameMsg_S2C_Party_ListRes();
+                res.m_nCurPage = request.m_nPage;
+                res.m_nTotalCount = (uint)m_Parties.Count;
+                res.m_listParty.AddRange(m_Parties);
+                Send(session, res);
+            });
+            // A party that is open is joined; else refused (code 1).
+            On<GameMsg_C2S_Party_Join>(GameMsgType.MSG_C2S_Party_Join, GameMsg_C2S_Party_Join.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_Party_JoinRes { m_nMsgCode = m_Parties.Exists(p => p.m_nPartyID == request.m_nPartyID) ? 0u : 1u }));
+            On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_GetActivitySevenFightRes res = new GameMsg_S2C_GetActivitySevenFightRes();
+                for (uint day = 1; day <= 7; day++)
+                {
+                    res.m_listState.Add(session.Role.Quests[day].m_nState);
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_ActivitySevenFightReward>(GameMsgType.MSG_C2S_ActivitySevenFightReward, GameMsg_C2S_ActivitySevenFightReward.CreateMsg, TakeSevenDaysReward);
+            On<GameMsg_C2S_GetWishingWellInfo>(GameMsgType.MSG_C2S_GetWishingWellInfo, GameMsg_C2S_GetWishingWellInfo.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_GetWishingWellInfoRes res = new GameMsg_S2C_GetWishingWellInfoRes();
+                res.m_listRecord.Add(WishRecord(session.Role, eWishingWellType.Angel));
+                res.m_listRecord.Add(WishRecord(session.Role, eWishingWellType.Sprite));
+                foreach (KeyValuePair<uint, uint> pool in session.Role.PoolWishes)
+                {
+                    res.m_listPoolCount.Add(new WishPoolCount { m_nPoolID = pool.Key, m_nCount = pool.Value });
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_WishingWellCall>(GameMsgType.MSG_C2S_WishingWellCall, GameMsg_C2S_WishingWellCall.CreateMsg, WishingWellCall);
+            On<GameMsg_C2S_GetMonthQuestInfo>(GameMsgType.MSG_C2S_GetMonthQuestInfo, GameMsg_C2S_GetMonthQuestInfo.CreateMsg,
+                // No monthly activity runs.
+                (session, request) => Send(session, new GameMsg_S2C_GetMonthQuestInfoRes()));
+            On<GameMsg_C2S_SubmitQuest>(GameMsgType.MSG_C2S_SubmitQuest, GameMsg_C2S_SubmitQuest.CreateMsg, SubmitQuest);
+            On<GameMsg_C2S_GetQuestReward>(GameMsgType.MSG_C2S_GetQuestReward, GameMsg_C2S_GetQuestReward.CreateMsg, TakeActiveBox);
+        }
+
+        /// <summary>The role's quests, made on its first login: each accepted, or done where
+        /// the login itself does it.</summary>
+        private void PushQuests(Session session, Role role)
+        {
+            if (role.Quests == null)
+            {
+                role.Quests = new Dictionary<uint, QuestInfo>();
+                foreach (QuestRule rule in s_Quests)
+                {
+                    role.Quests[rule.ID] = new QuestInfo
+                    {
+                        m_nQuestID = rule.ID,
+                        m_nType = (byte)rule.Type,
+                        m_nState = (byte)(rule.DoneAtLogin ? eQuestState.eQuestState_Completed : eQuestState.eQuestState_Accepted),
+                        m_nProgress = rule.DoneAtLogin ? rule.Target : 0,
+                    };
+                }
+            }
+            GameMsg_S2C_GetQuestListRes list = new GameMsg_S2C_GetQuestListRes();
+            list.m_listQuest.AddRange(role.Quests.Values);
+            Send(session, list);
+        }
+
+        /// <summary>A done quest's reward is given once; a quest not done (or already rewarded,
+        /// or not held) is refused with code 1.</summary>
+        private void SubmitQuest(Session session, GameMsg_C2S_SubmitQuest request)
+        {
+            GameMsg_S2C_SubmitQuestRes res = new GameMsg_S2C_SubmitQuestRes();
+            res.m_nQuestID = request.m_nQuestID;
+            QuestInfo quest;
+            if (session.Role.Quests == null || !session.Role.Quests.TryGetValue(request.m_nQuestID, out quest)
+                || quest.m_nState != (byte)eQuestState.eQuestState_Completed)
+            {
+                res.m_nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            quest.m_nState = (byte)eQuestState.eQuestState_HasReward;
+            Give(session, System.Array.Find(s_Quests, q => q.ID == quest.m_nQuestID).Reward);
+            Send(session, res);
+        }
+
+        /// <summary>The seven days' reward of a day whose quest (quest ID = day) is done, once;
+        /// else refused with code 1.</summary>
+        private void TakeSevenDaysReward(Session session, GameMsg_C2S_ActivitySevenFightReward request)
+        {
+            GameMsg_S2C_ActivitySevenFightRewardRes res = new GameMsg_S2C_ActivitySevenFightRewardRes();
+            QuestInfo quest;
+            if (!session.Role.Quests.TryGetValue(request.m_nDay, out quest) || quest.m_nType != (byte)eQuestType.SevenDaysQuest
+                || quest.m_nState != (byte)eQuestState.eQuestState_Completed)
+            {
+                res.m_nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            quest.m_nState = (byte)eQuestState.eQuestState_HasReward;
+            string reward = System.Array.Find(s_Quests, q => q.ID == quest.m_nQuestID).Reward;
+            foreach (string entry in reward.Split('|'))
+            {
+                res.m_listItems.Add(new RewardItemElem(entry));
+            }
+            Give(session, reward);
+            Send(session, res);
+        }
+
+        /// <summary>An activeness box is taken once, when the role's activeness reaches it;
+        /// else refused with code 1.</summary>
+        private void TakeActiveBox(Session session, GameMsg_C2S_GetQuestReward request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_GetQuestRewardRes res = new GameMsg_S2C_GetQuestRewardRes();
+            res.m_nActivenessScore = request.m_nActivenessScore;
+            string reward;
+            Item activeness = role.Items.Find(i => i.m_nType == ActivenessItem);
+            if (!s_ActiveBoxes.TryGetValue(request.m_nActivenessScore, out reward) || role.ActiveBoxesTaken.Contains(request.m_nActivenessScore)
+                || activeness == null || activeness.m_nCount < request.m_nActivenessScore)
+            {
+                res.m_nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            role.ActiveBoxesTaken.Add(request.m_nActivenessScore);
+            Give(session, reward);
+            Send(session, res);
+        }
+
+        private static bool CheckedInToday(Role role)
+        {
+            return role.LastCheckIn == System.DateTime.UtcNow.Date;
+        }
+
+        /// <summary>Signs today, once a day and seven days a week, with the day's reward; a
+        /// second time the same day is refused with code 1.</summary>
+        private void CheckIn(Session session, GameMsg_C2S_CheckIn request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_CheckIn res = new GameMsg_S2C_CheckIn();
+            if (CheckedInToday(role) || role.CheckInCount >= s_CheckInRewards.Length)
+            {
+                res.m_nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            string reward = s_CheckInRewards[role.CheckInCount];
+            role.CheckInCount++;
+            role.LastCheckIn = System.DateTime.UtcNow.Date;
+            res.m_ItemReward = new RewardItemElem(reward);
+            Give(session, reward);
+            Send(session, res);
+        }
+
+        private WishingWellRecord WishRecord(Role role, eWishingWellType type)
+        {
+            uint next;
+            role.NextFreeWish.TryGetValue(type, out next);
+            return new WishingWellRecord { m_nType = (byte)type, m_LeftFreeCount = next <= ServerTime() ? 1u : 0u, m_LastFreeTime = next };
+        }
+
+        /// <summary>A wish of 1, 10 or 100 coins in a pool: a single wish is free once a day, else
+        /// the well's coins are taken (code 1 when the role has too few, or no such pool); each
+        /// coin gives the pool's gift.</summary>
+        private void WishingWellCall(Session session, GameMsg_C2S_WishingWellCall request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_WishingWellCallRes res = new GameMsg_S2C_WishingWellCallRes();
+            res.m_nPoolID = request.m_nPoolID;
+            eWishingWellType type;
+            uint count = request.m_nCallType;
+            if (!s_WishPools.TryGetValue(request.m_nPoolID, out type) || (count != 1 && count != 10 && count != 100))
+            {
+                res.m_nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+            if (count == 1 && WishRecord(role, type).m_LeftFreeCount > 0)
+            {
+                role.NextFreeWish[type] = (uint)(ServerTime() + 24 * 3600);
+            }
+            else
+            {
+                Item coins = role.Items.Find(i => i.m_nType == (type == eWishingWellType.Angel ? AngelCoinItem : SpriteCoinItem));
+                if (coins == null || !TakeItem(role, coins.m_nID, count, update))
+                {
+                    res.m_nMsgCode = 1;
+                    Send(session, res);
+                    return;
+                }
+            }
+            uint wishes;
+            role.PoolWishes.TryGetValue(request.m_nPoolID, out wishes);
+            role.PoolWishes[request.m_nPoolID] = wishes + count;
+            AddItem(role, WishGiftItem, count, update);
+            Send(session, update);
+            res.m_Record = WishRecord(role, type);
+            res.m_listItems.Add(new RewardItemElem { m_nItemID = WishGiftItem, m_nCount = count });
+            Send(session, res);
+        }
+
+        /// <summary>Gives a reward ("item,count,time|..."): gold to the role's money, the rest
+        /// to its items; the changes are pushed.</summary>
+        private void Give(Session session, string reward)
+        {
+            GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+            bool money = false;
+            foreach (string entry in reward.Split(new[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = entry.Split(',');
+                uint item = uint.Parse(parts[0]);
+                uint count = uint.Parse(parts[1]);
+                if (item == GoldItem)
+                {
+                    session.Role.Gold += count;
+                    money = true;
+                }
+                else
+                {
+                    AddItem(session.Role, item, count, update);
+                }
+            }
+            if (money)
+            {
+                PushMoney(session);
+            }
+            if (update.m_setUpdate.Count > 0)
+            {
+                Send(session, update);
+            }
         }
     }
 }

@@ -76,6 +76,7 @@ namespace Game.Tests
             // Opens for a player in a dance group (the server's sync says which).
             { UIFlag.ui_guardian_angle, JoinDanceGroup },
             { UIFlag.ui_idol_exchange, () => Reply(new GameMsg_S2C_Idol_SyncExchangeInfo(), null) },
+            { UIFlag.ui_idol_grouplist, () => new List<IdolGroupListInfo>() },
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },
@@ -185,6 +186,16 @@ namespace Game.Tests
             { UIFlag.ui_write_love_letter, () => new UI_WriteLoveLetterWnd.Content(1u, ClientCouple.LoveLetterStyle.Normal) },
             { UIFlag.ui_yacht_invitation, () => new PartyInviteInfo() },
 
+        };
+
+        /// <summary>The package that its callers open a window in, where that is not its own flag
+        /// and its view lies there.</summary>
+        public static readonly Dictionary<UIFlag, UIFlag> Package = new Dictionary<UIFlag, UIFlag>
+        {
+            { UIFlag.ui_chat, UIFlag.ui_world },
+            { UIFlag.ui_create_room, UIFlag.ui_select_room },
+            { UIFlag.ui_idol_speedup, UIFlag.ui_idol },
+            { UIFlag.ui_spirit_skill_preview, UIFlag.ui_spirit },
         };
 
         /// <summary>The player's child (or unborn baby) with its three abilities, as a reply hands it to
