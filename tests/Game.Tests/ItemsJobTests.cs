@@ -75,11 +75,11 @@ namespace Game.Tests
             Assert.Equal(GameServer.GameServer.StartPt.ToString(), bar.LabelPt.text);
 
             // The fish food (10 gold), alone.
-            uint food = Held(94);
+            uint food = Held(94), gold = Role.GoldCount;
             ClickGoods(mall, 3, "m_BtnBuyGoods");
             Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
             Assert.True(FramesUntil(() => Held(94) == food + 1));
-            Assert.True(FramesUntil(() => Role.GoldCount == GameServer.GameServer.StartGold - 10));
+            Assert.True(FramesUntil(() => Role.GoldCount == gold - 10));
 
             // The coat, tried on as its cell is chosen, for 7 days (100 points) and the trousers
             // (200 points), through the cart.
@@ -97,7 +97,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Held(101) == 1 && Held(102) == 1));
             Assert.True(FramesUntil(() => Role.PtCount == GameServer.GameServer.StartPt - 300));
             Assert.Equal((GameServer.GameServer.StartPt - 300).ToString(), bar.LabelPt.text);
-            Assert.Equal((GameServer.GameServer.StartGold - 10).ToString(), bar.LabelGold.text);
+            Assert.Equal((gold - 10).ToString(), bar.LabelGold.text);
 
             // The dress (2000 points) is more than the points and the gems together.
             ClickGoods(mall, 2, "m_BtnBuyGoods");
