@@ -50,15 +50,7 @@ namespace Game.Tests
             Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
-            // The prefab's pages: the master page is inactive until chosen; the info page's badge
-            // row is a child of its own.
-            wnd.GetComponentInChildren<UIMasterCtrl>(true).gameObject.SetActive(false);
-            UIInfoCtrl_Info info = wnd.GetComponentInChildren<UIInfoCtrl_Info>(true);
-            Transform badges = info.transform.Find("badgeParent");
-            badges.SetParent(new GameObject("Badges").transform, false);
-            badges.parent.SetParent(info.transform, false);
-            info.gameObject.SetActive(true);
-
+            UIInfoCtrl_Info info = wnd.GetComponentInChildren<UIInfoCtrl_Info>();
             // The player clears the input's placeholder text, and types the signature.
             info.transform.Find("m_SignInput").GetComponent<UIInput>().value = "";
             Assert.True(UICamera.Click(info.transform.Find("m_SignInput").gameObject));
@@ -82,19 +74,11 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        /// <summary>A tap on the map's building, its collider on the buildings' layer as the map's art has it.</summary>
-        static void Tap(string building)
-        {
-            GameObject collider = GameObject.Find("WorldMap2(Clone)/City/Buildings/" + building + "/Collider");
-            collider.layer = 11;
-            Assert.True(UICamera.Click(collider));
-        }
-
         [Fact]
         public void AtThePlanetariumTheFirstSignIsChosenAndSandLightsItsStar()
         {
             ReachTheWorld("player01");
-            Tap("Planetarium");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Planetarium/Collider"));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation)));
             ClientStarSign signs = CSingleton<ClientStarSign>.Singleton;
             Assert.True(FramesUntil(() => signs.CurrStarSignID == 1));
@@ -118,14 +102,6 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        /// <summary>A serialized array of the window's part as long as the prefab's.</summary>
-        static void Slots<TPart, TSlot>(UIWndBase wnd, string field, int count) where TPart : Component where TSlot : Component
-        {
-            TPart part = wnd.GetComponentInChildren<TPart>(true);
-            typeof(TPart).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
-                .SetValue(part, Enumerable.Range(0, count).Select(i => NGUITools.AddChild(part.gameObject).AddComponent<TSlot>()).ToArray());
-        }
-
         [Fact]
         public void AnIdolGroupIsMadeAndListedAndTheIdolRoadsCityEventIsEntered()
         {
@@ -133,18 +109,9 @@ namespace Game.Tests
             other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
             Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
             ReachTheWorld("player01");
-            Tap("DanceRegiment");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
             UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
-
-            // The prefabs' rows: a group's four seats, a city's three events' feet; a placeholder's
-            // hold one.
-            UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_grouplist, UIFlag.none, false, new System.Collections.Generic.List<UnityGMClient.IdolGroupListInfo>());
-            Slots<UI_IdolGroupItem, UISprite>(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist), "m_spiritMemberArray", 4);
-            UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
-            UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_cityevent, UIFlag.none, false, null);
-            Slots<UI_IdolRoad_CityEventWnd, UIToggle>(UIManager.GetUIWnd(UIFlag.ui_idol_cityevent), "FootToggleArray", 3);
-            UIManager.HideUIWnd(UIFlag.ui_idol_cityevent);
 
             Click(entry, "m_btnShowGroupList");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
