@@ -67,6 +67,10 @@ namespace GameServer
             On<GameMsg_C2S_Idol_GetGroupList>(GameMsgType.MSG_C2S_Idol_GetGroupList, GameMsg_C2S_Idol_GetGroupList.CreateMsg, OnGetIdolGroupList);
             On<GameMsg_C2S_Idol_CreateGroup>(GameMsgType.MSG_C2S_Idol_CreateGroup, GameMsg_C2S_Idol_CreateGroup.CreateMsg, OnCreateIdolGroup);
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
+            // The starlight theatre: the server keeps no album's stars or song's grade, as no
+            // theatre dance ends here.
+            On<GameMsg_C2S_Perform_GetAlbumInfo>(GameMsgType.MSG_C2S_Perform_GetAlbumInfo, GameMsg_C2S_Perform_GetAlbumInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetAlbumInfoRes()));
+            On<GameMsg_C2S_Perform_GetMusicInfo>(GameMsgType.MSG_C2S_Perform_GetMusicInfo, GameMsg_C2S_Perform_GetMusicInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetMusicInfoRes()));
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);

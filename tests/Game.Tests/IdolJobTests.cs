@@ -138,5 +138,18 @@ namespace Game.Tests
             Assert.Equal(GameServer.GameServer.IdolRoadEnergy - 1, CSingleton<ClientIdol>.Singleton.IdolRoadInfo.m_daily.m_nLeftPoint);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        [Fact]
+        public void TheTheatresFirstThemeOpensForANewRoleAndShowsItsAlbums()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Theatre/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre)));
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre);
+            Click(wnd, "m_themesWidget/Theme/m_button");
+            Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>().gameObject.activeInHierarchy);
+            Assert.True(FramesUntil(() => !wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>(true).gameObject.activeInHierarchy));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }
