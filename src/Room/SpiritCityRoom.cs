@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ClientData;
 using Modules.UI;
 using UnityEngine;
 
@@ -18,6 +19,11 @@ namespace Room
         protected override UIFlag[] RoomUIs
         {
             get { return new UIFlag[] { UIFlag.ui_joy_stick, UIFlag.ui_room_common, UIFlag.ui_spirit }; }
+        }
+
+        protected override List<RoomPlayerData> GetAllRoomPlayers()
+        {
+            return OwnRoleOnly();
         }
 
         protected override void LoadStageCompleteEx()

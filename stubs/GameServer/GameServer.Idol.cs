@@ -223,11 +223,6 @@ namespace GameServer
             return Roles.OrderByDescending(r => r.Level).ThenBy(r => r.RoleID).ToList();
         }
 
-        private BasePlayerInfo PlayerInfo(Role role)
-        {
-            return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };
-        }
-
         /// <summary>A page of the ranking, one player a row.</summary>
         private void OnGetRankData(Session session, GameMsg_C2S_GetRankData request)
         {

@@ -32,8 +32,8 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        /// <summary>The role's gems, as a recharge would give them, and their push.</summary>
-        void GiveGems(uint gems)
+        /// <summary>The role's gems, as spending or a recharge would leave them, and their push.</summary>
+        void SetGems(uint gems)
         {
             var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             uint id = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
@@ -59,6 +59,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => info.transform.Find("m_labelSign").GetComponent<UILabel>().text == "Dancing all night"));
 
             // A new name costs gems: with too few, the recharge tip opens and nothing is sent.
+            SetGems(0);
             Assert.True(UICamera.Click(info.transform.Find("m_buttonChangeName").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_fix_name)));
             UIWndBase fix = UIManager.GetUIWnd(UIFlag.ui_fix_name);
@@ -67,7 +68,7 @@ namespace Game.Tests
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_rechrage_tips));
             UIManager.HideUIWnd(UIFlag.ui_rechrage_tips);
 
-            GiveGems(100);
+            SetGems(100);
             Click(fix, "m_ConfirmBtn");
             Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_fix_name)));
             Assert.Equal("Starlight", info.transform.Find("m_labelName").GetComponent<UILabel>().text);
