@@ -28,6 +28,12 @@ namespace ClientData
             CSingleton<CClientCore>.Singleton.SendMsg(msg);
         }
 
+        private void OnGetThroneChampionInfoRes(GameMsg_S2C_Idol_GetThroneChampionInfoRes msg)
+        {
+            throneInfo = msg.m_info;
+            Messenger.Broadcast("GetThroneChampionInfoRes");
+        }
+
         /// <summary>A worship that went through marks the member worshipped.</summary>
         private void OnWorshipRes(GameMsg_S2C_Idol_WorshipRes msg)
         {

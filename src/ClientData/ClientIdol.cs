@@ -55,6 +55,7 @@ namespace ClientData
             processer.onWorshipRes = OnWorshipRes;
             processer.onGetGroupListRes = OnGetGroupListRes;
             processer.onCreateGroupRes = OnCreateGroupRes;
+            processer.onGetThroneChampionInfoRes = OnGetThroneChampionInfoRes;
         }
 
         public void RemoveMessage()

@@ -58,6 +58,8 @@ namespace GameServer
         {
             OnRoleData(PushStarSign);
             OnRoleData((session, role) => Send(session, new GameMsg_S2C_Idol_RoadRes { m_nAction = GameMsg_S2C_Idol_RoadRes.Action_Sync, m_info = role.IdolRoad }));
+            // No compete ends here, so the throne has no champion (status 0).
+            On<GameMsg_C2S_Idol_GetThroneChampionInfo>(GameMsgType.MSG_C2S_Idol_GetThroneChampionInfo, GameMsg_C2S_Idol_GetThroneChampionInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_GetThroneChampionInfoRes()));
             On<GameMsg_C2S_Idol_EnterEventRoom>(GameMsgType.MSG_C2S_Idol_EnterEventRoom, GameMsg_C2S_Idol_EnterEventRoom.CreateMsg, OnEnterIdolEvent);
             On<GameMsg_C2S_StarSign_Switch>(GameMsgType.MSG_C2S_StarSign_Switch, GameMsg_C2S_StarSign_Switch.CreateMsg, (session, request) =>
             {

@@ -141,6 +141,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheThroneButtonOpensTheThroneWithNoChampionYet()
+        {
+            ReachTheWorld("player01");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world_up_button), "m_BtnIdolThrone");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_throne)));
+            Assert.True(FramesUntil(() => CSingleton<ClientIdol>.Singleton.throneInfo != null));
+            UIWndBase throne = UIManager.GetUIWnd(UIFlag.ui_idol_throne);
+            Assert.True(FramesUntil(() => Labels(throne).Contains(Localization.Get("本周未产生冠军组合"))));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void TheTheatresFirstThemeOpensForANewRoleAndShowsItsAlbums()
         {
             ReachTheWorld("player01");

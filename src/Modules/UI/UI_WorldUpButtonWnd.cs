@@ -243,6 +243,7 @@ namespace Modules.UI
             UIEventListener.Get(m_BtnStarLight).onClick = ClickStarLight;
             UIEventListener.Get(m_ComeAcrossBtn).onClick = ClickComeAcrossBtn;
             UIEventListener.Get(m_BtnBlindBox).onClick = ClickBlindBox;
+            UIEventListener.Get(m_BtnIdolThrone).onClick = ClickOpenIdolThrone;
             UIEventListener.Get(m_BtnIdolActivity.gameObject).onClick = FestivalClick;
             UIEventListener.Get(m_BtnShowMystic.gameObject).onClick = ShowMysticClick;
             UIEventListener.Get(m_BtnNewFlash).onClick = ClickNewFlash;

@@ -594,6 +594,7 @@ namespace UnityGMClient.Network
         MSG_S2C_Idol_WorshipRes = 0x2502,
         MSG_S2C_Idol_GetGroupListRes = 0x2503,
         MSG_S2C_Idol_CreateGroupRes = 0x2504,
+        MSG_S2C_Idol_GetThroneChampionInfoRes = 0x2505,
         MSG_C2S_Idol_GetRoadReward = 0x2571,
         MSG_C2S_Idol_BuyEnergy = 0x2572,
         MSG_C2S_Idol_EnterEventRoom = 0x2573,

@@ -15,6 +15,7 @@ namespace UnityGMClient.Network
         public Action<GameMsg_S2C_Idol_WorshipRes> onWorshipRes;
         public Action<GameMsg_S2C_Idol_GetGroupListRes> onGetGroupListRes;
         public Action<GameMsg_S2C_Idol_CreateGroupRes> onCreateGroupRes;
+        public Action<GameMsg_S2C_Idol_GetThroneChampionInfoRes> onGetThroneChampionInfoRes;
 
         public void RegMsgConstruct()
         {
@@ -24,6 +25,7 @@ namespace UnityGMClient.Network
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_WorshipRes, GameMsg_S2C_Idol_WorshipRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetGroupListRes, GameMsg_S2C_Idol_GetGroupListRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_CreateGroupRes, GameMsg_S2C_Idol_CreateGroupRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetThroneChampionInfoRes, GameMsg_S2C_Idol_GetThroneChampionInfoRes.CreateMsg);
         }
 
         public bool ContainsMsgProcesser(ushort msgId)
@@ -56,6 +58,10 @@ namespace UnityGMClient.Network
             else if (msg.Type == GameMsgType.MSG_S2C_Idol_CreateGroupRes)
             {
                 onCreateGroupRes?.Invoke(msg as GameMsg_S2C_Idol_CreateGroupRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_GetThroneChampionInfoRes)
+            {
+                onGetThroneChampionInfoRes?.Invoke(msg as GameMsg_S2C_Idol_GetThroneChampionInfoRes);
             }
         }
     }
