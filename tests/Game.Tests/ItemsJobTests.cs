@@ -75,11 +75,11 @@ namespace Game.Tests
             Assert.Equal(GameServer.GameServer.StartPt.ToString(), bar.LabelPt.text);
 
             // The fish food (10 gold), alone.
-            uint food = Held(94);
+            uint food = Held(94), gold = Role.GoldCount;
             ClickGoods(mall, 3, "m_BtnBuyGoods");
             Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
             Assert.True(FramesUntil(() => Held(94) == food + 1));
-            Assert.True(FramesUntil(() => Role.GoldCount == GameServer.GameServer.StartGold - 10));
+            Assert.True(FramesUntil(() => Role.GoldCount == gold - 10));
 
             // The coat, tried on as its cell is chosen, for 7 days (100 points) and the trousers
             // (200 points), through the cart.
@@ -97,7 +97,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Held(101) == 1 && Held(102) == 1));
             Assert.True(FramesUntil(() => Role.PtCount == GameServer.GameServer.StartPt - 300));
             Assert.Equal((GameServer.GameServer.StartPt - 300).ToString(), bar.LabelPt.text);
-            Assert.Equal((GameServer.GameServer.StartGold - 10).ToString(), bar.LabelGold.text);
+            Assert.Equal((gold - 10).ToString(), bar.LabelGold.text);
 
             // The dress (2000 points) is more than the points and the gems together.
             ClickGoods(mall, 2, "m_BtnBuyGoods");
@@ -137,10 +137,9 @@ namespace Game.Tests
             Click(bag, "m_BtnSaveImage");
             Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] " + Localization.Get("形象保存成功！"))));
 
-            // The gift pack, under the bag's props tab (its tab row is not in the placeholder).
+            // The gift pack, under the bag's props tab (the fourth).
             uint food = Held(94), material = Held(201);
-            UI_TagManager tabs = (UI_TagManager)typeof(UI_BagWnd).GetField("m_BagTagManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bag);
-            tabs.onChooseHandle((int)ItemBagFilter_Main.Item);
+            Assert.True(UICamera.Click(UICamera.Find("m_Tag#4")));
             Assert.True(FramesUntil(() => BagCell(2, true) != null));
             Assert.True(UICamera.Click(BagCell(2, true).gameObject));
             Assert.True(UICamera.Click(BagCell(2, true).transform.Find("m_BtnUse").gameObject));
