@@ -224,11 +224,6 @@ namespace GameServer
             return new FriendInfo { RoleID = role.RoleID, Name = role.Name, Sex = (Sex_Type)role.Sex, Level = role.Level, IsOnline = SessionOf(roleID) != null };
         }
 
-        private static BasePlayerInfo PlayerInfo(Role role)
-        {
-            return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level };
-        }
-
         /// <summary>
         /// The sender has its answer; the line goes to everyone (world), or to the receiver and the
         /// sender (private).

@@ -14,6 +14,13 @@ namespace Game.Tests
     /// </summary>
     public class SocialJobTests : PlayerTests
     {
+        public SocialJobTests()
+        {
+            // The mails and lines an earlier test's role had are not this one's.
+            CSingleton<ClientMail>.Singleton.ClearData();
+            CSingleton<ClientChat>.Singleton.ClearData();
+        }
+
         static UIWndBase Showing(UIFlag flag)
         {
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(flag)), flag.ToString());
@@ -34,15 +41,6 @@ namespace Game.Tests
             return null;
         }
 
-        /// <summary>The society window's tab; the tab row's indexes are set on its prefab.</summary>
-        static void ClickTab(UIWndBase society, SocietyTagType tag)
-        {
-            UICheckBox[] tags = (UICheckBox[])typeof(UI_SocietyWnd).GetField("m_Tags", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(society);
-            for (int i = 0; i < tags.Length; i++)
-                tags[i].mIndex = i;
-            Assert.True(UICamera.Click(tags[(int)tag].gameObject));
-        }
-
         [Fact]
         public void APlayerFindsAnotherByNameAndByIdAsksToBeFriendsAndDeletesTheFriend()
         {
@@ -54,7 +52,7 @@ namespace Game.Tests
                 uint self = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
                 ClickNamed("m_BtnSociety");
                 UIWndBase society = Showing(UIFlag.ui_society);
-                ClickTab(society, SocietyTagType.MakingFriend);
+                ClickNamed("UI Root/Camera/ui_society/Tags/m_Tags#2");
                 ClickNamed("m_BtnSearch");
                 UIWndBase search = Showing(UIFlag.ui_search_friend);
                 // The window opens on the players of any sex; Bella is one.
@@ -134,6 +132,109 @@ namespace Game.Tests
                 Assert.Equal("bye", carl.Expect<GameMsg_S2C_Chat>().m_strContent);
                 Assert.True(FramesUntil(() => CSingleton<ClientChat>.Singleton.GetPrivRoleInfo().Exists(p => p.m_RoleID == bella.Role.m_nRoleID && p.m_ListChat.Count == 1)));
             }
+        }
+
+        [Fact]
+        public void APlayerReadsTheWelcomeMailTakesItsItemAndDeletesIt()
+        {
+            ReachTheWorld("playerB");
+            Assert.True(FramesUntil(() => CSingleton<ClientMail>.Singleton.ListMailData.Count == 1));
+            ClientMailData mail = CSingleton<ClientMail>.Singleton.ListMailData[0];
+            ClickNamed("m_BtnNewMail");
+            UIWndBase society = Showing(UIFlag.ui_society);
+            // The mail tab lists the mail; a touch opens it.
+            GameObject grid = null;
+            Assert.True(FramesUntil(() => (grid = Named(society, "m_MailGrid")) != null && grid.transform.childCount == 1));
+            // The new cell takes touches from its first frame on.
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(grid.transform.GetChild(0).gameObject));
+            Assert.True(FramesUntil(() => mail.IsRead));
+
+            GameObject getItem = null;
+            Assert.True(FramesUntil(() => (getItem = Named(society, "m_BtnGetGoods")) != null));
+            Assert.True(UICamera.Click(getItem));
+            Assert.True(FramesUntil(() => mail.IsGetItem));
+            // The reward shows, and the item is in the bag.
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_item_reward));
+            System.Type bag = typeof(ClientMail).Assembly.GetType("ClientData.ClientItem");
+            object items = bag.GetProperty("Singleton", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy).GetValue(null);
+            Assert.Equal(1u, bag.GetMethod("GetItemAllCount").Invoke(items, new object[] { GameServer.GameServer.WelcomeItemType }));
+
+            Assert.True(UICamera.Click(Named(society, "m_BtnDelete")));
+            ClickNamed("BtnOK");
+            Assert.True(FramesUntil(() => CSingleton<ClientMail>.Singleton.ListMailData.Count == 0));
+        }
+
+        [Fact]
+        public void AFriendRequestOpensTheRequestBoxWhoseOkMakesBothFriends()
+        {
+            ReachTheWorld("playerB");
+            uint self = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
+            using (OtherPlayer anna = new OtherPlayer(m_Server.Port, "playerA", "Anna"))
+            {
+                anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { self } });
+                UIWndBase box = Showing(UIFlag.ui_friend_apply_box);
+                Click(box, "okBtn");
+                Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_friend_apply_box) && CSingleton<ClientFriend>.Singleton.IsFriend(anna.Role.m_nRoleID)));
+                Assert.Contains(anna.Expect<GameMsg_S2C_SyncFriendList>(l => l.m_listFriend.Count > 0).m_listFriend, f => f.RoleID == self);
+            }
+        }
+    }
+
+    /// <summary>The server stand-in's rules for the friend lists, between two players.</summary>
+    public class FriendListRulesTests : System.IDisposable
+    {
+        readonly GameServer.GameServer m_Server = new GameServer.GameServer(0);
+        readonly OtherPlayer m_Anna;
+        readonly OtherPlayer m_Bella;
+
+        public FriendListRulesTests()
+        {
+            m_Server.Start();
+            m_Anna = new OtherPlayer(m_Server.Port, "playerA", "Anna");
+            m_Bella = new OtherPlayer(m_Server.Port, "playerB", "Bella");
+        }
+
+        public void Dispose()
+        {
+            m_Anna.Dispose();
+            m_Bella.Dispose();
+            m_Server.Stop();
+        }
+
+        [Fact]
+        public void OnlyARequestThatWaitsIsAcceptedAndARefusedOneWaitsNoMore()
+        {
+            uint anna = m_Anna.Role.m_nRoleID;
+            m_Bella.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = anna });
+            m_Bella.Expect<GameMsg_S2C_AcceptApplicationFail>();
+
+            // Asked twice, the request waits once; refused, it is gone, and accepting fails.
+            m_Anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { m_Bella.Role.m_nRoleID } });
+            m_Anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { m_Bella.Role.m_nRoleID } });
+            m_Bella.Expect<GameMsg_S2C_ReceiveFriendApply>();
+            m_Bella.Expect<GameMsg_S2C_ReceiveFriendApply>();
+            m_Bella.Send(new GameMsg_C2S_RefuseApplication { m_nRoleID = anna });
+            m_Bella.Expect<GameMsg_S2C_RefuseApplicaion>();
+            m_Bella.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = anna });
+            m_Bella.Expect<GameMsg_S2C_AcceptApplicationFail>();
+        }
+
+        [Fact]
+        public void ADeleteRemovesOnlyFriendsFromBothListsAndAFriendIsNotAskedAgain()
+        {
+            uint anna = m_Anna.Role.m_nRoleID, bella = m_Bella.Role.m_nRoleID;
+            m_Anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { bella } });
+            m_Bella.Expect<GameMsg_S2C_ReceiveFriendApply>();
+            m_Bella.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = anna });
+            m_Bella.Expect<GameMsg_S2C_AcceptApplicationSuc>();
+            Assert.Empty(m_Bella.Expect<GameMsg_S2C_SyncFriendList>(l => l.m_listFriend.Count > 0).m_listApply);
+
+            // A friend is not asked again: after the delete no request of Anna's waits.
+            m_Anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { bella } });
+            m_Anna.Send(new GameMsg_C2S_DeleteFriend { m_listRoleID = { bella, 4242 } });
+            Assert.Equal(new[] { bella }, m_Anna.Expect<GameMsg_S2C_DeleteFriendRes>().m_listRoleID);
+            Assert.Empty(m_Bella.Expect<GameMsg_S2C_SyncFriendList>(l => l.m_listFriend.Count == 0).m_listApply);
         }
     }
 }
