@@ -46,6 +46,7 @@ public partial class Main
         FilterSensitiveWords.Init();
         // The VIP badge that chat lines and player lists copy.
         UI_VIPIcon.LoadPrefab();
+        BtnShare.LoadPrefab();
         UIManager.ShowUISync(UIFlag.ui_login);
     }
 

@@ -24,7 +24,28 @@ namespace GameServer
             public uint StarSignID;
             public readonly Dictionary<uint, uint> StarSand = new Dictionary<uint, uint>();
             public bool GoldStarGiven;
+            public IdolGroup IdolGroup;
+            // The idol road: the events done, and the day's energy.
+            public readonly IdolRoadInfo IdolRoad = new IdolRoadInfo { m_daily = new IdolRoadDailyInfo { m_nLeftPoint = IdolRoadEnergy } };
         }
+
+        /// <summary>The idol road's energy a day; an event costs one.</summary>
+        public const uint IdolRoadEnergy = 5;
+        public const uint Code_NoIdolRoadEnergy = 1;
+
+        public class IdolGroup
+        {
+            public uint ID;
+            public string Name;
+            public readonly List<Role> Members = new List<Role>();
+        }
+
+        /// <summary>An idol group's seats, and the groups a page of the list holds.</summary>
+        public const int IdolGroupSize = 4;
+        public const int IdolGroupPage = 10;
+        /// <summary>An idol group's refusal, the client shows its code's text: the name is taken.</summary>
+        public const uint Code_IdolGroupNameTaken = 1;
+        private readonly List<IdolGroup> m_IdolGroups = new List<IdolGroup>();
 
         /// <summary>The gold star sand's item (t_consume's GoldStar row), and what a new role gets.</summary>
         public const uint GoldStarItem = 8;
@@ -36,12 +57,22 @@ namespace GameServer
         partial void RegisterIdol()
         {
             OnRoleData(PushStarSign);
+            OnRoleData((session, role) => Send(session, new GameMsg_S2C_Idol_RoadRes { m_nAction = GameMsg_S2C_Idol_RoadRes.Action_Sync, m_info = role.IdolRoad }));
+            // No compete ends here, so the throne has no champion (status 0).
+            On<GameMsg_C2S_Idol_GetThroneChampionInfo>(GameMsgType.MSG_C2S_Idol_GetThroneChampionInfo, GameMsg_C2S_Idol_GetThroneChampionInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_GetThroneChampionInfoRes()));
+            On<GameMsg_C2S_Idol_EnterEventRoom>(GameMsgType.MSG_C2S_Idol_EnterEventRoom, GameMsg_C2S_Idol_EnterEventRoom.CreateMsg, OnEnterIdolEvent);
             On<GameMsg_C2S_StarSign_Switch>(GameMsgType.MSG_C2S_StarSign_Switch, GameMsg_C2S_StarSign_Switch.CreateMsg, (session, request) =>
             {
                 session.Role.StarSignID = request.m_nStarSignID;
                 Send(session, new GameMsg_S2C_StarSign_SwitchRes { m_nStarSignID = request.m_nStarSignID });
             });
+            On<GameMsg_C2S_Idol_GetGroupList>(GameMsgType.MSG_C2S_Idol_GetGroupList, GameMsg_C2S_Idol_GetGroupList.CreateMsg, OnGetIdolGroupList);
+            On<GameMsg_C2S_Idol_CreateGroup>(GameMsgType.MSG_C2S_Idol_CreateGroup, GameMsg_C2S_Idol_CreateGroup.CreateMsg, OnCreateIdolGroup);
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
+            // The starlight theatre: the server keeps no album's stars or song's grade, as no
+            // theatre dance ends here.
+            On<GameMsg_C2S_Perform_GetAlbumInfo>(GameMsgType.MSG_C2S_Perform_GetAlbumInfo, GameMsg_C2S_Perform_GetAlbumInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetAlbumInfoRes()));
+            On<GameMsg_C2S_Perform_GetMusicInfo>(GameMsgType.MSG_C2S_Perform_GetMusicInfo, GameMsg_C2S_Perform_GetMusicInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetMusicInfoRes()));
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);
@@ -66,6 +97,66 @@ namespace GameServer
                 session.Role.HeadFrame = request.m_nHeadFrame;
                 Send(session, new GameMsg_S2C_ChangeHeadFrameRes());
             });
+        }
+
+        private IdolGroupListInfo IdolGroupInfo(IdolGroup group)
+        {
+            IdolGroupListInfo info = new IdolGroupListInfo { groupId = group.ID, groupName = group.Name, maxMemberCount = IdolGroupSize };
+            foreach (Role member in group.Members)
+            {
+                info.memberList.Add(new IdolMemberInfo { roleId = member.RoleID, name = member.Name, sex = member.Sex });
+            }
+            return info;
+        }
+
+        /// <summary>A page of the idol groups of the kind asked for (all, those with a free seat,
+        /// the full ones), the role's own among them only when asked.</summary>
+        private void OnGetIdolGroupList(Session session, GameMsg_C2S_Idol_GetGroupList request)
+        {
+            GameMsg_S2C_Idol_GetGroupListRes res = new GameMsg_S2C_Idol_GetGroupListRes { m_nPage = request.m_nPage };
+            IEnumerable<IdolGroup> groups = m_IdolGroups.Where(g => (request.m_bIncludeMine || g != session.Role.IdolGroup)
+                && (request.m_nSearchType != (byte)EIdolGroupSearchType.EIdolGroupSearchType_Idle || g.Members.Count < IdolGroupSize)
+                && (request.m_nSearchType != (byte)EIdolGroupSearchType.EIdolGroupSearchType_Full || g.Members.Count >= IdolGroupSize));
+            foreach (IdolGroup group in groups.Skip(request.m_nPage * IdolGroupPage).Take(IdolGroupPage))
+            {
+                res.m_listGroup.Add(IdolGroupInfo(group));
+            }
+            Send(session, res);
+        }
+
+        /// <summary>A new idol group with the role in it, unless another group has the name.</summary>
+        private void OnCreateIdolGroup(Session session, GameMsg_C2S_Idol_CreateGroup request)
+        {
+            GameMsg_S2C_Idol_CreateGroupRes res = new GameMsg_S2C_Idol_CreateGroupRes();
+            if (m_IdolGroups.Any(g => g.Name == request.m_strName))
+            {
+                res.m_nMsgCode = Code_IdolGroupNameTaken;
+            }
+            else
+            {
+                IdolGroup group = new IdolGroup { ID = (uint)m_IdolGroups.Count + 1, Name = request.m_strName };
+                group.Members.Add(session.Role);
+                session.Role.IdolGroup = group;
+                m_IdolGroups.Add(group);
+                res.m_group = IdolGroupInfo(group);
+            }
+            Send(session, res);
+        }
+
+        /// <summary>An idol road event is entered for a day's energy; refused when none is left.</summary>
+        private void OnEnterIdolEvent(Session session, GameMsg_C2S_Idol_EnterEventRoom request)
+        {
+            IdolRoadInfo road = session.Role.IdolRoad;
+            GameMsg_S2C_Idol_RoadRes res = new GameMsg_S2C_Idol_RoadRes { m_nAction = GameMsg_S2C_Idol_RoadRes.Action_EnterEventRoom, m_info = road };
+            if (road.m_daily.m_nLeftPoint == 0)
+            {
+                res.m_nMsgCode = Code_NoIdolRoadEnergy;
+            }
+            else
+            {
+                road.m_daily.m_nLeftPoint--;
+            }
+            Send(session, res);
         }
 
         /// <summary>The role's star sign and its stars' sand; a new role's first gold star sand.</summary>
@@ -134,6 +225,7 @@ namespace GameServer
             return Roles.OrderByDescending(r => r.Level).ThenBy(r => r.RoleID).ToList();
         }
 
+        /// <summary>What the lists of players (ranks, friends, chat lines) show of a role.</summary>
         private BasePlayerInfo PlayerInfo(Role role)
         {
             return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };

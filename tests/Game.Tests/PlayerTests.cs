@@ -34,9 +34,8 @@ namespace Game.Tests
             // have loaded the system settings).
             typeof(Config_t_system_config).GetProperty("Singleton").SetValue(null, null);
             typeof(CSingleton<UYooAsset.YooAssetMgr>).GetField("s_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            // The items an earlier test's role held are not this one's (a full sync only adds).
-            Type items = typeof(Main).Assembly.GetType("ClientData.ClientItem");
-            items.GetMethod("ClearData").Invoke(items.GetProperty("Singleton", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy).GetValue(null), null);
+            // No role's data (items, goods, ...) is left from another test's login.
+            Main.ClearData();
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
                 if (t.parent == null)
                     m_RootsBefore.Add(t);
@@ -72,7 +71,8 @@ namespace Game.Tests
         /// <summary>Runs frames, giving the server's replies time to come, until done or 30 s.</summary>
         protected static bool FramesUntil(Func<bool> done)
         {
-            for (int i = 0; i < 600 && !done(); i++)
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < 30)
             {
                 EngineLoop.Frame(0.05f);
                 Thread.Sleep(5);

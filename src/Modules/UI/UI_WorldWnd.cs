@@ -798,6 +798,10 @@ namespace Modules.UI
             {
                 UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_entry, UIFlag.ui_world);
             }
+            else if (NEEDOPENUI == UIFlag.ui_idol_road)
+            {
+                UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_road, UIFlag.ui_world, false, new ExtendIdolCombinationWnd { preWnd = UIFlag.ui_world });
+            }
             else if(NEEDOPENUI==UIFlag.ui_courtyard_external_main)
             {
                 WorldMapView.OpenBuilding(WorldMapView.BuildingType.Courtyard);
@@ -861,6 +865,8 @@ namespace Modules.UI
                 {
                     roomParam.m_StageName = "TuShuGuan_New";//临时处理
                 }
+                // The room takes the place of the world and the windows that made it.
+                UIManager.HideUIWnd(UIFlag.ui_world, UIFlag.ui_select_room, UIFlag.ui_create_room);
                 AppInterface.RoomModule.EnterRoom(eRoomModel.Waite, roomParam);
             }
             else if (curRoomInfo.roomType == ClientData.CreateRoomType.IdolPlayoffRoom)//超粉复赛
