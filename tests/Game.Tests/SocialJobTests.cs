@@ -114,9 +114,11 @@ namespace Game.Tests
                 Assert.True(FramesUntil(() => Named(chat, "m_LabelContent")?.GetComponent<UILabel>().text.Contains("hello *****") == true));
 
                 // Bella's line shows her board, whose private chat opens the chat with her.
-                bella.Send(new GameMsg_C2S_Chat { m_strContent = "hi from Bella" });
+                // The filter ignores case and masks each time the word comes.
+                bella.Send(new GameMsg_C2S_Chat { m_strContent = "ADMIN, hi admin" });
                 carl.Expect<GameMsg_S2C_Chat>();
                 Assert.True(FramesUntil(() => CSingleton<ClientChat>.Singleton.GetChatInfoByTag(eChatTagType.World).Count == 2));
+                Assert.Equal("*****, hi *****", CSingleton<ClientChat>.Singleton.GetChatInfoByTag(eChatTagType.World)[1].OriginContent);
                 UI_Cell_ChatInfo[] cells = null;
                 Assert.True(FramesUntil(() => (cells = chat.GetComponentsInChildren<UI_Cell_ChatInfo>()).Length == 2));
                 Assert.True(UICamera.Click(Named(cells[1], "m_BtnInfo")));
