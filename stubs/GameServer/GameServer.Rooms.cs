@@ -73,7 +73,8 @@ namespace GameServer
             brief.m_strRoomName = room.Name;
             brief.m_nType = (byte)room.Type;
             brief.m_nScene = room.Scene;
-            brief.m_nExtend = room.Extend;
+            // A normal room's extend is its mode (high 16 bits) and level (low; a room starts easy).
+            brief.m_nExtend = room.Type == CreateRoomType.Normal ? room.MusicMode << 16 | (int)SongLevel.Easy : room.Extend;
             brief.m_bHasPassword = room.Password.Length > 0;
             brief.m_nCurCount = (uint)room.Players.Count;
             brief.m_nCapacity = RoomCapacity;

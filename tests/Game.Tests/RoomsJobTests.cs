@@ -91,14 +91,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Another player's room with a password: a wrong number is refused, the room's number
-        /// asks for the password and a wrong one is refused; a quick join finds no room open to
-        /// all and opens the create window.
+        /// Another player's room with a password: a wrong number is refused; a tap on the room's
+        /// cell asks for the password, and a wrong one is refused; a quick join finds no room open
+        /// to all and opens the create window.
         /// </summary>
         [Fact]
         public void TheRoomsRefusalsShowTheClientsMessages()
         {
-            UIWndBase select = OpenTheDanceHall("player01");
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "player02", "Other"))
             {
                 GameMsg_C2S_CreateRoom create = new GameMsg_C2S_CreateRoom();
@@ -106,14 +105,14 @@ namespace Game.Tests
                 other.Send(create);
                 uint roomID = other.Expect<GameMsg_S2C_CreateRoomSuc>().m_RoomInfo.m_nRoomID;
 
+                UIWndBase select = OpenTheDanceHall("player01");
                 Click(select, "m_FindBtn");
                 Enter(select, "searchRoomCtrl/m_Input", (roomID + 1).ToString());
                 Click(select, "searchRoomCtrl/m_OkBtn");
                 Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] EEnterRoomRes_NoRoom")));
 
-                Click(select, "m_FindBtn");
-                Enter(select, "searchRoomCtrl/m_Input", roomID.ToString());
-                Click(select, "searchRoomCtrl/m_OkBtn");
+                Assert.True(FramesUntil(() => Text(select, "Rooms/Room/m_RoomNum") == roomID.ToString("000")));
+                Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/Rooms/Room#1/m_RoomBg"));
                 GameObject password = select.transform.Find("m_UIRoomPwd").gameObject;
                 Assert.True(FramesUntil(() => password.activeSelf));
                 Enter(select, "m_UIRoomPwd/m_InputPwd", "secret0");

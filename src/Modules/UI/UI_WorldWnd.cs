@@ -861,8 +861,9 @@ namespace Modules.UI
                 {
                     roomParam.m_StageName = "TuShuGuan_New";//临时处理
                 }
-                // The room takes the place of the world and the windows that made it.
-                UIManager.HideUIWnd(UIFlag.ui_world, UIFlag.ui_select_room, UIFlag.ui_create_room);
+                // The room takes the place of the world's windows, its own and those that made the room.
+                UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
+                UIManager.HideUIWnd(UIFlag.ui_world);
                 AppInterface.RoomModule.EnterRoom(eRoomModel.Waite, roomParam);
             }
             else if (curRoomInfo.roomType == ClientData.CreateRoomType.IdolPlayoffRoom)//超粉复赛
