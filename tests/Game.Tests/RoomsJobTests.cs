@@ -125,5 +125,21 @@ namespace Game.Tests
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>The personal info window's dance teaching starts the bubble guide dance on its song and stage.</summary>
+        [Fact]
+        public void TheDanceTeachingStartsTheBubbleGuideDance()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("m_BtnPersonalInfo"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_personal_info_new/m_UISettingCtrl/m_SettingDanceTeach/m_btnBubble"));
+            BubbleDanceGuide dance = Assert.IsType<BubbleDanceGuide>(AppInterface.DanceModule.DanceLogic);
+            Assert.Equal(1u, dance.Param.MusicID);
+            Assert.Equal("TuShuGuan_New", dance.Param.StageName);
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }
