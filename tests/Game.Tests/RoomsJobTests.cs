@@ -141,5 +141,33 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>
+        /// A star sign room made from the dance hall's star tab: its start shows the boss, whose
+        /// countdown starts the room's dance against it.
+        /// </summary>
+        [Fact]
+        public void AStarSignRoomsStartCountsDownToItsDance()
+        {
+            // The planetarium chooses the role's first star sign, the boss of its star sign rooms.
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Planetarium/Collider"));
+            Assert.True(FramesUntil(() => CSingleton<ClientStarSign>.Singleton.CurrStarSignID == 1));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_constellation/m_top/BtnClose"));
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_select_room)));
+            UIWndBase select = UIManager.GetUIWnd(UIFlag.ui_select_room);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#2"));
+            Click(select, "m_CreateRoomBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_create_room), "m_MakeSureBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+            Assert.Equal(CreateRoomType.StarSignRoom, CSingleton<ClientRoom>.Singleton.CurrRoomInfo.roomType);
+            Click(UIManager.GetUIWnd(UIFlag.ui_waite_room), "m_StartBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_star_sign_begin)));
+            Assert.True(FramesUntil(() => AppInterface.DanceModule.DanceLogic != null));
+            Assert.Equal(eDanceGameType.StarBoss, AppInterface.DanceModule.DanceLogic.Type);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }

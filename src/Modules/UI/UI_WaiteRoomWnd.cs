@@ -68,7 +68,14 @@ namespace Modules.UI
 
         void OnClickStart(GameObject go)
         {
-            if (CSingleton<ClientRoom>.Singleton.CurrRoomInfo.bossId != 0)
+            // The random song (0) is one of the music table's, drawn as the dance starts.
+            ClientRoomInfo roomInfo = CSingleton<ClientRoom>.Singleton.CurrRoomInfo;
+            if (roomInfo.chooseSongId == 0)
+            {
+                Item_t_music[] songs = Config_t_music.Singleton.Array;
+                roomInfo.chooseSongId = songs[Random.Range(0, songs.Length)].f_MusicId;
+            }
+            if (roomInfo.bossId != 0)
             {
                 UIManager.ShowUISync(UIFlag.ui_waite_room, UIFlag.ui_star_sign_begin);
             }
@@ -100,9 +107,7 @@ namespace Modules.UI
             roomInfo.ResetAllDancersWaiteState();
 
             DanceParameter danceParameter = new DanceParameter();
-            // The random song (0) is one of the music table's, drawn as the dance starts.
-            Item_t_music[] songs = Config_t_music.Singleton.Array;
-            danceParameter.MusicID = roomInfo.chooseSongId != 0 ? roomInfo.chooseSongId : songs[Random.Range(0, songs.Length)].f_MusicId;
+            danceParameter.MusicID = roomInfo.chooseSongId;
             danceParameter.DancePlayerDataList.Clear();
             List<RoomPlayerData> dancers = roomInfo.GetListDancer();
             for (int i = 0; i < dancers.Count; i++)
