@@ -168,6 +168,7 @@ namespace ClientData
         {
             AquariumInfoAsked = false;
             uint oldCapacity = AquariumCapCount;
+            int oldCount = myAquariumFishDir.Count;
             m_Capacity = msg.m_nCapacity;
             myAquariumFishDir.Clear();
             foreach (FishInfo fish in msg.m_listFish)
@@ -188,7 +189,8 @@ namespace ClientData
             curCollectCountOfFriamy = msg.m_nCollectCount;
             sendList.Clear();
             sendList.AddRange(msg.m_listSendFamily);
-            if (oldCapacity != AquariumCapCount)
+            // The capacity's label shows the fish in it too.
+            if (oldCapacity != AquariumCapCount || oldCount != myAquariumFishDir.Count)
             {
                 Messenger.Broadcast("str_OnAquariumCapChange");
             }

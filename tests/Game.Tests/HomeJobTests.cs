@@ -49,14 +49,7 @@ namespace Game.Tests
             UIWndBase room = UIManager.GetUIWnd(UIFlag.ui_room_common);
             Assert.True(UICamera.Click(Field(room, "btnQuickCarry")));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_quick_carry)));
-            // The window's list holds a cell on the prefab; the blank one holds none until given.
-            UIWndBase carry = UIManager.GetUIWnd(UIFlag.ui_spirit_quick_carry);
-            UIWrapContent list = Field(carry, "wrapContent").GetComponent<UIWrapContent>();
-            Component blank = (Component)EngineLoop.Placeholder("cell", typeof(UI_Cell_QuickCarry));
-            UI_Cell_QuickCarry cell = Object.Instantiate(blank.gameObject, list.transform).GetComponent<UI_Cell_QuickCarry>();
-            // Its four skill tags, by skill type, as on the prefab.
-            typeof(UI_Cell_QuickCarry).GetField("tagArray", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cell, new[] { new GameObject(), new GameObject(), new GameObject(), new GameObject() });
-            list.UpdateAllItem(false);
+            UI_Cell_QuickCarry cell = UIManager.GetUIWnd(UIFlag.ui_spirit_quick_carry).transform.Find("List/Cell").GetComponent<UI_Cell_QuickCarry>();
             Assert.True(UICamera.Click(Field(cell, "btnCarry")));
             Assert.True(FramesUntil(() => spirits.LeadingSpirit != null));
 
@@ -84,12 +77,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_courtyard_pet)));
             UIWndBase pets = UIManager.GetUIWnd(UIFlag.ui_courtyard_pet);
             Assert.True(UICamera.Click(Field(pets, "Button1")));
-            // The window's list holds a cell on the prefab; the blank one holds none until given.
-            UIWrapContent list = Field(pets, "WrapContent").GetComponent<UIWrapContent>();
-            Component blank = (Component)EngineLoop.Placeholder("cell", typeof(HomePetItemCtrl));
-            HomePetItemCtrl cell = Object.Instantiate(blank.gameObject, list.transform).GetComponent<HomePetItemCtrl>();
-            list.UpdateAllItem(false);
-            Assert.True(UICamera.Click(Field(cell, "m_BtnShow")));
+            Assert.True(UICamera.Click(Field(pets.transform.Find("List/Cell").GetComponent<HomePetItemCtrl>(), "m_BtnShow")));
             Assert.True(FramesUntil(() => court.CurHomeInfo.m_mapShowPetType.ContainsKey(0)));
             Assert.Equal(1u, court.CurHomeInfo.m_mapShowPetType[0]);
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
