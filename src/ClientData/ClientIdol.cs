@@ -53,6 +53,9 @@ namespace ClientData
             processer.onSyncExchangeInfo = OnSyncExchangeInfo;
             processer.onExchangeItemRes = OnExchangeItemRes;
             processer.onWorshipRes = OnWorshipRes;
+            processer.onGetGroupListRes = OnGetGroupListRes;
+            processer.onCreateGroupRes = OnCreateGroupRes;
+            processer.onGetThroneChampionInfoRes = OnGetThroneChampionInfoRes;
         }
 
         public void RemoveMessage()

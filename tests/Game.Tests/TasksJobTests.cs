@@ -1,4 +1,5 @@
 using ClientData;
+using Common;
 using Modules.UI;
 using UnityEngine;
 using UnityGMClient;
@@ -13,6 +14,22 @@ namespace Game.Tests
     /// </summary>
     public class TasksJobTests : PlayerTests
     {
+        public TasksJobTests()
+        {
+            // The data singletons still hold an earlier test's role (its items by their IDs, which
+            // each server counts from 1), as on going back to the login.
+            Main.ClearData();
+        }
+
+        /// <summary>To the world, past the first entry's check-in and its reward.</summary>
+        void ReachTheWorld()
+        {
+            ReachTheWorld("player01");
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            UIManager.HideUIWnd(UIFlag.ui_checkin);
+        }
+
         static bool Showing(UIFlag flag)
         {
             return UIManager.IsUIShowing(flag);
@@ -26,7 +43,7 @@ namespace Game.Tests
         [Fact]
         public void AQuestIsSubmittedAndAnActiveBoxTaken()
         {
-            ReachTheWorld("player01");
+            ReachTheWorld();
             Assert.True(UICamera.Click(GameObject.Find("m_BtnMission")));
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_task)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_task);
@@ -58,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void TheSevenDaysWindowOpensFromItsButtonAndADayIsClaimed()
         {
-            ReachTheWorld("player01");
+            ReachTheWorld();
             Assert.True(UICamera.Click(GameObject.Find("m_BtnSevenDaysBattle")));
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_seven_days_of_battle)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_seven_days_of_battle);
@@ -68,6 +85,122 @@ namespace Game.Tests
             Assert.False(ClientSevenDays.Singleton.isNeedShowRedPoint());
             Assert.True(wnd.transform.Find("cell_TaskList/task_RewardReceived").gameObject.activeSelf);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The wishing well's button opens it; in the angels' well the day's free wish is made and
+        /// its gift shown; a second wish, with no coins, asks to buy some.
+        /// </summary>
+        [Fact]
+        public void AWishIsMadeAtTheWishingWell()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnWishingWell")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_wishingwell) && ClientWishingWell.Singleton.IsGetInfo));
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_wishingwell);
+            Click(wnd, "m_TpAngel");
+            Assert.Equal(Localization.Get("CoinFree"), wnd.transform.Find("m_LabelOne").GetComponent<UILabel>().text);
+            Click(wnd, "m_BtnOne");
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            Assert.Equal(1u, ClientWishingWell.Singleton.GetOpenPoolNumDic[1]);
+            Assert.False(ClientWishingWell.IsAngelFree());
+            Click(wnd, "m_BtnOne");
+            Assert.Contains("Log [MessageBox] " + Localization.Get("CoinDontEnough"), m_Log);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The check-in opens on the first entry and takes the day's sign-in, once: shown again
+        /// from its button, it asks no more; closed, it does not open by itself again for this
+        /// role today.
+        /// </summary>
+        [Fact]
+        public void TheCheckInIsTakenOnce()
+        {
+            ReachTheWorld("player01");
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            Assert.True(ClientCheckIn.Singleton.IsCheckIn);
+            Assert.Equal(1u, ClientCheckIn.Singleton.TotalCheckInCount);
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_checkin);
+            Click(wnd, "m_BtnClose");
+            Assert.False(ClientSetting.Singleton.IsOpenCheckIn());
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+
+            m_Log.Clear();
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnCheckIn")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_checkin)));
+            for (int i = 0; i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            Assert.False(Showing(UIFlag.ui_item_reward));
+            Assert.Equal(1u, ClientCheckIn.Singleton.TotalCheckInCount);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The recharge button opens the VIP window; its month card tab shows the card alone, and
+        /// the card's purchase, let through by the server, reaches the store's payment, which
+        /// leaves it unpaid: nothing is granted.
+        /// </summary>
+        [Fact]
+        public void TheMonthCardsPurchaseReachesBillingAndIsLeftUnpaid()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_btnRecharge")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_vip)));
+            UI_VIPWnd wnd = (UI_VIPWnd)UIManager.GetUIWnd(UIFlag.ui_vip);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_vip/m_tagManager/m_Cell#3"));
+            Assert.True(wnd.MonthCardWnd.Show);
+            Assert.False(wnd.GetComponentInChildren<UI_RechargeWidget>(true).Show);
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(GameObject.Find("m_btnShijinBuy")));
+            Assert.True(FramesUntil(() => m_Log.Exists(l => l.StartsWith("Log Drarito SDK: no store, order") && l.EndsWith("is not paid"))));
+            for (int i = 0; i < 10; i++)
+                EngineLoop.Frame(0.05f);
+            float left;
+            Assert.False(ClientVIP.Singleton.GetMonthCardInfo(1, out left));
+            Assert.Equal(0u, CSingleton<ClientPlayer>.Singleton.RoleInfo.VipLevel);
+            // Back on the recharge tab, the card's page goes.
+            Assert.True(UICamera.Click("UI Root/Camera/ui_vip/m_tagManager/m_Cell#1"));
+            Assert.False(wnd.MonthCardWnd.Show);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// The dance hall's party tab lists the open party, which is joined: the party room opens
+        /// with the player in it.
+        /// </summary>
+        [Fact]
+        public void APartyIsJoined()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_room)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#3"));
+            Assert.True(FramesUntil(() => ClientParty.Singleton.m_PartyBriefInfoList.Count == 1));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/m_YachtRoomItemArray"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_room_common)));
+            Assert.IsType<Room.PartyRoom>(AppInterface.RoomModule.GetRoom());
+            Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
+        /// The map's plane opens the world tour, whose free city is entered.
+        /// </summary>
+        [Fact]
+        public void AWorldTourCityIsEntered()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Plane/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_travel_world)));
+            for (int i = 0; i < 3; i++)
+                EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_travel_world/m_grid/5/Icon"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_room_common)));
+            Assert.IsType<Room.WorldWideRoom>(AppInterface.RoomModule.GetRoom());
+            Assert.Equal(5u, Config_t_scene_pay.Singleton.CurSceneID);
+            Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
         }
     }
 }
