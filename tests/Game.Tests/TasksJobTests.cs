@@ -16,8 +16,8 @@ namespace Game.Tests
     {
         public TasksJobTests()
         {
-            // The data singletons still hold an earlier test's role (its items by their IDs, which
-            // each server counts from 1), as on going back to the login.
+            // The data singletons still hold an earlier test's role (the wells' free wishes, the
+            // week's sign-ins), as on going back to the login.
             Main.ClearData();
         }
 
