@@ -68,8 +68,16 @@ namespace GameServer
             new PartyBriefInfo { m_nType = ERoomType.ERoomType_Birthday, m_nPartyID = 1 },
         };
 
+        // The blind boxes on sale (t_blindbox_series and t_blindbox's rows): series 1 at 100 gold
+        // a box, its shop's slots holding styles 1 and 2; each style's box holds its item (t_blindbox's
+        // f_ContainItemID, items 602 and 603).
+        private const uint BlindBoxSeries = 1;
+        private const uint BlindBoxPrice = 100;
+        private static readonly ushort[] s_BlindBoxStyles = { 1, 2 };
+
         public partial class Role
         {
+            public readonly List<BlindBoxInfo> BlindBoxes = new List<BlindBoxInfo>();
             // Each well's free wish, one a day: the time it comes again.
             public readonly Dictionary<eWishingWellType, uint> NextFreeWish = new Dictionary<eWishingWellType, uint>();
             public readonly Dictionary<uint, uint> PoolWishes = new Dictionary<uint, uint>();
@@ -101,6 +109,34 @@ namespace GameServer
             // A party that is open is joined; else refused (code 1).
             On<GameMsg_C2S_Party_Join>(GameMsgType.MSG_C2S_Party_Join, GameMsg_C2S_Party_Join.CreateMsg, (session, request) =>
                 Send(session, new GameMsg_S2C_Party_JoinRes { m_nMsgCode = m_Parties.Exists(p => p.m_nPartyID == request.m_nPartyID) ? 0u : 1u }));
+            On<GameMsg_C2S_RefreshBlindBox>(GameMsgType.MSG_C2S_RefreshBlindBox, GameMsg_C2S_RefreshBlindBox.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_RefreshBlindBoxRes res = new GameMsg_S2C_RefreshBlindBoxRes { m_nSeriesID = request.m_nSeriesID };
+                if (request.m_nSeriesID == BlindBoxSeries)
+                {
+                    res.m_listStyle.AddRange(s_BlindBoxStyles);
+                }
+                else
+                {
+                    res.m_nMsgCode = 1;
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_BuyBlindBox>(GameMsgType.MSG_C2S_BuyBlindBox, GameMsg_C2S_BuyBlindBox.CreateMsg, BuyBlindBox);
+            On<GameMsg_C2S_OpenBlindBox>(GameMsgType.MSG_C2S_OpenBlindBox, GameMsg_C2S_OpenBlindBox.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_OpenBlindBoxRes res = new GameMsg_S2C_OpenBlindBoxRes { m_nID = request.m_nID };
+                BlindBoxInfo box = session.Role.BlindBoxes.Find(b => b.m_nID == request.m_nID);
+                if (box == null || box.m_bOpen)
+                {
+                    res.m_nMsgCode = 1;
+                    Send(session, res);
+                    return;
+                }
+                box.m_bOpen = true;
+                Give(session, (601 + box.m_nType) + ",1,0");
+                Send(session, res);
+            });
             On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetActivitySevenFightRes res = new GameMsg_S2C_GetActivitySevenFightRes();
@@ -192,6 +228,33 @@ namespace GameServer
                 res.m_listItems.Add(new RewardItemElem(entry));
             }
             Give(session, reward);
+            Send(session, res);
+        }
+
+        /// <summary>Buys a box for each chosen slot of the series' shop, in gold; refused (code 1)
+        /// for another series or a slot it lacks, and (code 2) when the role has too little gold.</summary>
+        private void BuyBlindBox(Session session, GameMsg_C2S_BuyBlindBox request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_BuyBlindBoxRes res = new GameMsg_S2C_BuyBlindBoxRes();
+            if (request.m_nSeriesID != BlindBoxSeries || request.m_listSlot.Count == 0 || request.m_listSlot.Exists(slot => slot >= s_BlindBoxStyles.Length))
+            {
+                res.m_nMsgCode = 1;
+            }
+            else if (!Spend(role, MallCurrencyType.MallCurrencyType_Gold, BlindBoxPrice * (uint)request.m_listSlot.Count))
+            {
+                res.m_nMsgCode = 2;
+            }
+            else
+            {
+                foreach (ushort slot in request.m_listSlot)
+                {
+                    BlindBoxInfo box = new BlindBoxInfo { m_nID = (uint)m_nNextItemID++, m_nType = s_BlindBoxStyles[slot] };
+                    role.BlindBoxes.Add(box);
+                    res.m_listBox.Add(box);
+                }
+                PushMoney(session);
+            }
             Send(session, res);
         }
 

@@ -19,6 +19,12 @@ namespace Game.Tests
             // The data singletons still hold an earlier test's role (the wells' free wishes, the
             // week's sign-ins), as on going back to the login.
             Main.ClearData();
+            // The room and dance modules still hold an earlier test's room or dance, which the
+            // world tour's entry refuses to leave.
+            if (AppInterface.RoomModule != null)
+                AppInterface.RoomModule.QuitRoom();
+            if (AppInterface.DanceModule != null)
+                AppInterface.DanceModule.FinishDance();
         }
 
         /// <summary>To the world, past the first entry's check-in and its reward.</summary>
