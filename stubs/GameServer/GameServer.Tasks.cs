@@ -47,8 +47,8 @@ namespace GameServer
             { 60, "4,600,0" },
         };
 
-        // The week's check-in rewards, day 1 to 7 (t_check's rows).
-        private static readonly string[] s_CheckInRewards = { "4,100,0", "4,200,0", "4,300,0", "4,400,0", "4,500,0", "4,600,0", "4,1000,0" };
+        // The week's check-in rewards, day 1 to 7 (t_check's rows): angel coins, the wishing well's.
+        private static readonly string[] s_CheckInRewards = { "13,1,0", "13,1,0", "13,1,0", "13,1,0", "13,1,0", "13,1,0", "13,3,0" };
 
         // The wishing well's pools (t_wish_pool's rows): pool 1 is the angels' well, pool 2 the
         // sprites'; a wish takes the well's coin (t_consume's angel and sprite coins, items 13

@@ -95,7 +95,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The wishing well's button opens it; in the angels' well the day's free wish is made and
-        /// its gift shown; a second wish, with no coins, asks to buy some.
+        /// its gift shown; the next takes the coin that the check-in gave, and one more, with no
+        /// coins left, asks to buy some.
         /// </summary>
         [Fact]
         public void AWishIsMadeAtTheWishingWell()
@@ -110,6 +111,11 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
             Assert.Equal(1u, ClientWishingWell.Singleton.GetOpenPoolNumDic[1]);
             Assert.False(ClientWishingWell.IsAngelFree());
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            Assert.Equal(1u, ClientWishingWell.Singleton.myAngelCoinCount);
+            Click(wnd, "m_BtnOne");
+            Assert.True(FramesUntil(() => ClientWishingWell.Singleton.GetOpenPoolNumDic[1] == 2));
+            Assert.Equal(0u, ClientWishingWell.Singleton.myAngelCoinCount);
             Click(wnd, "m_BtnOne");
             Assert.Contains("Log [MessageBox] " + Localization.Get("CoinDontEnough"), m_Log);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
