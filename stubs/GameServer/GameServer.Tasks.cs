@@ -75,8 +75,17 @@ namespace GameServer
         private const uint BlindBoxPrice = 100;
         private static readonly ushort[] s_BlindBoxStyles = { 1, 2 };
 
+        // The growth line's functions (t_growth_line's rows): the level that unlocks each and its
+        // reward.
+        private static readonly Dictionary<uint, KeyValuePair<ushort, string>> s_GrowthLine = new Dictionary<uint, KeyValuePair<ushort, string>>
+        {
+            { 1, new KeyValuePair<ushort, string>(1, "13,1,0") },
+            { 2, new KeyValuePair<ushort, string>(5, "13,2,0") },
+        };
+
         public partial class Role
         {
+            public readonly List<uint> GrowthLineTaken = new List<uint>();
             public readonly List<BlindBoxInfo> BlindBoxes = new List<BlindBoxInfo>();
             // Each well's free wish, one a day: the time it comes again.
             public readonly Dictionary<eWishingWellType, uint> NextFreeWish = new Dictionary<eWishingWellType, uint>();
@@ -135,6 +144,35 @@ namespace GameServer
                 }
                 box.m_bOpen = true;
                 Give(session, (601 + box.m_nType) + ",1,0");
+                Send(session, res);
+            });
+            On<GameMsg_C2S_GetGrowthLineInfo>(GameMsgType.MSG_C2S_GetGrowthLineInfo, GameMsg_C2S_GetGrowthLineInfo.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_GetGrowthLineInfoRes res = new GameMsg_S2C_GetGrowthLineInfoRes();
+                res.m_listGetReward.AddRange(session.Role.GrowthLineTaken);
+                foreach (uint func in s_GrowthLine.Keys)
+                {
+                    if (!session.Role.GrowthLineTaken.Contains(func))
+                    {
+                        res.m_listUnGetReward.Add(func);
+                    }
+                }
+                Send(session, res);
+            });
+            // A function's reward is given once, when the role's level has unlocked it; else 1.
+            On<GameMsg_C2S_GetGrowthLineReward>(GameMsgType.MSG_C2S_GetGrowthLineReward, GameMsg_C2S_GetGrowthLineReward.CreateMsg, (session, request) =>
+            {
+                KeyValuePair<ushort, string> func;
+                GameMsg_S2C_GetGrowthLineRewardRes res = new GameMsg_S2C_GetGrowthLineRewardRes();
+                if (!s_GrowthLine.TryGetValue(request.m_nFuncID, out func) || session.Role.Level < func.Key || session.Role.GrowthLineTaken.Contains(request.m_nFuncID))
+                {
+                    res.m_nResult = 1;
+                }
+                else
+                {
+                    session.Role.GrowthLineTaken.Add(request.m_nFuncID);
+                    Give(session, func.Value);
+                }
                 Send(session, res);
             });
             On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>

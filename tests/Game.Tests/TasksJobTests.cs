@@ -214,5 +214,21 @@ namespace Game.Tests
             Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
         }
+
+        /// <summary>
+        /// The world shows the growth line's next function, and its button opens the window that
+        /// lists the functions whose rewards are not taken.
+        /// </summary>
+        [Fact]
+        public void TheGrowthLineShowsItsFunctions()
+        {
+            ReachTheWorld();
+            UIWndBase world = UIManager.GetUIWnd(UIFlag.ui_world);
+            Assert.True(FramesUntil(() => world.transform.Find("m_LblLockName").GetComponent<UILabel>().text == "Wishing well"));
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnLockLevel")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_lock_level)));
+            Assert.Equal(new uint[] { 1, 2 }, CSingleton<ClientPlayer>.Singleton.GrowthLineUnGetRewardFuncIds.ToArray());
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }
