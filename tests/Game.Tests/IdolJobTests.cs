@@ -32,8 +32,8 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        /// <summary>The role's gems, as a recharge would give them, and their push.</summary>
-        void GiveGems(uint gems)
+        /// <summary>The role's gems, as spending or a recharge would leave them, and their push.</summary>
+        void SetGems(uint gems)
         {
             var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             uint id = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
@@ -50,15 +50,7 @@ namespace Game.Tests
             Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
-            // The prefab's pages: the master page is inactive until chosen; the info page's badge
-            // row is a child of its own.
-            wnd.GetComponentInChildren<UIMasterCtrl>(true).gameObject.SetActive(false);
-            UIInfoCtrl_Info info = wnd.GetComponentInChildren<UIInfoCtrl_Info>(true);
-            Transform badges = info.transform.Find("badgeParent");
-            badges.SetParent(new GameObject("Badges").transform, false);
-            badges.parent.SetParent(info.transform, false);
-            info.gameObject.SetActive(true);
-
+            UIInfoCtrl_Info info = wnd.GetComponentInChildren<UIInfoCtrl_Info>();
             // The player clears the input's placeholder text, and types the signature.
             info.transform.Find("m_SignInput").GetComponent<UIInput>().value = "";
             Assert.True(UICamera.Click(info.transform.Find("m_SignInput").gameObject));
@@ -67,6 +59,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => info.transform.Find("m_labelSign").GetComponent<UILabel>().text == "Dancing all night"));
 
             // A new name costs gems: with too few, the recharge tip opens and nothing is sent.
+            SetGems(0);
             Assert.True(UICamera.Click(info.transform.Find("m_buttonChangeName").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_fix_name)));
             UIWndBase fix = UIManager.GetUIWnd(UIFlag.ui_fix_name);
@@ -75,26 +68,18 @@ namespace Game.Tests
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_rechrage_tips));
             UIManager.HideUIWnd(UIFlag.ui_rechrage_tips);
 
-            GiveGems(100);
+            SetGems(100);
             Click(fix, "m_ConfirmBtn");
             Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_fix_name)));
             Assert.Equal("Starlight", info.transform.Find("m_labelName").GetComponent<UILabel>().text);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        /// <summary>A tap on the map's building, its collider on the buildings' layer as the map's art has it.</summary>
-        static void Tap(string building)
-        {
-            GameObject collider = GameObject.Find("WorldMap2(Clone)/City/Buildings/" + building + "/Collider");
-            collider.layer = 11;
-            Assert.True(UICamera.Click(collider));
-        }
-
         [Fact]
         public void AtThePlanetariumTheFirstSignIsChosenAndSandLightsItsStar()
         {
             ReachTheWorld("player01");
-            Tap("Planetarium");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Planetarium/Collider"));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation)));
             ClientStarSign signs = CSingleton<ClientStarSign>.Singleton;
             Assert.True(FramesUntil(() => signs.CurrStarSignID == 1));
@@ -115,6 +100,68 @@ namespace Game.Tests
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_item_reward));
             UIManager.HideUIWnd(UIFlag.ui_item_reward);
             Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_constellation_inject_sand)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void AnIdolGroupIsMadeAndListedAndTheIdolRoadsCityEventIsEntered()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
+
+            Click(entry, "m_btnShowGroupList");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
+            Assert.Contains("Stars", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist)));
+            Assert.Contains("1/4", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist)));
+            UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
+
+            // A group of one's own: its stage window opens.
+            Click(entry, "m_btnCreate");
+            Enter(entry, "m_inputName", "Moon");
+            Click(entry, "m_btnDialogConfirm");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+            Assert.True(CSingleton<ClientIdol>.Singleton.IsHadGroup);
+            Assert.Equal("Moon", CSingleton<ClientIdol>.Singleton.groupInfo.groupName);
+
+            // On the idol road, the first city's event is entered: its wait room is made.
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_combination), "m_btnRoad");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_road)));
+            UIWndBase road = UIManager.GetUIWnd(UIFlag.ui_idol_road);
+            Assert.True(UICamera.Click(road.GetComponentsInChildren<CityItem>()[0].gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_cityevent)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_cityevent), "BtnStart");
+            Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.IdolWaitRoom));
+            Assert.Equal(GameServer.GameServer.IdolRoadEnergy - 1, CSingleton<ClientIdol>.Singleton.IdolRoadInfo.m_daily.m_nLeftPoint);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void TheThroneButtonOpensTheThroneWithNoChampionYet()
+        {
+            ReachTheWorld("player01");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world_up_button), "m_BtnIdolThrone");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_throne)));
+            Assert.True(FramesUntil(() => CSingleton<ClientIdol>.Singleton.throneInfo != null));
+            UIWndBase throne = UIManager.GetUIWnd(UIFlag.ui_idol_throne);
+            Assert.True(FramesUntil(() => Labels(throne).Contains(Localization.Get("本周未产生冠军组合"))));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void TheTheatresFirstThemeOpensForANewRoleAndShowsItsAlbums()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Theatre/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre)));
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre);
+            Click(wnd, "m_themesWidget/Theme/m_button");
+            Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>().gameObject.activeInHierarchy);
+            Assert.True(FramesUntil(() => !wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>(true).gameObject.activeInHierarchy));
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }
