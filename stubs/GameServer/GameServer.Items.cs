@@ -16,7 +16,7 @@ namespace GameServer
         // The role's money and items when it is made: enough for a few goods, short of the dearest.
         public const uint StartPt = 1000;
         public const uint StartGold = 500;
-        public const uint StartGem = 0;
+        public const uint StartGem = 100;
 
         /// <summary>
         /// The mall's goods, each with a t_item row (plain made-up values): the item, its currency,
