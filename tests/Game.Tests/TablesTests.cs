@@ -38,7 +38,9 @@ namespace Game.Tests
             {
                 UnityEngine.Object table = EngineLoop.LoadAsset("data/" + Path.GetFileName(file), typeof(UnityEngine.Object));
                 Assert.True(table is ScriptableObject, file);
-                Assert.NotNull(table.GetType().GetField("Array").GetValue(table));
+                // a table of rows holds them; t_game_config holds its settings as fields
+                System.Reflection.FieldInfo rows = table.GetType().GetField("Array");
+                Assert.True(rows == null || rows.GetValue(table) != null, file);
             }
         }
 
