@@ -140,6 +140,8 @@ namespace Game.Tests
             Assert.Equal("TuShuGuan_New", dance.Param.StageName);
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The dance goes with the test, as the modules outlive it.
+            AppInterface.DanceModule.FinishDance();
         }
 
         /// <summary>
@@ -168,6 +170,9 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => AppInterface.DanceModule.DanceLogic != null));
             Assert.Equal(eDanceGameType.StarBoss, AppInterface.DanceModule.DanceLogic.Type);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The dance and its room go with the test, as the modules outlive it.
+            AppInterface.DanceModule.FinishDance();
+            AppInterface.RoomModule.QuitRoom();
         }
     }
 }
