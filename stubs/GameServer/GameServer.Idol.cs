@@ -58,6 +58,8 @@ namespace GameServer
         {
             OnRoleData(PushStarSign);
             OnRoleData((session, role) => Send(session, new GameMsg_S2C_Idol_RoadRes { m_nAction = GameMsg_S2C_Idol_RoadRes.Action_Sync, m_info = role.IdolRoad }));
+            // No compete ends here, so the throne has no champion (status 0).
+            On<GameMsg_C2S_Idol_GetThroneChampionInfo>(GameMsgType.MSG_C2S_Idol_GetThroneChampionInfo, GameMsg_C2S_Idol_GetThroneChampionInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_GetThroneChampionInfoRes()));
             On<GameMsg_C2S_Idol_EnterEventRoom>(GameMsgType.MSG_C2S_Idol_EnterEventRoom, GameMsg_C2S_Idol_EnterEventRoom.CreateMsg, OnEnterIdolEvent);
             On<GameMsg_C2S_StarSign_Switch>(GameMsgType.MSG_C2S_StarSign_Switch, GameMsg_C2S_StarSign_Switch.CreateMsg, (session, request) =>
             {
@@ -67,6 +69,10 @@ namespace GameServer
             On<GameMsg_C2S_Idol_GetGroupList>(GameMsgType.MSG_C2S_Idol_GetGroupList, GameMsg_C2S_Idol_GetGroupList.CreateMsg, OnGetIdolGroupList);
             On<GameMsg_C2S_Idol_CreateGroup>(GameMsgType.MSG_C2S_Idol_CreateGroup, GameMsg_C2S_Idol_CreateGroup.CreateMsg, OnCreateIdolGroup);
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
+            // The starlight theatre: the server keeps no album's stars or song's grade, as no
+            // theatre dance ends here.
+            On<GameMsg_C2S_Perform_GetAlbumInfo>(GameMsgType.MSG_C2S_Perform_GetAlbumInfo, GameMsg_C2S_Perform_GetAlbumInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetAlbumInfoRes()));
+            On<GameMsg_C2S_Perform_GetMusicInfo>(GameMsgType.MSG_C2S_Perform_GetMusicInfo, GameMsg_C2S_Perform_GetMusicInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetMusicInfoRes()));
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);
@@ -219,6 +225,7 @@ namespace GameServer
             return Roles.OrderByDescending(r => r.Level).ThenBy(r => r.RoleID).ToList();
         }
 
+        /// <summary>What the lists of players (ranks, friends, chat lines) show of a role.</summary>
         private BasePlayerInfo PlayerInfo(Role role)
         {
             return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };

@@ -47,8 +47,8 @@ namespace GameServer
             { 60, "4,600,0" },
         };
 
-        // The week's check-in rewards, day 1 to 7 (t_check's rows).
-        private static readonly string[] s_CheckInRewards = { "4,100,0", "4,200,0", "4,300,0", "4,400,0", "4,500,0", "4,600,0", "4,1000,0" };
+        // The week's check-in rewards, day 1 to 7 (t_check's rows): angel coins, the wishing well's.
+        private static readonly string[] s_CheckInRewards = { "13,1,0", "13,1,0", "13,1,0", "13,1,0", "13,1,0", "13,1,0", "13,3,0" };
 
         // The wishing well's pools (t_wish_pool's rows): pool 1 is the angels' well, pool 2 the
         // sprites'; a wish takes the well's coin (t_consume's angel and sprite coins, items 13
@@ -68,8 +68,25 @@ namespace GameServer
             new PartyBriefInfo { m_nType = ERoomType.ERoomType_Birthday, m_nPartyID = 1 },
         };
 
+        // The blind boxes on sale (t_blindbox_series and t_blindbox's rows): series 1 at 100 gold
+        // a box, its shop's slots holding styles 1 and 2; each style's box holds its item (t_blindbox's
+        // f_ContainItemID, items 602 and 603).
+        private const uint BlindBoxSeries = 1;
+        private const uint BlindBoxPrice = 100;
+        private static readonly ushort[] s_BlindBoxStyles = { 1, 2 };
+
+        // The growth line's functions (t_growth_line's rows): the level that unlocks each and its
+        // reward.
+        private static readonly Dictionary<uint, KeyValuePair<ushort, string>> s_GrowthLine = new Dictionary<uint, KeyValuePair<ushort, string>>
+        {
+            { 1, new KeyValuePair<ushort, string>(1, "13,1,0") },
+            { 2, new KeyValuePair<ushort, string>(5, "13,2,0") },
+        };
+
         public partial class Role
         {
+            public readonly List<uint> GrowthLineTaken = new List<uint>();
+            public readonly List<BlindBoxInfo> BlindBoxes = new List<BlindBoxInfo>();
             // Each well's free wish, one a day: the time it comes again.
             public readonly Dictionary<eWishingWellType, uint> NextFreeWish = new Dictionary<eWishingWellType, uint>();
             public readonly Dictionary<uint, uint> PoolWishes = new Dictionary<uint, uint>();
@@ -101,6 +118,63 @@ namespace GameServer
             // A party that is open is joined; else refused (code 1).
             On<GameMsg_C2S_Party_Join>(GameMsgType.MSG_C2S_Party_Join, GameMsg_C2S_Party_Join.CreateMsg, (session, request) =>
                 Send(session, new GameMsg_S2C_Party_JoinRes { m_nMsgCode = m_Parties.Exists(p => p.m_nPartyID == request.m_nPartyID) ? 0u : 1u }));
+            On<GameMsg_C2S_RefreshBlindBox>(GameMsgType.MSG_C2S_RefreshBlindBox, GameMsg_C2S_RefreshBlindBox.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_RefreshBlindBoxRes res = new GameMsg_S2C_RefreshBlindBoxRes { m_nSeriesID = request.m_nSeriesID };
+                if (request.m_nSeriesID == BlindBoxSeries)
+                {
+                    res.m_listStyle.AddRange(s_BlindBoxStyles);
+                }
+                else
+                {
+                    res.m_nMsgCode = 1;
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_BuyBlindBox>(GameMsgType.MSG_C2S_BuyBlindBox, GameMsg_C2S_BuyBlindBox.CreateMsg, BuyBlindBox);
+            On<GameMsg_C2S_OpenBlindBox>(GameMsgType.MSG_C2S_OpenBlindBox, GameMsg_C2S_OpenBlindBox.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_OpenBlindBoxRes res = new GameMsg_S2C_OpenBlindBoxRes { m_nID = request.m_nID };
+                BlindBoxInfo box = session.Role.BlindBoxes.Find(b => b.m_nID == request.m_nID);
+                if (box == null || box.m_bOpen)
+                {
+                    res.m_nMsgCode = 1;
+                    Send(session, res);
+                    return;
+                }
+                box.m_bOpen = true;
+                Give(session, (601 + box.m_nType) + ",1,0");
+                Send(session, res);
+            });
+            On<GameMsg_C2S_GetGrowthLineInfo>(GameMsgType.MSG_C2S_GetGrowthLineInfo, GameMsg_C2S_GetGrowthLineInfo.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_GetGrowthLineInfoRes res = new GameMsg_S2C_GetGrowthLineInfoRes();
+                res.m_listGetReward.AddRange(session.Role.GrowthLineTaken);
+                foreach (uint func in s_GrowthLine.Keys)
+                {
+                    if (!session.Role.GrowthLineTaken.Contains(func))
+                    {
+                        res.m_listUnGetReward.Add(func);
+                    }
+                }
+                Send(session, res);
+            });
+            // A function's reward is given once, when the role's level has unlocked it; else 1.
+            On<GameMsg_C2S_GetGrowthLineReward>(GameMsgType.MSG_C2S_GetGrowthLineReward, GameMsg_C2S_GetGrowthLineReward.CreateMsg, (session, request) =>
+            {
+                KeyValuePair<ushort, string> func;
+                GameMsg_S2C_GetGrowthLineRewardRes res = new GameMsg_S2C_GetGrowthLineRewardRes();
+                if (!s_GrowthLine.TryGetValue(request.m_nFuncID, out func) || session.Role.Level < func.Key || session.Role.GrowthLineTaken.Contains(request.m_nFuncID))
+                {
+                    res.m_nResult = 1;
+                }
+                else
+                {
+                    session.Role.GrowthLineTaken.Add(request.m_nFuncID);
+                    Give(session, func.Value);
+                }
+                Send(session, res);
+            });
             On<GameMsg_C2S_GetActivitySevenFight>(GameMsgType.MSG_C2S_GetActivitySevenFight, GameMsg_C2S_GetActivitySevenFight.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_GetActivitySevenFightRes res = new GameMsg_S2C_GetActivitySevenFightRes();
@@ -192,6 +266,33 @@ namespace GameServer
                 res.m_listItems.Add(new RewardItemElem(entry));
             }
             Give(session, reward);
+            Send(session, res);
+        }
+
+        /// <summary>Buys a box for each chosen slot of the series' shop, in gold; refused (code 1)
+        /// for another series or a slot it lacks, and (code 2) when the role has too little gold.</summary>
+        private void BuyBlindBox(Session session, GameMsg_C2S_BuyBlindBox request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_BuyBlindBoxRes res = new GameMsg_S2C_BuyBlindBoxRes();
+            if (request.m_nSeriesID != BlindBoxSeries || request.m_listSlot.Count == 0 || request.m_listSlot.Exists(slot => slot >= s_BlindBoxStyles.Length))
+            {
+                res.m_nMsgCode = 1;
+            }
+            else if (!Spend(role, MallCurrencyType.MallCurrencyType_Gold, BlindBoxPrice * (uint)request.m_listSlot.Count))
+            {
+                res.m_nMsgCode = 2;
+            }
+            else
+            {
+                foreach (ushort slot in request.m_listSlot)
+                {
+                    BlindBoxInfo box = new BlindBoxInfo { m_nID = (uint)m_nNextItemID++, m_nType = s_BlindBoxStyles[slot] };
+                    role.BlindBoxes.Add(box);
+                    res.m_listBox.Add(box);
+                }
+                PushMoney(session);
+            }
             Send(session, res);
         }
 

@@ -16,9 +16,15 @@ namespace Game.Tests
     {
         public TasksJobTests()
         {
-            // The data singletons still hold an earlier test's role (its items by their IDs, which
-            // each server counts from 1), as on going back to the login.
+            // The data singletons still hold an earlier test's role (the wells' free wishes, the
+            // week's sign-ins), as on going back to the login.
             Main.ClearData();
+            // The room and dance modules still hold an earlier test's room or dance, which the
+            // world tour's entry refuses to leave.
+            if (AppInterface.RoomModule != null)
+                AppInterface.RoomModule.QuitRoom();
+            if (AppInterface.DanceModule != null)
+                AppInterface.DanceModule.FinishDance();
         }
 
         /// <summary>To the world, past the first entry's check-in and its reward.</summary>
@@ -89,7 +95,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The wishing well's button opens it; in the angels' well the day's free wish is made and
-        /// its gift shown; a second wish, with no coins, asks to buy some.
+        /// its gift shown; the next takes the coin that the check-in gave, and one more, with no
+        /// coins left, asks to buy some.
         /// </summary>
         [Fact]
         public void AWishIsMadeAtTheWishingWell()
@@ -104,6 +111,11 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
             Assert.Equal(1u, ClientWishingWell.Singleton.GetOpenPoolNumDic[1]);
             Assert.False(ClientWishingWell.IsAngelFree());
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            Assert.Equal(1u, ClientWishingWell.Singleton.myAngelCoinCount);
+            Click(wnd, "m_BtnOne");
+            Assert.True(FramesUntil(() => ClientWishingWell.Singleton.GetOpenPoolNumDic[1] == 2));
+            Assert.Equal(0u, ClientWishingWell.Singleton.myAngelCoinCount);
             Click(wnd, "m_BtnOne");
             Assert.Contains("Log [MessageBox] " + Localization.Get("CoinDontEnough"), m_Log);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
@@ -201,6 +213,22 @@ namespace Game.Tests
             Assert.Equal(5u, Config_t_scene_pay.Singleton.CurSceneID);
             Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
+        /// The world shows the growth line's next function, and its button opens the window that
+        /// lists the functions whose rewards are not taken.
+        /// </summary>
+        [Fact]
+        public void TheGrowthLineShowsItsFunctions()
+        {
+            ReachTheWorld();
+            UIWndBase world = UIManager.GetUIWnd(UIFlag.ui_world);
+            Assert.True(FramesUntil(() => world.transform.Find("m_LblLockName").GetComponent<UILabel>().text == "Wishing well"));
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnLockLevel")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_lock_level)));
+            Assert.Equal(new uint[] { 1, 2 }, CSingleton<ClientPlayer>.Singleton.GrowthLineUnGetRewardFuncIds.ToArray());
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }
 }
