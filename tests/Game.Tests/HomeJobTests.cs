@@ -29,8 +29,6 @@ namespace Game.Tests
         [Fact]
         public void TheSpiritCityIsEnteredAndASpiritHatchedCarriedAndItsSkillUsed()
         {
-            // As in a fresh process: no room that an earlier test entered.
-            CSingleton<ClientRoom>.Singleton.ClearData();
             ReachTheWorld("player01");
             ClientSpirit spirits = CSingleton<ClientSpirit>.Singleton;
             Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider")));
@@ -57,6 +55,8 @@ namespace Game.Tests
             Assert.True(UICamera.Click(skills[0].gameObject));
             Assert.True(FramesUntil(() => spirits.SpriteIsUseSkillByType(eSpiritSkillType.Zoarium)));
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+            // The next test starts outside a room, as a fresh process does.
+            AppInterface.RoomModule.QuitRoom();
         }
 
         /// <summary>
@@ -81,6 +81,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => court.CurHomeInfo.m_mapShowPetType.ContainsKey(0)));
             Assert.Equal(1u, court.CurHomeInfo.m_mapShowPetType[0]);
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+            AppInterface.RoomModule.QuitRoom();
         }
 
         /// <summary>
@@ -103,6 +104,12 @@ namespace Game.Tests
             Click(aquarium, "m_Btn_Feed");
             Assert.True(FramesUntil(() => fish.AquariumFoodCount == 0));
             Assert.True(FramesUntil(() => tank.allFishObj.Exists(f => f.info.m_nHunger > 0)));
+            // Past the feed's cooldown, a feed with no food left opens the quick buy for it.
+            for (int i = 0; i < 40; i++)
+                EngineLoop.Frame(0.05f);
+            Click(aquarium, "m_Btn_Feed");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_quick_buy)));
+            UIManager.HideUIWnd(UIFlag.ui_quick_buy);
 
             Click(aquarium, "m_Btn_FishHourse");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_aquarium_fishhourse)));
