@@ -29,8 +29,6 @@ namespace Game.Tests
         [Fact]
         public void TheSpiritCityIsEnteredAndASpiritHatchedCarriedAndItsSkillUsed()
         {
-            // As in a fresh process: no room that an earlier test entered.
-            CSingleton<ClientRoom>.Singleton.ClearData();
             ReachTheWorld("player01");
             ClientSpirit spirits = CSingleton<ClientSpirit>.Singleton;
             Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider")));
@@ -49,14 +47,7 @@ namespace Game.Tests
             UIWndBase room = UIManager.GetUIWnd(UIFlag.ui_room_common);
             Assert.True(UICamera.Click(Field(room, "btnQuickCarry")));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_quick_carry)));
-            // The window's list holds a cell on the prefab; the blank one holds none until given.
-            UIWndBase carry = UIManager.GetUIWnd(UIFlag.ui_spirit_quick_carry);
-            UIWrapContent list = Field(carry, "wrapContent").GetComponent<UIWrapContent>();
-            Component blank = (Component)EngineLoop.Placeholder("cell", typeof(UI_Cell_QuickCarry));
-            UI_Cell_QuickCarry cell = Object.Instantiate(blank.gameObject, list.transform).GetComponent<UI_Cell_QuickCarry>();
-            // Its four skill tags, by skill type, as on the prefab.
-            typeof(UI_Cell_QuickCarry).GetField("tagArray", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cell, new[] { new GameObject(), new GameObject(), new GameObject(), new GameObject() });
-            list.UpdateAllItem(false);
+            UI_Cell_QuickCarry cell = UIManager.GetUIWnd(UIFlag.ui_spirit_quick_carry).transform.Find("List/Cell").GetComponent<UI_Cell_QuickCarry>();
             Assert.True(UICamera.Click(Field(cell, "btnCarry")));
             Assert.True(FramesUntil(() => spirits.LeadingSpirit != null));
 
@@ -64,6 +55,8 @@ namespace Game.Tests
             Assert.True(UICamera.Click(skills[0].gameObject));
             Assert.True(FramesUntil(() => spirits.SpriteIsUseSkillByType(eSpiritSkillType.Zoarium)));
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+            // The next test starts outside a room, as a fresh process does.
+            AppInterface.RoomModule.QuitRoom();
         }
 
         /// <summary>
@@ -84,15 +77,11 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_courtyard_pet)));
             UIWndBase pets = UIManager.GetUIWnd(UIFlag.ui_courtyard_pet);
             Assert.True(UICamera.Click(Field(pets, "Button1")));
-            // The window's list holds a cell on the prefab; the blank one holds none until given.
-            UIWrapContent list = Field(pets, "WrapContent").GetComponent<UIWrapContent>();
-            Component blank = (Component)EngineLoop.Placeholder("cell", typeof(HomePetItemCtrl));
-            HomePetItemCtrl cell = Object.Instantiate(blank.gameObject, list.transform).GetComponent<HomePetItemCtrl>();
-            list.UpdateAllItem(false);
-            Assert.True(UICamera.Click(Field(cell, "m_BtnShow")));
+            Assert.True(UICamera.Click(Field(pets.transform.Find("List/Cell").GetComponent<HomePetItemCtrl>(), "m_BtnShow")));
             Assert.True(FramesUntil(() => court.CurHomeInfo.m_mapShowPetType.ContainsKey(0)));
             Assert.Equal(1u, court.CurHomeInfo.m_mapShowPetType[0]);
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+            AppInterface.RoomModule.QuitRoom();
         }
 
         /// <summary>
@@ -115,6 +104,12 @@ namespace Game.Tests
             Click(aquarium, "m_Btn_Feed");
             Assert.True(FramesUntil(() => fish.AquariumFoodCount == 0));
             Assert.True(FramesUntil(() => tank.allFishObj.Exists(f => f.info.m_nHunger > 0)));
+            // Past the feed's cooldown, a feed with no food left opens the quick buy for it.
+            for (int i = 0; i < 40; i++)
+                EngineLoop.Frame(0.05f);
+            Click(aquarium, "m_Btn_Feed");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_quick_buy)));
+            UIManager.HideUIWnd(UIFlag.ui_quick_buy);
 
             Click(aquarium, "m_Btn_FishHourse");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_aquarium_fishhourse)));

@@ -91,14 +91,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Another player's room with a password: a wrong number is refused, the room's number
-        /// asks for the password and a wrong one is refused; a quick join finds no room open to
-        /// all and opens the create window.
+        /// Another player's room with a password: a wrong number is refused; a tap on the room's
+        /// cell asks for the password, and a wrong one is refused; a quick join finds no room open
+        /// to all and opens the create window.
         /// </summary>
         [Fact]
         public void TheRoomsRefusalsShowTheClientsMessages()
         {
-            UIWndBase select = OpenTheDanceHall("player01");
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "player02", "Other"))
             {
                 GameMsg_C2S_CreateRoom create = new GameMsg_C2S_CreateRoom();
@@ -106,14 +105,14 @@ namespace Game.Tests
                 other.Send(create);
                 uint roomID = other.Expect<GameMsg_S2C_CreateRoomSuc>().m_RoomInfo.m_nRoomID;
 
+                UIWndBase select = OpenTheDanceHall("player01");
                 Click(select, "m_FindBtn");
                 Enter(select, "searchRoomCtrl/m_Input", (roomID + 1).ToString());
                 Click(select, "searchRoomCtrl/m_OkBtn");
                 Assert.True(FramesUntil(() => m_Log.Contains("Log [Tips] EEnterRoomRes_NoRoom")));
 
-                Click(select, "m_FindBtn");
-                Enter(select, "searchRoomCtrl/m_Input", roomID.ToString());
-                Click(select, "searchRoomCtrl/m_OkBtn");
+                Assert.True(FramesUntil(() => Text(select, "Rooms/Room/m_RoomNum") == roomID.ToString("000")));
+                Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/Rooms/Room#1/m_RoomBg"));
                 GameObject password = select.transform.Find("m_UIRoomPwd").gameObject;
                 Assert.True(FramesUntil(() => password.activeSelf));
                 Enter(select, "m_UIRoomPwd/m_InputPwd", "secret0");
@@ -125,6 +124,55 @@ namespace Game.Tests
                 Assert.False(UIManager.IsUIShowing(UIFlag.ui_waite_room));
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>The personal info window's dance teaching starts the bubble guide dance on its song and stage.</summary>
+        [Fact]
+        public void TheDanceTeachingStartsTheBubbleGuideDance()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("m_BtnPersonalInfo"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_personal_info_new/m_UISettingCtrl/m_SettingDanceTeach/m_btnBubble"));
+            BubbleDanceGuide dance = Assert.IsType<BubbleDanceGuide>(AppInterface.DanceModule.DanceLogic);
+            Assert.Equal(1u, dance.Param.MusicID);
+            Assert.Equal("TuShuGuan_New", dance.Param.StageName);
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The dance goes with the test, as the modules outlive it.
+            AppInterface.DanceModule.FinishDance();
+        }
+
+        /// <summary>
+        /// A star sign room made from the dance hall's star tab: its start shows the boss, whose
+        /// countdown starts the room's dance against it.
+        /// </summary>
+        [Fact]
+        public void AStarSignRoomsStartCountsDownToItsDance()
+        {
+            // The planetarium chooses the role's first star sign, the boss of its star sign rooms.
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Planetarium/Collider"));
+            Assert.True(FramesUntil(() => CSingleton<ClientStarSign>.Singleton.CurrStarSignID == 1));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_constellation/m_top/BtnClose"));
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_select_room)));
+            UIWndBase select = UIManager.GetUIWnd(UIFlag.ui_select_room);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#2"));
+            Click(select, "m_CreateRoomBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_create_room), "m_MakeSureBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+            Assert.Equal(CreateRoomType.StarSignRoom, CSingleton<ClientRoom>.Singleton.CurrRoomInfo.roomType);
+            Click(UIManager.GetUIWnd(UIFlag.ui_waite_room), "m_StartBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_star_sign_begin)));
+            Assert.True(FramesUntil(() => AppInterface.DanceModule.DanceLogic != null));
+            Assert.Equal(eDanceGameType.StarBoss, AppInterface.DanceModule.DanceLogic.Type);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The dance and its room go with the test, as the modules outlive it.
+            AppInterface.DanceModule.FinishDance();
+            AppInterface.RoomModule.QuitRoom();
         }
     }
 }
