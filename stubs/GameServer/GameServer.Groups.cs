@@ -18,7 +18,7 @@ namespace GameServer
         public const uint Code_NoSuchGroup = 8;
         public const uint Code_NotLeader = 9;
         public const uint Code_NotApplied = 10;
-        // A group's price in gold, as t_sundry's CreateDGPrice row asks.
+        // A group's price in gems, as t_sundry's CreateDGPrice row asks.
         public const uint GroupPrice = 10;
 
         private class DanceGroup
@@ -283,7 +283,7 @@ namespace GameServer
             {
                 res.m_nMsgCode = Code_GroupNameUsed;
             }
-            else if (!Spend(session.Role, MallCurrencyType.MallCurrencyType_Gold, GroupPrice))
+            else if (!Spend(session.Role, MallCurrencyType.MallCurrencyType_Gem, GroupPrice))
             {
                 res.m_nMsgCode = Code_NotEnoughMoney;
             }

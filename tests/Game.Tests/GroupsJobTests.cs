@@ -83,8 +83,7 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_dance_regiment)));
             UIWndBase create = UIManager.GetUIWnd(UIFlag.ui_create_dance_regiment);
 
-            // A name is asked for before any request (once the price is seen to be affordable).
-            Assert.True(FramesUntil(() => CSingleton<ClientPlayer>.Singleton.RoleInfo.GoldCount >= GameServer.GameServer.GroupPrice));
+            // A name is asked for before any request.
             Click(create, "okBtn");
             Assert.Contains("Log [Tips] " + Localization.Get("DanceGroup_CreateName"), m_Log);
             Enter(create, "inPut", "Stars");
@@ -113,8 +112,6 @@ namespace Game.Tests
                 Assert.False(group.HavePlayersInAskList());
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
-            // The room is left, as the next test's world has none.
-            Common.AppInterface.RoomModule.QuitRoom();
         }
     }
 }
