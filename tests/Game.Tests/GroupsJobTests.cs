@@ -83,7 +83,8 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_dance_regiment)));
             UIWndBase create = UIManager.GetUIWnd(UIFlag.ui_create_dance_regiment);
 
-            // A name is asked for before any request.
+            // A name is asked for before any request (once the price is seen to be affordable).
+            Assert.True(FramesUntil(() => CSingleton<ClientPlayer>.Singleton.RoleInfo.GemCount >= GameServer.GameServer.GroupPrice));
             Click(create, "okBtn");
             Assert.Contains("Log [Tips] " + Localization.Get("DanceGroup_CreateName"), m_Log);
             Enter(create, "inPut", "Stars");
@@ -112,6 +113,8 @@ namespace Game.Tests
                 Assert.False(group.HavePlayersInAskList());
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The room is left, as the next test starts outside one.
+            Common.AppInterface.RoomModule.QuitRoom();
         }
     }
 }
