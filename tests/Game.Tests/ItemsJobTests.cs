@@ -173,6 +173,33 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A gift the player does not hold, chosen in the gift picker for another player, is bought
+        /// in the mall for that player (Mall_Send): it reaches the other's bag, the sender pays,
+        /// and the picker shows again.
+        /// </summary>
+        [Fact]
+        public void AGiftNotHeldIsBoughtInTheMallForTheOtherPlayer()
+        {
+            ReachTheWorld("items06");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "items07", "Lily"))
+            {
+                // The other player's info page's present button opens the picker.
+                UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_present_gift, UIFlag.ui_society, false, new UI_PresentGiftWnd.Content(other.Role.m_nRoleID, "Lily"));
+                Assert.True(FramesUntil(() => Object.FindObjectsOfType<UI_GiftWidget>().Length == 1));
+                Frames(2);
+                UI_GiftWidget coat = Object.FindObjectsOfType<UI_GiftWidget>()[0];
+                Assert.True(UICamera.Click(coat.transform.Find("m_btnBuy").gameObject));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_to_no_item)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_personal_info_to_no_item), "m_BtnOk");
+                Assert.NotNull(other.Expect<UnityGMClient.GameMsg_S2C_Item_Update>(u => u.m_setUpdate.Exists(i => i.m_nType == 101)));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_present_gift)));
+                Assert.Equal(GameServer.GameServer.StartPt - 300, Role.PtCount);
+                Assert.Equal(0u, Held(101));
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// A goods' prices: only the time limits it has a price for, each at its discount, and the
         /// time limit button cycles through them.
         /// </summary>

@@ -43,6 +43,8 @@ namespace Modules.UI
         [SerializeField]
         private UILabel m_LblReceiver;
 
+        protected Content m_Content;
+
         protected override void SetWndFlag()
         {
             m_UIID = UIFlag.ui_confirm_present_gift;
@@ -52,6 +54,7 @@ namespace Modules.UI
         {
             base.OnShowWnd(wndData);
             Content content = wndData != null ? wndData.ExData as Content : null;
+            m_Content = content;
             if (content == null)
             {
                 return;
@@ -59,6 +62,16 @@ namespace Modules.UI
             m_TexIcon.mainTexture = content.Icon;
             m_LblName.text = content.Present != null ? content.Present.f_Name : "";
             m_LblReceiver.text = content.ReceiverName ?? "";
+        }
+
+        /// <summary>
+        /// Opened over every other window: closing shows the one it came from again, the gift
+        /// picker with its receiver.
+        /// </summary>
+        protected override void CloseWnd()
+        {
+            object back = m_Content != null && m_Content.ReceiverId != 0 ? new UI_PresentGiftWnd.Content(m_Content.ReceiverId, m_Content.ReceiverName) : null;
+            UIManager.ShowUISync(PreUIID, UIFlag.none, false, back, UIID);
         }
     }
 }
