@@ -59,8 +59,17 @@ namespace GameServer
             { 1, new uint[] { 202, 201, 2 } },
         };
 
+        /// <summary>The star shop's exchanges, as t_wish_pool_exchange's rows name them: the item given,
+        /// the material (the wishing well's gift, item 601) and its count. Each is taken once.</summary>
+        static readonly Dictionary<uint, uint[]> StarExchanges = new Dictionary<uint, uint[]>
+        {
+            { 1, new uint[] { 602, 601, 1 } },
+            { 2, new uint[] { 603, 601, 5 } },
+        };
+
         public partial class Role
         {
+            public readonly HashSet<uint> StarExchangesTaken = new HashSet<uint>();
             public bool ItemsGiven;
             public ClothGroupInfo Outfit = new ClothGroupInfo();
         }
@@ -91,6 +100,7 @@ namespace GameServer
             On<GameMsg_C2S_Item_Use>(GameMsgType.MSG_C2S_Item_Use, GameMsg_C2S_Item_Use.CreateMsg, UseItems);
             On<GameMsg_C2S_Item_Decompose>(GameMsgType.MSG_C2S_Item_Decompose, GameMsg_C2S_Item_Decompose.CreateMsg, DecomposeItems);
             On<GameMsg_C2S_SynthetiseItem>(GameMsgType.MSG_C2S_SynthetiseItem, GameMsg_C2S_SynthetiseItem.CreateMsg, Synthetise);
+            On<GameMsg_C2S_WishingWellExchange>(GameMsgType.MSG_C2S_WishingWellExchange, GameMsg_C2S_WishingWellExchange.CreateMsg, StarExchange);
             On<GameMsg_C2S_UpdateClothGroup>(GameMsgType.MSG_C2S_UpdateClothGroup, GameMsg_C2S_UpdateClothGroup.CreateMsg, (session, request) =>
             {
                 session.Role.Outfit = new ClothGroupInfo { m_nGroupID = request.m_nGroupID, m_mapCloths = request.m_mapCloths };
@@ -319,6 +329,45 @@ namespace GameServer
             else
             {
                 AddItem(session.Role, recipe[0], request.m_nCount, update);
+                Send(session, update);
+            }
+            Send(session, res);
+        }
+    
+        /// <summary>
+        /// The star shop's exchanges in the wishing well's info, each with the times it was taken;
+        /// the shop is not refreshed (no refresh left, its price 10 gold).
+        /// </summary>
+        private void OfferStarExchanges(Role role, GameMsg_S2C_GetWishingWellInfoRes info)
+        {
+            foreach (uint id in StarExchanges.Keys)
+            {
+                info.m_listExchange.Add(new WishExchangeData { m_nExchangeID = id, m_nCount = role.StarExchangesTaken.Contains(id) ? 1u : 0u });
+            }
+            info.m_listRefreshPrice.Add(10);
+            info.m_nRefreshCurrency = (byte)MallCurrencyType.MallCurrencyType_Gold;
+        }
+
+        /// <summary>An exchange not yet taken gives its item for its material.</summary>
+        private void StarExchange(Session session, GameMsg_C2S_WishingWellExchange request)
+        {
+            GameMsg_S2C_WishingWellExchangeRes res = new GameMsg_S2C_WishingWellExchangeRes();
+            res.m_nExchangeID = request.m_nExchangeID;
+            GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+            uint[] exchange;
+            Item material = null;
+            if (!StarExchanges.TryGetValue(request.m_nExchangeID, out exchange) || session.Role.StarExchangesTaken.Contains(request.m_nExchangeID))
+            {
+                res.m_nMsgCode = Code_NoSuchGoods;
+            }
+            else if ((material = session.Role.Items.Find(i => i.m_nType == exchange[1])) == null || !TakeItem(session.Role, material.m_nID, exchange[2], update))
+            {
+                res.m_nMsgCode = Code_NoSuchItem;
+            }
+            else
+            {
+                session.Role.StarExchangesTaken.Add(request.m_nExchangeID);
+                AddItem(session.Role, exchange[0], 1, update);
                 Send(session, update);
             }
             Send(session, res);

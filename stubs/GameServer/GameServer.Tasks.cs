@@ -194,6 +194,7 @@ namespace GameServer
                 {
                     res.m_listPoolCount.Add(new WishPoolCount { m_nPoolID = pool.Key, m_nCount = pool.Value });
                 }
+                OfferStarExchanges(session.Role, res);
                 Send(session, res);
             });
             On<GameMsg_C2S_WishingWellCall>(GameMsgType.MSG_C2S_WishingWellCall, GameMsg_C2S_WishingWellCall.CreateMsg, WishingWellCall);

@@ -200,6 +200,38 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The wishing well's free wish gives its gift, which the star shop exchanges for an item,
+        /// once; the exchange that asks for more gifts is refused.
+        /// </summary>
+        [Fact]
+        public void TheStarShopExchangesTheWishingWellsGiftForAnItem()
+        {
+            ReachTheWorld("items08");
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnWishingWell")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_wishingwell) && ClientWishingWell.Singleton.IsGetInfo));
+            UIWndBase well = UIManager.GetUIWnd(UIFlag.ui_wishingwell);
+            Click(well, "m_TpAngel");
+            Click(well, "m_BtnOne");
+            Assert.True(FramesUntil(() => Held(601) == 1));
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            Click(well, "m_TpExchange");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_star_exchange)));
+            UIWndBase shop = UIManager.GetUIWnd(UIFlag.ui_star_exchange);
+            Frames(2);
+            UI_Cell_WishExchangeItem[] cells = shop.GetComponentsInChildren<UI_Cell_WishExchangeItem>();
+            // A cell chosen shows its exchange button.
+            Assert.True(UICamera.Click(cells[1].gameObject));
+            Assert.True(UICamera.Click(cells[1].transform.Find("m_BtnExchange").gameObject));
+            Assert.Contains("Log [Tips] " + Localization.Get("Wishing_StarStoneNotEnouh"), m_Log);
+            Assert.True(UICamera.Click(cells[0].gameObject));
+            Assert.True(UICamera.Click(cells[0].transform.Find("m_BtnExchange").gameObject));
+            Assert.True(FramesUntil(() => Held(602) == 1));
+            Assert.Equal(0u, Held(601));
+            Assert.True(FramesUntil(() => cells[0].transform.Find("m_ExchangedObj").gameObject.activeSelf));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// A goods' prices: only the time limits it has a price for, each at its discount, and the
         /// time limit button cycles through them.
         /// </summary>
