@@ -144,6 +144,9 @@ namespace GameServer
             m_Couples[a.RoleID] = couple;
             m_Couples[b.RoleID] = couple;
             PushCoupleInfo(couple);
+            // The new couple's baby (the baby's part, GameServer.Home.cs).
+            SendTo(a.RoleID, BabiesOf(a));
+            SendTo(b.RoleID, BabiesOf(b));
         }
 
         /// <summary>Sends the couple's info to both of its roles.</summary>

@@ -29,10 +29,16 @@ namespace GameServer
         public const byte HomeOtherIn = 2;
         public const uint Code_NoSuchBaby = 1;
         public const uint BabyFeedValue = 10;
+        // t_baby_constant: the growth that makes a baby a child, a child's full vitality.
+        public const uint BabyGrowthValue = 10;
+        public const uint BabyFullVitality = 100;
+        // The baby food (t_item 96, made up), two of which come with a newborn.
+        public const uint BabyFoodItem = 96;
         public const uint BabyTravelEnergy = 10;
         // BabyInfo.Stage: unborn, born.
         public const byte BabyUnborn = 0;
         public const byte BabyBornStage = 1;
+        public const byte BabyChildStage = 2;
 
         // A couple's one baby (made up, unborn at first), by the smaller of the two role ids.
         private readonly Dictionary<uint, BabyInfo> m_Babies = new Dictionary<uint, BabyInfo>();
@@ -227,6 +233,9 @@ namespace GameServer
                     baby.m_nStage = BabyBornStage;
                     res.m_nMsgCode = 0;
                     res.m_baby = baby;
+                    GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+                    AddItem(session.Role, BabyFoodItem, 2, update);
+                    Send(session, update);
                 }
                 Send(session, res);
             });
@@ -234,9 +243,22 @@ namespace GameServer
             {
                 BabyInfo baby = BabyOf(session.Role, request.m_nBabyID);
                 GameMsg_S2C_BabyFeedRes res = new GameMsg_S2C_BabyFeedRes { m_nMsgCode = Code_NoSuchBaby, m_nBabyID = request.m_nBabyID };
-                if (baby != null && baby.m_nStage != BabyUnborn)
+                Item food = session.Role.Items.Find(i => i.m_nType == request.m_nItemID);
+                GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+                if (baby != null && baby.m_nStage != BabyUnborn && (food == null || !TakeItem(session.Role, food.m_nID, request.m_nCount, update)))
                 {
-                    baby.m_nValue += BabyFeedValue * request.m_nCount;
+                    res.m_nMsgCode = Code_NoFood;
+                }
+                else if (baby != null && baby.m_nStage != BabyUnborn)
+                {
+                    Send(session, update);
+                    // A baby grows into a child, full of vitality, once its growth is full.
+                    baby.m_nValue = System.Math.Min(baby.m_nValue + BabyFeedValue * request.m_nCount, baby.m_nStage == BabyChildStage ? BabyFullVitality : BabyGrowthValue);
+                    if (baby.m_nStage == BabyBornStage && baby.m_nValue == BabyGrowthValue)
+                    {
+                        baby.m_nStage = BabyChildStage;
+                        baby.m_nValue = BabyFullVitality;
+                    }
                     res.m_nMsgCode = 0;
                     res.m_nTotalValue = baby.m_nValue;
                     res.m_nStage = baby.m_nStage;

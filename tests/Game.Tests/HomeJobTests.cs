@@ -4,6 +4,7 @@ using ClientData;
 using Common;
 using Modules.UI;
 using UnityEngine;
+using UnityGMClient;
 using UnityGMClient.Network.Utility;
 using Xunit;
 
@@ -19,6 +20,51 @@ namespace Game.Tests
         {
             object value = owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
             return value as GameObject ?? ((Component)value).gameObject;
+        }
+
+        /// <summary>
+        /// A couple's baby house shows their unborn baby; the embryo window's born button, once
+        /// confirmed, has it born; its quick action window feeds it and sends it travelling.
+        /// </summary>
+        [Fact]
+        public void ACouplesBabyIsBornFedAndSentTravelling()
+        {
+            ReachTheWorld("baby01");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "baby02", "Partner"))
+            {
+                UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_express_love, UIFlag.ui_personal_info_new, false, other.Role.m_nRoleID);
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_express_love)));
+                EngineLoop.Frame(0.05f);
+                Click(UIManager.GetUIWnd(UIFlag.ui_express_love), "m_normalExpress");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_write_love_letter)));
+                Enter(UIManager.GetUIWnd(UIFlag.ui_write_love_letter), "m_input", "Be mine");
+                Click(UIManager.GetUIWnd(UIFlag.ui_write_love_letter), "m_btnConfirm");
+                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = other.Expect<GameMsg_S2C_ReceiveCoupleRequest>().m_nSenderID, m_strContent = "Yes" });
+                Assert.True(FramesUntil(() => !CSingleton<ClientCouple>.Singleton.Single));
+            }
+            ClientBaby babies = CSingleton<ClientBaby>.Singleton;
+            Assert.True(FramesUntil(() => babies.Babies.Count == 1));
+            Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/BabyHouse/Collider")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_house)));
+            UIWndBase house = UIManager.GetUIWnd(UIFlag.ui_baby_house);
+            GameObject baby = ((System.Collections.Generic.List<UILabel>)house.GetType().GetField("m_babyItems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(house))[0].gameObject;
+            Assert.True(UICamera.Click(baby));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_embryo)));
+            EngineLoop.Frame(0.05f);
+            Click(UIManager.GetUIWnd(UIFlag.ui_baby_embryo), "m_btnBorn");
+            Assert.True(UICamera.Click(GameObject.Find("BtnOK")));
+            Assert.True(FramesUntil(() => babies.Babies[0].EnumStage != BabyInfo.Stage.Unknow));
+
+            Assert.True(UICamera.Click(baby));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_quick_action)));
+            // The newborn's food, fed, makes the baby a child.
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(GameObject.Find("Feed").transform.Find("m_button").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_feed)));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(System.Array.FindLast(UIManager.GetUIWnd(UIFlag.ui_baby_feed).GetComponentsInChildren<UI_BabyFeedItem>(), c => true).gameObject));
+            Assert.True(FramesUntil(() => babies.Babies[0].EnumStage == BabyInfo.Stage.Child));
+            Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
         }
 
         /// <summary>
