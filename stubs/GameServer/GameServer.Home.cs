@@ -275,7 +275,17 @@ namespace GameServer
                     Send(session, res);
                     return;
                 }
-                baby.m_nValue += BabyTravelEnergy;
+                // The trip takes its vitality (t_baby_constant's travel cost) and the things it
+                // takes along; it is refused when either falls short.
+                GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+                if (baby.m_nValue < BabyTravelEnergy || !request.m_listItem.TrueForAll(type => { Item item = session.Role.Items.Find(i => i.m_nType == type); return item != null && TakeItem(session.Role, item.m_nID, 1, update); }))
+                {
+                    res.code = Code_NoFood;
+                    Send(session, res);
+                    return;
+                }
+                Send(session, update);
+                baby.m_nValue -= BabyTravelEnergy;
                 res.code = 0;
                 res.energy = baby.m_nValue;
                 Send(session, res);

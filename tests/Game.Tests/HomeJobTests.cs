@@ -64,6 +64,21 @@ namespace Game.Tests
             EngineLoop.Frame(0.05f);
             Assert.True(UICamera.Click(System.Array.FindLast(UIManager.GetUIWnd(UIFlag.ui_baby_feed).GetComponentsInChildren<UI_BabyFeedItem>(), c => true).gameObject));
             Assert.True(FramesUntil(() => babies.Babies[0].EnumStage == BabyInfo.Stage.Child));
+
+            // The child travels with the other food as its provisions.
+            Assert.True(UICamera.Click(baby));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_quick_action)));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(GameObject.Find("Travel").transform.Find("m_button").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_travel_prepare)));
+            EngineLoop.Frame(0.05f);
+            UIWndBase travel = UIManager.GetUIWnd(UIFlag.ui_baby_travel_prepare);
+            Assert.True(UICamera.Click(Field(Field(travel, "m_foodCell").GetComponent<UI_Cell_Baby_TravelAddTool>(), "m_addBtn")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_baby_show_item) && Object.FindObjectOfType<UI_Baby_Item>() != null));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(Object.FindObjectOfType<UI_Baby_Item>().gameObject));
+            Click(travel, "m_travelBtn");
+            Assert.True(FramesUntil(() => babies.Babies[0].isTravel));
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
         }
 
