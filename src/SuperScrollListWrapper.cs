@@ -17,11 +17,12 @@ public class SuperScrollListWrapper : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes count children from the template (reusing those already made, hiding the rest) and
-    /// fills them.
+    /// Makes count children from the template (reusing those already made and not destroyed,
+    /// as a card may destroy itself when hidden; hiding the rest) and fills them.
     /// </summary>
     public void SpawnNewList(GameObject template, int count)
     {
+        m_Items.RemoveAll(item => item == null);
         while (m_Items.Count < count)
         {
             m_Items.Add(NGUITools.AddChild(gameObject, template));

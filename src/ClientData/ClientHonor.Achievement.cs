@@ -72,6 +72,7 @@ namespace ClientData
             }
             _scoreList = new List<uint>(msg.m_listRewardScore);
             NextGetAchievementRewardPoints();
+            Messenger.Broadcast("UpdateAchievementTotalScore");
         }
 
         private void OnGetAchievementRewardRes(GameMsg_S2C_GetAchievementRewardRes msg)
@@ -81,26 +82,19 @@ namespace ClientData
                 UIMessageMgr.ShowMessageTipsById(msg.m_nMsgCode.ToString());
                 return;
             }
-            _scoreList = new List<uint>(msg.m_nLastScore);
+            _scoreList.AddRange(msg.m_nLastScore);
             Messenger<GameMsg_S2C_GetAchievementRewardRes>.Broadcast("GetAchievementRewardRes", msg);
         }
 
         private void OnGetFinishAchievementRewardRes(GameMsg_S2C_GetFinishAchievementRewardRes msg)
         {
-            if (msg._nMsgCode != 0)
-            {
-                UIMessageMgr.ShowMessageTipsById(msg._nMsgCode.ToString());
-                return;
-            }
             AchievementInfo info;
-            if (m_Achievements.TryGetValue(m_RewardingAchieveID, out info))
+            if (msg._nMsgCode == 0 && m_Achievements.TryGetValue(m_RewardingAchieveID, out info))
             {
                 info.m_nState = EAchievementState.EAchievementState_Reward;
             }
-            if (msg.m_listItems.Count > 0)
-            {
-                UIManager.ShowUISync(UIFlag.ui_item_reward, UIFlag.none, msg.m_listItems);
-            }
+            // The event window that sent the claim shows the reward, or the refusal.
+            Messenger<GameMsg_S2C_GetFinishAchievementRewardRes>.Broadcast("ShowAchievementSingleReward", msg);
         }
         #endregion
 

@@ -83,8 +83,27 @@ namespace GameServer
             { 2, new KeyValuePair<ushort, string>(5, "13,2,0") },
         };
 
+        // The achievements (t_achievement's rows): the points each earns and its reward; the
+        // first, reaching the world, is reached at login. The points milestones
+        // (t_achievement_reward's rows) and their rewards.
+        private static readonly Dictionary<uint, KeyValuePair<uint, string>> s_Achievements = new Dictionary<uint, KeyValuePair<uint, string>>
+        {
+            { 1, new KeyValuePair<uint, string>(10, "4,100,0") },
+            { 2, new KeyValuePair<uint, string>(10, "4,100,0") },
+            { 3, new KeyValuePair<uint, string>(10, "4,100,0") },
+            { 4, new KeyValuePair<uint, string>(10, "4,100,0") },
+            { 5, new KeyValuePair<uint, string>(10, "4,100,0") },
+        };
+        private static readonly Dictionary<uint, string> s_AchievementMilestones = new Dictionary<uint, string>
+        {
+            { 10, "4,200,0" },
+            { 50, "4,500,0" },
+        };
+
         public partial class Role
         {
+            public Dictionary<uint, AchievementInfo> Achievements;
+            public readonly List<uint> MilestonesTaken = new List<uint>();
             public readonly List<uint> GrowthLineTaken = new List<uint>();
             public readonly List<BlindBoxInfo> BlindBoxes = new List<BlindBoxInfo>();
             // Each well's free wish, one a day: the time it comes again.
@@ -101,6 +120,12 @@ namespace GameServer
             // The role's VIP state: no level, as nothing is paid.
             OnRoleData((session, role) => Send(session, new GameMSG_S2C_UpdateVIPInfo()));
             OnRoleData(PushQuests);
+            OnRoleData(PushAchievements);
+            On<GameMsg_C2S_GetFinishAchievementReward>(GameMsgType.MSG_C2S_GetFinishAchievementReward, GameMsg_C2S_GetFinishAchievementReward.CreateMsg, TakeAchievementReward);
+            On<GameMsg_C2S_GetAchievementReward>(GameMsgType.MSG_C2S_GetAchievementReward, GameMsg_C2S_GetAchievementReward.CreateMsg, (session, request) =>
+                TakeMilestones(session, points => points == request.m_nPoints));
+            On<GameMsg_C2S_GetAchievementRewardAll>(GameMsgType.MSG_C2S_GetAchievementRewardAll, GameMsg_C2S_GetAchievementRewardAll.CreateMsg, (session, request) =>
+                TakeMilestones(session, points => true));
             OnRoleData((session, role) => Send(session, new GameMsg_S2C_SyncCheckInInfo { m_nTotalCheckInCount = role.CheckInCount, m_bIsCheckIn = CheckedInToday(role) }));
             On<GameMsg_C2S_CheckIn>(GameMsgType.MSG_C2S_CheckIn, GameMsg_C2S_CheckIn.CreateMsg, CheckIn);
             // A charge of the shop's (t_Recharge's rows) is let through to the store's payment,
@@ -392,6 +417,66 @@ namespace GameServer
 
         /// <summary>Gives a reward ("item,count,time|..."): gold to the role's money, the rest
         /// to its items; the changes are pushed.</summary>
+        private void PushAchievements(Session session, Role role)
+        {
+            if (role.Achievements == null)
+            {
+                role.Achievements = new Dictionary<uint, AchievementInfo>();
+                foreach (uint id in s_Achievements.Keys)
+                {
+                    role.Achievements[id] = new AchievementInfo { m_nAchieveID = id, m_nState = id == 1 ? EAchievementState.EAchievementState_Completed : EAchievementState.EAchievementState_Processing };
+                }
+            }
+            GameMsg_S2C_SyncAchievementList sync = new GameMsg_S2C_SyncAchievementList();
+            sync.m_listAchievement.AddRange(role.Achievements.Values);
+            sync.m_listRewardScore.AddRange(role.MilestonesTaken);
+            Send(session, sync);
+        }
+
+        /// <summary>An achievement reached gives its reward once; else refused (code 1).</summary>
+        private void TakeAchievementReward(Session session, GameMsg_C2S_GetFinishAchievementReward request)
+        {
+            GameMsg_S2C_GetFinishAchievementRewardRes res = new GameMsg_S2C_GetFinishAchievementRewardRes();
+            AchievementInfo info;
+            if (!session.Role.Achievements.TryGetValue(request.m_nAchieveID, out info) || info.m_nState != EAchievementState.EAchievementState_Completed)
+            {
+                res._nMsgCode = 1;
+                Send(session, res);
+                return;
+            }
+            info.m_nState = EAchievementState.EAchievementState_Reward;
+            string reward = s_Achievements[request.m_nAchieveID].Value;
+            res.m_listItems.Add(new RewardItemElem(reward));
+            Give(session, reward);
+            Send(session, res);
+        }
+
+        /// <summary>Gives the milestones asked for that the points of the achievements reached
+        /// cover and that are not taken; refused (code 1) when none is.</summary>
+        private void TakeMilestones(Session session, System.Predicate<uint> asked)
+        {
+            uint total = 0;
+            foreach (AchievementInfo info in session.Role.Achievements.Values)
+            {
+                if (info.m_nState != EAchievementState.EAchievementState_Processing)
+                {
+                    total += s_Achievements[info.m_nAchieveID].Key;
+                }
+            }
+            GameMsg_S2C_GetAchievementRewardRes res = new GameMsg_S2C_GetAchievementRewardRes();
+            foreach (KeyValuePair<uint, string> milestone in s_AchievementMilestones)
+            {
+                if (asked(milestone.Key) && milestone.Key <= total && !session.Role.MilestonesTaken.Contains(milestone.Key))
+                {
+                    session.Role.MilestonesTaken.Add(milestone.Key);
+                    res.m_nLastScore.Add(milestone.Key);
+                    Give(session, milestone.Value);
+                }
+            }
+            res.m_nMsgCode = res.m_nLastScore.Count > 0 ? 0u : 1u;
+            Send(session, res);
+        }
+
         private void Give(Session session, string reward)
         {
             GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();

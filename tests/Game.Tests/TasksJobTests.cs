@@ -230,5 +230,31 @@ namespace Game.Tests
             Assert.Equal(new uint[] { 1, 2 }, CSingleton<ClientPlayer>.Singleton.GrowthLineUnGetRewardFuncIds.ToArray());
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>
+        /// The map's imaging centre opens the honour window; its achievements show the one reached
+        /// at login, whose reward is taken from its kind's list, and then the points' milestone.
+        /// </summary>
+        [Fact]
+        public void AnAchievementsRewardAndAMilestoneAreTaken()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/ImagingCenter/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_honor)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_honor"));
+            Assert.True(FramesUntil(() => GameObject.Find("currAchPointLbl").GetComponent<UILabel>().text == "10"));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_honor/achievementNode/icon_ChengZhang"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_achievement_event)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_achievement_event/grid/item/btn_CanReceive"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            Assert.Equal(EAchievementState.EAchievementState_Reward, CSingleton<ClientHonor>.Singleton.GetNeedShowAchItemInfoByType(1).info.m_nState);
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_achievement_event/closeBtn"));
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_honor/achievementNode/sprGetReward"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_item_reward)));
+            Assert.Equal(new uint[] { 10 }, CSingleton<ClientHonor>.Singleton._scoreList.ToArray());
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }
