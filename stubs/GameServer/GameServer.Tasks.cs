@@ -104,6 +104,7 @@ namespace GameServer
         {
             public Dictionary<uint, AchievementInfo> Achievements;
             public readonly List<uint> MilestonesTaken = new List<uint>();
+            public readonly List<uint> HandbooksTaken = new List<uint>();
             public readonly List<uint> GrowthLineTaken = new List<uint>();
             public readonly List<BlindBoxInfo> BlindBoxes = new List<BlindBoxInfo>();
             // Each well's free wish, one a day: the time it comes again.
@@ -121,6 +122,35 @@ namespace GameServer
             OnRoleData((session, role) => Send(session, new GameMSG_S2C_UpdateVIPInfo()));
             OnRoleData(PushQuests);
             OnRoleData(PushAchievements);
+            // The handbooks whose reward the role took; a handbook's reward is given once, else 1.
+            OnRoleData((session, role) =>
+            {
+                GameMsg_S2C_Item_SyncFinishHandbook sync = new GameMsg_S2C_Item_SyncFinishHandbook();
+                sync.m_HandbookIdList.AddRange(role.HandbooksTaken);
+                Send(session, sync);
+            });
+            On<GameMsg_C2S_Item_GetFinishHandbookReward>(GameMsgType.MSG_C2S_Item_GetFinishHandbookReward, GameMsg_C2S_Item_GetFinishHandbookReward.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_Item_GetFinishHandbookRewardRes res = new GameMsg_S2C_Item_GetFinishHandbookRewardRes();
+                if (session.Role.HandbooksTaken.Contains(request.m_nHandbookID))
+                {
+                    res.m_nMsgCode = 1;
+                }
+                else
+                {
+                    session.Role.HandbooksTaken.Add(request.m_nHandbookID);
+                }
+                Send(session, res);
+            });
+            // No special gift is on sale (t_activity_recharge_shopping1 has no rows).
+            On<GameMsg_C2S_GetSpecialGiftInfo>(GameMsgType.MSG_C2S_GetSpecialGiftInfo, GameMsg_C2S_GetSpecialGiftInfo.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_GetSpecialGiftInfoRes()));
+            // The eggs' welfare: the server counts no egg used, so no tier is reached and a
+            // tier's reward is refused (code 1).
+            On<GameMsg_C2S_GetActivityEgg>(GameMsgType.MSG_C2S_GetActivityEgg, GameMsg_C2S_GetActivityEgg.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_GetActivityEggRes()));
+            On<GameMsg_C2S_ReceiveEggWelfare>(GameMsgType.MSG_C2S_ReceiveEggWelfare, GameMsg_C2S_ReceiveEggWelfare.CreateMsg, (session, request) =>
+                Send(session, new GameMsg_S2C_ReceiveEggWelfareRes { m_nMsgCode = 1, m_nIndex = request.m_nIndex }));
             On<GameMsg_C2S_GetFinishAchievementReward>(GameMsgType.MSG_C2S_GetFinishAchievementReward, GameMsg_C2S_GetFinishAchievementReward.CreateMsg, TakeAchievementReward);
             On<GameMsg_C2S_GetAchievementReward>(GameMsgType.MSG_C2S_GetAchievementReward, GameMsg_C2S_GetAchievementReward.CreateMsg, (session, request) =>
                 TakeMilestones(session, points => points == request.m_nPoints));
