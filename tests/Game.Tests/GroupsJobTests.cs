@@ -46,6 +46,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACoupleReachesTheMarryLobbyWhoseCreateButtonAsksForARing()
+        {
+            ReachTheWorld("bride01");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "groom01", "Romeo"))
+            {
+                uint otherID = other.Role.m_nRoleID;
+                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, m_strContent = "Be mine" });
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.Single));
+                UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_express_love, UIFlag.ui_personal_info_new, false, otherID);
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_express_love)));
+                EngineLoop.Frame(0.05f);
+                Click(UIManager.GetUIWnd(UIFlag.ui_express_love), "m_normalExpress");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_write_love_letter)));
+                UIWndBase letter = UIManager.GetUIWnd(UIFlag.ui_write_love_letter);
+                Enter(letter, "m_input", "Yes");
+                Click(letter, "m_btnConfirm");
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == otherID));
+
+                CommonFunJump.Singleton.OpenMarrayLobby(UIFlag.ui_personal_info_new, UIFlag.ui_personal_info_new);
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                EngineLoop.Frame(0.05f);
+                // The couple and its level hold; a new role wears no ring, so the lobby sends it to buy one.
+                Click(UIManager.GetUIWnd(UIFlag.ui_marry_lobby), "btnCreateRoom");
+                Transform box = Object.FindObjectOfType<UIRoot>().transform.Find("Camera/ui_messagebox");
+                Assert.True(box.gameObject.activeSelf);
+                Assert.Equal(Localization.Get("创建房间，需要佩戴戒指，是否前去购买？"), box.Find("Content").GetComponent<UILabel>().text);
+                Assert.False(UIManager.IsUIShowing(UIFlag.ui_create_marry_room));
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void AnInvitationIntoTheFamilyIsTakenFromTheChatBarAndBothFamiliesHoldIt()
         {
             ReachTheWorld("family01");
