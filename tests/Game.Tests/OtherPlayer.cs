@@ -31,7 +31,6 @@ namespace Game.Tests
                     if (typeof(GameMsgBase).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
                         s_Messages[((GameMsgBase)Activator.CreateInstance(type)).Type] = type;
             }
-            m_Socket.ReceiveTimeout = 10000;
             m_Socket.Connect("127.0.0.1", port);
             Send(new GameMsg_C2S_CreateAccount { m_strAccount = account, m_arPwd = "secret01" });
             Assert.Equal(0u, Expect<GameMsg_S2C_CreateAccountResult>().m_nMsgCode);
@@ -52,6 +51,8 @@ namespace Game.Tests
         /// if a match is given), waiting up to 10 s for it.</summary>
         public T Expect<T>(Func<T, bool> match = null) where T : GameMsgBase
         {
+            // The server's heartbeats keep coming, so the wait is bounded as a whole.
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
             while (true)
             {
                 GameMsgBase found = m_Received.Find(m => m is T && (match == null || match((T)m)));
@@ -60,6 +61,8 @@ namespace Game.Tests
                     m_Received.Remove(found);
                     return (T)found;
                 }
+                Assert.True(clock.ElapsedMilliseconds < 10000, "no " + typeof(T).Name + " came");
+                m_Socket.ReceiveTimeout = (int)Math.Max(1, 10000 - clock.ElapsedMilliseconds);
                 Receive();
             }
         }
