@@ -36,6 +36,9 @@ namespace ClientData
         /// <summary>The playoff bracket's groups, in bracket order.</summary>
         public List<ClientIdolPlayoffGroupInfo> playoffGroupList = new List<ClientIdolPlayoffGroupInfo>();
 
+        /// <summary>The compete's ranking, by the server's order.</summary>
+        public List<IdolBattleGroupInfo> competeRankList = new List<IdolBattleGroupInfo>();
+
         /// <summary>Tells listeners whether the arena hub is shown.</summary>
         public Action<bool> ArenaEvent;
 
@@ -103,6 +106,46 @@ namespace ClientData
             msg.m_listGroupID.AddRange(groupIdList);
             msg.m_nStage = (byte)stage;
             CSingleton<CClientCore>.Singleton.SendMsg(msg);
+        }
+
+        /// <summary>The compete's state: the windows that wait for it read it from here.</summary>
+        private void OnGetCompeteRes(GameMsg_S2C_Idol_GetCompeteRes msg)
+        {
+            if (msg.m_nMsgCode != 0)
+            {
+                Common.Messenger.Messenger.Broadcast("msg_idolGetCompeteMessageFailed");
+                return;
+            }
+            competeType = (IdolCompeteType)msg.m_nCompeteType;
+            isJoinCompete = msg.m_bJoin;
+            isCanCompete = msg.m_bCanCompete;
+            cantCompeteHint = msg.m_strCantCompeteHint;
+            playoffCount = msg.m_nPlayoffCount;
+            competeRankList = msg.m_listRank;
+            playoffGroupList.Clear();
+            for (int i = 0; i < msg.m_listPlayoffGroup.Count; ++i)
+            {
+                ClientIdolPlayoffGroupInfo info = new ClientIdolPlayoffGroupInfo();
+                info.groupId = msg.m_listPlayoffGroup[i].groupId;
+                info.groupName = msg.m_listPlayoffGroup[i].groupName;
+                info.isCustomLogo = msg.m_listPlayoffGroup[i].isCustomLogo;
+                info.stage = (EIdolBattleStage)msg.m_listPlayoffStage[i];
+                playoffGroupList.Add(info);
+            }
+            Common.Messenger.Messenger.Broadcast("msg_idolGetCompeteMessageFinish");
+        }
+
+        private void OnStartCompeteRes(GameMsg_S2C_Idol_StartCompeteRes msg)
+        {
+            if (msg.m_nMusicID == 0)
+            {
+                Common.Messenger.Messenger<uint>.Broadcast("msg_idolStartPlayoffFinish", msg.m_nMsgCode);
+            }
+        }
+
+        private void OnSearchBattleGroupRes(GameMsg_S2C_Idol_SearchBattleGroupRes msg)
+        {
+            Common.Messenger.Messenger<List<IdolBattleHistory>>.Broadcast("msg_idolSearchBattleGroupMessageFinish", msg.m_listHistory);
         }
 
         public void SetCantCompete()

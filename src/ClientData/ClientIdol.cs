@@ -56,6 +56,9 @@ namespace ClientData
             processer.onGetGroupListRes = OnGetGroupListRes;
             processer.onCreateGroupRes = OnCreateGroupRes;
             processer.onGetThroneChampionInfoRes = OnGetThroneChampionInfoRes;
+            processer.onGetCompeteRes = OnGetCompeteRes;
+            processer.onStartCompeteRes = OnStartCompeteRes;
+            processer.onSearchBattleGroupRes = OnSearchBattleGroupRes;
         }
 
         public void RemoveMessage()
@@ -80,6 +83,7 @@ namespace ClientData
             isCanCompete = false;
             cantCompeteHint = "";
             playoffGroupList.Clear();
+            competeRankList.Clear();
             playoffCount = 0;
             throneInfo = null;
             OldBaseInfo = new ClientIdolBaseInfo();

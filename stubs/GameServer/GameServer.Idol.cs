@@ -68,6 +68,18 @@ namespace GameServer
             });
             On<GameMsg_C2S_Idol_GetGroupList>(GameMsgType.MSG_C2S_Idol_GetGroupList, GameMsg_C2S_Idol_GetGroupList.CreateMsg, OnGetIdolGroupList);
             On<GameMsg_C2S_Idol_CreateGroup>(GameMsgType.MSG_C2S_Idol_CreateGroup, GameMsg_C2S_Idol_CreateGroup.CreateMsg, OnCreateIdolGroup);
+            // The compete: no compete dance is run here, so every group known stands in the
+            // ranking with nothing scored, and none has a battle history.
+            On<GameMsg_C2S_Idol_GetCompete>(GameMsgType.MSG_C2S_Idol_GetCompete, GameMsg_C2S_Idol_GetCompete.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_Idol_GetCompeteRes res = new GameMsg_S2C_Idol_GetCompeteRes { m_nCompeteType = (byte)IdolCompeteType.Compete, m_bJoin = session.Role.IdolGroup != null };
+                foreach (IdolGroup group in m_IdolGroups)
+                {
+                    res.m_listRank.Add(new IdolBattleGroupInfo { groupId = group.ID, groupName = group.Name });
+                }
+                Send(session, res);
+            });
+            On<GameMsg_C2S_Idol_SearchBattleGroup>(GameMsgType.MSG_C2S_Idol_SearchBattleGroup, GameMsg_C2S_Idol_SearchBattleGroup.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_SearchBattleGroupRes()));
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
             // The starlight theatre: the server keeps no album's stars or song's grade, as no
             // theatre dance ends here.

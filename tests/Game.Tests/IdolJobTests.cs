@@ -141,6 +141,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGroupsStageOpensTheCompeteWithTheServersGroupsRanked()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
+            Click(entry, "m_btnCreate");
+            Enter(entry, "m_inputName", "Moon");
+            Click(entry, "m_btnDialogConfirm");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_combination), "m_btnCompete");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_compete)));
+            UIWndBase compete = UIManager.GetUIWnd(UIFlag.ui_idol_compete);
+            Assert.True(FramesUntil(() => Labels(compete).Contains("Moon")));
+            Assert.Contains("Stars", Labels(compete));
+            Assert.Equal(IdolCompeteType.Compete, CSingleton<ClientIdol>.Singleton.competeType);
+            Assert.True(CSingleton<ClientIdol>.Singleton.isJoinCompete);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void TheThroneButtonOpensTheThroneWithNoChampionYet()
         {
             ReachTheWorld("player01");

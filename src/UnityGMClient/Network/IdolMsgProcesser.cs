@@ -16,6 +16,9 @@ namespace UnityGMClient.Network
         public Action<GameMsg_S2C_Idol_GetGroupListRes> onGetGroupListRes;
         public Action<GameMsg_S2C_Idol_CreateGroupRes> onCreateGroupRes;
         public Action<GameMsg_S2C_Idol_GetThroneChampionInfoRes> onGetThroneChampionInfoRes;
+        public Action<GameMsg_S2C_Idol_GetCompeteRes> onGetCompeteRes;
+        public Action<GameMsg_S2C_Idol_StartCompeteRes> onStartCompeteRes;
+        public Action<GameMsg_S2C_Idol_SearchBattleGroupRes> onSearchBattleGroupRes;
 
         public void RegMsgConstruct()
         {
@@ -26,6 +29,9 @@ namespace UnityGMClient.Network
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetGroupListRes, GameMsg_S2C_Idol_GetGroupListRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_CreateGroupRes, GameMsg_S2C_Idol_CreateGroupRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetThroneChampionInfoRes, GameMsg_S2C_Idol_GetThroneChampionInfoRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetCompeteRes, GameMsg_S2C_Idol_GetCompeteRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_StartCompeteRes, GameMsg_S2C_Idol_StartCompeteRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_SearchBattleGroupRes, GameMsg_S2C_Idol_SearchBattleGroupRes.CreateMsg);
         }
 
         public bool ContainsMsgProcesser(ushort msgId)
@@ -62,6 +68,18 @@ namespace UnityGMClient.Network
             else if (msg.Type == GameMsgType.MSG_S2C_Idol_GetThroneChampionInfoRes)
             {
                 onGetThroneChampionInfoRes?.Invoke(msg as GameMsg_S2C_Idol_GetThroneChampionInfoRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_GetCompeteRes)
+            {
+                onGetCompeteRes?.Invoke(msg as GameMsg_S2C_Idol_GetCompeteRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_StartCompeteRes)
+            {
+                onStartCompeteRes?.Invoke(msg as GameMsg_S2C_Idol_StartCompeteRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_SearchBattleGroupRes)
+            {
+                onSearchBattleGroupRes?.Invoke(msg as GameMsg_S2C_Idol_SearchBattleGroupRes);
             }
         }
     }
