@@ -141,6 +141,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AListedGroupsDetailShowsItsMembersAndAMembersInfo()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_entry), "m_btnShowGroupList");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
+            UI_IdolGroupItem row = UIManager.GetUIWnd(UIFlag.ui_idol_grouplist).GetComponentsInChildren<UI_IdolGroupItem>().First();
+            EngineLoop.Frame(0.05f); // the new row starts
+            Assert.True(UICamera.Click(row.transform.Find("m_btnDetail").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_member)));
+            UIWndBase member = UIManager.GetUIWnd(UIFlag.ui_idol_member);
+            Assert.Contains("Stars", Labels(member));
+            Assert.True(UICamera.Click(member.GetComponentsInChildren<UILabel>().First(l => l.text == "Lily").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_other_player_info_new)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void TheGroupsStageOpensTheCompeteWithTheServersGroupsRanked()
         {
             using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");

@@ -77,6 +77,7 @@ namespace Game.Tests
             { UIFlag.ui_guardian_angle, JoinDanceGroup },
             { UIFlag.ui_idol_exchange, () => Reply(new GameMsg_S2C_Idol_SyncExchangeInfo(), null) },
             { UIFlag.ui_idol_grouplist, () => new List<IdolGroupListInfo>() },
+            { UIFlag.ui_idol_member, () => new ClientIdolGroupListInfo() },
             { UIFlag.ui_illbuy, () => new Item_t_Illustratedhandbook_Mall { f_ItemID = "1,1", f_MaterialItem = "1,10" } },
             { UIFlag.ui_illcloth_detail, () => new ClothDetail { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illcloth) } },
             { UIFlag.ui_illprevious, () => new Item_t_Illustratedhandbook() },

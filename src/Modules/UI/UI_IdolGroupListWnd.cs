@@ -7,7 +7,7 @@ namespace Modules.UI
 {
     /// <summary>
     /// The idol groups' list that the entry window opens with the server's page of groups: a row
-    /// (UI_IdolGroupItem) a group.
+    /// (UI_IdolGroupItem) a group, whose detail button shows the group's members.
     /// </summary>
     public class UI_IdolGroupListWnd : UIWndBase
     {
@@ -30,6 +30,24 @@ namespace Modules.UI
             base.InitWndOnAwake();
             UIEventListener.Get(m_btnClose).onClick = go => Close();
             m_itemTemplate.gameObject.SetActive(false);
+        }
+
+        public override void RegisterMessage()
+        {
+            base.RegisterMessage();
+            Common.Messenger.Messenger<ClientIdolGroupListInfo>.AddListener("msg_idolShowGroupMember", OnShowGroupMember);
+        }
+
+        public override void RemoveMessage()
+        {
+            base.RemoveMessage();
+            Common.Messenger.Messenger<ClientIdolGroupListInfo>.RemoveListener("msg_idolShowGroupMember", OnShowGroupMember);
+        }
+
+        /// <summary>A row's detail button shows its group's members.</summary>
+        private void OnShowGroupMember(ClientIdolGroupListInfo group)
+        {
+            UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_member, UIID, false, group);
         }
 
         public override void OnShowWnd(UIWndData wndData)
