@@ -159,7 +159,7 @@ namespace Game.Tests
             Assert.Contains("Stars", Labels(member));
             Assert.True(UICamera.Click(member.GetComponentsInChildren<UILabel>().First(l => l.text == "Lily").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_other_player_info_new)));
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
 
         [Fact]
@@ -184,7 +184,7 @@ namespace Game.Tests
             Assert.Contains("Stars", Labels(compete));
             Assert.Equal(IdolCompeteType.Compete, CSingleton<ClientIdol>.Singleton.competeType);
             Assert.True(CSingleton<ClientIdol>.Singleton.isJoinCompete);
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
 
         [Fact]
@@ -200,7 +200,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTheatresFirstThemeOpensForANewRoleAndShowsItsAlbums()
+        public void TheTheatresFirstThemeOpensForANewRoleAndItsFirstAlbumItsSongs()
         {
             ReachTheWorld("player01");
             Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Theatre/Collider"));
@@ -209,7 +209,12 @@ namespace Game.Tests
             Click(wnd, "m_themesWidget/Theme/m_button");
             Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>().gameObject.activeInHierarchy);
             Assert.True(FramesUntil(() => !wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>(true).gameObject.activeInHierarchy));
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The row starts on its first album, the selected one: a click opens its songs.
+            UI_StarlightTheatreAlbumWidget album = wnd.GetComponentsInChildren<UI_StarlightTheatreAlbumWidget>().First();
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(album.transform.Find("m_button").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
     }
 }

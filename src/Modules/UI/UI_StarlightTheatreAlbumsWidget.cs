@@ -26,6 +26,7 @@ namespace Modules.UI
         public void Reset(Item_t_perform_theme theme)
         {
             m_labelTheme.text = theme.f_ThemeName;
+            m_albumTemplate.Show = false;
             uint[] albumIds = theme.AlbumIds;
             for (int i = 0; i < albumIds.Length; i++)
             {
@@ -50,6 +51,7 @@ namespace Modules.UI
             }
             m_grid.Reposition();
             m_scroll.ResetPosition();
+            CenterOn(0);
         }
 
         private static bool IsUnlocked(Item_t_perform_album config)
@@ -68,12 +70,14 @@ namespace Modules.UI
             return conditions.Length == 0 || info.m_nSCount >= conditions[conditions.Length - 1];
         }
 
-        /// <summary>Brings the album clicked to the middle of the row.</summary>
+        /// <summary>
+        /// Brings the album to the selected place, one cell in from the view's origin (where an
+        /// album's weight is full), so that it is the selected one.
+        /// </summary>
         private void CenterOn(int index)
         {
-            Vector3 pos = m_scroll.transform.localPosition;
-            pos.x = -index * m_grid.cellWidth;
-            m_scroll.transform.localPosition = pos;
+            float x = (1 - index) * m_grid.cellWidth - m_scroll.transform.localPosition.x;
+            m_scroll.MoveRelative(new Vector3(x, 0f, 0f));
         }
     }
 }
