@@ -141,6 +141,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AListedGroupsDetailShowsItsMembersAndAMembersInfo()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_entry), "m_btnShowGroupList");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
+            UI_IdolGroupItem row = UIManager.GetUIWnd(UIFlag.ui_idol_grouplist).GetComponentsInChildren<UI_IdolGroupItem>().First();
+            EngineLoop.Frame(0.05f); // the new row starts
+            Assert.True(UICamera.Click(row.transform.Find("m_btnDetail").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_member)));
+            UIWndBase member = UIManager.GetUIWnd(UIFlag.ui_idol_member);
+            Assert.Contains("Stars", Labels(member));
+            Assert.True(UICamera.Click(member.GetComponentsInChildren<UILabel>().First(l => l.text == "Lily").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_other_player_info_new)));
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void TheGroupsStageOpensTheCompeteWithTheServersGroupsRanked()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
+            Click(entry, "m_btnCreate");
+            Enter(entry, "m_inputName", "Moon");
+            Click(entry, "m_btnDialogConfirm");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+
+            Click(UIManager.GetUIWnd(UIFlag.ui_idol_combination), "m_btnCompete");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_compete)));
+            UIWndBase compete = UIManager.GetUIWnd(UIFlag.ui_idol_compete);
+            Assert.True(FramesUntil(() => Labels(compete).Contains("Moon")));
+            Assert.Contains("Stars", Labels(compete));
+            Assert.Equal(IdolCompeteType.Compete, CSingleton<ClientIdol>.Singleton.competeType);
+            Assert.True(CSingleton<ClientIdol>.Singleton.isJoinCompete);
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void TheThroneButtonOpensTheThroneWithNoChampionYet()
         {
             ReachTheWorld("player01");
@@ -153,7 +200,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTheatresFirstThemeOpensForANewRoleAndShowsItsAlbums()
+        public void TheTheatresFirstThemeOpensForANewRoleAndItsFirstAlbumItsSongs()
         {
             ReachTheWorld("player01");
             Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Theatre/Collider"));
@@ -162,7 +209,12 @@ namespace Game.Tests
             Click(wnd, "m_themesWidget/Theme/m_button");
             Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>().gameObject.activeInHierarchy);
             Assert.True(FramesUntil(() => !wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>(true).gameObject.activeInHierarchy));
-            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            // The row starts on its first album, the selected one: a click opens its songs.
+            UI_StarlightTheatreAlbumWidget album = wnd.GetComponentsInChildren<UI_StarlightTheatreAlbumWidget>().First();
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(album.transform.Find("m_button").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
     }
 }
