@@ -104,7 +104,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnIdolGroupIsMadeAndListedAndTheIdolRoadsCityEventIsEntered()
+        public void AnIdolGroupIsMadeAndListedWithItsMembersAndTheIdolRoadsCityEventIsEntered()
         {
             using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
             other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
@@ -118,6 +118,17 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
             Assert.Contains("Stars", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist)));
             Assert.Contains("1/4", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_grouplist)));
+            // A listed group's detail shows its members, and a member's info.
+            UI_IdolGroupItem row = UIManager.GetUIWnd(UIFlag.ui_idol_grouplist).GetComponentsInChildren<UI_IdolGroupItem>().First();
+            EngineLoop.Frame(0.05f); // the new row starts
+            Assert.True(UICamera.Click(row.transform.Find("m_btnDetail").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_member)));
+            UIWndBase member = UIManager.GetUIWnd(UIFlag.ui_idol_member);
+            Assert.Contains("Stars", Labels(member));
+            Assert.True(UICamera.Click(member.GetComponentsInChildren<UILabel>().First(l => l.text == "Lily").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_other_player_info_new)));
+            UIManager.HideUIWnd(UIFlag.ui_other_player_info_new);
+            UIManager.HideUIWnd(UIFlag.ui_idol_member);
             UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
 
             // A group of one's own: its stage window opens.
@@ -138,28 +149,6 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.IdolWaitRoom));
             Assert.Equal(GameServer.GameServer.IdolRoadEnergy - 1, CSingleton<ClientIdol>.Singleton.IdolRoadInfo.m_daily.m_nLeftPoint);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
-        }
-
-        [Fact]
-        public void AListedGroupsDetailShowsItsMembersAndAMembersInfo()
-        {
-            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
-            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
-            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
-            ReachTheWorld("player01");
-            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
-            Click(UIManager.GetUIWnd(UIFlag.ui_idol_entry), "m_btnShowGroupList");
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
-            UI_IdolGroupItem row = UIManager.GetUIWnd(UIFlag.ui_idol_grouplist).GetComponentsInChildren<UI_IdolGroupItem>().First();
-            EngineLoop.Frame(0.05f); // the new row starts
-            Assert.True(UICamera.Click(row.transform.Find("m_btnDetail").gameObject));
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_member)));
-            UIWndBase member = UIManager.GetUIWnd(UIFlag.ui_idol_member);
-            Assert.Contains("Stars", Labels(member));
-            Assert.True(UICamera.Click(member.GetComponentsInChildren<UILabel>().First(l => l.text == "Lily").gameObject));
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_other_player_info_new)));
-            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
 
         [Fact]
