@@ -5,7 +5,9 @@ using UnityEngine;
 /// Lays a list out in rows of maxColumns items on a UIWrapContentEx. PrepareCell makes the rows
 /// from a row prefab, once; SetItemRange gives the number of items; onInitItem then fills the row
 /// at wrapIndex (the row's place in PrepareCell's list) with the items minIndex to maxIndex.
-/// A row past the end of the list is hidden.
+/// A row past the end of the list is hidden. An owner that gives no range has every row filled,
+/// its rows hiding the items past its list. Rows are filled once the owner gives a range or asks
+/// for them (its data may come later, as the eggs' welfare's tiers do); until then they stay as made.
 /// </summary>
 public class UIWrapContentHelper : MonoBehaviour
 {
@@ -25,7 +27,8 @@ public class UIWrapContentHelper : MonoBehaviour
     [SerializeField]
     private UIScrollBar m_ScrollBar;
 
-    private int m_RowCount;
+    // -1: no range given.
+    private int m_RowCount = -1;
 
     public bool WasInitPrefab { get; private set; }
 
@@ -56,7 +59,10 @@ public class UIWrapContentHelper : MonoBehaviour
             cells.Add(go);
         }
         WasInitPrefab = true;
-        m_WrapContent.onInitializeItem = OnInitializeItem;
+        if (m_RowCount >= 0)
+        {
+            m_WrapContent.onInitializeItem = OnInitializeItem;
+        }
         m_WrapContent.SortBasedOnScrollMovement();
         return cells;
     }
@@ -72,7 +78,7 @@ public class UIWrapContentHelper : MonoBehaviour
     private void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
     {
         int row = -realIndex;
-        if (row < 0 || row >= m_RowCount)
+        if (row < 0 || (m_RowCount >= 0 && row >= m_RowCount))
         {
             go.SetActive(false);
             return;
@@ -86,18 +92,21 @@ public class UIWrapContentHelper : MonoBehaviour
     /// <summary>Puts the view back at the first row and fills every row again.</summary>
     public void ResetPanelAndClildPos()
     {
+        m_WrapContent.onInitializeItem = OnInitializeItem;
         m_WrapContent.ResetPanelAndChildPos();
     }
 
     /// <summary>Fills every row again where the view is.</summary>
     public void UpdateAllItem()
     {
+        m_WrapContent.onInitializeItem = OnInitializeItem;
         m_WrapContent.UpdateAllItem(false);
     }
 
     /// <summary>Lines the rows up again and fills them, keeping the view where it is.</summary>
     public void ResetChildPositions()
     {
+        m_WrapContent.onInitializeItem = OnInitializeItem;
         m_WrapContent.SortBasedOnScrollMovement();
         m_WrapContent.UpdateAllItem(false);
     }

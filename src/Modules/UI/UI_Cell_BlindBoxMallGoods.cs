@@ -20,7 +20,7 @@ namespace Modules.UI
 
         void Awake()
         {
-            UIEventListener.Get(gameObject).onClick = OnClick;
+            UIEventListener.Get(gameObject).onClick = ClickSelf;
         }
 
         public void ShowUI(Item_t_blindbox_series config, UI_BlindBoxWnd wnd)
@@ -52,7 +52,7 @@ namespace Modules.UI
             gameObject.SetActive(false);
         }
 
-        private void OnClick(GameObject go)
+        private void ClickSelf(GameObject go)
         {
             if (m_Config != null)
             {
