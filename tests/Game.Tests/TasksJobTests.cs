@@ -216,6 +216,41 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The blind box button opens the boxes' mall, whose series opens its shop: its slots show
+        /// the series' two styles; both are chosen and bought in gold, and in the cabinet a box is
+        /// opened, showing its style.
+        /// </summary>
+        [Fact]
+        public void ABlindBoxIsBoughtAndOpened()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBlindBox")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_WrapContentHelpMall/m_WrapContent/0/m_ArryGoods"));
+            const string slots = "UI Root/Camera/ui_blind_box_buy/m_WrapContentHelp/m_WrapContent/";
+            // The shop's styles come; the third row's slot is past them.
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box_buy) && ClientBlindBox.Singleton.ListCurrVecID.Count == 2));
+            Assert.Null(GameObject.Find(slots + "2/m_ArryGoods"));
+            Assert.True(GameObject.Find(slots + "1/m_ArryGoods").activeInHierarchy);
+            Assert.True(UICamera.Click(slots + "0/m_ArryGoods"));
+            Assert.True(UICamera.Click(slots + "1/m_ArryGoods"));
+            uint gold = CSingleton<ClientPlayer>.Singleton.RoleInfo.GoldCount;
+            UIWndBase shop = UIManager.GetUIWnd(UIFlag.ui_blind_box_buy);
+            Click(shop, "m_SpriteSelectiveBuy");
+            Click(shop, "m_BuyCtrl/m_BtnOK");
+            Assert.True(FramesUntil(() => ClientBlindBox.Singleton.GetNotOpenBlindBox().Count == 2));
+            Assert.Equal(gold - 200, CSingleton<ClientPlayer>.Singleton.RoleInfo.GoldCount);
+            Click(shop, "m_SpriteClose");
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_OneTagManager/m_Cell#3"));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_WrapContentHelpCabine/m_WrapContent/0/m_ArryGoods"));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_OpenBlindBoxCtrl/m_OpenBtn"));
+            Assert.True(FramesUntil(() => GameObject.Find("m_LabelStyleName").GetComponent<UILabel>().text == "Style 1"));
+            Assert.Single(ClientBlindBox.Singleton.GetOpenBlindBox());
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
         /// The world shows the growth line's next function, and its button opens the window that
         /// lists the functions whose rewards are not taken.
         /// </summary>
