@@ -42,7 +42,7 @@ namespace ClientData
             processer.randQuest = msg => Messenger<GameMsg_S2C_RandQuestRes>.Broadcast("RandQuestRes", msg);
             processer.randCoupleQuestRes = msg => Messenger<GameMsg_S2C_RandCoupleQuestRes>.Broadcast("RandomCoupleQuestRes", msg);
             processer.refreshCoupleQuest = msg => Messenger<GameMsg_S2C_RefreshCoupleQuestRes>.Broadcast("RefreshCoupleQuestRes", msg);
-            processer.getMonthQuestInfoRes = msg => m_MonthlyActivityID = msg.m_nActivityID;
+            processer.getMonthQuestInfoRes = msg => { m_MonthlyActivityID = msg.m_nActivityID; Messenger.Broadcast("RefreshTaskInfo"); };
         }
 
         public void RemoveMessage()

@@ -21,17 +21,18 @@ namespace GameServer
         /// <summary>
         /// The mall's goods, each with a t_item row (plain made-up values): the item, its currency,
         /// the 7-day, 30-day and permanent prices (0: none), whether it is shown as a gift (the
-        /// mall's gift tab), new, and whether it can be sent to another role. All are hot, for
-        /// the first tab, at full price and on sale from now on.
+        /// mall's gift tab), new (the gift pack, one of t_quest_condition's items: the world's
+        /// new-goods egg), and whether it can be sent to another role. All are hot, for the first
+        /// tab, at full price and on sale from now on.
         /// </summary>
         static readonly MallData[] Goods =
         {
-            Good(101, MallCurrencyType.MallCurrencyType_Pt, 100, 0, 300, false, true),    // a coat
-            Good(102, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 200, false, true),      // trousers
-            Good(103, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 2000, false, false),    // a dress, the dearest
-            Good(94, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 10, false, false),     // the aquarium's fish food
-            Good(201, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 20, false, false),    // a material
-            Good(2, MallCurrencyType.MallCurrencyType_Gem, 0, 0, 30, true, true),         // a gift pack
+            Good(101, MallCurrencyType.MallCurrencyType_Pt, 100, 0, 300, false, false, true),    // a coat
+            Good(102, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 200, false, false, true),      // trousers
+            Good(103, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 2000, false, false, false),    // a dress, the dearest
+            Good(94, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 10, false, false, false),     // the aquarium's fish food
+            Good(201, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 20, false, false, false),    // a material
+            Good(2, MallCurrencyType.MallCurrencyType_Gem, 0, 0, 30, true, true, true),          // a gift pack
         };
 
         /// <summary>The items the role starts with: a gift pack, a hairstyle (and another for 7 days)
@@ -74,7 +75,7 @@ namespace GameServer
             public ClothGroupInfo Outfit = new ClothGroupInfo();
         }
 
-        static MallData Good(uint item, MallCurrencyType currency, uint price7, uint price30, uint priceForever, bool gift, bool canSend)
+        static MallData Good(uint item, MallCurrencyType currency, uint price7, uint price30, uint priceForever, bool gift, bool isNew, bool canSend)
         {
             return new MallData
             {
@@ -88,6 +89,7 @@ namespace GameServer
                 m_bHot = true,
                 m_bShow = true,
                 m_nIsShowGift = gift,
+                m_bNew = isNew,
                 m_bCanSend = canSend,
             };
         }

@@ -254,8 +254,8 @@ namespace GameServer
             });
             On<GameMsg_C2S_WishingWellCall>(GameMsgType.MSG_C2S_WishingWellCall, GameMsg_C2S_WishingWellCall.CreateMsg, WishingWellCall);
             On<GameMsg_C2S_GetMonthQuestInfo>(GameMsgType.MSG_C2S_GetMonthQuestInfo, GameMsg_C2S_GetMonthQuestInfo.CreateMsg,
-                // No monthly activity runs.
-                (session, request) => Send(session, new GameMsg_S2C_GetMonthQuestInfoRes()));
+                // The monthly activity that runs: t_quest_monthly_config's activity 1.
+                (session, request) => Send(session, new GameMsg_S2C_GetMonthQuestInfoRes { m_nActivityID = 1 }));
             On<GameMsg_C2S_SubmitQuest>(GameMsgType.MSG_C2S_SubmitQuest, GameMsg_C2S_SubmitQuest.CreateMsg, SubmitQuest);
             On<GameMsg_C2S_GetQuestReward>(GameMsgType.MSG_C2S_GetQuestReward, GameMsg_C2S_GetQuestReward.CreateMsg, TakeActiveBox);
         }

@@ -42,9 +42,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The mission button opens the task window; on the active tab the login quest, done, is
-        /// submitted and its reward shown, and its activeness lights the first box, which is
-        /// taken.
+        /// The mission button opens the task window, with the monthly tab once its reply comes; on
+        /// the active tab the login quest, done, is submitted and its reward shown, and its
+        /// activeness lights the first box, which is taken.
         /// </summary>
         [Fact]
         public void AQuestIsSubmittedAndAnActiveBoxTaken()
@@ -56,6 +56,8 @@ namespace Game.Tests
             // The random quest held is not done, so the window opens on its tab (the third).
             UI_TagManager tags = wnd.GetComponentInChildren<UI_TagManager>();
             Assert.Equal((int)eTaskTagCostum.Gain - 1, tags.SelectedIndex);
+            // The monthly activity's reply, asked as the window wakes, shows its tab.
+            Assert.True(FramesUntil(() => tags.TagArray[(int)eTaskTagCostum.Monthly - 1].m_Cell.gameObject.activeSelf));
             Assert.True(UICamera.Click(tags.TagArray[(int)eTaskTagCostum.Active - 1].m_Cell.gameObject));
             Assert.Equal(eTaskTagCostum.Active, (eTaskTagCostum)ClientTask.CurrSelectQuestIndex);
 
@@ -248,6 +250,28 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => GameObject.Find("m_LabelStyleName").GetComponent<UILabel>().text == "Style 1"));
             Assert.Single(ClientBlindBox.Singleton.GetOpenBlindBox());
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
+        /// The world's new-goods egg needs level 10 (t_levellock's 105) and a new good among the
+        /// mall's that t_quest_condition names (the gift pack): hidden at level 1, it shows once
+        /// the role reaches 10, as a dance's experience would take it there.
+        /// </summary>
+        [Fact]
+        public void TheEggButtonShowsAtLevelTenWithANewGoodInTheMall()
+        {
+            ReachTheWorld();
+            GameObject egg = UIManager.GetUIWnd(UIFlag.ui_world).transform.Find("m_BtnEasterEggs").gameObject;
+            Assert.Equal(2u, CSingleton<ClientMall>.Singleton.GetEasterEggsNewItemID());
+            Assert.False(egg.activeSelf);
+
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object session = typeof(GameServer.GameServer).GetMethod("SessionOf", flags).Invoke(m_Server, new object[] { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
+            typeof(GameServer.GameServer).GetMethod("Send", flags).Invoke(m_Server, new[] { session, new GameMsg_S2C_UpdateRoleExp { m_nLevel = 10 } });
+            Assert.True(FramesUntil(() => egg.activeSelf));
+            Assert.True(UICamera.Click(egg));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_mall_gift_bag)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
         /// <summary>

@@ -110,8 +110,8 @@ namespace Modules.UI
             main_bg.SetMainTexture("Task", "task_bg");
             UIEventListener.Get(this.gobackBtn).onClick = this.ClockCoBackBtn;
             UIEventListener.Get(this.BtnHelp).onClick = this.OnHelpClick;
-            // The monthly quest info is requested once, on awake. OnShowWnd reads its result
-            // through GetMonthlyTaskActivityID to decide whether the Monthly tag is shown.
+            // The monthly quest info is requested once, on awake. Its reply refreshes the window
+            // (RefreshTaskInfo), which shows the Monthly tag while an activity runs.
             ClientTask.Singleton.SendMsgGetMonthlyQuestInfo();
             MasterInfo info = ClientMaster.Singleton.MasterInfo;
             // The master tab shows only inside a group (ID not 0) where the player is not the
@@ -524,6 +524,7 @@ namespace Modules.UI
 
         private void RefreshTaskInfo()
         {
+            tagManager.SetTagStatus((int) eTaskTagCostum.Monthly - 1, ClientTask.Singleton.GetMonthlyTaskActivityID().HasValue);
             this.OnChooseTagTaskHandle(this.CurrTagIndex);
         }
 
