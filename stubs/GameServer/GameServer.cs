@@ -76,13 +76,14 @@ namespace GameServer
             RegisterHome();
             RegisterTasks();
             RegisterIdol();
+            RegisterBall();
         }
 
         // The parts, each in its file: GameServer.Login.cs, .Rooms.cs (rooms and the dance),
         // .Items.cs (mall, bag and items), .Social.cs (friends, chat, mail), .Groups.cs (dance
         // group, family, couple, marriage), .Home.cs (baby, spirits, courtyard, aquarium),
         // .Tasks.cs (tasks, achievements, check-in, activities, VIP, parties), .Idol.cs (idol,
-        // theatre, constellation, ranks, personal info).
+        // theatre, constellation, ranks, personal info), .Ball.cs (the dance ball).
         partial void RegisterLogin();
         partial void RegisterRooms();
         partial void RegisterItems();
@@ -91,6 +92,7 @@ namespace GameServer
         partial void RegisterHome();
         partial void RegisterTasks();
         partial void RegisterIdol();
+        partial void RegisterBall();
 
         /// <summary>Answers requests of this type with the handler.</summary>
         private void On<T>(GameMsgType type, MsgMap.MsgConstruct construct, Action<Session, T> handler) where T : GameMsgBase

@@ -197,6 +197,36 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The dance hall's ball tab shows the ball open today, with its title; the rank window
+        /// shows the ranking, and the ball's button enters its waiting room, which counts the
+        /// free dances of the role's ball state.
+        /// </summary>
+        [Fact]
+        public void TheDanceBallShowsItsInfoAndRankAndItsWaitingRoomIsEntered()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_room)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#4"));
+            Assert.True(FramesUntil(() => ClientDanceBall.Singleton.m_party != null));
+            UIWndBase lobby = UIManager.GetUIWnd(UIFlag.ui_select_room);
+            Assert.Equal("Dance ball", lobby.transform.Find("danceBallTitle").GetComponent<UILabel>().text);
+            Assert.True(lobby.transform.Find("danceBallCurTimeObj").gameObject.activeSelf);
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/danceBallRankBtn"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_rank)));
+            UIWndBase rank = UIManager.GetUIWnd(UIFlag.ui_dance_ball_rank);
+            Assert.True(FramesUntil(() => rank.transform.Find("myRank").GetComponent<UILabel>().text == "100+"));
+            Click(rank, "btnClose");
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/m_DanceBallCreateRoomBtn"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_room)));
+            Assert.IsType<Room.DanceBallRoom>(AppInterface.RoomModule.GetRoom());
+            Assert.Equal("5/5", UIManager.GetUIWnd(UIFlag.ui_dance_ball_room).transform.Find("lblPower").GetComponent<UILabel>().text);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
         /// The map's plane opens the world tour, whose free city is entered.
         /// </summary>
         [Fact]

@@ -901,6 +901,13 @@ namespace Modules.UI
                 roomparam.m_StageID = config.f_SceneID;
                 AppInterface.RoomModule.EnterRoom(eRoomModel.CourtyardWait, roomparam);
             }
+            else if (curRoomInfo.roomType == CreateRoomType.DanceBall)
+            {
+                // The ball's waiting room takes the world's place, as a dance hall room does; no table names its stage.
+                UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
+                UIManager.HideUIWnd(UIFlag.ui_world);
+                AppInterface.RoomModule.EnterRoom(eRoomModel.DanceBall, new RoomParam());
+            }
         }
 
         void RequestJoinPartyRes(GameMsg_S2C_Party_JoinRes msg)
