@@ -58,12 +58,7 @@ namespace GameServer
             List<Role> ranked = Roles.Where(r => r.BallEntered && (request.m_nMusicID == 0 || Ball(r).m_mapMusicStarLevel.ContainsKey(request.m_nMusicID)))
                 .OrderByDescending(value).ThenBy(r => r.RoleID).ToList();
             GameMsg_S2C_DanceParty_RankRes res = new GameMsg_S2C_DanceParty_RankRes();
-            foreach (Role role in ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount))
-            {
-                CRankRowInfo row = new CRankRowInfo();
-                row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
-                res.m_listRowInfo.Add(row);
-            }
+            res.m_listRowInfo.AddRange(ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount).Select(RankRow));
             res.m_nTotalCount = (uint)ranked.Count;
             res.m_nMyRank = (uint)(ranked.IndexOf(session.Role) + 1);
             res.m_nMyValue = value(session.Role);

@@ -243,17 +243,20 @@ namespace GameServer
             return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };
         }
 
+        /// <summary>A ranking's row of one player.</summary>
+        private CRankRowInfo RankRow(Role role)
+        {
+            CRankRowInfo row = new CRankRowInfo();
+            row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
+            return row;
+        }
+
         /// <summary>A page of the ranking, one player a row.</summary>
         private void OnGetRankData(Session session, GameMsg_C2S_GetRankData request)
         {
             List<Role> ranked = Ranked();
             GameMsg_S2C_GetRankDataRes res = new GameMsg_S2C_GetRankDataRes();
-            foreach (Role role in ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount))
-            {
-                CRankRowInfo row = new CRankRowInfo();
-                row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
-                res.m_listRows.Add(row);
-            }
+            res.m_listRows.AddRange(ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount).Select(RankRow));
             res.m_nTotal = (ushort)ranked.Count;
             res.m_nMyRank = (uint)(ranked.IndexOf(session.Role) + 1);
             Send(session, res);
