@@ -46,8 +46,25 @@ namespace UnityEngine
 
         public static void Quit() { quitRequested = true; }
 
+        static int s_MainThread = -1;
+        static readonly System.Collections.Concurrent.ConcurrentQueue<Action> s_OtherThreads = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        /// <summary>As in Unity, logMessageReceived comes on the main thread only: a log from
+        /// another thread waits for the next frame, which the loop's thread runs.</summary>
+        internal static void DeliverLogs()
+        {
+            s_MainThread = Environment.CurrentManagedThreadId;
+            Action log;
+            while (s_OtherThreads.TryDequeue(out log)) log();
+        }
+
         internal static void Log(string condition, string stackTrace, LogType type)
         {
+            if (s_MainThread != -1 && s_MainThread != Environment.CurrentManagedThreadId)
+            {
+                s_OtherThreads.Enqueue(() => Log(condition, stackTrace, type));
+                return;
+            }
             var handler = logMessageReceived;
             if (handler != null) handler(condition, stackTrace, type);
         }

@@ -22,6 +22,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
+            Application.DeliverLogs();
             var pending = s_NextFrame.ToArray();
             s_NextFrame.Clear();
             foreach (var action in pending) action();
