@@ -121,9 +121,10 @@ namespace Game.Tests
             Assert.Contains("Log [Tips] " + Localization.Get("DanceGroup_CreateName"), m_Log);
             Enter(create, "inPut", "Stars");
             Click(create, "okBtn");
-            // The group's room is entered: its stage loads. (Its windows need the room's info,
-            // which no request brings for this room; README, "Where jobs end".)
-            Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.DanceGroupRoom && Common.AppInterface.RoomModule.GetRoom().IsLoadStageComplete));
+            // The group's room is entered, the player alone in it, with its windows.
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_dance_regiment)));
+            Assert.IsType<Room.DanceGroupRoom>(Common.AppInterface.RoomModule.GetRoom());
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_room_common));
             ClientDanceRegiment group = CSingleton<ClientDanceRegiment>.Singleton;
             Assert.True(FramesUntil(() => group.SelfDGName == "Stars"));
 
@@ -135,9 +136,8 @@ namespace Game.Tests
                 other.Send(new GameMsg_C2S_DanceGroup_Apply { m_nDanceGroupID = listed.m_nDanceGroupID });
                 Assert.Equal(0u, other.Expect<GameMsg_S2C_DanceGroup_ApplyRes>().m_nMsgCode);
 
-                // The leader's window shows the player who applied.
+                // The room's group window shows the player who applied.
                 Assert.True(FramesUntil(() => group.HavePlayersInAskList()));
-                UIManager.ShowUISync(UIFlag.ui_dance_regiment);
                 Assert.True(FramesUntil(() => GameObject.Find("btnAllow") != null));
                 Assert.True(UICamera.Click(GameObject.Find("btnAllow")));
                 Assert.Equal(2, other.Expect<GameMsg_S2C_DanceGroup_SyncInfo>(m => m.m_nGroupID == listed.m_nDanceGroupID).m_DanceGroupInfo.MemberList.Count);
