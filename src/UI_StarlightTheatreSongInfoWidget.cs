@@ -9,7 +9,8 @@ using UnityGMClient.Network.Utility;
 /// <summary>
 /// 星光剧场歌曲详情: the song picked from an album: its name, singer, mode and difficulty, the
 /// best grade and score so far, and the stage's seats, the singer's (the player) and the
-/// co-singers' whom the player asks among friends. Its close button gives the album its list back.
+/// co-singers' whom the player asks among friends. Its start button asks the server to dance the
+/// song with them; its close button gives the album its list back.
 /// </summary>
 public class UI_StarlightTheatreSongInfoWidget : UI_BaseWidget
 {
@@ -23,6 +24,8 @@ public class UI_StarlightTheatreSongInfoWidget : UI_BaseWidget
 
     [SerializeField]
     private GameObject m_buttonClose;
+    [SerializeField]
+    private GameObject m_buttonStart;
     [SerializeField]
     private UILabel m_labelName;
     [SerializeField]
@@ -52,6 +55,7 @@ public class UI_StarlightTheatreSongInfoWidget : UI_BaseWidget
     private void Awake()
     {
         UIEventListener.Get(m_buttonClose).onClick = OnClickClose;
+        UIEventListener.Get(m_buttonStart).onClick = OnClickStart;
         for (int i = 0; i < m_reqButtons.Length; i++)
         {
             m_reqButtons[i].Initialize(i);
@@ -115,6 +119,37 @@ public class UI_StarlightTheatreSongInfoWidget : UI_BaseWidget
     {
         m_assistRoles[index] = roleId;
         m_reqButtons[index].Reset(roleId, sex, frameID);
+    }
+
+    /// <summary>
+    /// The singer and the seated co-singers dance the song once the server agrees; a refusal shows
+    /// its code's text.
+    /// </summary>
+    private void OnClickStart(GameObject go)
+    {
+        List<RoomPlayerData> players = new List<RoomPlayerData> { CSingleton<ClientRoom>.Singleton.GetSelfRoomData() };
+        List<uint> assists = new List<uint>();
+        for (int i = 1; i < m_assistRoles.Length; i++)
+        {
+            FriendInfo friend = CSingleton<ClientFriend>.Singleton.ListFriend.Find(f => f.RoleID == m_assistRoles[i]);
+            if (friend != null)
+            {
+                assists.Add(friend.RoleID);
+                players.Add(new RoomPlayerData { roleId = friend.RoleID, roleName = friend.Name, sextype = friend.Sex, FrameID = (ushort)friend.frameID });
+            }
+        }
+        Content content = m_content;
+        Common.AppInterface.ClientHandle.SendMsg_Perform_StartMusic((short)content.Config.f_AlbumID, content.Config.f_MusicIndex, assists, res =>
+        {
+            if (res.m_nMsgCode == 0)
+            {
+                StarlightTheatreDance.StartSong(content, players);
+            }
+            else
+            {
+                UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get(res.m_nMsgCode.ToString()));
+            }
+        });
     }
 
     private void OnClickClose(GameObject go)

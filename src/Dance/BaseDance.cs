@@ -223,6 +223,12 @@ namespace Dance
                 mineDanceResult = eDanceResult.AP;
             }
             AudioManager.Stop(eAudioChannel.BGM);
+            ShowSettlement();
+        }
+
+        /// <summary>The settlement of the dance's mode; the common one by default.</summary>
+        protected virtual void ShowSettlement()
+        {
             Modules.UI.UIManager.ShowUISync(Modules.UI.UIFlag.ui_settlement, GetSettlement());
         }
 

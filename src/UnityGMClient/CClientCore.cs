@@ -687,6 +687,16 @@ namespace UnityGMClient
             msg.m_nIndex = index;
             SendMsg(msg);
         }
+
+        public void SendMsg_Perform_StartMusic(short albumID, uint orderID, List<uint> assistRoleIDs, Action<GameMsg_S2C_Perform_StartMusicRes> onReturn)
+        {
+            m_StarlightTheatreProcesser.StartMusicResHandler = onReturn;
+            GameMsg_C2S_Perform_StartMusic msg = new GameMsg_C2S_Perform_StartMusic();
+            msg.m_nAlbumID = albumID;
+            msg.m_nOrderID = orderID;
+            msg.m_listAssistRoleID.AddRange(assistRoleIDs);
+            SendMsg(msg);
+        }
         #endregion
 
         #region 情侣

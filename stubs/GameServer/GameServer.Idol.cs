@@ -85,6 +85,8 @@ namespace GameServer
             // theatre dance ends here.
             On<GameMsg_C2S_Perform_GetAlbumInfo>(GameMsgType.MSG_C2S_Perform_GetAlbumInfo, GameMsg_C2S_Perform_GetAlbumInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetAlbumInfoRes()));
             On<GameMsg_C2S_Perform_GetMusicInfo>(GameMsgType.MSG_C2S_Perform_GetMusicInfo, GameMsg_C2S_Perform_GetMusicInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetMusicInfoRes()));
+            // A theatre song's dance may always start; its end tells the server nothing.
+            On<GameMsg_C2S_Perform_StartMusic>(GameMsgType.MSG_C2S_Perform_StartMusic, GameMsg_C2S_Perform_StartMusic.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_StartMusicRes()));
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);

@@ -189,7 +189,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTheatresFirstThemeOpensForANewRoleAndItsFirstAlbumItsSongs()
+        public void TheTheatresFirstSongIsDancedFromItsAlbumAndSettledWithItsAward()
         {
             ReachTheWorld("player01");
             Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Theatre/Collider"));
@@ -203,6 +203,35 @@ namespace Game.Tests
             EngineLoop.Frame(0.05f);
             Assert.True(UICamera.Click(album.transform.Find("m_button").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
+
+            // The song's info, and its start: the singer dances it in the theatre's bubble mode.
+            UIWndBase songs = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_song);
+            Assert.True(FramesUntil(() => songs.GetComponentsInChildren<UI_StarlightTheatreSongWidget>().Any(w => w.transform.parent.name == "m_grid")));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(songs.GetComponentsInChildren<UI_StarlightTheatreSongWidget>().First(w => w.transform.parent.name == "m_grid").transform.Find("m_buttonObj").gameObject));
+            Click(songs, "m_songInfoWidget/m_buttonStart");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_dance)));
+            Assert.IsType<Dance.StarlightTheatreDance>(Common.AppInterface.DanceModule.DanceLogic);
+
+            // Both bubbles are hit on their beats (1 s and 1.5 s): the song is won, and its award shows.
+            Assert.True(FramesUntil(() => UI_SingleNote.SongTime >= 0.99f));
+            UI_SingleNote[] notes = UIManager.GetUIWnd(UIFlag.ui_dance_bubble).GetComponentsInChildren<UI_SingleNote>();
+            Assert.True(UICamera.Click(notes.First(n => n.bubbleNote.Beat == 3).gameObject));
+            Assert.True(FramesUntil(() => UI_SingleNote.SongTime >= 1.49f));
+            Assert.True(UICamera.Click(notes.First(n => n.bubbleNote.Beat == 4).gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_settlement)));
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_dance));
+            UIWndBase settlement = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_settlement);
+            Assert.Equal(Common.AppInterface.DanceModule.DanceLogic.Score.ToString(), settlement.transform.Find("m_labelScore").GetComponent<UILabel>().text);
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_item_reward));
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+
+            // Closed (it takes touches from its Start), the settlement goes back to the album's songs.
+            EngineLoop.Frame(0.05f);
+            Click(settlement, "m_buttonClose");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_settlement));
+            Assert.Null(Common.AppInterface.DanceModule.DanceLogic);
             Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
     }

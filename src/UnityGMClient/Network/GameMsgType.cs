@@ -470,6 +470,7 @@ namespace UnityGMClient.Network
         MSG_S2C_Perform_GetMusicInfoRes = 0x1C06,
         MSG_S2C_Perform_StartMusicRes = 0x1C07,
         MSG_C2S_Perform_GetAlbumInfo = 0x1C94,
+        MSG_C2S_Perform_StartMusic = 0x1C95,
         // 0x1D00
         MSG_S2C_WorldTour_CheckPaySceneRes = 0x1D01,
         MSG_S2C_WorldTour_ExchangeRefreshRes = 0x1D02,
