@@ -20,8 +20,17 @@ namespace Game.Tests
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "lover02", "Juliet"))
             {
                 uint otherID = other.Role.m_nRoleID;
-                // A single's say-love button opens the express-love window with the single's ID.
-                UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_express_love, UIFlag.ui_personal_info_new, false, otherID);
+                // The personal info's couple tab lists the singles; one's say-love button opens
+                // the express-love window.
+                Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+                UIWndBase info = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
+                Click(info, "m_TagManager/Couple");
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_searchCoupleRoot/m_btnSayLove");
+                Assert.True(FramesUntil(() => info.transform.Find("m_UICoupleCtrl/m_searchCoupleRoot/m_scroll").gameObject.activeSelf));
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_searchCoupleRoot/m_grid/m_targetTemp(Clone)/m_btnSayLove");
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_express_love)));
                 EngineLoop.Frame(0.05f);
                 Click(UIManager.GetUIWnd(UIFlag.ui_express_love), "m_normalExpress");
@@ -41,6 +50,15 @@ namespace Game.Tests
                 Assert.Equal("Juliet", CSingleton<ClientCouple>.Singleton.CoupleName);
                 Assert.Equal("Yes", CSingleton<ClientCouple>.Singleton.LoveLetters[0].m_strContent);
                 Assert.Equal(received.m_nSenderID, other.Expect<GameMSG_S2C_PushCoupleInfo>().m_CoupleInfo.m_nMaleRoleID);
+
+                // The couple tab, chosen again, shows the couple; its ring button leads an
+                // unmarried couple to the marry lobby.
+                Click(info, "m_TagManager/Info");
+                Click(info, "m_TagManager/Couple");
+                Assert.True(FramesUntil(() => info.transform.Find("m_UICoupleCtrl/m_coupleInfoRoot").gameObject.activeInHierarchy));
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_coupleInfoRoot/m_addRing");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
