@@ -18,8 +18,22 @@ namespace GameServer
         public const uint Code_NoSuchGroup = 8;
         public const uint Code_NotLeader = 9;
         public const uint Code_NotApplied = 10;
+        public const uint Code_NotCouple = 11;
+        public const uint Code_DiaryCheckedIn = 12;
+        public const uint Code_DiaryPostsUsed = 13;
+        // The diary entries a role may post a day, as t_lovers_diary's row asks.
+        public const uint DiaryPostsADay = 1;
+        public const int DiaryPageSize = 10;
         // A group's price in gems, as t_sundry's CreateDGPrice row asks.
         public const uint GroupPrice = 10;
+
+        /// <summary>A couple's diary: its check-ins and its entries, newest first.</summary>
+        private class Diary
+        {
+            public readonly CoupleDiary Info = new CoupleDiary();
+            public System.DateTime LastCheckInDay;
+            public readonly List<LoverDiaryContent> Entries = new List<LoverDiaryContent>();
+        }
 
         private class DanceGroup
         {
@@ -39,16 +53,28 @@ namespace GameServer
             public readonly HashSet<uint> FamilyInvitesFrom = new HashSet<uint>();
             // The role's dance group, 0 when in none.
             public uint GroupID;
+            // The diary entries the role asked to post on the day of DiaryPublishDay.
+            public uint DiaryPublishCount;
+            public System.DateTime DiaryPublishDay;
         }
 
         // Each couple, under both of its roles.
         private readonly Dictionary<uint, CCoupleInfo> m_Couples = new Dictionary<uint, CCoupleInfo>();
         private uint m_nNextCoupleID = 1;
         private readonly List<DanceGroup> m_Groups = new List<DanceGroup>();
+        // Each couple's diary, by the couple's DB index.
+        private readonly Dictionary<uint, Diary> m_Diaries = new Dictionary<uint, Diary>();
 
         partial void RegisterGroups()
         {
             OnRoleData(PushCouple);
+            OnRoleData((session, role) =>
+            {
+                if (role.LoverID != 0)
+                {
+                    Send(session, DiarySync(role));
+                }
+            });
             OnRoleData((session, role) =>
             {
                 if (role.GroupID != 0)
@@ -62,6 +88,10 @@ namespace GameServer
             On<GameMsg_C2S_DanceGroup_ReplyApply>(GameMsgType.MSG_C2S_DanceGroup_ReplyApply, () => new GameMsg_C2S_DanceGroup_ReplyApply(), ReplyDanceGroupApply);
             On<GameMsg_C2S_RequestSingleList>(GameMsgType.MSG_C2S_RequestSingleList, GameMsg_C2S_RequestSingleList.CreateMsg, RequestSingleList);
             On<GameMsg_C2S_SendCoupleRequest>(GameMsgType.MSG_C2S_SendCoupleRequest, GameMsg_C2S_SendCoupleRequest.CreateMsg, SendCoupleRequest);
+            On<GameMsg_C2S_CoupleDiary_GetContent>(GameMsgType.MSG_C2S_CoupleDiary_GetContent, GameMsg_C2S_CoupleDiary_GetContent.CreateMsg, GetDiaryContent);
+            On<GameMsg_C2S_CoupleDiary_CheckIn>(GameMsgType.MSG_C2S_CoupleDiary_CheckIn, GameMsg_C2S_CoupleDiary_CheckIn.CreateMsg, DiaryCheckIn);
+            On<GameMsg_C2S_CoupleDiary_Publish>(GameMsgType.MSG_C2S_CoupleDiary_Publish, GameMsg_C2S_CoupleDiary_Publish.CreateMsg, DiaryPublish);
+            On<GameMsg_C2S_CoupleDiary_Post>(GameMsgType.MSG_C2S_CoupleDiary_Post, GameMsg_C2S_CoupleDiary_Post.CreateMsg, DiaryPost);
             On<GameMsg_C2S_GetFamilyInfo>(GameMsgType.MSG_C2S_GetFamilyInfo, GameMsg_C2S_GetFamilyInfo.CreateMsg, GetFamilyInfo);
             On<GameMsg_C2S_GetFamilyMemberSuggestionList>(GameMsgType.MSG_C2S_GetFamilyMemberSuggestionList, GameMsg_C2S_GetFamilyMemberSuggestionList.CreateMsg, GetFamilyMemberSuggestionList);
             On<GameMsg_C2S_FamilyApplication>(GameMsgType.MSG_C2S_FamilyApplication, GameMsg_C2S_FamilyApplication.CreateMsg, FamilyApplication);
@@ -155,6 +185,124 @@ namespace GameServer
             GameMSG_S2C_PushCoupleInfo push = new GameMSG_S2C_PushCoupleInfo { m_CoupleInfo = couple };
             SendTo(couple.m_nMaleRoleID, push);
             SendTo(couple.m_nFemaleRoleID, push);
+        }
+
+        /// <summary>The diary of the role's couple (made when first asked for).</summary>
+        private Diary DiaryOf(Role role)
+        {
+            CCoupleInfo couple = m_Couples[role.RoleID];
+            Diary diary;
+            if (!m_Diaries.TryGetValue(couple.m_nDBIndexID, out diary))
+            {
+                diary = m_Diaries[couple.m_nDBIndexID] = new Diary();
+            }
+            return diary;
+        }
+
+        /// <summary>The role's couple diary and the entries it asked to post today.</summary>
+        private GameMsg_S2C_CoupleDiary_SynInfo DiarySync(Role role)
+        {
+            return new GameMsg_S2C_CoupleDiary_SynInfo { m_diary = DiaryOf(role).Info, m_nPublishCount = role.DiaryPublishDay == System.DateTime.UtcNow.Date ? role.DiaryPublishCount : 0 };
+        }
+
+        /// <summary>A page (from 1) of the couple's diary, newest first; an unknown couple's diary is empty.</summary>
+        private void GetDiaryContent(Session session, GameMsg_C2S_CoupleDiary_GetContent request)
+        {
+            GameMsg_S2C_CoupleDiary_GetContentRes res = new GameMsg_S2C_CoupleDiary_GetContentRes();
+            Diary diary;
+            if (m_Diaries.TryGetValue(request.m_nCoupleID, out diary))
+            {
+                res.m_nMaxPage = (uint)((diary.Entries.Count + DiaryPageSize - 1) / DiaryPageSize);
+                int first = ((int)request.m_nPage - 1) * DiaryPageSize;
+                for (int i = System.Math.Max(first, 0); i < diary.Entries.Count && i < first + DiaryPageSize; i++)
+                {
+                    res.m_listContent.Add(diary.Entries[i]);
+                }
+            }
+            Send(session, res);
+        }
+
+        /// <summary>
+        /// Checks the role in, once a day; the couple's first check-in of a day counts the day.
+        /// Both roles get the diary anew before the answer.
+        /// </summary>
+        private void DiaryCheckIn(Session session, GameMsg_C2S_CoupleDiary_CheckIn request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_CoupleDiary_CheckInRes res = new GameMsg_S2C_CoupleDiary_CheckInRes();
+            if (role.LoverID == 0)
+            {
+                res.m_nMsgCode = Code_NotCouple;
+                Send(session, res);
+                return;
+            }
+            CoupleDiary info = DiaryOf(role).Info;
+            bool male = m_Couples[role.RoleID].m_nMaleRoleID == role.RoleID;
+            uint last = male ? info.m_nMaleCheckInTime : info.m_nFemaleCheckInTime;
+            if (last != 0 && m_Epoch.AddSeconds(last).Date == System.DateTime.UtcNow.Date)
+            {
+                res.m_nMsgCode = Code_DiaryCheckedIn;
+                Send(session, res);
+                return;
+            }
+            if (male)
+            {
+                info.m_nMaleCheckInTime = (uint)ServerTime();
+            }
+            else
+            {
+                info.m_nFemaleCheckInTime = (uint)ServerTime();
+            }
+            Diary diary = DiaryOf(role);
+            if (diary.LastCheckInDay != System.DateTime.UtcNow.Date)
+            {
+                diary.LastCheckInDay = System.DateTime.UtcNow.Date;
+                info.m_nCheckInCount++;
+            }
+            SendTo(role.LoverID, DiarySync(RoleOf(role.LoverID)));
+            Send(session, DiarySync(role));
+            Send(session, res);
+        }
+
+        /// <summary>Counts an entry toward the role's posts of the day, refused once they are used.</summary>
+        private void DiaryPublish(Session session, GameMsg_C2S_CoupleDiary_Publish request)
+        {
+            Role role = session.Role;
+            GameMsg_S2C_CoupleDiary_PublishRes res = new GameMsg_S2C_CoupleDiary_PublishRes();
+            if (role.DiaryPublishDay != System.DateTime.UtcNow.Date)
+            {
+                role.DiaryPublishDay = System.DateTime.UtcNow.Date;
+                role.DiaryPublishCount = 0;
+            }
+            if (role.LoverID == 0)
+            {
+                res.m_nMsgCode = Code_NotCouple;
+            }
+            else if (role.DiaryPublishCount >= DiaryPostsADay)
+            {
+                res.m_nMsgCode = Code_DiaryPostsUsed;
+            }
+            else
+            {
+                role.DiaryPublishCount++;
+            }
+            res.m_nPublishCount = role.DiaryPublishCount;
+            Send(session, res);
+        }
+
+        /// <summary>Keeps the entry first in the couple's diary.</summary>
+        private void DiaryPost(Session session, GameMsg_C2S_CoupleDiary_Post request)
+        {
+            GameMsg_S2C_CoupleDiary_PostRes res = new GameMsg_S2C_CoupleDiary_PostRes();
+            if (session.Role.LoverID == 0)
+            {
+                res.m_nMsgCode = Code_NotCouple;
+            }
+            else
+            {
+                DiaryOf(session.Role).Entries.Insert(0, new LoverDiaryContent { RoleID = session.Role.RoleID, Time = (uint)ServerTime(), Content = request.m_strContent });
+            }
+            Send(session, res);
         }
 
         /// <summary>The asked role's family: its lover first, then its members.</summary>

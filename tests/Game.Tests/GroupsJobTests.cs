@@ -64,6 +64,86 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACoupleOpensItsDiaryChecksInAndPostsAnEntryThatThePartnerReads()
+        {
+            ReachTheWorld("diary01");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "diary02", "Juliet"))
+            {
+                // The two are a couple on the server, as crossed letters make them.
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                System.Reflection.MethodInfo roleOf = typeof(GameServer.GameServer).GetMethod("RoleOf", flags);
+                typeof(GameServer.GameServer).GetMethod("FormCouple", flags).Invoke(m_Server, new[] {
+                    roleOf.Invoke(m_Server, new object[] { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID }),
+                    roleOf.Invoke(m_Server, new object[] { other.Role.m_nRoleID }) });
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+
+                // The couple tab's diary button opens the diary, empty; the check-in counts the day.
+                Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+                UIWndBase info = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
+                Click(info, "m_TagManager/Couple");
+                Assert.True(FramesUntil(() => info.transform.Find("m_UICoupleCtrl/m_coupleInfoRoot").gameObject.activeInHierarchy));
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_coupleInfoRoot/m_Diary");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lover_diary)));
+                UIWndBase diary = UIManager.GetUIWnd(UIFlag.ui_lover_diary);
+                EngineLoop.Frame(0.05f);
+                Click(diary, "btnCheckin");
+                Assert.True(FramesUntil(() => diary.transform.Find("lblCheckinTips").GetComponent<UILabel>().text == Localization.Get("对方未签到")));
+                Assert.Equal("1", diary.transform.Find("lblCheckinDays").GetComponent<UILabel>().text);
+                Assert.Equal(1u, other.Expect<GameMsg_S2C_CoupleDiary_SynInfo>(m => m.m_diary.m_nCheckInCount > 0).m_diary.m_nCheckInCount);
+
+                // An entry written, and confirmed in the question, is posted and listed.
+                Click(diary, "btnWriteDiary");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lover_diary_writing)));
+                UIWndBase writing = UIManager.GetUIWnd(UIFlag.ui_lover_diary_writing);
+                EngineLoop.Frame(0.05f);
+                Enter(writing, "inputContent", "Our first dance");
+                Click(writing, "m_BtnOk");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lover_diary_tips)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_lover_diary_tips), "m_BtnOk");
+                Assert.True(FramesUntil(() => diary.transform.Find("scrollView/Cells/Cell/lblContent").GetComponent<UILabel>().text == "Our first dance"));
+
+                // The couple's diary holds it for the partner too.
+                other.Send(new GameMsg_C2S_CoupleDiary_GetContent { m_nCoupleID = CSingleton<ClientCouple>.Singleton.CoupleInfo.m_nDBIndexID, m_nPage = 1 });
+                ClientData.LoverDiaryContent entry = Assert.Single(other.Expect<GameMsg_S2C_CoupleDiary_GetContentRes>().m_listContent);
+                Assert.Equal(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, entry.RoleID);
+                Assert.Equal("Our first dance", entry.Content);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void TheDiaryIsTheCouplesAndTakesOneCheckInAndOnePostADayFromEach()
+        {
+            using (OtherPlayer romeo = new OtherPlayer(m_Server.Port, "diary03", "Romeo", 0))
+            using (OtherPlayer juliet = new OtherPlayer(m_Server.Port, "diary04", "Juliet"))
+            {
+                romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(GameServer.GameServer.Code_NotCouple, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                romeo.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = juliet.Role.m_nRoleID });
+                juliet.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = romeo.Role.m_nRoleID });
+                romeo.Expect<GameMSG_S2C_PushCoupleInfo>();
+
+                // Each checks in once; the couple's day counts once.
+                romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(0u, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(GameServer.GameServer.Code_DiaryCheckedIn, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                juliet.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(0u, juliet.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                CoupleDiary both = juliet.Expect<GameMsg_S2C_CoupleDiary_SynInfo>(m => m.m_diary.m_nFemaleCheckInTime != 0).m_diary;
+                Assert.NotEqual(0u, both.m_nMaleCheckInTime);
+                Assert.Equal(1u, both.m_nCheckInCount);
+
+                romeo.Send(new GameMsg_C2S_CoupleDiary_Publish());
+                Assert.Equal(1u, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>(m => m.m_nMsgCode == 0).m_nPublishCount);
+                romeo.Send(new GameMsg_C2S_CoupleDiary_Publish());
+                Assert.Equal(GameServer.GameServer.Code_DiaryPostsUsed, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>().m_nMsgCode);
+            }
+        }
+
+        [Fact]
         public void ACoupleReachesTheMarryLobbyWhoseCreateButtonAsksForARing()
         {
             ReachTheWorld("bride01");
