@@ -85,6 +85,8 @@ namespace GameServer
             // theatre dance ends here.
             On<GameMsg_C2S_Perform_GetAlbumInfo>(GameMsgType.MSG_C2S_Perform_GetAlbumInfo, GameMsg_C2S_Perform_GetAlbumInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetAlbumInfoRes()));
             On<GameMsg_C2S_Perform_GetMusicInfo>(GameMsgType.MSG_C2S_Perform_GetMusicInfo, GameMsg_C2S_Perform_GetMusicInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetMusicInfoRes()));
+            // A theatre song's dance may always start; its end tells the server nothing.
+            On<GameMsg_C2S_Perform_StartMusic>(GameMsgType.MSG_C2S_Perform_StartMusic, GameMsg_C2S_Perform_StartMusic.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_StartMusicRes()));
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);
@@ -243,17 +245,20 @@ namespace GameServer
             return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };
         }
 
+        /// <summary>A ranking's row of one player.</summary>
+        private CRankRowInfo RankRow(Role role)
+        {
+            CRankRowInfo row = new CRankRowInfo();
+            row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
+            return row;
+        }
+
         /// <summary>A page of the ranking, one player a row.</summary>
         private void OnGetRankData(Session session, GameMsg_C2S_GetRankData request)
         {
             List<Role> ranked = Ranked();
             GameMsg_S2C_GetRankDataRes res = new GameMsg_S2C_GetRankDataRes();
-            foreach (Role role in ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount))
-            {
-                CRankRowInfo row = new CRankRowInfo();
-                row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
-                res.m_listRows.Add(row);
-            }
+            res.m_listRows.AddRange(ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount).Select(RankRow));
             res.m_nTotal = (ushort)ranked.Count;
             res.m_nMyRank = (uint)(ranked.IndexOf(session.Role) + 1);
             Send(session, res);
