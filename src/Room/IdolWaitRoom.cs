@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using ClientData;
 using Modules.UI;
 
 namespace Room
@@ -10,6 +12,15 @@ namespace Room
         protected override UIFlag[] RoomUIs
         {
             get { return new UIFlag[] { UIFlag.ui_joy_stick, UIFlag.ui_room_common, UIFlag.ui_waite_room }; }
+        }
+
+        /// <summary>
+        /// The road's event and the playoff are entered on the idol replies, which name no room's
+        /// players: the own role is the room's one player.
+        /// </summary>
+        protected override List<RoomPlayerData> GetAllRoomPlayers()
+        {
+            return OwnRoleOnly();
         }
     }
 }
