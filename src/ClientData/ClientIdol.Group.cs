@@ -53,6 +53,11 @@ namespace ClientData
             Messenger<ushort, List<IdolGroupListInfo>>.Broadcast("msg_idolGetGroupListFinish", msg.m_nPage, msg.m_listGroup);
         }
 
+        private void OnSearchGroupRes(GameMsg_S2C_Idol_SearchGroupRes msg)
+        {
+            Messenger<bool, IdolGroupListInfo>.Broadcast("msg_idolSearchGroupFinish", msg.m_bFind, msg.m_group);
+        }
+
         /// <summary>A group made is the role's group.</summary>
         private void OnCreateGroupRes(GameMsg_S2C_Idol_CreateGroupRes msg)
         {

@@ -59,6 +59,7 @@ namespace ClientData
             processer.onGetCompeteRes = OnGetCompeteRes;
             processer.onStartCompeteRes = OnStartCompeteRes;
             processer.onSearchBattleGroupRes = OnSearchBattleGroupRes;
+            processer.onSearchGroupRes = OnSearchGroupRes;
         }
 
         public void RemoveMessage()

@@ -45,6 +45,10 @@ namespace GameServer
         public const int IdolGroupPage = 10;
         /// <summary>An idol group's refusal, the client shows its code's text: the name is taken.</summary>
         public const uint Code_IdolGroupNameTaken = 1;
+        /// <summary>A compete or playoff match's refusals: the role has no group; no playoff runs
+        /// (the compete stays in its Compete step here).</summary>
+        public const uint Code_IdolNoGroup = 2;
+        public const uint Code_IdolNoPlayoff = 3;
         private readonly List<IdolGroup> m_IdolGroups = new List<IdolGroup>();
 
         /// <summary>The gold star sand's item (t_consume's GoldStar row), and what a new role gets.</summary>
@@ -79,6 +83,16 @@ namespace GameServer
                 }
                 Send(session, res);
             });
+            On<GameMsg_C2S_Idol_SearchGroup>(GameMsgType.MSG_C2S_Idol_SearchGroup, GameMsg_C2S_Idol_SearchGroup.CreateMsg, (session, request) =>
+            {
+                IdolGroup group = m_IdolGroups.Find(g => g.ID == request.m_nGroupID);
+                Send(session, new GameMsg_S2C_Idol_SearchGroupRes { m_bFind = group != null, m_group = group != null ? IdolGroupInfo(group) : new IdolGroupListInfo() });
+            });
+            On<GameMsg_C2S_Idol_StartCompete>(GameMsgType.MSG_C2S_Idol_StartCompete, GameMsg_C2S_Idol_StartCompete.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_StartCompeteRes
+            {
+                m_nMsgCode = session.Role.IdolGroup == null ? Code_IdolNoGroup : request.m_nMusicID == 0 ? Code_IdolNoPlayoff : 0,
+                m_nMusicID = request.m_nMusicID,
+            }));
             On<GameMsg_C2S_Idol_SearchBattleGroup>(GameMsgType.MSG_C2S_Idol_SearchBattleGroup, GameMsg_C2S_Idol_SearchBattleGroup.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_SearchBattleGroupRes()));
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
             // The starlight theatre: the server keeps no album's stars or song's grade, as no

@@ -14,7 +14,7 @@ namespace Game.Tests
     public class IdolJobTests : PlayerTests
     {
         /// <summary>The texts of the window's labels, those that a blank list's layout culls too.</summary>
-        static string[] Labels(UIWndBase wnd)
+        static string[] Labels(Component wnd)
         {
             return wnd.GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
         }
@@ -139,7 +139,7 @@ namespace Game.Tests
             Assert.True(CSingleton<ClientIdol>.Singleton.IsHadGroup);
             Assert.Equal("Moon", CSingleton<ClientIdol>.Singleton.groupInfo.groupName);
 
-            // On the idol road, the first city's event is entered: its wait room is made.
+            // On the idol road, the first city's event is entered: its wait room is made, with its windows.
             Click(UIManager.GetUIWnd(UIFlag.ui_idol_combination), "m_btnRoad");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_road)));
             UIWndBase road = UIManager.GetUIWnd(UIFlag.ui_idol_road);
@@ -147,12 +147,13 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_cityevent)));
             Click(UIManager.GetUIWnd(UIFlag.ui_idol_cityevent), "BtnStart");
             Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.IdolWaitRoom));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
             Assert.Equal(GameServer.GameServer.IdolRoadEnergy - 1, CSingleton<ClientIdol>.Singleton.IdolRoadInfo.m_daily.m_nLeftPoint);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]
-        public void TheGroupsStageOpensTheCompeteWithTheServersGroupsRanked()
+        public void TheGroupsStageOpensTheCompeteWithTheServersGroupsRankedAndARankedGroupsMembers()
         {
             using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
             other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
@@ -173,6 +174,12 @@ namespace Game.Tests
             Assert.Contains("Stars", Labels(compete));
             Assert.Equal(IdolCompeteType.Compete, CSingleton<ClientIdol>.Singleton.competeType);
             Assert.True(CSingleton<ClientIdol>.Singleton.isJoinCompete);
+            // A ranked group's logo asks the server for the group: its members show.
+            UI_IdolRankItem stars = compete.GetComponentsInChildren<UI_IdolRankItem>().First(r => Labels(r).Contains("Stars"));
+            EngineLoop.Frame(0.05f); // the new rows start
+            Assert.True(UICamera.Click(stars.GetComponentInChildren<UITexture>().gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_member)));
+            Assert.Contains("Lily", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_member)));
             Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
 

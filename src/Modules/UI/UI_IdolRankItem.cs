@@ -7,7 +7,8 @@ namespace Modules.UI
 {
     /// <summary>
     /// One ranking row: it shows the group's name, charm, call score, rank and logo, and a penalty
-    /// icon while the group is on a win streak. Clicking the row opens its past battles.
+    /// icon while the group is on a win streak. Clicking the row opens its past battles, its logo
+    /// the group's members.
     /// </summary>
     public class UI_IdolRankItem : MonoBehaviour
     {
@@ -35,6 +36,7 @@ namespace Modules.UI
         {
             UIEventListener.Get(gameObject).onClick = OnClickedShowBattleMessage;
             UIEventListener.Get(m_btnDebuff.cachedGameObject).onClick = OnClickDebuffTips;
+            UIEventListener.Get(m_textureIcon.cachedGameObject).onClick = ShowGroupMember;
         }
 
         public void Init(byte rank, UnityGMClient.IdolBattleGroupInfo item)

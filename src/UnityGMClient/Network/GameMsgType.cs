@@ -598,6 +598,7 @@ namespace UnityGMClient.Network
         MSG_S2C_Idol_GetCompeteRes = 0x2506,
         MSG_S2C_Idol_StartCompeteRes = 0x2507,
         MSG_S2C_Idol_SearchBattleGroupRes = 0x2508,
+        MSG_S2C_Idol_SearchGroupRes = 0x2509,
         MSG_C2S_Idol_GetRoadReward = 0x2571,
         MSG_C2S_Idol_BuyEnergy = 0x2572,
         MSG_C2S_Idol_EnterEventRoom = 0x2573,

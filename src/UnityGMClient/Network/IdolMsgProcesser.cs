@@ -19,6 +19,7 @@ namespace UnityGMClient.Network
         public Action<GameMsg_S2C_Idol_GetCompeteRes> onGetCompeteRes;
         public Action<GameMsg_S2C_Idol_StartCompeteRes> onStartCompeteRes;
         public Action<GameMsg_S2C_Idol_SearchBattleGroupRes> onSearchBattleGroupRes;
+        public Action<GameMsg_S2C_Idol_SearchGroupRes> onSearchGroupRes;
 
         public void RegMsgConstruct()
         {
@@ -32,6 +33,7 @@ namespace UnityGMClient.Network
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_GetCompeteRes, GameMsg_S2C_Idol_GetCompeteRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_StartCompeteRes, GameMsg_S2C_Idol_StartCompeteRes.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_SearchBattleGroupRes, GameMsg_S2C_Idol_SearchBattleGroupRes.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Idol_SearchGroupRes, GameMsg_S2C_Idol_SearchGroupRes.CreateMsg);
         }
 
         public bool ContainsMsgProcesser(ushort msgId)
@@ -80,6 +82,10 @@ namespace UnityGMClient.Network
             else if (msg.Type == GameMsgType.MSG_S2C_Idol_SearchBattleGroupRes)
             {
                 onSearchBattleGroupRes?.Invoke(msg as GameMsg_S2C_Idol_SearchBattleGroupRes);
+            }
+            else if (msg.Type == GameMsgType.MSG_S2C_Idol_SearchGroupRes)
+            {
+                onSearchGroupRes?.Invoke(msg as GameMsg_S2C_Idol_SearchGroupRes);
             }
         }
     }
