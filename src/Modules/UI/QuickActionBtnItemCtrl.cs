@@ -25,7 +25,7 @@ namespace Modules.UI
             {
                 m_Icon.spriteName = "quick_action_" + type.ToString().ToLowerInvariant();
             }
-            UIEventListener.Get(gameObject).onClick = OnClick;
+            UIEventListener.Get(gameObject).onClick = ClickSelf;
             gameObject.SetActive(true);
         }
 
@@ -34,7 +34,7 @@ namespace Modules.UI
             Destroy(gameObject);
         }
 
-        private void OnClick(GameObject go)
+        private void ClickSelf(GameObject go)
         {
             if (m_PlayerData == null)
             {

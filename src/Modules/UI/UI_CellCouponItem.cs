@@ -18,7 +18,7 @@ namespace Modules.UI
 
         void Awake()
         {
-            UIEventListener.Get(gameObject).onClick = OnClick;
+            UIEventListener.Get(gameObject).onClick = ClickSelf;
         }
 
         public void Show(Item_t_blindbox_coupon config, UI_BlindBoxBuyWnd wnd)
@@ -37,7 +37,7 @@ namespace Modules.UI
             gameObject.SetActive(false);
         }
 
-        private void OnClick(GameObject go)
+        private void ClickSelf(GameObject go)
         {
             m_Wnd.CurrSelectCouponID = m_Wnd.CurrSelectCouponID == m_Config.f_CouponID ? 0 : m_Config.f_CouponID;
             m_Wnd.GetPanelCoupon.cachedGameObject.SetActive(false);
