@@ -149,6 +149,22 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.IdolWaitRoom));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
             Assert.Equal(GameServer.GameServer.IdolRoadEnergy - 1, CSingleton<ClientIdol>.Singleton.IdolRoadInfo.m_daily.m_nLeftPoint);
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_idol_road) || UIManager.IsUIShowing(UIFlag.ui_idol_cityevent));
+
+            // The event's song (t_idolroad_event's row 11: song 1, the bubbles) is the room's; its
+            // host, alone, dances it as the road's dance, settled with the calls made.
+            UIWndBase waite = UIManager.GetUIWnd(UIFlag.ui_waite_room);
+            Assert.Equal("IdolBubble", waite.transform.Find("m_ModeLbl").GetComponent<UILabel>().text);
+            Click(waite, "m_StartBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_dance_bubble)));
+            Assert.Equal(Dance.eDanceGameType.IdolRoadDance, Common.AppInterface.DanceModule.DanceLogic.Type);
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
+            UIWndBase settlement = UIManager.GetUIWnd(UIFlag.ui_settlement);
+            Assert.True(FramesUntil(() => Labels(settlement).Contains(string.Format(Localization.Get("IdolCallCount"), 0))));
+            EngineLoop.Frame(0.05f);
+            Click(settlement, "m_GoBackBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+            Assert.IsType<Room.IdolWaitRoom>(Common.AppInterface.RoomModule.GetRoom());
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 

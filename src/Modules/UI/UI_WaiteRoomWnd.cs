@@ -123,7 +123,9 @@ namespace Modules.UI
             danceParameter.CameraEffects = sceneConfig.f_CameraEffects;
             danceParameter.difficulty = (byte)roomInfo.chooseGameLevel;
             danceParameter.BossId = roomInfo.bossId;
-            danceParameter.gameType = roomInfo.bossId != 0 ? eDanceGameType.StarBoss : eDanceGameType.Common;
+            // The idol road's wait room dances the road's dance.
+            danceParameter.gameType = AppInterface.RoomModule.GetRoom().EModel == Room.eRoomModel.IdolRoadWaitRoom ? eDanceGameType.IdolRoadDance
+                : roomInfo.bossId != 0 ? eDanceGameType.StarBoss : eDanceGameType.Common;
             CSingleton<ClientRoom>.Singleton.currDanceGameType = danceParameter.gameType;
 
             AudioManager.Stop(eAudioChannel.BGM);
