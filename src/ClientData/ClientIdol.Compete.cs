@@ -76,6 +76,28 @@ namespace ClientData
             return list;
         }
 
+        /// <summary>
+        /// The compete step's songs: t_teambattle_music's rows of its battle stage, each in its
+        /// default pattern and difficulty. No reply tells which of them the role has danced.
+        /// </summary>
+        public List<ClientIdolMusicInfo> GetCompeteMusicList()
+        {
+            List<ClientIdolMusicInfo> list = new List<ClientIdolMusicInfo>();
+            foreach (Item_t_teambattle_music item in Config_t_teambattle_music.Singleton.Array)
+            {
+                if (item.f_BattleStage == (uint)CompeteType2BattleStage(competeType))
+                {
+                    ClientIdolMusicInfo info = new ClientIdolMusicInfo { musicId = item.f_MusicID, musicItem = Config_t_music.Singleton.GetConfigById(item.f_MusicID) };
+                    info.name = info.musicItem.f_Name;
+                    info.mode = (Dance.eDanceGameMode)item.f_DefaultPattern;
+                    info.level = (int)item.f_DefaultDifficulty;
+                    info.star = (uint)CSingleton<ClientRoom>.Singleton.CurrRoomInfo.GetMusicStar(info.mode, (SongLevel)info.level, info.musicId);
+                    list.Add(info);
+                }
+            }
+            return list;
+        }
+
         public uint GetPlayoffCount()
         {
             return playoffCount;

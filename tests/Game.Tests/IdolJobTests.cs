@@ -196,6 +196,13 @@ namespace Game.Tests
             Assert.True(UICamera.Click(stars.GetComponentInChildren<UITexture>().gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_member)));
             Assert.Contains("Lily", Labels(UIManager.GetUIWnd(UIFlag.ui_idol_member)));
+            UIManager.HideUIWnd(UIFlag.ui_idol_member);
+
+            // The compete's song (t_teambattle_music's row of its stage) is started: the server agrees.
+            UI_IdolSoundItem song = compete.GetComponentsInChildren<UI_IdolSoundItem>().Single();
+            Assert.Contains("测试舞曲", Labels(song));
+            Assert.True(UICamera.Click(song.transform.Find("m_btnStart").gameObject));
+            Assert.True(FramesUntil(() => m_Log.ToArray().Any(l => l.Contains("MSG_S2C_Idol_StartCompeteRes"))));
             Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
 

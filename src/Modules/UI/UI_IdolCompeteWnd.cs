@@ -8,8 +8,9 @@ namespace Modules.UI
 {
     /// <summary>
     /// The idol compete (观摩赛): it asks the server for the compete's state and shows the time
-    /// left in the step and the ranking, a row (UI_IdolRankItem) a group. The gather window that
-    /// it came from is hidden while it is open, as the playoff window does.
+    /// left in the step, the ranking, a row (UI_IdolRankItem) a group, and the step's songs, a row
+    /// (UI_IdolSoundItem) a song, whose start asks the server. The gather window that it came from
+    /// is hidden while it is open, as the playoff window does.
     /// </summary>
     public class UI_IdolCompeteWnd : UIWndBase
     {
@@ -21,8 +22,13 @@ namespace Modules.UI
         private UIGrid m_gridRank;
         [SerializeField]
         private UI_IdolRankItem m_rankTemplate;
+        [SerializeField]
+        private UIGrid m_gridSound;
+        [SerializeField]
+        private UI_IdolSoundItem m_soundTemplate;
 
         private readonly List<UI_IdolRankItem> m_rankItems = new List<UI_IdolRankItem>();
+        private readonly List<UI_IdolSoundItem> m_soundItems = new List<UI_IdolSoundItem>();
 
         protected override void SetWndFlag()
         {
@@ -34,6 +40,7 @@ namespace Modules.UI
             base.InitWndOnAwake();
             UIEventListener.Get(m_btnBack).onClick = go => Close();
             m_rankTemplate.gameObject.SetActive(false);
+            m_soundTemplate.gameObject.SetActive(false);
         }
 
         public override void RegisterMessage()
@@ -90,6 +97,22 @@ namespace Modules.UI
                 m_rankItems[i].gameObject.SetActive(false);
             }
             m_gridRank.Reposition();
+            List<ClientIdolMusicInfo> songs = CSingleton<ClientIdol>.Singleton.GetCompeteMusicList();
+            for (int i = 0; i < songs.Count; i++)
+            {
+                if (i == m_soundItems.Count)
+                {
+                    m_soundItems.Add(NGUITools.AddChild(m_gridSound.gameObject, m_soundTemplate.gameObject).GetComponent<UI_IdolSoundItem>());
+                }
+                m_soundItems[i].gameObject.SetActive(true);
+                m_soundItems[i].Clean();
+                m_soundItems[i].Init(songs[i]);
+            }
+            for (int i = songs.Count; i < m_soundItems.Count; i++)
+            {
+                m_soundItems[i].gameObject.SetActive(false);
+            }
+            m_gridSound.Reposition();
         }
 
         private void OnGetCompeteMessageFailed()
