@@ -21,8 +21,8 @@ namespace GameServer
         /// <summary>
         /// The mall's goods, each with a t_item row (plain made-up values): the item, its currency,
         /// the 7-day, 30-day and permanent prices (0: none), whether it is shown as a gift (the
-        /// mall's gift tab), new, and whether it can be sent to another role. All are hot, for
-        /// the first tab, at full price and on sale from now on.
+        /// mall's gift tab), new, whether it can be sent to another role, and whether it is hot (for
+        /// the first tab; all but the ring). All are at full price and on sale from now on.
         /// </summary>
         static readonly MallData[] Goods =
         {
@@ -32,6 +32,7 @@ namespace GameServer
             Good(94, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 10, false, false),     // the aquarium's fish food
             Good(201, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 20, false, false),    // a material
             Good(2, MallCurrencyType.MallCurrencyType_Gem, 0, 0, 30, true, true),         // a gift pack
+            Good(105, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 300, false, false, false), // a diamond ring, under the rings only, which a wedding room asks for
         };
 
         /// <summary>The items the role starts with: a gift pack, a hairstyle (and another for 7 days)
@@ -74,7 +75,7 @@ namespace GameServer
             public ClothGroupInfo Outfit = new ClothGroupInfo();
         }
 
-        static MallData Good(uint item, MallCurrencyType currency, uint price7, uint price30, uint priceForever, bool gift, bool canSend)
+        static MallData Good(uint item, MallCurrencyType currency, uint price7, uint price30, uint priceForever, bool gift, bool canSend, bool hot = true)
         {
             return new MallData
             {
@@ -85,7 +86,7 @@ namespace GameServer
                 m_nPrice3 = priceForever,
                 m_nDiscount = 100,
                 m_nCarnivalDiscount = 100,
-                m_bHot = true,
+                m_bHot = hot,
                 m_bShow = true,
                 m_nIsShowGift = gift,
                 m_bCanSend = canSend,
@@ -104,6 +105,18 @@ namespace GameServer
             On<GameMsg_C2S_UpdateClothGroup>(GameMsgType.MSG_C2S_UpdateClothGroup, GameMsg_C2S_UpdateClothGroup.CreateMsg, (session, request) =>
             {
                 session.Role.Outfit = new ClothGroupInfo { m_nGroupID = request.m_nGroupID, m_mapCloths = request.m_mapCloths };
+                // The items of the saved outfit are worn, the others not, before the answer (the
+                // client's outfit takes its items from the bag as the answer comes).
+                GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
+                foreach (Item item in session.Role.Items)
+                {
+                    if (item.m_bEquiped != request.m_mapCloths.ContainsValue(item.m_nID))
+                    {
+                        item.m_bEquiped = !item.m_bEquiped;
+                        update.m_setUpdate.Add(item);
+                    }
+                }
+                Send(session, update);
                 Send(session, new GameMsg_S2C_UpdateClothGroupRes());
             });
         }

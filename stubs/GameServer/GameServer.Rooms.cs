@@ -54,7 +54,8 @@ namespace GameServer
             On<GameMsg_C2S_CreateRoom>(GameMsgType.MSG_C2S_CreateRoom, GameMsg_C2S_CreateRoom.CreateMsg, (session, request) =>
             {
                 CreateRoomInfo info = request.m_info;
-                CreateRoom(session, session.Role.Lobby, (uint)info.m_nScene, (int)info.m_nExtend, info.m_strName, info.m_strPassword, info.m_nMusicMode, info.m_nTeamType);
+                Room room = CreateRoom(session, session.Role.Lobby, (uint)info.m_nScene, (int)info.m_nExtend, info.m_strName, info.m_strPassword, info.m_nMusicMode, info.m_nTeamType);
+                WeddingRoomMade(session.Role, room);
             });
             On<GameMsg_C2S_EnterRoom>(GameMsgType.MSG_C2S_EnterRoom, GameMsg_C2S_EnterRoom.CreateMsg, EnterRoom);
             On<GameMsg_C2S_QuickEnterRoom>(GameMsgType.MSG_C2S_QuickEnterRoom, GameMsg_C2S_QuickEnterRoom.CreateMsg, QuickEnterRoom);
@@ -79,7 +80,7 @@ namespace GameServer
             brief.m_nCurCount = (uint)room.Players.Count;
             brief.m_nCapacity = RoomCapacity;
             brief.m_nHostRoleId = room.HostID;
-            foreach (uint id in room.Players)
+            foreach (uint id in room.Type == CreateRoomType.MarryRoom ? WeddingCouple(room) : room.Players)
             {
                 Role role = RoleOf(id);
                 brief.m_listPlayerName.Add(role.Name);

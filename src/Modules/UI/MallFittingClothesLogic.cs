@@ -79,7 +79,7 @@ namespace Modules.UI
         public bool CheckIsTryOn(ClientGoodsData goods)
         {
             ClientGoodsData tried;
-            return goods.ItemData != null && m_TryOnGoods.TryGetValue(Place(goods.ItemData), out tried) && tried.ItemID == goods.ItemID;
+            return goods != null && goods.ItemData != null && m_TryOnGoods.TryGetValue(Place(goods.ItemData), out tried) && tried.ItemID == goods.ItemID;
         }
 
         /// <summary>Anything tried on changes the look.</summary>

@@ -55,7 +55,7 @@ namespace Modules.UI
                 case HandleType.Honor: return UIFlag.ui_honor;
                 case HandleType.Sprite: return UIFlag.ui_spirit;
                 case HandleType.Challenge: return UIFlag.ui_casual_battle;
-                case HandleType.Marry: return UIFlag.ui_church;
+                case HandleType.Marry: return UIFlag.ui_church_map;
                 case HandleType.Baby: return UIFlag.ui_baby_house;
                 case HandleType.StarSign: return UIFlag.ui_constellation;
                 case HandleType.Group: return UIFlag.ui_dance_regiment;
@@ -75,6 +75,10 @@ namespace Modules.UI
             if (wnd == UIFlag.ui_mall)
             {
                 UIManager.ShowUISync(UIFlag.ui_bag, UIFlag.ui_mall);
+            }
+            else if (wnd == UIFlag.ui_church_map)
+            {
+                UIManager.ShowUISync(UIFlag.ui_church, wnd);
             }
             else
             {

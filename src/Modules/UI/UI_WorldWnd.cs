@@ -781,6 +781,10 @@ namespace Modules.UI
                 UIManager.ShowUISync(UIFlag.ui_bulim_gather, UIFlag.ui_world, null, UIFlag.none);
                 UIManager.ShowUISync(UIFlag.ui_idol, UIFlag.ui_idol_playoff, UIFlag.ui_bulim_gather);
             }
+            else if (NEEDOPENUI == UIFlag.ui_marry_lobby)
+            {
+                CommonFunJump.Singleton.OpenMarrayLobby(UIID, UIFlag.none);
+            }
             else if (NEEDOPENUI == UIFlag.ui_church_map)
             {
                 UIManager.ShowUISync(UIFlag.ui_church, UIFlag.ui_church_map, UIID);

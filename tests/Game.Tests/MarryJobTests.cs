@@ -1,0 +1,72 @@
+using ClientData;
+using Modules.UI;
+using UnityEngine;
+using UnityGMClient;
+using UnityGMClient.Network.Utility;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The marriage, from Main as the player meets it: a couple (the other of it a second player
+    /// that the test speaks for) goes from the church to the marry lobby, buys and wears a ring,
+    /// and makes a wedding room, of which the other is told.
+    /// </summary>
+    public class MarryJobTests : PlayerTests
+    {
+        [Fact]
+        public void ACoupleWithARingMakesAWeddingRoomThatTheOtherIsToldOf()
+        {
+            ReachTheWorld("groom02");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "bride02", "Juliet", 0))
+            {
+                // Two letters crossed make the couple.
+                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.LoveLetters.Count == 1));
+                Common.AppInterface.ClientHandle.SendMsg_Couple_SendCoupleRequest(other.Role.m_nRoleID, 0, "Yes", null, null);
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+
+                // The church's wedding hall is the marry lobby, which sends a couple with no ring to
+                // the mall's rings.
+                Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnMarryLobby");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_marry_lobby), "btnCreateRoom");
+                Assert.True(UICamera.Click(GameObject.Find("BtnOK")));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_mall)));
+                UIWndBase mall = UIManager.GetUIWnd(UIFlag.ui_mall);
+                const string Ring = "m_WrapContentHelp/m_WrapContent/0/m_ArryGoods";
+                Assert.True(FramesUntil(() => mall.transform.Find(Ring + "/m_LabelName").GetComponent<UILabel>().text == "钻戒"));
+                // The role's model loads first, on which the goods are tried.
+                for (int i = 0; i < 30; i++)
+                    EngineLoop.Frame(0.05f);
+                Click(mall, Ring);
+                Assert.True(FramesUntil(() => mall.transform.Find(Ring + "/m_BtnBuyGoods").gameObject.activeInHierarchy));
+                Click(mall, Ring + "/m_BtnBuyGoods");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_shopping_cart)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
+                Assert.True(FramesUntil(() => CSingleton<ClientPlayer>.Singleton.RoleInfo.PtCount == GameServer.GameServer.StartPt - 300));
+
+                // Leaving the mall, the ring tried on is worn (the outfit saved); back in the lobby
+                // the room is made.
+                Click(mall, "m_BtnGoBack");
+                Assert.True(UICamera.Click(GameObject.Find("BtnOK")));
+                Assert.True(FramesUntil(() => CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth().Exists(i => i.ItemID == 105 && i.IsEquiped)));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_marry_lobby), "btnCreateRoom");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_marry_room)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_create_marry_room), "m_MakeSureBtn");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_room)));
+                Assert.IsType<Room.MarryRoom>(Common.AppInterface.RoomModule.GetRoom());
+                Assert.Equal((uint)CSingleton<ClientRoom>.Singleton.CurrRoomInfo.roomNum, other.Expect<GameMsg_S2C_NotifyCreateWeddingRoom>().m_nRoomID);
+
+                // The wedding asks for the other in the room, which no message brings (README).
+                Click(UIManager.GetUIWnd(UIFlag.ui_marry_room), "btnBegin");
+                Assert.Contains("Log [Tips] " + Localization.Get("您的情侣未在房间内。"), m_Log);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            Common.AppInterface.RoomModule.QuitRoom();
+        }
+    }
+}
