@@ -44,7 +44,7 @@ namespace Game.Tests
                 Click(mall, Ring);
                 Assert.True(FramesUntil(() => mall.transform.Find(Ring + "/m_BtnBuyGoods").gameObject.activeInHierarchy));
                 Click(mall, Ring + "/m_BtnBuyGoods");
-                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_shopping_cart)));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_shopping_cart) && UIManager.GetUIWnd(UIFlag.ui_shopping_cart).ReadyShow));
                 Click(UIManager.GetUIWnd(UIFlag.ui_shopping_cart), "m_BtnBuy");
                 Assert.True(FramesUntil(() => CSingleton<ClientPlayer>.Singleton.RoleInfo.PtCount == GameServer.GameServer.StartPt - 300));
 
@@ -67,6 +67,34 @@ namespace Game.Tests
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
             Common.AppInterface.RoomModule.QuitRoom();
+        }
+
+        /// <summary>
+        /// Told of the wedding room that the other made, the tip leads to the lobby, whose cell
+        /// names the couple, and the room is asked for.
+        /// </summary>
+        [Fact]
+        public void TheOthersWeddingRoomIsListedWithTheCoupleAndAskedFor()
+        {
+            ReachTheWorld("bride03");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "groom03", "Romeo"))
+            {
+                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.LoveLetters.Count == 1));
+                Common.AppInterface.ClientHandle.SendMsg_Couple_SendCoupleRequest(other.Role.m_nRoleID, 0, "Yes", null, null);
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+                other.Send(new GameMsg_C2S_EnterLobby { m_nRoomType = (byte)CreateRoomType.MarryRoom });
+                other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Wedding", m_nScene = 2 } });
+
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_create_tips)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_marry_create_tips), "m_BtnOk");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                UIWndBase lobby = UIManager.GetUIWnd(UIFlag.ui_marry_lobby);
+                Assert.True(FramesUntil(() => lobby.GetComponentInChildren<UI_Cell_MarryRoomInfo>().transform.Find("lblRightName").GetComponent<UILabel>().text == CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleName));
+                Assert.Equal("Romeo", lobby.GetComponentInChildren<UI_Cell_MarryRoomInfo>().transform.Find("lblLeftName").GetComponent<UILabel>().text);
+                Assert.True(FramesUntil(() => CSingleton<ClientRoom>.Singleton.IsEnterMarryRoom));
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
     }
 }
