@@ -45,6 +45,10 @@ namespace GameServer
         public const int IdolGroupPage = 10;
         /// <summary>An idol group's refusal, the client shows its code's text: the name is taken.</summary>
         public const uint Code_IdolGroupNameTaken = 1;
+        /// <summary>A compete or playoff match's refusals: the role has no group; no playoff runs
+        /// (the compete stays in its Compete step here).</summary>
+        public const uint Code_IdolNoGroup = 2;
+        public const uint Code_IdolNoPlayoff = 3;
         private readonly List<IdolGroup> m_IdolGroups = new List<IdolGroup>();
 
         /// <summary>The gold star sand's item (t_consume's GoldStar row), and what a new role gets.</summary>
@@ -79,12 +83,24 @@ namespace GameServer
                 }
                 Send(session, res);
             });
+            On<GameMsg_C2S_Idol_SearchGroup>(GameMsgType.MSG_C2S_Idol_SearchGroup, GameMsg_C2S_Idol_SearchGroup.CreateMsg, (session, request) =>
+            {
+                IdolGroup group = m_IdolGroups.Find(g => g.ID == request.m_nGroupID);
+                Send(session, new GameMsg_S2C_Idol_SearchGroupRes { m_bFind = group != null, m_group = group != null ? IdolGroupInfo(group) : new IdolGroupListInfo() });
+            });
+            On<GameMsg_C2S_Idol_StartCompete>(GameMsgType.MSG_C2S_Idol_StartCompete, GameMsg_C2S_Idol_StartCompete.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_StartCompeteRes
+            {
+                m_nMsgCode = session.Role.IdolGroup == null ? Code_IdolNoGroup : request.m_nMusicID == 0 ? Code_IdolNoPlayoff : 0,
+                m_nMusicID = request.m_nMusicID,
+            }));
             On<GameMsg_C2S_Idol_SearchBattleGroup>(GameMsgType.MSG_C2S_Idol_SearchBattleGroup, GameMsg_C2S_Idol_SearchBattleGroup.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_SearchBattleGroupRes()));
             On<GameMsg_C2S_StarSign_InjectSand>(GameMsgType.MSG_C2S_StarSign_InjectSand, GameMsg_C2S_StarSign_InjectSand.CreateMsg, OnInjectSand);
             // The starlight theatre: the server keeps no album's stars or song's grade, as no
             // theatre dance ends here.
             On<GameMsg_C2S_Perform_GetAlbumInfo>(GameMsgType.MSG_C2S_Perform_GetAlbumInfo, GameMsg_C2S_Perform_GetAlbumInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetAlbumInfoRes()));
             On<GameMsg_C2S_Perform_GetMusicInfo>(GameMsgType.MSG_C2S_Perform_GetMusicInfo, GameMsg_C2S_Perform_GetMusicInfo.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_GetMusicInfoRes()));
+            // A theatre song's dance may always start; its end tells the server nothing.
+            On<GameMsg_C2S_Perform_StartMusic>(GameMsgType.MSG_C2S_Perform_StartMusic, GameMsg_C2S_Perform_StartMusic.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Perform_StartMusicRes()));
             On<GameMsg_C2S_GetRankData>(GameMsgType.MSG_C2S_GetRankData, GameMsg_C2S_GetRankData.CreateMsg, OnGetRankData);
             On<GameMsg_C2S_GetRankHall>(GameMsgType.MSG_C2S_GetRankHall, GameMsg_C2S_GetRankHall.CreateMsg, OnGetRankHall);
             On<GameMsg_C2S_GetPopularityRank>(GameMsgType.MSG_C2S_GetPopularityRank, GameMsg_C2S_GetPopularityRank.CreateMsg, OnGetPopularityRank);
@@ -243,17 +259,20 @@ namespace GameServer
             return new BasePlayerInfo { m_nRoleID = role.RoleID, m_strName = role.Name, m_nSex = role.Sex, m_nLev = role.Level, m_strCity = role.City, m_nHeadFrame = role.HeadFrame };
         }
 
+        /// <summary>A ranking's row of one player.</summary>
+        private CRankRowInfo RankRow(Role role)
+        {
+            CRankRowInfo row = new CRankRowInfo();
+            row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
+            return row;
+        }
+
         /// <summary>A page of the ranking, one player a row.</summary>
         private void OnGetRankData(Session session, GameMsg_C2S_GetRankData request)
         {
             List<Role> ranked = Ranked();
             GameMsg_S2C_GetRankDataRes res = new GameMsg_S2C_GetRankDataRes();
-            foreach (Role role in ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount))
-            {
-                CRankRowInfo row = new CRankRowInfo();
-                row.m_listPlayersInfo.Add(new CRankPlayerInfo { m_Info = PlayerInfo(role), m_ModelID = role.ModelID });
-                res.m_listRows.Add(row);
-            }
+            res.m_listRows.AddRange(ranked.Skip(request.m_nPage * request.m_nCount).Take(request.m_nCount).Select(RankRow));
             res.m_nTotal = (ushort)ranked.Count;
             res.m_nMyRank = (uint)(ranked.IndexOf(session.Role) + 1);
             Send(session, res);

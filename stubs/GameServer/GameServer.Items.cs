@@ -21,18 +21,19 @@ namespace GameServer
         /// <summary>
         /// The mall's goods, each with a t_item row (plain made-up values): the item, its currency,
         /// the 7-day, 30-day and permanent prices (0: none), whether it is shown as a gift (the
-        /// mall's gift tab), new, whether it can be sent to another role, and whether it is hot (for
-        /// the first tab; all but the ring). All are at full price and on sale from now on.
+        /// mall's gift tab), new (the gift pack, one of t_quest_condition's items: the world's
+        /// new-goods egg), whether it can be sent to another role, and whether it is hot (for the
+        /// first tab; all but the ring). All are at full price and on sale from now on.
         /// </summary>
         static readonly MallData[] Goods =
         {
-            Good(101, MallCurrencyType.MallCurrencyType_Pt, 100, 0, 300, false, true),    // a coat
-            Good(102, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 200, false, true),      // trousers
-            Good(103, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 2000, false, false),    // a dress, the dearest
-            Good(94, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 10, false, false),     // the aquarium's fish food
-            Good(201, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 20, false, false),    // a material
-            Good(2, MallCurrencyType.MallCurrencyType_Gem, 0, 0, 30, true, true),         // a gift pack
-            Good(105, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 300, false, false, false), // a diamond ring, under the rings only, which a wedding room asks for
+            Good(101, MallCurrencyType.MallCurrencyType_Pt, 100, 0, 300, false, false, true),    // a coat
+            Good(102, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 200, false, false, true),      // trousers
+            Good(103, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 2000, false, false, false),    // a dress, the dearest
+            Good(94, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 10, false, false, false),     // the aquarium's fish food
+            Good(201, MallCurrencyType.MallCurrencyType_Gold, 0, 0, 20, false, false, false),    // a material
+            Good(2, MallCurrencyType.MallCurrencyType_Gem, 0, 0, 30, true, true, true),          // a gift pack
+            Good(105, MallCurrencyType.MallCurrencyType_Pt, 0, 0, 300, false, false, false, false), // a diamond ring, under the rings only, which a wedding room asks for
         };
 
         /// <summary>The items the role starts with: a gift pack, a hairstyle (and another for 7 days)
@@ -75,7 +76,7 @@ namespace GameServer
             public ClothGroupInfo Outfit = new ClothGroupInfo();
         }
 
-        static MallData Good(uint item, MallCurrencyType currency, uint price7, uint price30, uint priceForever, bool gift, bool canSend, bool hot = true)
+        static MallData Good(uint item, MallCurrencyType currency, uint price7, uint price30, uint priceForever, bool gift, bool isNew, bool canSend, bool hot = true)
         {
             return new MallData
             {
@@ -89,6 +90,7 @@ namespace GameServer
                 m_bHot = hot,
                 m_bShow = true,
                 m_nIsShowGift = gift,
+                m_bNew = isNew,
                 m_bCanSend = canSend,
             };
         }

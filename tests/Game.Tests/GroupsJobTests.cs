@@ -20,8 +20,17 @@ namespace Game.Tests
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "lover02", "Juliet"))
             {
                 uint otherID = other.Role.m_nRoleID;
-                // A single's say-love button opens the express-love window with the single's ID.
-                UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_express_love, UIFlag.ui_personal_info_new, false, otherID);
+                // The personal info's couple tab lists the singles; one's say-love button opens
+                // the express-love window.
+                Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+                UIWndBase info = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
+                Click(info, "m_TagManager/Couple");
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_searchCoupleRoot/m_btnSayLove");
+                Assert.True(FramesUntil(() => info.transform.Find("m_UICoupleCtrl/m_searchCoupleRoot/m_scroll").gameObject.activeSelf));
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_searchCoupleRoot/m_grid/m_targetTemp(Clone)/m_btnSayLove");
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_express_love)));
                 EngineLoop.Frame(0.05f);
                 Click(UIManager.GetUIWnd(UIFlag.ui_express_love), "m_normalExpress");
@@ -41,8 +50,97 @@ namespace Game.Tests
                 Assert.Equal("Juliet", CSingleton<ClientCouple>.Singleton.CoupleName);
                 Assert.Equal("Yes", CSingleton<ClientCouple>.Singleton.LoveLetters[0].m_strContent);
                 Assert.Equal(received.m_nSenderID, other.Expect<GameMSG_S2C_PushCoupleInfo>().m_CoupleInfo.m_nMaleRoleID);
+
+                // The couple tab, chosen again, shows the couple; its ring button leads an
+                // unmarried couple to the marry lobby.
+                Click(info, "m_TagManager/Info");
+                Click(info, "m_TagManager/Couple");
+                Assert.True(FramesUntil(() => info.transform.Find("m_UICoupleCtrl/m_coupleInfoRoot").gameObject.activeInHierarchy));
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_coupleInfoRoot/m_addRing");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void ACoupleOpensItsDiaryChecksInAndPostsAnEntryThatThePartnerReads()
+        {
+            ReachTheWorld("diary01");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "diary02", "Juliet"))
+            {
+                // The two are a couple on the server, as crossed letters make them.
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                System.Reflection.MethodInfo roleOf = typeof(GameServer.GameServer).GetMethod("RoleOf", flags);
+                typeof(GameServer.GameServer).GetMethod("FormCouple", flags).Invoke(m_Server, new[] {
+                    roleOf.Invoke(m_Server, new object[] { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID }),
+                    roleOf.Invoke(m_Server, new object[] { other.Role.m_nRoleID }) });
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+
+                // The couple tab's diary button opens the diary, empty; the check-in counts the day.
+                Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+                UIWndBase info = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
+                Click(info, "m_TagManager/Couple");
+                Assert.True(FramesUntil(() => info.transform.Find("m_UICoupleCtrl/m_coupleInfoRoot").gameObject.activeInHierarchy));
+                EngineLoop.Frame(0.05f);
+                Click(info, "m_UICoupleCtrl/m_coupleInfoRoot/m_Diary");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lover_diary)));
+                UIWndBase diary = UIManager.GetUIWnd(UIFlag.ui_lover_diary);
+                EngineLoop.Frame(0.05f);
+                Click(diary, "btnCheckin");
+                Assert.True(FramesUntil(() => diary.transform.Find("lblCheckinTips").GetComponent<UILabel>().text == Localization.Get("对方未签到")));
+                Assert.Equal("1", diary.transform.Find("lblCheckinDays").GetComponent<UILabel>().text);
+                Assert.Equal(1u, other.Expect<GameMsg_S2C_CoupleDiary_SynInfo>(m => m.m_diary.m_nCheckInCount > 0).m_diary.m_nCheckInCount);
+
+                // An entry written, and confirmed in the question, is posted and listed.
+                Click(diary, "btnWriteDiary");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lover_diary_writing)));
+                UIWndBase writing = UIManager.GetUIWnd(UIFlag.ui_lover_diary_writing);
+                EngineLoop.Frame(0.05f);
+                Enter(writing, "inputContent", "Our first dance");
+                Click(writing, "m_BtnOk");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lover_diary_tips)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_lover_diary_tips), "m_BtnOk");
+                Assert.True(FramesUntil(() => diary.transform.Find("scrollView/Cells/Cell/lblContent").GetComponent<UILabel>().text == "Our first dance"));
+
+                // The couple's diary holds it for the partner too.
+                other.Send(new GameMsg_C2S_CoupleDiary_GetContent { m_nCoupleID = CSingleton<ClientCouple>.Singleton.CoupleInfo.m_nDBIndexID, m_nPage = 1 });
+                ClientData.LoverDiaryContent entry = Assert.Single(other.Expect<GameMsg_S2C_CoupleDiary_GetContentRes>().m_listContent);
+                Assert.Equal(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID, entry.RoleID);
+                Assert.Equal("Our first dance", entry.Content);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
+        public void TheDiaryIsTheCouplesAndTakesOneCheckInAndOnePostADayFromEach()
+        {
+            using (OtherPlayer romeo = new OtherPlayer(m_Server.Port, "diary03", "Romeo", 0))
+            using (OtherPlayer juliet = new OtherPlayer(m_Server.Port, "diary04", "Juliet"))
+            {
+                romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(GameServer.GameServer.Code_NotCouple, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                romeo.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = juliet.Role.m_nRoleID });
+                juliet.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = romeo.Role.m_nRoleID });
+                romeo.Expect<GameMSG_S2C_PushCoupleInfo>();
+
+                // Each checks in once; the couple's day counts once.
+                romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(0u, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(GameServer.GameServer.Code_DiaryCheckedIn, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                juliet.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
+                Assert.Equal(0u, juliet.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                CoupleDiary both = juliet.Expect<GameMsg_S2C_CoupleDiary_SynInfo>(m => m.m_diary.m_nFemaleCheckInTime != 0).m_diary;
+                Assert.NotEqual(0u, both.m_nMaleCheckInTime);
+                Assert.Equal(1u, both.m_nCheckInCount);
+
+                romeo.Send(new GameMsg_C2S_CoupleDiary_Publish());
+                Assert.Equal(1u, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>(m => m.m_nMsgCode == 0).m_nPublishCount);
+                romeo.Send(new GameMsg_C2S_CoupleDiary_Publish());
+                Assert.Equal(GameServer.GameServer.Code_DiaryPostsUsed, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>().m_nMsgCode);
+            }
         }
 
         [Fact]
@@ -121,9 +219,10 @@ namespace Game.Tests
             Assert.Contains("Log [Tips] " + Localization.Get("DanceGroup_CreateName"), m_Log);
             Enter(create, "inPut", "Stars");
             Click(create, "okBtn");
-            // The group's room is entered: its stage loads. (Its windows need the room's info,
-            // which no request brings for this room; README, "Where jobs end".)
-            Assert.True(FramesUntil(() => Common.AppInterface.RoomModule.GetRoom() is Room.DanceGroupRoom && Common.AppInterface.RoomModule.GetRoom().IsLoadStageComplete));
+            // The group's room is entered, the player alone in it, with its windows.
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_dance_regiment)));
+            Assert.IsType<Room.DanceGroupRoom>(Common.AppInterface.RoomModule.GetRoom());
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_room_common));
             ClientDanceRegiment group = CSingleton<ClientDanceRegiment>.Singleton;
             Assert.True(FramesUntil(() => group.SelfDGName == "Stars"));
 
@@ -135,9 +234,8 @@ namespace Game.Tests
                 other.Send(new GameMsg_C2S_DanceGroup_Apply { m_nDanceGroupID = listed.m_nDanceGroupID });
                 Assert.Equal(0u, other.Expect<GameMsg_S2C_DanceGroup_ApplyRes>().m_nMsgCode);
 
-                // The leader's window shows the player who applied.
+                // The room's group window shows the player who applied.
                 Assert.True(FramesUntil(() => group.HavePlayersInAskList()));
-                UIManager.ShowUISync(UIFlag.ui_dance_regiment);
                 Assert.True(FramesUntil(() => GameObject.Find("btnAllow") != null));
                 Assert.True(UICamera.Click(GameObject.Find("btnAllow")));
                 Assert.Equal(2, other.Expect<GameMsg_S2C_DanceGroup_SyncInfo>(m => m.m_nGroupID == listed.m_nDanceGroupID).m_DanceGroupInfo.MemberList.Count);

@@ -42,9 +42,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The mission button opens the task window; on the active tab the login quest, done, is
-        /// submitted and its reward shown, and its activeness lights the first box, which is
-        /// taken.
+        /// The mission button opens the task window, with the monthly tab once its reply comes; on
+        /// the active tab the login quest, done, is submitted and its reward shown, and its
+        /// activeness lights the first box, which is taken.
         /// </summary>
         [Fact]
         public void AQuestIsSubmittedAndAnActiveBoxTaken()
@@ -56,6 +56,8 @@ namespace Game.Tests
             // The random quest held is not done, so the window opens on its tab (the third).
             UI_TagManager tags = wnd.GetComponentInChildren<UI_TagManager>();
             Assert.Equal((int)eTaskTagCostum.Gain - 1, tags.SelectedIndex);
+            // The monthly activity's reply, asked as the window wakes, shows its tab.
+            Assert.True(FramesUntil(() => tags.TagArray[(int)eTaskTagCostum.Monthly - 1].m_Cell.gameObject.activeSelf));
             Assert.True(UICamera.Click(tags.TagArray[(int)eTaskTagCostum.Active - 1].m_Cell.gameObject));
             Assert.Equal(eTaskTagCostum.Active, (eTaskTagCostum)ClientTask.CurrSelectQuestIndex);
 
@@ -197,6 +199,36 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The dance hall's ball tab shows the ball open today, with its title; the rank window
+        /// shows the ranking, and the ball's button enters its waiting room, which counts the
+        /// free dances of the role's ball state.
+        /// </summary>
+        [Fact]
+        public void TheDanceBallShowsItsInfoAndRankAndItsWaitingRoomIsEntered()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_room)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#4"));
+            Assert.True(FramesUntil(() => ClientDanceBall.Singleton.m_party != null));
+            UIWndBase lobby = UIManager.GetUIWnd(UIFlag.ui_select_room);
+            Assert.Equal("Dance ball", lobby.transform.Find("danceBallTitle").GetComponent<UILabel>().text);
+            Assert.True(lobby.transform.Find("danceBallCurTimeObj").gameObject.activeSelf);
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/danceBallRankBtn"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_rank)));
+            UIWndBase rank = UIManager.GetUIWnd(UIFlag.ui_dance_ball_rank);
+            Assert.True(FramesUntil(() => rank.transform.Find("myRank").GetComponent<UILabel>().text == "100+"));
+            Click(rank, "btnClose");
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/m_DanceBallCreateRoomBtn"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_room)));
+            Assert.IsType<Room.DanceBallRoom>(AppInterface.RoomModule.GetRoom());
+            Assert.Equal("5/5", UIManager.GetUIWnd(UIFlag.ui_dance_ball_room).transform.Find("lblPower").GetComponent<UILabel>().text);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
         /// The map's plane opens the world tour, whose free city is entered.
         /// </summary>
         [Fact]
@@ -213,6 +245,63 @@ namespace Game.Tests
             Assert.Equal(5u, Config_t_scene_pay.Singleton.CurSceneID);
             Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
+        /// The blind box button opens the boxes' mall, whose series opens its shop: its slots show
+        /// the series' two styles; both are chosen and bought in gold, and in the cabinet a box is
+        /// opened, showing its style.
+        /// </summary>
+        [Fact]
+        public void ABlindBoxIsBoughtAndOpened()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBlindBox")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_WrapContentHelpMall/m_WrapContent/0/m_ArryGoods"));
+            const string slots = "UI Root/Camera/ui_blind_box_buy/m_WrapContentHelp/m_WrapContent/";
+            // The shop's styles come; the third row's slot is past them.
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box_buy) && ClientBlindBox.Singleton.ListCurrVecID.Count == 2));
+            Assert.Null(GameObject.Find(slots + "2/m_ArryGoods"));
+            Assert.True(GameObject.Find(slots + "1/m_ArryGoods").activeInHierarchy);
+            Assert.True(UICamera.Click(slots + "0/m_ArryGoods"));
+            Assert.True(UICamera.Click(slots + "1/m_ArryGoods"));
+            uint gold = CSingleton<ClientPlayer>.Singleton.RoleInfo.GoldCount;
+            UIWndBase shop = UIManager.GetUIWnd(UIFlag.ui_blind_box_buy);
+            Click(shop, "m_SpriteSelectiveBuy");
+            Click(shop, "m_BuyCtrl/m_BtnOK");
+            Assert.True(FramesUntil(() => ClientBlindBox.Singleton.GetNotOpenBlindBox().Count == 2));
+            Assert.Equal(gold - 200, CSingleton<ClientPlayer>.Singleton.RoleInfo.GoldCount);
+            Click(shop, "m_SpriteClose");
+
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_OneTagManager/m_Cell#3"));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_WrapContentHelpCabine/m_WrapContent/0/m_ArryGoods"));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_OpenBlindBoxCtrl/m_OpenBtn"));
+            Assert.True(FramesUntil(() => GameObject.Find("m_LabelStyleName").GetComponent<UILabel>().text == "Style 1"));
+            Assert.Single(ClientBlindBox.Singleton.GetOpenBlindBox());
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
+        /// The world's new-goods egg needs level 10 (t_levellock's 105) and a new good among the
+        /// mall's that t_quest_condition names (the gift pack): hidden at level 1, it shows once
+        /// the role reaches 10, as a dance's experience would take it there.
+        /// </summary>
+        [Fact]
+        public void TheEggButtonShowsAtLevelTenWithANewGoodInTheMall()
+        {
+            ReachTheWorld();
+            GameObject egg = UIManager.GetUIWnd(UIFlag.ui_world).transform.Find("m_BtnEasterEggs").gameObject;
+            Assert.Equal(2u, CSingleton<ClientMall>.Singleton.GetEasterEggsNewItemID());
+            Assert.False(egg.activeSelf);
+
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object session = typeof(GameServer.GameServer).GetMethod("SessionOf", flags).Invoke(m_Server, new object[] { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
+            typeof(GameServer.GameServer).GetMethod("Send", flags).Invoke(m_Server, new[] { session, new GameMsg_S2C_UpdateRoleExp { m_nLevel = 10 } });
+            Assert.True(FramesUntil(() => egg.activeSelf));
+            Assert.True(UICamera.Click(egg));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_mall_gift_bag)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
         /// <summary>
