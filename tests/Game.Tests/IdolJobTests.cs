@@ -198,9 +198,14 @@ namespace Game.Tests
             Click(wnd, "m_themesWidget/Theme/m_button");
             Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>().gameObject.activeInHierarchy);
             Assert.True(FramesUntil(() => !wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>(true).gameObject.activeInHierarchy));
-            // The row starts on its first album, the selected one: a click opens its songs.
+            // The row starts on its first album, the selected one: the gift button shows its
+            // reward, out of reach with no stars; a click on the album opens its songs.
             UI_StarlightTheatreAlbumWidget album = wnd.GetComponentsInChildren<UI_StarlightTheatreAlbumWidget>().First();
             EngineLoop.Frame(0.05f);
+            Click(wnd, "m_albumsWidget/m_buttonGift");
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_reward));
+            Assert.Contains("[ffae20]S[-] [554d43](0/3)[-]", Labels(UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_reward)));
+            UIManager.HideUIWnd(UIFlag.ui_starlight_theatre_reward);
             Assert.True(UICamera.Click(album.transform.Find("m_button").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
 

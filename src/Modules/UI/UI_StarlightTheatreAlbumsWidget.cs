@@ -8,7 +8,8 @@ namespace Modules.UI
 {
     /// <summary>
     /// A theme's albums in a row that scrolls sideways. An album is unlocked when it has no album
-    /// before it (f_FrontAlbum), or when that album's stars reach its last reward's condition.
+    /// before it (f_FrontAlbum), or when that album's stars reach its last reward's condition. The
+    /// gift button shows the rewards of the album selected.
     /// </summary>
     public class UI_StarlightTheatreAlbumsWidget : UI_BaseWidget
     {
@@ -20,8 +21,28 @@ namespace Modules.UI
         private UIGrid m_grid;
         [SerializeField]
         private UILabel m_labelTheme;
+        [SerializeField]
+        private GameObject m_buttonGift;
 
         private List<UI_StarlightTheatreAlbumWidget> m_albums = new List<UI_StarlightTheatreAlbumWidget>();
+        private Item_t_perform_album m_selectedAlbum;
+
+        private void Awake()
+        {
+            UIEventListener.Get(m_buttonGift).onClick = OnClickGift;
+        }
+
+        /// <summary>A claimed reward is told by the albums' info, asked anew.</summary>
+        private void OnClickGift(GameObject go)
+        {
+            var content = new UI_StarlightTheatreRewardWnd.Content
+            {
+                Config = m_selectedAlbum,
+                Data = CSingleton<ClientStarlightTheatre>.Singleton.GetAlbumInfo((short)m_selectedAlbum.f_AlbumID),
+                OnReceiveReward = index => CSingleton<ClientStarlightTheatre>.Singleton.RequestAllAlbumsInfo(),
+            };
+            UIManager.ShowUISync(UIFlag.ui_starlight_theatre, UIFlag.ui_starlight_theatre_reward, UIFlag.ui_starlight_theatre, false, content);
+        }
 
         public void Reset(Item_t_perform_theme theme)
         {
@@ -39,6 +60,7 @@ namespace Modules.UI
                 {
                     widget = m_albumTemplate.Instantiate<UI_StarlightTheatreAlbumWidget>(m_grid.transform);
                     widget.OnClickNotSelectedAlbum = CenterOn;
+                    widget.OnSelected = (config, index) => m_selectedAlbum = config;
                     m_albums.Add(widget);
                 }
                 Item_t_perform_album config = Config_t_perform_album.Singleton.GetById((int)albumIds[i]);
