@@ -189,9 +189,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTheatresFirstSongIsDancedFromItsAlbumAndSettledWithItsAward()
+        public void TheTheatresFirstSongIsDancedWithAFriendFromItsAlbumAndSettledWithItsAward()
         {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
             ReachTheWorld("player01");
+            other.Send(new UnityGMClient.GameMsg_C2S_FriendApply { m_listRoleID = { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID } });
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_friend_apply_box)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_friend_apply_box), "okBtn");
+            Assert.True(FramesUntil(() => CSingleton<ClientFriend>.Singleton.IsFriend(other.Role.m_nRoleID)));
             Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Theatre/Collider"));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre);
@@ -209,11 +214,18 @@ namespace Game.Tests
             Assert.True(UICamera.Click(album.transform.Find("m_button").gameObject));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
 
-            // The song's info, and its start: the singer dances it in the theatre's bubble mode.
+            // The song's info: the friend takes a co-singer's seat; the start dances the song in
+            // the theatre's bubble mode.
             UIWndBase songs = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_song);
             Assert.True(FramesUntil(() => songs.GetComponentsInChildren<UI_StarlightTheatreSongWidget>().Any(w => w.transform.parent.name == "m_grid")));
             EngineLoop.Frame(0.05f);
             Assert.True(UICamera.Click(songs.GetComponentsInChildren<UI_StarlightTheatreSongWidget>().First(w => w.transform.parent.name == "m_grid").transform.Find("m_buttonObj").gameObject));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_starlight_theatre_song/m_songInfoWidget/Seats/Seat#2/m_button"));
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_request_friend));
+            UIWndBase friends = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_request_friend);
+            EngineLoop.Frame(0.05f);
+            Click(friends, "m_grid/m_widgetTemp/m_button");
+            Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_request_friend)));
             Click(songs, "m_songInfoWidget/m_buttonStart");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_dance)));
             Assert.IsType<Dance.StarlightTheatreDance>(Common.AppInterface.DanceModule.DanceLogic);
@@ -228,6 +240,7 @@ namespace Game.Tests
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_dance));
             UIWndBase settlement = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_settlement);
             Assert.Equal(Common.AppInterface.DanceModule.DanceLogic.Score.ToString(), settlement.transform.Find("m_labelScore").GetComponent<UILabel>().text);
+            Assert.Contains("Lily", Labels(settlement));
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_item_reward));
             UIManager.HideUIWnd(UIFlag.ui_item_reward);
 
