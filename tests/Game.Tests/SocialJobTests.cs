@@ -68,9 +68,10 @@ namespace Game.Tests
                 name.text = "";
                 Click(search, "m_BtnUseName");
                 Enter(search, "m_Input", bella.Role.m_nRoleID.ToString());
+                // A search clicked after the answer came would drop the found player until its own answer.
                 Assert.True(FramesUntil(() =>
                 {
-                    Click(search, "m_BtnSearch");
+                    if (!name.text.StartsWith("Bella")) Click(search, "m_BtnSearch");
                     return name.text.StartsWith("Bella");
                 }));
 
