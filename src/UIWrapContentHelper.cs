@@ -72,7 +72,9 @@ public class UIWrapContentHelper : MonoBehaviour
         m_RowCount = (itemCount + maxColumns - 1) / maxColumns;
         m_WrapContent.onInitializeItem = OnInitializeItem;
         m_WrapContent.maxIndex = 0;
-        m_WrapContent.minIndex = 1 - m_RowCount;
+        // Equal ends mean no bounds, where the rows would wrap as along an endless list: a list of
+        // one row keeps a (hidden) row past its end.
+        m_WrapContent.minIndex = m_RowCount == 1 ? -1 : 1 - m_RowCount;
     }
 
     private void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
