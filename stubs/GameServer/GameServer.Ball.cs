@@ -1,6 +1,7 @@
 // A stand-in for the game's server (see GameServer.cs): the dance ball. It keeps each role's ball
 // state (made-up free dances, no points or stars: no ball dance is run here), ranks the roles that
-// entered the ball and makes the ball's waiting room for a role that enters it.
+// entered the ball, makes the ball's waiting room for a role that enters it and lists the ball's
+// idle players to invite.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +33,13 @@ namespace GameServer
             {
                 session.Role.BallEntered = true;
                 CreateRoom(session, CreateRoomType.DanceBall, 0, 0, "", "", 0, 0);
+            });
+            // The ball's idle players: the other roles on in a ball room (no dance is run, so all are idle).
+            On<GameMsg_C2S_DanceParty_TeamInviteList>(GameMsgType.MSG_C2S_DanceParty_TeamInviteList, GameMsg_C2S_DanceParty_TeamInviteList.CreateMsg, (session, request) =>
+            {
+                GameMsg_S2C_DanceParty_TeamInviteListRes res = new GameMsg_S2C_DanceParty_TeamInviteListRes { m_nType = request.m_nType };
+                res.m_listPlayers.AddRange(Roles.Where(r => r != session.Role && r.Room != null && r.Room.Type == CreateRoomType.DanceBall && SessionOf(r.RoleID) != null).Select(PlayerInfo));
+                Send(session, res);
             });
         }
 

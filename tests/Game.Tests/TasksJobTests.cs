@@ -201,7 +201,8 @@ namespace Game.Tests
         /// <summary>
         /// The dance hall's ball tab shows the ball open today, with its title; the rank window
         /// shows the ranking, and the ball's button enters its waiting room, which counts the
-        /// free dances of the role's ball state.
+        /// free dances of the role's ball state. Another player at the ball is listed on the room's
+        /// invite window's idle tab and invited (the invite goes no further: README).
         /// </summary>
         [Fact]
         public void TheDanceBallShowsItsInfoAndRankAndItsWaitingRoomIsEntered()
@@ -221,10 +222,24 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => rank.transform.Find("myRank").GetComponent<UILabel>().text == "100+"));
             Click(rank, "btnClose");
 
-            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/m_DanceBallCreateRoomBtn"));
-            Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_room)));
-            Assert.IsType<Room.DanceBallRoom>(AppInterface.RoomModule.GetRoom());
-            Assert.Equal("5/5", UIManager.GetUIWnd(UIFlag.ui_dance_ball_room).transform.Find("lblPower").GetComponent<UILabel>().text);
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "ball02", "Juliet"))
+            {
+                other.Send(new GameMsg_C2S_DanceParty_EnterWait());
+                other.Expect<GameMsg_S2C_CreateRoomSuc>();
+                Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/m_DanceBallCreateRoomBtn"));
+                Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_room)));
+                Assert.IsType<Room.DanceBallRoom>(AppInterface.RoomModule.GetRoom());
+                UIWndBase room = UIManager.GetUIWnd(UIFlag.ui_dance_ball_room);
+                Assert.Equal("5/5", room.transform.Find("lblPower").GetComponent<UILabel>().text);
+
+                Click(room, "btnInvite");
+                Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_invite)));
+                EngineLoop.Frame(0.05f);
+                Assert.True(UICamera.Click("UI Root/Camera/ui_dance_ball_invite/Tabs/m_Tab#2"));
+                Assert.True(FramesUntil(() => GameObject.Find("m_lblName") != null && GameObject.Find("m_lblName").GetComponent<UILabel>().text == "Juliet"));
+                Assert.True(UICamera.Click(GameObject.Find("m_btnInvite")));
+                Assert.True(FramesUntil(() => GameObject.Find("m_lblColdDown") != null && GameObject.Find("m_lblColdDown").activeSelf));
+            }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
         }
 
