@@ -113,11 +113,15 @@ namespace Game.Tests
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_common_tip_panel));
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_spirit_feed_help));
 
-            // Going back shows where it came from, hides it, and with bHideOther every other window.
+            // Going back shows where it came from and hides it; with bHideOther every other window
+            // goes off the screen, still open, until the window that hid it hides.
             UIManager.ShowUISync(detail.PreUIID, UIFlag.none, true, null, detail.UIID);
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_common_tip_panel));
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_baby_close_detail));
-            Assert.False(UIManager.IsUIShowing(UIFlag.ui_spirit_feed_help));
+            UIWndBase help = UIManager.GetUIWnd(UIFlag.ui_spirit_feed_help);
+            Assert.True(help.IsShowing && !help.gameObject.activeSelf);
+            UIManager.HideUIWnd(UIFlag.ui_common_tip_panel);
+            Assert.True(help.gameObject.activeSelf);
 
             // A flag that no window class names (a package's) opens no window.
             Assert.Throws<ArgumentException>(() => UIManager.ShowUISync(UIFlag.common));

@@ -280,6 +280,16 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_settlement));
             Assert.Null(Common.AppInterface.DanceModule.DanceLogic);
+
+            // The way back: the songs close on the album list that their album click left off the
+            // screen, with the world under it; the theatre closes to the themes, then to the world.
+            Click(songs, "m_buttonClose");
+            Assert.True(wnd.gameObject.activeSelf && wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>() != null);
+            Click(wnd, "m_buttonClose");
+            Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>() != null);
+            Click(wnd, "m_buttonClose");
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre));
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_world) && UIManager.GetUIWnd(UIFlag.ui_world).gameObject.activeInHierarchy);
             Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
     }

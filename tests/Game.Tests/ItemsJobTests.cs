@@ -192,7 +192,8 @@ namespace Game.Tests
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_to_no_item)));
                 Click(UIManager.GetUIWnd(UIFlag.ui_personal_info_to_no_item), "m_BtnOk");
                 Assert.NotNull(other.Expect<UnityGMClient.GameMsg_S2C_Item_Update>(u => u.m_setUpdate.Exists(i => i.m_nType == 101)));
-                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_present_gift)));
+                // The picker, off the screen under the confirmation, comes back as it closes.
+                Assert.True(FramesUntil(() => UIManager.GetUIWnd(UIFlag.ui_present_gift).gameObject.activeSelf));
                 Assert.Equal(GameServer.GameServer.StartPt - 300, Role.PtCount);
                 Assert.Equal(0u, Held(101));
             }

@@ -13,7 +13,8 @@ namespace Modules.UI
     /// "ui/&lt;package&gt;/&lt;window&gt;" (the short forms use the window's own flag as its package),
     /// loaded once and kept under the UI root; later shows reuse it. Showing gives the window the
     /// flag it came from (PreUIID), the caller's data, and hides the window the caller names
-    /// (hideFlag), or with bHideOther every other window that is shown.
+    /// (hideFlag); with bHideOther every other window that is shown goes off the screen, still
+    /// open, until this one hides.
     /// </summary>
     public class UIManager
     {
@@ -39,6 +40,8 @@ namespace Modules.UI
         public GameObject PrefabBillboardRankPlatformTop;
 
         private readonly Dictionary<UIFlag, UIWndBase> m_Wnds = new Dictionary<UIFlag, UIWndBase>();
+        /// <summary>The windows that a window shown with bHideOther took off the screen.</summary>
+        private readonly Dictionary<UIWndBase, List<UIWndBase>> m_HiddenBy = new Dictionary<UIWndBase, List<UIWndBase>>();
         private static Dictionary<UIFlag, Type> s_WndTypes;
 
         public UI_MsgWaitClothWnd MsgWaitClothWnd
@@ -109,11 +112,17 @@ namespace Modules.UI
             UIWndBase wndBase = GetOrLoad(package, wnd);
             if (bHideOther)
             {
+                // The others stay open off the screen, and come back when this one hides.
+                List<UIWndBase> hidden = new List<UIWndBase>();
                 foreach (UIWndBase other in new List<UIWndBase>(m_Wnds.Values))
                 {
-                    if (other != wndBase)
-                        other.HideWnd();
+                    if (other != wndBase && other.IsShowing && other.CachedGameObject.activeSelf)
+                    {
+                        other.SetActiveByRoot(false);
+                        hidden.Add(other);
+                    }
                 }
+                m_HiddenBy[wndBase] = hidden;
             }
             wndBase.ShowWnd(new UIWndData(preFlag, exData));
             return wndBase;
@@ -225,7 +234,16 @@ namespace Modules.UI
         {
             UIWndBase wndBase;
             if (m_Wnds.TryGetValue(flag, out wndBase) && wndBase != null)
+            {
                 wndBase.HideWnd();
+                List<UIWndBase> hidden;
+                if (m_HiddenBy.TryGetValue(wndBase, out hidden) && m_HiddenBy.Remove(wndBase))
+                {
+                    foreach (UIWndBase other in hidden)
+                        if (other != null && other.IsShowing)
+                            other.SetActiveByRoot(true);
+                }
+            }
         }
 
         public static void DestroyWnd(UIFlag flag)

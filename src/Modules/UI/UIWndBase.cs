@@ -144,7 +144,8 @@ namespace Modules.UI
             m_UIID = flag;
         }
 
-        /// <summary>UIManager shows the window: messages first, then the window's own show.</summary>
+        /// <summary>UIManager shows the window, on the screen again if it was off: messages first, then
+        /// the window's own show.</summary>
         internal void ShowWnd(UIWndData wndData)
         {
             m_PreUIID = wndData.PreUIID;
@@ -154,6 +155,8 @@ namespace Modules.UI
                 CachedGameObject.SetActive(true);
                 RegisterMessage();
             }
+            else
+                CachedGameObject.SetActive(true);
             m_ReadyShow = true;
             OnShowWnd(wndData);
             if (m_ReadyShow)
