@@ -5,9 +5,10 @@ using UnityGMClient.Network;
 namespace ClientData
 {
     /// <summary>
-    /// The room the player made: the server's yes fills the room's info (the player is its host,
-    /// at the first place) and is broadcast as m_StringCallBackCreateRoomSuc, on which the world
-    /// window enters the room.
+    /// The room the player made or entered: the server's yes fills the room's info with its
+    /// players (the maker is its host, at the first place) and is broadcast as
+    /// m_StringCallBackCreateRoomSuc, on which the world window enters the room. Players who
+    /// enter or leave it later are told of as str_NotifyEnterPlayer and str_NotifyQuitPlayerSuc.
     /// </summary>
     public partial class ClientRoom
     {
@@ -30,7 +31,59 @@ namespace ClientData
             self.isHost = true;
             self.rolePos = 0;
             m_CurrRoomInfo.AllPlayer.Add(self);
+            for (int i = 0; i < msg.m_listPlayer.Count; i++)
+            {
+                RoomPlayerInfo info = msg.m_listPlayer[i];
+                if (info.m_nRoleID == self.roleId)
+                {
+                    self.isHost = info.m_bIsHost;
+                    self.rolePos = info.m_nRolePos;
+                }
+                else
+                {
+                    m_CurrRoomInfo.AllPlayer.Add(ToRoomPlayerData(info));
+                }
+            }
             Messenger<GameMsg_S2C_CreateRoomSuc>.Broadcast(m_StringCallBackCreateRoomSuc, msg);
+        }
+
+        private void OnNotifyEnterPlayer(GameMsg_S2C_NotifyEnterPlayer msg)
+        {
+            RoomPlayerData player = ToRoomPlayerData(msg.m_PlayerInfo);
+            m_CurrRoomInfo.AllPlayer.Add(player);
+            Messenger<RoomPlayerData>.Broadcast(str_NotifyEnterPlayer, player);
+        }
+
+        /// <summary>A player left the room; a host who left handed the room on.</summary>
+        private void OnNotifyQuitPlayer(GameMsg_S2C_NotifyQuitPlayer msg)
+        {
+            m_CurrRoomInfo.AllPlayer.RemoveAll(p => p.roleId == msg.m_nRoleID);
+            RoomPlayerData host = m_CurrRoomInfo.GetPlayerById(msg.m_nHostRoleID);
+            bool handedOn = host != null && !host.isHost;
+            for (int i = 0; i < m_CurrRoomInfo.AllPlayer.Count; i++)
+            {
+                m_CurrRoomInfo.AllPlayer[i].isHost = m_CurrRoomInfo.AllPlayer[i] == host;
+            }
+            Messenger<uint>.Broadcast(str_NotifyQuitPlayerSuc, msg.m_nRoleID);
+            if (handedOn)
+            {
+                Messenger.Broadcast(str_NotifyChangeRoomHostSucHandle);
+            }
+        }
+
+        private static RoomPlayerData ToRoomPlayerData(RoomPlayerInfo info)
+        {
+            RoomPlayerData data = new RoomPlayerData();
+            data.roleId = info.m_nRoleID;
+            data.roleName = info.m_strRoleName;
+            data.sextype = (Sex_Type)info.m_nSex;
+            data.modelIndex = info.m_nModelID;
+            data.vipLevel = info.m_nVIPLevel;
+            data.FrameID = info.m_nHeadFrame;
+            data.rolePos = info.m_nRolePos;
+            data.isHost = info.m_bIsHost;
+            data.equipIdList.AddRange(info.m_listEquip);
+            return data;
         }
     }
 }

@@ -91,9 +91,10 @@ namespace ClientData
             data.modelIndex = role.ModelID;
             data.vipLevel = role.VipLevel;
             data.FrameID = role.HeadFrame;
-            for (int i = 0; i < role.Equip.Count; i++)
+            List<ClientItemData> equip = GameHelper.GetSelfEquip();
+            for (int i = 0; i < equip.Count; i++)
             {
-                data.equipIdList.Add(role.Equip[i].ItemID);
+                data.equipIdList.Add(equip[i].ItemID);
             }
             return data;
         }
@@ -285,6 +286,8 @@ namespace ClientData
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_GetRoomListRes>(GameMsgType.MSG_S2C_GetRoomListRes, GameMsg_S2C_GetRoomListRes.CreateMsg, OnGetRoomListRes);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_EnterRoomFail>(GameMsgType.MSG_S2C_EnterRoomFail, GameMsg_S2C_EnterRoomFail.CreateMsg, OnEnterRoomFail);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_QuickEnterRoomFail>(GameMsgType.MSG_S2C_QuickEnterRoomFail, GameMsg_S2C_QuickEnterRoomFail.CreateMsg, OnQuickEnterRoomFail);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyEnterPlayer>(GameMsgType.MSG_S2C_NotifyEnterPlayer, GameMsg_S2C_NotifyEnterPlayer.CreateMsg, OnNotifyEnterPlayer);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyQuitPlayer>(GameMsgType.MSG_S2C_NotifyQuitPlayer, GameMsg_S2C_NotifyQuitPlayer.CreateMsg, OnNotifyQuitPlayer);
             RegisterActionMessage();
         }
 

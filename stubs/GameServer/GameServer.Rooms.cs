@@ -1,7 +1,6 @@
 // A stand-in for the game's server (see GameServer.cs): rooms and the dance. It keeps the rooms
-// that players make, lists a lobby's rooms, refuses what the rooms' state refuses and lets a
-// player leave. The protocol has no message that tells a player who enters another's room of it,
-// so a room is entered only by its maker (README, "Where jobs end").
+// that players make, lists a lobby's rooms, lets a player enter one (or refuses what the rooms'
+// state refuses) and leave it, and tells the others in the room of who enters and leaves.
 using System.Collections.Generic;
 using ClientData;
 using UnityGMClient;
@@ -19,7 +18,7 @@ namespace GameServer
 
         /// <summary>
         /// A room: its number, kind (CreateRoomType), stage, extend (a star sign room's star
-        /// sign), mode, password, host and players by role id in the order they came.
+        /// sign), mode, password, host and players by role id in the order they came, with their places.
         /// </summary>
         public class Room
         {
@@ -33,6 +32,7 @@ namespace GameServer
             public byte TeamType;
             public uint HostID;
             public readonly List<uint> Players = new List<uint>();
+            public readonly Dictionary<uint, int> Places = new Dictionary<uint, int>();
         }
 
         public partial class Role
@@ -59,6 +59,7 @@ namespace GameServer
             });
             On<GameMsg_C2S_EnterRoom>(GameMsgType.MSG_C2S_EnterRoom, GameMsg_C2S_EnterRoom.CreateMsg, EnterRoom);
             On<GameMsg_C2S_QuickEnterRoom>(GameMsgType.MSG_C2S_QuickEnterRoom, GameMsg_C2S_QuickEnterRoom.CreateMsg, QuickEnterRoom);
+            On<GameMsg_C2S_StartWedding>(GameMsgType.MSG_C2S_StartWedding, GameMsg_C2S_StartWedding.CreateMsg, StartWedding);
             On<GameMsg_C2S_QuitRoom>(GameMsgType.MSG_C2S_QuitRoom, GameMsg_C2S_QuitRoom.CreateMsg, (session, request) =>
             {
                 QuitRoom(session.Role);
@@ -90,8 +91,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Makes a room of the kind, the role in it as its host, and answers its maker with
-        /// CreateRoomSuc (the client enters the room by its kind). A role in a room leaves it first.
+        /// Makes a room of the kind, the role in it as its host (JoinRoom answers it). A role in a
+        /// room leaves it first.
         /// </summary>
         private Room CreateRoom(Session session, CreateRoomType type, uint scene, int extend, string name, string password, byte musicMode, byte teamType)
         {
@@ -101,16 +102,67 @@ namespace GameServer
                 RoomID = m_nNextRoomID++, Type = type, Scene = scene, Extend = extend, Name = name ?? "",
                 Password = password ?? "", MusicMode = musicMode, TeamType = teamType, HostID = session.Role.RoleID,
             };
-            room.Players.Add(session.Role.RoleID);
             m_Rooms[room.RoomID] = room;
-            session.Role.Room = room;
-            GameMsg_S2C_CreateRoomSuc suc = new GameMsg_S2C_CreateRoomSuc();
-            suc.m_RoomInfo = Brief(room);
-            Send(session, suc);
+            JoinRoom(session, room);
             return room;
         }
 
-        /// <summary>Takes the role out of its room; the last to leave closes it, a host's leaving hands it on.</summary>
+        /// <summary>What a room's players are told of one of them.</summary>
+        private RoomPlayerInfo PlayerInfo(Room room, uint id)
+        {
+            Role role = RoleOf(id);
+            RoomPlayerInfo info = new RoomPlayerInfo
+            {
+                m_nRoleID = id, m_strRoleName = role.Name, m_nSex = role.Sex, m_nModelID = role.ModelID,
+                m_nRolePos = (byte)room.Places[id], m_bIsHost = room.HostID == id,
+            };
+            foreach (Item item in role.Items)
+            {
+                if (item.m_bEquiped)
+                {
+                    info.m_listEquip.Add(item.m_nType);
+                }
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// Puts the role in the room at its first free place and answers it with CreateRoomSuc,
+        /// the room and its players (the client enters the room by its kind); the others in the
+        /// room are told of it.
+        /// </summary>
+        private void JoinRoom(Session session, Room room)
+        {
+            uint id = session.Role.RoleID;
+            int place = 0;
+            while (room.Places.ContainsValue(place))
+            {
+                place++;
+            }
+            room.Players.Add(id);
+            room.Places[id] = place;
+            session.Role.Room = room;
+            GameMsg_S2C_CreateRoomSuc suc = new GameMsg_S2C_CreateRoomSuc();
+            suc.m_RoomInfo = Brief(room);
+            foreach (uint player in room.Players)
+            {
+                suc.m_listPlayer.Add(PlayerInfo(room, player));
+            }
+            Send(session, suc);
+            GameMsg_S2C_NotifyEnterPlayer push = new GameMsg_S2C_NotifyEnterPlayer { m_PlayerInfo = PlayerInfo(room, id) };
+            foreach (uint player in room.Players)
+            {
+                if (player != id)
+                {
+                    SendTo(player, push);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Takes the role out of its room; the last to leave closes it, a host's leaving hands it
+        /// on, and the others are told.
+        /// </summary>
         private void QuitRoom(Role role)
         {
             Room room = role.Room;
@@ -120,13 +172,19 @@ namespace GameServer
             }
             role.Room = null;
             room.Players.Remove(role.RoleID);
+            room.Places.Remove(role.RoleID);
             if (room.Players.Count == 0)
             {
                 m_Rooms.Remove(room.RoomID);
+                return;
             }
-            else if (room.HostID == role.RoleID)
+            if (room.HostID == role.RoleID)
             {
                 room.HostID = room.Players[0];
+            }
+            foreach (uint player in room.Players)
+            {
+                SendTo(player, new GameMsg_S2C_NotifyQuitPlayer { m_nRoleID = role.RoleID, m_nHostRoleID = room.HostID });
             }
         }
 
@@ -153,7 +211,7 @@ namespace GameServer
 
         /// <summary>
         /// Refuses what the room's state refuses: no such room, a role already in one, a password
-        /// asked for or wrong, a full room. A room that may be entered gets no answer.
+        /// asked for or wrong, a full room; else the role enters it.
         /// </summary>
         private void EnterRoom(Session session, GameMsg_C2S_EnterRoom request)
         {
@@ -171,7 +229,7 @@ namespace GameServer
                 result = EEnterRoomRes.EEnterRoomRes_Full;
             else
             {
-                System.Console.WriteLine("GameServer: no message enters room {0}", room.RoomID);
+                JoinRoom(session, room);
                 return;
             }
             GameMsg_S2C_EnterRoomFail fail = new GameMsg_S2C_EnterRoomFail();
@@ -180,8 +238,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Refused when the role is in a room, or when the lobby has no open room with a place
-        /// free (the client then opens the create window).
+        /// Enters the lobby's first open room with a place free; refused when the role is in a
+        /// room, or when there is none (the client then opens the create window).
         /// </summary>
         private void QuickEnterRoom(Session session, GameMsg_C2S_QuickEnterRoom request)
         {
@@ -196,7 +254,7 @@ namespace GameServer
                 {
                     if (room.Type == session.Role.Lobby && room.Password.Length == 0 && room.Players.Count < RoomCapacity)
                     {
-                        System.Console.WriteLine("GameServer: no message enters room {0}", room.RoomID);
+                        JoinRoom(session, room);
                         return;
                     }
                 }

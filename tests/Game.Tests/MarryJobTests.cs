@@ -71,7 +71,8 @@ namespace Game.Tests
 
         /// <summary>
         /// Told of the wedding room that the other made, the tip leads to the lobby, whose cell
-        /// names the couple, and the room is asked for.
+        /// names the couple; the room is entered, the wedding there marries the couple, and the host
+        /// leaves.
         /// </summary>
         [Fact]
         public void TheOthersWeddingRoomIsListedWithTheCoupleAndAskedFor()
@@ -93,8 +94,23 @@ namespace Game.Tests
                 Assert.True(FramesUntil(() => lobby.GetComponentInChildren<UI_Cell_MarryRoomInfo>().transform.Find("lblRightName").GetComponent<UILabel>().text == CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleName));
                 Assert.Equal("Romeo", lobby.GetComponentInChildren<UI_Cell_MarryRoomInfo>().transform.Find("lblLeftName").GetComponent<UILabel>().text);
                 Assert.True(FramesUntil(() => CSingleton<ClientRoom>.Singleton.IsEnterMarryRoom));
+
+                // The room is entered beside its host, who is told of it; the wedding the host
+                // starts marries them.
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_room)));
+                Assert.Equal(other.Role.m_nRoleID, CSingleton<ClientRoom>.Singleton.CurrRoomInfo.GetPlayerByPos(0).roleId);
+                Assert.Equal(1, CSingleton<ClientRoom>.Singleton.CurrRoomInfo.meInfo.rolePos);
+                Assert.Equal(1, other.Expect<GameMsg_S2C_NotifyEnterPlayer>().m_PlayerInfo.m_nRolePos);
+                other.Send(new GameMsg_C2S_StartWedding());
+                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.IsMarried));
+
+                // The host leaves: the room is handed on and the seat is empty.
+                other.Send(new GameMsg_C2S_QuitRoom());
+                Assert.True(FramesUntil(() => CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer.Count == 1));
+                Assert.True(CSingleton<ClientRoom>.Singleton.CurrRoomInfo.meInfo.isHost);
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            Common.AppInterface.RoomModule.QuitRoom();
         }
     }
 }
