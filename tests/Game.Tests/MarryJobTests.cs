@@ -61,7 +61,7 @@ namespace Game.Tests
                 Assert.IsType<Room.MarryRoom>(Common.AppInterface.RoomModule.GetRoom());
                 Assert.Equal((uint)CSingleton<ClientRoom>.Singleton.CurrRoomInfo.roomNum, other.Expect<GameMsg_S2C_NotifyCreateWeddingRoom>().m_nRoomID);
 
-                // The wedding asks for the other in the room, which no message brings (README).
+                // The wedding asks for the other in the room, who has not entered it.
                 Click(UIManager.GetUIWnd(UIFlag.ui_marry_room), "btnBegin");
                 Assert.Contains("Log [Tips] " + Localization.Get("您的情侣未在房间内。"), m_Log);
             }
