@@ -98,6 +98,33 @@ namespace ClientData
             AppInterface.ClientHandle.SendMsg(msg);
         }
 
+        /// <summary>The host starts the room's dance with what the room is set to.</summary>
+        public void SendMsgRequestToStart()
+        {
+            GameMsg_C2S_RequestToStart msg = new GameMsg_C2S_RequestToStart();
+            msg.m_nMusicID = m_CurrRoomInfo.chooseSongId;
+            msg.m_nMusicMode = (byte)m_CurrRoomInfo.chooseGameMode;
+            msg.m_nMusicLevel = (byte)m_CurrRoomInfo.chooseGameLevel;
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// The room's dance starts (or the host is told why not): every player's room takes the
+        /// song, mode, level and stage it starts with, and the start is broadcast as
+        /// str_CallbackRequestToStartRes.
+        /// </summary>
+        private void OnRequestToStartRes(GameMsg_S2C_RequestToStartRes msg)
+        {
+            if (msg.m_nResult == ERequestToStartRes.ERequestToStartRes_Success)
+            {
+                m_CurrRoomInfo.chooseSongId = msg.m_nMusicID;
+                m_CurrRoomInfo.chooseGameMode = (Dance.eDanceGameMode)msg.m_nMusicMode;
+                m_CurrRoomInfo.chooseGameLevel = (SongLevel)msg.m_nMusicLevel;
+                m_CurrRoomInfo.chooseSceneId = (int)msg.m_nScene;
+            }
+            Messenger<ERequestToStartRes>.Broadcast(str_CallbackRequestToStartRes, msg.m_nResult);
+        }
+
         public void SendMsgStartWedding()
         {
             AppInterface.ClientHandle.SendMsg(new GameMsg_C2S_StartWedding());
@@ -148,6 +175,7 @@ namespace ClientData
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_CreateRoomSuc>(GameMsgType.MSG_S2C_CreateRoomSuc, GameMsg_S2C_CreateRoomSuc.CreateMsg, OnCreateRoomSuc);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyUseAniCard>(GameMsgType.MSG_S2C_NotifyUseAniCard, GameMsg_S2C_NotifyUseAniCard.CreateMsg, OnNotifyUseAniCard);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyStopAniCard>(GameMsgType.MSG_S2C_NotifyStopAniCard, GameMsg_S2C_NotifyStopAniCard.CreateMsg, OnNotifyStopAniCard);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_RequestToStartRes>(GameMsgType.MSG_S2C_RequestToStartRes, GameMsg_S2C_RequestToStartRes.CreateMsg, OnRequestToStartRes);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeRoomHostFail>(GameMsgType.MSG_S2C_ChangeRoomHostFail, GameMsg_S2C_ChangeRoomHostFail.CreateMsg, OnChangeRoomHostFail);
         }
 

@@ -24,7 +24,8 @@ namespace ClientData
             m_CurrRoomInfo.roomSceneId = (int)brief.m_nScene;
             m_CurrRoomInfo.chooseSceneId = (int)brief.m_nScene;
             m_CurrRoomInfo.chooseSongId = songIdOnSetWnd;
-            m_CurrRoomInfo.chooseGameMode = (Dance.eDanceGameMode)m_nCreateMusicMode;
+            // a normal room's extend is its mode (high 16 bits), as the room list reads it
+            m_CurrRoomInfo.chooseGameMode = (Dance.eDanceGameMode)(m_CurrRoomInfo.roomType == CreateRoomType.Normal ? brief.m_nExtend >> 16 : m_nCreateMusicMode);
             // a star sign room's extend is its star sign, the boss the room dances against
             m_CurrRoomInfo.bossId = m_CurrRoomInfo.roomType == CreateRoomType.StarSignRoom ? (uint)brief.m_nExtend : 0;
             RoomPlayerData self = GetSelfRoomData();

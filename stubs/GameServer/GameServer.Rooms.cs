@@ -59,6 +59,7 @@ namespace GameServer
             });
             On<GameMsg_C2S_EnterRoom>(GameMsgType.MSG_C2S_EnterRoom, GameMsg_C2S_EnterRoom.CreateMsg, EnterRoom);
             On<GameMsg_C2S_QuickEnterRoom>(GameMsgType.MSG_C2S_QuickEnterRoom, GameMsg_C2S_QuickEnterRoom.CreateMsg, QuickEnterRoom);
+            On<GameMsg_C2S_RequestToStart>(GameMsgType.MSG_C2S_RequestToStart, GameMsg_C2S_RequestToStart.CreateMsg, RequestToStart);
             On<GameMsg_C2S_StartWedding>(GameMsgType.MSG_C2S_StartWedding, GameMsg_C2S_StartWedding.CreateMsg, StartWedding);
             On<GameMsg_C2S_QuitRoom>(GameMsgType.MSG_C2S_QuitRoom, GameMsg_C2S_QuitRoom.CreateMsg, (session, request) =>
             {
@@ -186,6 +187,35 @@ namespace GameServer
             {
                 SendTo(player, new GameMsg_S2C_NotifyQuitPlayer { m_nRoleID = role.RoleID, m_nHostRoleID = room.HostID });
             }
+        }
+
+        /// <summary>
+        /// The host starts the room's dance: every player of the room is told, with the song,
+        /// mode and level the host set and the room's stage (the list shows the mode since);
+        /// a role outside a room or not its host is refused.
+        /// </summary>
+        private void RequestToStart(Session session, GameMsg_C2S_RequestToStart request)
+        {
+            Room room = session.Role.Room;
+            GameMsg_S2C_RequestToStartRes res = new GameMsg_S2C_RequestToStartRes();
+            if (room == null)
+                res.m_nResult = ERequestToStartRes.ERequestToStartRes_NotInRoom;
+            else if (room.HostID != session.Role.RoleID)
+                res.m_nResult = ERequestToStartRes.ERequestToStartRes_NoPrivilege;
+            else
+            {
+                room.MusicMode = request.m_nMusicMode;
+                res.m_nMusicID = request.m_nMusicID;
+                res.m_nMusicMode = request.m_nMusicMode;
+                res.m_nMusicLevel = request.m_nMusicLevel;
+                res.m_nScene = room.Scene;
+                foreach (uint player in room.Players)
+                {
+                    SendTo(player, res);
+                }
+                return;
+            }
+            Send(session, res);
         }
 
         /// <summary>A page of the rooms of the role's lobby, of the asked mode (0 for all).</summary>

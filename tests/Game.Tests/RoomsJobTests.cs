@@ -126,6 +126,47 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
+        /// <summary>
+        /// Another player's room, entered from the room list: the host's start tells this player
+        /// of the song, mode and stage, and both dance; this one's settlement lists the two, and
+        /// back returns to the room.
+        /// </summary>
+        [Fact]
+        public void ARoomEnteredFromTheListDancesWhenItsHostStarts()
+        {
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "player02", "Other"))
+            {
+                other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Room", m_nScene = 1, m_nMusicMode = 1 } });
+                other.Expect<GameMsg_S2C_CreateRoomSuc>();
+
+                UIWndBase select = OpenTheDanceHall("player01");
+                Assert.True(FramesUntil(() => select.transform.Find("Rooms/Room/m_RoomNum").GetComponent<UILabel>().text != ""));
+                Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/Rooms/Room#1/m_RoomBg"));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+                Assert.Equal("Bubble", Text(UIManager.GetUIWnd(UIFlag.ui_waite_room), "m_ModeLbl"));
+                Assert.False(UIManager.GetUIWnd(UIFlag.ui_waite_room).transform.Find("m_StartBtn").gameObject.activeSelf);
+                other.Expect<GameMsg_S2C_NotifyEnterPlayer>();
+
+                other.Send(new GameMsg_C2S_RequestToStart { m_nMusicID = 1, m_nMusicMode = (byte)eDanceGameMode.Bubble });
+                Assert.Equal(ERequestToStartRes.ERequestToStartRes_Success, other.Expect<GameMsg_S2C_RequestToStartRes>().m_nResult);
+                Assert.True(FramesUntil(() => AppInterface.DanceModule.DanceLogic != null));
+                BubbleDance dance = Assert.IsType<BubbleDance>(AppInterface.DanceModule.DanceLogic);
+                Assert.Equal(1u, dance.Param.MusicID);
+                Assert.Equal(2, dance.Param.DancePlayerDataList.Count);
+                Assert.Contains(dance.Param.DancePlayerDataList, p => p.roleName == "Other");
+
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_settlement)));
+                Assert.Equal(2, dance.GetSettlement().listPlayer.Count);
+                EngineLoop.Frame(0.05f);
+                Click(UIManager.GetUIWnd(UIFlag.ui_settlement), "m_GoBackBtn");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_waite_room)));
+                Assert.Equal(2, AppInterface.RoomModule.GetRoom().RemotePlayers.Count + 1);
+                Click(UIManager.GetUIWnd(UIFlag.ui_waite_room), "m_QuitBtn");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_world)));
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         /// <summary>The personal info window's dance teaching starts the bubble guide dance on its song and stage.</summary>
         [Fact]
         public void TheDanceTeachingStartsTheBubbleGuideDance()

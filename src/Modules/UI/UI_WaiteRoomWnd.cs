@@ -13,8 +13,8 @@ namespace Modules.UI
     /// 等待房间界面: the window of a room where its players wait to dance. It shows the room's
     /// number, song and mode; the host sets the song on the set-room window and starts the dance
     /// (a star sign room first shows its boss, ui_star_sign_begin, whose countdown starts it).
-    /// When the room's dance begins, every player of the room goes into the dance with the room's
-    /// song, stage, level and boss. Leaving asks the server, and its answer quits the room for
+    /// The start of a room the server keeps is asked of it, which tells every player of the
+    /// room; then each goes into the dance with the room's song, stage, level and boss. Leaving asks the server, and its answer quits the room for
     /// the world.
     /// </summary>
     public class UI_WaiteRoomWnd : UIWndBase
@@ -44,6 +44,7 @@ namespace Modules.UI
             base.RegisterMessage();
             Messenger.AddListener(ClientRoom.QuitRoomFun, QuitRoom);
             Messenger<GameMsg_S2C_QuitRoomSuc>.AddListener(ClientRoom.str_NotifyQuitRoomSucHandle, QuitRoomSuc);
+            Messenger<ERequestToStartRes>.AddListener(ClientRoom.str_CallbackRequestToStartRes, RoomStartHandle);
         }
 
         public override void RemoveMessage()
@@ -51,6 +52,7 @@ namespace Modules.UI
             base.RemoveMessage();
             Messenger.RemoveListener(ClientRoom.QuitRoomFun, QuitRoom);
             Messenger<GameMsg_S2C_QuitRoomSuc>.RemoveListener(ClientRoom.str_NotifyQuitRoomSucHandle, QuitRoomSuc);
+            Messenger<ERequestToStartRes>.RemoveListener(ClientRoom.str_CallbackRequestToStartRes, RoomStartHandle);
         }
 
         public override void OnShowWnd(UIWndData wndData)
@@ -75,7 +77,23 @@ namespace Modules.UI
                 Item_t_music[] songs = Config_t_music.Singleton.Array;
                 roomInfo.chooseSongId = songs[Random.Range(0, songs.Length)].f_MusicId;
             }
-            if (roomInfo.bossId != 0)
+            if (roomInfo.isInRoom)
+            {
+                CSingleton<ClientRoom>.Singleton.SendMsgRequestToStart();
+            }
+            else
+            {
+                RoomStartHandle(ERequestToStartRes.ERequestToStartRes_Success);
+            }
+        }
+
+        void RoomStartHandle(ERequestToStartRes res)
+        {
+            if (res != ERequestToStartRes.ERequestToStartRes_Success)
+            {
+                UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get(res.ToString()));
+            }
+            else if (CSingleton<ClientRoom>.Singleton.CurrRoomInfo.bossId != 0)
             {
                 UIManager.ShowUISync(UIFlag.ui_waite_room, UIFlag.ui_star_sign_begin);
             }

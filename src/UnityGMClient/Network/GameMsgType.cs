@@ -220,6 +220,8 @@ namespace UnityGMClient.Network
         MSG_S2C_QuitRoomSuc = 0x1404,
         MSG_S2C_NotifyEnterPlayer = 0x1405,
         MSG_S2C_NotifyQuitPlayer = 0x1406,
+        MSG_C2S_RequestToStart = 0x1407,
+        MSG_S2C_RequestToStartRes = 0x1408,
         MSG_C2S_GetInviteeList = 0x14C8,
         MSG_C2S_InvitePlayer = 0x14C9,
         MSG_S2C_GetInviteeListRes = 0x14CA,
