@@ -11,7 +11,8 @@ namespace ClientData
     /// What the player does in the room: action cards alone or with another player, moving and
     /// flying, the host's and the wedding's requests, the room's match and star boss. The server
     /// tells the whole room of the cards played (kept in the room's info and played on the
-    /// players' models) and why the room could not be handed on.
+    /// players' models) and the dance started, and the host why the room could not be handed on
+    /// or a player put out.
     /// </summary>
     public partial class ClientRoom
     {
@@ -88,6 +89,19 @@ namespace ClientData
             GameMsg_C2S_ChangeRoomHost msg = new GameMsg_C2S_ChangeRoomHost();
             msg.m_nNewHostPos = newHostPos;
             AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        /// <summary>Puts the player at a place out of the room; a refusal is broadcast as str_CallbackKickPlayerFail.</summary>
+        public void SendMsgKickPlayer(short rolePos)
+        {
+            GameMsg_C2S_KickPlayer msg = new GameMsg_C2S_KickPlayer();
+            msg.m_nRolePos = rolePos;
+            AppInterface.ClientHandle.SendMsg(msg);
+        }
+
+        private void OnKickPlayerFail(GameMsg_S2C_KickPlayerFail msg)
+        {
+            Messenger<EKickPlayerRes>.Broadcast(str_CallbackKickPlayerFail, msg.m_nResult);
         }
 
         public void SendMsgChangeRoomRolePosLevel(short rolePos, bool promote)
@@ -176,6 +190,8 @@ namespace ClientData
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyUseAniCard>(GameMsgType.MSG_S2C_NotifyUseAniCard, GameMsg_S2C_NotifyUseAniCard.CreateMsg, OnNotifyUseAniCard);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyStopAniCard>(GameMsgType.MSG_S2C_NotifyStopAniCard, GameMsg_S2C_NotifyStopAniCard.CreateMsg, OnNotifyStopAniCard);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_RequestToStartRes>(GameMsgType.MSG_S2C_RequestToStartRes, GameMsg_S2C_RequestToStartRes.CreateMsg, OnRequestToStartRes);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_KickPlayerFail>(GameMsgType.MSG_S2C_KickPlayerFail, GameMsg_S2C_KickPlayerFail.CreateMsg, OnKickPlayerFail);
+            AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_NotifyChangeRoomHost>(GameMsgType.MSG_S2C_NotifyChangeRoomHost, GameMsg_S2C_NotifyChangeRoomHost.CreateMsg, OnNotifyChangeRoomHost);
             AppInterface.ClientHandle.SetMsgHandler<GameMsg_S2C_ChangeRoomHostFail>(GameMsgType.MSG_S2C_ChangeRoomHostFail, GameMsg_S2C_ChangeRoomHostFail.CreateMsg, OnChangeRoomHostFail);
         }
 

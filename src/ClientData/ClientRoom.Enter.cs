@@ -8,7 +8,8 @@ namespace ClientData
     /// The room the player made or entered: the server's yes fills the room's info with its
     /// players (the maker is its host, at the first place) and is broadcast as
     /// m_StringCallBackCreateRoomSuc, on which the world window enters the room. Players who
-    /// enter or leave it later are told of as str_NotifyEnterPlayer and str_NotifyQuitPlayerSuc.
+    /// enter or leave it later are told of as str_NotifyEnterPlayer and str_NotifyQuitPlayerSuc,
+    /// a host handing it on as str_NotifyChangeRoomHostSucHandle.
     /// </summary>
     public partial class ClientRoom
     {
@@ -59,17 +60,31 @@ namespace ClientData
         private void OnNotifyQuitPlayer(GameMsg_S2C_NotifyQuitPlayer msg)
         {
             m_CurrRoomInfo.AllPlayer.RemoveAll(p => p.roleId == msg.m_nRoleID);
-            RoomPlayerData host = m_CurrRoomInfo.GetPlayerById(msg.m_nHostRoleID);
-            bool handedOn = host != null && !host.isHost;
-            for (int i = 0; i < m_CurrRoomInfo.AllPlayer.Count; i++)
-            {
-                m_CurrRoomInfo.AllPlayer[i].isHost = m_CurrRoomInfo.AllPlayer[i] == host;
-            }
+            bool handedOn = SetHost(msg.m_nHostRoleID);
             Messenger<uint>.Broadcast(str_NotifyQuitPlayerSuc, msg.m_nRoleID);
             if (handedOn)
             {
                 Messenger.Broadcast(str_NotifyChangeRoomHostSucHandle);
             }
+        }
+
+        /// <summary>The host handed the room to another player.</summary>
+        private void OnNotifyChangeRoomHost(GameMsg_S2C_NotifyChangeRoomHost msg)
+        {
+            SetHost(msg.m_nHostRoleID);
+            Messenger.Broadcast(str_NotifyChangeRoomHostSucHandle);
+        }
+
+        /// <summary>Makes the player the room's host; whether it was not before.</summary>
+        private bool SetHost(uint hostId)
+        {
+            RoomPlayerData host = m_CurrRoomInfo.GetPlayerById(hostId);
+            bool handedOn = host != null && !host.isHost;
+            for (int i = 0; i < m_CurrRoomInfo.AllPlayer.Count; i++)
+            {
+                m_CurrRoomInfo.AllPlayer[i].isHost = m_CurrRoomInfo.AllPlayer[i] == host;
+            }
+            return handedOn;
         }
 
         private static RoomPlayerData ToRoomPlayerData(RoomPlayerInfo info)

@@ -60,6 +60,8 @@ namespace GameServer
             On<GameMsg_C2S_EnterRoom>(GameMsgType.MSG_C2S_EnterRoom, GameMsg_C2S_EnterRoom.CreateMsg, EnterRoom);
             On<GameMsg_C2S_QuickEnterRoom>(GameMsgType.MSG_C2S_QuickEnterRoom, GameMsg_C2S_QuickEnterRoom.CreateMsg, QuickEnterRoom);
             On<GameMsg_C2S_RequestToStart>(GameMsgType.MSG_C2S_RequestToStart, GameMsg_C2S_RequestToStart.CreateMsg, RequestToStart);
+            On<GameMsg_C2S_KickPlayer>(GameMsgType.MSG_C2S_KickPlayer, GameMsg_C2S_KickPlayer.CreateMsg, KickPlayer);
+            On<GameMsg_C2S_ChangeRoomHost>(GameMsgType.MSG_C2S_ChangeRoomHost, GameMsg_C2S_ChangeRoomHost.CreateMsg, ChangeRoomHost);
             On<GameMsg_C2S_StartWedding>(GameMsgType.MSG_C2S_StartWedding, GameMsg_C2S_StartWedding.CreateMsg, StartWedding);
             On<GameMsg_C2S_QuitRoom>(GameMsgType.MSG_C2S_QuitRoom, GameMsg_C2S_QuitRoom.CreateMsg, (session, request) =>
             {
@@ -216,6 +218,73 @@ namespace GameServer
                 return;
             }
             Send(session, res);
+        }
+
+        /// <summary>The role at a place of the room; 0 where none is.</summary>
+        private static uint PlayerAt(Room room, int place)
+        {
+            foreach (KeyValuePair<uint, int> pair in room.Places)
+            {
+                if (pair.Value == place)
+                {
+                    return pair.Key;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The host puts the player at a place out of the room: it is told it was put out, the
+        /// others that it left; refused outside a room, to a role not its host, for the host's own
+        /// place or an empty one.
+        /// </summary>
+        private void KickPlayer(Session session, GameMsg_C2S_KickPlayer request)
+        {
+            Room room = session.Role.Room;
+            uint kicked = room == null ? 0 : PlayerAt(room, request.m_nRolePos);
+            GameMsg_S2C_KickPlayerFail fail = new GameMsg_S2C_KickPlayerFail();
+            if (room == null)
+                fail.m_nResult = EKickPlayerRes.EKickPlayerRes_NotInRoom;
+            else if (room.HostID != session.Role.RoleID)
+                fail.m_nResult = EKickPlayerRes.EKickPlayerRes_NoPrivilege;
+            else if (kicked == session.Role.RoleID)
+                fail.m_nResult = EKickPlayerRes.EKickPlayerRes_IsSelf;
+            else if (kicked == 0)
+                fail.m_nResult = EKickPlayerRes.EKickPlayerRes_NoPlayer;
+            else
+            {
+                QuitRoom(RoleOf(kicked));
+                SendTo(kicked, new GameMsg_S2C_QuitRoomSuc { m_nQuitType = (byte)ERoomQuitType.ERoomQuitType_HostKick });
+                return;
+            }
+            Send(session, fail);
+        }
+
+        /// <summary>
+        /// The host hands the room to the player at a place, and the room's players are told;
+        /// refused outside a room, to a role not its host, and for a place with no other player.
+        /// </summary>
+        private void ChangeRoomHost(Session session, GameMsg_C2S_ChangeRoomHost request)
+        {
+            Room room = session.Role.Room;
+            uint host = room == null ? 0 : PlayerAt(room, request.m_nNewHostPos);
+            EChangeRoomHostRes result;
+            if (room == null)
+                result = EChangeRoomHostRes.Change_NotInRoom;
+            else if (room.HostID != session.Role.RoleID)
+                result = EChangeRoomHostRes.Change_NotHost;
+            else if (host == 0 || host == room.HostID)
+                result = EChangeRoomHostRes.Change_NoPlayer;
+            else
+            {
+                room.HostID = host;
+                foreach (uint player in room.Players)
+                {
+                    SendTo(player, new GameMsg_S2C_NotifyChangeRoomHost { m_nHostRoleID = host });
+                }
+                return;
+            }
+            Send(session, new GameMsg_S2C_ChangeRoomHostFail { m_nResult = (byte)result });
         }
 
         /// <summary>A page of the rooms of the role's lobby, of the asked mode (0 for all).</summary>

@@ -14,17 +14,22 @@ namespace Game.Tests
     /// </summary>
     public class MarryJobTests : PlayerTests
     {
+        /// <summary>Two letters crossed make the couple.</summary>
+        void BecomeACouple(OtherPlayer other)
+        {
+            other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
+            Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.LoveLetters.Count == 1));
+            Common.AppInterface.ClientHandle.SendMsg_Couple_SendCoupleRequest(other.Role.m_nRoleID, 0, "Yes", null, null);
+            Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+        }
+
         [Fact]
         public void ACoupleWithARingMakesAWeddingRoomThatTheOtherIsToldOf()
         {
             ReachTheWorld("groom02");
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "bride02", "Juliet", 0))
             {
-                // Two letters crossed make the couple.
-                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
-                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.LoveLetters.Count == 1));
-                Common.AppInterface.ClientHandle.SendMsg_Couple_SendCoupleRequest(other.Role.m_nRoleID, 0, "Yes", null, null);
-                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+                BecomeACouple(other);
 
                 // The church's wedding hall is the marry lobby, which sends a couple with no ring to
                 // the mall's rings.
@@ -80,10 +85,7 @@ namespace Game.Tests
             ReachTheWorld("bride03");
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "groom03", "Romeo"))
             {
-                other.Send(new GameMsg_C2S_SendCoupleRequest { m_nTargetID = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
-                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.LoveLetters.Count == 1));
-                Common.AppInterface.ClientHandle.SendMsg_Couple_SendCoupleRequest(other.Role.m_nRoleID, 0, "Yes", null, null);
-                Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
+                BecomeACouple(other);
                 other.Send(new GameMsg_C2S_EnterLobby { m_nRoomType = (byte)CreateRoomType.MarryRoom });
                 other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Wedding", m_nScene = 2 } });
 
@@ -108,6 +110,41 @@ namespace Game.Tests
                 other.Send(new GameMsg_C2S_QuitRoom());
                 Assert.True(FramesUntil(() => CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer.Count == 1));
                 Assert.True(CSingleton<ClientRoom>.Singleton.CurrRoomInfo.meInfo.isHost);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            Common.AppInterface.RoomModule.QuitRoom();
+        }
+
+        /// <summary>
+        /// The lover's wedding room entered from the marry lobby's list: its host hands it to this
+        /// player, whose menu on the other's seat puts the other out.
+        /// </summary>
+        [Fact]
+        public void AWeddingRoomHandedToThisPlayerPutsTheOtherOut()
+        {
+            ReachTheWorld("bride04");
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "groom04", "Romeo"))
+            {
+                BecomeACouple(other);
+                other.Send(new GameMsg_C2S_EnterLobby { m_nRoomType = (byte)CreateRoomType.MarryRoom });
+                other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Wedding", m_nScene = 2 } });
+                other.Expect<GameMsg_S2C_CreateRoomSuc>();
+                Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnMarryLobby");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                UI_Cell_MarryRoomInfo cell = UIManager.GetUIWnd(UIFlag.ui_marry_lobby).GetComponentInChildren<UI_Cell_MarryRoomInfo>();
+                Assert.True(FramesUntil(() => cell.transform.Find("lblLeftName").GetComponent<UILabel>().text == "Romeo"));
+                Assert.True(UICamera.Click(cell.gameObject));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_room)));
+
+                other.Send(new GameMsg_C2S_ChangeRoomHost { m_nNewHostPos = 1 });
+                Assert.True(FramesUntil(() => CSingleton<ClientRoom>.Singleton.CurrRoomInfo.meInfo.isHost));
+                Assert.True(UICamera.Click("UI Root/Camera/ui_marry_room/Seats/Seat#1/iconObj"));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_quick_action)));
+                Assert.True(UICamera.Click("UI Root/Camera/ui_quick_action/itemParentObj/kick"));
+                Assert.Equal((byte)ERoomQuitType.ERoomQuitType_HostKick, other.Expect<GameMsg_S2C_QuitRoomSuc>().m_nQuitType);
+                Assert.True(FramesUntil(() => CSingleton<ClientRoom>.Singleton.CurrRoomInfo.AllPlayer.Count == 1));
             }
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
             Common.AppInterface.RoomModule.QuitRoom();

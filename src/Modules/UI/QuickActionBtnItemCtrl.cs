@@ -1,6 +1,7 @@
 using ClientData;
 using Common.Messenger;
 using UnityEngine;
+using UnityGMClient.Network.Utility;
 
 namespace Modules.UI
 {
@@ -52,6 +53,9 @@ namespace Modules.UI
                         wnd.SendChangeRoomHost((short)m_PlayerData.rolePos);
                     }
                     return;
+                case QuickActionType.Kick:
+                    CSingleton<ClientRoom>.Singleton.SendMsgKickPlayer((short)m_PlayerData.rolePos);
+                    break;
                 case QuickActionType.Action:
                     UIManager.ShowUISync(UIFlag.ui_actioncard, m_PlayerData.roleId);
                     break;

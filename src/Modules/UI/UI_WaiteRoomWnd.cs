@@ -45,6 +45,7 @@ namespace Modules.UI
             Messenger.AddListener(ClientRoom.QuitRoomFun, QuitRoom);
             Messenger<GameMsg_S2C_QuitRoomSuc>.AddListener(ClientRoom.str_NotifyQuitRoomSucHandle, QuitRoomSuc);
             Messenger<ERequestToStartRes>.AddListener(ClientRoom.str_CallbackRequestToStartRes, RoomStartHandle);
+            Messenger.AddListener(ClientRoom.str_NotifyChangeRoomHostSucHandle, ShowHostButtons);
         }
 
         public override void RemoveMessage()
@@ -53,6 +54,7 @@ namespace Modules.UI
             Messenger.RemoveListener(ClientRoom.QuitRoomFun, QuitRoom);
             Messenger<GameMsg_S2C_QuitRoomSuc>.RemoveListener(ClientRoom.str_NotifyQuitRoomSucHandle, QuitRoomSuc);
             Messenger<ERequestToStartRes>.RemoveListener(ClientRoom.str_CallbackRequestToStartRes, RoomStartHandle);
+            Messenger.RemoveListener(ClientRoom.str_NotifyChangeRoomHostSucHandle, ShowHostButtons);
         }
 
         public override void OnShowWnd(UIWndData wndData)
@@ -63,6 +65,13 @@ namespace Modules.UI
             Item_t_music song = Config_t_music.Singleton.GetConfigById(roomInfo.chooseSongId);
             m_SongNameLbl.text = song == null ? Localization.Get("random") : song.f_Name_old;
             m_ModeLbl.text = CSingleton<ClientRoom>.Singleton.GetModeNameByMode(roomInfo.chooseGameMode);
+            ShowHostButtons();
+        }
+
+        /// <summary>The host's controls show to the host, also one that the room was handed to.</summary>
+        void ShowHostButtons()
+        {
+            ClientRoomInfo roomInfo = CSingleton<ClientRoom>.Singleton.CurrRoomInfo;
             bool isHost = roomInfo.meInfo != null && roomInfo.meInfo.isHost;
             m_SetRoomBtn.SetActive(isHost);
             m_StartBtn.SetActive(isHost);
