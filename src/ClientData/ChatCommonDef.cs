@@ -30,8 +30,6 @@ namespace ClientData
         const string StickerSpace = "        ";
         /// <summary>The blank the play button of a voice message is drawn over.</summary>
         const string VoiceSpace = "            ";
-        /// <summary>The world chat bar shows this many lines of a message.</summary>
-        const int WorldChatLines = 2;
 
         static BetterList<Vector3> s_Verts = new BetterList<Vector3>();
         static BetterList<int> s_Indices = new BetterList<int>();
@@ -143,15 +141,15 @@ namespace ClientData
         }
 
         /// <summary>
-        /// The world chat bar shows the last lines of a message: when the text runs over them, its
-        /// first line goes. True when a line was taken out.
+        /// A laid-out line that starts on an empty line loses it. True when a line was taken out.
+        /// The chat bar calls this twice on one text and colours the name by its place before the
+        /// layout, so a line that holds text (the sender's name) stays.
         /// </summary>
         public static bool RemoveFirstLine(ref StringBuilder text)
         {
-            string str = text.ToString();
-            if (str.Split('\n').Length <= WorldChatLines)
+            if (text.Length == 0 || text[0] != '\n')
                 return false;
-            text.Remove(0, str.IndexOf('\n') + 1);
+            text.Remove(0, 1);
             return true;
         }
 

@@ -113,6 +113,9 @@ namespace Game.Tests
                 Assert.Equal("hello admin", bella.Expect<GameMsg_S2C_Chat>().m_strContent);
                 Assert.Equal("hello admin", carl.Expect<GameMsg_S2C_Chat>().m_strContent);
                 Assert.True(FramesUntil(() => Named(chat, "m_LabelContent")?.GetComponent<UILabel>().text.Contains("hello *****") == true));
+                // The world window's chat bar shows the line whole, after the sender's name.
+                string shown = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleName + " ：hello *****";
+                Assert.True(FramesUntil(() => System.Array.Exists(UIManager.GetUIWnd(UIFlag.ui_world_chat_ctrl).GetComponentsInChildren<UI_Cell_WorldChat>(true), c => NGUIText.StripSymbols(c.transform.Find("m_LabelContent").GetComponent<UILabel>().text).Replace("\n", "") == shown)));
 
                 // Bella's line shows her board, whose private chat opens the chat with her.
                 // The filter ignores case and masks each time the word comes.
