@@ -7,7 +7,8 @@ namespace Room
 {
     /// <summary>
     /// 精灵城: the spirit city, whose stage has jumping points (children "JumpPoint_&lt;id&gt;") to
-    /// its areas.
+    /// its areas. It takes the place of the world's windows, as a dance hall room does (the spirit
+    /// window's close leaves it and loads the world again).
     /// </summary>
     public class SpiritCityRoom : RoomBase
     {
@@ -19,6 +20,13 @@ namespace Room
         protected override UIFlag[] RoomUIs
         {
             get { return new UIFlag[] { UIFlag.ui_joy_stick, UIFlag.ui_room_common, UIFlag.ui_spirit }; }
+        }
+
+        protected override void LoadUI()
+        {
+            UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
+            UIManager.HideUIWnd(UIFlag.ui_world);
+            base.LoadUI();
         }
 
         protected override List<RoomPlayerData> GetAllRoomPlayers()

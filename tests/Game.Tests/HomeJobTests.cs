@@ -95,6 +95,7 @@ namespace Game.Tests
             Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider")));
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit)));
             Assert.NotNull(AppInterface.RoomModule.RoomPlayer);
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_world));
 
             Click(UIManager.GetUIWnd(UIFlag.ui_spirit), "btnIncubate");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_hatch_eggs)));

@@ -64,6 +64,7 @@ namespace Game.Tests
                 Click(UIManager.GetUIWnd(UIFlag.ui_create_marry_room), "m_MakeSureBtn");
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_room)));
                 Assert.IsType<Room.MarryRoom>(Common.AppInterface.RoomModule.GetRoom());
+                Assert.False(UIManager.IsUIShowing(UIFlag.ui_world) || UIManager.IsUIShowing(UIFlag.ui_marry_lobby));
                 Assert.Equal((uint)CSingleton<ClientRoom>.Singleton.CurrRoomInfo.roomNum, other.Expect<GameMsg_S2C_NotifyCreateWeddingRoom>().m_nRoomID);
 
                 // The wedding asks for the other in the room, who has not entered it.
