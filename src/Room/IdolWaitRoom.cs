@@ -42,11 +42,9 @@ namespace Room
             return players;
         }
 
-        protected override void LoadUI()
+        protected override bool TakesTheWorldsPlace
         {
-            UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
-            UIManager.HideUIWnd(UIFlag.ui_world);
-            base.LoadUI();
+            get { return true; }
         }
     }
 }

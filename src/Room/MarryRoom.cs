@@ -13,11 +13,9 @@ namespace Room
             get { return new UIFlag[] { UIFlag.ui_joy_stick, UIFlag.ui_room_common, UIFlag.ui_marry_room }; }
         }
 
-        protected override void LoadUI()
+        protected override bool TakesTheWorldsPlace
         {
-            UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
-            UIManager.HideUIWnd(UIFlag.ui_world);
-            base.LoadUI();
+            get { return true; }
         }
     }
 }

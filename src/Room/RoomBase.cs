@@ -250,9 +250,27 @@ namespace Room
             RemovePlayer(roleId);
         }
 
+        /// <summary>A room that takes the world's place hides the world's windows before it opens its
+        /// own (its own windows keep its way out: leaving loads the world again).</summary>
+        protected virtual bool TakesTheWorldsPlace
+        {
+            get { return false; }
+        }
+
+        /// <summary>Hides every shown window, the world's with them.</summary>
+        public static void HideTheWorldsWindows()
+        {
+            UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
+            UIManager.HideUIWnd(UIFlag.ui_world);
+        }
+
         /// <summary>Opens the room's windows, in order.</summary>
         protected virtual void LoadUI()
         {
+            if (TakesTheWorldsPlace)
+            {
+                HideTheWorldsWindows();
+            }
             UIFlag[] uis = RoomUIs;
             for (int i = 0; i < uis.Length; i++)
             {

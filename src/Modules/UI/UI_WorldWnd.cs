@@ -870,8 +870,7 @@ namespace Modules.UI
                     roomParam.m_StageName = "TuShuGuan_New";//临时处理
                 }
                 // The room takes the place of the world's windows, its own and those that made the room.
-                UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
-                UIManager.HideUIWnd(UIFlag.ui_world);
+                RoomBase.HideTheWorldsWindows();
                 AppInterface.RoomModule.EnterRoom(eRoomModel.Waite, roomParam);
             }
             else if (curRoomInfo.roomType == ClientData.CreateRoomType.IdolPlayoffRoom)//超粉复赛
@@ -908,8 +907,7 @@ namespace Modules.UI
             else if (curRoomInfo.roomType == CreateRoomType.DanceBall)
             {
                 // The ball's waiting room takes the world's place, as a dance hall room does; no table names its stage.
-                UIManager.SingleUIMgr.PopupWndAndHideWndsOnlyWorldWnd(UIFlag.none);
-                UIManager.HideUIWnd(UIFlag.ui_world);
+                RoomBase.HideTheWorldsWindows();
                 AppInterface.RoomModule.EnterRoom(eRoomModel.DanceBall, new RoomParam());
             }
         }
