@@ -19,6 +19,27 @@ namespace Game.Tests
             return wnd.GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
         }
 
+        /// <summary>The other player's group "Stars" is made; this player reaches the world and
+        /// opens the idol entry from the map.</summary>
+        UIWndBase OpenTheIdolEntryBesideStars(OtherPlayer other)
+        {
+            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
+            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
+            return UIManager.GetUIWnd(UIFlag.ui_idol_entry);
+        }
+
+        /// <summary>The entry makes the group "Moon": its stage window opens.</summary>
+        void MakeMoon(UIWndBase entry)
+        {
+            Click(entry, "m_btnCreate");
+            Enter(entry, "m_inputName", "Moon");
+            Click(entry, "m_btnDialogConfirm");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+        }
+
         [Fact]
         public void TheRankListShowsTheRolesTheServerKeeps()
         {
@@ -107,12 +128,7 @@ namespace Game.Tests
         public void AnIdolGroupIsMadeAndListedWithItsMembersAndTheIdolRoadsCityEventIsEntered()
         {
             using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
-            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
-            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
-            ReachTheWorld("player01");
-            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
-            UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
+            UIWndBase entry = OpenTheIdolEntryBesideStars(other);
 
             Click(entry, "m_btnShowGroupList");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_grouplist)));
@@ -132,10 +148,7 @@ namespace Game.Tests
             UIManager.HideUIWnd(UIFlag.ui_idol_grouplist);
 
             // A group of one's own: its stage window opens.
-            Click(entry, "m_btnCreate");
-            Enter(entry, "m_inputName", "Moon");
-            Click(entry, "m_btnDialogConfirm");
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+            MakeMoon(entry);
             Assert.True(CSingleton<ClientIdol>.Singleton.IsHadGroup);
             Assert.Equal("Moon", CSingleton<ClientIdol>.Singleton.groupInfo.groupName);
 
@@ -172,16 +185,8 @@ namespace Game.Tests
         public void TheGroupsStageOpensTheCompeteWithTheServersGroupsRankedAndARankedGroupsMembers()
         {
             using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
-            other.Send(new UnityGMClient.GameMsg_C2S_Idol_CreateGroup { m_strName = "Stars" });
-            Assert.Equal(0u, other.Expect<UnityGMClient.GameMsg_S2C_Idol_CreateGroupRes>().m_nMsgCode);
-            ReachTheWorld("player01");
-            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceRegiment/Collider"));
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_entry)));
-            UIWndBase entry = UIManager.GetUIWnd(UIFlag.ui_idol_entry);
-            Click(entry, "m_btnCreate");
-            Enter(entry, "m_inputName", "Moon");
-            Click(entry, "m_btnDialogConfirm");
-            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_combination)));
+            UIWndBase entry = OpenTheIdolEntryBesideStars(other);
+            MakeMoon(entry);
 
             Click(UIManager.GetUIWnd(UIFlag.ui_idol_combination), "m_btnCompete");
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_idol_compete)));

@@ -23,6 +23,15 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => CSingleton<ClientCouple>.Singleton.CoupleId == other.Role.m_nRoleID));
         }
 
+        /// <summary>The map's church opens the church map, whose wedding hall is the marry lobby.</summary>
+        void OpenTheMarryLobbyFromTheChurch()
+        {
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnMarryLobby");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+        }
+
         [Fact]
         public void ACoupleWithARingMakesAWeddingRoomThatTheOtherIsToldOf()
         {
@@ -33,10 +42,7 @@ namespace Game.Tests
 
                 // The church's wedding hall is the marry lobby, which sends a couple with no ring to
                 // the mall's rings.
-                Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
-                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
-                Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnMarryLobby");
-                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                OpenTheMarryLobbyFromTheChurch();
                 Click(UIManager.GetUIWnd(UIFlag.ui_marry_lobby), "btnCreateRoom");
                 Assert.True(UICamera.Click(GameObject.Find("BtnOK")));
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_mall)));
@@ -130,10 +136,7 @@ namespace Game.Tests
                 other.Send(new GameMsg_C2S_EnterLobby { m_nRoomType = (byte)CreateRoomType.MarryRoom });
                 other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Wedding", m_nScene = 2 } });
                 other.Expect<GameMsg_S2C_CreateRoomSuc>();
-                Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
-                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
-                Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnMarryLobby");
-                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_marry_lobby)));
+                OpenTheMarryLobbyFromTheChurch();
                 UI_Cell_MarryRoomInfo cell = UIManager.GetUIWnd(UIFlag.ui_marry_lobby).GetComponentInChildren<UI_Cell_MarryRoomInfo>();
                 Assert.True(FramesUntil(() => cell.transform.Find("lblLeftName").GetComponent<UILabel>().text == "Romeo"));
                 Assert.True(UICamera.Click(cell.gameObject));
