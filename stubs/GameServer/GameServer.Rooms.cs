@@ -152,12 +152,17 @@ namespace GameServer
                 suc.m_listPlayer.Add(PlayerInfo(room, player));
             }
             Send(session, suc);
-            GameMsg_S2C_NotifyEnterPlayer push = new GameMsg_S2C_NotifyEnterPlayer { m_PlayerInfo = PlayerInfo(room, id) };
+            SendToRoom(room, new GameMsg_S2C_NotifyEnterPlayer { m_PlayerInfo = PlayerInfo(room, id) }, id);
+        }
+
+        /// <summary>Sends the message to every player of the room but the one left out.</summary>
+        private void SendToRoom(Room room, GameMsgBase msg, uint leftOut = 0)
+        {
             foreach (uint player in room.Players)
             {
-                if (player != id)
+                if (player != leftOut)
                 {
-                    SendTo(player, push);
+                    SendTo(player, msg);
                 }
             }
         }
@@ -185,10 +190,7 @@ namespace GameServer
             {
                 room.HostID = room.Players[0];
             }
-            foreach (uint player in room.Players)
-            {
-                SendTo(player, new GameMsg_S2C_NotifyQuitPlayer { m_nRoleID = role.RoleID, m_nHostRoleID = room.HostID });
-            }
+            SendToRoom(room, new GameMsg_S2C_NotifyQuitPlayer { m_nRoleID = role.RoleID, m_nHostRoleID = room.HostID });
         }
 
         /// <summary>
@@ -211,10 +213,7 @@ namespace GameServer
                 res.m_nMusicMode = request.m_nMusicMode;
                 res.m_nMusicLevel = request.m_nMusicLevel;
                 res.m_nScene = room.Scene;
-                foreach (uint player in room.Players)
-                {
-                    SendTo(player, res);
-                }
+                SendToRoom(room, res);
                 return;
             }
             Send(session, res);
@@ -278,10 +277,7 @@ namespace GameServer
             else
             {
                 room.HostID = host;
-                foreach (uint player in room.Players)
-                {
-                    SendTo(player, new GameMsg_S2C_NotifyChangeRoomHost { m_nHostRoleID = host });
-                }
+                SendToRoom(room, new GameMsg_S2C_NotifyChangeRoomHost { m_nHostRoleID = host });
                 return;
             }
             Send(session, new GameMsg_S2C_ChangeRoomHostFail { m_nResult = (byte)result });

@@ -237,7 +237,7 @@ namespace Modules.UI
             {
                 wndBase.HideWnd();
                 List<UIWndBase> hidden;
-                if (m_HiddenBy.TryGetValue(wndBase, out hidden) && m_HiddenBy.Remove(wndBase))
+                if (m_HiddenBy.Remove(wndBase, out hidden))
                 {
                     foreach (UIWndBase other in hidden)
                         if (other != null && other.IsShowing)
