@@ -14,8 +14,8 @@ namespace Modules.UI
     /// number, song and mode; the host sets the song on the set-room window and starts the dance
     /// (a star sign room first shows its boss, ui_star_sign_begin, whose countdown starts it).
     /// The start of a room the server keeps is asked of it, which tells every player of the
-    /// room; then each goes into the dance with the room's song, stage, level and boss. Leaving asks the server, and its answer quits the room for
-    /// the world.
+    /// room; then each goes into the dance with the room's song, stage, level and boss. Leaving
+    /// asks the server, and its answer quits the room for the world.
     /// </summary>
     public class UI_WaiteRoomWnd : UIWndBase
     {
