@@ -60,6 +60,41 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
+        /// <summary>
+        /// The settings, with the first entry's check-in left open: the timing tab shows its page,
+        /// whose step is kept; logging out closes every window and the map and reaches the login,
+        /// where the same account logs in again.
+        /// </summary>
+        [Fact]
+        public void TheTimingTabKeepsItsStepAndLoggingOutReachesTheLoginWhereTheAccountLogsInAgain()
+        {
+            ReachTheWorld("player01");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_checkin)));
+            Assert.True(UICamera.Click("m_BtnPersonalInfo"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+            UIWndBase info = UIManager.GetUIWnd(UIFlag.ui_personal_info_new);
+            EngineLoop.Frame(0.05f);
+            Click(info, "m_TagManager/Setting");
+            Click(info, "m_UISettingCtrl/m_SettingTag/AdjustSetting");
+            Click(info, "m_UISettingCtrl/m_SettingAdjust/btnAdd");
+            Assert.Equal(10, CSingleton<ClientSetting>.Singleton.BubbleOffsetTime);
+            // The metronome beats a while.
+            for (int i = 0; i < 30; i++)
+                EngineLoop.Frame(0.05f);
+
+            Click(info, "m_UISettingCtrl/m_SettingTag/BaseSetting");
+            Click(info, "m_UISettingCtrl/m_SettingBase/m_BtnQuitGame");
+            Assert.True(UICamera.Click("BtnOK"));
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_login));
+
+            UIWndBase login = UIManager.GetUIWnd(UIFlag.ui_login);
+            Assert.True(FramesUntil(() => login.transform.Find("m_BtnDraritoLogin").gameObject.activeInHierarchy));
+            Click(login, "m_BtnDraritoLogin");
+            Click(login, "m_BtnLogin");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_world)));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         /// <summary>The windows that do not open on their view or placeholder, which no job reaches.</summary>
         static readonly HashSet<UIFlag> NotYet = new HashSet<UIFlag>
         {
