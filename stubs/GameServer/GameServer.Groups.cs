@@ -236,7 +236,8 @@ namespace GameServer
                 Send(session, res);
                 return;
             }
-            CoupleDiary info = DiaryOf(role).Info;
+            Diary diary = DiaryOf(role);
+            CoupleDiary info = diary.Info;
             bool male = m_Couples[role.RoleID].m_nMaleRoleID == role.RoleID;
             uint last = male ? info.m_nMaleCheckInTime : info.m_nFemaleCheckInTime;
             if (last != 0 && m_Epoch.AddSeconds(last).Date == System.DateTime.UtcNow.Date)
@@ -253,7 +254,6 @@ namespace GameServer
             {
                 info.m_nFemaleCheckInTime = (uint)ServerTime();
             }
-            Diary diary = DiaryOf(role);
             if (diary.LastCheckInDay != System.DateTime.UtcNow.Date)
             {
                 diary.LastCheckInDay = System.DateTime.UtcNow.Date;

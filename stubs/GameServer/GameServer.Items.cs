@@ -348,7 +348,7 @@ namespace GameServer
             }
             Send(session, res);
         }
-    
+
         /// <summary>
         /// The star shop's exchanges in the wishing well's info, each with the times it was taken;
         /// the shop is not refreshed (no refresh left, its price 10 gold).

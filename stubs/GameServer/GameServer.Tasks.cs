@@ -446,8 +446,7 @@ namespace GameServer
             Send(session, res);
         }
 
-        /// <summary>Gives a reward ("item,count,time|..."): gold to the role's money, the rest
-        /// to its items; the changes are pushed.</summary>
+        /// <summary>The role's achievements (made at its first login) and the milestones it took.</summary>
         private void PushAchievements(Session session, Role role)
         {
             if (role.Achievements == null)
@@ -508,6 +507,8 @@ namespace GameServer
             Send(session, res);
         }
 
+        /// <summary>Gives a reward ("item,count,time|..."): gold to the role's money, the rest
+        /// to its items; the changes are pushed.</summary>
         private void Give(Session session, string reward)
         {
             GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
