@@ -52,6 +52,14 @@ public static class NGUITools
         for (int i = 0; i < t.childCount; ++i) SetLayer(t.GetChild(i).gameObject, layer);
     }
 
+    /// <summary>Destroys the object; a GameObject leaves its parent at once, so that a grid no longer counts it.</summary>
+    public static void Destroy(Object obj)
+    {
+        if (obj == null) return;
+        if (obj is GameObject go) go.transform.SetParent(null);
+        Object.Destroy(obj);
+    }
+
     public static void DestroyChildren(Transform t)
     {
         while (t.childCount > 0)
