@@ -103,7 +103,7 @@ namespace BGM
                 // clip.
                 Common.AudioManager.SetAudioTime(eAudioChannel.BGM, CSingleton<ClientMusicPlayer>.Singleton.recordTime);
             }
-            if (CSingleton<ClientMusicPlayer>.Singleton.recordIsPlayingBGM)
+            if (CSingleton<ClientMusicPlayer>.Singleton.recordIsPlayingBGM && (BGMSource == null || !BGMSource.isPlaying))
             {
                 this.ReplayMusicBG();
             }
@@ -134,6 +134,7 @@ namespace BGM
                 {
                     _currAudioSource = Common.AudioManager.GetAudioSource(eAudioChannel.BGM);
                 }
+                if (null == _currAudioSource) return;
                 // No auto-advance while the room settings UI is open.
                 if (UIManager.IsUIShowing(UIFlag.ui_set_room)) return;
                 if (_currAudioSource.clip == null && _tempIndex.Equals(0))
@@ -185,6 +186,7 @@ namespace BGM
         /// </summary>
         private void BGMSourceUpdate()
         {
+            if (BGMSource == null) return;
             _bgmIsPlaying = BGMSource.isPlaying;
             _bgmTime = BGMSource.time;
         }
