@@ -39,6 +39,7 @@ public class BindEmail : MonoBehaviour
         if (enter == "{\"stu\":1}")
         {
 
+            enter = "";
             SignInControl._Instance.EnterGame();
 
         }
