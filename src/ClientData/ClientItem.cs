@@ -1008,14 +1008,14 @@ namespace ClientData
             return null;
         }
         /// <summary>
-        /// Returns the first count stacks of this ItemID, or null when the ItemID is absent or its
-        /// total count is below count.
+        /// Returns the first count stacks of this ItemID, or null when the ItemID is absent, it has
+        /// fewer than count stacks or its total count is below count.
         /// </summary>
         public List<ClientItemData> GetItemByItemID(uint itemID, int count)
         {
             if (this.m_dicItemTypes.ContainsKey(itemID))
             {
-                if (this.m_dicItemTypes[itemID].Count > 0 && count <= GetItemAllCount(itemID))
+                if (this.m_dicItemTypes[itemID].Count > 0 && count <= GetItemAllCount(itemID) && count <= this.m_dicItemTypes[itemID].Count)
                 {
                     List<ClientItemData> temp = new List<ClientItemData>();
                     for (int i = 0; i < count; i++)
@@ -2587,14 +2587,15 @@ namespace ClientData
         #endregion
 
         /// <summary>
-        /// All entries are first merged per ItemID into a count with m_nMatune -1. The sum is taken
-        /// as long and then cast to uint. Entries whose m_nMatune is not -1 are then added again on
-        /// their own, and the result is ordered by ItemID and split into stacks of at most 9999.
+        /// Entries whose m_nMatune is -1 are first merged per ItemID into a count with m_nMatune -1.
+        /// The sum is taken as long and then cast to uint. Entries whose m_nMatune is not -1 are then
+        /// added on their own, and the result is ordered by ItemID and split into stacks of at most 9999.
         /// </summary>
         public static List<RewardItemElem> RedoRewardElementList(ref List<RewardItemElem> rewardItemElems)
         {
             var otherAllGnftBs = rewardItemElems.Where(x => x.m_nMatune != -1);
             var groupAllbs = from s in rewardItemElems
+                             where s.m_nMatune == -1
                              group s by s.m_nItemID
                                  into p
                                  select new
