@@ -162,6 +162,7 @@ namespace ClientData
                         ushort.TryParse(jsonArray[i]["roleLevel"].Value, out roleLevel);
 
                         Account a = new Account(jsonArray[i]["name"].Value.ToString(), jsonArray[i]["password"].Value.ToString(), serverId, roleLevel, jsonArray[i]["roleName"].Value.ToString());
+                        a.roleId = roleId;
                         m_AccountsList.Add(a);
                     }
                     if (m_AccountsList.Count > 0)
@@ -195,6 +196,7 @@ namespace ClientData
                             ushort.TryParse(jsonArray[i]["roleLevel"].Value, out roleLevel);
 
                             Account a = new Account(jsonArray[i]["name"].Value.ToString(), jsonArray[i]["password"].Value.ToString(), serverId, roleLevel, jsonArray[i]["roleName"].Value.ToString());
+                            a.roleId = roleId;
                             m_AccountsList.Add(a);
                         }
                     }
