@@ -759,6 +759,11 @@ namespace ClientData
                     || itemData.IsCloth3rdType_ByType(ItemCloth_3rdType.Sp_RightHand))
                 {
                     m_DicFilter_Jewelry[MallFilter_Jewelry.Body].Add(goods);
+                    // A tail also shows under Item (Back), as the bag's filters show it under both.
+                    if (itemData.IsCloth3rdType_ByType(ItemCloth_3rdType.Tail))
+                    {
+                        m_DicFilter_Jewelry[MallFilter_Jewelry.Item].Add(goods);
+                    }
                 }
                 else if (itemData.IsCloth3rdType_ByType(ItemCloth_3rdType.Tail)
                     || itemData.IsCloth3rdType_ByType(ItemCloth_3rdType.Wing))
