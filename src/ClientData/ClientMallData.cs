@@ -473,15 +473,14 @@ namespace ClientData
 
         public int Compare(ClientGoodsData a, ClientGoodsData b)
         {
-            // Pt-currency goods come first. Ties return -1 in both directions, so the order is not
-            // consistent, and List.Sort may throw or behave unpredictably.
+            // Pt-currency goods come first. Ties return 0.
             if (a.CanUsePt != b.CanUsePt)
             {
                 if (!a.CanUsePt)
                     return 1;
                 return -1;
             }
-            return -1; //直接显示目前排序后的值，如果是"价格从低到高"那这里就是价格最低的；"价格从高到低"就是最高的
+            return 0; //直接显示目前排序后的值，如果是"价格从低到高"那这里就是价格最低的；"价格从高到低"就是最高的
         }
     }
 
@@ -494,20 +493,19 @@ namespace ClientData
 			{
 				if (a.CurrencyType == MallCurrencyType.MallCurrencyType_Gold)
 				{
-					// Gold is compared against b's currency value plus 1. When b is not Gold and a
-					// is, the result sorts a before b unless the enum values line up.
-					int currency = a.CurrencyType.CompareTo((MallCurrencyType)((byte)b.CurrencyType + 1));
-					if (currency != 0)
-					{
-						return currency;
-					}
-					return a.SortIndex.CompareTo(b.SortIndex);
+					// Gold comes before any other currency.
+					return -1;
 				}
+				if (b.CurrencyType == MallCurrencyType.MallCurrencyType_Gold)
+				{
+					return 1;
+				}
+				return a.CurrencyType.CompareTo(b.CurrencyType);
 			}
 			else
 			{
 				// Equal currency compares the highest tier's original price, then the shop order.
-				// Identical prices return 0.
+				// Identical prices fall back to the shop order.
 				if (a.HighestPrices.OriginalPrice != b.HighestPrices.OriginalPrice)
 				{
 					int price = a.HighestPrices.OriginalPrice.CompareTo(b.HighestPrices.OriginalPrice);
@@ -518,7 +516,7 @@ namespace ClientData
 					return a.SortIndex.CompareTo(b.SortIndex);
 				}
 			}
-			return 0;
+			return a.SortIndex.CompareTo(b.SortIndex);
 		}
 	}
 
