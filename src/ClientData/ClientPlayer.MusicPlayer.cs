@@ -452,15 +452,17 @@ namespace ClientData
                     {
                         if (string.IsNullOrEmpty(searchTex) == false)
                         {
-                            // Unlike RefreshCurrBGMDataList, this search is case-sensitive and
-                            // does not reassign indices.
+                            // Unlike RefreshCurrBGMDataList, this search is case-sensitive; indices
+                            // are still rewritten to positions in this filtered list.
                             if (allBGMDataList[i].musicConfig.f_Singer_old.Contains(searchTex) || allBGMDataList[i].musicConfig.f_Name_old.Contains(searchTex))
                             {
+                                allBGMDataList[i].index = currBGMDataList.Count;
                                 currBGMDataList.Add(allBGMDataList[i]);
                             }
                         }
                         else
                         {
+                            allBGMDataList[i].index = currBGMDataList.Count;
                             currBGMDataList.Add(allBGMDataList[i]);
                         }
                     }
