@@ -78,8 +78,13 @@ namespace ClientData
         {
             var param = (GameMsg_S2C_SynActivityMystic)msg;
             m_isOpen = param.isOpen;
-            // A push with isOpen false only clears the flag; no hide message goes out from this
-            // point.
+            // A push with isOpen false clears the flag, resets the red point and broadcasts a hide
+            // message.
+            if (!m_isOpen)
+            {
+                Messenger<bool>.Broadcast(clientMysticIsShow, false);
+                m_isShowRedPoint = false;
+            }
             if (m_isOpen)
             {
                 Messenger<bool>.Broadcast(clientMysticIsShow, true);
