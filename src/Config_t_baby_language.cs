@@ -58,9 +58,9 @@ public class Config_t_baby_language : ScriptableObject
             // Zero means not yet computed, so a computed value of 0 is recalculated on every read.
             if (m_count == 0)
             {
-                // One less than the number of distinct ids: 5 rows give 4, and an empty table
-                // gives -1.
-                m_count = configDic.Count - 1;
+                // The number of distinct ids: 5 rows give 5, and an empty table
+                // gives 0.
+                m_count = configDic.Count;
             }
             return m_count;
         }
