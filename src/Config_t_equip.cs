@@ -199,7 +199,7 @@ public class Config_t_equip : ScriptableObject
     Dictionary<uint, List<Item_t_equip>> m_suitDic = null;
     public List<Item_t_equip> GetSuit(uint key)
     {
-        if (m_suitDic.ContainsKey(key))
+        if (configDic != null && m_suitDic.ContainsKey(key))
         {
             return m_suitDic[key]; 
         }
