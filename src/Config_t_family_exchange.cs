@@ -49,10 +49,13 @@ public class Config_t_family_exchange : ScriptableObject
     List<Item_t_family_exchange> boyExchangeList;
     [NonSerialized]
     List<Item_t_family_exchange> girlExchangeList;
+    [NonSerialized]
+    byte cachedMySex;
     public List<Item_t_family_exchange> GetExchangeList(byte sex, byte mySex)//sex=1表示女的
     {
-        if ((boyExchangeList == null) || (girlExchangeList == null))
+        if ((boyExchangeList == null) || (girlExchangeList == null) || (cachedMySex != mySex))
         {
+            cachedMySex = mySex;
             boyExchangeList = new List<Item_t_family_exchange>();
             girlExchangeList = new List<Item_t_family_exchange>();
             for (int i = 0; i < Array.Length; i++)
