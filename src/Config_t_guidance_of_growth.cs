@@ -47,7 +47,7 @@ public class Config_t_guidance_of_growth : ScriptableObject
     /// </summary>
     private void InitData()
     {
-        m_tagDataList.Clear();
+        m_tagDataList = new List<UpGuideGrowthTagItemData>();
         m_configDic = new Dictionary<uint, Item_t_guidance_of_growth>();
         uint prevType = 0;
         foreach (var item in Array)
