@@ -54,9 +54,9 @@ public class Config_t_home_purchase : UnityEngine.ScriptableObject
             if(i.Value.f_Show == 1)
             if (type == UnityGMClient.EHomeItemType.UnKnown || type == (UnityGMClient.EHomeItemType)i.Value.f_ItemType)
             {
-                // Either bound passing is enough, so an item still passes once its down time has
-                // passed as long as its up time has passed.
-                if (f_UpTime || f_DownTime)
+                // Both bounds must pass, so an item is listed only between its up time and its
+                // down time.
+                if (f_UpTime && f_DownTime)
                 {
                     lstPruchase.Add(i.Value);
                 }
