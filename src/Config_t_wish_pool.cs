@@ -152,6 +152,11 @@ public class Item_t_wish_pool
 					}
 				}
 			}
+			else
+			{
+				beginTime = new TimeSpan[0];
+				endTime = new TimeSpan[0];
+			}
 		}
 	}
 
