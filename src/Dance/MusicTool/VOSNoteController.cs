@@ -76,6 +76,7 @@ namespace Dance.MusicTool
             currentComboLvl = 0;
 
             nguiObj = _nguiObj;
+            this.starBossCtrl = starBossCtrl;
             this.NotePool = notePool;
             this.playSource = _playSource;
             this.musicData = _musicData;
@@ -329,7 +330,9 @@ namespace Dance.MusicTool
                     continue;
                 }
                 // The End half of a double note adds no combo or score here, matching scoreNote.
-                if (note.Type == eVOSNoteType.单键 && note.doubleNoteType == eVOSDoubleType.End)
+                // A hold Head never spawns, so it is not counted either.
+                if ((note.Type == eVOSNoteType.单键 && note.doubleNoteType == eVOSDoubleType.End) ||
+                    (note.Type == eVOSNoteType.长键 && note.longNoteType == eVOSLongType.Head))
                 {
                     continue;
                 }
@@ -519,6 +522,7 @@ namespace Dance.MusicTool
         }
 
         VOSNote tempNextNote;
+        VOSNote startedShowtimeNote;
         public void Update()
         {
             // Nothing advances while the music is stopped or paused. Every timing check follows
@@ -571,13 +575,15 @@ namespace Dance.MusicTool
                 if (sourceTime >= nextTypeNote.DisplayTime)
                 {
                     if (nextTypeNote.Type == eVOSNoteType.ShowTime &&
-                        nextTypeNote.typeNoteType == eVOSTypeNote.Start)
+                        nextTypeNote.typeNoteType == eVOSTypeNote.Start &&
+                        nextTypeNote != startedShowtimeNote)
                     {
+                        startedShowtimeNote = nextTypeNote;
                         BeginShowtime(nextTypeNote);
                     }
                     // When typeQueue is empty the same marker stays current. It is cleared only
-                    // once both queues have drained, and its showtime check can then run again on
-                    // later frames.
+                    // once both queues have drained; startedShowtimeNote keeps its showtime from
+                    // starting again on later frames.
                     if (typeQueue.Count > 0)
                     {
                         nextTypeNote = typeQueue.Dequeue();
