@@ -26,6 +26,7 @@ public partial class DanceTimelineLoader{
 
     Transform target;
     OffsetData offsetData;
+    Dictionary<string, Vector3> appliedOffsetDic = new Dictionary<string, Vector3>();
     string musicName;
 
     public class OffsetData{
@@ -160,9 +161,12 @@ public partial class DanceTimelineLoader{
                 // only once per call.
                 if (offsetData != null && !offsetDic.ContainsKey(loader.displayName)){
                     offsetDic.Add(loader.displayName, null);
-                    // Each call adds the offset again to cameras that already have it, so repeated
-                    // target changes keep moving them.
-                    virtualCamera.transform.position += offsetData.offsetV3;
+                    // Only the part of the offset not yet applied to a camera is added, so repeated
+                    // target changes leave it in place.
+                    Vector3 applied;
+                    appliedOffsetDic.TryGetValue(loader.displayName, out applied);
+                    virtualCamera.transform.position += offsetData.offsetV3 - applied;
+                    appliedOffsetDic[loader.displayName] = offsetData.offsetV3;
                 }
 
                 VirtualCameraData lookscript = cameraDic[loader.displayName].GetComponent<VirtualCameraData>();
@@ -202,6 +206,7 @@ public partial class DanceTimelineLoader{
         playableAssetItem = null;
         playableDirector = null;
         cameraDic.Clear();
+        appliedOffsetDic.Clear();
         cinemachineTrackList.Clear();
         cinemachineBrain = null;
         CinemachineBrain.SoloCamera = null;
