@@ -114,9 +114,9 @@ public static class GameHelper
         float[] array = new float[strArray.Length];
         for (int i = 0; i < strArray.Length; i++)
         {
-            // This parse uses the current culture, unlike Parse3DPos, which uses the invariant
-            // culture.
-            if (!float.TryParse(strArray[i], out array[i]))
+            // This parse uses the invariant culture, like Parse3DPos, so a '.' decimal point
+            // works under any device locale.
+            if (!float.TryParse(strArray[i], NumberStyles.Any, CultureInfo.InvariantCulture, out array[i]))
             {
                 Debug.LogError(string.Format("Parse to int failed, config: {0}", arrayString));
             }
