@@ -124,6 +124,10 @@ public class GuestControl : MonoBehaviour
     {
         WWW www = new WWW(Service.UrlInvariant.GetNewAccount);
         yield return www;
+        if (ShowRequestError(www))
+        {
+            yield break;
+        }
         if (XmlParse(www.text).SelectSingleNode("User") != null)
         {
             this._user = XmlParse(www.text).SelectSingleNode("User").SelectSingleNode("Account").InnerText;
@@ -202,7 +206,8 @@ public class GuestControl : MonoBehaviour
         byte[] bytes = Encoding.UTF8.GetBytes(password);
         str = Convert.ToBase64String(mD5Managed.ComputeHash(bytes));
         str = WWW.EscapeURL(str);
-        string text = "account=" + account + "&password=" + str + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + DateTime.Now.Ticks.ToString();
+        string ticks = DateTime.Now.Ticks.ToString();
+        string text = "account=" + account + "&password=" + str + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks;
         string text2 = ZALRANEX.iAppKey + Service.UrlInvariant.NormalSignUpUrl;
         string value = CreateSign.Sign(text, text2);
         if (!string.IsNullOrEmpty(ZALRANEX.iAppKey) && !string.IsNullOrEmpty(ZALRANEX.Token))
@@ -220,7 +225,7 @@ public class GuestControl : MonoBehaviour
                 "&appkey=",
                 ZALRANEX.iAppKey,
                 "&_=",
-                DateTime.Now.Ticks.ToString(),
+                ticks,
                 "&sign=",
                 value
             });
@@ -238,7 +243,8 @@ public class GuestControl : MonoBehaviour
         byte[] bytes = Encoding.UTF8.GetBytes(password);
         str = Convert.ToBase64String(mD5Managed.ComputeHash(bytes));
         str = WWW.EscapeURL(str);
-        this.content = "account=" + account + "&password=" + str + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + DateTime.Now.Ticks.ToString();
+        string ticks = DateTime.Now.Ticks.ToString();
+        this.content = "account=" + account + "&password=" + str + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks;
         string text = ZALRANEX.iAppKey + Service.UrlInvariant.SignInUrl;
         string value = CreateSign.Sign(this.content, text);
         if (!string.IsNullOrEmpty(ZALRANEX.iAppKey) && !string.IsNullOrEmpty(ZALRANEX.Token))
@@ -256,7 +262,7 @@ public class GuestControl : MonoBehaviour
                 "&appkey=",
                 ZALRANEX.iAppKey,
                 "&_=",
-                DateTime.Now.Ticks.ToString(),
+                ticks,
                 "&sign=",
                 value
             });
@@ -269,8 +275,10 @@ public class GuestControl : MonoBehaviour
     //SignOut;  
     public void SignOutAsync()
     {
+        string ticks = DateTime.Now.Ticks.ToString();
+        string signOutContent = "token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks;
         string text = ZALRANEX.iAppKey + Service.UrlInvariant.SignOutUrl;
-        string value = CreateSign.Sign(this.content, text);
+        string value = CreateSign.Sign(signOutContent, text);
         if (!string.IsNullOrEmpty(ZALRANEX.iAppKey) && !string.IsNullOrEmpty(ZALRANEX.Token))
         {
             this.url = string.Concat(new string[]
@@ -281,7 +289,7 @@ public class GuestControl : MonoBehaviour
                 "&appkey=",
                 ZALRANEX.iAppKey,
                 "&_=",
-                DateTime.Now.Ticks.ToString(),
+                ticks,
                 "&sign=",
                 value
             });
@@ -297,6 +305,10 @@ public class GuestControl : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
+        if (ShowRequestError(www))
+        {
+            yield break;
+        }
         if (XmlParse(www.text).SelectSingleNode("User") != null)
         {
             Id = XmlParse(www.text).SelectSingleNode("User").SelectSingleNode("Id").InnerText;
@@ -336,6 +348,24 @@ public class GuestControl : MonoBehaviour
         xmlDocument.LoadXml(str);
         XmlNode xmlNode = xmlDocument.SelectSingleNode("Error");
         return xmlDocument;
+    }
+    //请求失败或返回内容不是XML时显示提示
+    private bool ShowRequestError(WWW www)
+    {
+        if (!string.IsNullOrEmpty(www.text))
+        {
+            try
+            {
+                XmlParse(www.text);
+                return false;
+            }
+            catch (XmlException)
+            {
+            }
+        }
+        this.Worning.SetActive(true);
+        this.Worning.GetComponentInChildren<Text>().text = string.IsNullOrEmpty(www.error) ? "Invalid server response" : www.error;
+        return true;
     }
     //截图并保存
     private IEnumerator SaveImage(int i)
