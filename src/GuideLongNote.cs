@@ -96,7 +96,8 @@ public class GuideLongNote : GuideNote
             curLevel = CheckIsSuccess(eGuideNoteType.longer);
             PlayLevelEffect(curLevel, false);
             m_animPressing.Run();
-            m_effectPressed.SetActive(true);
+            if (m_effectPressed)
+                m_effectPressed.SetActive(true);
 
                 LongEffAudio = AudioManager.PlayLoopEffAudio("long_normal",true);
 
@@ -106,7 +107,8 @@ public class GuideLongNote : GuideNote
         {
             CleanLongEffAudio();
             m_animPressing.Stop();
-            m_effectPressed.SetActive(false);
+            if (m_effectPressed)
+                m_effectPressed.SetActive(false);
             OnReStart();
             isKeepHold = false;
         }
