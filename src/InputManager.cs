@@ -163,7 +163,7 @@ public class PCAuditionClickProcess
             EventType type = Event.current.type;
             if (dicKey == null)
                 dicKey = new Dictionary<float, KeyCode>();
-            if (!dicKey.ContainsKey(time))
+            if (type == EventType.KeyDown && !dicKey.ContainsKey(time))
             {
                 dicKey.Add(time, keyCode);
                 if (_auditionKeyMap.TryGetValue(keyCode, out curKeyCode))
@@ -231,7 +231,7 @@ public class PCBurstAuClickProcess
             EventType type = Event.current.type;
             if (dicKey == null)
                 dicKey = new Dictionary<float, KeyCode>();
-            if (!dicKey.ContainsKey(time))
+            if (type == EventType.KeyDown && !dicKey.ContainsKey(time))
             {
                 dicKey.Add(time, keyCode);
                 if (_burstAuKeyMap.TryGetValue(keyCode, out curKeyCode))
