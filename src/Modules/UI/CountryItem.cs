@@ -106,6 +106,7 @@ namespace Modules.UI
             if (null != IconAsset)
             {
                 IconAsset.Destroy();
+                IconAsset = null;
                 CountryTexture.mainTexture = null;
             }
         }
