@@ -282,11 +282,11 @@ namespace Modules.UI
 
         private LittleRedPoint CreateRedPoint()
         {
-            // The red point callback reads CurrConfig when it is evaluated, so it needs InitInfo
-            // to have run with a config.
+            // The red point callback reads CurrConfig when it is evaluated and reports no red
+            // point while no config has been set.
             return new LittleRedPoint(eFuncOpenKey.Task, panelTrans, 100, new Vector3(10, 100), () =>
              {
-                 return CSingleton<ClientTask>.Singleton.HadKeyResPoint(CurrConfig.f_TaskId);
+                 return CurrConfig != null && CSingleton<ClientTask>.Singleton.HadKeyResPoint(CurrConfig.f_TaskId);
              });
         }
 
