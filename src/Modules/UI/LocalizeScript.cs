@@ -378,7 +378,7 @@ namespace Modules.UI
                     tip = "클라이언트를 복원하시겠습니까?";
                     break;
                 case Language.RU:
-                    tip = "Уверены, что хотите улучшить персонажа?";
+                    tip = "Уверены, что хотите восстановить клиент?";
                     break;
                 case Language.S_7:
                     tip = "¿Estás seguro de reparar al cliente?";
