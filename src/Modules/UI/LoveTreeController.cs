@@ -51,6 +51,7 @@ public class LoveTreeController
 		HideAnim();
 		
 		m_modelRoot.SetActive(true);
+		m_isLoadModelFinished = true;
 	}
 	
 	public void ShowAnim(System.Action cb)
