@@ -37,8 +37,12 @@ namespace Modules.UI
             }
             ClearTheme();
             var dressUpInfo = Config_t_Dressup.Singleton.GetConfig(themeID);
-            // For a non-zero ID that is not in the config, dressUpInfo is null and f_Resources
-            // throws.
+            // A non-zero ID that is not in the config is logged and leaves the theme unset.
+            if (!isDefault && dressUpInfo == null)
+            {
+                Debug.LogError(string.Format("t_Dressup.xlsx dot find Dressup:{0}", themeID));
+                return;
+            }
             string bgName = isDefault ? "default_theme_BG" : string.Format("{0}_BG", dressUpInfo.f_Resources);
 
             m_TxThemeArrow.spriteName = isDefault ? "s_bg_arrow" : "s_arrow";
