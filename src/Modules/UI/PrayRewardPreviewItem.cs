@@ -44,14 +44,14 @@ namespace Modules.UI
                 titleLbl.text = extend.title;
 
                 goodsDataList.Clear();
-                // Clear runs on the old list before it is replaced, so the caller's list is not
+                // The rewards are copied into this row's own list, so the caller's list is not
                 // emptied.
-                goodsDataList = extend.rewardList;
+                goodsDataList.AddRange(extend.rewardList);
 
                 //补充奖励物品
-                int need = goodsDataList.Count - grid.transform.childCount;
-                // Cells are added only when there are more rewards than grid children. Show runs
-                // only inside this branch, so a row that needs no new cells is not refilled.
+                int need = goodsDataList.Count - goodsList.Count;
+                // Cells are added only when there are more rewards than known cells. Every row
+                // is refilled after this branch.
                 if (need > 0)
                 {
                     for (int i = 0; i < need; i++)
@@ -62,13 +62,13 @@ namespace Modules.UI
                         goodsList.Add(goodScript);
                     }
                     grid.Reposition();
+                }
 
-                    //显示
-                    for (int i = 0, cnt = goodsDataList.Count; i < cnt; i++)
-                    {
-                        var data = goodsDataList[i];
-                        goodsList[i].Show(data, false, false, true);
-                    }
+                //显示
+                for (int i = 0, cnt = goodsDataList.Count; i < cnt; i++)
+                {
+                    var data = goodsDataList[i];
+                    goodsList[i].Show(data, false, false, true);
                 }
 
                 gameObject.SetActive(true);
@@ -77,8 +77,8 @@ namespace Modules.UI
 
 
         /// <summary>
-        /// Hides the cells and forgets them. The child objects stay in the grid and are counted by
-        /// the next Show.
+        /// Hides the cells and forgets them. The child objects stay in the grid; the next Show
+        /// creates new cells.
         /// </summary>
         public void Hide()
         {
