@@ -119,8 +119,8 @@ namespace Modules.UI
                     listCell.Add(component);
                 }
             }
-            // Each branch adds to inviteList without clearing it first. Whether rows repeat on a
-            // second show depends on how the window is reused.
+            // Each branch starts a new inviteList when its response arrives, so rows from an
+            // earlier show or search are not kept.
             if (this.isLovers)
             {
                 this.lblTitle.text = Localization.Get("向TA表白");
@@ -134,6 +134,7 @@ namespace Modules.UI
                     }
                     else
                     {
+                        this.inviteList = new List<FamilyInviteData>();
                         // Blacklisted players and players already in the family are dropped, so
                         // the list only offers valid targets.
                         for (int i = 0; i < r.m_listSingles.Count; i++)
@@ -169,6 +170,7 @@ namespace Modules.UI
                     }
                     else
                     {
+                        this.inviteList = new List<FamilyInviteData>();
                         for (int i = 0; i < r.m_listMemberInfo.Count; i++)
                         {
                             if (!CSingleton<ClientFriend>.Singleton.IsInBlackList(r.m_listMemberInfo[i].m_nRoleID) && !CSingleton<ClientFamily>.Singleton.IsFamilyMember(r.m_listMemberInfo[i].m_nRoleID))
