@@ -109,12 +109,16 @@ namespace Modules.UI
             base.OnShowWnd(wndData);
             this.extendData = (UIFamilyMemberCardExtendData)wndData.ExData;
             this.member = extendData.member;
-            // The delete button is only ever hidden here, never shown again. A window reused for a
-            // case that allows deletion depends on the button's state from before.
+            // The delete button is hidden for another player's card or a couple member, and shown
+            // otherwise, so a reused window does not depend on the button's state from before.
             if (!extendData.isSelf
                 || (extendData.isSelf && member.isCouple))
             {
                 this.btnDelete.SetActive(false);
+            }
+            else
+            {
+                this.btnDelete.SetActive(true);
             }
             // The background is loaded once and kept until the window hides.
             if (this.bgAsset == null)
