@@ -45,6 +45,7 @@ namespace Modules.UI
 
         private int m_MaxGiftShowCount = 6;
         private uint m_RoleID;
+        private bool m_waitingOtherInfo;
         public void Awake()
         {
             UIEventListener.Get(m_spriteMoreGift.cachedGameObject).onClick = OnMoreGiftClick;
@@ -75,6 +76,11 @@ namespace Modules.UI
         private void OnDisable()
         {
             Messenger<GameMSG_S2C_PushPresentInfo>.RemoveListener("OnRefreshPresentInfo", Reset);
+            if (m_waitingOtherInfo)
+            {
+                Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+                m_waitingOtherInfo = false;
+            }
         }
 
         public void Reset(CRolePresentInfo info)
@@ -158,8 +164,7 @@ namespace Modules.UI
             List<PopularityRankData> datas = ClientPlayer.Singleton.RankData;
             SetSpecialLabel(datas);
 
-            // Supporter cells are reused and added, but never hidden, so cells from a longer
-            // earlier list stay as they were.
+            // Supporter cells are reused and added, and cells beyond the current list are hidden.
             for (int i = 0; i < datas.Count; i++)
             {
                 if (i < datas.Count)
@@ -172,6 +177,10 @@ namespace Modules.UI
                     }
                     cell.Show(datas[i]);
                 }
+            }
+            for (int j = datas.Count; j < m_specialItemList.Count; j++)
+            {
+                m_specialItemList[j].gameObject.SetActive(false);
             }
             m_SpecialGrid.Reposition();
         }
@@ -195,7 +204,11 @@ namespace Modules.UI
                 }
                 else
                 {
-                    Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+                    if (!m_waitingOtherInfo)
+                    {
+                        Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+                        m_waitingOtherInfo = true;
+                    }
                     ClientPlayer.Singleton.GetOtherPlayerInfoAsync(data[0]._RoleID);
                 }
             }
@@ -203,14 +216,15 @@ namespace Modules.UI
 
         private void GetOtherPlayerInfoByIdRes(OtherPlayerInfo otherPlayer)
         {
-            // Replies for other roles leave the listener in place. It is removed only when the
-            // matching role's reply arrives.
+            // Replies for other roles leave the listener in place. It is removed when the
+            // matching role's reply arrives or the panel is disabled.
             if (otherPlayer.RoleID != m_RoleID)
             {
                 return;
             }
 
             Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+            m_waitingOtherInfo = false;
             m_labelSpecial.text = otherPlayer.Name;
         }
     }
