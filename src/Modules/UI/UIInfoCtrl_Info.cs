@@ -335,10 +335,16 @@ namespace Modules.UI
             m_labelLevel.text = playerInfo.Level.ToString();
             m_labelExp.text = GetExpStr();
 
+            for (int i = 0, count = m_CurrBadgeList.Count; i < count; ++i)
+            {
+                m_CurrBadgeList[i].Hide();
+                GameObject.Destroy(m_CurrBadgeList[i].gameObject);
+            }
+            m_CurrBadgeList.Clear();
             if (isHaveBadge)
             {
                 // Each call instantiates a new cell for every badge and appends it to
-                // m_CurrBadgeList. Cells from earlier calls stay in the list.
+                // m_CurrBadgeList. Cells from earlier calls are destroyed above.
                 for (int i = 0, count = list.Count; i < count; ++i)
                 {
                     UI_CellBadge _badge = GameObject.Instantiate<GameObject>(badgeIcon.gameObject, badgeParent.transform).GetComponent<UI_CellBadge>();
