@@ -82,6 +82,10 @@ namespace Modules.UI
                 neWidget.gameObject.SetActive(true);
                 neWidget.InitUI(i, info);
             }
+            for (int i = num; i < m_widgets.Count; ++i)
+            {
+                m_widgets[i].gameObject.SetActive(false);
+            }
             m_grid.Reposition();
         }
 
@@ -98,7 +102,7 @@ namespace Modules.UI
                 showNum = 4;
             }
 
-            // Cells beyond showNum from an earlier call stay active.
+            // Cells beyond showNum from an earlier call are hidden.
             for (int i = 0; i < showNum; ++i)
             {
                 UI_Cell_PhotoNew neWidget;
@@ -113,6 +117,10 @@ namespace Modules.UI
                 }
                 neWidget.gameObject.SetActive(true);
                 neWidget.InitUI(i);
+            }
+            for (int i = showNum; i < m_widgets.Count; ++i)
+            {
+                m_widgets[i].gameObject.SetActive(false);
             }
             m_grid.Reposition();
         }
