@@ -24,6 +24,7 @@ namespace Modules.UI
         private GameObject m_CityNode;
 
         private List<Account> m_CityNameArray;
+        private string m_LastCenteredName;
 
         void Start()
         {
@@ -78,9 +79,9 @@ namespace Modules.UI
             if (null != m_CenterOnChild && null != m_CenterOnChild.centeredObject)
             {
                 UILabel label = m_CenterOnChild.centeredObject.GetComponent<UILabel>();
-                if (null != label && m_InputAccount.value != label.text)
+                if (null != label && m_LastCenteredName != label.text)
                 {
-                   
+                    m_LastCenteredName = label.text;
                     m_InputAccount.value = label.text;
                     Account log = CSingleton<ClientLogin>.Singleton.GetPcSavedAccountList().Find(p => p.name == label.text);
                     if (log != null)
