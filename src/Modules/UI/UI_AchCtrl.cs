@@ -463,13 +463,17 @@ namespace Modules.UI
             {
                 goodsList[i].Show(dataList[i]);
             }
+            for (int i = dataList.Count, count = goodsList.Count; i < count; i++)
+            {
+                goodsList[i].Hide();
+            }
             rewardGrid.Reposition();
         }
 
 
         GoodsItemCtrl goodItemCtrl = null;
         /// <summary>
-        /// Pool only grows; surplus cells from a longer earlier list stay as they are.
+        /// Pool only grows; ShowCurrRewards hides the surplus cells of a longer earlier list.
         /// </summary>
         private void PrepareGoodsByCount(int count)
         {
