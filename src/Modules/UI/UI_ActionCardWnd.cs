@@ -77,6 +77,7 @@ namespace Modules.UI
             }
             else
             {
+                isInHotSpring = false;
                 //如果是别人 灵兽坐骑本人不能上
                 tagSpriteMountGo.SetActive(!isClickSelf && !inGame);
                 tagLoversAnimGo.SetActive(!isClickSelf && !inGame);
@@ -295,7 +296,7 @@ namespace Modules.UI
                     ClientGoodsData bData = CSingleton<ClientMall>.Singleton.GetGoodsByID(b.f_item);
                     if (aData == null)
                     {
-                        return 1;
+                        return bData == null ? 0 : 1;
                     }
                     if (bData == null)
                     {
