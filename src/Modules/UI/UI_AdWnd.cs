@@ -105,7 +105,8 @@ namespace Modules.UI
                 m_ServermTime = CSingleton<ClientPlayer>.Singleton.SavedServerTime;
                 // Seconds since the last claim; e.g. server time 1000, last update 940 gives 60,
                 // so a 300 second CD leaves 240.
-                int nLeftTime = (int)(m_ServermTime - info.m_RoleData.m_nUpdateTime);
+                uint nUpdateTime = (uint)(info.m_RoleData != null ? info.m_RoleData.m_nUpdateTime : 0);
+                int nLeftTime = (int)(m_ServermTime - nUpdateTime);
                 int abs = Mathf.Abs(m_NextTime);
                 int nCoolDown = (int)(nCD - nLeftTime > 0 ? nCD - nLeftTime : 0);
                 m_LeftTime = (uint)(m_LeftNum > 0 ? nCoolDown : abs);
@@ -277,7 +278,7 @@ namespace Modules.UI
                 // Dance sign rechecks the limit from the cached role data before showing an ad.
                 if (m_Type == ClientData.EADType.EADType_DanceSign)
                 {
-                    m_LeftNum = adDataInfo.m_AdConfig.m_nLimit - adDataInfo.m_RoleData.m_nNum;
+                    m_LeftNum = adDataInfo.m_AdConfig.m_nLimit - (adDataInfo.m_RoleData != null ? adDataInfo.m_RoleData.m_nNum : 0);
                     if (m_LeftNum <= 0)
                     {
                         UIMessageMgr.ShowMessageTips(Localization.Get("今日已进行过额外打卡"));
