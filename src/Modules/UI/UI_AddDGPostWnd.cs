@@ -154,8 +154,7 @@ namespace Modules.UI
             posLevelSlider.value = 0;
             ShowOriginInfo();
             ShowAllRightContent();
-            // Icons are appended to the grid on every show, and ListTitleIconCtrl is never
-            // cleared, so a reopened window keeps the first ten controls at the front of the list.
+            // Icon controls are created on the first show only and reused on later shows.
             ShowAllIcon();
 
         }
@@ -359,8 +358,7 @@ namespace Modules.UI
             sb.Append(0);
             sb.Append(0);
             uint num = System.Convert.ToUInt32(sb.ToString(), 2);
-            // When editing with no selected rank, nothing is sent, yet the wait indicator below
-            // still turns on.
+            // When editing with no selected rank, nothing is sent and the wait indicator stays off.
             if (CurrTitleType == eTitleType.AddTitle)
             {
                 GameMsg_C2S_DanceGroup_AddTitle msg = new GameMsg_C2S_DanceGroup_AddTitle();
@@ -386,6 +384,10 @@ namespace Modules.UI
                     msg.m_title.m_nRight = num;
                     msg.m_title.m_strName = posNameInput.value;
                     CSingleton<ClientDanceRegiment>.Singleton.SendMsgDanceGroupUpdateTitle(msg);
+                }
+                else
+                {
+                    return;
                 }
             }
             
@@ -435,7 +437,7 @@ namespace Modules.UI
         {
             int iconItemCount = 10;
             // Icons are numbered 1..10, so currIconIndex 1 maps to list slot 0.
-            for (int i = 1; i <= iconItemCount; i++)
+            for (int i = ListTitleIconCtrl.Count + 1; i <= iconItemCount; i++)
             {
                 TitleIconCtrl item = NGUITools.AddChild(iconGrid.gameObject, iconPrefab).GetComponent<TitleIconCtrl>();
                 item.ShowUI(i);
@@ -472,8 +474,8 @@ namespace Modules.UI
         private void ShowAllRightContent()
         {
             posRightSV.ResetPosition();
-            // Cells are built once per window instance; on later shows they keep their earlier
-            // selection and are not rebuilt from CurrTitleInfo.
+            // Cells are built once per window instance; on later shows they are re-initialised
+            // from CurrTitleInfo.
             if (posRightList.Count <= 0)
             {
                 // One cell for each permission from KickMember up to MaxValue, exclusive; each
@@ -494,6 +496,15 @@ namespace Modules.UI
             else
             {
                 Debug.Log("AAAAAAAAAAA");
+                uint rightNum = 0;
+                if (null != CurrTitleInfo)
+                {
+                    rightNum = CurrTitleInfo.m_nRight;
+                }
+                for (int j = 0; j < posRightList.Count; j++)
+                {
+                    posRightList[j].InitItem((ePosJurisdiction)((int)ePosJurisdiction.KickMember + j), rightNum);
+                }
             }
         }
 
