@@ -80,6 +80,12 @@ namespace Modules.UI
         private void SortData()
         {
             uint date = 0;
+            for (int c = m_Obj_Content.transform.childCount - 1; c >= 0; c--)
+            {
+                Transform child = m_Obj_Content.transform.GetChild(c);
+                child.parent = null;
+                UnityEngine.Object.Destroy(child.gameObject);
+            }
             for (int i = this.dataList.Count - 1; i >= 0; i--)
             {
                 // Only the day is compared, so adjacent entries on the same day of different
@@ -87,8 +93,7 @@ namespace Modules.UI
                 if (this.dataList[i].day != date)
                 {
                     GameObject obj = UnityEngine.Object.Instantiate(m_Pre_DatePrefab);
-                    // Rows are appended and never cleared, so showing the window again adds a
-                    // second copy.
+                    // Earlier rows are removed above, so showing the window again rebuilds the list.
                     obj.transform.parent = m_Obj_Content.transform;
                     obj.transform.localScale = Vector3.one;
                     obj.GetComponent<UI_Aquarium_DataItem>().InitData(ParseData(this.dataList[i].year, this.dataList[i].month, this.dataList[i].day));
