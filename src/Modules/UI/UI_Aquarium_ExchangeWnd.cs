@@ -204,7 +204,7 @@ namespace Modules.UI
                 m_SelectedItem = data;
                 m_SelectedItem.RefreshCellItemStyle(true);
             }
-            if (_data.IsEquip())
+            if (_data.IsEquip() && selfCharacter != null)
             {
                 // Every cell's equipped marker is refreshed afterwards, since trying one item on
                 // may replace another in the same slot.
@@ -242,7 +242,7 @@ namespace Modules.UI
 
         /// <summary>
         /// Waits until the preview character is created; selfCharacter stays null until then, so a
-        /// try-on click that comes sooner would fail.
+        /// try-on click that comes sooner is ignored.
         /// </summary>
         IEnumerator loadModel()
         {
@@ -289,6 +289,7 @@ namespace Modules.UI
                 GUIModule.PlayerManager.DestroyUICharacter(selfCharacter.number);
                 selfCharacter.DestroyRoleCamera();
                 GameHelper.HideSelfCharacter(m_CharacterCtrl);
+                selfCharacter = null;
             }
             if (bgAsset != null)
             {
@@ -300,6 +301,7 @@ namespace Modules.UI
             for (int i=0;i< itemList.Count;i++)
             {
                 itemList[i].OnHide();
+                Destroy(itemList[i].gameObject);
             }
             itemList.Clear();
             rewardList.Clear();
