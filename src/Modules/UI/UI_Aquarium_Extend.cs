@@ -83,6 +83,7 @@ namespace Modules.UI
             maxRoomCount = UnityGMClient.Network.Utility.CSingleton<ClientFish>.Singleton.AquariumMaxCapCount;
             defCapCount = UnityGMClient.Network.Utility.CSingleton<ClientFish>.Singleton.AquariumDefCapCount;
             //读取合成表数量
+            stoneDir.Clear();
             for (uint i = 0; i < maxRoomCount - defCapCount; i++)
             {
                 stoneDir.Add(defCapCount+i, (int)Config_t_aquarium_capacity.Singleton.GetConfig(defCapCount+ i + 1).GetExtendMess().ItemCount);
@@ -287,7 +288,7 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
-            m_TextureStone = null;
+            m_TextureStone.mainTexture = null;
             if (stoneAsset != null)
             {
                 stoneAsset.Destroy();
