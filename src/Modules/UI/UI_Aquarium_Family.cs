@@ -86,8 +86,16 @@ namespace Modules.UI
         private void ShowFriendList()
         {
             // Asks for the family tanks before creating the items, and the gift markers are filled
-            // in when that reply arrives. The items are appended without clearing familyItems or
-            // the grid, so each successful family reply adds another set.
+            // in when that reply arrives. Items from an earlier reply or showing are removed first.
+            for (int i = 0; i < familyItems.Count; i++)
+            {
+                if (familyItems[i] != null)
+                {
+                    familyItems[i].DestroyItem();
+                    NGUITools.Destroy(familyItems[i].gameObject);
+                }
+            }
+            familyItems.Clear();
             CSingleton<ClientFish>.Singleton.SendGetFamilysAquarium();
             for (int i = 0; i < familyList.Count; i++)
             {
