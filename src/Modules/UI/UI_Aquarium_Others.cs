@@ -342,11 +342,20 @@ namespace Modules.UI
             {
                 // Pairs with GetTemporary in InitRenderTex.
                 RenderTexture.ReleaseTemporary(renderTex);
+                renderTex = null;
             }
             // Unbinds the released texture from the display and camera so neither keeps using it.
             m_ShowTexture.mainTexture = null;
             m_FishCamera.targetTexture = null;
             aCtrl.OnDispose();
+            for (int i = 0; i < fishOptionList.Count; i++)
+            {
+                if (fishOptionList[i] != null)
+                {
+                    Destroy(fishOptionList[i].gameObject);
+                }
+            }
+            fishOptionList.Clear();
             if (bgAsset != null)
             {
                 bgAsset.Destroy();
