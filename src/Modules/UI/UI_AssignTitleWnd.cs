@@ -50,7 +50,11 @@ namespace Modules.UI
             {
                 this.CurrRedefineDanceGroupMember = wndData.ExData as ClientData.RedefineDanceGroupMember;
             }
-            // Each show appends new items to the grid without clearing the ones already there.
+            // Each show clears the items already in the grid before adding new ones.
+            for (int c = grid.transform.childCount - 1; c >= 0; c--)
+            {
+                NGUITools.Destroy(grid.transform.GetChild(c).gameObject);
+            }
             CurrTitleList = CSingleton<ClientDanceRegiment>.Singleton.GetTitleList();
             for (int i = 0; i < CurrTitleList.Count; i++)
             {
