@@ -202,11 +202,18 @@ namespace Modules.UI
                 m_allPage = (uint)(res.count - 1) / m_perPageCount + 1;
                 m_pageLabel.text = string.Format(Localization.Get("相册容量：{0}/{1}"), res.count, m_maxPhotoCount);
                 m_pageLabel.cachedGameObject.SetActive(true);
+                m_noHint.SetActive(false);
             }
 
             // The server page is zero-based, so 1 is added. UpdatePreAndNextBtn clamps it to the
             // range 1..m_allPage.
             UpdatePreAndNextBtn(res.page + 1);
+
+            if (res.count > 0 && res.page + 1 > m_allPage)
+            {
+                GetPhotoMsg(m_allPage);
+                return;
+            }
 
             // Tiles are filled by index, so the server must return at most m_uiItemArray.Length
             // photos.
@@ -384,7 +391,7 @@ namespace Modules.UI
                 UIMessageMgr.ShowMessageTips(Localization.Get("照片删除成功"));
                 HideSharePanel(null);
                 // Reloads the current page. If it is now past the end, the reply clamps the
-                // buttons, but the photos shown come from the page that was requested.
+                // buttons and the last page is requested again.
                 GetPhotoMsg(m_curPage);
             }
             else
