@@ -219,7 +219,7 @@ namespace Modules.UI
         private void OnChooseSubTagItemHandle(int index)
         {
             //道具二级界面  0全部  1礼包（显示全部）   2消耗品 3广播卡（英文ID与界面对应不上）  4表情  5发型  6其它3个type 与界面不一样
-            if (index == 1)
+            if (index == 0 || index == 1)
             {
                 m_curItemType = ItemBagFilter_Props.All;
             }
@@ -401,9 +401,14 @@ namespace Modules.UI
         //显示当前选中时装类型的道具
         public void ShowCurrentTypeItem(bool isResetPanel)
         {
-            // GetBabyByID is dereferenced without a null check here, so the baby must still exist.
-            // OnClickItem, by contrast, does check for null.
-            Sex_Type sex = CSingleton<ClientBaby>.Singleton.GetBabyByID(m_babyID).EnumSex;
+            // GetBabyByID returns null once the baby no longer exists; the list is then left as it is.
+            // OnClickItem checks for null as well.
+            BabyInfo baby = CSingleton<ClientBaby>.Singleton.GetBabyByID(m_babyID);
+            if (baby == null)
+            {
+                return;
+            }
+            Sex_Type sex = baby.EnumSex;
             // The baby's sex is shared with ClientSynthesis, so any synthesis view opened
             // afterwards filters items for this sex.
             CSingleton<ClientSynthesis>.Singleton.sex = sex;
