@@ -224,9 +224,9 @@ namespace Modules.UI
             m_BtnRenew.gameObject.SetActive(showOverdueBtnRenew);
             //如果是选中状态，显示这个按钮 
             m_BtnResolve.gameObject.SetActive(m_selected);
-            // The break-down button is tinted white when NoResolve is set and black otherwise.
+            // The break-down button is tinted black when NoResolve is set and white otherwise.
             if (m_selected)
-                m_BtnResolve.color = (m_babyItem.ItemData.NoResolve) ? Color.white : new Color(0.0f, 0.0f, 0.0f, 1.0f);
+                m_BtnResolve.color = (m_babyItem.ItemData.NoResolve) ? new Color(0.0f, 0.0f, 0.0f, 1.0f) : Color.white;
 
             // The hint label is only updated when no action button is visible; otherwise it keeps
             // whatever state it had before.
