@@ -29,6 +29,7 @@ namespace Modules.UI
         public override void InitWndOnAwake()
         {
             base.InitWndOnAwake();
+            m_ptPos = m_pt.transform.localPosition;
             UIEventListener.Get(m_btnClose).onClick = ClickClose;
             UIEventListener.Get(m_btnCancel).onClick = ClickClose;
 
@@ -59,6 +60,7 @@ namespace Modules.UI
         private UnityGMClient.BabyInfo m_baby;
 
         private bool m_isEnough = true;
+        private Vector3 m_ptPos;
         public override void OnShowWnd(UIWndData wndData)
         {
             // The baby comes in through ExData from Create. It is read before base.OnShowWnd so it
@@ -76,6 +78,10 @@ namespace Modules.UI
 
             var pt = CSingleton<ClientData.ClientPlayer>.Singleton.GetCurrencyCount(MallCurrencyType.MallCurrencyType_Pt);
             var gem = CSingleton<ClientData.ClientPlayer>.Singleton.GetCurrencyCount(MallCurrencyType.MallCurrencyType_Gem);
+            m_gem.SetActive(true);
+            m_pt.SetActive(true);
+            m_pt.transform.localPosition = m_ptPos;
+            m_isEnough = true;
             // Picks which price rows show. Points alone when they cover the cost, otherwise points
             // plus gems for the rest. If gems also fall short, the full point price shows and
             // confirming is refused.
@@ -102,7 +108,7 @@ namespace Modules.UI
                     {
                         m_labelPtPrice.text = pt.ToString();
                         // Moves the point row right to make room for the gem row beside it. The
-                        // offset is added each time this branch runs, not set.
+                        // offset is added to the row's starting position, restored on each show.
                         m_pt.transform.localPosition += (Vector3.right * 100);
                     }
                 }
@@ -111,8 +117,8 @@ namespace Modules.UI
                     m_gem.SetActive(false);
                     m_labelPtPrice.text = cost.ToString();
 
-                    // Checked on confirm. It is set once per show from the balances at that moment
-                    // and is never set back to true in this window.
+                    // Checked on confirm. It is reset on each show and set from the balances at
+                    // that moment.
                     m_isEnough = false;
                 }
             }
