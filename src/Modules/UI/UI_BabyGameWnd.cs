@@ -37,14 +37,6 @@ namespace Modules.UI
             UIEventListener.Get(m_buttonBeginGame).onClick = OnClickBeginGame;
             UIEventListener.Get(m_btnRewardsPreview).onClick = OnClickRewardsPreview;
 
-            // The background texture is loaded once here at start, but OnHideWnd destroys it and
-            // sets it to null. After the first hide, later shows do not load it again.
-            m_imageAsset = new Common.ImageAssetItem("Baby", "bgBabyGame", true);
-            m_imageAsset.Load(() =>
-            {
-                m_textureBg.mainTexture = m_imageAsset.TexObject;
-            });
-
             // Keeps the top-left currency anchor inside the device safe area on the left edge.
             SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TL"),
                     ESafeArea.Left);
@@ -70,6 +62,16 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+            // The background texture is loaded on each show; OnHideWnd destroys it and sets it to
+            // null. The show runs before Start, so a load at start would load it twice.
+            if (m_imageAsset == null)
+            {
+                m_imageAsset = new Common.ImageAssetItem("Baby", "bgBabyGame", true);
+                m_imageAsset.Load(() =>
+                {
+                    m_textureBg.mainTexture = m_imageAsset.TexObject;
+                });
+            }
             ResetWnd();
         }
 
