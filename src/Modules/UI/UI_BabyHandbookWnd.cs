@@ -50,9 +50,15 @@ namespace Modules.UI
             };
 
             var parent = m_table.gameObject;
+            for (int i = parent.transform.childCount - 1; i >= 0; i--)
+            {
+                var child = parent.transform.GetChild(i).gameObject;
+                if (child != m_prefab && child.GetComponent<UI_Baby_HandbookItem>() != null)
+                    NGUITools.Destroy(child);
+            }
 
-            // Adds one item per handbook entry on every show, and the hide path does not remove
-            // them. The stored value is cast to EBabyHandbookState.
+            // Removes items from an earlier show, then adds one item per handbook entry.
+            // The stored value is cast to EBabyHandbookState.
             foreach (var item in CSingleton<ClientBaby>.Singleton.handbookDic)
             {
                 var obj = NGUITools.AddChild(parent, m_prefab);
