@@ -190,12 +190,12 @@ namespace Modules.UI
 
         void SwitchShowingBaby()
         {
-            // This picks the first baby whose ID differs from the showing one. With two babies it
-            // toggles between them, so both arrows do the same thing.
+            // This picks the first child with a model whose ID differs from the showing one. With
+            // two children it toggles between them, so both arrows do the same thing.
             for (int i = 0; i < CSingleton<ClientBaby>.Singleton.Babies.Count; i++)
             {
                 var baby = CSingleton<ClientBaby>.Singleton.Babies[i];
-                if (baby.m_nID != m_showingBabyID)
+                if (baby.m_nID != m_showingBabyID && m_babyModels.ContainsKey(baby.m_nID))
                 {
                     SetShowingBaby(baby.m_nID);
                     break;
@@ -737,6 +737,12 @@ namespace Modules.UI
             // GetBabyBagRes, which calls ResetWnd with the data kept in uiWndData.
             CSingleton<ClientBaby>.Singleton.GetBabyBagInfo();
 
+            if (m_assetImage == null)
+            {
+                m_assetImage = new ImageAssetItem("UI_BG/", "BG_Mall_New");
+                m_assetImage.Load(() => m_TxBG.mainTexture = (Texture)m_assetImage.TexObject);
+            }
+
             if (m_CellBgTxAsset == null)
             {
                 m_CellBgTxAsset = new ImageAssetItem("UI_BG/", "BG_Mall_Right", true);
@@ -852,7 +858,7 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
-            m_ListCurGoods = null;
+            m_ListCurGoods = new List<ClientData.ClientGoodsData>();
             m_CurDataCount = 0;
 
             m_TxCopy.mainTexture = null;
