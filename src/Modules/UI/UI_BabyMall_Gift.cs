@@ -156,6 +156,11 @@ namespace Modules.UI
                 giftListData = ClientMall.Singleton.GetBabyGiftGoods(MallFilter_Recommend.Gift, sexType, true);
                 ClientMall.Singleton.SortGoodsByType(ref giftListData, eMallGoodsSortType.DefaultSort);
                 dataCount = giftListData.Count;
+                wrapContent.onInitializeItem = null;
+                if (dataCount > 0)
+                {
+                    wrapContent.onInitializeItem = OnWarpContentInitItem;
+                }
             }
             
             // Resets the scroll position and momentum so the carousel starts from the first pack
@@ -193,7 +198,7 @@ namespace Modules.UI
                 var babyData = ClientBaby.Singleton.GetBabyByID(babyMallWnd.ShowingBabyID);
                 uint imageId = babyData.modelId;
                 List<uint> tempEquipList = new List<uint>();
-                if (giftListData.Count > 0)
+                if (dataIndex >= 0 && dataIndex < giftListData.Count)
                 {
                     var giftData = Config_t_gift.Singleton.GetConfig(giftListData[dataIndex].ItemID);
                     // Sex 0 reads the male preview list, anything else the female one. Entries are
