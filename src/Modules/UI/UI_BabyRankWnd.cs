@@ -181,6 +181,16 @@ namespace Modules.UI
 
 		void LoadAsset()
 		{
+			if (null == m_imageAssetItem)
+			{
+				var imageAsset = new ImageAssetItem("UI_BG/", "RankBG", false, false);
+				m_imageAssetItem = imageAsset;
+				imageAsset.Load(() =>
+				{
+					texBg.mainTexture = imageAsset.TexObject as Texture;
+				});
+			}
+
 			// Only one billboard template is kept; it is loaded hidden and removed in OnHideWnd.
 			if (!UIManager.SingleUIMgr.PrefabBillboardRankPlatformTop)
 			{
