@@ -327,6 +327,7 @@ namespace Modules.UI
             m_babyTexture.BabyRenderer.ShowingBaby.PutOffOneCostume(ItemCloth_3rdType.Vehicle);
 
             m_labelName.text = m_babyInfo.ColoredName; // 小孩子的name
+            m_studyingType = EBabyAbilityType.EBabyAbilityType_Default;
             if (m_babyInfo.isStudy)
             {
                 // Reopening the screen during a study restores the studying type and selects it,
