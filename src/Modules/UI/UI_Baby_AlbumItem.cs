@@ -91,8 +91,8 @@ namespace Modules.UI
         /// </summary>
         public void Init(UnityGMClient.BabyTravelPhoto p, Boolean isNew)
         {
-            // The wait indicator is cleared only at the end of CreatePlayer. When the config is
-            // missing the coroutine never starts and the indicator stays up.
+            // The wait indicator is cleared at the end of CreatePlayer. When the config is
+            // missing the coroutine never starts, so the indicator is cleared here instead.
             UIMessageMgr.ShowMsgWait(true, "");
             m_photoId = p.photoId;
             m_config = Config_t_baby_travel_photo.Singleton.GetConfig((uint)p.photoIndex);
@@ -134,6 +134,7 @@ namespace Modules.UI
             else
             {
                 Debug.LogError("UI_Baby_AlbumItem   m_config    null");
+                UIMessageMgr.ShowMsgWait(false, "");
             }
         }
 
@@ -166,11 +167,23 @@ namespace Modules.UI
             // Waits one frame after CreateBabyRenderer before building the model.
             yield return null;
 
+            if (IsModelGone())
+            {
+                UIMessageMgr.ShowMsgWait(false, "");
+                yield break;
+            }
+
             m_babyImage.BabyRenderer.CreateModel(UnityGMClient.BabyInfo.Stage.Child, m_sex, m_clothsList);
 
-            while (m_babyImage.BabyRenderer.ShowingBaby.IsLoadComplete==false)
+            while (!IsModelGone() && m_babyImage.BabyRenderer.ShowingBaby.IsLoadComplete==false)
             {
                 yield return null;
+            }
+
+            if (IsModelGone())
+            {
+                UIMessageMgr.ShowMsgWait(false, "");
+                yield break;
             }
 
             m_babyImage.BabyRenderer.PlayPhotoAnim(m_config.f_Action);
@@ -178,8 +191,16 @@ namespace Modules.UI
             // Waits a short delay after the pose starts before showing the item, so the model is
             // not seen mid-transition.
             yield return new WaitForSeconds(0.2f);
-            this.gameObject.SetActive(true);
+            if (this != null)
+            {
+                this.gameObject.SetActive(true);
+            }
             UIMessageMgr.ShowMsgWait(false, "");
+        }
+
+        private bool IsModelGone()
+        {
+            return this == null || m_babyImage == null || m_babyImage.BabyRenderer == null;
         }
 
         void OnClickSelf(GameObject go)
