@@ -92,8 +92,16 @@ namespace Modules.UI
                 m_titleLabel.text = Localization.Get("特产列表");
             }
 
-            // Tiles are added to m_uiItemList but never removed here. Showing the window again
-            // adds more tiles beside the old ones.
+            // Tiles from the previous show are removed before the list is built again.
+            foreach (var oldItem in m_uiItemList)
+            {
+                if (oldItem != null)
+                {
+                    NGUITools.Destroy(oldItem.gameObject);
+                }
+            }
+            m_uiItemList.Clear();
+
             if (m_dataList != null && m_dataList.Count > 0)
             {
                 m_nullHintLabel.cachedGameObject.SetActive(false);
