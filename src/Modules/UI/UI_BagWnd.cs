@@ -96,8 +96,8 @@ namespace Modules.UI
             m_FittingClothes.ResetCurrentCloth();
             _selfCharacter.PutOffAllCostumes();
 
-            // After the reset, the current list holds the default clothes, which are tried on in
-            // the fitting data while the model takes each one off again.
+            // After the reset, the current list holds the worn clothes; each is taken off again,
+            // in the fitting data (TryOnCloth takes off a piece tried on) and on the model.
             List<ClientItemData> _initClothDatas = m_FittingClothes.CurrentClothDatas();
             foreach (ClientItemData item in _initClothDatas)
             {
@@ -953,8 +953,7 @@ namespace Modules.UI
                 m_TxBG.mainTexture = null;
             }
 
-            // m_asset is set to null after release, so LoadTagAsset cannot add to it again on a
-            // later show.
+            // m_asset is emptied after release, so a later show starts with an empty list.
             if (m_asset != null)
             {
                 for (int i = 0; i < m_asset.Count; i++)
@@ -962,7 +961,7 @@ namespace Modules.UI
                     m_asset[i].Destroy();
                 }
 
-                m_asset = null;
+                m_asset.Clear();
             }
 
             if (_cellBgTxAsset != null)
