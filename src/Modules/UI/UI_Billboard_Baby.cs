@@ -64,9 +64,8 @@ namespace Modules.UI
             this.lbl_Name.text = string.Format((this.sexType == Sex_Type.MT_MALE) ? "[3ba5ff]{0}[-]" : "[ff458b]{0}[-]", name);
             if (this.lbl_OwnerName.gameObject.activeSelf)
             {
-                // The baby's own name, not ownerName, is passed to the owner label here, and the
-                // ownerName parameter is unused.
-                this.ResetOwnerName(name);
+                // The owner's name is passed to the owner label here.
+                this.ResetOwnerName(ownerName);
             }
         }
 
