@@ -323,6 +323,10 @@ namespace Modules.UI
 				}
 				else
 				{
+					if (null != ring)
+					{
+						ring.SetActive(true);
+					}
 					gameObject.SetActive(true);
 					UICoroutine.uiCoroutine.StartCoroutine(RingPos(isWaitRoom));
 				}
@@ -662,7 +666,10 @@ namespace Modules.UI
                     danceBallPlayerHead.InitInfo(roleID);
                 });
             }
-            danceBallPlayerHead.Show(show);
+            if (null != danceBallPlayerHead)
+            {
+                danceBallPlayerHead.Show(show);
+            }
         }
 
         public bool IsDanceBallShow()
@@ -679,6 +686,7 @@ namespace Modules.UI
                 GameObject.Destroy(danceBallObj);
                 danceBallObj = null;
                 danceBallPlayerHead = null;
+                isDanceBall = false;
             }
         }
 
