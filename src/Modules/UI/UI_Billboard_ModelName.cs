@@ -105,6 +105,7 @@ namespace Modules.UI
                         break;
                     case eNPCTopIconState.Questionmark:
                         m_TopSprite.gameObject.SetActive(isShow);
+                        m_TopSprite.spriteName = "sign_Questionmark";
                         break;
                 }
             }
