@@ -348,8 +348,12 @@ namespace Modules.UI
                 m_TxShow_2.mainTexture = null;
             }
 
+            // The next show's lineup is a new one, as a refresh's is: nothing chosen or bought.
+            m_dicBuyGoods.Clear();
+            m_ListBuyId.Clear();
             for (int i = 0, imax = m_ListBuyRow.Count; i < imax; i++)
             {
+                m_ListBuyRow[i].AllRefresh();
                 m_ListBuyRow[i].HideAllItem();
             }
 
@@ -359,6 +363,8 @@ namespace Modules.UI
             }
 
             m_CurrSelsetCount = 0;
+            m_CurrShowModelConfigIndex = 0;
+            isFirstRefresh = true;
             // The selection count and the style list are cleared so the next show starts with
             // nothing selected.
             m_ListCurrStyleConfig.Clear();
@@ -368,6 +374,7 @@ namespace Modules.UI
             if (mSelfCharacter != null)
             {
                 AppInterface.GUIModule.PlayerManager.DestroyUICharacter(mSelfCharacter.number);
+                mSelfCharacter = null;
             }
             m_CharacterCtr.TargetPlayer = null;
             if (m_asset != null)
@@ -386,6 +393,7 @@ namespace Modules.UI
             {
                 mSelfBaby.PutOffAllCostumes();
                 mSelfBaby.Destroy();
+                mSelfBaby = null;
             }
             m_textureBaby.Clean();
             CSingleton<ClientBlindBox>.Singleton.GuideModule = ClientBlindBox.CurrGuideModule.Mall;
