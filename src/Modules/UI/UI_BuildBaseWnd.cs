@@ -92,9 +92,12 @@ namespace Modules.UI
         {
             string tipsTxt = "";
             uint curCount = 0;
-            // Any facility's sync updates this label with its own text, even when it is not the
-            // facility on display.
+            // Only a sync for the facility on display updates this label.
             eBaseBuildType buildType = (ClientData.eBaseBuildType)type;
+            if (buildType != baseBuildType)
+            {
+                return;
+            }
             if (buildType == eBaseBuildType.BaseBuild)
             {
                 tipsTxt = Localization.Get("DanceGroup_BaseBuildTimes");
