@@ -1078,12 +1078,15 @@ namespace Modules.UI
 
         void SetCameraOriginState()
         {
-            // The camera is found by hierarchy path each time a match starts. Its current position
-            // and field of view are saved so ResetCameraState can put them back when the window
-            // hides.
-            m_Camera = GameObject.Find("DanceRoot/Main Camera").GetComponent<Camera>();
-            m_OriginalPos = m_Camera.transform.localPosition;
-            m_OriginalView = m_Camera.fieldOfView;
+            // The camera is found by hierarchy path at the first match start since it was last
+            // restored. Its position and field of view are saved then so ResetCameraState can put
+            // them back when the window hides.
+            if (null == m_Camera)
+            {
+                m_Camera = GameObject.Find("DanceRoot/Main Camera").GetComponent<Camera>();
+                m_OriginalPos = m_Camera.transform.localPosition;
+                m_OriginalView = m_Camera.fieldOfView;
+            }
             // This is the close podium view used during matchmaking. ResetCameraState undoes it.
             m_Camera.transform.localPosition = new Vector3(0, 2, 10);
             m_Camera.fieldOfView = 18;
@@ -1098,6 +1101,7 @@ namespace Modules.UI
                 Debug.Log(m_OriginalPos);
                 m_Camera.transform.localPosition = m_OriginalPos;
                 m_Camera.fieldOfView = m_OriginalView;
+                m_Camera = null;
             }
         }
 
