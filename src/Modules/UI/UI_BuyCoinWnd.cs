@@ -122,8 +122,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// Each call adds a new icon child under m_iconRoot, so repeated showings of the same
-        /// instance stack icons.
+        /// The icon child under m_iconRoot is created on the first call and reused on later
+        /// showings of the same instance.
         /// </summary>
         void Init()
         {
@@ -135,8 +135,11 @@ namespace Modules.UI
 
             m_spritePrice.spriteName = priceSprite;
 
-            var go = NGUITools.AddChild(m_iconRoot, GoodsItemCtrl.prefab);
-            m_iconItem = go.GetComponent<GoodsItemCtrl>();
+            if (m_iconItem == null)
+            {
+                var go = NGUITools.AddChild(m_iconRoot, GoodsItemCtrl.prefab);
+                m_iconItem = go.GetComponent<GoodsItemCtrl>();
+            }
             m_iconItem.Show(itemData, false, true, true, false, 0, false, true,
                 GoodsItemCtrl.goodItemStyle.Default);
 
