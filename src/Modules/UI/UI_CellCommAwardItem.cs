@@ -157,9 +157,9 @@ namespace Modules.UI
                 }
                 return;
             }
-            // i runs from 1 so it can be compared against commAwardCount directly; any reward past
-            // the first hides the same controller again.
-            for (int i = 1, len = awards.Count; i <= len; i++)
+            // i runs from 1 so it can be compared against commAwardCount directly; rewards past
+            // commAwardCount are not visited.
+            for (int i = 1, len = Mathf.Min(awards.Count, commAwardCount); i <= len; i++)
             {
                 if (i <= commAwardCount)
                 {
@@ -193,7 +193,7 @@ namespace Modules.UI
                 UIEventListener.Get(m_GetButton).onClick = ClickGetAward;
                 return;
             }
-            for (int i = 1, len = awards.Count; i <= len; i++)
+            for (int i = 1, len = Mathf.Min(awards.Count, commAwardCount); i <= len; i++)
             {
                 if (i <= commAwardCount)
                 {
