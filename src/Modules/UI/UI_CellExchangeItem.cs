@@ -146,8 +146,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// Blanks the material textures and destroys the reward icon asset; entries in m_TxList are
-        /// nulled, not removed.
+        /// Blanks the material textures and destroys the material and reward icon assets; both
+        /// material lists are emptied, so they do not grow with each Init.
         /// </summary>
         public void ClearData()
         {
@@ -159,6 +159,15 @@ namespace Modules.UI
                     m_TxList[i] = null;
                 }
             }
+            m_TxList.Clear();
+            for (int i = 0; i < m_AssetList.Count; i++)
+            {
+                if (m_AssetList[i] != null)
+                {
+                    m_AssetList[i].Destroy();
+                }
+            }
+            m_AssetList.Clear();
             if (m_ExchangeImgAsset != null)
             {
                 m_ExchangeImgAsset.Destroy();
