@@ -24,6 +24,7 @@ namespace Modules.UI
 
         private UI_VIPIcon vipIcon;
         Dictionary<uint, Texture2D> m_dicTextures = new Dictionary<uint, Texture2D>();
+        private int m_PhotoRequestId = 0;
       
         public void Show(FriendInfo friendInfo)
         {
@@ -92,9 +93,12 @@ namespace Modules.UI
             // The old texture is cleared before the async load so a reused cell does not show the
             // previous friend's photo meanwhile.
             ClearTxIcon();
+            int requestId = ++m_PhotoRequestId;
             PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID,
             friendInfo.RoleID, friendInfo.Sex, (PhotoItem _data) =>
             {
+                if (requestId != m_PhotoRequestId)
+                    return;
                 m_TxIcon.mainTexture = _data.texture;
             });
         }
