@@ -26,6 +26,7 @@ namespace Modules.UI
 		private uint m_Ranking;
 		private uint m_popularityValue;
 		private uint m_RoleID;
+		private bool m_isListening;
 
 		public UI_CellSpecialItem Instantiate(Transform parent)
         {
@@ -44,6 +45,7 @@ namespace Modules.UI
 				return;
 
 			Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+			m_isListening = false;
 
 			m_RoelInfo = otherInfo;
 			ShowUI(m_RoelInfo,m_Ranking,m_popularityValue, m_RoleID);
@@ -61,12 +63,25 @@ namespace Modules.UI
 			// so an early reply is still caught; ShowUI runs from the callback.
 			if (_data._OtherPlayer == null)
 			{
-				Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+				if (!m_isListening)
+				{
+					Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+					m_isListening = true;
+				}
 				UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.GetOtherPlayerInfoAsync(_data._RoleID);
 				return;
 			}
 
 			ShowUI(m_RoelInfo, m_Ranking, m_popularityValue, m_RoleID);
+		}
+
+		void OnDestroy()
+		{
+			if (m_isListening)
+			{
+				Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", GetOtherPlayerInfoByIdRes);
+				m_isListening = false;
+			}
 		}
 
 		public void ShowUI(OtherPlayerInfo roelInfo, uint ranking, uint popularityValue, uint roleID)
@@ -87,6 +102,7 @@ namespace Modules.UI
 		/// </summary>
 		public void SetRank(uint rank)
 		{
+			m_spriteRank.cachedGameObject.SetActive(true);
 			switch (rank)
 			{
 				case 1:
