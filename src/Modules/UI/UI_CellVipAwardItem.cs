@@ -155,7 +155,7 @@ namespace Modules.UI
                 }
                 if (i > m_goodItemCtrl.Count)
                 {
-                    m_goodItemCtrl[i - 1].gameObject.SetActive(false);
+                    break;
                 }
             }
             // With a single reward the second slot is hidden explicitly, since the loop never
@@ -241,7 +241,7 @@ namespace Modules.UI
                 }
                 if (i > m_goodItemCtrl.Count)
                 {
-                    m_goodItemCtrl[i].gameObject.SetActive(false);
+                    break;
                 }
             }
         }
