@@ -447,8 +447,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// When the countdown ends the label switches to usable, but limitTips stays as it was
-        /// until the next ShowUI.
+        /// When the countdown ends the label switches to usable and limitTips is cleared so the
+        /// gift can be used.
         /// </summary>
         private void LimitCDFinished()
         {
@@ -457,6 +457,7 @@ namespace Modules.UI
                 Destroy(limitCD);
                 limitCD = null;
             }
+            limitTips = 0;
             lblLimitValue.text = Localization.Get("可使用");
         }
 
