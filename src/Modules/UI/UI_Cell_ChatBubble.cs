@@ -227,6 +227,12 @@ namespace Modules.UI
 		private void RefreshBubbleById(uint id, int symbolCount, bool isDynamicSticker)
 		{
 			Vector2 size = lblContent.printedSize;
+			for (int i = 0; i < m_ListEffect.Count; i++)
+			{
+				m_ListEffect[i].SetActive(false);
+				RecycleEffectCell(m_ListEffect[i]);
+			}
+			m_ListEffect.Clear();
             Item_t_beautify_bubble config = Array.Find(Config_t_beautify_bubble.Singleton.Array, a => a.f_Index == id);
 			// An animated sticker alone gets a fixed 130 by 110 background instead of being sized
 			// from the label text.
