@@ -158,10 +158,13 @@ namespace Modules.UI
                 }
 
             });
-            // The portrait callback has no check like the frame's, so whichever load finishes last
-            // sets the icon.
+            // The portrait callback only applies while the cell is still bound to the same friend.
             PhotoLoadHelp.instance.LoadPhotoHeadItem(ClientData.ClientPlayer.Singleton.RoleInfo.SereverID, info.RoleID, info.Sex, (data) =>
             {
+                if (this.friendInfo != info)
+                {
+                    return;
+                }
                 m_TxIcon.mainTexture = data.texture;
             });
             cachedGameObject.SetActive(true);
@@ -180,6 +183,11 @@ namespace Modules.UI
         {
             this.friendInfo = null;
             this.chatExtend = null;
+            if (frameAsset != null)
+            {
+                frameAsset.Destroy();
+                frameAsset = null;
+            }
         }
         
         private void ClearIcon()
