@@ -431,10 +431,11 @@ namespace Modules.UI
             }
             // Messages with shared clothes are drawn as underlined blue text to show they can be
             // clicked; otherwise the flag is cleared so OnClickShareCloth does nothing. The flag
-            // is never set back to true here, so a reused cell keeps it false once cleared.
+            // is set again for every message that has shared clothes.
             if (m_shareClothes.Count > 0)
             {
                 m_LabelContent.text = string.Format("[1449AD][u]{0}[/u][-]", ct.ToString());
+                m_IsShareContent = true;
             }
             else
             {
@@ -813,8 +814,13 @@ namespace Modules.UI
         void ShowTitle(uint titleId)
         {
             //聊天通过SetChatData保存的，此时还是上一次的旧数据,对比是否需要刷新UI
+            // Only the new-player title shows in chat; a reused cell hides the last message's.
             if (m_ChatInfo.TitleId != titleId)
+            {
+                if (null != m_NodeTitle)
+                    m_NodeTitle.SetActive(false);
                 return;
+            }
 
             if (null != m_NodeTitle)
             {
