@@ -92,10 +92,15 @@ namespace Modules.UI
             }
             cachedGameObject.SetActive(true);
             m_LabelName.text = effect.data.f_EffectName;
-            // This local hides the m_IconElem field, so the field stays null and CleanData never
-            // destroys the loaded icon or clears its texture.
-            var m_IconElem = new Common.ImageAssetItem("RingIcon/", effect.data.f_EffectIcon);
-            m_IconElem.Load(() => { m_TxIcon.mainTexture = (Texture)m_IconElem.TexObject;});
+            // An icon from an earlier Show is destroyed before the new one loads; CleanData
+            // destroys the current icon and clears its texture.
+            if (null != m_IconElem)
+            {
+                m_IconElem.Destroy();
+            }
+            var iconElem = new Common.ImageAssetItem("RingIcon/", effect.data.f_EffectIcon);
+            m_IconElem = iconElem;
+            iconElem.Load(() => { m_TxIcon.mainTexture = (Texture)iconElem.TexObject;});
             RefeshIsOpenUI();
             RefeshIsUsedUI();       
             RefreshBG();
