@@ -104,9 +104,14 @@ namespace Modules.UI
 
             cachedGameObject.SetActive(true);
             m_LabelName.text = ring.data.f_RingName;
-            // This local hides the m_IconElem field, so CleanData never releases this icon.
-            var m_IconElem = new Common.ImageAssetItem("RingIcon/", ring.data.f_RingIcon);
-            m_IconElem.Load(() => { m_TxIcon.mainTexture = (Texture)m_IconElem.TexObject; });
+            // Any icon from an earlier show is released before the new one loads; CleanData releases the current one.
+            if (null != m_IconElem)
+            {
+                m_IconElem.Destroy();
+            }
+            var iconElem = new Common.ImageAssetItem("RingIcon/", ring.data.f_RingIcon);
+            m_IconElem = iconElem;
+            iconElem.Load(() => { m_TxIcon.mainTexture = (Texture)iconElem.TexObject; });
 
             //特殊效果
             if (ring.data.f_SpecialEffect == 1)
