@@ -101,8 +101,9 @@ namespace Modules.UI
 				m_SpriteBg.spriteName = "item_purple";
 				m_LabelCount.text = $"x{curCount}";
 				m_LabelCount.cachedGameObject.SetActive(true);
-				// m_ObjLock is not cleared in this branch, so a reused cell that was locked keeps
-				// the lock showing.
+				// m_ObjLock is cleared in this branch, so a reused cell that was locked does not
+				// keep the lock showing.
+				m_ObjLock.SetActive(false);
 				m_BtnBuy.SetActive(false);
 				m_BtnEquip.SetActive(true);
 			}
