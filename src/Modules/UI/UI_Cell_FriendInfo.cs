@@ -271,10 +271,12 @@ namespace Modules.UI
                 }
             });
 
-            // The avatar callback has no such guard. A late response after the cell is rebound can
-            // overwrite the icon with another player's photo.
+            // The avatar callback only assigns the photo if the cell is still bound to the same
+            // player.
             PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, info.RoleID, info.Sex, (PhotoItem _data) =>
             {
+                if (m_FriendInfo == null || m_FriendInfo.RoleID != info.RoleID)
+                    return;
                 m_TxIcon.mainTexture = _data.texture;
             });
         }
