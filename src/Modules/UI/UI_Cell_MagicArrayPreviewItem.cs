@@ -37,6 +37,7 @@ namespace Modules.UI
         public void Show(Item_t_spirit_magic config)
         {
             cachedGameObject.SetActive(true);
+            ClearIcon();
             bool isBoy = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy;
             uint iconID = isBoy ? config.ProduceItem_M.ItemID : config.ProduceItem_F.ItemID;
             int count = isBoy ? config.ProduceItem_M.ItemCount : config.ProduceItem_F.ItemCount;
