@@ -134,11 +134,13 @@ namespace Modules.UI
             if (mailData.SenderID == 0)
             {
                 m_SpriteBG.spriteName = system_Bg_Name;
+                if (m_vipIcon != null)
+                    m_vipIcon.gameObject.SetActive(false);
             }
             else
             {
                 // The badge is created once and reused. A system mail shown in a recycled cell
-                // keeps the previous sender's badge.
+                // hides it, and a player mail shows it again.
                 if (m_vipIcon == null)
                 {
                     m_vipIcon = UI_VIPIcon.AddNewVipIcon(mailData.VipLevel, m_LabelSenderName.cachedTransform, new Vector3(-(95), -4, 0), 0.6f, true);
@@ -146,6 +148,7 @@ namespace Modules.UI
                 else
                 {
                     m_vipIcon.SetVipLevel(mailData.VipLevel);
+                    m_vipIcon.gameObject.SetActive(true);
                 }
                 m_SpriteBG.spriteName = common_Bg_Name;
             }
