@@ -39,6 +39,8 @@ namespace Modules.UI
 
         private CellPhotoState m_photoState ;
 
+		private CommonPlayerInfo m_roleInfo;
+
 		void Awake()
 		{
 			UIEventListener.Get(m_SpriteBackGroud.cachedGameObject).onClick = OnCellPhotoClick;
@@ -81,9 +83,10 @@ namespace Modules.UI
 		//页面显示时初始化ui相关
 		public void InitUI(int _index, CommonPlayerInfo _roleInfo)
 		{
-			if (_index + 1 != m_index)
+			if (_index + 1 != m_index || _roleInfo != m_roleInfo)
 			{
 				m_index = (uint)(_index + 1);
+				m_roleInfo = _roleInfo;
 
 				// 未解锁的格子
 				if (m_index > _roleInfo.PhotoItemCount)
@@ -96,10 +99,10 @@ namespace Modules.UI
 				{
 					m_photoState = CellPhotoState.Loading;
 					// The callback may arrive after this cell has been reused for another slot, so
-					// a result whose index no longer matches m_index is dropped.
+					// a result whose index or player no longer matches is dropped.
 					PhotoLoadHelp.instance.LoadPhotoItem(_roleInfo.SereverID, _roleInfo.RoleID, m_index, false, false, (PhotoItem _data) =>
 					{
-						if (_data != null && _data.index == m_index)
+						if (_data != null && _data.index == m_index && _roleInfo == m_roleInfo)
 						{
 							SetHasPhotoState();
 							SetAvartar(_data.texture);
