@@ -244,6 +244,10 @@ namespace Modules.UI
                     // ShowLabelPrice, which shows the stored count.
                     num = m_MaxBuyCount;
                 }
+                else if (num < 1)
+                {
+                    num = 1;
+                }
             }
             else 
             {
@@ -260,7 +264,7 @@ namespace Modules.UI
         void OnClickBtnSub(GameObject go)
         {
             // 默认值为1，1就不往下减了
-            if (m_CartData.m_BuyCount == 1)
+            if (m_CartData.m_BuyCount <= 1)
                 return;
 
             m_CartData.m_BuyCount--;
