@@ -292,7 +292,7 @@ namespace Modules.UI
             CSingleton<ClientActivity>.Singleton.SendGetActivityADTypeRes(12, configTime, msg =>
             {
                 CSingleton<ClientActivity>.Singleton.AddAdInfo(msg);
-                AdInfoConfigData config = adInfo.GetAdInfo(EADType.EADType_Pray).m_AdConfig;
+                AdInfoConfigData config = adInfo.GetAdInfo(EADType.EADType_HatchSprite).m_AdConfig;
                 bool isOpen = config != null && CSingleton<ClientPlayer>.Singleton.RoleInfo.Level >= config.m_nLevel;
                 btn_HatchOne.transform.localPosition = isOpen ? new Vector3(0, -277.4f) : new Vector3(-155.3f, -277.4f);
             });
@@ -300,6 +300,10 @@ namespace Modules.UI
 
         void ActivityADRes(EADType type)
         {
+            if (type != EADType.EADType_HatchSprite)
+            {
+                return;
+            }
             OnClickHatchOne(null);
         }
     }
