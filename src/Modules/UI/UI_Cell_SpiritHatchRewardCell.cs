@@ -131,6 +131,16 @@ namespace Modules.UI
             // any earlier effect is removed.
             if (isPending)
             {
+                if (m_uifx_fhlq_001 != null)
+                {
+                    UnityEngine.GameObject.Destroy(m_uifx_fhlq_001);
+                    m_uifx_fhlq_001 = null;
+                }
+                if (m_EffectCanReceive != null)
+                {
+                    m_EffectCanReceive.Destroy();
+                    m_EffectCanReceive = null;
+                }
                 m_EffectCanReceive = new EffectAssetItem(EffectAssetHelp.Subfolder_UI, "uifx_fhlq_001");
                 m_EffectCanReceive.Load(() =>
                 {
