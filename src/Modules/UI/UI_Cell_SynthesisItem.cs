@@ -150,13 +150,14 @@ namespace Modules.UI
             var babyInfo = synthesisWnd != null ? synthesisWnd.babyInfo : magicShopWnd.babyInfo;
             if (data.isLocked(babyInfo))
             {
-                // Locked recipes show a gray icon, the unlock tip, the lock sprite and the
-                // synthesis sprite.
+                // Locked recipes show a gray icon, the unlock tip and the lock sprite, and hide
+                // the synthesis sprite and can-compose label.
                 m_TxIcon.color = Color.gray;
                 m_LabelLockTip.cachedGameObject.SetActive(true);
                 m_LabelLockTip.text = data.unlockTip;
                 m_SpriteLock.cachedGameObject.SetActive(true);
-                m_SpriteSynthesis.cachedGameObject.SetActive(true);
+                m_SpriteSynthesis.cachedGameObject.SetActive(false);
+                m_LabelCanCompose.cachedGameObject.SetActive(false);
             }
             else
             {
