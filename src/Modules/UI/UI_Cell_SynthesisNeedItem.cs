@@ -113,8 +113,8 @@ namespace Modules.UI
             }
 
             // The largest number of crafts the stock allows, for example 7 owned / 2 needed = 3.
-            // With no stock it is reported as 1, not 0. A needCount of zero would throw here.
-            m_MaxCount = m_OwnCount == 0 ? 1 : m_OwnCount / needCount;
+            // With no stock it is reported as 1, not 0. A NeedCount of zero would throw here.
+            m_MaxCount = m_OwnCount == 0 ? 1 : m_OwnCount / m_NeedData.NeedCount;
             return isMeetRequirements;
         }
 
