@@ -94,12 +94,12 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// exchangeItem is null after Hide, so a result arriving while the cell is hidden would
-        /// throw here.
+        /// exchangeItem is null after Hide, so a result arriving while the cell is hidden is
+        /// ignored here.
         /// </summary>
         private void OnExchangeRes(GameMsg_S2C_SpriteShopExchangeItemRes arg1)
         {
-            if (arg1.m_nExchangeID == exchangeItem.f_ExchangeID)
+            if (exchangeItem != null && arg1.m_nExchangeID == exchangeItem.f_ExchangeID)
             {
                 ShowLimitCount();
 
