@@ -168,9 +168,6 @@ namespace Modules.UI
 				{
 					listSymbols[i].pos.y += NGUIText.finalLineHeight;
 				}
-			}
-			if (ChatCommonDef.RemoveFirstLine(ref formatConent))
-			{
 				for (int i = 0, count = listStickers.Count; i < count; i++)
 				{
 					listStickers[i].pos.y += NGUIText.finalLineHeight;
