@@ -75,6 +75,8 @@ namespace Modules.UI
             param.m_StageID = m_config.f_SceneID;            
             // Entry is refused while a room or dance is active, so the player must first return to
             // the main screen.
+            roomBase = AppInterface.RoomModule.GetRoom();
+            danceLogic = AppInterface.DanceModule.DanceLogic;
             if (roomBase != null || danceLogic != null)
             {
                 UIMessageMgr.ShowMessageTips(Localization.Get("请先回到主页面！"));
