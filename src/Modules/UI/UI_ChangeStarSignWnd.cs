@@ -149,7 +149,7 @@ namespace Modules.UI
             for (int i = 0; i < cellList.Count; i++)
             {
                 cellList[i].Hide();
-                UnityEngine.GameObject.Destroy(cellList[i]);
+                UnityEngine.GameObject.Destroy(cellList[i].gameObject);
             }
             cellList.Clear();
 
