@@ -142,7 +142,8 @@ namespace Modules.UI
 
         IEnumerator LoadUIPlayer()
         {
-            UInt32 modelID = GetModelID(m_sex);
+            Sex_Type sex = m_sex;
+            UInt32 modelID = GetModelID(sex);
 			List<ClientItemData> equip = GetEquipList();
 
 			UIMessageMgr.ShowMsgWait(true);
@@ -151,7 +152,23 @@ namespace Modules.UI
 			Common.AppInterface.GUIModule.ShowUIPlayer(modelID, equip, (NewPlayer.UIPlayer obj) =>
             {
             	isLoad = true;
-				TargetUIPLayer = obj;
+				if (m_CharacterCtrl == null)
+				{
+					obj.Destroy();
+					return;
+				}
+				if (sex == Sex_Type.Boy)
+				{
+					m_uiBoy = obj;
+				}
+				else
+				{
+					m_uiGirl = obj;
+				}
+				if (sex != m_sex)
+				{
+					return;
+				}
 				if (obj.playerCamer == null)
 				{
 					obj.CreateRoleCamera();
