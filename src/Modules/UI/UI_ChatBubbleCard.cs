@@ -256,6 +256,7 @@ namespace Modules.UI
         /// </summary>
         public void Unlock()
         {
+            m_hasGet = true;
             m_goMall.gameObject.SetActive(false);
             m_objLocked.SetActive(false);
             m_objUnlocked.SetActive(true);
