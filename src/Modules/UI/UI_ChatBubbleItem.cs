@@ -247,9 +247,9 @@ namespace Modules.UI
 
             ushort id = 0;
             // A saved decorate entry takes priority over the player's usage flag.
-            if (CSingleton<ClientPlayer>.Singleton.mineNewDecorateDic.ContainsKey(EBeautifySetting.mi))
+            if (CSingleton<ClientPlayer>.Singleton.mineNewDecorateDic.ContainsKey(EBeautifySetting.ChatBubble))
             {
-                CSingleton<ClientPlayer>.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.mi, out id);
+                CSingleton<ClientPlayer>.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.ChatBubble, out id);
                 m_isUsed = (id == m_config.f_Index);
             }
             else
