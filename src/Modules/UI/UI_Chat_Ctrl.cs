@@ -39,8 +39,9 @@ namespace Modules.UI
         {
             if (UIManager.IsUIShowing(UIFlag.ui_dance_ball_room))
             {
-                // Only reads the reflection flag and never changes it; the tip, icon and broadcast
-                // all follow its current value.
+                // Toggles the reflection flag; the tip, icon and broadcast
+                // all follow its new value.
+                CSingleton<ClientDanceBall>.Singleton.isTurnOnDancePartyReflection = !CSingleton<ClientDanceBall>.Singleton.isTurnOnDancePartyReflection;
                 if (CSingleton<ClientDanceBall>.Singleton.isTurnOnDancePartyReflection)
                 {
                     global::UIMessageMgr.ShowMessageTips(global::Localization.Get("开启场景倒影"));
