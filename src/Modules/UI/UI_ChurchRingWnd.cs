@@ -232,9 +232,9 @@ namespace Modules.UI
                 {
                     m_assets[i].Destroy();
                 }
-                // The list is nulled, not cleared, so a later OnShowRingList or OnShowEffectList
-                // that still needs to load a row prefab would add to a null list.
-                m_assets = null;
+                // The list is cleared, so a later OnShowRingList or OnShowEffectList that still
+                // needs to load a row prefab can add to it.
+                m_assets.Clear();
             }
         }
 
@@ -395,6 +395,7 @@ namespace Modules.UI
         {
             // The listener removes itself in OnGetPlayerInfoRes, so each loadModel call handles a
             // single reply.
+            isLoad = false;
             Messenger<OtherPlayerInfo>.AddListener("GetOtherRoleInfo", OnGetPlayerInfoRes);
             CSingleton<ClientPlayer>.Singleton.GetOtherPlayerInfoAsync(CSingleton<ClientCouple>.Singleton.CoupleId);
 
@@ -408,7 +409,10 @@ namespace Modules.UI
         void OnGetPlayerInfoRes(OtherPlayerInfo info)
         {
             Messenger<OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", OnGetPlayerInfoRes);
-            m_animCouple = gameObject.AddComponent<AnimationCouple>();
+            if (m_animCouple == null)
+            {
+                m_animCouple = gameObject.AddComponent<AnimationCouple>();
+            }
 
             List<ClientItemData> selfEquip = GameHelper.GetSelfEquip();
 
