@@ -160,8 +160,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// currExtend keeps its previous value when the new wndData carries no ExData, so an old
-        /// isEnterMeetRoom request can fire again on a later show.
+        /// currExtend is reset on every show, so an isEnterMeetRoom request only applies to the
+        /// show that carried it.
         /// </summary>
         public override void OnShowWnd(UIWndData wndData)
         {
@@ -169,6 +169,10 @@ namespace Modules.UI
             if (wndData != null && wndData.ExData != null)
             {
                 currExtend = wndData.ExData as ComeAcrossWndExtend;
+            }
+            else
+            {
+                currExtend = null;
             }
             ShowBG();
 
