@@ -64,8 +64,8 @@ namespace Modules.UI
 			
 			if (isShareClothOrPet)
 			{
-				// The flag travels as the window's ExData. OnShowWnd reads it only when it is
-				// non-null, so the call without it leaves isShareClothOrPet unchanged.
+				// The flag travels as the window's ExData. OnShowWnd reads it when it is
+				// non-null, and the call without it resets isShareClothOrPet to false.
 				UIManager.ShowUISync( UIFlag.ui_facebook, UIFlag.ui_common_share, preUI,false, isShareClothOrPet);
 			}
 			else
@@ -113,6 +113,7 @@ namespace Modules.UI
 			}
 			else
 			{
+				isShareClothOrPet = false;
 				btn_Back.SetActive(false);
 				m_Sprite_Gray.SetActive(false);
 			}
