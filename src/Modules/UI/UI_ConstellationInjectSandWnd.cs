@@ -89,7 +89,13 @@ namespace Modules.UI
             RefreshLabel();
             List<GameHelper.RewardItem> items = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? m_StarData.Config.f_LightRewardM : m_StarData.Config.f_LightRewardF);
         
-            // Reward cells are added on every show and are never removed here.
+            // Reward cells from an earlier showing are removed before this showing's cells are added.
+            for (int i = m_grid.transform.childCount - 1; i >= 0; i--)
+            {
+                Transform child = m_grid.transform.GetChild(i);
+                child.parent = null;
+                UnityEngine.Object.Destroy(child.gameObject);
+            }
             for(int i = 0 ; i < items.Count ; i ++)
             {
                 GoodsItemCtrl item = GoodsItemCtrl.Create(m_grid.gameObject);
