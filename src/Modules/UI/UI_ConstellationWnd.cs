@@ -77,15 +77,6 @@ namespace Modules.UI
             UIEventListener.Get(m_btnOpenLightStar.gameObject).onClick = OnClickOpenLightStar;
             UIEventListener.Get(BtnHelp).onClick = OnHelpClick;
             
-            m_assetImage = new ImageAssetItem("UI_BG/", "star_sign_background", true, false);
-            m_assetImage.Load(() => {
-                m_textureBg.mainTexture = m_assetImage.TexObject;
-            });
-
-            // Both listeners are removed again in OnHideWnd. Registering them in InitWndOnStart
-            // means they are gone after the first hide and are not added back on a later show.
-            Messenger<uint>.AddListener("OnChangeCurrStarSignRes", OnChangeCurrStarSignRes);
-            Messenger<uint>.AddListener("InjectStarSandFull", OnInjectStarSandFull);
             SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TL"), ESafeArea.Left);
             SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TR"), ESafeArea.RightTop, 
                 new List<string> {"CurrencyRoot/Sprite_TopCurrencyBG"});
@@ -115,9 +106,35 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+
+            m_assetImage = new ImageAssetItem("UI_BG/", "star_sign_background", true, false);
+            m_assetImage.Load(() => {
+                m_textureBg.mainTexture = m_assetImage.TexObject;
+            });
+
+            // Both listeners are removed again in OnHideWnd, so they are registered on every show.
+            Messenger<uint>.AddListener("OnChangeCurrStarSignRes", OnChangeCurrStarSignRes);
+            Messenger<uint>.AddListener("InjectStarSandFull", OnInjectStarSandFull);
             
             // 重置星命按钮
             ResetStarSingButtons();
+
+            // 打开窗口时选中当前星座
+            UI_ConstellationStarSignWidget selected = null;
+            for (int i = 0; i < m_starSigns.Count; ++i)
+            {
+                // The match uses f_StarSignID, as SelectStarSign does. Both are compared with
+                // CurrStarSignID.
+                if (m_starSigns[i].Config.f_StarSignID == CSingleton<ClientStarSign>.Singleton.CurrStarSignID)
+                {
+                    selected = m_starSigns[i];
+                    break;
+                }
+            }
+
+            // If no button matches the current sign, the first button is tried. It is only
+            // selected if that sign is open; otherwise the player only gets the unlock tip.
+            SelectStarSign(selected == null ? m_starSigns[0] : selected);
              
             // 默认打开魔力星点亮界面
             m_currentSubWindow = SubWindow.None;
@@ -131,23 +148,6 @@ namespace Modules.UI
             {
                 ShowWidget(SubWindow.LightStar);
             }
-
-            // 打开窗口时选中当前星座
-            UI_ConstellationStarSignWidget selected = null;
-            for (int i = 0; i < m_starSigns.Count; ++i)
-            {
-                // The match uses f_BossID here, but SelectStarSign matches ownership on
-                // f_StarSignID. Both are compared with CurrStarSignID.
-                if (m_starSigns[i].Config.f_BossID == CSingleton<ClientStarSign>.Singleton.CurrStarSignID)
-                {
-                    selected = m_starSigns[i];
-                    break;
-                }
-            }
-
-            // If no button matches the current sign, the first button is tried. It is only
-            // selected if that sign is open; otherwise the player only gets the unlock tip.
-            SelectStarSign(selected == null ? m_starSigns[0] : selected);
         }
 
         // 每次打开界面时需要刷新一次星命按钮
@@ -267,8 +267,8 @@ namespace Modules.UI
             switch (subWindow)
             {
                 case SubWindow.StarPlate:
-                    // Relies on m_selectedStarSign being set. On the first show this runs before
-                    // SelectStarSign, so it depends on state from an earlier opening.
+                    // Relies on m_selectedStarSign being set. OnShowWnd selects a sign before it
+                    // shows a panel.
                     m_starPlate.Reset(m_selectedStarSign.Config);
                     break;
                 case SubWindow.ClothUpgrade:
