@@ -143,6 +143,7 @@ namespace Modules.UI
             this.m_Tex_BG.SetMainTexture("CommonTex", "panel_bg_new", true, false, false);
             this.m_TexIcon_BG.SetMainTexture("CommonTex/", "bg_icon_pink", true, false, false);
             this.m_Obj_Tip.SetActive(false);
+            this.m_Input.GetComponent<BoxCollider>().enabled = true;
             // The sprite shows the mall currency for shop goods and the texture shows the item
             // currency otherwise; only one is visible at a time.
             this.m_Icon_Cost.gameObject.SetActive(this.curInfo.enterShop);
