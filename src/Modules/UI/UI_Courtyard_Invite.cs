@@ -192,7 +192,8 @@ namespace Modules.UI
                 {
                     // Find returns null if a chosen player is no longer in the current list, e.g.
                     // after switching tabs.
-                    names.Append(m_listFriends.Find(x => x.m_nFriendRoleID == chooseRoleID[i]).m_strFriendName);
+                    HomeFriendsInfo info = m_listFriends.Find(x => x.m_nFriendRoleID == chooseRoleID[i]);
+                    names.Append(info != null ? info.m_strFriendName : chooseRoleID[i].ToString());
                     names.Append(",");
                 }
             }
