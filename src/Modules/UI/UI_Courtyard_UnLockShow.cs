@@ -93,6 +93,7 @@ namespace Modules.UI
 			base.OnShowWnd(wndData);
 			m_Obj_LockBuilding.SetActive(false);
 			m_Obj_LockItem.SetActive(false);
+			isShowingImage = false;
 			if (wndData != null)
 			{
 				// ExData must be an UnLockData, as passed by Create.
@@ -146,6 +147,15 @@ namespace Modules.UI
 				m_Obj_LockBuilding.SetActive(false);
 			}
 			m_Obj_LockItem.SetActive(true);
+			for (int i = m_Grid.transform.childCount - 1; i >= 0; i--)
+			{
+				Transform child = m_Grid.transform.GetChild(i);
+				if (child.gameObject != m_Prefab_Item)
+				{
+					child.SetParent(null);
+					Destroy(child.gameObject);
+				}
+			}
 			for (int i = 0; i < data.itemList.Count; i++)
 			{
 				Item_t_item item = Config_t_item.Singleton.GetConfig(data.itemList[i]);
