@@ -100,6 +100,7 @@ namespace Modules.UI
 
 
             //把所有出售物品统计
+            sellAllItemList.Clear();
             foreach (var item in ItemList)
             {
                 // itemTempRecord is filled but not used below.
