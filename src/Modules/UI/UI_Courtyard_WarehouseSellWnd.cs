@@ -101,9 +101,11 @@ namespace Modules.UI
             
             frameName = Config_t_item.Singleton.GetConfig(selectedItem.itemID).f_IconName;
             iconAsset = new Common.ImageAssetItem("ItemIcon/", frameName);
-            iconAsset.Load(() => { m_item_icon.mainTexture = iconAsset.TexObject; });
+            ImageAssetItem itemIconAsset = iconAsset;
+            iconAsset.Load(() => { m_item_icon.mainTexture = itemIconAsset.TexObject; });
             // The amount always starts at 1 when the window opens. This must match the "1" put
-            // into the input box on awake.
+            // into the input box here.
+            m_Input.value = "1";
             lbl_SellAmountAndTotalAmount.text = $"{1}/{totalAmount}";
             foreach (Item_t_home_warehouse item in Config_t_home_warehouse.Singleton.Array)
             {
@@ -173,6 +175,7 @@ namespace Modules.UI
         private void OnClickSell(GameObject go)
         {
             Debug.Log("start selling");
+            OnClickInput();
             List<HomeItemInfo> list = new List<HomeItemInfo>();
             HomeItemInfo homeItemInfo = new HomeItemInfo();
             homeItemInfo.m_nHomeItem = selectedItem.itemID;
