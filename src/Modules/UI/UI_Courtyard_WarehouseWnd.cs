@@ -157,10 +157,10 @@ namespace Modules.UI
                                 });
             }
 
-            // On show, the unfiltered handler and the full list count are used, even when a filter
-            // was chosen earlier.
-            m_WrapContentHelp.onInitItem = OnInitializeItem;
-            m_WrapContentHelp.SetItemRange(allItemList.Count);
+            // On show, the filtered handler and the filtered list count are used, so a filter
+            // chosen earlier is kept.
+            m_WrapContentHelp.onInitItem = OnInitializeItem_f;
+            m_WrapContentHelp.SetItemRange(filteredList.Count);
             m_WrapContentHelp.ResetChildPositions();
         }
 
@@ -488,9 +488,9 @@ namespace Modules.UI
                 {
                     m_asset[i].Destroy();
                 }
-                // m_asset is set to null here, while OnShowWnd adds to it when the prefab is not
+                // m_asset is emptied here, since OnShowWnd adds to it when the prefab is not
                 // yet initialised.
-                m_asset = null;
+                m_asset.Clear();
             }
             if (iconAsset != null)
             {
