@@ -50,6 +50,8 @@ namespace Modules.UI
 
         private List<Item_t_scene> curModelSceneList;
 
+        private bool m_WaitingCoupleInfo = false;
+
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
@@ -77,6 +79,11 @@ namespace Modules.UI
             base.OnHideWnd();
             Messenger<UnityGMClient.ECreateRoomRes>.RemoveListener(ClientData.ClientRoom.str_CallbackCreateRoomFail, OnCreateRoomFial);
             Messenger.RemoveListener("RefreshCreateRoomSceneName", SetRoomName);
+            if (m_WaitingCoupleInfo)
+            {
+                Messenger<ClientData.OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", OnGetCoupleInfoRes);
+                m_WaitingCoupleInfo = false;
+            }
             m_CreateRoomContentGrid.ClearTexture();
         }
 
@@ -231,9 +238,13 @@ namespace Modules.UI
             // is created; CreateRoom runs from the callback.
             if (!UnityGMClient.Network.Utility.CSingleton<ClientData.ClientCouple>.Singleton.Single)
             {
-                // This listener is removed in the callback itself, so each click adds exactly one
-                // listener for one response.
-                Messenger<ClientData.OtherPlayerInfo>.AddListener("GetOtherRoleInfo", OnGetCoupleInfoRes);
+                // This listener is removed in the callback itself or on hide, and is added only
+                // once while a response is awaited.
+                if (!m_WaitingCoupleInfo)
+                {
+                    Messenger<ClientData.OtherPlayerInfo>.AddListener("GetOtherRoleInfo", OnGetCoupleInfoRes);
+                    m_WaitingCoupleInfo = true;
+                }
                 UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.GetOtherPlayerInfoAsync(UnityGMClient.Network.Utility.CSingleton<ClientData.ClientCouple>.Singleton.CoupleId);
                 return;
             }
@@ -243,6 +254,7 @@ namespace Modules.UI
         void OnGetCoupleInfoRes(ClientData.OtherPlayerInfo info)
         {
             Messenger<ClientData.OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", OnGetCoupleInfoRes);
+            m_WaitingCoupleInfo = false;
             // The required partner level comes from level-lock entry 306.
             var level = Config_t_levellock.Singleton.GetConfig((uint)306).f_UnlockLevel;
             if (info.Level < level)
