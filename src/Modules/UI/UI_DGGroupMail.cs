@@ -76,6 +76,11 @@ namespace Modules.UI
         /// </summary>
         private void ShowAllTitle()
         {
+            for (int i = 0; i < MailBtnCtrlList.Count; i++)
+            {
+                NGUITools.Destroy(MailBtnCtrlList[i].gameObject);
+            }
+            MailBtnCtrlList.Clear();
             titleList = CSingleton<ClientDanceRegiment>.Singleton.GetTitleList();
             
 
@@ -86,8 +91,8 @@ namespace Modules.UI
                     continue;
                 }
 
-                // Children are only ever added here, never removed, so each show appends another
-                // set to the grid and to MailBtnCtrlList.
+                // The previous set is removed above, so each show rebuilds one set in the grid and
+                // in MailBtnCtrlList.
                 var item = NGUITools.AddChild(grid.gameObject, mailBtnCtrlPrefab.CachedGameObject);
                 var ctrl = item.GetComponent<MailBtnCtrl>();
                 ctrl.InitInfo(titleList[i]);
