@@ -19,7 +19,7 @@ namespace Modules.UI
 
         [SerializeField] private UISprite signCardBtn;
         /// <summary>
-        /// Reward item views created by ShowUI; they are hidden on close but never destroyed.
+        /// Reward item views created by ShowUI; they are hidden on close and destroyed on the next show.
         /// </summary>
         private List<GoodsItemCtrl> listRewardItem = new List<GoodsItemCtrl>();
         
@@ -57,7 +57,7 @@ namespace Modules.UI
         {
             base.OnHideWnd();
 
-            // Views are hidden rather than destroyed, and the next ShowUI adds a fresh set on top.
+            // Views are hidden here; the next ShowUI destroys them and adds a fresh set.
             for (int i = 0; i < listRewardItem.Count; i++)
             {
                 listRewardItem[i].Hide();
@@ -84,6 +84,10 @@ namespace Modules.UI
 
         IEnumerator ShowUI()
         {
+            for (int i = 0; i < listRewardItem.Count; i++)
+            {
+                NGUITools.Destroy(listRewardItem[i].gameObject);
+            }
             listRewardItem.Clear();
             for (int i = 0; i < CurrItemDataList.Count; i++)
             {
