@@ -220,7 +220,9 @@ namespace Modules.UI
 
         private void InitCellDiff()
         {
-            // Runs on every show and adds children each time without removing the earlier ones.
+            // Runs on every show; the children are added only on the first call.
+            if (starSprite.Count > 0)
+                return;
             uint maxStar = Config_t_ball_constant.Singleton.Array[0].f_PieceLevelLimit;
             for (int i = 0; i < maxStar; i++)
             {
