@@ -93,8 +93,9 @@ namespace Modules.UI
         #region 刷新
         private void RefreshDiff()
         {
-            // Difficulty cells 0 to 5 are added; 0 stands for "any". They are appended again on
-            // every show.
+            // Difficulty cells 0 to 5 are added; 0 stands for "any". They are created once and
+            // reused on later shows.
+            if (listCellDiff.Count == 0)
             for (byte i = 0; i < 6; i++)
             {
                 GameObject go = NGUITools.AddChild(diffGrid.gameObject, cellDiff);
