@@ -57,9 +57,11 @@ namespace Modules.UI
             // several ranks appears once; quantities are not combined.
             rewardList = rewardList.Where((x, i) => rewardList.FindIndex(s => s.ItemID == x.ItemID) == i).ToList();
 
+            NGUITools.DestroyChildren(grid.transform);
+
             for (int i = 0, length = rewardList.Count; i < length; i++)
             {
-                // Items are appended on every show with no cleanup of earlier children.
+                // Items from an earlier show are removed above before these are appended.
                 GoodsItemCtrl item = NGUITools.AddChild(grid.gameObject, GoodsItemCtrl.prefab).GetComponent<GoodsItemCtrl>();
                 item.Show(rewardList[i], false, false, true);
                 item.AddScrollView(scrollView);
