@@ -93,17 +93,14 @@ namespace Modules.UI
             texBg.SetMainTexture("DanceBall/", "bg_dance_ball_rank");
             texBg1.SetMainTexture("DanceBall/", "bg_dance_ball_rank_right");
             InitDropMusic();
-            // Reopening keeps the previous selectMusicId but always labels it as the overall score
-            // and restarts from page 0.
-            DropMusicSelect(selectMusicId, Localization.Get("综合得分"));
+            // Reopening always returns to the overall score and restarts from page 0.
+            DropMusicSelect(0, Localization.Get("综合得分"));
         }
 
         public override void OnHideWnd()
         {
             base.OnHideWnd();
-            listRanks.Clear();
             rankItemDataList.Clear();
-            listCellDropMusic.Clear();
             listDropMusic.Clear();
             HideModel();
             // Couple resources are torn down in addition to HideModel so nothing stays loaded
