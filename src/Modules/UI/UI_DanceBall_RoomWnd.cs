@@ -356,9 +356,9 @@ namespace Modules.UI
             // The cancel button is shown only for a pending invite to a player, never to an NPC.
             CSingleton<ClientDanceBall>.Singleton.isShowCancelInvite = show && !isNpc;
             btnCancelInvite.SetActive(show && !isNpc);
-            // While an invite to a player is pending, the side panels and chat are hidden; for an
-            // NPC invite the panels stay hidden but chat follows show.
-            SetActiveRoot(!show && !isNpc, !show);
+            // While an invite is pending, the side panels and chat are hidden; both return once
+            // the invite ends.
+            SetActiveRoot(!show, !show);
         }
         /// <summary>
         /// 添加舞蹈邀请
@@ -495,9 +495,9 @@ namespace Modules.UI
             // which fires at once, switch to a new random track instead of waiting for the current
             // one to end.
             curMusicTime = totalMusicTime + 1;
-            // This starts another InvokeRepeating on the same method, so after a team ends its
-            // dance the countdown can run more than once per second; OnDisable cancels every
-            // pending call by name.
+            // Any running countdown is cancelled first so only one repeating call remains;
+            // OnDisable cancels every pending call by name.
+            CancelInvoke("MusicTimeCountDown");
             InvokeRepeating("MusicTimeCountDown", 0, 1);
         }
 
