@@ -121,7 +121,7 @@ namespace Modules.UI
             // A missing slot key or a value of 0 finds no card unless some config has f_Index 0;
             // the null then goes to OnClick, which only refreshes the widgets.
             dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardUp, out selectedTopIndex);
-            var _top = m_cardWidgets.Find(w => w.Config.f_Index == selectedTopIndex);
+            var _top = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardUp && w.Config.f_Index == selectedTopIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_top);
 
             if (_top == null)
@@ -131,7 +131,7 @@ namespace Modules.UI
             }
 
             dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardDown, out selectedBottomIndex);
-            var _bottom = m_cardWidgets.Find(w => w.Config.f_Index == selectedBottomIndex);
+            var _bottom = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardDown && w.Config.f_Index == selectedBottomIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_bottom);
 
             if (_bottom == null)
@@ -140,7 +140,7 @@ namespace Modules.UI
             }
 
             dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardSide, out selectedLeftIndex);
-            var _left = m_cardWidgets.Find(w => w.Config.f_Index == selectedLeftIndex);
+            var _left = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardSide && w.Config.f_Index == selectedLeftIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_left);
 
             if (_left == null)
@@ -149,7 +149,7 @@ namespace Modules.UI
             }
 
             dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardFrame, out selectedBorderIndex);
-            var _border = m_cardWidgets.Find(w => w.Config.f_Index == selectedBorderIndex);
+            var _border = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardFrame && w.Config.f_Index == selectedBorderIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_border);
 
             if (_border == null)
@@ -158,7 +158,7 @@ namespace Modules.UI
             }
 
             dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardBackground, out selectedBgIndex);
-            var _bg = m_cardWidgets.Find(w => w.Config.f_Index == selectedBgIndex);
+            var _bg = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardBackground && w.Config.f_Index == selectedBgIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_bg);
 
             if (_bg == null)
@@ -167,7 +167,7 @@ namespace Modules.UI
             }
 
             dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardMerge, out selectMergeIndex);
-            var _select = m_cardWidgets.Find(w => w.Config.f_Index == selectMergeIndex);
+            var _select = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardMerge && w.Config.f_Index == selectMergeIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_select);
 
             if (_select == null)
@@ -375,9 +375,9 @@ namespace Modules.UI
         {
             if (w != null)
             {
-                m_buyCard = w;
                 UIMessageMgr.ShowMessageBoxOKCancel(Localization.Get("是否购买该气泡"), () =>
                 {
+                    m_buyCard = w;
                     // Removed again in BuyDecorateResHandle, so each OK handles one reply.
                     // Pressing OK twice before a reply adds the handler twice.
                     Messenger<uint>.AddListener("OnBuyDecorateResHandle", BuyDecorateResHandle);
