@@ -241,6 +241,15 @@ namespace Modules.UI
                 m_TxBG.mainTexture = null;
             }
             m_CharacterCtrl.TargetPlayer = null;
+
+            foreach (var cell in m_CellDisColorItemList)
+            {
+                NGUITools.Destroy(cell.m_toggle.gameObject);
+                NGUITools.Destroy(cell.m_discolorItem.gameObject);
+            }
+            m_CellDisColorItemList.Clear();
+            m_originalColor.Clear();
+            discolor = null;
         }
         
         IEnumerator loadModel()
@@ -294,6 +303,11 @@ namespace Modules.UI
 
         private void OnSaveClick(GameObject go)
         {
+            if (discolor == null || m_originalColor.Count < m_CellDisColorItemList.Count)
+            {
+                return;
+            }
+
             // The material count is checked again on save, because the count shown when the window
             // opened may be out of date.
             ClientItemData item = CSingleton<ClientItem>.Singleton.GetFilteredBagOfItem(ItemBagFilter_Props.All).Find(x => x.ItemID == configDiscolor.consumeItemId);
