@@ -81,12 +81,11 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
-            // The list is rebuilt on every show, but is only refilled when the prefab cells are
-            // first prepared; on a later show while WasInitPrefab is true it stays empty and
-            // OnInitializeItem has no cells to index.
-            listWelfares = new List<UI_Cell_Egg_Welfare>();
+            // The list is built when the prefab cells are first prepared and kept for later
+            // shows, so OnInitializeItem always has cells to index.
             if (!contentHelper.WasInitPrefab)
             {
+                listWelfares = new List<UI_Cell_Egg_Welfare>();
                 var cells = contentHelper.PrepareCell(cell);
                 for (int i=0, length = cells.Count; i<length; i++)
                 {
@@ -149,6 +148,11 @@ namespace Modules.UI
 
             //设置活动时间
             var item = Array.Find(Config_t_activity_welfare_egg.Singleton.Array,x=>x.f_ItemID == eggItemID);
+            if (item == null)
+            {
+                lbl_StartandEndTime.text = string.Empty;
+                return;
+            }
             var begin = item.f_BeginDate;
             var end = item.f_EndDate;
             lbl_StartandEndTime.text = string.Format(Localization.Get("活动时间：{0} - {1}"), begin, end);
