@@ -51,9 +51,14 @@ namespace Modules.UI
             // The threshold check uses the family's highest kinship, read once on open; later
             // gains need the window reopened.
             maxValue = CSingleton<ClientFamily>.Singleton.MaxKinshipValue;
+            for (int i = 0; i < listCell.Count; i++)
+            {
+                NGUITools.Destroy(listCell[i].gameObject);
+            }
+            listCell.Clear();
             for (int i = 0; i < Config_t_family_head_frame.Singleton.Array.Length; i++)
             {
-                // Cells are added each time the window opens, and listCell keeps every one, so a
+                // Cells from an earlier open are removed first, and listCell keeps every current one, so a
                 // refresh covers them all.
                 GameObject obj = NGUITools.AddChild(cellRoot, prefabCell);
                 obj.name = i.ToString();
