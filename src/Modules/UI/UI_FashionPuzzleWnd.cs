@@ -119,14 +119,6 @@ namespace Modules.UI
 
 			m_imageAssets = new List<ImageAssetItem>();
 
-			// 背景图片
-			var assetBG = new ImageAssetItem("UI_BG/", "bg_travel_world_shop", true);
-			m_imageAssets.Add(assetBG);
-			assetBG.Load(delegate
-			{
-				m_textureBackground.mainTexture = assetBG.TexObject;
-			});
-
 			// 适应长屏
 			SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TL"), ESafeArea.Left);
 			SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TR"), ESafeArea.Right,
@@ -178,21 +170,27 @@ namespace Modules.UI
 					if (asset != null)
 						asset.Destroy();
 				}
+				// The lists are emptied here; OnShowWnd loads the background again.
 				m_imageAssets.Clear();
-				// The lists are set to null here, so the window is presumably shown again only
-				// after Awake recreates them; OnShowWnd does not rebuild them.
-				m_imageAssets = null;
 			}
 			if (m_dicTextures != null)
 			{
 				m_dicTextures.Clear();
-				m_dicTextures = null;
 			}
 		}
 
 		public override void OnShowWnd(UIWndData wndData)
 		{
 			base.OnShowWnd(wndData);
+
+			// 背景图片
+			var assetBG = new ImageAssetItem("UI_BG/", "bg_travel_world_shop", true);
+			m_imageAssets.Add(assetBG);
+			assetBG.Load(delegate
+			{
+				m_textureBackground.mainTexture = assetBG.TexObject;
+			});
+
 			CSingleton<ClientWorld>.Singleton.GetPuzzleInfo(delegate
 			{
 				// Rebuilding waits for the server's puzzle info, so cells are drawn from fresh bit
