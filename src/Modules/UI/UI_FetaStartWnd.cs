@@ -351,7 +351,7 @@ namespace Modules.UI
         {
             // The rank request is sent only while this window is visible, so a hidden window
             // issues no request.
-            if (UIManager.IsUIShowing(UIFlag))
+            if (UIManager.IsUIShowing(UIFlag) && CSingleton<ClientDanceRegiment>.Singleton.CurrGodSacrificeInfo != null)
             {
                 GameMsg_C2S_God_GetStageInfo msg = new GameMsg_C2S_God_GetStageInfo();
                 msg.m_nStageID = CSingleton<ClientDanceRegiment>.Singleton.CurrGodSacrificeInfo.m_nStageID;
