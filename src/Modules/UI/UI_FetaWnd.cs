@@ -43,8 +43,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// Boss portraits are added in ShowBossHead on every show and never cleared here, so a
-        /// second show appends another full set to the grid.
+        /// Boss portraits are rebuilt in ShowBossHead on every show; the previous set is cleared
+        /// first.
         /// </summary>
         private List<BossItemCtrl> itemList = new List<BossItemCtrl>();
         private List<FetaModelItemCtrl> modelItemList = new List<FetaModelItemCtrl>();
@@ -262,6 +262,8 @@ namespace Modules.UI
 
         private void ShowBossHead()
         {
+            itemList.Clear();
+            NGUITools.DestroyChildren(grid.transform);
             int itemCount = Config_t_god.Singleton.Array.Length;
             for (int index = 0; index < itemCount; index++)
             {
