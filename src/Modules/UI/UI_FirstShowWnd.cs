@@ -24,6 +24,7 @@ namespace Modules.UI
         private List<Common.ImageAssetItem> itemIconAssets = new List<Common.ImageAssetItem>();
         private  Common.ImageAssetItem bgAsset;
         private List<FlyItem> flyItems = new List<FlyItem>();
+        private List<GameObject> gridItems = new List<GameObject>();
 
         private bool isRideOn = true;
         /// <summary>
@@ -98,6 +99,7 @@ namespace Modules.UI
                         btnHideRide.cachedGameObject.SetActive(true);
                     }
                     GameObject item = UnityEngine.Object.Instantiate(prefabItem);
+                    gridItems.Add(item);
                     item.transform.parent = prefabItem.transform.parent;
                     item.transform.localPosition = Vector3.zero;
                     item.transform.localScale = Vector3.one;
@@ -196,8 +198,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// Frees the model, background and icon assets; flyItems and their objects are not cleared
-        /// here.
+        /// Frees the model, background and icon assets, and destroys the grid items and flying
+        /// icons.
         /// </summary>
         public override void OnHideWnd()
         {
@@ -219,6 +221,16 @@ namespace Modules.UI
                 itemIconAssets[i].Destroy();
             }
             itemIconAssets.Clear();
+            for (int i = 0; i < flyItems.Count; i++)
+            {
+                UnityEngine.Object.Destroy(flyItems[i].obj);
+            }
+            flyItems.Clear();
+            for (int i = 0; i < gridItems.Count; i++)
+            {
+                UnityEngine.Object.Destroy(gridItems[i]);
+            }
+            gridItems.Clear();
   
             
         }
