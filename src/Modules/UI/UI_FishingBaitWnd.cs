@@ -54,9 +54,10 @@ namespace Modules.UI
             for (int i = 0; i < this.m_CellFishingBaitList.Count; i++)
             {
                 this.m_CellFishingBaitList[i].ClearTx();
+                UnityEngine.Object.Destroy(this.m_CellFishingBaitList[i].gameObject);
             }
-            // Cells are cleared of their textures and dropped from the list, but their GameObjects
-            // are not destroyed here, so each show adds a fresh set under the grid.
+            // Cells are cleared of their textures, destroyed and dropped from the list, so each
+            // show adds a fresh set under the grid.
             this.m_CellFishingBaitList.Clear();
             this.m_CurrFishBait = null;
             if (this.bgAsset != null)
