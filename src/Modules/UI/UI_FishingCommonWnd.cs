@@ -76,9 +76,13 @@ namespace Modules.UI
             // or zero limit.
             maxTimer = AquariumDef.fishOutTime;
             UpdateFishQuest();
+        }
 
-            // Puts the player into the fishing action state. OnCloseClick is the path that sends
-            // the matching exit.
+        public override void OnShowWnd(UIWndData wndData)
+        {
+            base.OnShowWnd(wndData);
+            // Puts the player into the fishing action state on each show. OnCloseClick and
+            // OnNoFoodoRes, which close the window, send the matching exit.
             CSingleton<ClientRoom>.Singleton.SendEnterCurActionStateForSingle(eActionRefuseState.Fishing);
         }
 
@@ -253,6 +257,7 @@ namespace Modules.UI
         {
             Messenger.Broadcast("LocalPlayerCancelFish");
             Close();
+            CSingleton<ClientRoom>.Singleton.SendExitCurActionStateForSingle();
         }
 
         private void UpdateFishQuest()
@@ -306,7 +311,7 @@ namespace Modules.UI
         public void OnCloseClick(GameObject go)
         {
             // Cancels the local fishing action before closing, then leaves the action state
-            // entered in InitWndOnAwake.
+            // entered in OnShowWnd.
             Messenger.Broadcast("LocalPlayerCancelFish");
             this.Close();
             CSingleton<ClientRoom>.Singleton.SendExitCurActionStateForSingle();
