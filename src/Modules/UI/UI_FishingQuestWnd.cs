@@ -48,20 +48,19 @@ namespace Modules.UI
             roleSex = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex;
             UIEventListener.Get(m_BtnClose.cachedGameObject).onClick = OnCloseClick;
             UIEventListener.Get(m_Btn_GetReward).onClick = OnRewardClick;
+        }
+        public override void OnShowWnd(Modules.UI.UIWndData wndData)
+        {
+            base.OnShowWnd(wndData);
             if (bgAsset == null)
             {
-                // This loads on awake but is destroyed on hide. After the first hide, the
-                // background is not reloaded on a later show.
+                // This loads on show and is destroyed on hide.
                 bgAsset = new ImageAssetItem("UI_BG/", "idol_road_popwnd", true);
                 bgAsset.Load(() =>
                 {
                     m_Tex_BG.mainTexture = bgAsset.TexObject as Texture;
                 });
             }
-        }
-        public override void OnShowWnd(Modules.UI.UIWndData wndData)
-        {
-            base.OnShowWnd(wndData);
 
              QuestDataList = CSingleton<ClientTask>.Singleton.FishQuestList;
             // This assumes FishQuestList is not null. An empty list only logs an error and leaves
@@ -83,8 +82,9 @@ namespace Modules.UI
         void ShowReward() {
             m_FishingQuest = Config_t_quest.Singleton.GetConfig(QuestDataList[0].QuestID);
             List<GameHelper.RewardItem> items = GameHelper.ParseRewards(roleSex == Sex_Type.Sex_Man ? m_FishingQuest.f_MaleReward : m_FishingQuest.f_FemaleReward);
-            // Items that ClientItemData cannot create are skipped. Each show adds more children to
-            // the reward grid without clearing the old ones.
+            // Items that ClientItemData cannot create are skipped. Each show clears the old
+            // children of the reward grid before adding new ones.
+            NGUITools.DestroyChildren(m_RewardGrid.transform);
             for (int i = 0, n = items.Count; i < n; i++) {
                 ClientItemData dataClean = ClientItemData.CreateItem(items[i].ItemID, (uint)items[i].ItemCount);
                 if (dataClean != null) {
@@ -140,6 +140,8 @@ namespace Modules.UI
             Messenger<GameMsg_S2C_SubmitQuestRes>.RemoveListener("SubmitQuestRes", OnGetRewardRes);
         }
         void OnGetRewardRes(GameMsg_S2C_SubmitQuestRes msg) {
+            if (curQuest == null || msg.m_nQuestID != curQuest.QuestID)
+                return;
             UIMessageMgr.ShowMsgWait(false);
             if (msg.m_nMsgCode == 0) {
                 // Reloads the config when the reply is for a different quest, so the rewards shown
