@@ -58,6 +58,7 @@ namespace Modules.UI
         {
             if (rewardID != 0)
             {
+                m_Mode_Falid.SetActive(false);
                 m_Mode_Success.SetActive(true);
                 Item_t_item items = Config_t_item.Singleton.GetConfig(rewardID);
                 if (fishAsset == null)
@@ -84,6 +85,7 @@ namespace Modules.UI
             }
             else
             {
+                m_Mode_Success.SetActive(false);
                 m_Mode_Falid.SetActive(true);
                 if (faildAsset == null)
                 {
