@@ -113,6 +113,7 @@ namespace Modules.UI
                         else
                         {
                             m_gemLabel.text = gem.ToString();
+                            m_gemSprite.cachedGameObject.SetActive(true);
                             m_spCurrency.cachedTransform.localPosition = new Vector3(105, -36, 0);
                             if (gold == 0)
                             {
