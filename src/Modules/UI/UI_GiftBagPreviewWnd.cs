@@ -92,11 +92,18 @@ public sealed class UI_GiftBagPreviewWnd : UIWndBase
     }
 
     /// <summary>
-    /// New item controls are added on every show and the list is cleared without destroying old
-    /// ones; OnHideWnd only hides them.
+    /// New item controls are added on every show after the old ones are destroyed;
+    /// OnHideWnd only hides them.
     /// </summary>
     private System.Collections.IEnumerator ShowUI()
     {
+        for (int i = 0, count = listRewardItem.Count; i < count; i++)
+        {
+            if (listRewardItem[i] != null)
+            {
+                NGUITools.Destroy(listRewardItem[i].gameObject);
+            }
+        }
         listRewardItem.Clear();
         for (int i = 0, count = CurrItemDataList.Count; i < count; i++)
         {
