@@ -58,7 +58,7 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// The preview items are hidden and forgotten but not destroyed, so the grid keeps the old
+        /// The preview items are hidden and destroyed, so the grid does not keep the old
         /// children across shows.
         /// </summary>
         public override void OnHideWnd()
@@ -68,6 +68,7 @@ namespace Modules.UI
             for (int i = 0, max = rewardList.Count; i < max; i++)
             {
                 rewardList[i].Hide();
+                UnityEngine.Object.Destroy(rewardList[i].gameObject);
             }
             rewardList.Clear();
         }
