@@ -312,6 +312,17 @@ namespace Modules.UI
 
         private void ShowBlessEffectByLevel(uint godLevel)
         {
+            Transform gridTrans = blessEffectGrid.transform;
+            for (int c = gridTrans.childCount - 1; c >= 0; c--)
+            {
+                Transform child = gridTrans.GetChild(c);
+                if (child != effectItemPrefab.transform && child.GetComponent<BlessEffectItem>() != null)
+                {
+                    child.parent = null;
+                    Destroy(child.gameObject);
+                }
+            }
+
             Item_t_god_level godLevelItem = Config_t_god_level.Singleton.GetConfig(godLevel);
             if (godLevelItem != null)
             {
