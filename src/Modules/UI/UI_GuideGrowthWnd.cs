@@ -71,10 +71,10 @@ namespace Modules.UI
         List<Item_t_guidance_of_growth> CurrList = new List<Item_t_guidance_of_growth>();
         private void ShowAllTag()
         {
+            if (allTag.Count == 0)
             for (int i = 0, max = Config_t_guidance_of_growth.Singleton.tagDataList.Count; i < max; ++i)
             {
-                // Tabs are appended on every show without clearing earlier ones, so allTag grows
-                // with each open.
+                // Tabs are created on the first show only and reused on later opens.
                 GameObject cell = NGUITools.AddChild(tagGrid.gameObject, tagItem.CachedObj);
                 GuideGrowthTagItem tempTagItem = cell.GetComponent<GuideGrowthTagItem>();
                 if (null != tempTagItem)
