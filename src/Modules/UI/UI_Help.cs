@@ -61,14 +61,19 @@ namespace Modules.UI
                 {
                     type = (HelpType)wndData.ExData;
                     config = Config_t_help.Singleton.GetItemByType(type);
+                    curPageCount = 1;
                     // A single page gets no dots and, in refreshUI, no arrows.
                     RedPointGrid.gameObject.SetActive(config.PageCount > 1);
+                    foreach (UIToggle oldPoint in redPointToggleList)
+                        if (oldPoint != null)
+                            NGUITools.Destroy(oldPoint.gameObject);
+                    redPointToggleList.Clear();
                     // 创建小红点
                     if (config.PageCount > 1)
                         for (int i = 0; i < config.PageCount; i++)
                         {
-                            // Dots are appended on every show. Indexes 0 to PageCount-1 are
-                            // assumed to be this show's dots.
+                            // Dots from an earlier show are removed first. Indexes 0 to
+                            // PageCount-1 are this show's dots.
                             GameObject point = NGUITools.AddChild(RedPointGrid.gameObject, RedPointPrefab);
                             point.SetActive(true);
                             redPointToggleList.Add(point.GetComponent<UIToggle>());
