@@ -61,6 +61,7 @@ namespace Modules.UI
         private int totalPages;
         private int currIndex = 1;
         private bool isShowingBtn = false;
+        private Coroutine showInfoCoroutine;
 
         protected override void SetWndFlag()
         {
@@ -465,7 +466,7 @@ namespace Modules.UI
             }
             if (currPokedexCfgList.Count > 0)
             {
-                UICoroutine.uiCoroutine.StartCoroutine(ShowCurrPokedexInfo());
+                showInfoCoroutine = UICoroutine.uiCoroutine.StartCoroutine(ShowCurrPokedexInfo());
             }
         }
         //展示图鉴详端信息
@@ -536,6 +537,11 @@ namespace Modules.UI
         //清除当前展示的图鉴详情数据
         void ClearItemInfo()
         {
+            if (showInfoCoroutine != null)
+            {
+                UICoroutine.uiCoroutine.StopCoroutine(showInfoCoroutine);
+                showInfoCoroutine = null;
+            }
             if (allItemInfoList != null)
             {
                 for (int i = 0, size = allItemInfoList.Count; i < size; ++i)
