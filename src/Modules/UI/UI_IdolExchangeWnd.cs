@@ -109,6 +109,12 @@ namespace Modules.UI
 		public override void OnShowWnd(UIWndData wndData)
 		{
 			base.OnShowWnd(wndData);
+			if (m_bgAsset == null)
+			{
+				var bgAsset = new Common.ImageAssetItem("UI_BG/", "BG_Common");
+				m_bgAsset = bgAsset;
+				bgAsset.Load(() => { m_textureBg.mainTexture = bgAsset.TexObject; });
+			}
 			m_FittingClothes.InitData();
 			CheckBtnLoverClothsState();
 			// Started before OnShowWndSync, so the model is still loading while the list builds;
@@ -183,8 +189,8 @@ namespace Modules.UI
 			if (m_bgAsset != null)
 			{
 				m_textureBg.mainTexture = null;
-				// m_bgAsset stays null after this, so the background is loaded only in
-				// InitWndOnAwake and is not reloaded on a later show.
+				// m_bgAsset is null after this, and OnShowWnd loads the background again on
+				// the next show.
 				m_bgAsset.Destroy();
 				m_bgAsset = null;
 			}
