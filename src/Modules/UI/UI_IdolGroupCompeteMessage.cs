@@ -12,12 +12,14 @@ namespace Modules.UI
 	{
 		[SerializeField] private UI_IdolGroupPlayoffMessage m_leftGroupMessage;  // 左方战队战斗信息
 		[SerializeField] private UI_IdolGroupPlayoffMessage m_rightGroupMessage; // 右方战队战斗信息
+		private Vector3 m_leftGroupOriginPos; // 左方战队信息初始位置
 
 		protected override void SetWndFlag() { m_UIID = UIFlag.ui_idol_groupcompetemessage; }
 
         public override void InitWndOnAwake()
         {
             base.InitWndOnAwake();
+            m_leftGroupOriginPos = m_leftGroupMessage.transform.localPosition;
             // A click anywhere on the window closes it.
             UIEventListener.Get(gameObject).onClick = OnClickCloseCompeteMessagePanel;
         }
@@ -35,6 +37,7 @@ namespace Modules.UI
 				// the first, centred; an empty or null list leaves both panels as they were.
 				if (compeHistorys.Count == 2)
 				{
+					m_leftGroupMessage.transform.localPosition = m_leftGroupOriginPos;
 					m_leftGroupMessage.Init(compeHistorys[0]);
                     m_rightGroupMessage.Init(compeHistorys[1]);
 				}
