@@ -103,11 +103,12 @@ namespace Modules.UI
 			{
 					UIEventListener.Get(gameObject).onClick = OnClickedShowBattleMessage;
 			}
+			Start();
 		}
 
 		/// <summary>
-		/// The name is set in Start, so it reflects the item and win state given to Init before the
-		/// first frame.
+		/// The name is set in Start and again on each Init, so it reflects the latest item and win
+		/// state given to Init.
 		/// </summary>
 		void Start()
 		{
