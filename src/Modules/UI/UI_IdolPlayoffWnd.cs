@@ -254,6 +254,11 @@ namespace Modules.UI
         /// </summary>
         private void OnGetCompeteMessageFailed()
         {
+            if (CSingleton<ClientIdol>.Singleton.isDanceEndToCompetePanel)
+            {
+                CSingleton<ClientIdol>.Singleton.isDanceEndToCompetePanel = false;
+                UIMessageMgr.ShowMsgWait(false);
+            }
             Close();
             UIMessageMgr.ShowMessageTipsById("IdolGetCompeteMessageFailed");
         }
