@@ -71,6 +71,14 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+            if (BgAsset == null)
+            {
+                BgAsset = new ImageAssetItem("UI_BG/", "IdolBottomBg");
+                BgAsset.Load(() =>
+                {
+                    BgTexture.mainTexture = BgAsset.TexObject;
+                });
+            }
             if (wndData != null && wndData.ExData != null)
             {
                 // ExData must be an Item_t_idolroad_level; any other type makes Config null and
@@ -139,6 +147,14 @@ namespace Modules.UI
                     EventTexture.mainTexture = EventTextureAsset.TexObject;
                 });
                 //创建奖励
+                for (int i = 0; i < itemList.Count; i++)
+                {
+                    if (itemList[i] != null)
+                    {
+                        NGUITools.Destroy(itemList[i].gameObject);
+                    }
+                }
+                itemList.Clear();
                 Item_t_activity ac = Config_t_activity.Singleton.GetConfig(50);
                 if (ac != null && ac.IsOpen(CSingleton<ClientData.ClientPlayer>.Singleton.CurDtServerTime))
                 {
@@ -180,6 +196,7 @@ namespace Modules.UI
             if (BgAsset != null)
             {
                 BgAsset.Destroy();
+                BgAsset = null;
                 BgTexture.mainTexture = null;
             }
             if (EventTextureAsset != null)
@@ -237,6 +254,7 @@ namespace Modules.UI
         void RefreshStartUI()
         {
             BtnGetReward.SetActive(false);
+            BtnStart.gameObject.SetActive(true);
             Item_t_idolroad_event curEvent = Config.EventList[curStep];
             if (curEvent.f_Event_Type == 0)
             {
