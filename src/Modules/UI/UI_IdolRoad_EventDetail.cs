@@ -75,8 +75,8 @@ namespace Modules.UI
                     {
                         totalLevel += memberInfoList[j].idolLevel;
                     }
-                    // Integer average of member levels; an empty member list divides by zero.
-                    requireSb.Append(string.Format(decFomat1, Localization.Get("平均"), curEvent.f_IdolLevel_Ave, totalLevel / memberInfoList.Count));
+                    // Integer average of member levels; an empty member list shows 0.
+                    requireSb.Append(string.Format(decFomat1, Localization.Get("平均"), curEvent.f_IdolLevel_Ave, memberInfoList.Count > 0 ? totalLevel / memberInfoList.Count : 0));
                 }
                 else if (curEvent.f_Event_Type == 1)
                 {
