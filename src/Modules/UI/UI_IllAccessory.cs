@@ -161,10 +161,11 @@ namespace Modules.UI
         {
             this.Close();
             // Coming from the illustration index returns there, keeping the stored previous flag;
-            // otherwise it reopens the index with that flag.
+            // with one stored, the index was opened from the personal info window and goes back
+            // there. Otherwise it reopens the index with that flag.
             if(PreUIID == UIFlag.ui_illustration)
             {
-                UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_illmast, false, _preFlag,UIID);
+                UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag,UIID);
             }
             else
             {
