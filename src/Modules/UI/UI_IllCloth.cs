@@ -130,7 +130,11 @@ namespace Modules.UI
             {
                 bgEffect.Destroy();
                 bgEffect = null;
-                Destroy(bgEffectTrans.gameObject);
+                if (bgEffectTrans != null)
+                {
+                    Destroy(bgEffectTrans.gameObject);
+                }
+                bgEffectTrans = null;
             }
             // Models are rebuilt on the next show, so none are kept while hidden.
             DestoryAllModel();
