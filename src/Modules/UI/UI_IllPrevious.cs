@@ -43,6 +43,7 @@ namespace Modules.UI
         private Transform CanHeTi;
 
         UIPlayer player = null;
+        int loadVersion = 0;
 
         Item_t_Illustratedhandbook config;
         protected override UIFlag UIFlag 
@@ -150,9 +151,15 @@ namespace Modules.UI
                 composeItemList = config.FeMaleComposeList;
             }
             bool isLoad = false;
+            int version = loadVersion;
             GUIModule.ShowUIPlayer(CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID, composeItemList, result =>
             {
                 isLoad = true;
+                if (version != loadVersion)
+                {
+                    GUIModule.PlayerManager.DestroyUICharacter(result.number);
+                    return;
+                }
                 player = result;
                 player.CreateRoleCamera();
                 textureCtrl.TargetPlayer = player;
@@ -173,11 +180,13 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
+            loadVersion++;
             if (player != null)
             {
-                // The character is destroyed through the texture controller's target, which the
-                // load callback set to the same player.
-                GUIModule.PlayerManager.DestroyUICharacter(textureCtrl.TargetPlayer.number);
+                // The character is destroyed through the player field, which the load callback
+                // set.
+                GUIModule.PlayerManager.DestroyUICharacter(player.number);
+                player = null;
             }
             textureCtrl.TargetPlayer = null;
         }
