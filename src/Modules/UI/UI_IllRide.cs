@@ -199,6 +199,7 @@ namespace Modules.UI
 			if (this.bgAsset != null)
 			{
 				this.bgAsset.Destroy();
+				this.bgAsset = null;
 				this.bgTexture.mainTexture = null;
 			}
 			if (this.bgEffect != null)
