@@ -107,7 +107,7 @@ namespace Modules.UI
 			}
 			else
 			{
-				UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, (this._preFlag == UIFlag.none) ? this._preFlag : UIFlag.ui_illdress, false, this._preFlag, this.UIID);
+				UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, (this._preFlag == UIFlag.none) ? this._preFlag : UIFlag.ui_personal_info_new, false, this._preFlag, this.UIID);
 				return;
 			}
 			this.Close();
@@ -266,11 +266,13 @@ namespace Modules.UI
 			if (this.bgAsset != null)
 			{
 				this.bgAsset.Destroy();
+				this.bgAsset = null;
 				this.bgTexture.mainTexture = null;
 			}
 			if (this.bg2Asset != null)
 			{
 				this.bg2Asset.Destroy();
+				this.bg2Asset = null;
 				this.bg2Trxture.mainTexture = null;
 			}
 			// Hiding items releases their icon textures.
