@@ -136,6 +136,7 @@ namespace Modules.UI
             if (bgAsset != null)
             {
                 bgAsset.Destroy();
+                bgAsset = null;
                 bgTexture.mainTexture = null;
             }
             if (bgEffect != null)
