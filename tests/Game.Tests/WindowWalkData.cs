@@ -89,7 +89,7 @@ namespace Game.Tests
                     t.GetProperty("items").SetValue(content, new ClientItemData[0]);
                     return content;
                 } },
-            { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook(), wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
+            { UIFlag.ui_illspilit_detail, () => new SpilitData { config = new Item_t_Illustratedhandbook { f_FemaleComposeID = "1" }, wnd = UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illspilit) } },
             { UIFlag.ui_item_info, () => ClientItemData.CreateItem(1) },
             { UIFlag.ui_item_info_preview, () => new UI_ItemInfoPreviewWnd.ClothsShowParam() },
             { UIFlag.ui_item_resolve, () => ClientItemData.CreateItem(104, 1) },

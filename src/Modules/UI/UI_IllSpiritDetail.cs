@@ -85,11 +85,12 @@ namespace Modules.UI
         private uint spilitHuanID;
         private uint spilitShenID;
         /// <summary>
-        /// hasHuan and hasShen are only ever set to true and are never reset, so they carry over
-        /// between stages and between showings.
+        /// hasHuan and hasShen are reset only when a new chain is loaded, so they carry over
+        /// between stages of one chain.
         /// </summary>
         private bool hasHuan;
         private bool hasShen;
+        private int modelRequest;
 
         protected override void SetWndFlag()
         {
@@ -126,16 +127,19 @@ namespace Modules.UI
 
             if (bgAsset == null)
             {
-                bgAsset = new ImageAssetItem("UI_BG/", "HandBook_C");
-                bgAsset.Load(delegate { bgTexture.mainTexture = bgAsset.TexObject; });
+                var imageAsset = new ImageAssetItem("UI_BG/", "HandBook_C");
+                bgAsset = imageAsset;
+                bgAsset.Load(delegate { if (bgAsset == imageAsset) bgTexture.mainTexture = imageAsset.TexObject; });
             }
 
             if (bgEffect == null)
             {
-                bgEffect = new EffectAssetItem(EffectAssetHelp.Subfolder_UI_BlindBox,"uifx_xinwumima_001");
+                var effectAsset = new EffectAssetItem(EffectAssetHelp.Subfolder_UI_BlindBox,"uifx_xinwumima_001");
+                bgEffect = effectAsset;
                 bgEffect.Load(delegate()
                 {
-                    var effect = Instantiate(bgEffect.Prefab) as GameObject;
+                    if (bgEffect != effectAsset) return;
+                    var effect = Instantiate(effectAsset.Prefab) as GameObject;
                     effect.transform.parent = bgTexture.transform;
                     bgEffectTrans = effect.transform;
                     bgEffectTrans.localPosition = Vector3.zero;
@@ -168,31 +172,40 @@ namespace Modules.UI
             if (bgAsset != null)
             {
                 bgAsset.Destroy();
+                bgAsset = null;
                 bgTexture.mainTexture = null;
             }
             if (bgEffect != null)
             {
                 bgEffect.Destroy();
                 bgEffect = null;
-                Destroy(bgEffectTrans.gameObject);
+                if (bgEffectTrans != null)
+                {
+                    Destroy(bgEffectTrans.gameObject);
+                    bgEffectTrans = null;
+                }
             }
             DestoryModel();
         }
 
         /// <summary>
         /// Fills the stage configs from the f_Pre/f_Next links and returns which stage (1 to 3) the
-        /// passed config is. A config with no f_Pre and no f_Next matches no branch, so it returns
-        /// 1 without setting config_One.
+        /// passed config is. A config with no f_Pre and no f_Next is treated as a single first
+        /// stage.
         /// </summary>
         private int InitConfig(Item_t_Illustratedhandbook config)
         {
             var type = 1;
+            config_One = null;
+            config_Two = null;
+            config_Three = null;
+            hasHuan = false;
+            hasShen = false;
             if (config.f_Pre == 0 && config.f_Next != 0)
             {
                 config_One = config;
                 config_Two = Config_t_Illustratedhandbook.Singleton.GetConfig(config_One.f_Next);
-                // A chain may be two stages long; config_Three then stays null unless an earlier
-                // showing set it.
+                // A chain may be two stages long; config_Three then stays null.
                 if (config_Two.f_Next != 0)
                 {
                     config_Three = Config_t_Illustratedhandbook.Singleton.GetConfig(config_Two.f_Next);
@@ -218,6 +231,11 @@ namespace Modules.UI
 
                 type = 3;
             }
+            else if (config.f_Pre == 0 && config.f_Next == 0)
+            {
+                config_One = config;
+                type = 1;
+            }
 
             return type;
         }
@@ -230,9 +248,16 @@ namespace Modules.UI
         {
             // The previous stage's model is released before a new one is requested.
             DestoryModel();
+            var request = modelRequest;
             var isLoad = false;
             AppInterface.GUIModule.CreateUISpirit(spilitId, delegate(UISpirit sp)
             {
+                if (request != modelRequest)
+                {
+                    AppInterface.GUIModule.DestroyUISpirit(sp.number);
+                    isLoad = true;
+                    return;
+                }
                 spilit = sp;
                 textureCtrl.TargetSpirit = sp;
                 spilitCamera = sp.spiritCamera;
@@ -244,6 +269,7 @@ namespace Modules.UI
 
         private void DestoryModel()
         {
+            modelRequest++;
             if (textureCtrl.TargetSpirit != null)
             {
                 AppInterface.GUIModule.DestroyUISpirit(textureCtrl.TargetSpirit.number);
@@ -438,9 +464,8 @@ namespace Modules.UI
             {
                 uint num = 0;
                 var one = System.Convert.ToUInt32(curConfig.f_FemaleComposeID);
-                // Reads config_Two without a null check; the chain is assumed to have a second
-                // stage.
-                var two = System.Convert.ToUInt32(config_Two.f_FemaleComposeID);
+                // A chain without a second stage reads as 0 here.
+                var two = config_Two != null ? System.Convert.ToUInt32(config_Two.f_FemaleComposeID) : 0u;
                 var three = config_Three != null ? System.Convert.ToUInt32(config_Three.f_FemaleComposeID) : 0u;
                 var spiritList = CSingleton<ClientSpirit>.Singleton.GetAllOwnedSpiritList();
                 for (var j = 0; j < spiritList.Count; j++)
@@ -452,7 +477,7 @@ namespace Modules.UI
                         num++;
                     }
 
-                    if (spiritList[j].Config.f_SpiritID == two)
+                    if (config_Two != null && spiritList[j].Config.f_SpiritID == two)
                     {
                         hasHuan = true;
                     }
