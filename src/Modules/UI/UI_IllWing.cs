@@ -259,8 +259,8 @@ namespace Modules.UI
             if (this.bgAsset != null)
             {
                 this.bgAsset.Destroy();
-                // The asset reference is kept, so the next show finds bgAsset non-null and does
-                // not load the background again.
+                // Nulled so the next show creates and loads the background again.
+                this.bgAsset = null;
                 this.bgTexture.mainTexture = null;
             }
             if (this.bgEffect != null)
