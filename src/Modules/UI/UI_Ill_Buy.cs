@@ -78,8 +78,8 @@ namespace Modules.UI
                 iitem = Config_t_item.Singleton.configDic[id];
                 Name.text = iitem.f_Name;
             }
-            // The icon loads only once per asset item; OnHideWnd destroys the asset but keeps the
-            // reference, so a later show for a different entry is not given a new icon here.
+            // The icon loads when no asset item is held; OnHideWnd destroys the asset and clears the
+            // reference, so each show loads the icon again.
             if (this.iconAsset == null)
             {
                 // iitem stays null when the ID is not in configDic, and this line then throws.
@@ -131,6 +131,7 @@ namespace Modules.UI
             {
                 this.iconAsset.Destroy();
                 this.Icon.mainTexture = null;
+                this.iconAsset = null;
             }
 
         }
