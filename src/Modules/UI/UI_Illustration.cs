@@ -80,10 +80,10 @@ namespace Modules.UI
 		{
 			base.InitWndOnAwake();
 			illActivityList = Config_t_Illustratedhandbook_activity.Singleton.IllActivityList;
-			// Three models per page, so 7 activities give ceil(7 / 3f) = 3 pages. With no
-			// activities this is 0, and RefreshChangePageBtnUI then leaves both page buttons as
-			// they were.
-			totalPageCount = (int)Math.Ceiling(illActivityList.Count / 3f);
+			// Three models per page over the first activity's outfits, so 7 outfits give
+			// ceil(7 / 3f) = 3 pages. With no outfits this is 0, and RefreshChangePageBtnUI then
+			// leaves both page buttons as they were.
+			totalPageCount = (int)Math.Ceiling(Config_t_Illustratedhandbook_activity.Singleton.Array[0].ClothConfigs.Count / 3f);
 			UIEventListener.Get(BtnBack).onClick = OnBackClick;
 			UIEventListener.Get(BtnCloth).onClick = OnClothClick;
 			UIEventListener.Get(BtnAccessory).onClick = OnAccessoryClick;
