@@ -1930,7 +1930,7 @@ namespace Modules.UI
             ClientData.ClientItemData tmpData =
                 m_SelectedSex == m_SelfSex ? m_EquipData : m_OtherEquipData;
 
-            if (Config_t_cloth_scene.Singleton.configDic.ContainsKey(tmpData.ItemID))
+            if (tmpData != null && Config_t_cloth_scene.Singleton.configDic.ContainsKey(tmpData.ItemID))
             {
                 ShowClothScene(tmpData);
             }
