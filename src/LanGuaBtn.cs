@@ -94,6 +94,8 @@ public class LanGuaBtn : MonoBehaviour
     {
         LanList.Add("English", "en");
         LanList.Add("Chinese", "zh");
+        LanList.Add("ChineseSimplified", "zh");
+        LanList.Add("ChineseTraditional", "zh");
         LanList.Add("German", "de");
         LanList.Add("French", "fr");
         LanList.Add("Russian", "ru");
