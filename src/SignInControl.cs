@@ -268,14 +268,15 @@ public class SignInControl : MonoBehaviour
         byte[] bp = System.Text.Encoding.UTF8.GetBytes(password);
         af = Convert.ToBase64String(md5Handle.ComputeHash(bp));
         af = WWW.EscapeURL(af);
-        content = "account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + System.DateTime.Now.Ticks.ToString();
+        string ticks = System.DateTime.Now.Ticks.ToString();
+        content = "account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks;
         // md5加密处理之后
         string str2 = ZALRANEX.iAppKey + UrlInvariant.SignInUrl;
         string sign = CreateSign.Sign(content, str2);
         if (!string.IsNullOrEmpty(ZALRANEX.iAppKey) && !string.IsNullOrEmpty(ZALRANEX.Token))
         {
 
-            url = UrlInvariant.SignInUrl + "?account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + System.DateTime.Now.Ticks.ToString() + "&sign=" + sign;
+            url = UrlInvariant.SignInUrl + "?account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks + "&sign=" + sign;
         }
         StartCoroutine(WebRequest());
     }
@@ -285,11 +286,12 @@ public class SignInControl : MonoBehaviour
     /// </summary>
     public void SignOutAsync()
     {
+        string ticks = System.DateTime.Now.Ticks.ToString();
         string str2 = ZALRANEX.iAppKey + UrlInvariant.SignOutUrl;
-        string sign = CreateSign.Sign(content, str2);
+        string sign = CreateSign.Sign("token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks, str2);
         if (!string.IsNullOrEmpty(ZALRANEX.iAppKey) && !string.IsNullOrEmpty(ZALRANEX.Token))
         {
-            url = UrlInvariant.SignOutUrl + "?token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + System.DateTime.Now.Ticks.ToString()
+            url = UrlInvariant.SignOutUrl + "?token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks
                 + "&sign=" + sign;
         }
         StartCoroutine(WebRequest());
