@@ -84,6 +84,8 @@ namespace Modules.UI
             defCapCount = UnityGMClient.Network.Utility.CSingleton<ClientFish>.Singleton.AquariumDefCapCount;
             //读取合成表数量
             stoneDir.Clear();
+            selectAddRoom = 0;
+            stonePerNeedCount = 0;
             for (uint i = 0; i < maxRoomCount - defCapCount; i++)
             {
                 stoneDir.Add(defCapCount+i, (int)Config_t_aquarium_capacity.Singleton.GetConfig(defCapCount+ i + 1).GetExtendMess().ItemCount);
@@ -99,8 +101,7 @@ namespace Modules.UI
             if (stoneDir.TryGetValue(CurRoomCount, out ret))
             {
                 selectAddRoom = 1;
-                // This adds to stonePerNeedCount, and selectAddRoom is only ever assigned 1 here,
-                // so both counters must already be 0 on entry.
+                // Both counters were set to 0 above, so this selects the first room at its price.
                 stonePerNeedCount += ret;
             }  
             if (stonePerNeedCount <= stoneAllCount)
