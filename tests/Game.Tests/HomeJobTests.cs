@@ -177,5 +177,31 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_aquarium_fishhourse)));
             Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
         }
+
+        /// <summary>
+        /// The aquarium's extend window, closed, opens again as it did the first time: one room
+        /// chosen, at its one stone, of the ten that the tank may grow by.
+        /// </summary>
+        [Fact]
+        public void TheAquariumsExtendWindowOpensAgainAsAtFirst()
+        {
+            ReachTheWorld("player01");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnAquarium");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_aquarium)));
+            UIWndBase aquarium = UIManager.GetUIWnd(UIFlag.ui_aquarium);
+            Assert.True(FramesUntil(() => aquarium.GetComponent<AquariumCtrl>().allFishObj.Count == 2));
+            for (int i = 0; i < 2; i++)
+            {
+                Click(aquarium, "m_Btn_AddCap");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_aquarium_extend)));
+                EngineLoop.Frame(0.05f);
+                UIWndBase extend = UIManager.GetUIWnd(UIFlag.ui_aquarium_extend);
+                Assert.Equal("1/10", extend.transform.Find("m_AddNum").GetComponent<UILabel>().text);
+                Assert.EndsWith("/[-][FF0000FF]1[-]", extend.transform.Find("m_MaterialNum_1").GetComponent<UILabel>().text);
+                Click(extend, "m_Btn_Chancel");
+                Assert.False(UIManager.IsUIShowing(UIFlag.ui_aquarium_extend));
+            }
+            Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+        }
     }
 }
