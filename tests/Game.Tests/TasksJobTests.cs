@@ -298,6 +298,36 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The blind box shop, closed (a style browsed, a slot chosen) and opened again, sets
+        /// itself up anew: the first style's model shows, the arrows go on from it, and nothing is
+        /// chosen.
+        /// </summary>
+        [Fact]
+        public void TheBlindBoxShopOpensAgainAsNew()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBlindBox")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box)));
+            const string series = "UI Root/Camera/ui_blind_box/m_WrapContentHelpMall/m_WrapContent/0/m_ArryGoods";
+            const string slot = "UI Root/Camera/ui_blind_box_buy/m_WrapContentHelp/m_WrapContent/0/m_ArryGoods";
+            Assert.True(UICamera.Click(series));
+            UI_BlindBoxBuyWnd shop = null;
+            Assert.True(FramesUntil(() => (shop = UIManager.GetUIWnd(UIFlag.ui_blind_box_buy) as UI_BlindBoxBuyWnd) != null
+                && shop.GetComponentInChildren<UICharacterTextureCtrl>(true).TargetPlayer != null));
+            Click(shop, "m_SpriteArrowRight");
+            Assert.True(UICamera.Click(slot));
+            Click(shop, "m_SpriteClose");
+
+            Assert.True(UICamera.Click(series));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box_buy) && shop.GetComponentInChildren<UICharacterTextureCtrl>(true).TargetPlayer != null));
+            Click(shop, "m_SpriteArrowRight");
+            Assert.Equal(1, shop.CurrShowIndex);
+            Assert.True(UICamera.Click(slot));
+            Assert.Equal(1u, shop.CurrSelsetCount);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
         /// The world's new-goods egg needs level 10 (t_levellock's 105) and a new good among the
         /// mall's that t_quest_condition names (the gift pack): hidden at level 1, it shows once
         /// the role reaches 10, as a dance's experience would take it there.
