@@ -469,11 +469,15 @@ namespace Modules.UI
 
 		#region 广告回调
 		/// <summary>
-		/// An ad reward of any type triggers the ad pray, because the type argument is not checked.
-		/// The same reply handler, GodPrayRes, then applies.
+		/// A pray ad's reward triggers the ad pray; other ad types are ignored. The same reply
+		/// handler, GodPrayRes, then applies.
 		/// </summary>
 		private void ActivityADRes(EADType type)
         {
+			if (type != EADType.EADType_Pray)
+			{
+				return;
+			}
 			Item_t_god_pray adCfg = Config_t_god_pray.Singleton.GetConfig((uint)PrayType.PrayAd);
 			if (adCfg != null)
 			{

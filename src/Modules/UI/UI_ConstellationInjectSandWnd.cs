@@ -300,6 +300,10 @@ namespace Modules.UI
 
         private void OnActivityADRes(EADType adType)
         {
+            if (adType != EADType.EADType_Star)
+            {
+                return;
+            }
             AdDataInfo adInfo = ClientActivity.Singleton.GetAdInfo(adType);
             // An ad reward sends the first male reward count as the amount of sand to inject.
             this.SendInjectMsg((uint)adInfo.m_AdConfig.m_listRewardMale[0].m_nCount);

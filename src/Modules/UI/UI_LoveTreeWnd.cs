@@ -307,11 +307,15 @@ namespace Modules.UI
 	    }
 
         /// <summary>
-        /// An ad-reward response triggers a one-coin watering, with the same coin check as the
-        /// button.
+        /// A love tree ad's reward response triggers a one-coin watering, with the same coin check
+        /// as the button.
         /// </summary>
         void ActivityADRes(EADType type)
         {
+            if (type != EADType.EADType_LoveTree)
+            {
+                return;
+            }
             Watering(1);
         }
     }

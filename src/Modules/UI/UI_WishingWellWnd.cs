@@ -1275,8 +1275,12 @@ namespace Modules.UI
 
         void ActivityADRes(EADType type)
         {
-            // A received ad result sends an ordinary, non-free single wish, whatever ad type
-            // arrived. It follows the same coin checks as a tap on the single-wish button.
+            // A wishing ad's result sends an ordinary, non-free single wish; other ad types are
+            // not for the well. It follows the same coin checks as a tap on the single-wish button.
+            if (type != EADType.EADType_Wishing)
+            {
+                return;
+            }
             WishingWellCall(ClientData.eWishingWellCallType.One, false);
         }
     }
