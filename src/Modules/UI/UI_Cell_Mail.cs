@@ -176,6 +176,9 @@ namespace Modules.UI
             {
                 PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, m_MailData.SenderID, m_MailData.SenderSexType, (PhotoItem _data) =>
                 {
+                    // A late photo is dropped once the cell shows another sender's mail.
+                    if (m_MailData == null || m_MailData.SenderID != mailData.SenderID)
+                        return;
                     m_TxIcon.mainTexture = _data.texture;
                 });
             }
