@@ -124,6 +124,34 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
+        /// <summary>
+        /// The planetarium closed and opened again still hears of the star its sand fills: the
+        /// star shows lit once its rewards close.
+        /// </summary>
+        [Fact]
+        public void AtThePlanetariumOpenedAgainAStarLitShowsLit()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Planetarium/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation)));
+            Assert.True(FramesUntil(() => CSingleton<ClientStarSign>.Singleton.CurrStarSignID == 1));
+            UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_constellation);
+            Click(wnd, "m_top/BtnClose");
+            Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_constellation)));
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Planetarium/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation)));
+
+            UI_ConstellationStarWidget star = wnd.GetComponentsInChildren<UI_ConstellationStarWidget>().First(w => w.transform.parent.name == "m_starRoot");
+            Assert.True(UICamera.Click(star.gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_constellation_inject_sand)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_constellation_inject_sand), "m_BtnInject");
+            Assert.True(FramesUntil(() => CSingleton<ClientStarSign>.Singleton.GetStarData(1).IsFinished));
+            UIManager.HideUIWnd(UIFlag.ui_item_reward);
+            Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_constellation_inject_sand)));
+            Assert.StartsWith("star_y_", star.GetComponent<UISprite>().spriteName);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         [Fact]
         public void AnIdolGroupIsMadeAndListedWithItsMembersAndTheIdolRoadsCityEventIsEntered()
         {
