@@ -109,6 +109,36 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// In the cart, a count of 0 typed for the goods becomes 1, and the minus button stops
+        /// there: the cart still costs the one piece.
+        /// </summary>
+        [Fact]
+        public void TheCartKeepsItsCountAtOneWhenZeroIsTypedAndMinusPressed()
+        {
+            ReachTheWorld("items03");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnShop");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_mall)));
+            UIWndBase mall = UIManager.GetUIWnd(UIFlag.ui_mall);
+            Assert.True(FramesUntil(() => Object.FindObjectsOfType<UI_Cell_MallGoods>().Length == 6));
+            Frames(30);
+            Click(mall, string.Format(Goods, 1));
+            Click(mall, string.Format(Goods, 1) + "/m_BtnAddShoppingCar");
+            Click(mall, "m_BtnOpenCar");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_shopping_cart)));
+            UIWndBase cart = UIManager.GetUIWnd(UIFlag.ui_shopping_cart);
+            Frames(10);
+            UI_Cell_ShoppingCartGoods cell = System.Array.Find(Object.FindObjectsOfType<UI_Cell_ShoppingCartGoods>(), c => c.gameObject.activeInHierarchy);
+            UIInput count = cell.transform.Find("m_InputBuyCount").GetComponent<UIInput>();
+            Assert.True(UICamera.Click(count.gameObject));
+            UICamera.Key(KeyCode.Backspace);
+            Assert.True(UICamera.Type("0"));
+            UICamera.Key(KeyCode.Return);
+            Assert.True(UICamera.Click(cell.transform.Find("m_BtnSub").gameObject));
+            Assert.Equal("1", count.value);
+            Assert.Equal("200", cart.transform.Find("m_LabelTotalPt").GetComponent<UILabel>().text);
+        }
+
+        /// <summary>
         /// In the bag: the hairstyle that expires is resolved, an outfit is worn and saved, the
         /// starting gift pack is used and its contents shown, and a recipe synthesised.
         /// </summary>
