@@ -289,8 +289,8 @@ namespace Modules.UI
         {
             UIMessageMgr.ShowMsgWait(false);
             // Replies for quest submits sent from other windows also arrive here. This window only
-            // handles them when it has a quest.
-            if (curQuest == null)
+            // handles the reply for its own quest.
+            if (curQuest == null || msg.m_nQuestID != curQuest.QuestID)
             {
                 return;
             }
