@@ -244,6 +244,29 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The ball's rank window, closed, opens again on its ranking: its cells and the songs'
+        /// drop-down, made on the first opening, are kept for the second.
+        /// </summary>
+        [Fact]
+        public void TheDanceBallRankOpensAgainAfterItsClose()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_room)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#4"));
+            Assert.True(FramesUntil(() => ClientDanceBall.Singleton.m_party != null));
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/danceBallRankBtn"));
+                Assert.True(FramesUntil(() => Showing(UIFlag.ui_dance_ball_rank)));
+                UIWndBase rank = UIManager.GetUIWnd(UIFlag.ui_dance_ball_rank);
+                Assert.True(FramesUntil(() => rank.transform.Find("myRank").GetComponent<UILabel>().text == "100+"));
+                Click(rank, "btnClose");
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// The map's plane opens the world tour, whose free city is entered.
         /// </summary>
         [Fact]
