@@ -231,11 +231,11 @@ namespace Modules.UI
         void OnBackClick(GameObject go)
         {
             UIManager.HideUIWnd(UIID);
-            // Coming from the illustration window, that window is reopened on the costume page if
-            // that was the previous page, otherwise on the previous-items page.
+            // Coming from the illustration window, that window is reopened, going back to the
+            // personal info window when it was opened from there with a flag.
             if (PreUIID == UIFlag.ui_illustration)
             {
-                UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.ui_illcomestume ? _preFlag : UIFlag.ui_illprevious, false, _preFlag, UIID);
+                UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag, UIID);
             }
             else
                 UIManager.ShowUISync(UIFlag.ui_illustration, _preFlag);
