@@ -213,11 +213,11 @@ namespace Modules.UI
 		private void OnBackClick(GameObject go)
 		{
 			this.Close();
-			// When returning to the illustration screen, ui_illdress is passed as the sub-page
-			// unless _preFlag is none, in which case none is passed.
+			// When returning to the illustration screen, the personal info window is passed as the
+			// one it goes back to unless _preFlag is none, in which case none is passed.
 			if (this.PreUIID == UIFlag.ui_illustration)
 			{
-				UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, (this._preFlag == UIFlag.none) ? this._preFlag : UIFlag.ui_illdress, false, this._preFlag, this.UIID);
+				UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, (this._preFlag == UIFlag.none) ? this._preFlag : UIFlag.ui_personal_info_new, false, this._preFlag, this.UIID);
 				return;
 			}
 			UIManager.ShowUISync(UIFlag.ui_illustration, this._preFlag);
