@@ -251,9 +251,10 @@ namespace Modules.UI
             UIManager.HideUIWnd(UIID);
             if (PreUIID == UIFlag.ui_illustration)
             {
-                // The third argument is _preFlag when it equals 0, and ui_bag otherwise.
+                // The third argument is _preFlag when it equals 0, and the personal info window,
+                // which opened the illustration with a flag, otherwise.
                 UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration,
-                    _preFlag == 0 ? _preFlag : UIFlag.ui_bag, false, _preFlag, UIID);
+                    _preFlag == 0 ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag, UIID);
             }
             else
             {
