@@ -260,7 +260,7 @@ namespace Modules.UI
                 UIManager.HideUIWnd(UIID);
                 if (PreUIID == UIFlag.ui_illustration)
                 {
-                    UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_illmast, false, _preFlag,UIID);
+                    UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag,UIID);
                 }
                 else
                 {
