@@ -129,8 +129,8 @@ namespace Modules.UI
                         totalLevel += memberInfoList[j].idolLevel;
                     }
                     // Integer average of member levels, e.g. levels 10, 11, 12 give 33 / 3 = 11;
-                    // an empty member list throws DivideByZeroException.
-                    requireSb.Append(string.Format(decFomat1, Localization.Get("平均"), curEvent.f_IdolLevel_Ave, totalLevel / memberInfoList.Count));
+                    // an empty member list shows 0.
+                    requireSb.Append(string.Format(decFomat1, Localization.Get("平均"), curEvent.f_IdolLevel_Ave, memberInfoList.Count > 0 ? totalLevel / memberInfoList.Count : 0));
                 }
                 else if (curEvent.f_Event_Type == 1)
                 {
