@@ -150,7 +150,11 @@ namespace Modules.UI
 			{
 				bgEffect.Destroy();
 				bgEffect = null;
-				GameObject.Destroy(bgEffectTrans.gameObject);
+				if (bgEffectTrans != null)
+				{
+					GameObject.Destroy(bgEffectTrans.gameObject);
+				}
+				bgEffectTrans = null;
 			}
             DestoryAllModel();
         }

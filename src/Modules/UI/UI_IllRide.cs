@@ -206,7 +206,11 @@ namespace Modules.UI
 			{
 				this.bgEffect.Destroy();
 				this.bgEffect = null;
-				UnityEngine.Object.Destroy(this.bgEffectTrans.gameObject);
+				if (this.bgEffectTrans != null)
+				{
+					UnityEngine.Object.Destroy(this.bgEffectTrans.gameObject);
+				}
+				this.bgEffectTrans = null;
 			}
 			this.DestoryAllModel();
 		}

@@ -144,7 +144,11 @@ namespace Modules.UI
                 bgEffect.Destroy();
                 // Set to null so the next OnShowWnd loads and instantiates the effect again.
                 bgEffect = null;
-                Destroy(bgEffectTrans.gameObject);
+                if (bgEffectTrans != null)
+                {
+                    Destroy(bgEffectTrans.gameObject);
+                }
+                bgEffectTrans = null;
             }
             DestoryAllModel();
         }

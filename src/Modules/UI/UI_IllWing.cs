@@ -268,7 +268,11 @@ namespace Modules.UI
                 this.bgEffect.Destroy();
                 // Nulled so the next show creates and loads the effect again.
                 this.bgEffect = null;
-                UnityEngine.Object.Destroy(this.bgEffectTrans.gameObject);
+                if (this.bgEffectTrans != null)
+                {
+                    UnityEngine.Object.Destroy(this.bgEffectTrans.gameObject);
+                }
+                this.bgEffectTrans = null;
             }
             this.DestoryAllModel();
         }

@@ -343,7 +343,11 @@ namespace Modules.UI
 				bgEffect = null;
 				// Destroying the asset item does not cover the instantiated copy parented under
 				// the background, so that copy is destroyed as well.
-				GameObject.Destroy(bgEffectTrans.gameObject);
+				if (bgEffectTrans != null)
+				{
+					GameObject.Destroy(bgEffectTrans.gameObject);
+				}
+				bgEffectTrans = null;
 			}
 			DestoryAllModel();
 			if (IsInvoking("RefreshTimeLabel"))
