@@ -97,6 +97,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHandbookFromThePersonalInfoGoesBackThereFromItsAccessoriesPage()
+        {
+            ReachTheWorld("player01");
+            Click(UIManager.GetUIWnd(UIFlag.ui_world), "m_BtnPersonalInfo");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_personal_info_new)));
+            Assert.True(UICamera.Click("m_SpriteGallery"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_illustration)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_illustration), "BtnAccessory");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_illaccessory)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_illaccessory), "BtnBack");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_illustration)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_illustration), "BtnBack");
+            Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_illustration)));
+            Assert.True(UIManager.IsUIShowing(UIFlag.ui_personal_info_new));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        [Fact]
         public void AtThePlanetariumTheFirstSignIsChosenAndSandLightsItsStar()
         {
             ReachTheWorld("player01");
