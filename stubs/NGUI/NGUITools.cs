@@ -62,12 +62,7 @@ public static class NGUITools
 
     public static void DestroyChildren(Transform t)
     {
-        while (t.childCount > 0)
-        {
-            var child = t.GetChild(0);
-            child.SetParent(null);
-            Object.Destroy(child.gameObject);
-        }
+        while (t.childCount > 0) Destroy(t.GetChild(0).gameObject);
     }
 
     /// <summary>The camera that draws the layer, the UI's cameras first.</summary>

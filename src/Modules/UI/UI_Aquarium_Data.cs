@@ -80,12 +80,7 @@ namespace Modules.UI
         private void SortData()
         {
             uint date = 0;
-            for (int c = m_Obj_Content.transform.childCount - 1; c >= 0; c--)
-            {
-                Transform child = m_Obj_Content.transform.GetChild(c);
-                child.parent = null;
-                UnityEngine.Object.Destroy(child.gameObject);
-            }
+            NGUITools.DestroyChildren(m_Obj_Content.transform);
             for (int i = this.dataList.Count - 1; i >= 0; i--)
             {
                 // Only the day is compared, so adjacent entries on the same day of different

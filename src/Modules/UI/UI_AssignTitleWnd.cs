@@ -51,10 +51,7 @@ namespace Modules.UI
                 this.CurrRedefineDanceGroupMember = wndData.ExData as ClientData.RedefineDanceGroupMember;
             }
             // Each show clears the items already in the grid before adding new ones.
-            for (int c = grid.transform.childCount - 1; c >= 0; c--)
-            {
-                NGUITools.Destroy(grid.transform.GetChild(c).gameObject);
-            }
+            NGUITools.DestroyChildren(grid.transform);
             CurrTitleList = CSingleton<ClientDanceRegiment>.Singleton.GetTitleList();
             for (int i = 0; i < CurrTitleList.Count; i++)
             {

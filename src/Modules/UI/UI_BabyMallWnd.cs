@@ -162,14 +162,6 @@ namespace Modules.UI
             m_NotForSaleTagManager.SetSelectedIndex((int) m_CurNotForMaleType);
             m_RecommendTagManager.SetSelectedIndex((int) m_CurRecommendType);
 
-            // The background is loaded only once while the window is shown. OnHideWnd destroys it
-            // and sets the field to null.
-            if (m_assetImage == null)
-            {
-                m_assetImage = new ImageAssetItem("UI_BG/", "BG_Mall_New");
-                m_assetImage.Load(() => m_TxBG.mainTexture = (Texture)m_assetImage.TexObject);
-            }
-
             // These anchors are pushed inside the device safe area. The top-right one excludes the
             // currency background.
             transform.Find("UI_CommonCurrency/Panel_28/Anchor_TL").AddComponent(ESafeArea.Left);
@@ -737,6 +729,8 @@ namespace Modules.UI
             // GetBabyBagRes, which calls ResetWnd with the data kept in uiWndData.
             CSingleton<ClientBaby>.Singleton.GetBabyBagInfo();
 
+            // The background is loaded on each show. OnHideWnd destroys it and sets the field to
+            // null.
             if (m_assetImage == null)
             {
                 m_assetImage = new ImageAssetItem("UI_BG/", "BG_Mall_New");

@@ -113,16 +113,6 @@ namespace Modules.UI
 
 			contentSV.onDragFinished = SVDragFinished;
 			contentSV.onDragStarted = SVDragStart;
-
-			if (null == m_imageAssetItem)
-			{
-				m_imageAssetItem = new ImageAssetItem("UI_BG/", "RankBG", false, false);
-			}
-
-			m_imageAssetItem.Load(() =>
-			{
-				texBg.mainTexture = m_imageAssetItem.TexObject as Texture;
-			});
 		}
 
 		public override void RegisterMessage()

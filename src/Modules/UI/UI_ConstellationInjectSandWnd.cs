@@ -90,12 +90,7 @@ namespace Modules.UI
             List<GameHelper.RewardItem> items = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? m_StarData.Config.f_LightRewardM : m_StarData.Config.f_LightRewardF);
         
             // Reward cells from an earlier showing are removed before this showing's cells are added.
-            for (int i = m_grid.transform.childCount - 1; i >= 0; i--)
-            {
-                Transform child = m_grid.transform.GetChild(i);
-                child.parent = null;
-                UnityEngine.Object.Destroy(child.gameObject);
-            }
+            NGUITools.DestroyChildren(m_grid.transform);
             for(int i = 0 ; i < items.Count ; i ++)
             {
                 GoodsItemCtrl item = GoodsItemCtrl.Create(m_grid.gameObject);

@@ -89,8 +89,6 @@ namespace Modules.UI
 			RefreshPriceConfig = Config_t_sundry.Singleton.GetConfig(26);
 			m_FittingClothes = new BagFittingClothesLogic();
 			WrapContent.onInitItem = OnInitItem;
-			m_bgAsset = new Common.ImageAssetItem("UI_BG/", "BG_Common");
-			m_bgAsset.Load(() => { m_textureBg.mainTexture = m_bgAsset.TexObject; });
 			SafeArea.AddComponent(transform.Find("Panel_17/Anchor_CL"), ESafeArea.Left, null, false, ESafeAreaOffset.All);
 			SafeArea.AddComponent(transform.Find("Panel_17/Anchor_CL/ModelTextureCtrl"), ESafeArea.Left, null, false, ESafeAreaOffset.All);
 			SafeArea.AddComponent(transform.Find("Panel_17/Anchor_CR"), ESafeArea.Right, null, false, ESafeAreaOffset.All);

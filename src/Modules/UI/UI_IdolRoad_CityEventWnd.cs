@@ -53,14 +53,6 @@ namespace Modules.UI
         public override void InitWndOnAwake()
         {
             base.InitWndOnAwake();
-            if (BgAsset == null)
-            {
-                BgAsset = new ImageAssetItem("UI_BG/", "IdolBottomBg");
-                BgAsset.Load(() =>
-                {
-                    BgTexture.mainTexture = BgAsset.TexObject;
-                });
-            }
             UIEventListener.Get(BtnStart.gameObject).onClick = (go) =>
             {
                 OnStartClick();
