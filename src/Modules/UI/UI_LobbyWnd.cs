@@ -293,6 +293,7 @@ namespace Modules.UI
             }
             else
             {
+                DestroyRoleCam();
                 mSelfCharacter.CreateRoleCamera();
                 m_CharacterCtrl.TargetPlayer = mSelfCharacter;
             }
@@ -466,11 +467,11 @@ namespace Modules.UI
 
         void SlideBGUp()
         {
-            // Paging is clamped between 0 and totalPage before the request.
+            // Paging is clamped between 0 and the last page before the request.
             currPage++;
             if (currPage >= totalPage)
             {
-                currPage = totalPage;
+                currPage = Math.Max(totalPage - 1, 0);
             }
 
             RequestRoomList();
@@ -794,6 +795,10 @@ namespace Modules.UI
             if (curStarSign == 0) curStarSign = CSingleton<ClientStarSign>.Singleton.CurrStarSignID;
 
             ClientStarSignData data = CSingleton<ClientStarSign>.Singleton.GetStarSignData(curStarSign);
+            if (data == null)
+            {
+                return;
+            }
             Sex_Type sex = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex;
             Item_t_star_sign_boss cfg = Config_t_star_sign_boss.Singleton.GetConfig(data.Config.f_BossID);
             string boss = sex == Sex_Type.Male ? cfg.f_Fight_Boss_DropID_M : cfg.f_Fight_Boss_DropID_F;
@@ -880,8 +885,16 @@ namespace Modules.UI
                 // count after that insert, so it is 1-based.
                 if (pair.Value.f_BossID == CSingleton<ClientStarSign>.Singleton.CurrStarSignID)
                 {
-                    UI_ConstellationStarSignWidget widgetAll = m_starButtomTemplate.Instantiate<UI_ConstellationStarSignWidget>(m_gridStarButtons.transform);
-                    m_starSigns.Add(widgetAll);
+                    UI_ConstellationStarSignWidget widgetAll = null;
+                    if (count < m_starSigns.Count)
+                    {
+                        widgetAll = m_starSigns[count];
+                    }
+                    else
+                    {
+                        widgetAll = m_starButtomTemplate.Instantiate<UI_ConstellationStarSignWidget>(m_gridStarButtons.transform);
+                        m_starSigns.Add(widgetAll);
+                    }
                     Item_t_star_sign dataAll = new Item_t_star_sign();
                     dataAll.f_BossID = 0;
                     dataAll.f_ResourceName = "all";
