@@ -158,6 +158,11 @@ namespace Modules.UI
             // ReadyShow stays false until the first page callback runs, whether it succeeds or
             // fails.
             this.ReadyShow = false;
+            this.currentPageCount = 1;
+            this.maxPage = 0;
+            this.dicPos.Clear();
+            this.contentList = new List<LoverDiaryContent>();
+            this.dataCount = 0;
             this.ResetUI();
             CSingleton<ClientCouple>.Singleton.GetLoverDiaryContent(this.coupleID, 1, delegate(string error, List<LoverDiaryContent> list, int page)
             {
