@@ -624,13 +624,13 @@ namespace Modules.UI
                 m_RightBG.mainTexture = null;
             }
 
-            // m_asset is set to null after its assets are destroyed, so the row prefab list is not
-            // recreated on a later show.
+            // m_asset is cleared after its assets are destroyed, so the same list is reused on a
+            // later show.
             if (m_asset != null) {
                 for (int i = 0; i < m_asset.Count; i++) {
                     m_asset[i].Destroy();
                 }
-                m_asset = null;
+                m_asset.Clear();
             }
 
             Messenger.Broadcast("ExitChangeClothGroups");
