@@ -232,8 +232,8 @@ namespace Modules.UI
             get
             {
                 // Zero means no baby is shown, so player-only paths see null here. The lookup
-                // result is cached until the window object is dropped, and m_showingBabyID is
-                // never reset to zero in the shown code.
+                // result is cached until the next OnShowWnd, which also sets m_showingBabyID
+                // back to zero unless a baby ID is passed.
                 if (m_showingBabyID == 0u)
                 {
                     return null;
@@ -330,6 +330,9 @@ namespace Modules.UI
             // SynthesisEnter, which is read further down. A value that parses switches the window
             // to baby formulas and pushes the baby's sex into ClientSynthesis before any list is
             // filtered.
+            m_babyInfo = null;
+            m_showingBabyID = 0u;
+            m_formulaType = FormulaType.Player;
             if (wndData.ExData != null && uint.TryParse(wndData.ExData.ToString(), out m_showingBabyID))
             {
                 m_formulaType = FormulaType.Baby;
