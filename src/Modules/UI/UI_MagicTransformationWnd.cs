@@ -160,7 +160,7 @@ namespace Modules.UI
         {
             // Costumes are refreshed only when the result succeeds with a null item list. A
             // non-null list leaves the preview as it is.
-            if (res && items == null)
+            if (res && items == null && this.selfCharacter != null)
             {
                 this.selfCharacter.ChangeAllCostumes(CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth());
             }
