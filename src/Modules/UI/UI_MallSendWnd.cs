@@ -72,7 +72,7 @@ namespace Modules.UI
             // From the baby mall every friend is listed; otherwise the list is filtered by sex.
             if (preUIID == UIFlag.ui_baby_mall)
             {
-                m_ListFriend = CSingleton<ClientData.ClientFriend>.Singleton.ListFriend;
+                m_ListFriend = new List<FriendInfo>(CSingleton<ClientData.ClientFriend>.Singleton.ListFriend);
             }
             else
             {
@@ -94,8 +94,8 @@ namespace Modules.UI
                 m_ShoppingCartWnd = null;
             }
 
-            // Emptied before cells are hidden; the list may be the friend module's own list, so
-            // Clear may also empty it there.
+            // Emptied before cells are hidden; the baby mall list is a copy, so
+            // Clear leaves the friend module's own list intact.
             m_ListFriend.Clear();
             for (int index = 0, count = m_ListCell.Count; index < count; index++)
             {
