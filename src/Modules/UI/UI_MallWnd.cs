@@ -382,9 +382,9 @@ namespace Modules.UI
         {
             base.OnHideWnd();
 
-            // The list is set to null here, so ShowCurrentTypeItem must not run while hidden: its
-            // Clear call would throw. A search result assigned later replaces this null.
-            m_ListCurGoods = null;
+            // The list is replaced by an empty one here, so the next show can clear and refill it.
+            // A search result assigned later replaces this list.
+            m_ListCurGoods = new List<ClientData.ClientGoodsData>();
             m_CurDataCount = 0;
 
             m_CharacterCtr.TargetPlayer = null;
@@ -395,7 +395,7 @@ namespace Modules.UI
             if (mSelfCharacter != null)
             {
                 Common.AppInterface.GUIModule.PlayerManager.DestroyUICharacter(mSelfCharacter.number);
-                
+                mSelfCharacter = null;
             }
 
             DestroyOtherCharacter();
