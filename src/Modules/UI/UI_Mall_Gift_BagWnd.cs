@@ -400,9 +400,10 @@ namespace Modules.UI {
                 m_ListCell[index].Hide();
             }
             m_Goods = null;
-            // The cell list is set to null on hide, so any later use of m_ListCell, such as a
-            // click message or reinitialized row, would throw until the window is rebuilt.
-            m_ListCell = null;
+            // Any preview model still loading is made stale, so its callback destroys the result.
+            loadModelId++;
+            // The cell list is kept on hide so the same cells are reused when the window is shown
+            // again.
         }
 
         void OnClickBackBtn(GameObject go) {
