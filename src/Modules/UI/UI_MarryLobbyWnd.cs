@@ -164,6 +164,11 @@ namespace Modules.UI
             // Vertical swipes page through the room list.
             SlideInPage.EvSlideUp += SlideBGUp;
             SlideInPage.EvSlideDown += SlideBGDown;
+            isEnoughTarget1 = false;
+            isEnoughTarget2 = false;
+            isEnoughTarget3 = false;
+            isEnoughTarget4 = false;
+            isEquipedUsedRing = false;
             // int.Parse throws if the config value is not an integer.
             needLoverLevel = int.Parse(Config_t_system_config.Singleton.GetConfig(99).f_value);
             lblLoverLevelTarget.text = string.Format(Localization.Get("情缘等级 >={0}"), needLoverLevel);
@@ -309,6 +314,8 @@ namespace Modules.UI
             base.OnHideWnd();
             // Leaves the lobby joined in OnShowWnd.
             CSingleton<ClientRoom>.Singleton.SendMsgExitLobby();
+            SlideInPage.EvSlideUp -= SlideBGUp;
+            SlideInPage.EvSlideDown -= SlideBGDown;
 
             if (bgAsset != null)
             {
@@ -334,11 +341,11 @@ namespace Modules.UI
 
         private void SlideBGUp()
         {
-            // Swiping up requests the next page, clamped to at most totalPage.
+            // Swiping up requests the next page, clamped to at most totalPage - 1.
             currPage++;
             if (currPage >= totalPage)
             {
-                currPage = totalPage;
+                currPage = totalPage - 1;
             }
             RequestRoomList();
         }
