@@ -79,11 +79,13 @@ namespace Modules.UI
                 m_Question1.text = Localization.Get(_popupList1.value);
                 int ss = _popupList1.items.IndexOf(_popupList1.value);
                 QuestionId1 = _questionInfo[ss].QuestionId;
+                info1.QuestionId = QuestionId1;
             });
             EventDelegate.Add(_popupList2.onChange, () => {
                 m_Question2.text = Localization.Get(_popupList2.value);
                 int ss = _popupList2.items.IndexOf(_popupList2.value);
                 QuestionId2 = _questionInfo[ss].QuestionId;
+                info2.QuestionId = QuestionId2;
             });
         }
         private void ClickBtnBtnConfim(GameObject go)
@@ -138,6 +140,7 @@ namespace Modules.UI
                 m_MissPasswordWnd.SetActive(false);
                 return;
             }
+            _questionInfo = questionGetBack;
             m_CheckUserIdWnd.SetActive(false);
             m_VerificationQuestionWnd.SetActive(true);
             m_Question1.text = questionGetBack[0].QuestionName;
