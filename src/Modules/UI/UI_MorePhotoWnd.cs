@@ -21,6 +21,8 @@ namespace Modules.UI
 
         private List<int> m_PhotoIndexList = new List<int>();
 
+        private List<GameObject> m_CellList = new List<GameObject>();
+
         private PhotoData m_photoData;
 
         public static void Create(PhotoData exData)
@@ -46,11 +48,17 @@ namespace Modules.UI
             {
                 m_photoData = wndData.ExData as PhotoData;
                 int photoNum = m_photoData.m_ShowNum;
-                // Cells are added on every show and never removed here, so a second show adds
-                // another full set after the first.
+                // Cells from the previous show are removed before a new set is added.
+                for (int i = 0; i < m_CellList.Count; ++i)
+                {
+                    if (m_CellList[i] != null)
+                        NGUITools.Destroy(m_CellList[i]);
+                }
+                m_CellList.Clear();
                 for (int i = 0; i < photoNum; ++i)
                 {
                     GameObject go = NGUITools.AddChild(m_Grid.gameObject, m_Cell.gameObject);
+                    m_CellList.Add(go);
                     go.SetActive(true);
                     // Each cell gets only its position index; m_isSelf is not read here.
                     go.GetComponent<UI_Cell_PhotoNew>().InitUI(i);
