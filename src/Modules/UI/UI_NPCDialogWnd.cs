@@ -166,6 +166,10 @@ namespace Modules.UI
             // f_NpcFunction is a '|'-separated id list, e.g. "1|6|17" gives ids 1, 6 and 17. Empty
             // entries are dropped, and entries that aren't numbers are logged and skipped.
             var funcs = m_config.f_NpcFunction.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (Transform child in m_grid.transform)
+            {
+                child.gameObject.SetActive(false);
+            }
             foreach (var func in funcs)
             {
                 int id;
