@@ -71,7 +71,11 @@ namespace Modules.UI
             Dictionary<uint, Item_t_newsflash> configDic = Config_t_newsflash.Singleton.configDic;
             DateTime currTime = ClientPlayer.Singleton.CurDtServerTime;
 
-            // The list is cleared but tags created on an earlier show remain under the grid.
+            // Tags created on an earlier show are removed from the grid before the list is cleared.
+            for (int i = 0, count = AllTags.Count; i < count; i++)
+            {
+                NGUITools.Destroy(AllTags[i].CachedObj);
+            }
             AllTags.Clear();
             bool rightStatus = false;
             if (null != configDic && configDic.Count > 0)
@@ -172,9 +176,12 @@ namespace Modules.UI
                     ImageAssetItem asset = new ImageAssetItem("NewFlashTx", config.f_AdvertisingPicture, true, true);
                     asset.Load(() =>
                     {
-                        // The callback sets the texture when the load completes, even if the user
-                        // has clicked another tag by then.
-                        texture.mainTexture = asset.TexObject;
+                        // The callback sets the texture when the load completes, only if this
+                        // tag is still the selected one.
+                        if (CurrConfig == config)
+                        {
+                            texture.mainTexture = asset.TexObject;
+                        }
                     });
                     aseetDic.Add(config.f_NewsflashID, asset);
                 }
@@ -352,9 +359,9 @@ namespace Modules.UI
                 // runs at most once until the flag is set again.
                 ClientSetting.Singleton.SetOpenFirstRechargeState(false);
 
-                // The first recharge window opens when the player has not charged or cannot claim
-                // the reward; the special gift opens only when both hold.
-                if (!ClientVIP.Singleton.HasCharged || !ClientVIP.Singleton.CanGetFirstChargeReward)
+                // The first recharge window opens when the player has not charged or can still claim
+                // the reward; the special gift opens only otherwise.
+                if (!ClientVIP.Singleton.HasCharged || ClientVIP.Singleton.CanGetFirstChargeReward)
                 {
                     UI_FirstRechargeWnd.Create(UIFlag.ui_newflash);
                 }
