@@ -140,8 +140,7 @@ public class UI_NewGiftWnd : UI_AutoSortDepthWnd {
     private void OnClickClose(GameObject go)
     {
         Close();
-        // The preview character and its role camera are torn down only on the close button.
-        // Closing through the confirm path does not run this.
+        // The preview character and its role camera are torn down here and on the confirm path.
         m_CharacterTextureCtrl.TargetPlayer.Destroy();
         m_CharacterTextureCtrl.TargetPlayer.DestroyRoleCamera();
         ClientWorld.Singleton.RefreshNextPopWndShow();
@@ -158,6 +157,9 @@ public class UI_NewGiftWnd : UI_AutoSortDepthWnd {
                 UIMessageMgr.ShowMsgWait(false, "");
                 UI_ItemRewardWnd.ShowItemRewardWnd((byte)ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem);
                 Close();
+                m_CharacterTextureCtrl.TargetPlayer.Destroy();
+                m_CharacterTextureCtrl.TargetPlayer.DestroyRoleCamera();
+                ClientWorld.Singleton.RefreshNextPopWndShow();
             });
         }
         else
