@@ -712,6 +712,7 @@ namespace Modules.UI
             if (!targetObj)
             {
                 Debug.LogError("!targetObj: " + targetUI + "  " + m_currentStep);
+                m_targetUIObj = null;
                 return;
             }
             m_targetUIObj = targetObj;
@@ -855,6 +856,7 @@ namespace Modules.UI
         void ClearAll()
         {
             m_currentStep = null;
+            CancelInvoke("ClickCloneUI");
 
             if (m_targetUIObj)
             {
