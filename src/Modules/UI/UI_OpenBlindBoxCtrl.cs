@@ -284,9 +284,8 @@ namespace Modules.UI
                 }
                 else
 				{
-					// Next(2, 5) returns 2, 3 or 4, so this model ID may differ from the 3 and 4
-					// used in the other branches.
-					int _Sex = new System.Random().Next(2, 5);
+					// Next(3, 5) returns 3 or 4, the same model IDs used in the other branches.
+					int _Sex = new System.Random().Next(3, 5);
 					_modelID = (uint)_Sex;
 				}
             }
