@@ -101,6 +101,7 @@ namespace Modules.UI
         }
         private void ShowFingerInUI(string targetUI)
         {
+            m_frameOfTarget.gameObject.SetActive(false);
             if (m_currentStep[m_Index].f_HightLight == 1)
             {
                 //通过路径获得指引点击UI
