@@ -109,6 +109,7 @@ namespace Modules.UI
             // The VIP icon is created once and reused; later profiles only change its level.
             if (showVipIcon && !isHideVIP)
             {
+                m_spriteVipRoot.cachedGameObject.SetActive(true);
                 if (vipIcon == null)
                 {
                     vipIcon = UI_VIPIcon.AddNewVipIcon((int)m_roleInfo.VipLevel, m_spriteVipRoot.cachedTransform,
@@ -135,6 +136,11 @@ namespace Modules.UI
             uint _coupleId = m_roleInfo.CoupleID;
             ShowRing();
             //徽章
+            for (int i = 0; i < m_CurrBadgeList.Count; i++)
+            {
+                Destroy(m_CurrBadgeList[i].gameObject);
+            }
+            m_CurrBadgeList.Clear();
             for (int i = 0; i < m_roleInfo.BadgeList.Count; i++)
             {
                 GameObject badge = GameObject.Instantiate(badgeIcon.gameObject, badgeParent.transform);
@@ -158,10 +164,20 @@ namespace Modules.UI
 
         /// <summary>
         /// The ring shows only for a player who is not single, has couple days and a ring. The
-        /// effect is loaded once; later calls only move it to follow the name width.
+        /// effect is reloaded on each call for the current ring.
         /// </summary>
         public void ShowRing()
         {
+            if (ring != null)
+            {
+                Destroy(ring);
+                ring = null;
+            }
+            if (effectRing != null)
+            {
+                effectRing.Destroy();
+                effectRing = null;
+            }
             if (!m_roleInfo.IsSingle && m_roleInfo.CoupleDayData != 0 &&
                 m_roleInfo.RingID != 0)
             {
@@ -170,8 +186,13 @@ namespace Modules.UI
                     effectRing =
                         new EffectAssetItem(EffectAssetHelp.Subfolder_UI_Ring,
                             Config_t_marry_ring.Singleton.configDic[m_roleInfo.RingID].f_RingEffect);
+                    EffectAssetItem _loading = effectRing;
                     effectRing.Load(() =>
                     {
+                        if (_loading != effectRing)
+                        {
+                            return;
+                        }
                         ring = (GameObject) Instantiate(effectRing.Prefab);
                         ring.SetActive(true);
                         ring.transform.parent = m_labelName.transform;
@@ -184,10 +205,10 @@ namespace Modules.UI
                         ring.transform.localPosition = new Vector3(m_labelName.width + 20, 0, 0);
                     });
                 }
-                else
+                else if (ring != null)
                 {
-                    // ring is assigned only when the load callback runs, so this line expects the
-                    // first load to have finished.
+                    // ring is assigned only when the load callback runs, so it is moved only once
+                    // the load has finished.
                     ring.transform.localPosition = new Vector3(m_labelName.width + 20, 0, 0);
                 }
             }
@@ -257,12 +278,13 @@ namespace Modules.UI
             _has.Add("serverid", _serverid);
             _has.Add("playerid", _roleid);
             Debug.Log("DownLoadPhoto begin "+Time.time);
+            ClientData.OtherPlayerInfo _info = m_roleInfo;
             WebServer.instance.Post("photo", "downloadjson", _has,
                 (WWW result) =>
                 {
                     // The window may have been destroyed before the reply arrives; a destroyed
                     // Unity object compares equal to null.
-                    if (this == null)
+                    if (this == null || _info != m_roleInfo)
                     {
                         return;
                     }
