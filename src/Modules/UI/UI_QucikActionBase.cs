@@ -106,8 +106,11 @@ namespace Modules.UI
 
             // The window stays not ready until any GetOtherRoleInfo reply arrives, which sets
             // ReadyShow in OnGetPlayerInfoRes.
-            ReadyShow = false;
-            CSingleton<ClientPlayer>.Singleton.GetOtherPlayerInfoAsync(m_PlayerData.roleId);
+            if (m_PlayerData != null)
+            {
+                ReadyShow = false;
+                CSingleton<ClientPlayer>.Singleton.GetOtherPlayerInfoAsync(m_PlayerData.roleId);
+            }
         }
 
         protected virtual void OnShowWndEx(UIWndData wndData)
@@ -205,7 +208,7 @@ namespace Modules.UI
                 int cnt = actionList.Count == 0 ? 1 :actionList.Count ;
                 float angle = (360f / cnt) * Mathf.Deg2Rad;
                 int m = 0;
-                for (QuickActionType i = QuickActionType.Personal; i < QuickActionType.Max; i++)
+                foreach (QuickActionType i in actionList)
                 {
                     // Track is left out while tracking is closed, and it does not use up a slot in
                     // the circle.
