@@ -27,6 +27,7 @@ namespace Modules.UI
         UITextureEx texIcon;
 
         ClientGoodsData goodsData;
+        System.Action onBuyFinished;
 
         public static void CreateWnd(uint itemID, System.Action onBuyFinished = null)
         {
@@ -50,6 +51,7 @@ namespace Modules.UI
         {
             QuickBuyExData exdata = wndData.ExData as QuickBuyExData;
             goodsData = CSingleton<ClientMall>.Singleton.GetGoodsByID(exdata.buyID);
+            onBuyFinished = exdata.OnBuyFinished;
             lblName.text = goodsData.ItemData.ConfigData.f_Name;
             lblDes.text = goodsData.ItemData.ConfigData.f_Description;
 
@@ -76,6 +78,8 @@ namespace Modules.UI
 
                 UI_ItemRewardWnd.Create(list);
                 Messenger.Broadcast("ShowMsgBuyComplete");
+                if (onBuyFinished != null)
+                    onBuyFinished();
 
                 base.OnClickClose(null);
             });
