@@ -176,9 +176,8 @@ namespace Modules.UI
             {
                 return;
             }
-            // The bounds check uses realIndex, but the data is read with wrapIndex, the child slot
-            // number.
-            ctrl.InitUI(currActCardCfgList[wrapIndex], currActCardCfgList[wrapIndex].Count != 0, this);
+            // The bounds check and the data read both use realIndex, the list index.
+            ctrl.InitUI(currActCardCfgList[realIndex], currActCardCfgList[realIndex].Count != 0, this);
         }
 
         private void ClearItemIcon()
