@@ -265,12 +265,11 @@ namespace Modules.UI
             bool isMatureTimeOut = false;
             foreach (var v in curItemList)
             {
-                // This is overwritten on every item, so only the last item in the list, selected
-                // or not, decides the expiry check.
-                isMatureTimeOut = CSingleton<ClientItem>.Singleton.IsTimeOverdue(v.MatureTimestamp);
-
                 if (v.IsSelect)
                 {
+                    // Any selected item that has expired decides the expiry check.
+                    if (CSingleton<ClientItem>.Singleton.IsTimeOverdue(v.MatureTimestamp))
+                        isMatureTimeOut = true;
                     if (dict.ContainsKey(v.SingleID))
                     {
                         var oldValue = dict[v.SingleID];
