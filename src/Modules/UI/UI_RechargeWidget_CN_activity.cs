@@ -40,7 +40,8 @@ public class UI_RechargeWidget_CN_activity : UI_BaseWidget {
     { 
         // The header shows the activity period taken from row 0. Both dates must parse with
         // Convert.ToDateTime.
-        m_activeTime.text = "活动时间：\n" + Convert.ToDateTime(Config_t_Recharge_CN_activity.Singleton.Array[0].f_BeginDate).ToString("yyyy-MM-dd HH:mm")
+        if (Config_t_Recharge_CN_activity.Singleton.Array.Length != 0)
+            m_activeTime.text = "活动时间：\n" + Convert.ToDateTime(Config_t_Recharge_CN_activity.Singleton.Array[0].f_BeginDate).ToString("yyyy-MM-dd HH:mm")
                                                             + "\n— " + Convert.ToDateTime(Config_t_Recharge_CN_activity.Singleton.Array[0].f_EndDate).ToString("yyyy-MM-dd HH:mm");
         if (Config_t_Recharge_CN_activity.Singleton.Array.Length != 0)
         {
