@@ -223,9 +223,12 @@ namespace Modules.UI
         void SetRingStar(uint star)
         {
             //显示已经领取的星
-            for (int i = 0; i < star; i++)
+            for (int i = 0; i < m_RingLevelGrid.transform.childCount; i++)
             {
-                m_RingLevelGrid.transform.GetChild(i).gameObject.SetActive(true);
+                Transform starChild = m_RingLevelGrid.transform.GetChild(i);
+                starChild.gameObject.SetActive(i < star);
+                starChild.GetComponent<TweenAlpha>().enabled = false;
+                starChild.GetComponent<UISprite>().alpha = 255;
             }
 
             presentStarLevel = star;
