@@ -133,6 +133,12 @@ public abstract class UITweener : MonoBehaviour
 
     public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
 
+    public void SetOnFinished(EventDelegate del)
+    {
+        onFinished.Clear();
+        if (del != null) onFinished.Add(del);
+    }
+
     public void RemoveOnFinished(EventDelegate del)
     {
         if (del != null) EventDelegate.Remove(onFinished, del.callback);

@@ -50,6 +50,7 @@ namespace Modules.UI
         /// repeated safe-area shifts do not pile up.
         /// </summary>
         Vector3 originTpPlayerPanelFrom = Vector3.zero;
+        Vector3 originBtnOpenPlayerPos = Vector3.zero;
         
         protected override void SetWndFlag()
         {
@@ -62,6 +63,7 @@ namespace Modules.UI
 
             // The arrow sprite and the panel collider share one handler, so either one toggles the
             // panel open and closed.
+            originBtnOpenPlayerPos = btnOpenPlayer.transform.localPosition;
             UIEventListener.Get(btnOpenPlayer.cachedGameObject).onClick = OnClickBtnOpenPlayerPanel;
             UIEventListener.Get(playerCollider).onClick = OnClickBtnOpenPlayerPanel;
             EventDelegate.Set(checkPlayer.onChange, OnTogglePlayerList);
@@ -88,7 +90,7 @@ namespace Modules.UI
                 // the arrow right by that width.
                 sa.OnAdaptation();
                 playerTweenPos.transform.localPosition = new Vector3(playerTweenPos.transform.localPosition.x - sa.w, playerTweenPos.transform.localPosition.y, playerTweenPos.transform.localPosition.z);
-                btnOpenPlayer.transform.localPosition = new Vector3(btnOpenPlayer.transform.localPosition.x + sa.w, btnOpenPlayer.transform.localPosition.y, btnOpenPlayer.transform.localPosition.z);
+                btnOpenPlayer.transform.localPosition = new Vector3(originBtnOpenPlayerPos.x + sa.w, btnOpenPlayer.transform.localPosition.y, btnOpenPlayer.transform.localPosition.z);
             }
         }
 
@@ -115,6 +117,8 @@ namespace Modules.UI
                 playerTweenPos.PlayReverse();
             playerTweenPos.cachedTransform.localPosition = playerTweenPos.from;
             playerTweenPos.enabled = false;
+            isOpenPanel = false;
+            btnOpenPlayer.spriteName = "s_jiantou2";
 
             RefreshPlayerPanel(true);
 
@@ -133,13 +137,14 @@ namespace Modules.UI
             // Guide characters are the world_guide rows whose f_SceneID matches the room's stage
             // and whose f_open is 1.
             var stageid = Common.AppInterface.RoomModule.GetRoom().RoomParam.m_StageID;
+            npcConfigList.Clear();
             for (int i = 0; i < Config_t_world_guide.Singleton.Array.Length; i++)
             {
                 if (Config_t_world_guide.Singleton.Array[i].f_SceneID == stageid
                     && Config_t_world_guide.Singleton.Array[i].f_open == 1)
                 {
-                    // npcConfigList is never cleared, so each show appends this stage's matching
-                    // rows again.
+                    // npcConfigList is cleared above, so each show lists this stage's matching
+                    // rows once.
                     npcConfigList.Add(Config_t_world_guide.Singleton.Array[i]);
                 }
             }
@@ -196,14 +201,13 @@ namespace Modules.UI
                     playerTweenPos.from.x = originTpPlayerPanelFrom.x - sa.w;
                     // After the close tween finishes, the arrow moves back right by the same width
                     // it was moved on open.
-                    playerTweenPos.SetOnFinished(() =>
+                    EventDelegate onCloseFinished = null;
+                    onCloseFinished = new EventDelegate(() =>
                     {
                         btnOpenPlayer.transform.localPosition = new Vector3(btnOpenPlayer.transform.localPosition.x + sa.w, btnOpenPlayer.transform.localPosition.y, btnOpenPlayer.transform.localPosition.z);
-                        playerTweenPos.RemoveOnFinished(new EventDelegate(() =>
-                        {
-                            btnOpenPlayer.transform.localPosition = new Vector3(btnOpenPlayer.transform.localPosition.x + sa.w, btnOpenPlayer.transform.localPosition.y, btnOpenPlayer.transform.localPosition.z);
-                        }));
+                        playerTweenPos.RemoveOnFinished(onCloseFinished);
                     });
+                    playerTweenPos.SetOnFinished(onCloseFinished);
                 }
                 playerTweenPos.PlayReverse();
             }
