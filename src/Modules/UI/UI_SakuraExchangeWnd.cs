@@ -247,6 +247,7 @@ namespace Modules.UI
         void ShowRefreshPrice()
         {
             uint price = CSingleton<ClientWorld>.Singleton.RefreshPrice;
+            m_CurRefreshPrice = price;
             uint maxCount = CSingleton<ClientWorld>.Singleton.MaxrefreshCount();
             uint refreshCont = CSingleton<ClientWorld>.Singleton.RefreshCount;
 
