@@ -116,6 +116,7 @@ namespace Modules.UI
             m_labelButton.text = m_content.ButtonText;
 
             var friends = Friends;
+            m_selectedFriends.Clear();
             // In single-select mode the first friend starts selected, so confirming without a
             // click picks friends[0]. With multi-select the selection starts empty.
             if (friends.Count > 0 && !m_content.CanSelectMulti)
