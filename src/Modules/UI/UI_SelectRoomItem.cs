@@ -237,11 +237,16 @@ namespace Modules.UI
             #region Show player info.
             int index = 0;
             int playerCount = 0;
-            // Sorting puts the sex codes in ascending order, so the heads group by sex. Sort is
-            // called before the null check, so a null list throws here.
-            roomInfo.m_listPlayerSex.Sort(ComparePlayerList);
+            // Sorting puts the sex codes in ascending order, so the heads group by sex. Heads left
+            // over from an earlier room are hidden first.
+            for (int h = 0; h < m_HeadSprites.Length; h++)
+            {
+                if (null != m_HeadSprites[h])
+                    m_HeadSprites[h].gameObject.SetActive(false);
+            }
             if (null != roomInfo.m_listPlayerSex)
             {
+                roomInfo.m_listPlayerSex.Sort(ComparePlayerList);
                 for (int i = 0; i < roomInfo.m_listPlayerSex.Count; i++)
                 {
                     string spriteName = "";
@@ -278,7 +283,7 @@ namespace Modules.UI
             // The room counts as full when counted players plus m_nCurCount reach capacity plus
             // the list length. For example, with 2 counted of 3 entries, m_nCurCount 2 and
             // capacity 4: 4 >= 7 is false, so the room is not full.
-            isFull = playerCount + roomInfo.m_nCurCount >= roomInfo.m_nCapacity + roomInfo.m_listPlayerSex.Count;
+            isFull = playerCount + roomInfo.m_nCurCount >= roomInfo.m_nCapacity + (null != roomInfo.m_listPlayerSex ? roomInfo.m_listPlayerSex.Count : 0);
             #endregion
 
             SetItemState(true);
