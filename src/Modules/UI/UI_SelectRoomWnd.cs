@@ -246,6 +246,7 @@ namespace Modules.UI
             bool danceBallShow = ClientPlayer.Singleton.isSystemOpen(EFunctionSwitch.EFunctionSWitch_DanceBall);
             IsShowDanceBallUI(danceBallShow);
           
+            autoCreate = false;
             if (wndData != null && wndData.ExData != null)
             {
                 extendData = (RoomExtendData) wndData.ExData;
@@ -472,6 +473,12 @@ namespace Modules.UI
             YachtGrideBtn.SetActive(isShow);
             if (isShow && PlayerPrefs.GetString("IsFristEnterYacht", "true") == "true")
             {
+                if (fx != null)
+                {
+                    Destroy(fx);
+                }
+                if (effAssetItem != null)
+                    effAssetItem.Destroy();
                 effAssetItem = new EffectAssetItem(EffectAssetHelp.Subfolder_UI, "uifx_youtingzhinan_001");
                 effAssetItem.Load(() =>
                 {
@@ -1252,7 +1259,9 @@ namespace Modules.UI
             if (iMage_BG != null)
             {
                 iMage_BG.Destroy();
+                iMage_BG = null;
             }
+            texBgName = null;
 
             if (m_SlidingAsset != null)
             {
