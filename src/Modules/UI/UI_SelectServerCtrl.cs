@@ -57,15 +57,16 @@ namespace Modules.UI
         #region 元素初始化
         private void OnInitializeItem(GameObject go, int wrapIndex, int minIndex, int maxIndex)
         {
-            // wrapIndex selects a recycled row. It assumes the prefab load below has already
-            // filled m_PhotoRowList. If it has not, this index throws.
+            // wrapIndex selects a recycled row of m_PhotoRowList, which the prefab load below fills
+            // before the layout is set up.
             m_PhotoRowList[wrapIndex].InitData(minIndex, maxIndex, m_maxServerItemCount);
         }
 
         private IEnumerator OnShowPhotoItemsAsync()
         {
             // The row prefab is loaded only once per helper. On later opens the helper reuses the
-            // existing cells and m_PhotoRowList stays empty.
+            // existing cells, which are collected from its children.
+            bool isPrefabReady = m_UIWrapContentHelper.WasInitPrefab;
             if (!m_UIWrapContentHelper.WasInitPrefab)
             {
                 m_asset = new NGUIAssetItem(UIFlag.ui_login, "ui_cell_serverrow");
@@ -82,12 +83,25 @@ namespace Modules.UI
                                 m_PhotoRowList.Add(itemCell);
                             }
                         }
+                        isPrefabReady = true;
                     });
             }
+            else
+            {
+                m_PhotoRowList.AddRange(m_UIWrapContentHelper.WrapContent.GetComponentsInChildren<UI_Cell_ServerRow>(true));
+            }
 
-            // Layout is set up after a single frame, whether or not the asynchronous prefab load
-            // has finished.
+            // Layout is set up once the asynchronous prefab load has finished; a popup destroyed
+            // meanwhile drops its load, and the wait ends.
             yield return null;
+            while (!isPrefabReady)
+            {
+                if (m_asset == null)
+                {
+                    yield break;
+                }
+                yield return null;
+            }
             ShowCurrentTypeItem(true);
         }
 
