@@ -373,6 +373,7 @@ namespace Modules.UI
             {
                 return;
             }
+            m_SelfLevelSp.cachedGameObject.SetActive(true);
             // Only a winning S grade in Common or StarBoss rounds opens the share window and the S
             // effects.
             if (m_SettlementInfo.isWin && m_SettlementInfo.selfLv == eSettlementLevel.S)
@@ -594,6 +595,13 @@ namespace Modules.UI
                 playerMode1 = null;
             }
             this.characterTexCtrl.TargetPlayer = null;
+            UI_BabyTexture babyTex = this.characterTexCtrl.GetComponent<UI_BabyTexture>();
+            if (babyTex != null)
+            {
+                UIEventListener.Get(babyTex.gameObject).onDrag = null;
+                GameObject.Destroy(babyTex);
+            }
+            babyMode = null;
             if (m_ImageAssetItem != null)
             {
                 m_ImageAssetItem.Destroy();
@@ -613,6 +621,16 @@ namespace Modules.UI
                 }
             }
 
+            if (EffectObj_S != null)
+            {
+                GameObject.Destroy(EffectObj_S);
+                EffectObj_S = null;
+            }
+            if (EffectLower != null)
+            {
+                GameObject.Destroy(EffectLower);
+                EffectLower = null;
+            }
             if (SEffectAsset != null)
             {
                 SEffectAsset.Destroy();
