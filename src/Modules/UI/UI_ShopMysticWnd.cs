@@ -141,6 +141,7 @@ namespace Modules.UI
             //默认选中第一个
             if (tagList.Count > 0)
             {
+                selectedShopID = 0;
                 ChooseOneTag(tagList[0].info.f_ShopID);
             }
             CSingleton<ClientMysticShop>.Singleton.HideRedPoint();
@@ -160,8 +161,8 @@ namespace Modules.UI
         /// </summary>
         public void ChooseOneTag(uint shopID)
         {
-            // Choosing the tab that is already selected does nothing. selectedShopID is not reset
-            // when the list is rebuilt, so a refresh that puts the same shop first does not redraw
+            // Choosing the tab that is already selected does nothing. selectedShopID is reset
+            // when the list is rebuilt, so a refresh that puts the same shop first still redraws
             // its content.
             if (shopID == selectedShopID)
                 return;
