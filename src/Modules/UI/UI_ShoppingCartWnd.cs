@@ -261,9 +261,13 @@ namespace Modules.UI
         /// </summary>
         IEnumerator OnShowWndAsync()
         {
+            bool prefabLoaded = true;
+            NGUIAssetItem loadingAsset = null;
             if (!m_WrapContentHelp.WasInitPrefab)
             {
+                prefabLoaded = false;
                 m_asset = new NGUIAssetItem(UIFlag.ui_bag, "UI_Cell_ShoppingCartGoods");
+                loadingAsset = m_asset;
                 m_asset.Load(() =>
                 {
                     GameObject prefab = (GameObject)m_asset.Prefab;
@@ -276,11 +280,20 @@ namespace Modules.UI
                             m_ListGoodsRow.Add(cell);
                         }
                     }
+                    prefabLoaded = true;
                 });
             }
-            // If the prefab load finishes later than this frame, m_ListGoodsRow can still be empty
-            // when SetItemRange and SetCheckAllBox run.
+            // Waits until the prefab load has filled m_ListGoodsRow before SetItemRange and
+            // SetCheckAllBox run; stops if the window is hidden meanwhile.
             yield return null;
+            while (!prefabLoaded)
+            {
+                if (m_asset != loadingAsset)
+                {
+                    yield break;
+                }
+                yield return null;
+            }
 
             ResetCellPanel(true);
 
