@@ -99,6 +99,7 @@ namespace Modules.UI
             RefreshExchargeTip();
             m_labelCount.text = config.RewardItemData.Count.ToString();
             m_labelVaildity.text = CommonFunc.GetMatureDaysStr(config.RewardItemData.MatureTimestamp);
+            ClearTextureIcon();
             Item_t_item item = Config_t_item.Singleton.GetConfig(config.RewardItemData.ItemID);
             if (item != null)
             {
@@ -111,8 +112,7 @@ namespace Modules.UI
 
             m_labelPrice.text = config.MaterialData.Count.ToString();
             Item_t_item marerialItem = Config_t_item.Singleton.GetConfig(config.MaterialData.ItemID);
-            // Unlike the reward icon, this path has no null check on the material config, and the
-            // asset is not released in ClearTextureIcon.
+            // Unlike the reward icon, this path has no null check on the material config.
             marterialIconAsset = new ImageAssetItem("ItemIcon/", marerialItem.f_IconName, false, false);
             marterialIconAsset.Load(() =>
             {
@@ -241,6 +241,12 @@ namespace Modules.UI
                 m_textureIconAsset.Destroy();
                 m_textureIconAsset = null;
                 m_textureIcon.mainTexture = null;
+            }
+            if (marterialIconAsset != null)
+            {
+                marterialIconAsset.Destroy();
+                marterialIconAsset = null;
+                PriceTexture.mainTexture = null;
             }
         }
         void OnClickSelf(GameObject go)
