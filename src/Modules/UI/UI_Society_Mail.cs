@@ -209,11 +209,14 @@ if(            m_imageAsset!=null)
             if (isDelete) {
                 m_DetailView.Hide();
                 SetNodeActive(false);
+                CurrUnfoldItem = null;
+                mailID         = 0;
             }
-            // isShowMailInfo is never reset in this class, so once InitialMailInfo has run, every
-            // later GetData opens the detail view again.
+            // isShowMailInfo is reset once the detail view is opened, so only the GetData right
+            // after InitialMailInfo opens it.
             if (isShowMailInfo)
             {
+                isShowMailInfo = false;
                 OnShowMailInfo(mailID);
             }
             RefreshGetAll();
@@ -622,10 +625,9 @@ if(            m_imageAsset!=null)
             for (int i = 0, imax = m_NowInfoCount; i < imax; i++)
                 m_DicChecked[m_ListInfo[i].MailID] = checkBox.value;
 
-            // Refreshes the boxes in m_ListCell; this class never fills that list, while the shown
-            // cells are held in newMailList.
-            for (int i = 0, imax = m_ListCell.Count; i < imax; i++)
-                m_ListCell[i].SetCheckBox();
+            // Refreshes the boxes of the shown cells, which are held in newMailList.
+            for (int i = 0, imax = newMailList.Count; i < imax; i++)
+                newMailList[i].SetCheckBox();
         }
     }
 }
