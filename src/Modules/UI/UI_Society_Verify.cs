@@ -169,7 +169,7 @@ namespace Modules.UI
 
             m_TempFriendInfo = null;
             m_CurrentSelectRoleID = 0;
-            m_ListInfo.Clear();
+            m_ListInfo = new List<FriendInfo>();
             m_ModelCtrl.HideModel();
             RemoveMessage();
 
