@@ -62,8 +62,8 @@ namespace Modules.UI
         private List<UI_Cell_SpiritExchangeItem> m_ArryExchangeItem = new List<UI_Cell_SpiritExchangeItem>();
 
         /// <summary>
-        /// Filled once per window lifetime, because needFreshTuanziShop is cleared on the first
-        /// build and never set back.
+        /// Filled on the first visit to tab 2 after each open. OnHideWnd destroys these cells and
+        /// sets needFreshTuanziShop back.
         /// </summary>
         private List<UI_Cell_TuanZiExchangeItem> m_ArryTuanZiExchangeItem = new List<UI_Cell_TuanZiExchangeItem>();
 
@@ -76,8 +76,7 @@ namespace Modules.UI
         private uint m_CurRefreshPrice; //当前刷新价格
 
         /// <summary>
-        /// Also the target of AskUnlock_MsgBoxOK, so the unlock request goes out for whichever item
-        /// was last selected in tab 1.
+        /// The item last selected in tab 1.
         /// </summary>
         private ushort m_SelectExchangeID; //当前展示的兑换
         private uint m_SelectTuanZiExchangeID;//团子店当前展示的兑换
@@ -458,6 +457,12 @@ namespace Modules.UI
             }
             m_CharacterCtrl.TargetPlayer = null;
             ClearData();
+            for (int i = 0; i < m_ArryTuanZiExchangeItem.Count; i++)
+            {
+                UnityEngine.Object.Destroy(m_ArryTuanZiExchangeItem[i].gameObject);
+            }
+            m_ArryTuanZiExchangeItem.Clear();
+            needFreshTuanziShop = true;
             // Selections are reset so that reopening the window shows no stale highlight.
             // m_SelectNewExchangeID is not reset here.
             m_SelectExchangeID = 0;
@@ -632,9 +637,11 @@ namespace Modules.UI
         /// the gem balance.
         /// </summary>
         private UInt32 tempUnlockPrices;
+        private UInt16 tempUnlockExchangeID;
         public void UnlockExchangeItem(UInt16 exchangeID, UInt32 unlockPrice, UInt32 exchangePrices)
         {
             tempUnlockPrices = unlockPrice;
+            tempUnlockExchangeID = exchangeID;
             UIMessageMgr.ShowMessageBoxOKCancel(string.Format(Localization.Get("您消耗{0}钻石仅能解锁传说物品，解锁后还需消耗{1}金铃购买。"), unlockPrice, exchangePrices),AskUnlock_MsgBoxOK);
         }
 
@@ -645,7 +652,7 @@ namespace Modules.UI
                 return;
             }
             UIMessageMgr.ShowMsgWait(true);
-            CSingleton<ClientSpirit>.Singleton.SendMsgExchangeUnlock(m_SelectExchangeID);
+            CSingleton<ClientSpirit>.Singleton.SendMsgExchangeUnlock(tempUnlockExchangeID);
         }
 
         private void OnUnlockExchangeItemRes(UInt32 resType, UInt16 exchangeID)
