@@ -114,6 +114,13 @@ namespace Modules.UI
             spiritSkillStyles = new List<ClientData.eSpiritSkillStyle>();
             spiritRaces = new List<ClientData.eSpiritAttribute>();
 
+            if (dic_FilterBtn != null)
+            {
+                foreach (var old_btn in dic_FilterBtn.Keys)
+                {
+                    NGUITools.Destroy(old_btn);
+                }
+            }
             dic_FilterBtn = new Dictionary<GameObject, ClientData.ClientSpirit.eSpiritFilterStyle>();
             dic_FilterSpiritStyle = new Dictionary<GameObject, ClientData.eSpiritStyle>();
             dic_FilterSpiritStarLevel = new Dictionary<GameObject, ClientData.eSpiritStarLevel>();
