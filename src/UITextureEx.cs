@@ -24,8 +24,10 @@ public class UITextureEx : UITexture
         {
             strPath += "/";
         }
-        // The same texture asked again keeps the one already loaded.
-        if (m_ImageAsset != null && m_ImageAsset.Path == strPath && m_ImageAsset.Name == strName)
+        // The same texture asked again keeps the one loading or shown; one cleared from
+        // mainTexture meanwhile is loaded again.
+        if (m_ImageAsset != null && m_ImageAsset.Path == strPath && m_ImageAsset.Name == strName
+            && (!m_ImageAsset.IsLoaded || mainTexture == m_ImageAsset.TexObject))
         {
             return;
         }

@@ -87,10 +87,6 @@ namespace Modules.UI
         {
             base.InitWndOnStart();
 
-            // The texture is cleared in OnHideWnd but set only here at start, so after a hide it
-            // is not set again.
-            bgTexture.SetMainTexture("UI_BG/", "bg_hatch_eggs");
-
             Debug.Log("window" + m_ScrollView.panel.GetWindowSize().ToString());
             LoadHatchPool();
             // Each cell is exactly one panel window, so one page of scroll equals the window
@@ -161,6 +157,8 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+            // The texture is cleared in OnHideWnd and set again here.
+            bgTexture.SetMainTexture("UI_BG/", "bg_hatch_eggs");
         }
 
         public override void OnHideWnd()
