@@ -37,6 +37,7 @@ namespace Modules.UI
         private UISprite spCurrency;
 
         private bool isShowRule = true;
+        private bool isRuleStartSaved = false;
         private ImageAssetItem lotteryAsset;
         private ImageAssetItem bgAsset;
         [SerializeField]
@@ -119,13 +120,23 @@ namespace Modules.UI
             // ExData is cast to ushort. It must be that exact boxed type, or the unboxing throws.
             spiritPoint = (ushort) wndData.ExData;
             isShowRule = true;
-            // Stores the current tween values as their start values and stops the tweens, so the
-            // rule panel opens in its shown state to match isShowRule being true.
+            // On the first show, stores the current tween values as their start values; later shows
+            // return the tweens to those start values. The tweens are stopped, so the rule panel
+            // opens in its shown state to match isShowRule being true.
             for (int i = 0; i < tweeners.Length; i++)
             {
-                tweeners[i].SetStartToCurrentValue();
+                if (!isRuleStartSaved)
+                {
+                    tweeners[i].SetStartToCurrentValue();
+                }
+                else
+                {
+                    tweeners[i].tweenFactor = 0f;
+                    tweeners[i].Sample(0f, false);
+                }
                 tweeners[i].enabled = false;
             }
+            isRuleStartSaved = true;
             //读取配置价钱
             Item_t_sundry cfg = Config_t_sundry.Singleton.GetConfig(15u);
             pricesArray.Clear();
