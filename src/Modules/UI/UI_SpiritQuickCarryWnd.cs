@@ -75,10 +75,10 @@ namespace Modules.UI
             base.OnShowWnd(wndData);
 
             List<ClientSpiritData> allData = CSingleton<ClientSpirit>.Singleton.GetAllOwnedSpiritList();
+            listData.Clear();
             for (int i = 0, imax = allData.Count; i < imax; ++i)
             {
-                // Appended without clearing first, so reopening the window adds the owned spirits
-                // again after the ones already held from the last show.
+                // The list is cleared first, so reopening the window shows each owned spirit once.
                 listData.Add(allData[i]);
             }
             var comparer = new ClientSpiritDataComparerByQuality();
