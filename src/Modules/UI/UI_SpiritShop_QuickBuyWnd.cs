@@ -246,13 +246,16 @@ namespace Modules.UI
             if (uint.TryParse(cur, out c))
             {
                 // Clamped to 1..99 before the limit checks, so an entry over the limit is refused
-                // with a tip but the clamped count stays stored even though the input still shows
-                // the typed text.
+                // with a tip and the previous count is put back in the count and the input.
+                uint lastNum = CurNum;
                 CurNum = c;
                 if (curInfo.config.f_LimitedTimes != 0)
                 {
                     if (curInfo.config.f_LimitedTimes - curInfo.config.m_totalExchangeCount < curNum)
                     {
+                        CurNum = lastNum;
+                        m_Input.value = CurNum.ToString();
+                        m_Label_Cost.text = (CurNum * price).ToString();
                         UIMessageMgr.ShowMessageTips(Localization.Get("您的剩余购买次数不足"));
                         return;
                     }
@@ -261,6 +264,9 @@ namespace Modules.UI
                 {
                     if (curInfo.config.f_WeekLimitedTimes - curInfo.config.m_weekExchangeCount < curNum)
                     {
+                        CurNum = lastNum;
+                        m_Input.value = CurNum.ToString();
+                        m_Label_Cost.text = (CurNum * price).ToString();
                         UIMessageMgr.ShowMessageTips(Localization.Get("您的剩余购买次数不足"));
                         return;
                     }
