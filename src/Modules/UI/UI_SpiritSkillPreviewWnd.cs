@@ -101,8 +101,11 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
-            // Assumes the model has loaded; closing before then makes TargetPlayer null.
-            GUIModule.PlayerManager.DestroyUICharacter(txModel.TargetPlayer.number);
+            // TargetPlayer stays null until the model has loaded, so there may be nothing to destroy yet.
+            if (txModel.TargetPlayer != null)
+            {
+                GUIModule.PlayerManager.DestroyUICharacter(txModel.TargetPlayer.number);
+            }
             if (isShowEmptyMask)
             {
                 UIMessageMgr.ShowMsgEmptyMask(false, null);
