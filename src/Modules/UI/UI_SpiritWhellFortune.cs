@@ -316,9 +316,9 @@ namespace Modules.UI
                     // entry 1 is slot 2.
                     stopIndex = stopIndex*2;
                 }
-                // Picks a random point inside the chosen slot's 30-degree span, from 1 to 30
-                // degrees past the stored angle. For the angle 15, that is 16 to 45.
-                stopAngle = UnityEngine.Random.Range(stopAngle + 1, stopAngle + 30);
+                // Picks a random point inside the chosen slot's 30-degree span, up to 14 degrees
+                // either side of the stored centre angle. For the angle 15, that is 1 to 29.
+                stopAngle = UnityEngine.Random.Range(stopAngle - 14, stopAngle + 14);
                 // Adds whole turns and the pointer's current angle to the total. With 8 turns and
                 // nowAngle 10, the angle 20 becomes 20 + 2880 + 10 = 2910.
                 stopAngle += maxRollingCount * 360 + nowAngle;
