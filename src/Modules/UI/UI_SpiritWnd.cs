@@ -331,8 +331,7 @@ namespace Modules.UI
             m_ShopCellContent.ResetPanelAndClildPos();
 
             InitNextRefreshTips();
-            // Starts the per-second countdown at once. It is started on every show, so each show
-            // adds another repeating call unless it is cancelled elsewhere.
+            // Starts the per-second countdown at once; OnHideWnd cancels it.
             InvokeRepeating("RefreshRefreshTipsLabel", 0, 1);
 
             // The room is assumed to be a SpiritCityRoom; with any other room type the cast gives
@@ -381,6 +380,7 @@ namespace Modules.UI
             }
 
             CSingleton<ClientTask>.Singleton.TaskChangeEvent -= OnSpiritTaskChange;
+            CancelInvoke("RefreshRefreshTipsLabel");
             // Removes the task red point key that GetLittleRedPoint registered, matched through
             // the same hash code string.
             LittleRedPointManager.Singleton.RemoveEventDrive(this.m_Btn_SpiritTask.GetHashCode().ToString());
@@ -426,7 +426,9 @@ namespace Modules.UI
             // QuitRoom and the world UI load are skipped.
             if (this.goToBattleAct != null)
             {
-                this.goToBattleAct();
+                System.Action act = this.goToBattleAct;
+                this.goToBattleAct = null;
+                act();
                 return;
             }
 
