@@ -260,9 +260,8 @@ namespace Modules.UI
 
                 if (res.m_nLeftCount > 0)
                 {
-                    // Both placeholders are {0}, so the count fills both slots and curOpenPrices
-                    // is not used in this text.
-                    this.lblLeftCountTips.text = string.Format(Localization.Get("还可开箱[00ff00]{0}[-]次，本次开箱[00ff00]{0}[-]"), res.m_nLeftCount, curOpenPrices);
+                    // {0} shows the remaining count and {1} shows the price of the next open.
+                    this.lblLeftCountTips.text = string.Format(Localization.Get("还可开箱[00ff00]{0}[-]次，本次开箱[00ff00]{1}[-]"), res.m_nLeftCount, curOpenPrices);
                     this.spCurrency.cachedGameObject.SetActive(true);
                     this.spCurrency.UpdateAnchors();
                 }
