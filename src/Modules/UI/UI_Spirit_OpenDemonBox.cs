@@ -248,9 +248,8 @@ namespace Modules.UI
 
                 if (res.m_nLeftCount > 0)
                 {
-                    // The count fills both {0} slots, so curOpenPrices does not appear in this
-                    // text.
-                    this.lblLeftCountTips.text = string.Format(Localization.Get("还可开箱[00ff00]{0}[-]次，本次开箱[00ff00]{0}[-]"), res.m_nLeftCount, curOpenPrices);
+                    // The count fills {0} and curOpenPrices fills {1}.
+                    this.lblLeftCountTips.text = string.Format(Localization.Get("还可开箱[00ff00]{0}[-]次，本次开箱[00ff00]{1}[-]"), res.m_nLeftCount, curOpenPrices);
                     this.spCurrency.cachedGameObject.SetActive(true);
                     this.spCurrency.UpdateAnchors();
                 }
