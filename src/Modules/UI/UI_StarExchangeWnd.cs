@@ -113,7 +113,11 @@ namespace Modules.UI
             base.OnShowWnd(wndData);
 
             // A temporary texture at screen size that the wishing-well camera renders into and the
-            // background shows. It is not released in OnHideWnd shown here.
+            // background shows. The one of the last show is released here, not in OnHideWnd.
+            if (renderTex != null)
+            {
+                RenderTexture.ReleaseTemporary(renderTex);
+            }
             renderTex = RenderTexture.GetTemporary(Screen.width, Screen.height, 24);
             renderTex.antiAliasing = 2;
             renderTex.filterMode = FilterMode.Bilinear;
