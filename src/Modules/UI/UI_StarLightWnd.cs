@@ -453,6 +453,8 @@ namespace Modules.UI
             if (m_CurrType ==StarLightFilter_Main.Task)
             {
                 m_TaskCtrl.Show();
+                m_RoadCtrl.Hide();
+                m_RaningCtrl.Hide();
             }
 
             if (m_CurrType ==StarLightFilter_Main.Raning)
