@@ -29,6 +29,7 @@ namespace Modules.UI
 
         [SerializeField]
         private Transform effectRoot1;
+        private GameObject effectObj1;
         private Common.ImageAssetItem bgAsset;//boss的背景资源
         private NewPlayer.UIPlayer mOtherCharacter;//角色模型
         private int coldDownTime = 0;//开始倒计时
@@ -72,6 +73,7 @@ namespace Modules.UI
                    obj.transform.parent = effectRoot1;
                    obj.transform.localPosition = Vector3.zero;
                    obj.transform.localScale = Vector3.one;
+                   effectObj1 = obj;
                });
 
             //显示头像
@@ -185,6 +187,12 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
+            CancelInvoke();
+            if (effectObj1 != null)
+            {
+                Object.Destroy(effectObj1);
+                effectObj1 = null;
+            }
 
             // Clears the texture reference before destroying the asset it came from.
             if (bgAsset != null)
