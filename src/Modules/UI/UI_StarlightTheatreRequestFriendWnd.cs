@@ -21,9 +21,10 @@ namespace Modules.UI
         private UITexture m_textureBackground;
         private Content m_content;
         private List<ImageAssetItem> m_imageAsset= new List<ImageAssetItem>();
+        private List<UI_StarlightTheatreFriendWidget> m_widgets = new List<UI_StarlightTheatreFriendWidget>();
         protected override UIFlag UIFlag => UIFlag.ui_starlight_theatre_request_friend;
         /// <summary>
-        /// One widget is created per friend on every show, and the grid is not cleared here.
+        /// One widget is created per friend on every show; OnHideWnd destroys them.
         /// </summary>
         public override void OnShowWnd(UIWndData wndData)
         {
@@ -40,6 +41,7 @@ namespace Modules.UI
                 widget.Reset(friend.RoleID, friend.Name, friend.Level, friend.Sex, friend.frameID);
                 widget.OnClickFriend = OnClickWidget;
                 widget.Show = true;
+                m_widgets.Add(widget);
             }
 
             ImageAssetItem dabaiAsset = new ImageAssetItem("UI_BG/", "BabaiXiaohuli", true, false);
@@ -70,6 +72,11 @@ namespace Modules.UI
                 m_imageAsset[i].Destroy();
             }
             m_imageAsset.Clear();
+            for (int i = 0; i < m_widgets.Count; i++)
+            {
+                UnityEngine.Object.Destroy(m_widgets[i].gameObject);
+            }
+            m_widgets.Clear();
         }
 
         /// <summary>
