@@ -36,7 +36,7 @@ namespace Modules.UI
 
         /// <summary>
         /// Reuses existing widgets and only creates new ones for extra rewards. Any widgets beyond
-        /// the current reward count keep their previous state.
+        /// the current reward count are hidden.
         /// </summary>
         private void ResetRewards()
         {
@@ -68,6 +68,10 @@ namespace Modules.UI
                 {
                     m_canReceiveCount++;
                 }
+            }
+            for (int i = m_rewardsList.Count; i < m_widgets.Count; i++)
+            {
+                m_widgets[i].Show = false;
             }
             m_grid.Reposition();
         }
