@@ -145,6 +145,7 @@ namespace Modules.UI
             eSettlementLevel level = eSettlementLevel.D;
             level = player.level;
             m_spriteScoreLevel.spriteName = level.ToString();
+            m_spriteScoreLevel.gameObject.SetActive(true);
 
             //是否S评价
             if (level == eSettlementLevel.S)
@@ -218,7 +219,7 @@ namespace Modules.UI
         }
         /// <summary>
         /// Releases the effect assets so that the next show loads fresh copies. The spawned effect
-        /// objects are not destroyed here.
+        /// objects are destroyed here as well.
         /// </summary>
         public override void OnHideWnd()
         {
@@ -238,6 +239,16 @@ namespace Modules.UI
             {
                 lowerEffectAsset.Destroy();
                 lowerEffectAsset = null;
+            }
+            if (EffectObj_S != null)
+            {
+                UObject.Destroy(EffectObj_S);
+                EffectObj_S = null;
+            }
+            if (EffectLower != null)
+            {
+                UObject.Destroy(EffectLower);
+                EffectLower = null;
             }
         }
         void CloseMaskWnd()
