@@ -171,6 +171,9 @@ namespace Modules.UI
             // baby ID, switches the filtering to baby recipes and changes the title. The sex is
             // pushed to ClientSynthesis after m_formulaType is set, because selectedSex depends on
             // it.
+            m_showingBabyID = 0;
+            m_babyInfo = null;
+            m_formulaType = ClientData.FormulaType.Player;
             if( wndData.ExData != null)
             {
                 m_showingBabyID = (uint)wndData.ExData;
