@@ -454,7 +454,7 @@ namespace Modules.UI
             {
                 if (msg.m_nMsgCode == 0)
                 {
-                    this.OnChooseTagTaskHandle(this.currExtendData.tagIndex);
+                    this.OnChooseTagTaskHandle(this.CurrTagIndex);
                 }
                 else
                 {
