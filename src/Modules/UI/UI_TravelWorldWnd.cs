@@ -84,11 +84,6 @@ namespace Modules.UI
                 Close();
             };
             UIEventListener.Get(BtnHelp).onClick = OnHelpClick;
-            m_imageAsset = new ImageAssetItem("UI_BG/", "bg_travel_world");
-            m_imageAsset.Load(() =>
-            {
-                m_textureBackground.mainTexture = m_imageAsset.TexObject;
-            });
             SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TL"), ESafeArea.Left);
             SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TR"), ESafeArea.Right, new List<string>()
             {
@@ -99,6 +94,17 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+            // The background is loaded on each show. OnHideWnd destroys it and sets the field to
+            // null.
+            if (m_imageAsset == null)
+            {
+                var asset = new ImageAssetItem("UI_BG/", "bg_travel_world");
+                m_imageAsset = asset;
+                asset.Load(() =>
+                {
+                    m_textureBackground.mainTexture = asset.TexObject;
+                });
+            }
             if (wndData.ExData != null)
             {
                 // ExData is unboxed straight to int, so a caller must pass an int or nothing. The
