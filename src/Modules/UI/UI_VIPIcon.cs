@@ -108,14 +108,27 @@ namespace Modules.UI
             m_vipLevel = vipLevel;
             if (m_vipLevel > 0 && m_vipLevel <= MaxVipLevel)
             {
-                m_vipTextureAsset = new Common.ImageAssetItem("VIPIcon/TopVip/", m_vipLevel.ToString());
-                m_vipTextureAsset.Load(delegate ()
+                var asset = new Common.ImageAssetItem("VIPIcon/TopVip/", m_vipLevel.ToString());
+                m_vipTextureAsset = asset;
+                asset.Load(delegate ()
                 {
-                    m_vipTexture = m_vipTextureAsset.TexObject;
+                    if (asset != m_vipTextureAsset)
+                    {
+                        return;
+                    }
+                    m_vipTexture = asset.TexObject;
+                    if (m_vipLevel < 8)
+                    {
+                        m_texture_1_7.mainTexture = m_vipTexture;
+                    }
+                    else
+                    {
+                        m_texture_8_15.mainTexture = m_vipTexture;
+                    }
                 });
             }
             // m_vipTexture is set only when the load callback runs, so it may still hold the
-            // previous level's texture here.
+            // previous level's texture here, until the callback puts the loaded one in.
             if (m_vipLevel > 0 && m_vipLevel < 8)//1-7级，普通VIP
             {
                 m_texture_1_7.cachedGameObject.SetActive(true);
