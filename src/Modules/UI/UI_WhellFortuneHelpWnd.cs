@@ -58,7 +58,7 @@ namespace Modules.UI
             lblContent.ApplyOffset(mTempVerts, 0);
 
             // Turns the string index into a glyph index, and stops at the first match.
-            for (int i = 0; i < mTempIndices.buffer.Length; ++i)
+            for (int i = 0; i < mTempIndices.size; ++i)
             {
                 if (mTempIndices.buffer[i] == index)
                 {
