@@ -381,6 +381,7 @@ namespace Modules.UI
             if (renderTex != null)
             {
                 RenderTexture.ReleaseTemporary(renderTex);
+                renderTex = null;
             }
             if (m_ImageAngel != null)
             {
@@ -489,9 +490,13 @@ namespace Modules.UI
             m_IsMainView = false;
             m_TxBG.cachedGameObject.SetActive(false);
 
-            // A new temporary render texture is taken each time the second view opens. OnHideWnd
-            // releases only the last one stored in renderTex, so opening the second view several
-            // times per show requests several textures.
+            // A new temporary render texture is taken each time the second view opens. The
+            // previous one is released first, and OnHideWnd releases the last one stored in
+            // renderTex.
+            if (renderTex != null)
+            {
+                RenderTexture.ReleaseTemporary(renderTex);
+            }
             renderTex = RenderTexture.GetTemporary(Screen.width,Screen.height,24);
             renderTex.antiAliasing = 2;
             renderTex.filterMode = FilterMode.Bilinear;
@@ -501,7 +506,12 @@ namespace Modules.UI
 
             RefreshCurrencyData();
             // This assumes at least one pool of the chosen type is still in its up time after
-            // RemoveExpiredData. If the filtered list is empty, indexing element 0 throws.
+            // RemoveExpiredData. If the filtered list is empty, the main view is shown again.
+            if (m_ListThemeData.Count == 0)
+            {
+                ShowMainView();
+                return;
+            }
             m_SelectedID = m_ListThemeData[0].f_WishPoolID;//默认选第一个
             int ct = m_ListThemeData.Count;
             for (int i = m_ListCell.Count; i < ct; i++)//cell不够，就加啊
