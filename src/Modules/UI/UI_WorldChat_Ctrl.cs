@@ -1560,8 +1560,8 @@ namespace Modules.UI
 
         void ShowPlayerNameEffect(uint id)
         {
-            UI_ChatInfoNameEffect effect = null;
-            // An id of 0 leaves any existing name effect as it is. Any other id adds a
+            UI_ChatInfoNameEffect effect = m_LabelName.GetComponent<UI_ChatInfoNameEffect>();
+            // An id of 0 leaves any existing name effect as it is. Any other id reuses or adds a
             // UI_ChatInfoNameEffect component and starts it.
             if (id != 0)
             {
