@@ -116,6 +116,7 @@ namespace Modules.UI
         private EffectAssetItem m_CarnivalAsset;
         private GameObject m_CarnivalEffect;
         private BoxCollider openMenuCollider;
+        private float m_TweenSafeAreaOffset = 0;
 
 
         //活动图片
@@ -279,9 +280,11 @@ namespace Modules.UI
             {
                 area.OnAdaptation();
                 // Half the safe-area inset widens the menu background tween, so the background
-                // still reaches the notch edge. Each show adds again to the serialized values.
-                tweenSpriteSizeTo1.fromWidthAndHeight.x += area.w / 2;
-                tweenSpriteSizeTo2.toWidthAndHeight.x += area.w / 2;
+                // still reaches the notch edge. Only the change since the last show is added.
+                float offset = area.w / 2;
+                tweenSpriteSizeTo1.fromWidthAndHeight.x += offset - m_TweenSafeAreaOffset;
+                tweenSpriteSizeTo2.toWidthAndHeight.x += offset - m_TweenSafeAreaOffset;
+                m_TweenSafeAreaOffset = offset;
             }
 
             //星力大道
@@ -507,6 +510,7 @@ namespace Modules.UI
             if (m_idolActivityAsset!=null)
             {
                 m_idolActivityAsset.Destroy();
+                m_idolActivityAsset = null;
                 m_BtnIdolActivity.mainTexture = null;
             }
             CSingleton<ClientTask>.Singleton.TaskChangeEvent -= OnStarLight;
@@ -1007,9 +1011,8 @@ namespace Modules.UI
             }
             if (isopen)
             {
-                // The icon asset is created once and reused. OnHideWnd destroys it but does not
-                // set the field to null, so a later show takes the else branch with that same
-                // item.
+                // The icon asset is created once and reused. OnHideWnd destroys it and clears
+                // the field, so a later show loads a new item.
                 if (m_idolActivityAsset==null)
                 {
                     // Entry 0 of the idol-road constants table must exist; an empty table throws
