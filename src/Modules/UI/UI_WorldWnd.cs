@@ -626,6 +626,8 @@ namespace Modules.UI
 
             GameHelper.UnLoadEffect(m_ShopEffect, m_ShopEffectObj);
             GameHelper.UnLoadEffect(m_EasterEggsEffect, m_EasterEggsEffectObj);
+            m_EasterEggsEffect = null;
+            m_EasterEggsEffectObj = null;
         }
 
         private void ClearTxIcon()
