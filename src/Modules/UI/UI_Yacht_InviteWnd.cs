@@ -103,6 +103,7 @@ namespace Modules.UI
             {
                 info = (PartyInviteInfo)wndData.ExData;
                 myPartyInviteList = CSingleton<ClientParty>.Singleton.myPartyInviteList;
+                CurIndex = 0;
 
                 // Arrows appear only with two or more invitations, starting at the first page, so
                 // only the right arrow shows.
