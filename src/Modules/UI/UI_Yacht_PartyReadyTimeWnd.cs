@@ -17,7 +17,7 @@ namespace Modules.UI
         [SerializeField] UITexture m_TxtureHelper;
 
         /// <summary>
-        /// Never reset, so it starts at 5 only on the first show of this instance.
+        /// Reset to 5 each time the window is shown.
         /// </summary>
         private int cdTime = 5;
 
@@ -37,6 +37,7 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+            cdTime = 5;
             // Shows the starting number at once; the first tick is one second later.
             ChangeColdDownUI();
             // Calls ColdDown every second by name, so the method must keep that name. Example: 5
@@ -64,6 +65,7 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
+            CancelInvoke("ColdDown");
             if(null != bgAsset)
             {
                 bgAsset.Destroy();
@@ -90,6 +92,7 @@ namespace Modules.UI
             cdTime -= 1;
             if (cdTime <= 0)
             {               
+                CancelInvoke("ColdDown");
                 Close();
             }
             else
