@@ -182,8 +182,8 @@ namespace Modules.UI
         /// <summary>
         /// Fills the tier slots around the given config and returns the tier to open (1 to 3). A
         /// middle tier loads both neighbours, and an end tier walks the chain from its own side.
-        /// The fourth and fifth branches test the same conditions as the first and third, so they
-        /// never run. Star3 therefore stays visible even for two-tier chains. Slots a branch does
+        /// The first and third branches take only three-tier chains, so two-tier chains reach the
+        /// fourth and fifth branches, which hide Star3. Slots a branch does
         /// not set keep the value from the last show.
         /// </summary>
         private int InitConfig(Item_t_Illustratedhandbook config)
@@ -191,7 +191,7 @@ namespace Modules.UI
             Star3.gameObject.SetActive(true);
 
             int index = 1;
-            if (config.f_Pre == 0 && config.f_Next != 0)
+            if (config.f_Pre == 0 && config.f_Next != 0 && Config_t_Illustratedhandbook.Singleton.GetConfig(config.f_Next).f_Next != 0)
             {
                 config_One = config;
 
@@ -210,7 +210,7 @@ namespace Modules.UI
 
                 index = 2;
             }
-            else if (config.f_Pre != 0 && config.f_Next == 0)
+            else if (config.f_Pre != 0 && config.f_Next == 0 && Config_t_Illustratedhandbook.Singleton.GetConfig(config.f_Pre).f_Pre != 0)
             {
                 config_Three = config;
                 config_Two = Config_t_Illustratedhandbook.Singleton.GetConfig(config_Three.f_Pre);
@@ -223,6 +223,7 @@ namespace Modules.UI
             {
                 config_One = config;
                 config_Two = Config_t_Illustratedhandbook.Singleton.GetConfig(config_One.f_Next);
+                config_Three = null;
 
                 Star3.gameObject.SetActive(false);
 
@@ -232,6 +233,7 @@ namespace Modules.UI
             {
                 config_Two = config;
                 config_One = Config_t_Illustratedhandbook.Singleton.GetConfig(config_Two.f_Pre);
+                config_Three = null;
 
                 Star3.gameObject.SetActive(false);
 
@@ -311,7 +313,7 @@ namespace Modules.UI
                 });
             }
             // OnHideWnd nulls bgEffect, so the effect is rebuilt on every show. bgAsset and
-            // iconAsset are destroyed there but not nulled, so they are not loaded again.
+            // iconAsset are destroyed and nulled there too, so they are loaded again.
             if (bgEffect == null)
             {
                 bgEffect = new EffectAssetItem(EffectAssetHelp.Subfolder_UI_BlindBox, "uifx_xinwumima_001");
@@ -472,11 +474,13 @@ namespace Modules.UI
             if (bgAsset != null)
             {
                 bgAsset.Destroy();
+                bgAsset = null;
                 BgTexture.mainTexture = null;
             }
             if (iconAsset != null)
             {
                 iconAsset.Destroy();
+                iconAsset = null;
                 IconTexture.mainTexture = null;
             }
 
