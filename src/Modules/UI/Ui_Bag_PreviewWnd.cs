@@ -206,6 +206,8 @@ namespace Modules.UI
                 }
             }
 
+            otherEquipList.Clear();
+            otherCharacterEquipList.Clear();
             if (equipData != null)
             {
                 Item_t_equip equipConfig = Config_t_equip.Singleton.GetConfig(equipData.ItemID);
@@ -233,6 +235,7 @@ namespace Modules.UI
             }
 
 
+            clickRideTimes = 0;
             if (isShowRide)
             {
                 // If a mount is already equipped, the ride counter starts at 1. The next ride
@@ -281,10 +284,8 @@ namespace Modules.UI
         public override void OnHideWnd()
         {
             base.OnHideWnd();
-            // Clears the cached lists and destroys every spawned character and background effect,
-            // so the next show starts without leftover models or particle objects.
-            m_DressupDataAll.Clear();
-            m_DressupData.Clear();
+            // Destroys every spawned character and background effect, so the next show starts
+            // without leftover models or particle objects.
 
             if (_selfCharacter != null)
             {
@@ -346,11 +347,11 @@ namespace Modules.UI
                 // the player toggled off are removed again here to match the toggles.
                 if (!isShowWing && wingData != null)
                 {
-                    CurCharacter().PutOffOneCostumes(wingData, false);
+                    _selfCharacter.PutOffOneCostumes(wingData, false);
                 }
                 if (!isShowRide && vehicleData != null)
                 {
-                    CurCharacter().PutOffOneCostumes(vehicleData, false);
+                    _selfCharacter.PutOffOneCostumes(vehicleData, false);
                 }
             }, null, false, true, true);
         }
@@ -1050,6 +1051,7 @@ namespace Modules.UI
         {
             if (_coupleCharacter != null)
             {
+                StopRotate();
                 DestroyAllCharacter();
                 if (m_SelfSex == m_SelectedSex)
                 {
@@ -1157,6 +1159,7 @@ namespace Modules.UI
                     }
 
                     m_Btn_SwitchSpiritMode.spriteName = "hide_sprite";
+                    isShowSpirit = false;
                 }
             }
             RefreshSpirit();
@@ -1178,6 +1181,7 @@ namespace Modules.UI
             m_TxBg.mainTexture = null;
             if (data.DataType == DataType.DefaultBg || data.ItemID == 6900)
             {
+                ClearBg();
                 m_TxBg.cachedGameObject.SetActive(true);
                 m_TxBg.SetMainTexture("Personal/Bg", "personal_default_bg");
                 return;
@@ -1220,9 +1224,24 @@ namespace Modules.UI
             }
             else
             {
+                ClearBg();
                 m_TxBg.cachedGameObject.SetActive(true);
                 m_TxBg.SetMainTexture("Personal/Bg", data.DressupConfig.f_Resources);
             }
+        }
+
+        private void ClearBg()
+        {
+            for (int i = 0; i < m_BgEffectList.Count; i++)
+            {
+                m_BgEffectList[i].Destroy();
+            }
+            m_BgEffectList.Clear();
+            for (int i = 0; i < m_BgObjList.Count; i++)
+            {
+                Destroy(m_BgObjList[i]);
+            }
+            m_BgObjList.Clear();
         }
 
         // 展示展示时装部件的剧情
