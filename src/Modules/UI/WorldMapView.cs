@@ -126,7 +126,7 @@ namespace Modules.UI
 				// Needs a child named "Collider" with a BoxCollider; without it this throws and
 				// the map fails to set up.
 				Collider = trans.Find("Collider").GetComponent<BoxCollider>();
-                this.Obj.gameObject.SetActive(true);
+                trans.gameObject.SetActive(true);
 			}
 		}
 
