@@ -68,8 +68,8 @@ public class PurchaseControl : MonoBehaviour {
                 BD.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 420);
          }
 
-        // otherPayMethod is null when the XML had no OtherPayment, and this line then throws.
-        if (payMethods.Length <= otherPayMethod.Num) {
+        // otherPayMethod is null when the XML had no OtherPayment; then every method gets a button.
+        if (otherPayMethod == null || payMethods.Length <= otherPayMethod.Num) {
             for (int i = 0; i < payMethods.Length; i++) {
                 GameObject btn = Instantiate(payMethodBtnPrefab, Vector3.zero, Quaternion.identity);
 
