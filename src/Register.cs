@@ -128,12 +128,13 @@ public class Register : MonoBehaviour
         byte[] bp = System.Text.Encoding.UTF8.GetBytes(password);
         af = Convert.ToBase64String(md5Handle.ComputeHash(bp));
         af = WWW.EscapeURL(af);
-        string str = "account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + System.DateTime.Now.Ticks.ToString();
+        string ticks = System.DateTime.Now.Ticks.ToString();
+        string str = "account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks;
 		string str2 = ZALRANEX.iAppKey + UrlInvariant.NormalSignUpUrl;
         sign = CreateSign.Sign(str, str2);
         if (!string.IsNullOrEmpty(ZALRANEX.iAppKey) && !string.IsNullOrEmpty(ZALRANEX.Token))
         {
-			url = UrlInvariant.NormalSignUpUrl + "?account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + System.DateTime.Now.Ticks.ToString() + "&sign=" + sign;
+			url = UrlInvariant.NormalSignUpUrl + "?account=" + account + "&password=" + af + "&token=" + ZALRANEX.Token + "&appkey=" + ZALRANEX.iAppKey + "&_=" + ticks + "&sign=" + sign;
         }
         StartCoroutine(WebRequest());
 	}
@@ -209,7 +210,8 @@ public class Register : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
-        XmlParse(www.text);
+        if (!string.IsNullOrEmpty(www.text))
+            XmlParse(www.text);
         if (www.isDone && www.error == null)
         {
             UnityEngine.Debug.Log(www.text);
