@@ -147,7 +147,7 @@ namespace SeldaLor
                     }
 
                     // Detection only runs for ads the player has clicked (see Advert.AdvertClick).
-                    foreach (string id in _adIdList)
+                    foreach (string id in new List<string>(_adIdList))
                     {
                         if (String.Equals(id, advertId) && _adTaskDic.ContainsKey(id) && _adTaskDic[id] != null)
                         {
