@@ -210,7 +210,7 @@ namespace SeldaLor
 
                 if (PlayerPrefs.HasKey("Language"))
                 {
-                    string[] temps = PrivacyLanguage.Split('-');
+                    string[] temps = PlayerPrefs.GetString("Language").Split('-');
                     PrivacyLanguage = temps[0];
                 }
 
@@ -586,7 +586,7 @@ namespace SeldaLor
             {
                 UnityEngine.Debug.LogError("初始化未完成");
             }
-            if (ZALRANEXConector.zalranex.CurrentRegion.Equals("CN"))
+            if (!"CN".Equals(ZALRANEXConector.zalranex.CurrentRegion))
             {
                 UnityEngine.Debug.LogError("当前设备地区未在中国");
             }
