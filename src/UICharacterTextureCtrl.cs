@@ -187,13 +187,14 @@ public class UICharacterTextureCtrl : MonoBehaviour
         Vector3 top = Vector3.Lerp(m_Top, m_Far, m_xDistance);
         Vector3 bottom = Vector3.Lerp(m_Bottom, m_Far, m_xDistance);
 
-        if (m_CanMove)
+        if (m_CanMove || m_CanScale)
         {
             m_Ca.transform.localPosition = Vector3.Lerp(bottom, top, m_yDistance);
         }
         // Rotation is applied whenever RePosition runs, so m_Rotation is cleared on scroll to stop
         // scrolling from spinning the model.
         targetPlayer.PlayerModelTrans.Rotate(Vector3.up, -m_Rotation);
+        m_Rotation = 0;
 
     }
 }
