@@ -85,6 +85,7 @@ public class UIFishingTextureCtrl : MonoBehaviour
     {
         if (targetFishing == null)
             return;
+        m_Rotation = 0;
         if (Input.touchCount > 1)
         {
             if (m_CanScale)
