@@ -193,6 +193,7 @@ public class UIModelTextureCtrl : MonoBehaviour
 
         // Spins the model about the world up axis by the last drag step.
         targetModel.ModelTrans.Rotate(Vector3.up, -m_Rotation);
+        m_Rotation = 0;
     }
 
     private void OnDestroy()
