@@ -83,8 +83,12 @@ public class UI_Cell_CourtyardTask : MonoBehaviour
                 Debug.LogError("UNKNOW GENDER");
                 break;
         }
-        // At most three reward slots are filled; with fewer than three, the remaining cells keep
-        // whatever they showed before.
+        // At most three reward slots are filled; with fewer than three, the remaining cells are
+        // hidden.
+        for (int i = 0; i < rewardCellList.Count; i++)
+        {
+            rewardCellList[i].gameObject.SetActive(i < itemList.Count && i < 3);
+        }
         if (itemList.Count > 3)
         {
             for (int i = 0; i < 3; i++)
