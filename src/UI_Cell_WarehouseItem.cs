@@ -140,8 +140,12 @@ public class UI_Cell_WarehouseItem : MonoBehaviour
     void LoadIcon(HomeHouseData item, UITextureEx texture)
     {
         string iconName = Config_t_item.Singleton.GetConfig(item.itemID).f_IconName;
-        // Overwrites iconAsset without destroying the previous one. ClearIcon runs only on hide or
-        // destroy.
+        // Destroys the previous iconAsset before loading the next one, so its load, if still
+        // under way, sets no texture. ClearIcon runs only on hide or destroy.
+        if (iconAsset != null)
+        {
+            iconAsset.Destroy();
+        }
         iconAsset = new ImageAssetItem("ItemIcon/", iconName, true, false);
         iconAsset.Load(()=> 
         {
