@@ -147,14 +147,15 @@ public class UI_Cell_WarehouseSellAllItem : MonoBehaviour
         amount.text =  item.count.ToString();
         LoadIcon(item, m_item_icon);
         // Highlighted by default; a stack found by indexID in the deselected list is
-        // unhighlighted. isSelected is not updated here, so a reused cell can disagree with its
-        // highlight.
+        // unhighlighted. isSelected is set here to match the highlight.
         transform.GetChild(2).gameObject.SetActive(true);
+        isSelected = true;
         for (int i = 0; i < warehouse.sellAllItemList_original.Count; i++)
         {
             if (warehouse.sellAllItemList_original[i].indexID == item.indexID)
             {
                 transform.GetChild(2).gameObject.SetActive(false);
+                isSelected = false;
             }
 
         }
