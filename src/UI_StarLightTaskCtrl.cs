@@ -31,10 +31,9 @@ internal class UI_StarLightTaskCtrl : MonoBehaviour
     private UIScrollView m_ScrollViewWeek;
     public void Awake()
     {
-        // Day count is one less than the quest list length, so the last quest is never given a
-        // cell in the direct-fill branch. With 7 quests, dayCount is 6 and cells 0 to 5 are
-        // filled.
-        int dayCount = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientTask>.Singleton.StarLightDayQuestList.Count - 1;
+        // Day count is the quest list length, so every quest is given a cell in the direct-fill
+        // branch. With 6 quests, dayCount is 6 and cells 0 to 5 are filled.
+        int dayCount = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientTask>.Singleton.StarLightDayQuestList.Count;
         // At 6 or fewer, every entry fits in the serialized cells, so wrapping is disabled and
         // each cell is bound once. This assumes m_ListDayTaskItem holds at least dayCount cells.
         if (dayCount <= 6)
@@ -58,8 +57,7 @@ internal class UI_StarLightTaskCtrl : MonoBehaviour
         else
         {
             m_WrapContentDay.minIndex = 0;
-            // The wrap range covers the full quest list. Unlike the direct-fill branch, the last
-            // quest is included here.
+            // The wrap range covers the full quest list, including the last quest.
             m_WrapContentDay.maxIndex = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientTask>.Singleton.StarLightDayQuestList.Count - 1;
             m_WrapContentDay.onInitializeItem = OnInitializeDayItem;
         }
@@ -116,7 +114,7 @@ internal class UI_StarLightTaskCtrl : MonoBehaviour
         ResetChildPos();
         m_WrapContentDay.UpdateAllItem(false);
         m_WrapContentWeek.UpdateAllItem(false);
-        int dayCount = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientTask>.Singleton.StarLightDayQuestList.Count - 1;
+        int dayCount = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientTask>.Singleton.StarLightDayQuestList.Count;
         if (dayCount <= 6)
         {
             for (int i = 0, imax = m_ListDayTaskItem.Count; i < imax; ++i)
