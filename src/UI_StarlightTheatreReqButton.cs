@@ -24,6 +24,7 @@ public class UI_StarlightTheatreReqButton : UI_BaseWidget
     private int m_index;
 
     private ImageAssetItem m_iconAsset;
+    private int m_photoRequestId;
 
     private void Awake()
     {
@@ -51,6 +52,7 @@ public class UI_StarlightTheatreReqButton : UI_BaseWidget
         // Drop the previous frame and portrait first, so a slot reused for another role never
         // shows the old one while the new loads.
         ClearRoleIcon();
+        int requestId = ++m_photoRequestId;
 
         var frameName = ItemCommonDef.GetPlayerFrameName(frameID);
         m_iconAsset = new ImageAssetItem("ItemIcon/", frameName, true, false);
@@ -71,6 +73,8 @@ public class UI_StarlightTheatreReqButton : UI_BaseWidget
             {
                 // The filled state replaces the empty-seat state only once the portrait has
                 // arrived.
+                if (requestId != m_photoRequestId)
+                    return;
                 m_objNone.SetActive(false);
                 m_objExit.SetActive(true);
                 m_textureIcon.mainTexture = data.texture;
@@ -81,6 +85,7 @@ public class UI_StarlightTheatreReqButton : UI_BaseWidget
     {
         // Shows the empty-seat state; textures are left as they are and are cleared by the next
         // Reset or OnDestroy.
+        m_photoRequestId++;
         m_objNone.SetActive(true);
         m_objExit.SetActive(false);
     }
