@@ -14,6 +14,7 @@ public class UI_StarlightTheatreRewardWidget : UI_BaseWidget
     private byte m_index;
     private int m_sNeeded;
     private UnityGMClient.PerformAlbumInfo m_data;
+    private GoodsItemCtrl m_goodsItem;
 
     public bool Received
     {
@@ -69,9 +70,12 @@ public class UI_StarlightTheatreRewardWidget : UI_BaseWidget
 
         // 加道具图标
         ClientData.ClientItemData item = ClientData.ClientItemData.CreateItem(rewardid, (uint)count);
-        // A fresh item icon is added as a child on every Reset, so repeated Resets stack icons.
-        GoodsItemCtrl goodsItem = NGUITools.AddChild(gameObject, GoodsItemCtrl.prefab).GetComponent<GoodsItemCtrl>();
-        goodsItem.SetScale(GoodsItemCtrl.minScale);
-        goodsItem.Show(item, Received);
+        // The item icon is added as a child on the first Reset and reused afterwards.
+        if (m_goodsItem == null)
+        {
+            m_goodsItem = NGUITools.AddChild(gameObject, GoodsItemCtrl.prefab).GetComponent<GoodsItemCtrl>();
+            m_goodsItem.SetScale(GoodsItemCtrl.minScale);
+        }
+        m_goodsItem.Show(item, Received);
     }
 }
