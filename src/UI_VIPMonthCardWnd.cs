@@ -127,6 +127,7 @@ public class UI_VIPMonthCardWnd : UI_BaseWidget
         // return null and the next line throws.
         Item_t_activity_card_reward t_activity_card_reward = Array.Find(Config_t_activity_card_reward.Singleton.Array, c => c.f_ID == id);
         var rewardsGive = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? t_activity_card_reward.f_DailyRewardM : t_activity_card_reward.f_DailyRewardF);
+        m_btnRewardsBG.gameObject.SetActive(true);
         for (int i = 0; i < rewardsGive.Count; i++)
         {
             GoodsItemCtrl rw;
