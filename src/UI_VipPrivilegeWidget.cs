@@ -554,7 +554,7 @@ public class UI_VipPrivilegeWidget : UI_BaseWidget
             // zero.
             if (item_t_vip.f_GoldGain > 0u && item_t_vip.f_EXPGain > 0u)
             {
-                stringBuilder.AppendLine(string.Format(Localization.Get("特权{0}: 舞蹈大厅，与您共舞的所有人，经验奖励+{1}%、金币奖励+{2}%"), num++, item_t_vip.f_GoldGain.ToString(), item_t_vip.f_EXPGain.ToString()));
+                stringBuilder.AppendLine(string.Format(Localization.Get("特权{0}: 舞蹈大厅，与您共舞的所有人，经验奖励+{1}%、金币奖励+{2}%"), num++, item_t_vip.f_EXPGain.ToString(), item_t_vip.f_GoldGain.ToString()));
             }
             if (item_t_vip.f_FashionCollocationNum > 0)
             {
