@@ -28,8 +28,14 @@ public class URLEncoder
             // 判断当前字符是否需要编码
             if (NeedConvert(c))
             {
-                // 需要编码就必须是个char类型，然后转换为Byte类型。
-                byte[] arr = Encoding.UTF8.GetBytes(c.ToString());
+                // 需要编码就取出当前字符（代理对则取两个char），然后转换为Byte类型。
+                string s = c.ToString();
+                if (char.IsHighSurrogate(c) && i + 1 < str.Length && char.IsLowSurrogate(str[i + 1]))
+                {
+                    s = str.Substring(i, 2);
+                    i++;
+                }
+                byte[] arr = Encoding.UTF8.GetBytes(s);
                 foreach (var item in arr)
                 {
                     // item是一个十进制的Byte值，现在变成16进制大写字母
