@@ -7,7 +7,7 @@ namespace UnityGMClient
     /// </summary>
     public class GameMsg_S2C_CoupleHideRes : GameMsgBase
     {
-        public GameMsg_S2C_CoupleHideRes() : base(GameMsgType.MSG_S2C_CoupleHideRes)
+        public GameMsg_S2C_CoupleHideRes() : base(GameMsgType.Msg_S2C_CoupleHideRes)
         {
         }
 

@@ -96,6 +96,7 @@ namespace UnityGMClient.Network
             OnUpdateCoupleName = null;
             OnNotifyChangeLoveDeclaration = null;
             OnPushCoupleInfo = null;
+            OnPushUsedRing = null;
             OnNotifyCreateWeddingRoom = null;
             OnApplyForDivorcesRes = null;
             OnNotifyDivorced = null;
@@ -104,6 +105,7 @@ namespace UnityGMClient.Network
             OnChangeCoupleActionState = null;
             OnCoupleDiaryCheckInRes = null;
             OnCoupleDiaryPublishRes = null;
+            OnCoupleDiarySynInfo = null;
             OnMeetInfoSync = null;
             OnMeetChangeSexRes = null;
             OnMeetChangeStateRes = null;
@@ -124,6 +126,7 @@ namespace UnityGMClient.Network
             OnRingEquipEffectRes = null;
             OnRingNotifyEquipEffect = null;
             OnRingKeepLevelRes = null;
+            OnCoupleHideRes = null;
         }
 
         /// <summary>
@@ -182,6 +185,7 @@ namespace UnityGMClient.Network
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_Ring_NotifyEquipEffect, GameMsg_S2C_Ring_NotifyEquipEffect.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_UpdateEquipedRing, GameMsg_S2C_UpdateEquipedRing.CreateMsg);
             CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.MSG_S2C_UpdateEquipedRingEffect, GameMsg_S2C_UpdateEquipedRingEffect.CreateMsg);
+            CSingleton<CGameClient>.Singleton.msgMap.AddMsgConstructer(GameMsgType.Msg_S2C_CoupleHideRes, GameMsg_S2C_CoupleHideRes.CreateMsg);
         }
 
         public bool ContainsMsgProcesser(UInt16 msgId)

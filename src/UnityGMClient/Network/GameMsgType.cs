@@ -257,7 +257,6 @@ namespace UnityGMClient.Network
         MSG_S2C_CoupleDiary_CheckInRes = 0x1508,
         MSG_S2C_CoupleDiary_PublishRes = 0x1509,
         MSG_S2C_CoupleDiary_SynInfo = 0x150A,
-        MSG_S2C_CoupleHideRes = 0x150B,
         MSG_S2C_CoupleSeparateRequestFail = 0x150C,
         MSG_S2C_CoupleSeparateRequestSuc = 0x150D,
         MSG_S2C_GetCoupleInfoResult = 0x150E,
