@@ -126,7 +126,6 @@ namespace UnityGMClient.Network
 							if (len != msgSize)
 							{
 								CSingleton<CTrace>.Singleton.error("handleXQMsg position error, pos = {0}, read pos = {1}, size = {2}, id = {3}", readBuffer.getPostion().ToString(), startPos.ToString(), msgSize.ToString(), msgType.ToString());
-								readBuffer.setMaxDataPostion(startPos + msgSize);
 								readBuffer.setPostion(startPos + msgSize);
 							}
 							else
@@ -136,8 +135,9 @@ namespace UnityGMClient.Network
 						}
 						else
 						{
-							// After a failed decode the position is left wherever the decoder
-							// stopped, and true is still returned.
+							// After a failed decode the position is moved to the frame end, and
+							// true is still returned.
+							readBuffer.setPostion(startPos + msgSize);
 							UnityEngine.Debug.LogError("Decode message failed, Message msgId" + msgType.ToString() + "===>" + msgSize.ToString());
 						}
 					}
