@@ -47,9 +47,9 @@ namespace UtilRp
         {
             if (m_ui == null)
             {
-                // The new widget is not synced to Satisfy here; it only updates on the next change
-                // of condition.
+                // The new widget is synced to the current state as soon as it is created.
                 m_ui = LittleRedPointWidget.Create(parent, pos);
+                ShowOrHideUI();
             }
         }
 
@@ -71,10 +71,12 @@ namespace UtilRp
                 if (ParentNode != NodeId.None)
                 {
                     RedPoint parent = RedPointManager.Singleton.GetRedPointById(ParentNode);
-                    // Passes this node's own value straight up, so clearing one child clears the
-                    // parent even if a sibling is still set; the parent must be registered, or
-                    // this throws NullReferenceException.
-                    parent.SetCondition(Satisfy);
+                    // Refreshes each ancestor's badge without changing its own condition.
+                    while (parent != null)
+                    {
+                        parent.ShowOrHideUI();
+                        parent = parent.ParentNode != NodeId.None ? RedPointManager.Singleton.GetRedPointById(parent.ParentNode) : null;
+                    }
                 }
                 ShowOrHideUI();
             }
