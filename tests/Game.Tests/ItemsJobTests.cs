@@ -139,6 +139,33 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The mall closed and opened again fills its goods again, and a goods cell clicked is
+        /// tried on the model loaded for the new visit.
+        /// </summary>
+        [Fact]
+        public void TheMallOpenedAgainFillsItsGoodsAndTriesThemOn()
+        {
+            ReachTheWorld("items07");
+            UIWndBase world = UIManager.GetUIWnd(UIFlag.ui_world);
+            Click(world, "m_BtnShop");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_mall)));
+            UI_MallWnd mall = (UI_MallWnd)UIManager.GetUIWnd(UIFlag.ui_mall);
+            Assert.True(FramesUntil(() => Object.FindObjectsOfType<UI_Cell_MallGoods>().Length == 6));
+            Frames(30);
+            Click(mall, "m_BtnGoBack");
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_mall));
+
+            Click(world, "m_BtnShop");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_mall)));
+            Frames(30);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+            Assert.Equal("外套", mall.transform.Find(string.Format(Goods, 0) + "/m_LabelName").GetComponent<UILabel>().text);
+            Click(mall, string.Format(Goods, 0));
+            Assert.True(mall.transform.Find(string.Format(Goods, 0) + "/m_IsEquipped").gameObject.activeSelf);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// In the bag: the hairstyle that expires is resolved, an outfit is worn and saved, the
         /// starting gift pack is used and its contents shown, and a recipe synthesised.
         /// </summary>
