@@ -789,7 +789,7 @@ namespace Modules.UI
                 currPage = currPage + 1;
                 if (currPage >= totalPage)
                 {
-                    currPage = totalPage;
+                    currPage = Math.Max(totalPage - 1, 0);
                     return;
                 }
 
