@@ -372,6 +372,26 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
+        /// <summary>The gift packs' window, closed and opened again from the egg, closes again.</summary>
+        [Fact]
+        public void TheGiftPacksWindowOpensAndClosesASecondTime()
+        {
+            ReachTheWorld();
+            GameObject egg = UIManager.GetUIWnd(UIFlag.ui_world).transform.Find("m_BtnEasterEggs").gameObject;
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object session = typeof(GameServer.GameServer).GetMethod("SessionOf", flags).Invoke(m_Server, new object[] { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID });
+            typeof(GameServer.GameServer).GetMethod("Send", flags).Invoke(m_Server, new[] { session, new GameMsg_S2C_UpdateRoleExp { m_nLevel = 10 } });
+            Assert.True(FramesUntil(() => egg.activeSelf));
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(UICamera.Click(egg));
+                Assert.True(FramesUntil(() => Showing(UIFlag.ui_mall_gift_bag)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_mall_gift_bag), "m_Back");
+                Assert.False(Showing(UIFlag.ui_mall_gift_bag));
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         /// <summary>
         /// The world shows the growth line's next function, and its button opens the window that
         /// lists the functions whose rewards are not taken.
