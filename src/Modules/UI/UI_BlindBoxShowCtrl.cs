@@ -111,9 +111,8 @@ namespace Modules.UI
                 else
                 {
                     System.Random random = new System.Random();
-                    // Next(2, 5) returns 2, 3 or 4, since the upper bound is exclusive, so the
-                    // range is wider than the two ids used above.
-                    model = (uint)random.Next(2, 5);
+                    // Next(3, 5) returns 3 or 4, the two ids used above.
+                    model = (uint)random.Next(3, 5);
                 }
             }
             mSelfBaby = m_textureBaby.BabyRenderer.CreateModel(model, m_ListBabyEquip);
