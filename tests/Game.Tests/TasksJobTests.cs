@@ -351,6 +351,58 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A box in the cabinet is given: the friend window opens on the first of two friends
+        /// chosen; the second chosen and the window closed, it opens again on the first alone.
+        /// </summary>
+        [Fact]
+        public void TheFriendWindowOfAGiftOpensAgainOnItsFirstFriendAlone()
+        {
+            ReachTheWorld();
+            uint self = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID;
+            using OtherPlayer anna = new OtherPlayer(m_Server.Port, "playerA", "Anna");
+            using OtherPlayer bella = new OtherPlayer(m_Server.Port, "playerB", "Bella");
+            foreach (OtherPlayer friend in new[] { anna, bella })
+            {
+                friend.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { self } });
+                Assert.True(FramesUntil(() => Showing(UIFlag.ui_friend_apply_box)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_friend_apply_box), "okBtn");
+                Assert.True(FramesUntil(() => CSingleton<ClientFriend>.Singleton.IsFriend(friend.Role.m_nRoleID)));
+            }
+            Assert.True(UICamera.Click(GameObject.Find("m_BtnBlindBox")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_WrapContentHelpMall/m_WrapContent/0/m_ArryGoods"));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_blind_box_buy) && ClientBlindBox.Singleton.ListCurrVecID.Count == 2));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box_buy/m_WrapContentHelp/m_WrapContent/0/m_ArryGoods"));
+            UIWndBase shop = UIManager.GetUIWnd(UIFlag.ui_blind_box_buy);
+            Click(shop, "m_SpriteSelectiveBuy");
+            Click(shop, "m_BuyCtrl/m_BtnOK");
+            Assert.True(FramesUntil(() => ClientBlindBox.Singleton.GetNotOpenBlindBox().Count == 1));
+            Click(shop, "m_SpriteClose");
+            Assert.True(UICamera.Click("UI Root/Camera/ui_blind_box/m_OneTagManager/m_Cell#3"));
+
+            const string give = "UI Root/Camera/ui_blind_box/m_WrapContentHelpCabine/m_WrapContent/0/m_ArryGoods/m_SpriteBtnGive";
+            System.Func<string[]> chosen = () => System.Array.ConvertAll(System.Array.FindAll(
+                UIManager.GetUIWnd(UIFlag.ui_select_friend).GetComponentsInChildren<UI_CellFriendInfo>(),
+                c => c.transform.Find("SelectedFlag/On").gameObject.activeSelf), c => c.transform.Find("m_LabelName").GetComponent<UILabel>().text);
+            Assert.True(UICamera.Click(give));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_friend)));
+            EngineLoop.Frame(0.05f);
+            string first = Assert.Single(chosen());
+            UI_CellFriendInfo other = System.Array.Find(UIManager.GetUIWnd(UIFlag.ui_select_friend).GetComponentsInChildren<UI_CellFriendInfo>(),
+                c => !c.transform.Find("SelectedFlag/On").gameObject.activeSelf);
+            Assert.True(UICamera.Click(other.gameObject));
+            Assert.NotEqual(first, Assert.Single(chosen()));
+            Click(UIManager.GetUIWnd(UIFlag.ui_select_friend), "m_btnClose");
+            Assert.True(FramesUntil(() => !Showing(UIFlag.ui_select_friend)));
+
+            Assert.True(UICamera.Click(give));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_select_friend)));
+            EngineLoop.Frame(0.05f);
+            Assert.Equal(new[] { first }, chosen());
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        }
+
+        /// <summary>
         /// The world's new-goods egg needs level 10 (t_levellock's 105) and a new good among the
         /// mall's that t_quest_condition names (the gift pack): hidden at level 1, it shows once
         /// the role reaches 10, as a dance's experience would take it there.
