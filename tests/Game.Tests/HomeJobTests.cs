@@ -122,6 +122,31 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The hatch window, closed back to the spirit window and opened again, shows its
+        /// background again.
+        /// </summary>
+        [Fact]
+        public void TheHatchWindowOpenedAgainShowsItsBackground()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click(GameObject.Find("WorldMap2(Clone)/City/Buildings/ElvenTown/Collider")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_spirit), "btnIncubate");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_hatch_eggs)));
+            UIWndBase hatch = UIManager.GetUIWnd(UIFlag.ui_spirit_hatch_eggs);
+            UITexture bg = Field(hatch, "bgTexture").GetComponent<UITexture>();
+            Assert.True(FramesUntil(() => bg.mainTexture != null));
+
+            Assert.True(UICamera.Click(Field(hatch, "btnClose")));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_spirit), "btnIncubate");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_spirit_hatch_eggs)));
+            Assert.True(FramesUntil(() => bg.mainTexture != null));
+            Assert.Null(m_Log.Find(l => l.StartsWith("Exception")));
+            AppInterface.RoomModule.QuitRoom();
+        }
+
+        /// <summary>
         /// The map's courtyard enters the own courtyard with its main window; its pet window shows
         /// the courtyard's pet at the first place.
         /// </summary>
