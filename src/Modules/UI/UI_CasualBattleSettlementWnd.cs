@@ -44,6 +44,7 @@ namespace Modules.UI
                 return;
             }
             m_Score.text = m_SettlementInfo.myScore.ToString();
+            m_SelfLevelSp.cachedGameObject.SetActive(true);
             // Sharing and the S-perfect effect are shown only for a win with grade S in Common or
             // StarBoss dance types.
             if (m_SettlementInfo.isWin && m_SettlementInfo.selfLv == eSettlementLevel.S)
