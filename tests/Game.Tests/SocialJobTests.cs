@@ -185,6 +185,37 @@ namespace Game.Tests
                 Assert.Contains(anna.Expect<GameMsg_S2C_SyncFriendList>(l => l.m_listFriend.Count > 0).m_listFriend, f => f.RoleID == self);
             }
         }
+
+        [Fact]
+        public void AFriendRequestStillWaitsOnTheRequestsTabAfterAnotherTab()
+        {
+            ReachTheWorld("playerB");
+            using (OtherPlayer anna = new OtherPlayer(m_Server.Port, "playerA", "Anna"))
+            {
+                anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID } });
+                Showing(UIFlag.ui_friend_apply_box);
+                ClickNamed("m_BtnSociety");
+                UIWndBase society = Showing(UIFlag.ui_society);
+                // The tabs take touches once started; the requests tab lists them a frame after
+                // it shows.
+                EngineLoop.Frame(0.05f);
+                ClickNamed("UI Root/Camera/ui_society/Tags/m_Tags#4");
+                EngineLoop.Frame(0.05f);
+                EngineLoop.Frame(0.05f);
+                Assert.NotNull(Named(society, "m_BtnAgreeAll"));
+                ClickNamed("UI Root/Camera/ui_society/Tags/m_Tags#1");
+                Assert.Single(CSingleton<ClientFriend>.Singleton.ListFriendApply);
+
+                // Back on the requests, Anna's still waits and is taken.
+                ClickNamed("UI Root/Camera/ui_society/Tags/m_Tags#4");
+                EngineLoop.Frame(0.05f);
+                EngineLoop.Frame(0.05f);
+                GameObject agreeAll = Named(society, "m_BtnAgreeAll");
+                Assert.NotNull(agreeAll);
+                Assert.True(UICamera.Click(agreeAll));
+                Assert.True(FramesUntil(() => CSingleton<ClientFriend>.Singleton.IsFriend(anna.Role.m_nRoleID)));
+            }
+        }
     }
 
     /// <summary>The server stand-in's rules for the friend lists, between two players.</summary>
