@@ -269,10 +269,12 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
-        [Fact]
-        public void TheTheatresFirstSongIsDancedWithAFriendFromItsAlbumAndSettledWithItsAward()
+        /// <summary>
+        /// The other player's friend request is taken, then the theatre opens from the map on its
+        /// first theme's albums.
+        /// </summary>
+        UIWndBase OpenTheTheatresAlbumsWithAFriend(OtherPlayer other)
         {
-            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
             ReachTheWorld("player01");
             other.Send(new UnityGMClient.GameMsg_C2S_FriendApply { m_listRoleID = { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID } });
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_friend_apply_box)));
@@ -282,6 +284,14 @@ namespace Game.Tests
             Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre)));
             UIWndBase wnd = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre);
             Click(wnd, "m_themesWidget/Theme/m_button");
+            return wnd;
+        }
+
+        [Fact]
+        public void TheTheatresFirstSongIsDancedWithAFriendFromItsAlbumAndSettledWithItsAward()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            UIWndBase wnd = OpenTheTheatresAlbumsWithAFriend(other);
             Assert.True(wnd.GetComponentInChildren<UI_StarlightTheatreAlbumsWidget>().gameObject.activeInHierarchy);
             Assert.True(FramesUntil(() => !wnd.GetComponentInChildren<UI_StarlightTheatreThemesWidget>(true).gameObject.activeInHierarchy));
             // The row starts on its first album, the selected one: the gift button shows its
@@ -341,6 +351,34 @@ namespace Game.Tests
             Click(wnd, "m_buttonClose");
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_starlight_theatre));
             Assert.True(UIManager.IsUIShowing(UIFlag.ui_world) && UIManager.GetUIWnd(UIFlag.ui_world).gameObject.activeInHierarchy);
+            Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
+        /// A co-singer's seat asked again, after its friend list was closed, lists the friend once.
+        /// </summary>
+        [Fact]
+        public void TheTheatresFriendListAskedAgainListsTheFriendOnce()
+        {
+            using var other = new OtherPlayer(m_Server.Port, "other01", "Lily");
+            UIWndBase wnd = OpenTheTheatresAlbumsWithAFriend(other);
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(wnd.GetComponentsInChildren<UI_StarlightTheatreAlbumWidget>().First().transform.Find("m_button").gameObject));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_song)));
+            UIWndBase songs = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_song);
+            Assert.True(FramesUntil(() => songs.GetComponentsInChildren<UI_StarlightTheatreSongWidget>().Any(w => w.transform.parent.name == "m_grid")));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(songs.GetComponentsInChildren<UI_StarlightTheatreSongWidget>().First(w => w.transform.parent.name == "m_grid").transform.Find("m_buttonObj").gameObject));
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(UICamera.Click("UI Root/Camera/ui_starlight_theatre_song/m_songInfoWidget/Seats/Seat#2/m_button"));
+                UIWndBase friends = UIManager.GetUIWnd(UIFlag.ui_starlight_theatre_request_friend);
+                EngineLoop.Frame(0.05f);
+                Assert.Single(Labels(friends), t => t.StartsWith("Lily"));
+                Click(friends, "m_btnClose");
+                Assert.True(FramesUntil(() => !UIManager.IsUIShowing(UIFlag.ui_starlight_theatre_request_friend)));
+                EngineLoop.Frame(0.05f);
+            }
             Assert.DoesNotContain(m_Log.ToArray(), l => l.StartsWith("Exception"));
         }
     }

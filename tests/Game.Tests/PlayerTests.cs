@@ -34,8 +34,10 @@ namespace Game.Tests
             // have loaded the system settings).
             typeof(Config_t_system_config).GetProperty("Singleton").SetValue(null, null);
             typeof(CSingleton<UYooAsset.YooAssetMgr>).GetField("s_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            // No role's data (items, goods, ...) is left from another test's login.
+            // No role's data (items, goods, ...) is left from another test's login, nor a window
+            // that another test's room left to open on the way back to the world.
             Main.ClearData();
+            UI_WorldWnd.NEEDOPENUI = UIFlag.none;
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
                 if (t.parent == null)
                     m_RootsBefore.Add(t);
