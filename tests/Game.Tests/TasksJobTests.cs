@@ -286,6 +286,25 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The world tour, closed and opened again from the map's plane, shows its background again.
+        /// </summary>
+        [Fact]
+        public void TheWorldTourOpenedAgainShowsItsBackground()
+        {
+            ReachTheWorld();
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Plane/Collider"));
+                Assert.True(FramesUntil(() => Showing(UIFlag.ui_travel_world)));
+                UIWndBase tour = UIManager.GetUIWnd(UIFlag.ui_travel_world);
+                Assert.True(FramesUntil(() => tour.transform.Find("m_textureBackground").GetComponent<UITexture>().mainTexture != null));
+                Click(tour, "m_btnClose");
+                Assert.False(Showing(UIFlag.ui_travel_world));
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// The blind box button opens the boxes' mall, whose series opens its shop: its slots show
         /// the series' two styles; both are chosen and bought in gold, and in the cabinet a box is
         /// opened, showing its style.
