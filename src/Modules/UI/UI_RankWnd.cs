@@ -147,17 +147,6 @@ namespace Modules.UI
             contentSV.onDragFinished = SVDragFinished;
             contentSV.onDragStarted = SVDragStart;
 
-            if (imageAssetItem == null)
-            {
-                imageAssetItem = new ImageAssetItem("UI_BG/", "RankBG", false, false);
-            }
-            if (imageAssetItem != null)
-            {
-                imageAssetItem.Load(() =>
-                {
-                    texBg.mainTexture = imageAssetItem.TexObject as Texture;
-                });
-            }
             // Anchor_TR is registered with the left safe-area side, the same as Anchor_Left.
             SafeArea.AddComponent(transform.Find("panel_28/Anchor_Left"), ESafeArea.Left, null, false, ESafeAreaOffset.All);
             SafeArea.AddComponent(transform.Find("panel_28/RightAchor"), ESafeArea.Right, null, false, ESafeAreaOffset.All);
@@ -227,6 +216,14 @@ namespace Modules.UI
         {
             base.OnShowWnd(wndData);
             LoadAsset();
+            if (imageAssetItem == null)
+            {
+                imageAssetItem = new ImageAssetItem("UI_BG/", "RankBG", false, false);
+                imageAssetItem.Load(() =>
+                {
+                    texBg.mainTexture = imageAssetItem.TexObject as Texture;
+                });
+            }
             // ExData carries whether the window was opened from the bulim gather screen. When it
             // is absent, the value from the last opening stays.
             if (wndData != null && wndData.ExData != null)
@@ -297,7 +294,7 @@ namespace Modules.UI
             base.OnHideWnd();
             // Cleanup runs in a set order: general controls, then platform UIs and the rank
             // controller, then background and models, then the billboard template. The background
-            // item is set to null so the next InitWndOnAwake-style check can reload it.
+            // item is set to null so the next show reloads it.
             for (int i = 0, imax = listRankGeneralCtrl.Count; i < imax; i++)
             {
                 listRankGeneralCtrl[i].Hide();
