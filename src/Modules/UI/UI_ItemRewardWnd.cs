@@ -59,11 +59,6 @@ namespace Modules.UI
         {
             base.InitWndOnAwake();
             m_IsClickMask = false;
-            m_imageAsset = new ImageAssetItem("UI_BG/", "reward_lowbg");
-            m_imageAsset.Load(new Action(() =>
-            {
-                m_rewardBg.mainTexture = m_imageAsset.TexObject;
-            }));
 
             InitAudio();
         }
@@ -71,6 +66,14 @@ namespace Modules.UI
         public override void OnShowWnd(UIWndData wndData)
         {
             base.OnShowWnd(wndData);
+            if (m_imageAsset == null)
+            {
+                m_imageAsset = new ImageAssetItem("UI_BG/", "reward_lowbg");
+                m_imageAsset.Load(new Action(() =>
+                {
+                    m_rewardBg.mainTexture = m_imageAsset.TexObject;
+                }));
+            }
 
             UICoroutine.uiCoroutine.StartCoroutine(AddRewardItem(wndData));
 
