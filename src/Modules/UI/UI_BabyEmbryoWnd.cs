@@ -99,12 +99,6 @@ namespace Modules.UI
             //监听目标状态改变
             Messenger.AddListener(MessengerEventDef.Baby_OnBabyInfoChangedRes, OnBabyInfoChangeRes);
 
-            m_imageAsset = new ImageAssetItem("Baby", "bgBabyEmploy", true);
-            m_imageAsset.Load(() =>
-            {
-                m_textureBg.mainTexture = m_imageAsset.TexObject as UnityEngine.Texture;
-            });
-
             SafeArea.AddComponent(transform.Find("UI_CommonCurrency/Panel_20/Anchor_TL"),
              ESafeArea.Left, null);
 
@@ -242,6 +236,14 @@ namespace Modules.UI
         {
             m_babyID = (uint)wndData.ExData;
             base.OnShowWnd(wndData);
+            if (m_imageAsset == null)
+            {
+                m_imageAsset = new ImageAssetItem("Baby", "bgBabyEmploy", true);
+                m_imageAsset.Load(() =>
+                {
+                    m_textureBg.mainTexture = m_imageAsset.TexObject as UnityEngine.Texture;
+                });
+            }
             ResetWnd();
         }
 
