@@ -147,7 +147,7 @@ public class UIFishingTextureCtrl : MonoBehaviour
         Vector3 end = Vector3.Lerp(m_Top, m_Far, m_xDistance);
         Vector3 start = Vector3.Lerp(m_Bottom, m_Far, m_xDistance);
         //给相机位置
-        if (m_CanMove)
+        if (m_CanMove || m_CanScale)
         {
             m_Ca.transform.localPosition = Vector3.Lerp(start, end, m_yDistance);
         }
