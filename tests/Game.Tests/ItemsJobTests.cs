@@ -230,6 +230,29 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The bag's preview, closed and opened again, shows the role's model as at first: it keeps
+        /// the backgrounds that it listed as it woke.
+        /// </summary>
+        [Fact]
+        public void TheBagsPreviewOpensAgainAfterItsClose()
+        {
+            ReachTheWorld("items08");
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(UICamera.Click(GameObject.Find("m_BtnSwitch")));
+                Assert.True(UICamera.Click(GameObject.Find("m_BtnBag")));
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_bag)));
+                Click(UIManager.GetUIWnd(UIFlag.ui_bag), "m_BtnPreview");
+                Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_bag_preview)));
+                UIWndBase preview = UIManager.GetUIWnd(UIFlag.ui_bag_preview);
+                Assert.True(FramesUntil(() => preview.GetComponentInChildren<UICharacterTextureCtrl>().TargetPlayer != null));
+                UIManager.HideUIWnd(UIFlag.ui_bag_preview);
+                UIManager.HideUIWnd(UIFlag.ui_bag);
+            }
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// A gift the player does not hold, chosen in the gift picker for another player, is bought
         /// in the mall for that player (Mall_Send): it reaches the other's bag, the sender pays,
         /// and the picker shows again.
