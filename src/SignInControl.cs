@@ -301,6 +301,12 @@ public class SignInControl : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
+        if (www.error != null)
+        {
+            Worning.SetActive(true);
+            Worning.GetComponentInChildren<Text>().text = www.error;
+            yield break;
+        }
 
         if (XmlParse(www.text) == "1")
         {
@@ -311,7 +317,7 @@ public class SignInControl : MonoBehaviour
         else if (XmlParse(www.text) == "2")
         {
             Worning.SetActive(false);
-            ZALRANEX._Instance.IsSignInSuccess = 1;
+            ZALRANEX._Instance.IsSignInSuccess = 0;
             PlayerPrefs.SetInt("IsSignInSuccess", 0);
             UserInput.text = _user = "";
             PasswordInput.text = _passWord = "";
@@ -340,10 +346,10 @@ public class SignInControl : MonoBehaviour
     {
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.XmlResolver = null;
-        xmlDoc.LoadXml(str);
 
         try
         {
+            xmlDoc.LoadXml(str);
             string name = xmlDoc.SelectSingleNode("User").Attributes.GetNamedItem("BindEmail").InnerText;
             if (string.IsNullOrEmpty(name) || name == "False")
             {
@@ -365,7 +371,15 @@ public class SignInControl : MonoBehaviour
     {
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.XmlResolver = null;
-        xmlDoc.LoadXml(str);
+        try
+        {
+            xmlDoc.LoadXml(str);
+        }
+        catch (XmlException)
+        {
+            Worning.SetActive(true);
+            return "Error";
+        }
 
         XmlNode nodeMessage = xmlDoc.SelectSingleNode("Error");
         XmlNode node = xmlDoc.SelectSingleNode("User");
