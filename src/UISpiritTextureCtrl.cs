@@ -215,7 +215,6 @@ public class UISpiritTextureCtrl : MonoBehaviour
     {
         if (targetSpirit == null || !m_CanRotate )
             return;
-        // A vertical drag leaves the previous step in place, so RePosition repeats the last spin.
         if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))//拖动方向
             {
                 m_Rotation = delta.x * m_DragLimit;
@@ -226,5 +225,6 @@ public class UISpiritTextureCtrl : MonoBehaviour
     private void RePosition()
     {
         targetSpirit.Root.Rotate(Vector3.up, -m_Rotation);
+        m_Rotation = 0;
     }
 }
