@@ -406,9 +406,7 @@ namespace Modules.UI
             
             if (iconAsset != null)
             {
-                // Dropping the old handle without Destroy means only the latest icon asset is
-                // released on hide.
-                iconAsset = null;
+                iconAsset.Destroy();
             }
 
             iconAsset = new Common.ImageAssetItem("ItemIcon/", frameName);
