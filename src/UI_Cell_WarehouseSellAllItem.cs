@@ -179,7 +179,12 @@ public class UI_Cell_WarehouseSellAllItem : MonoBehaviour
     void LoadIcon(HomeHouseData item, UITextureEx texture)
     {
         string iconName = Config_t_item.Singleton.GetConfig(item.itemID).f_IconName;
-        // Overwrites iconAsset without destroying the previous one; only ClearIcon releases it.
+        // Destroys the previous iconAsset before loading the next one, so its load, if still
+        // under way, sets no texture.
+        if (iconAsset != null)
+        {
+            iconAsset.Destroy();
+        }
         iconAsset = new ImageAssetItem("ItemIcon/", iconName, true, false);
         iconAsset.Load(()=> 
         {
