@@ -143,5 +143,29 @@ namespace Game.Tests
             Assert.Equal(7u, ((GameMsg_S2C_LoginResult)first).m_nMsgCode);
             Assert.Equal(99, ((GameMsg_HeartBeatRequest)second).m_nServerTime);
         }
+
+        [Fact]
+        public void AFrameLongerThanItsDecoderReadsLeavesTheNextFrameWhole()
+        {
+            // A reply two bytes longer than its decoder reads, then a heartbeat, in one receive.
+            NetWriteBuffer wire = new NetWriteBuffer();
+            new GameMsg_S2C_LoginResult { m_nMsgCode = 7 }.encodeMessage(wire);
+            wire.PutUShort(0);
+            wire.PutUShort(0, (ushort)wire.getPostion());
+            new GameMsg_HeartBeatRequest { m_nServerTime = 99 }.encodeMessage(wire);
+
+            MsgMap map = new MsgMap();
+            map.AddMsgConstructer(GameMsgType.MSG_S2C_LoginResult, GameMsg_S2C_LoginResult.CreateMsg);
+            map.AddMsgConstructer(GameMsgType.MSG_S2C_HeartBeatRequest, GameMsg_HeartBeatRequest.CreateMsg);
+            NetReadBuffer read = new NetReadBuffer();
+            XLuaGameMsgBase msg;
+            while (CGameClient.Singleton.msgQueue.TryDequeue(out msg)) { }
+
+            System.Buffer.BlockCopy(wire.GetBuffer(), 0, read.GetBuffer(), 0, wire.getPostion());
+            read.setMaxDataPostion(wire.getPostion());
+            map.HandleMsg(read);
+            Assert.True(CGameClient.Singleton.msgQueue.TryDequeue(out msg));
+            Assert.Equal(99, ((GameMsg_HeartBeatRequest)msg).m_nServerTime);
+        }
     }
 }
