@@ -180,6 +180,26 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The month card's rewards show on their button, close on their background and show again
+        /// on the button.
+        /// </summary>
+        [Fact]
+        public void TheMonthCardsRewardsShowAgainAfterTheyClose()
+        {
+            ReachTheWorld();
+            Assert.True(UICamera.Click(GameObject.Find("m_btnRecharge")));
+            Assert.True(FramesUntil(() => Showing(UIFlag.ui_vip)));
+            Assert.True(UICamera.Click("UI Root/Camera/ui_vip/m_tagManager/m_Cell#3"));
+            EngineLoop.Frame(0.05f);
+            Assert.True(UICamera.Click(GameObject.Find("m_btnShowShijinRewards")));
+            Assert.True(UICamera.Click(GameObject.Find("m_btnRewardsBG")));
+            Assert.Null(GameObject.Find("m_btnRewardsBG"));
+            Assert.True(UICamera.Click(GameObject.Find("m_btnShowShijinRewards")));
+            Assert.NotNull(GameObject.Find("m_btnRewardsBG"));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
+        /// <summary>
         /// The dance hall's party tab lists the open party, which is joined: the party room opens
         /// with the player in it.
         /// </summary>
