@@ -34,6 +34,8 @@ namespace Common.UI.SkillCheck { }
 namespace Common.Utility { }
 namespace Common.Utils { }
 namespace CommonColor { }
+namespace Config { }
+namespace ConfigData { }
 namespace Configuration { }
 namespace Context { }
 namespace Core.FileEncrypt { }
@@ -42,11 +44,14 @@ namespace Cross { }
 namespace CustomLog { }
 namespace Dance.Card { }
 namespace Dance.UI { }
+namespace Data { }
 namespace DataCenter { }
 namespace DataItem { }
 namespace DataStructs { }
 namespace DataTable { }
+namespace EConfig { }
 namespace EventSystems { }
+namespace ExcelConfig { }
 namespace Framework { }
 namespace GameCamera { }
 namespace GameData { }
@@ -120,6 +125,7 @@ namespace Protocol { }
 namespace PureMVC.Patterns { }
 namespace QT { }
 namespace Realtime.MMVoice { }
+namespace Rennolia.Game { }
 namespace Resource_Module { }
 namespace ResTable { }
 namespace ReWorked { }
