@@ -83,10 +83,10 @@ namespace ClientData
 		public static ClientItemData CreateItem(Item item)
 		{
 			ClientItemData eldata = new ClientItemData();
-			eldata.m_nSingleID = (long)item.m_nID;
-			eldata.m_nItemID = (uint)item.m_nType;
-			eldata.m_nCount = (uint)item.m_nCount;
-			eldata.m_nExpiredTime = (int)item.m_nExpiredTime;
+			eldata.m_nSingleID = item.m_nID;
+			eldata.m_nItemID = item.m_nType;
+			eldata.m_nCount = item.m_nCount;
+			eldata.m_nExpiredTime = item.m_nExpiredTime;
 			eldata.m_bEquiped = item.m_bEquiped;
 			eldata.m_UpdateTime = item.m_nUpdateTime;
 
@@ -114,8 +114,8 @@ namespace ClientData
 		{
 			return new ClientItemData
 			{
-				m_nSingleID = (long)babyItem.m_nID,
-				m_nItemID = (uint)babyItem.m_nType,
+				m_nSingleID = babyItem.m_nID,
+				m_nItemID = babyItem.m_nType,
 				m_nCount = babyItem.m_nCount,
 				m_nExpiredTime = (int)babyItem.m_nExpiredTime,
 				m_bEquiped = (babyItem.m_nEquipBabyID != 0),
@@ -132,7 +132,7 @@ namespace ClientData
 		{
 			ClientItemData eldata = null;
 
-			Item_t_item row = Config_t_item.Singleton.GetConfig((uint)nId);
+			Item_t_item row = Config_t_item.Singleton.GetConfig(nId);
 			if (row == null)
 			{
 				return eldata;
@@ -152,7 +152,7 @@ namespace ClientData
 		/// </summary>
 		public static ClientItemData CreateItem(uint nId, uint count)
 		{
-			ClientItemData eldata = CreateItem((uint)nId);
+			ClientItemData eldata = CreateItem(nId);
 			eldata.m_nCount = count;
 
 			return eldata;
@@ -160,7 +160,7 @@ namespace ClientData
 
 		public static ClientItemData CreateItem(uint nId, uint count, int time)
 		{
-			ClientItemData eldata = CreateItem((uint)nId);
+			ClientItemData eldata = CreateItem(nId);
 			eldata.m_nCount = count;
 			eldata.m_nExpiredTime = time;
 
@@ -172,7 +172,7 @@ namespace ClientData
 		{
 			if (m_ConfigData != null)
 			{
-				return (uint)m_ConfigData.f_MaxStackCount;
+				return m_ConfigData.f_MaxStackCount;
 			}
 
 			return 0;
@@ -349,7 +349,7 @@ namespace ClientData
 				var name = "";
 
 				// Only Cloth and Expendable get a label. Every other type returns an empty string.
-				Item_1stType firstType = (Item_1stType)(byte)m_ConfigData.f_Type1;
+				Item_1stType firstType = (Item_1stType)m_ConfigData.f_Type1;
 				switch (firstType)
 				{
 					case Item_1stType.Cloth:
@@ -380,7 +380,7 @@ namespace ClientData
 		public bool IsExpendable2ndType_ByType(ItemExpendable_2ndType type)
 		{
 			// Compares only the low byte of f_Type2.
-			return IsExpandable() && (byte)m_ConfigData.f_Type2 == (byte)type;
+			return IsExpandable() && m_ConfigData.f_Type2 == (byte)type;
 		}
 
 		public bool IsExpendableOther_ByGene(EGeneID geneId)
@@ -432,7 +432,7 @@ namespace ClientData
 			bool flag = false;
 			if (IsEquip())
 			{
-				ItemCloth_3rdType type = (ItemCloth_3rdType)(byte)m_ConfigData.f_Type2;
+				ItemCloth_3rdType type = (ItemCloth_3rdType)m_ConfigData.f_Type2;
 				switch (type)
 				{
 					case ItemCloth_3rdType.Head:
@@ -460,7 +460,7 @@ namespace ClientData
 
 				// Jewelry here means any equipment slot that is not in the clothing or special
 				// lists below.
-				ItemCloth_3rdType type = (ItemCloth_3rdType)(byte)m_ConfigData.f_Type2;
+				ItemCloth_3rdType type = (ItemCloth_3rdType)m_ConfigData.f_Type2;
 				switch (type)
 				{
 					case ItemCloth_3rdType.Head:
@@ -495,7 +495,7 @@ namespace ClientData
 			bool flag = false;
 			if (IsEquip())
 			{
-				ItemCloth_3rdType type = (ItemCloth_3rdType)(byte)m_ConfigData.f_Type2;
+				ItemCloth_3rdType type = (ItemCloth_3rdType)m_ConfigData.f_Type2;
 				switch (type)
 				{
 					case ItemCloth_3rdType.Vehicle:
@@ -512,7 +512,7 @@ namespace ClientData
 			bool flag = false;
 			if (IsEquip())
 			{
-				ItemCloth_3rdType type = (ItemCloth_3rdType)(byte)m_ConfigData.f_Type2;
+				ItemCloth_3rdType type = (ItemCloth_3rdType)m_ConfigData.f_Type2;
 				switch (type)
 				{
 					case ItemCloth_3rdType.Ring:
@@ -534,7 +534,7 @@ namespace ClientData
 			bool flag = false;
 			if (IsExpandable())
 			{
-				ItemExpendable_2ndType type = (ItemExpendable_2ndType)(byte)m_ConfigData.f_Type2;
+				ItemExpendable_2ndType type = (ItemExpendable_2ndType)m_ConfigData.f_Type2;
 				switch (type)
 				{
 					case ItemExpendable_2ndType.BabyFood:
@@ -554,7 +554,7 @@ namespace ClientData
 			bool flag = false;
 			if (IsExpandable())
 			{
-				ItemExpendable_2ndType type = (ItemExpendable_2ndType)(byte)m_ConfigData.f_Type2;
+				ItemExpendable_2ndType type = (ItemExpendable_2ndType)m_ConfigData.f_Type2;
 				switch (type)
 				{
 					case ItemExpendable_2ndType.GirlBenFashin:
@@ -578,7 +578,7 @@ namespace ClientData
 		}
 		public bool IsCloth3rdType_ByType(ItemCloth_3rdType type)
 		{
-			return IsEquip() && (byte)m_ConfigData.f_Type2 == (byte)type;
+			return IsEquip() && m_ConfigData.f_Type2 == (byte)type;
 		}
 	}
 

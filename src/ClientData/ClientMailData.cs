@@ -81,8 +81,8 @@ namespace ClientData
 		public ClientMailData(CMailInfo info)
 		{
 			m_MailID = info.m_nID;
-			m_SenderID = (uint)info.m_nSenderID;
-			m_SenderLevel = (ushort)info.m_nSenderLevel;
+			m_SenderID = info.m_nSenderID;
+			m_SenderLevel = info.m_nSenderLevel;
 			m_VipLevel = info.m_nSenderVIPLevel;
 			m_SenderSexType = (Sex_Type)info.m_nSenderSex;
 			m_SenderName = info.m_strSenderName;
@@ -90,13 +90,13 @@ namespace ClientData
 			m_SrcTitle = info.m_strTitle;
 			m_SrcContent = info.m_strContent;
 			m_MailState = (eMailState)info.m_nState;
-			m_SendTime = Common.CommonFunc.ConvertIntDateTime((double)info.m_nSendTime);
+			m_SendTime = Common.CommonFunc.ConvertIntDateTime(info.m_nSendTime);
 
 			for (int i = 0; i < info.m_listItems.Count; ++i)
 			{
 				// CreateItem returns null for an item ID with no config row, and that throws here
 				// instead of adding an entry.
-				ClientItemData eldata = ClientItemData.CreateItem((uint)info.m_listItems[i].m_nItemID, (uint)info.m_listItems[i].m_nCount, (int)info.m_listItems[i].m_nMatune);
+				ClientItemData eldata = ClientItemData.CreateItem(info.m_listItems[i].m_nItemID, info.m_listItems[i].m_nCount, info.m_listItems[i].m_nMatune);
 				m_ListItems.Add(eldata);
 			}
 

@@ -380,10 +380,10 @@ namespace ClientData
 		{
 			var data = new ClientGoodsData();
 
-			data.m_nDiscount = (byte)elem.m_nDiscount;
-			data.m_nCarnivalDiscount = (byte)elem.m_nCarnivalDiscount;
-			data.m_nItemType = (uint)elem.m_nItemType;
-			data.m_ItemData = ClientItemData.CreateItem((uint)data.m_nItemType);
+			data.m_nDiscount = elem.m_nDiscount;
+			data.m_nCarnivalDiscount = elem.m_nCarnivalDiscount;
+			data.m_nItemType = elem.m_nItemType;
+			data.m_ItemData = ClientItemData.CreateItem(data.m_nItemType);
 
 			data.m_IsNew = elem.m_bNew;
 			data.m_IsHot = elem.m_bHot;
@@ -393,7 +393,7 @@ namespace ClientData
 			data.m_IsShowGift = elem.m_nIsShowGift;
 			data.m_CurrencyType = (MallCurrencyType)elem.m_nCurrency;
 			data.SortIndex = elem.m_nShowIdx;
-			data.m_nCountry = (byte)elem.m_nCountry;
+			data.m_nCountry = elem.m_nCountry;
 			data.m_OpenSellTime = elem.m_nSellTime0;
 			data.m_CloseSellTime = elem.m_nSellTime1;
 
@@ -405,21 +405,21 @@ namespace ClientData
 			if (elem.m_nPrice1 != 0)
 			{
 				// Each tier uses the entry's currency and discounts.
-				temp = ClientGoodsPrices.Create(elem.m_nPrice1, ePriceType.ePriceType_SevenDay, data.m_CurrencyType, (byte)elem.m_nDiscount, (byte)elem.m_nCarnivalDiscount);
+				temp = ClientGoodsPrices.Create(elem.m_nPrice1, ePriceType.ePriceType_SevenDay, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
 				data.m_ListPrices.Add(temp);
 				data.m_DicPrices.Add(ePriceType.ePriceType_SevenDay, temp);
 				data.m_HighestPrices = temp;
 			}
 			if (elem.m_nPrice2 != 0)
 			{
-				temp = ClientGoodsPrices.Create(elem.m_nPrice2, ePriceType.ePriceType_ThirtyDay, data.m_CurrencyType, (byte)elem.m_nDiscount, (byte)elem.m_nCarnivalDiscount);
+				temp = ClientGoodsPrices.Create(elem.m_nPrice2, ePriceType.ePriceType_ThirtyDay, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
 				data.m_ListPrices.Add(temp);
 				data.m_DicPrices.Add(ePriceType.ePriceType_ThirtyDay, temp);
 				data.m_HighestPrices = temp;
 			}
 			if (elem.m_nPrice3 != 0)
 			{
-				temp = ClientGoodsPrices.Create(elem.m_nPrice3, ePriceType.ePriceType_Permanent, data.m_CurrencyType, (byte)elem.m_nDiscount, (byte)elem.m_nCarnivalDiscount);
+				temp = ClientGoodsPrices.Create(elem.m_nPrice3, ePriceType.ePriceType_Permanent, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
 				data.m_ListPrices.Add(temp);
 				data.m_DicPrices.Add(ePriceType.ePriceType_Permanent, temp);
 				data.m_HighestPrices = temp;

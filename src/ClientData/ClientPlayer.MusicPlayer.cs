@@ -535,7 +535,7 @@ namespace ClientData
                                 }
                                 else if (ml == MusicLanguage.Default)
                                 {
-                                    if (music.f_Death.Equals((byte)1))
+                                    if (music.f_Death.Equals(1))
                                     {
                                         list.Add(allSongDataList[i]);
                                     }

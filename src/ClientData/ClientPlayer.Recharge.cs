@@ -57,7 +57,7 @@ namespace ClientData
                         m_calCount = 0;
                         // The unsigned end time is promoted to long before subtracting, so a past
                         // end time gives a negative value instead of wrapping around.
-                        long leftTime = m_maxEndTime - (long)ClientPlayer.Singleton.SavedServerTime;
+                        long leftTime = m_maxEndTime - ClientPlayer.Singleton.SavedServerTime;
                         if (leftTime <= 0)
                         {
                             Messenger<bool>.Broadcast(clientMysticIsShow, false);

@@ -50,7 +50,7 @@ namespace ClientData
 
         public DateTime CurDtServerTime
         {
-            get { return CommonFunc.ConvertIntDateTime((double)SavedServerTime); }
+            get { return CommonFunc.ConvertIntDateTime(SavedServerTime); }
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace ClientData
             info.GoldCount = msg.m_nGoldCount;
             info.GemCount = msg.m_nGemCount;
             OriginLevel = NowLevel = info.Level;
-            SavedServerTime = (int)msg.m_nServerTime;
+            SavedServerTime = msg.m_nServerTime;
             Messenger.Broadcast("OnCreateRoleSuc");
         }
 

@@ -345,7 +345,7 @@ namespace ClientData
         /// </summary>
         public uint? GetMonthlyTaskActivityID()
         {
-            return m_MonthlyActivityID != 0 ? m_MonthlyActivityID : (uint?)null;
+            return m_MonthlyActivityID != 0 ? m_MonthlyActivityID : null;
         }
 
         /// <summary>

@@ -277,7 +277,7 @@ namespace ClientData
             string strReason;
             // Passes the current level, so the level-mismatch branch of CanGetDailyReward cannot
             // fire here.
-            if (CanGetDailyReward((byte)VIPInfo.m_nLevel, out days, out reason, out strReason))
+            if (CanGetDailyReward(VIPInfo.m_nLevel, out days, out reason, out strReason))
             {
                 UIManager.ShowUISync(UIFlag.ui_vip, UIFlag.ui_vip_daily_reward, UIFlag.ui_world);
 
