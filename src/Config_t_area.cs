@@ -21,7 +21,7 @@ public class Config_t_area : ScriptableObject
                 m_configDic = new Dictionary<uint, Item_t_area>();
                 foreach (var item in Array)
                 {
-                    m_configDic[(uint)item.f_AreaId] = item;
+                    m_configDic[item.f_AreaId] = item;
                 }
             }
             return m_configDic;

@@ -45,7 +45,7 @@ public class Config_t_consume : ScriptableObject
             {
                 // Relies on f_ConsumeID values matching eConsumeItemType numbers, e.g. ConsumeID 3
                 // is Gem.
-                m_itemIdDic[(eConsumeItemType)v.f_ConsumeID] = (uint)v.f_ItemID;
+                m_itemIdDic[(eConsumeItemType)v.f_ConsumeID] = v.f_ItemID;
             }
             return m_itemIdDic;
         }

@@ -52,7 +52,7 @@ public class Config_t_dance_company_hot_spring : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_dance_company_hot_spring.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_dance_company_hot_spring;
+			Singleton =  item.AssetObj as Config_t_dance_company_hot_spring;
 		});
 	}
 }

@@ -52,7 +52,7 @@ public class Config_t_dance_company_soap : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_dance_company_soap.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_dance_company_soap;
+			Singleton =  item.AssetObj as Config_t_dance_company_soap;
 		});
 	}
 }

@@ -64,7 +64,7 @@ public class Config_t_dance_company_tree : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_dance_company_tree.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_dance_company_tree;
+			Singleton =  item.AssetObj as Config_t_dance_company_tree;
 		});
 	}
 }

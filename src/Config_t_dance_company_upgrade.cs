@@ -59,7 +59,7 @@ public class Config_t_dance_company_upgrade : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_dance_company_upgrade.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_dance_company_upgrade;
+			Singleton =  item.AssetObj as Config_t_dance_company_upgrade;
 		});
 	}
 }

@@ -50,7 +50,7 @@ public class Config_t_dance_partner : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_dance_partner.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_dance_partner;
+			Singleton =  item.AssetObj as Config_t_dance_partner;
 		});
 	}
 }

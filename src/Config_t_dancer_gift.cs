@@ -53,7 +53,7 @@ public class Config_t_dancer_gift : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_dancer_gift.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_dancer_gift;
+			Singleton =  item.AssetObj as Config_t_dancer_gift;
 		});
 	}
 }

@@ -156,7 +156,7 @@ public class Config_t_default_fashion : ScriptableObject
 
         item.Load(() =>
         {
-            Singleton = (item as NormalAssetItem).AssetObj as Config_t_default_fashion;
+            Singleton = item.AssetObj as Config_t_default_fashion;
         });
     }
 }

@@ -130,7 +130,7 @@ public class Config_t_discolor : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_discolor.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_discolor;
+			Singleton =  item.AssetObj as Config_t_discolor;
 		});
 	}
 }

@@ -74,7 +74,7 @@ public class Config_t_drop : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_drop.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_drop;
+			Singleton =  item.AssetObj as Config_t_drop;
 		});
 	}
 }

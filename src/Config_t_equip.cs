@@ -232,7 +232,7 @@ public class Config_t_equip : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_equip.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_equip;
+			Singleton =  item.AssetObj as Config_t_equip;
 		});
 	}
 }

@@ -39,7 +39,7 @@ public class Config_t_facebook : ScriptableObject
 
         item.Load(() =>
         {
-            Singleton = (item as NormalAssetItem).AssetObj as Config_t_facebook;
+            Singleton = item.AssetObj as Config_t_facebook;
         });
     }
 }

@@ -105,7 +105,7 @@ public class Config_t_family_exchange : ScriptableObject
 
         item.Load(() =>
         {
-            Singleton = (item as NormalAssetItem).AssetObj as Config_t_family_exchange;
+            Singleton = item.AssetObj as Config_t_family_exchange;
         });
     }
 }

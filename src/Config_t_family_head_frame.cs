@@ -39,7 +39,7 @@ public class Config_t_family_head_frame : ScriptableObject
 
         item.Load(() =>
         {
-            Singleton = (item as NormalAssetItem).AssetObj as Config_t_family_head_frame;
+            Singleton = item.AssetObj as Config_t_family_head_frame;
         });
     }
 }

@@ -42,7 +42,7 @@ public class Config_t_fishing : ScriptableObject
 		NormalAssetItem item = new NormalAssetItem ("data/t_fishing.u");
 
 		item.Load(() => { 
-			Singleton =  (item as NormalAssetItem).AssetObj as Config_t_fishing;
+			Singleton =  item.AssetObj as Config_t_fishing;
 		});
 	}
 }

@@ -196,7 +196,7 @@ public class Config_t_home_furniture_suit : UnityEngine.ScriptableObject
     static void LoadFromBundle()
     {
         NormalAssetItem item = new NormalAssetItem("data/t_home_furniture_suit.u");
-        ((LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_home_furniture_suit;
         });

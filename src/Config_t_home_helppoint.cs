@@ -86,7 +86,7 @@ public class Config_t_home_helppoint : UnityEngine.ScriptableObject
     static void LoadFromBundle()
     {
         NormalAssetItem item = new NormalAssetItem("data/t_home_helppoint.u");
-        ((LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_home_helppoint;
         });

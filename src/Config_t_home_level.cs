@@ -54,7 +54,7 @@ public class Config_t_home_level : UnityEngine.ScriptableObject
     static void LoadFromBundle()
     {
         NormalAssetItem item = new NormalAssetItem("data/t_home_level.u");
-        ((LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_home_level;
         });

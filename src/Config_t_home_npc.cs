@@ -53,7 +53,7 @@ public class Config_t_home_npc : UnityEngine.ScriptableObject
     static void LoadFromBundle()
     {
         NormalAssetItem item = new NormalAssetItem("data/t_home_npc.u");
-        ((LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_home_npc;
         });

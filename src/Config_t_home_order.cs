@@ -50,7 +50,7 @@ public class Config_t_home_order : UnityEngine.ScriptableObject
     static void LoadFromBundle()
     {
         NormalAssetItem item = new NormalAssetItem("data/t_home_order.u");
-        ((LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_home_order;
         });

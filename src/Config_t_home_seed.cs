@@ -68,7 +68,7 @@ public class Config_t_home_seed : UnityEngine.ScriptableObject
     {
         // Common is spelled out because this file has no using for it.
         Common.NormalAssetItem item = new Common.NormalAssetItem("data/t_home_seed.u");
-        ((Common.LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_home_seed;
         });

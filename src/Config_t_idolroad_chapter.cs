@@ -241,7 +241,7 @@ public class Config_t_idolroad_chapter : UnityEngine.ScriptableObject
     static void LoadFromBundle()
     {
         NormalAssetItem item = new NormalAssetItem("data/t_idolroad_chapter.u");
-        ((LoadingBundle)item).Load(() =>
+        item.Load(() =>
         {
             Singleton = item.AssetObj as Config_t_idolroad_chapter;
         });

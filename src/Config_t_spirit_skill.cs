@@ -65,7 +65,7 @@ public class Config_t_spirit_skill : ScriptableObject
 
             EffectGroup eg;
             eg.skillId = uint.Parse(singleStr[0]);
-            eg.time = (float)uint.Parse(singleStr[1]);
+            eg.time = uint.Parse(singleStr[1]);
 
             result.Add(eg);
         }
