@@ -426,7 +426,7 @@ namespace Dance.MusicTool
                             // Run bonus, paid once when a critical run closes. It is
                             // BubbleCritNoteScore times the notes in the run times
                             // BubbleCritRoundRatio percent. For example, 50 * 4 * 150 / 100 = 300.
-                            critnoteround = ( (uint)Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * (long)Config_t_system_config.Singleton.BubbleCritRoundRatio ) / 100;
+                            critnoteround = ( Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * Config_t_system_config.Singleton.BubbleCritRoundRatio ) / 100;
                         }
                         notescore += (int)( baseScore + critnoteround );
                     }
@@ -552,7 +552,7 @@ namespace Dance.MusicTool
                     if (blink)
                     {
                         blink = false;
-                        critnoteround = ( (uint)Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * (long)Config_t_system_config.Singleton.BubbleCritRoundRatio) / 100;
+                        critnoteround = ( Config_t_system_config.Singleton.BubbleCritNoteScore * critnoteCount * Config_t_system_config.Singleton.BubbleCritRoundRatio) / 100;
                         bossNode.specialScore = (int)critnoteround;
                     }
                     baseScore = baseScore + critnoteround;
@@ -1406,7 +1406,7 @@ namespace Dance.MusicTool
                     //暴击小段
                     totalScore += CurrRound.critScore;
                     Messenger<int, int>.Broadcast("BubbleModeScoreChange", totalScore, totalNoteScore);
-                    Messenger<int, int>.Broadcast("CollectAllCritBall", (int)clickCritCount, CurrRound.critScore);
+                    Messenger<int, int>.Broadcast("CollectAllCritBall", clickCritCount, CurrRound.critScore);
                     clickCritCount = 0;
                 }
                 CurrRound = null;
@@ -1640,7 +1640,7 @@ namespace Dance.MusicTool
                     PVPRobotScoreInfo tmpRobotComboLevle = CSingleton<ClientCasualBattle>.Singleton.GetRobotScoreLevel(tmpRobotRoleId, _RobotScore[tmpRobotRoleId].m_NodeNumb - 1);
 
                     //设置机器人分数
-                    RobotCombo(tmpRobotRoleId, note, (eNoteJudgeLevel)tmpRobotComboLevle.m_JudgeLevel, noteEnd);
+                    RobotCombo(tmpRobotRoleId, note, tmpRobotComboLevle.m_JudgeLevel, noteEnd);
                 }
             }
         }
@@ -1795,14 +1795,14 @@ namespace Dance.MusicTool
                 //是否是最后一个节奏点结束
                 bool bCritSend = currentCritRound != null && currentCritRound.IsEnd;
                 //节奏点泡泡个数
-                uint tmpCritCount = (uint)(bCritSend ? robotCombo.m_CritNoteCount : 0);
+                uint tmpCritCount = bCritSend ? robotCombo.m_CritNoteCount : 0;
 
                 ulong tmpBasScore = 0;
                 if (tmpCritCount != 0)
                 {
                     // The crit run bonus uses the same formula as the player's, added once when
                     // the run completes.
-                    tmpBasScore = (ulong)Config_t_system_config.Singleton.BubbleCritNoteScore * tmpCritCount * (ulong)Config_t_system_config.Singleton.BubbleCritRoundRatio / 100;
+                    tmpBasScore = (ulong)Config_t_system_config.Singleton.BubbleCritNoteScore * tmpCritCount * Config_t_system_config.Singleton.BubbleCritRoundRatio / 100;
                     robotCombo.m_Score += (int)tmpBasScore;
                 }
 

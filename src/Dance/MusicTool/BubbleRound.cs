@@ -50,7 +50,7 @@ namespace Dance.MusicTool
         /// </summary>
         public void SendRoundResult(int critCount, Dictionary<uint, PVPRobotScoreInfo> robotScore)
         {
-            critScore = (int)((long)Config_t_system_config.Singleton.BubbleCritNoteScore * critCount * Config_t_system_config.Singleton.BubbleCritRoundRatio / 100);
+            critScore = (int)(Config_t_system_config.Singleton.BubbleCritNoteScore * critCount * Config_t_system_config.Singleton.BubbleCritRoundRatio / 100);
             AppInterface.DanceModule.DanceLogic.AddRoundResult(Round, m_NoteScore + critScore, m_Ranks);
         }
     }

@@ -82,7 +82,7 @@ namespace Dance.MusicTool
             this.musicData = _musicData;
             this.vosMusicData = _vosMusicData;
 
-            vosWnd = (nguiObj.GetComponent<UI_DanceVOS>() as UI_DanceVOS).GetTarget;
+            vosWnd = nguiObj.GetComponent<UI_DanceVOS>().GetTarget;
             vosWnd.gameObject.SetActive(true);
             vosWnd.OnShow();
             vosWnd.OnCreateRankFx(NotePool);
@@ -1658,7 +1658,7 @@ namespace Dance.MusicTool
                     }
                 }
                 // A rank of value 0 shows the press effect for the lane. Any other value hides it.
-                if ((int)rank != 0)
+                if (rank != 0)
                 {
                     vosWnd.SetPressFxShow((int)note.Channel - 1, false);
                 }
@@ -1673,13 +1673,13 @@ namespace Dance.MusicTool
                 {
                     // A double note also shows a rank effect on its partner lane.
                     NotePool.SetRankEffectShow((int)note.doubleOtherChannel, (int)rank);
-                    if ((int)rank != 0)
+                    if (rank != 0)
                     {
                         vosWnd.SetHitFxShow((int)note.doubleOtherChannel - 1);
                     }
                 }
                 NotePool.SetRankEffectShow((int)note.Channel, (int)rank);
-                if ((int)rank != 0)
+                if (rank != 0)
                 {
                     vosWnd.SetHitFxShow((int)note.Channel - 1);
                 }
@@ -1811,7 +1811,7 @@ namespace Dance.MusicTool
             }
             // The skill ID is looked up by the number formed from Beat, Note and Channel. That
             // string must parse as an int.
-            CurrRound.CloseNote(note, (int)thisNoteScore, rank, starBossCtrl == null ? (uint)0 : starBossCtrl.GetNodeSkillID(int.Parse($"{note.Beat}{note.Note}{((int)note.Channel)}")), isMissCrit);
+            CurrRound.CloseNote(note, (int)thisNoteScore, rank, starBossCtrl == null ? 0 : starBossCtrl.GetNodeSkillID(int.Parse($"{note.Beat}{note.Note}{((int)note.Channel)}")), isMissCrit);
 
             bool isGenNoteRoundResult = false;
             // Round results are sent at most about once per second of song time, unless a critical
@@ -1843,7 +1843,7 @@ namespace Dance.MusicTool
                     totalScore += CurrRound.critScore;
                     Messenger<int, int>.Broadcast("VOSOnRefreshScore", totalScore, totalNoteScore);
                     Messenger<int, int>.Broadcast("BubbleModeScoreChange", totalScore, totalNoteScore);
-                    Messenger<int, int>.Broadcast("CollectAllCritBall", ((int)clickCritCount), CurrRound.critScore);
+                    Messenger<int, int>.Broadcast("CollectAllCritBall", clickCritCount, CurrRound.critScore);
                     clickCritCount = 0;
                     currentCritRound = null;
                 }

@@ -25,7 +25,7 @@ namespace Dance.MusicTool
         /// <summary>critCount is the critical notes hit in the run this round completes, 0 for none.</summary>
         public void SendRoundResult(int critCount)
         {
-            critScore = (int)((long)Config_t_system_config.Singleton.VOSCritNoteScore * critCount * Config_t_system_config.Singleton.VOSCritRoundRatio / 100);
+            critScore = (int)(Config_t_system_config.Singleton.VOSCritNoteScore * critCount * Config_t_system_config.Singleton.VOSCritRoundRatio / 100);
             AppInterface.DanceModule.DanceLogic.AddRoundResult(RoundIndex, m_NoteScore + critScore, m_Ranks);
         }
     }
