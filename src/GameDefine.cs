@@ -109,7 +109,7 @@ public class GameDefine : GameDefineAot
     {
 
         //禁止休眠
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Mono = mono;
         InitUI();
 

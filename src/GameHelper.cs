@@ -653,7 +653,7 @@ public static class GameHelper
         price = goodsData.FirstPrice.CurrentPrice;
 
         // Min and Max leave icon null but still return true. Any other unlisted currency throws.
-        switch ((MallCurrencyType)goodsData.CurrencyType)
+        switch (goodsData.CurrencyType)
         {
             case MallCurrencyType.MallCurrencyType_Gem:
                 icon = "new/gem";
@@ -828,7 +828,7 @@ public static class GameHelper
         // 1.7778 is 16:9. Wider screens keep a height of 720 and stretch the width; others keep a
         // width of 1280 and stretch the height. For example, 2340x1080 (about 2.167) gives
         // 1560x720, and 1024x768 gives 1280x960.
-        var aspectRatio = (float) Screen.width/(float) Screen.height;   // 宽高比
+        var aspectRatio = (float) Screen.width/Screen.height;   // 宽高比
         var threshold = 1.77777778f;    // 阈值
 
         Vector2 guiSize = default (Vector2);

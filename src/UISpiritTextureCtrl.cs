@@ -47,14 +47,14 @@ public class UISpirit
     {
         InitData(par, spiritID);
         // The model is created after InitData so it is parented to the new slot.
-        model = new Room.RoomSpirit(spiritID, parent, (ushort)0, 1);
+        model = new Room.RoomSpirit(spiritID, parent, 0, 1);
     }
 
     public UISpirit(Transform par, string assestName, uint spiritID, int cameraFieldOfView)
     {
         this.cameraFieldOfView = cameraFieldOfView;
         InitData(par, spiritID);
-        model = new Room.RoomSpirit(spiritID, parent, assestName, (ushort)0, 1);
+        model = new Room.RoomSpirit(spiritID, parent, assestName, 0, 1);
     }
 
     private void InitData(Transform par, uint spiritID)

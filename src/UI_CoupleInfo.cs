@@ -170,9 +170,9 @@ public class UI_CoupleInfo : MonoBehaviour
 		m_playerHeadRight.Show = true;
 
 		uint currentExp, upgradeNeedExp;
-		var currentLevel = CalcIntimacyLevel((uint)coupleInfo.m_nIntimacy, out currentExp, out upgradeNeedExp);
+		var currentLevel = CalcIntimacyLevel(coupleInfo.m_nIntimacy, out currentExp, out upgradeNeedExp);
 		m_labelIntimacyLevel.text = string.Format("LV.{0}", currentLevel);
-		m_barIntimacyExp.value = (float)currentExp / (float)upgradeNeedExp;
+		m_barIntimacyExp.value = (float)currentExp / upgradeNeedExp;
 		// "Max" is shown only when progress equals the span.
 		if (currentExp == upgradeNeedExp)
 		{

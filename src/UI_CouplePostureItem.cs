@@ -124,7 +124,7 @@ public class UI_CouplePostureItem : UI_BaseWidget
 			// Remaining time is shown in the largest whole unit, truncated. For example, 1 day 5 h
 			// shows 1 day, 5 h 30 min shows 5 hours, and 45 min shows 45 minutes. An expired time
 			// gives zero or negative minutes.
-			TimeSpan timeSpan = Common.CommonFunc.ConvertIntDateTime((double)m_coupleAction.m_nExpiredTime) - CSingleton<ClientPlayer>.Singleton.CurDtServerTime;
+			TimeSpan timeSpan = Common.CommonFunc.ConvertIntDateTime(m_coupleAction.m_nExpiredTime) - CSingleton<ClientPlayer>.Singleton.CurDtServerTime;
 			int days = (int)timeSpan.TotalDays;
 			int hours = (int)timeSpan.TotalHours;
 			int minutes = (int)timeSpan.TotalMinutes;

@@ -71,7 +71,7 @@ public class UI_ItemPreviewCell : UI_BaseWidget
         {
             // Loading finishes later; if InitUI runs again before this, ClearTxIcon destroys the
             // old element and this callback reads the new field.
-            m_ItemIcon.mainTexture = m_IconElem.TexObject as Texture;
+            m_ItemIcon.mainTexture = m_IconElem.TexObject;
         });
         // isCanPutOn sets the starting check state, and later clicks toggle from it.
         if(isCanPutOn)

@@ -107,7 +107,7 @@ public class UI_LoverPostureWidget : UI_BaseWidget
             // A card missing from the mall shows price 0 rather than failing.
             var item = CSingleton<ClientMall>.Singleton.GetGoodsByID(data.f_id);
             var price = item != null ? item.HighestPrices.OriginalPrice : 0;
-            m_labelPrice.text = ((uint)price).ToString();
+            m_labelPrice.text = price.ToString();
         }
 
         // Exactly one of buy, use or stop is visible; the using badge follows the stop button.

@@ -96,7 +96,7 @@ public class UI_SearchLoverTargetWidget : MonoBehaviour
         m_labelLevel.text = "Lv." + info.m_nLev.ToString();
         // The VIP icon is created once per row and updated afterwards; a hidden VIP shows level 0.
         if (m_vipIcon == null) {
-            m_vipIcon = UI_VIPIcon.AddNewVipIcon((int)(info.m_bHideVIP ? 0 : info.m_nVipLev), m_labelLevel.cachedTransform, new Vector3(24, -30, 0), 0.8f, false);
+            m_vipIcon = UI_VIPIcon.AddNewVipIcon(info.m_bHideVIP ? 0 : info.m_nVipLev, m_labelLevel.cachedTransform, new Vector3(24, -30, 0), 0.8f, false);
         }
         else {
             m_vipIcon.SetVipLevel( info.m_bHideVIP ? 0 : info.m_nVipLev);

@@ -135,7 +135,7 @@ public class UI_StarlightTheatreSongInfoWidget : UI_BaseWidget
             if (friend != null)
             {
                 assists.Add(friend.RoleID);
-                players.Add(new RoomPlayerData { roleId = friend.RoleID, roleName = friend.Name, sextype = friend.Sex, FrameID = (ushort)friend.frameID });
+                players.Add(new RoomPlayerData { roleId = friend.RoleID, roleName = friend.Name, sextype = friend.Sex, FrameID = friend.frameID });
             }
         }
         Content content = m_content;

@@ -78,7 +78,7 @@ public class UI_StarlightTheatreThemesWidget : UI_BaseWidget
             var widget = this.m_themeWidgets[i];
             // Each red point is placed by the theme name label and lit while that theme has an
             // unclaimed reward.
-            yield return new LittleRedPoint(eFuncOpenKey.StarlightThreatre, (UIWidget)widget.LabelName, new Vector3(44, 22), () =>
+            yield return new LittleRedPoint(eFuncOpenKey.StarlightThreatre, widget.LabelName, new Vector3(44, 22), () =>
             {
                 return ClientStarlightTheatre.HasRewardToReceive(widget.ConfigTheme);
             });
