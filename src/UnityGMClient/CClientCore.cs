@@ -382,7 +382,7 @@ namespace UnityGMClient
         public void AntiAddictionDropNotify(Action<ushort> onNotify)
         {
             SetMsgHandler<GameMsg_S2C_AntiAddictionDropNotify>(GameMsgType.MSG_S2C_AntiAddictionDropNotify, GameMsg_S2C_AntiAddictionDropNotify.CreateMsg,
-                onNotify == null ? (Action<GameMsg_S2C_AntiAddictionDropNotify>)null : msg => onNotify(msg.m_nErrorCode));
+                onNotify == null ? null : msg => onNotify(msg.m_nErrorCode));
         }
         #endregion
 

@@ -37,36 +37,36 @@ namespace UnityGMClient
                 m_mapData[nFacilityType] = nLevel;
             }
 
-            if (m_mapData.ContainsKey((byte) 2))
+            if (m_mapData.ContainsKey(2))
             {
-                m_nBuildCount = m_mapData[(byte) 2];
+                m_nBuildCount = m_mapData[2];
             }
             
-            if (m_mapData.ContainsKey((byte) 1))
+            if (m_mapData.ContainsKey(1))
             {
                 // Key 1 is inverted: a value of 0 means signing is allowed. If key 1 is absent,
                 // m_bCanSign stays true.
-                m_bCanSign = m_mapData[(byte) 1] == 0;
+                m_bCanSign = m_mapData[1] == 0;
             }
             
-            if (m_mapData.ContainsKey((byte) 3))
+            if (m_mapData.ContainsKey(3))
             {
-                m_nTreeGrowCount = m_mapData[(byte) 3];
+                m_nTreeGrowCount = m_mapData[3];
             }
             
-            if (m_mapData.ContainsKey((byte) 4))
+            if (m_mapData.ContainsKey(4))
             {
-                m_nSpringCleanCount = m_mapData[(byte) 4];
+                m_nSpringCleanCount = m_mapData[4];
             }
             
-            if (m_mapData.ContainsKey((byte) 5))
+            if (m_mapData.ContainsKey(5))
             {
-                m_nThrowSoapCount = m_mapData[(byte) 5];
+                m_nThrowSoapCount = m_mapData[5];
             }
             
-            if (m_mapData.ContainsKey((byte) 6))
+            if (m_mapData.ContainsKey(6))
             {
-                m_nPickUpSoapCount = m_mapData[(byte) 6];
+                m_nPickUpSoapCount = m_mapData[6];
             }
             
             return true;
