@@ -25,7 +25,7 @@ namespace XLua
 
         public void Set<TKey, TValue>(TKey key, TValue value)
         {
-            object v = value is LuaTable t ? t.m_Table : (object)value;
+            object v = value is LuaTable t ? t.m_Table : value;
             m_Table.Set(DynValue.FromObject(m_Env.m_Script, key), DynValue.FromObject(m_Env.m_Script, v));
         }
 
