@@ -1562,8 +1562,7 @@ namespace ClientData
             sortList = currentList.FindAll((x)=> { return !x.IsHideExpandable(); });
 
             // Shows only the 30 most recent non-hidden items.
-            var destList = sortList.ToList().Take(30).ToList();
-            return destList;
+            return sortList.ToList().Take(30).ToList();
         }
 
         public List<ClientItemData> GetFilteredBagOfBabyTravelFood()
