@@ -278,7 +278,7 @@ namespace ClientData
                     // Warehouse entries of type 6 are kept out of the only-added list, so new ones
                     // of that type do not feed the home refresh lists below.
                     Item_t_home_warehouse item_t_home_warehouse = Config_t_home_warehouse.Singleton.GetConfig(GameMsg_S2C_Item_Update.m_setUpdate[i].m_nType);
-                    if (item_t_home_warehouse == null || item_t_home_warehouse.f_type != 6)
+                    if (item_t_home_warehouse == null || item_t_home_warehouse.f_type != (uint)HomeItemType.HomePlantHouse)
                     {
                         listOnlyAddItemID.Add(newItem.ItemID);
                     }
@@ -2274,7 +2274,7 @@ namespace ClientData
                             data.m_sortID = type.f_Order_ID;
                         }
                         data.itemID = item.ItemID;
-                        if (type.f_type == 6)
+                        if (type.f_type == (uint)HomeItemType.HomePlantHouse)
                         {
                             // Type 6 entries keep one unit out of the warehouse list: a total of 1
                             // is skipped and 5 is shown as 4.
@@ -2534,7 +2534,7 @@ namespace ClientData
                         bool result = false;
                         foreach (var type in array)
                         {
-                            if (item.ItemID == type.f_ItemID && type.f_type == 6)
+                            if (item.ItemID == type.f_ItemID && type.f_type == (uint)HomeItemType.HomePlantHouse)
                             {
                                 HomeHouseData data = new HomeHouseData();
                                 data.m_sortID = type.f_Order_ID;
