@@ -1658,7 +1658,7 @@ namespace Dance.MusicTool
                     }
                 }
                 // A rank of value 0 shows the press effect for the lane. Any other value hides it.
-                if (rank != 0)
+                if (rank != eNoteJudgeLevel.Miss)
                 {
                     vosWnd.SetPressFxShow((int)note.Channel - 1, false);
                 }
@@ -1673,13 +1673,13 @@ namespace Dance.MusicTool
                 {
                     // A double note also shows a rank effect on its partner lane.
                     NotePool.SetRankEffectShow((int)note.doubleOtherChannel, (int)rank);
-                    if (rank != 0)
+                    if (rank != eNoteJudgeLevel.Miss)
                     {
                         vosWnd.SetHitFxShow((int)note.doubleOtherChannel - 1);
                     }
                 }
                 NotePool.SetRankEffectShow((int)note.Channel, (int)rank);
-                if (rank != 0)
+                if (rank != eNoteJudgeLevel.Miss)
                 {
                     vosWnd.SetHitFxShow((int)note.Channel - 1);
                 }
