@@ -94,12 +94,12 @@ namespace Modules.UI
 
                     if (m_vipIcon == null)
                     {
-                        m_vipIcon = UI_VIPIcon.AddNewVipIcon((int)info.m_nLeaderVIPLv,
+                        m_vipIcon = UI_VIPIcon.AddNewVipIcon(info.m_nLeaderVIPLv,
                             leaderNameLbl.cachedTransform, new Vector3(-30, 0, 0), 0.8f);
                     }
                     else
                     {
-                        m_vipIcon.SetVipLevel((int)info.m_nLeaderVIPLv);
+                        m_vipIcon.SetVipLevel(info.m_nLeaderVIPLv);
                     }
                 }
                 else

@@ -167,7 +167,7 @@ namespace Modules.UI
             m_asset = new ImageAssetItem("Beautify/Icon", config.f_Icon);
             m_asset.Load(() =>
             {
-                m_textureIcon.mainTexture = (Texture)m_asset.TexObject;
+                m_textureIcon.mainTexture = m_asset.TexObject;
             });
             m_labelName.text = config.f_Name;
             m_objLocked.SetActive(true);

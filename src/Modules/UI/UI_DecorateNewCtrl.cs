@@ -120,7 +120,7 @@ namespace Modules.UI
 
             // A missing slot key or a value of 0 finds no card unless some config has f_Index 0;
             // the null then goes to OnClick, which only refreshes the widgets.
-            dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardUp, out selectedTopIndex);
+            dic.TryGetValue(EBeautifySetting.CardUp, out selectedTopIndex);
             var _top = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardUp && w.Config.f_Index == selectedTopIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_top);
 
@@ -130,7 +130,7 @@ namespace Modules.UI
                 ctrl.RemoveDecorate(EBeautifySetting.CardUp);
             }
 
-            dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardDown, out selectedBottomIndex);
+            dic.TryGetValue(EBeautifySetting.CardDown, out selectedBottomIndex);
             var _bottom = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardDown && w.Config.f_Index == selectedBottomIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_bottom);
 
@@ -139,7 +139,7 @@ namespace Modules.UI
                 ctrl.RemoveDecorate(EBeautifySetting.CardDown);
             }
 
-            dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardSide, out selectedLeftIndex);
+            dic.TryGetValue(EBeautifySetting.CardSide, out selectedLeftIndex);
             var _left = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardSide && w.Config.f_Index == selectedLeftIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_left);
 
@@ -148,7 +148,7 @@ namespace Modules.UI
                 ctrl.RemoveDecorate(EBeautifySetting.CardSide);
             }
 
-            dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardFrame, out selectedBorderIndex);
+            dic.TryGetValue(EBeautifySetting.CardFrame, out selectedBorderIndex);
             var _border = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardFrame && w.Config.f_Index == selectedBorderIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_border);
 
@@ -157,7 +157,7 @@ namespace Modules.UI
                 ctrl.RemoveDecorate(EBeautifySetting.CardFrame);
             }
 
-            dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardBackground, out selectedBgIndex);
+            dic.TryGetValue(EBeautifySetting.CardBackground, out selectedBgIndex);
             var _bg = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardBackground && w.Config.f_Index == selectedBgIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_bg);
 
@@ -166,7 +166,7 @@ namespace Modules.UI
                 ctrl.RemoveDecorate(EBeautifySetting.CardBackground);
             }
 
-            dic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardMerge, out selectMergeIndex);
+            dic.TryGetValue(EBeautifySetting.CardMerge, out selectMergeIndex);
             var _select = m_cardWidgets.Find(w => w.type == EBeautifySetting.CardMerge && w.Config.f_Index == selectMergeIndex);
             (this as UI_DecorateCard.IHandler).OnClick(_select);
 
@@ -182,12 +182,12 @@ namespace Modules.UI
         /// </summary>
         void ResetCardWidgets()
         {
-            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardUp, out selectedTopIndex);
-            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardDown, out selectedBottomIndex);
-            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardSide, out selectedLeftIndex);
-            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardFrame, out selectedBorderIndex);
-            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardBackground, out selectedBgIndex);
-            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue((EBeautifySetting)(byte)EBeautifySetting.CardMerge, out selectMergeIndex);
+            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.CardUp, out selectedTopIndex);
+            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.CardDown, out selectedBottomIndex);
+            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.CardSide, out selectedLeftIndex);
+            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.CardFrame, out selectedBorderIndex);
+            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.CardBackground, out selectedBgIndex);
+            ClientPlayer.Singleton.mineNewDecorateDic.TryGetValue(EBeautifySetting.CardMerge, out selectMergeIndex);
 
             for (int i = 0; i < m_cardWidgets.Count; i++)
             {

@@ -426,7 +426,7 @@ namespace Modules.UI
             ShowObj();
             // Cancelling restores only the tab in use, and only if its selection differs from what
             // is equipped. Both flags false leaves the preview as it is.
-            var IsTheme = (int)m_selectedTag == (int)TagType.Theme;
+            var IsTheme = m_selectedTag == TagType.Theme;
             bool theme = IsTheme && (m_EquipTheme != m_selectedTheme);
             bool bg = m_selectedTag == TagType.Bg && (m_EquipBg != m_selectedBg);
             Init(ClientData.ClientPlayer.Singleton.GetCurrDressedUp, bg, theme, false);

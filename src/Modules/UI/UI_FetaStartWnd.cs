@@ -145,7 +145,7 @@ namespace Modules.UI
                 assetItem = new ImageAssetItem("UI_BG/", "IdolCompeteBg");
             }
 
-            assetItem.Load(() => { texBG.mainTexture = assetItem.TexObject as Texture2D; });
+            assetItem.Load(() => { texBG.mainTexture = assetItem.TexObject; });
         }
 
         private void ShowInfo()
@@ -331,7 +331,7 @@ namespace Modules.UI
                     noPlayerAssetItem = new ImageAssetItem("UI_BG/", "dabai_xiaohuli_1");
                 }
 
-                noPlayerAssetItem.Load(() => { noPlayerTex.mainTexture = noPlayerAssetItem.TexObject as Texture2D; });
+                noPlayerAssetItem.Load(() => { noPlayerTex.mainTexture = noPlayerAssetItem.TexObject; });
             }
             else
             {

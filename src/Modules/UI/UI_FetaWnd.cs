@@ -248,11 +248,11 @@ namespace Modules.UI
             // once loading finishes.
             aseetItem_01.Load(onSuccess:()=>
             {
-                texBg_01.mainTexture = aseetItem_01.TexObject as Texture;
+                texBg_01.mainTexture = aseetItem_01.TexObject;
             });
             aseetItem_02.Load(onSuccess:()=>
             {
-                texBg_02.mainTexture = aseetItem_02.TexObject as Texture;
+                texBg_02.mainTexture = aseetItem_02.TexObject;
             });
 
             noOneFetaNode.SetActive(false);

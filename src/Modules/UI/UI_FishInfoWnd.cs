@@ -105,7 +105,7 @@ namespace Modules.UI
                     Func<uint, string> func = luaTable.Get<Func<uint, string>>("GetItemExtraDescription");
                     if (func != null)
                     {
-                        string str4 = func((uint) item.ConfigData.f_ItemID);
+                        string str4 = func(item.ConfigData.f_ItemID);
                         if (!string.IsNullOrEmpty(str4))
                         {
                             if (!string.IsNullOrEmpty(str))
@@ -187,7 +187,7 @@ namespace Modules.UI
             this.m_SpriteBG.height = this.m_BgHeight_Bag;
             // Moves the background up by half its height, so its lower edge stays in place when
             // the height changes; with 565 it sits at y = 282 (integer division).
-            this.m_SpriteBG.transform.localPosition = new Vector3(this.m_SpriteBG.transform.localPosition.x, (float) (this.m_SpriteBG.height / 2), this.m_SpriteBG.transform.localPosition.z);
+            this.m_SpriteBG.transform.localPosition = new Vector3(this.m_SpriteBG.transform.localPosition.x, this.m_SpriteBG.height / 2, this.m_SpriteBG.transform.localPosition.z);
             this.m_TsRoot.PlayForward();
             // An empty callback stops the open tween from calling the close handler that an
             // earlier close may have left set.
@@ -196,7 +196,7 @@ namespace Modules.UI
             // Blur is turned on, and the capture waits for the end of the frame, so the snapshot
             // holds the fully drawn, blurred frame; blur is turned off again right after.
             yield return new WaitForEndOfFrame();
-            this.m_TxBG.mainTexture = CommonFunc.CaptureCamera(NGUITools.FindCameraForLayer(base.gameObject.layer), new Rect(0f, 0f, (float) Screen.width, (float) Screen.height));
+            this.m_TxBG.mainTexture = CommonFunc.CaptureCamera(NGUITools.FindCameraForLayer(base.gameObject.layer), new Rect(0f, 0f, Screen.width, Screen.height));
             RapidBlurEffect.RenderEnd();
             base.ReadyShow = true;
             bool isLoad = false;

@@ -48,7 +48,7 @@ namespace Modules.UI
                 BGAsset = new ImageAssetItem("UI_BG/", "idol_road_popwnd", true);
                 BGAsset.Load(() =>
                 {
-                    m_Tex_BG.mainTexture = BGAsset.TexObject as Texture;
+                    m_Tex_BG.mainTexture = BGAsset.TexObject;
                 });
             }
         }

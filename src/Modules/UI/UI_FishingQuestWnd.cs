@@ -58,7 +58,7 @@ namespace Modules.UI
                 bgAsset = new ImageAssetItem("UI_BG/", "idol_road_popwnd", true);
                 bgAsset.Load(() =>
                 {
-                    m_Tex_BG.mainTexture = bgAsset.TexObject as Texture;
+                    m_Tex_BG.mainTexture = bgAsset.TexObject;
                 });
             }
 

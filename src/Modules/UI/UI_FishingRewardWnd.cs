@@ -66,7 +66,7 @@ namespace Modules.UI
                     fishAsset = new ImageAssetItem("ItemIcon/", items.f_IconName, true);
                     fishAsset.Load(() =>
                     {
-                        m_Tex_Fish.mainTexture = fishAsset.TexObject as Texture;
+                        m_Tex_Fish.mainTexture = fishAsset.TexObject;
                     });
                 }
                 if (successAsset == null)
@@ -74,7 +74,7 @@ namespace Modules.UI
                     successAsset = new ImageAssetItem("UI_BG/", "fishingsuccess", true,true);
                     successAsset.Load(() =>
                     {
-                        m_TexSuccessTex.mainTexture = successAsset.TexObject as Texture;
+                        m_TexSuccessTex.mainTexture = successAsset.TexObject;
                     });
                 }
             
@@ -92,7 +92,7 @@ namespace Modules.UI
                     faildAsset = new ImageAssetItem("UI_BG/", "FishingFaildNPC", true);
                     faildAsset.Load(() =>
                     {
-                        m_Tex_Falid.mainTexture = faildAsset.TexObject as Texture;
+                        m_Tex_Falid.mainTexture = faildAsset.TexObject;
                     });
                 }
             }

@@ -242,10 +242,10 @@ namespace Modules.UI
                 }
             }
 
-            expRinglike.OnRefreshInfo((uint)CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodId,
+            expRinglike.OnRefreshInfo(CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodId,
                         CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodExp,
                         CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodLv);
-            expStrip.OnRefreshInfo((uint)CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodId,
+            expStrip.OnRefreshInfo(CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodId,
                         CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodExp,
                         CSingleton<ClientDanceRegiment>.Singleton.CurrDanceGroupInfo.BaseInfo.m_nGodLv);
 
@@ -284,7 +284,7 @@ namespace Modules.UI
 
             assetItem_01.Load(() =>
             {
-                texBg.mainTexture = (Texture)assetItem_01.TexObject;
+                texBg.mainTexture = assetItem_01.TexObject;
             });
 
             godEvolveTex.cachedGameObject.SetActive(false);

@@ -105,32 +105,32 @@ namespace Modules.UI
             titleAssetItem = new Common.ImageAssetItem("UI_BG/", "title");
             titleAssetItem.Load(() =>
             {
-                titleTex.mainTexture = (Texture)titleAssetItem.TexObject;
+                titleTex.mainTexture = titleAssetItem.TexObject;
             });
             //图鉴部分
             pakedexAssetItem = new Common.ImageAssetItem("UI_BG/", "pakedex");
             pakedexAssetItem.Load(() =>
             {
-                pakedexTex.mainTexture = (Texture)pakedexAssetItem.TexObject;
+                pakedexTex.mainTexture = pakedexAssetItem.TexObject;
             });
             //成就部分
             achievementAssetItem = new Common.ImageAssetItem("UI_BG/", "achievement");
             achievementAssetItem.Load(() =>
             {
-                achievementTex.mainTexture = (Texture)achievementAssetItem.TexObject;
+                achievementTex.mainTexture = achievementAssetItem.TexObject;
             });
 
             //背景图片(荣誉)
             bgAssetItem = new Common.ImageAssetItem("UI_BG/", "HornBG");
             bgAssetItem.Load(() =>
             {
-                bgTex.mainTexture = (Texture)bgAssetItem.TexObject;
+                bgTex.mainTexture = bgAssetItem.TexObject;
             });
             //背景图片(图鉴)
             bgPokdexAssetItem = new Common.ImageAssetItem("UI_BG/", "BG_achievement");
             bgPokdexAssetItem.Load(() =>
             {
-                bgPokdex.mainTexture = (Texture)bgPokdexAssetItem.TexObject;
+                bgPokdex.mainTexture = bgPokdexAssetItem.TexObject;
             });
 
 

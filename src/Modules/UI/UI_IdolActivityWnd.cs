@@ -45,7 +45,7 @@ namespace Modules.UI
 
                 BgAsset.Load(() =>
                 {
-                    BgTexture.mainTexture = BgAsset.TexObject as Texture;
+                    BgTexture.mainTexture = BgAsset.TexObject;
                 });
             }
 
@@ -55,7 +55,7 @@ namespace Modules.UI
 
                 WndAsset.Load(() =>
                 {
-                    WndTexture.mainTexture = WndAsset.TexObject as Texture;
+                    WndTexture.mainTexture = WndAsset.TexObject;
                 });
             }
 

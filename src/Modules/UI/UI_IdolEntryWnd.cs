@@ -125,7 +125,7 @@ namespace Modules.UI
                 m_bgAssetItem = new ImageAssetItem("UI_BG/", "BG_Common", true);
                 m_bgAssetItem.Load(() =>
                 {
-                    m_panelBG.mainTexture = m_bgAssetItem.TexObject as Texture;
+                    m_panelBG.mainTexture = m_bgAssetItem.TexObject;
                 });
             }
 

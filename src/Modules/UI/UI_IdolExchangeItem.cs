@@ -102,7 +102,7 @@ namespace Modules.UI
                 m_textureIconAsset = new ImageAssetItem("ItemIcon/", item_t.f_IconName, true);
                 m_textureIconAsset.Load(() =>
                 {
-                    m_textureIcon.mainTexture = m_textureIconAsset.TexObject as Texture;
+                    m_textureIcon.mainTexture = m_textureIconAsset.TexObject;
                 });
             }
 
@@ -117,7 +117,7 @@ namespace Modules.UI
             
             marterialIconAsset.Load(() =>
             {
-                PriceTexture.mainTexture = marterialIconAsset.TexObject as Texture;
+                PriceTexture.mainTexture = marterialIconAsset.TexObject;
             });
 
             // CantExcharge true means the item cannot be exchanged, so the disabled button and

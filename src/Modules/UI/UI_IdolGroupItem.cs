@@ -60,7 +60,7 @@ namespace Modules.UI
 				if (i < m_item.currentMemberCount)
 				{
 					// Sex byte 0 gets the "idol_man" sprite; any other value gets "idol_feman".
-					if ((byte)m_item.memberList[i].sex == 0)  // 在ClientType中根据性别显示对应颜色
+					if (m_item.memberList[i].sex == 0)  // 在ClientType中根据性别显示对应颜色
 					{
 						m_spiritMemberArray[i].spriteName = "idol_man";
 					}

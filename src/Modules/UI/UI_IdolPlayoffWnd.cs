@@ -148,14 +148,14 @@ namespace Modules.UI
             if (m_bgAssetItem != null)
             {
                 m_textureBG.mainTexture = null;
-                ((Common.LoadingBundle)m_bgAssetItem).Destroy();
+                m_bgAssetItem.Destroy();
                 m_bgAssetItem = null;
             }
             if (m_lineAssetItem != null)
             {
                 m_textureLeftLine.mainTexture = null;
                 m_textureRightLine.mainTexture = null;
-                ((Common.LoadingBundle)m_lineAssetItem).Destroy();
+                m_lineAssetItem.Destroy();
                 m_lineAssetItem = null;
             }
             if (PreUIID == UIFlag.ui_bulim_gather)

@@ -88,7 +88,7 @@ namespace Modules.UI
                 BgAsset = new ImageAssetItem("UI_BG/", "idol_road_bg2");
                 BgAsset.Load(() =>
                 {
-                    BgTexture.mainTexture = (Texture) BgAsset.TexObject;
+                    BgTexture.mainTexture = BgAsset.TexObject;
                 });
             }
             if (BeautAsset == null)
@@ -96,7 +96,7 @@ namespace Modules.UI
                 BeautAsset = new ImageAssetItem("UI_BG/", "idol_road_beautiful");
                 BeautAsset.Load(() =>
                 {
-                    BeautTexture.mainTexture = (Texture)BeautAsset.TexObject;
+                    BeautTexture.mainTexture = BeautAsset.TexObject;
                 });
             }
             if (PathAsset == null)
@@ -104,7 +104,7 @@ namespace Modules.UI
                 PathAsset = new ImageAssetItem("UI_BG/", "idol_road_path");
                 PathAsset.Load(() =>
                 {
-                    PathTexture.mainTexture = (Texture)PathAsset.TexObject;
+                    PathTexture.mainTexture = PathAsset.TexObject;
                 });
             }
 
@@ -290,13 +290,13 @@ namespace Modules.UI
                 {
                     // The emblem is set whenever the load completes, so with quick country changes
                     // a late load can replace a newer emblem.
-                    CountryTexture.mainTexture = (Texture)asset.TexObject;
+                    CountryTexture.mainTexture = asset.TexObject;
                     CountryAssetDict[Config.f_Chapter_Res] = asset;
                 });
             }
             else
             {
-                CountryTexture.mainTexture = (Texture)CountryAssetDict[Config.f_Chapter_Res].TexObject;
+                CountryTexture.mainTexture = CountryAssetDict[Config.f_Chapter_Res].TexObject;
             }
         }
     }

@@ -30,8 +30,8 @@ namespace Modules.UI
             get { return byte.Parse(InputCount.value); }
             set
             {
-                if (value > (byte)255)
-                    value = (byte)255;
+                if (value > 255)
+                    value = 255;
                 if (value < 1)
                     value = 1;
 
@@ -58,7 +58,7 @@ namespace Modules.UI
                 BgAsset = new ImageAssetItem("UI_BG/", "idol_road_popwnd");
                 BgAsset.Load(() =>
                 {
-                    BgTexture.mainTexture = (Texture)BgAsset.TexObject;
+                    BgTexture.mainTexture = BgAsset.TexObject;
                 });
             }
 

@@ -261,8 +261,8 @@ namespace Modules.UI
                     BaseDance.LoadMusicData(curEvent.f_MusicID, (asset, musicData) =>
                     {
                         var perform_music = new Item_t_perform_music();
-                        perform_music.f_MusicStar = (byte)curEvent.f_Difficulty;
-                        perform_music.f_MusicMode = (byte)curEvent.f_Pattern;
+                        perform_music.f_MusicStar = curEvent.f_Difficulty;
+                        perform_music.f_MusicMode = curEvent.f_Pattern;
                         totalScore = UI_IdolRoad_EventDetail.GetTotalScore(musicData, perform_music.f_MusicMode, perform_music.f_MusicStar);
                         // f_Scores is a percentage of the song's maximum, e.g. 20000 * 80 / 100 =
                         // 16000; the product is taken before dividing, so integer precision is

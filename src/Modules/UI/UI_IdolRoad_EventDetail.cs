@@ -91,8 +91,8 @@ namespace Modules.UI
                         BaseDance.LoadMusicData(curEvent.f_MusicID, (asset, musicData) =>
                         {
                             var perform_music = new Item_t_perform_music();
-                            perform_music.f_MusicStar = (byte)curEvent.f_Difficulty;
-                            perform_music.f_MusicMode = (byte)curEvent.f_Pattern;
+                            perform_music.f_MusicStar = curEvent.f_Difficulty;
+                            perform_music.f_MusicMode = curEvent.f_Pattern;
                             totalScore = GetTotalScore(musicData, perform_music.f_MusicMode, perform_music.f_MusicStar);
                             // Shown target is f_Scores percent of the maximum score, e.g. 50000 *
                             // 60 / 100 = 30000.

@@ -65,7 +65,7 @@ namespace Modules.UI
 
         public virtual void OnClickSelf(uint goodId, uint count, int time, string specialDropTip = null)
         {
-            UI_ItemInfoWnd.Create(goodId, (uint)count, time, specialDropTip);
+            UI_ItemInfoWnd.Create(goodId, count, time, specialDropTip);
         }
 
         public virtual void OnDestroy()

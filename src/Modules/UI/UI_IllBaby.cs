@@ -112,7 +112,7 @@ namespace Modules.UI
                 bgAsset = new ImageAssetItem("UI_BG/", "HandBook_C");
                 bgAsset.Load(delegate
                 {
-                    bgTexture.mainTexture = bgAsset.TexObject as Texture;
+                    bgTexture.mainTexture = bgAsset.TexObject;
                 });
             }
             if (bgEffect == null)

@@ -95,7 +95,7 @@ namespace Modules.UI
                 bgAsset = new ImageAssetItem("UI_BG/", "HandBook_C");
                 bgAsset.Load(() =>
                 {
-                    bgTexture.mainTexture = (Texture)bgAsset.TexObject;
+                    bgTexture.mainTexture = bgAsset.TexObject;
                 });
             }
             if (bgEffect == null)
@@ -190,7 +190,7 @@ namespace Modules.UI
             {
                 if (models[i] != null)
                 {
-                    GameObject.Destroy((UnityEngine.Object)models[i].gameObject);
+                    GameObject.Destroy(models[i].gameObject);
                     isDestory = true;
                 }
             }

@@ -41,7 +41,7 @@ namespace Modules.UI
             iconAsset = new ImageAssetItem("ItemIcon/", config.f_IconName, true);
             iconAsset.Load(() =>
             {
-                IconTexture.mainTexture = (Texture)iconAsset.TexObject;
+                IconTexture.mainTexture = iconAsset.TexObject;
             });
 
             CurrItemData = ClientItemData.CreateItem(config.f_ItemID);

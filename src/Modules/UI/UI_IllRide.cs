@@ -76,13 +76,13 @@ namespace Modules.UI
 			this.illRideList = Config_t_Illustratedhandbook.Singleton.GetClothConfigsByType(HandBookType.Ride);
 			// Holds a page count of the whole ride list here, but LoadModelByPage replaces it with
 			// the filtered item count before it is read.
-			this.totalRideCount = (int)Math.Ceiling((double)((float)this.illRideList.Count / 2f));
+			this.totalRideCount = (int)Math.Ceiling((double)(this.illRideList.Count / 2f));
 			if (this.bgAsset == null)
 			{
 				this.bgAsset = new ImageAssetItem("UI_BG/", "HandBook_C", false, false);
 				this.bgAsset.Load(delegate
 				{
-					this.bgTexture.mainTexture = (Texture)this.bgAsset.TexObject;
+					this.bgTexture.mainTexture = this.bgAsset.TexObject;
 				});
 			}
 			if (this.bgEffect == null)
@@ -262,7 +262,7 @@ namespace Modules.UI
 			}
 			this.totalRideCount = this.illCurRideList.Count;
 			// Rounds up so an odd last ride still gets a page. For example, 3 rides give 2 pages.
-			this.totalPageCount = (int)Math.Ceiling((double)((float)this.illCurRideList.Count / 2f));
+			this.totalPageCount = (int)Math.Ceiling((double)(this.illCurRideList.Count / 2f));
 			this.curPageCount = 1;
 			this.LoadModelByPage(this.curPageCount);
 		}
@@ -281,7 +281,7 @@ namespace Modules.UI
 				}
 			}
 			this.totalRideCount = this.illCurRideList.Count;
-			this.totalPageCount = (int)Math.Ceiling((double)((float)this.illCurRideList.Count / 2f));
+			this.totalPageCount = (int)Math.Ceiling((double)(this.illCurRideList.Count / 2f));
 			this.curPageCount = 1;
 			this.LoadModelByPage(this.curPageCount);
 		}
@@ -296,7 +296,7 @@ namespace Modules.UI
 				}
 			}
 			this.totalRideCount = this.illCurRideList.Count;
-			this.totalPageCount = (int)Math.Ceiling((double)((float)this.illCurRideList.Count / 2f));
+			this.totalPageCount = (int)Math.Ceiling((double)(this.illCurRideList.Count / 2f));
 			this.curPageCount = 1;
 			this.LoadModelByPage(this.curPageCount);
 		}
@@ -311,7 +311,7 @@ namespace Modules.UI
 				}
 			}
 			this.totalRideCount = this.illCurRideList.Count;
-			this.totalPageCount = (int)Math.Ceiling((double)((float)this.illCurRideList.Count / 2f));
+			this.totalPageCount = (int)Math.Ceiling((double)(this.illCurRideList.Count / 2f));
 			this.curPageCount = 1;
 			this.LoadModelByPage(this.curPageCount);
 		}

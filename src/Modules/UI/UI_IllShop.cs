@@ -126,7 +126,7 @@ namespace Modules.UI
 				this.bgAsset = new ImageAssetItem("UI_BG/", "HandBook_C", false, false);
 				this.bgAsset.Load(delegate
 				{
-					this.bgTexture.mainTexture = (Texture)this.bgAsset.TexObject;
+					this.bgTexture.mainTexture = this.bgAsset.TexObject;
 				});
 			}
 			if (this.bgEffect == null)
@@ -147,7 +147,7 @@ namespace Modules.UI
 				this.bg2Asset = new ImageAssetItem("UI_BG/", "BlindBoxMall_BG", false, false);
 				this.bg2Asset.Load(delegate
 				{
-					this.bg2Trxture.mainTexture = (Texture)this.bg2Asset.TexObject;
+					this.bg2Trxture.mainTexture = this.bg2Asset.TexObject;
 				});
 			}
 			// Scroll positions are kept only for the current visit.

@@ -66,7 +66,7 @@ namespace Modules.UI
 				this.iconAsset = new ImageAssetItem("ItemIcon/", item_t_item.f_IconName, true, false);
 				this.iconAsset.Load(delegate
 				{
-					this.Icon.mainTexture = (Texture)this.iconAsset.TexObject;
+					this.Icon.mainTexture = this.iconAsset.TexObject;
 				});
 			}
 			this.Name.text = config.f_ItemName;
@@ -110,7 +110,7 @@ namespace Modules.UI
 			uint itemId = uint.Parse(this.config.ItemIdArray[0]);
 			Item_t_item config = Config_t_item.Singleton.GetConfig(itemId);
 			Sex_Type roleSex = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex;
-			if (config.f_Type1 == 0 && this.config.f_Gender != 2 && (int)this.config.f_Gender != (int)roleSex)
+			if (config.f_Type1 == 0 && this.config.f_Gender != 2 && this.config.f_Gender != (int)roleSex)
 			{
 				UIMessageMgr.ShowMessageTips(Localization.Get("性别不符"));
 				return;

@@ -158,7 +158,7 @@ namespace Modules.UI
             }
             this.totalWingCount = this.illCurWingList.Count;
             // Page count rounds up, e.g. 7 wings give 3 pages; an empty list gives 0 pages.
-            this.totalPageCount = (int)Math.Ceiling((double)(((float)this.illCurWingList.Count) / 3f));
+            this.totalPageCount = (int)Math.Ceiling((double)(this.illCurWingList.Count / 3f));
             this.curPageCount = 1;
             this.LoadModelByPage(this.curPageCount);
         }
@@ -174,7 +174,7 @@ namespace Modules.UI
                 }
             }
             this.totalWingCount = this.illCurWingList.Count;
-            this.totalPageCount = (int)Math.Ceiling((double)(((float)this.illCurWingList.Count) / 3f));
+            this.totalPageCount = (int)Math.Ceiling((double)(this.illCurWingList.Count / 3f));
             this.curPageCount = 1;
             this.LoadModelByPage(this.curPageCount);
         }
@@ -195,7 +195,7 @@ namespace Modules.UI
                 }
             }
             this.totalWingCount = this.illCurWingList.Count;
-            this.totalPageCount = (int)Math.Ceiling((double)(((float)this.illCurWingList.Count) / 3f));
+            this.totalPageCount = (int)Math.Ceiling((double)(this.illCurWingList.Count / 3f));
             this.curPageCount = 1;
             this.LoadModelByPage(this.curPageCount);
         }
@@ -232,7 +232,7 @@ namespace Modules.UI
                 }
             }
             this.totalWingCount = this.illCurWingList.Count;
-            this.totalPageCount = (int)Math.Ceiling((double)(((float)this.illCurWingList.Count) / 3f));
+            this.totalPageCount = (int)Math.Ceiling((double)(this.illCurWingList.Count / 3f));
             this.curPageCount = 1;
             this.LoadModelByPage(this.curPageCount);
         }
@@ -248,7 +248,7 @@ namespace Modules.UI
                 }
             }
             this.totalWingCount = this.illCurWingList.Count;
-            this.totalPageCount = (int)Math.Ceiling((double)(((float)this.illCurWingList.Count) / 3f));
+            this.totalPageCount = (int)Math.Ceiling((double)(this.illCurWingList.Count / 3f));
             this.curPageCount = 1;
             this.LoadModelByPage(this.curPageCount);
         }
@@ -288,7 +288,7 @@ namespace Modules.UI
             }
             this.illWingList = Config_t_Illustratedhandbook.Singleton.GetClothConfigsByType(HandBookType.Wing);
             // This count is replaced by the first filter call below before anything reads it.
-            this.totalWingCount = (int)Math.Ceiling((double)(((float)this.illWingList.Count) / 3f));
+            this.totalWingCount = (int)Math.Ceiling((double)(this.illWingList.Count / 3f));
             if (this.bgAsset == null)
             {
                 this.bgAsset = new ImageAssetItem("UI_BG/", "HandBook_C", false);

@@ -148,7 +148,7 @@ namespace Modules.UI
 			if (null == m_BGElem)
 			{
 				m_BGElem = new Common.ImageAssetItem("UI_BG/", "HandBook_C", false);
-				m_BGElem.Load(() => { bgTexture.mainTexture = (Texture)m_BGElem.TexObject; });
+				m_BGElem.Load(() => { bgTexture.mainTexture = m_BGElem.TexObject; });
 			}
 			if (bgEffect == null)
 			{
@@ -464,7 +464,7 @@ namespace Modules.UI
 			for (int i = 0; i < list.Count; i++)
 			{
 				var rewardItem = new RewardItemElem();
-				rewardItem.m_nItemID = (uint)list[i].ItemID;
+				rewardItem.m_nItemID = list[i].ItemID;
 				rewardItem.m_nCount = Convert.ToUInt32(list[i].ItemCount);
 				rewardItem.m_nMatune = -1; //装备奖励不显示掉落强化（策划需求） -1表示不显示
 				rewardItemList.Add(rewardItem);
@@ -579,12 +579,12 @@ namespace Modules.UI
 		{
 			// Every category button uses the same badge offset, and each is driven by its own flag
 			// on ClientItem.
-			yield return new LittleRedPoint((eFuncOpenKey.Illustration), (UIWidget)BtnCloth.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowClothRP));
-			yield return new LittleRedPoint((eFuncOpenKey.Illustration), (UIWidget)BtnAccessory.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowAccessoryRP));
-			yield return new LittleRedPoint((eFuncOpenKey.Illustration), (UIWidget)BtnMount.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowRideRP));
-			yield return new LittleRedPoint((eFuncOpenKey.Illustration), (UIWidget)BtnWing.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowWingRP));
-			yield return new LittleRedPoint((eFuncOpenKey.Illustration), (UIWidget)BtnSprite.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowSpilitRP));
-			yield return new LittleRedPoint((eFuncOpenKey.Illustration), (UIWidget)BtnBaby.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowBabyRP));
+			yield return new LittleRedPoint((eFuncOpenKey.Illustration), BtnCloth.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowClothRP));
+			yield return new LittleRedPoint((eFuncOpenKey.Illustration), BtnAccessory.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowAccessoryRP));
+			yield return new LittleRedPoint((eFuncOpenKey.Illustration), BtnMount.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowRideRP));
+			yield return new LittleRedPoint((eFuncOpenKey.Illustration), BtnWing.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowWingRP));
+			yield return new LittleRedPoint((eFuncOpenKey.Illustration), BtnSprite.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowSpilitRP));
+			yield return new LittleRedPoint((eFuncOpenKey.Illustration), BtnBaby.GetComponent<UISprite>(), littleRedPointPos, (CSingleton<ClientItem>.Singleton.ShowBabyRP));
 		}
 	}
 }

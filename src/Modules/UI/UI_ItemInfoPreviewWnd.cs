@@ -332,10 +332,10 @@ namespace Modules.UI
                             // opposite sex as its "self" sex and the matching model id (3 when the
                             // player is a Boy, 1 otherwise). The player's real model id becomes
                             // the couple partner.
-                            m_SelfSex = (byte) sex == (byte) ClientData.Sex_Type.Boy
+                            m_SelfSex = sex == ClientData.Sex_Type.Boy
                                 ? ClientData.Sex_Type.Girl
                                 : ClientData.Sex_Type.Boy;
-                            m_ModelId = (byte) sex == (byte) ClientData.Sex_Type.Boy ? (uint) 3 : (uint) 1;
+                            m_ModelId = sex == ClientData.Sex_Type.Boy ? (uint) 3 : (uint) 1;
                             m_CoupleID = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton
                                 .RoleInfo.ModelID;
                             m_CoupleIDInit = true;
@@ -384,7 +384,7 @@ namespace Modules.UI
 
                 m_SelectedSex = m_SelfSex;
                 //菜单中综合性别与预览性别一致时才显示对应性别
-                int tmpSelfSex = (byte) m_SelfSex == (byte) ClientData.Sex_Type.Boy
+                int tmpSelfSex = m_SelfSex == ClientData.Sex_Type.Boy
                     ? (int) ClientData.Sex_Type.Girl
                     : (int) ClientData.Sex_Type.Boy;
                 int tmpOtherSex = tmpSelfSex == (int) ClientData.Sex_Type.Girl
@@ -540,12 +540,12 @@ namespace Modules.UI
                 m_FittingLogic.InitData(m_SelectedSex);
 
                 // The sprite name is built as "sex_man" or "sex_woman" from the selected sex.
-                m_Sex = (byte) m_SelectedSex == (byte) ClientData.Sex_Type.Boy ? "man" : "woman";
+                m_Sex = m_SelectedSex == ClientData.Sex_Type.Boy ? "man" : "woman";
                 // Unless the mismatch path already used the player's own model, the partner is the
                 // default model of the selected sex: 3 for Boy, 1 otherwise.
                 if (!m_CoupleIDInit)
                 {
-                    m_CoupleID = (byte) m_SelectedSex == (byte) ClientData.Sex_Type.Boy ? (uint) 3 : (uint) 1;
+                    m_CoupleID = m_SelectedSex == ClientData.Sex_Type.Boy ? (uint) 3 : (uint) 1;
                 }
 
                 m_SpSwitchSex.spriteName =
@@ -1743,7 +1743,7 @@ namespace Modules.UI
                 m_CurBaby.Destroy();
             }
 
-            m_SelectedSex = (byte) m_SelectedSex == (byte) ClientData.Sex_Type.Boy
+            m_SelectedSex = m_SelectedSex == ClientData.Sex_Type.Boy
                 ? ClientData.Sex_Type.Girl
                 : ClientData.Sex_Type.Boy;
 
@@ -1789,7 +1789,7 @@ namespace Modules.UI
                 m_SelectedSex, babyCloths);
             m_babyTexture.BabyRenderer.ShowBaby(m_CurBaby);
             
-            m_Sex = (byte) m_SelectedSex == (byte) ClientData.Sex_Type.Boy
+            m_Sex = m_SelectedSex == ClientData.Sex_Type.Boy
                 ? "man"
                 : "woman";
 
@@ -1810,7 +1810,7 @@ namespace Modules.UI
         private IEnumerator SwitchSex()
         {
             DestroyAllCharacter();
-            m_SelectedSex = (byte) m_SelectedSex == (byte) ClientData.Sex_Type.Boy
+            m_SelectedSex = m_SelectedSex == ClientData.Sex_Type.Boy
                 ? ClientData.Sex_Type.Girl
                 : ClientData.Sex_Type.Boy;
 
@@ -1874,7 +1874,7 @@ namespace Modules.UI
             m_OroginCameraPos = new Vector3(0, 1, 8);
             CheckCameraType();
 
-            m_Sex = (byte) m_SelectedSex == (byte) ClientData.Sex_Type.Boy
+            m_Sex = m_SelectedSex == ClientData.Sex_Type.Boy
                 ? "man"
                 : "woman";
 

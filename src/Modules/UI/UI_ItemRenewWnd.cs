@@ -131,7 +131,7 @@ namespace Modules.UI
         {
             ClientPlayer pClientPlayer = CSingleton<ClientPlayer>.Singleton;
             // The gem check runs against the current price, with the flag passed as false.
-            pClientPlayer.CheckCurrencyEnoughAndTurnBuy(MallCurrencyType.MallCurrencyType_Gem, (uint)m_CurPrice, false);
+            pClientPlayer.CheckCurrencyEnoughAndTurnBuy(MallCurrencyType.MallCurrencyType_Gem, m_CurPrice, false);
         }
         #endregion
 

@@ -93,9 +93,9 @@ namespace Modules.UI
             // Scales the copy to a fixed height of 38 while keeping the source aspect ratio, e.g.
             // a 76x60 source gives f = 2 and a 38x30 icon. A source height of 0 makes f zero and
             // the width division invalid.
-            float f = (float)(_icon.height) / 38.0f;
+            float f = _icon.height / 38.0f;
             m_SpriteIcon.height = 38;
-            m_SpriteIcon.width =(int)( (float)_icon.width / f);
+            m_SpriteIcon.width =(int)( _icon.width / f);
             m_LabelTitle.text = _title;
             // The background grows by 20 only while the timer row is visible, on top of the label
             // height plus 60 of padding.
@@ -217,7 +217,7 @@ namespace Modules.UI
                     // Seconds left until the next refill, counted against the saved server time
                     // rather than the device clock; it can be zero or negative once the time has
                     // passed.
-                    leftTime = (int)(CSingleton<ClientSpirit>.Singleton.RecoveryTime - CSingleton<ClientPlayer>.Singleton.SavedServerTime);//精灵体力
+                    leftTime = CSingleton<ClientSpirit>.Singleton.RecoveryTime - CSingleton<ClientPlayer>.Singleton.SavedServerTime;//精灵体力
                     strleftTime = Localization.Get("恢复体力：{0}:{1}");
                     break;
                 default:
@@ -243,7 +243,7 @@ namespace Modules.UI
         /// </summary>
         void GetSpriteRolePowerInfoRes()
         {
-            leftTime = (int)(CSingleton<ClientSpirit>.Singleton.RecoveryTime - CSingleton<ClientPlayer>.Singleton.SavedServerTime);//精灵体力
+            leftTime = CSingleton<ClientSpirit>.Singleton.RecoveryTime - CSingleton<ClientPlayer>.Singleton.SavedServerTime;//精灵体力
             m_LabelTips.text = string.Format("{0}\n{1}", GetGoodsCount("new/spirit_power"), des);
             if (showLeftTime && leftTime > 0)
             {

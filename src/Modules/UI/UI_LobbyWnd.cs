@@ -175,7 +175,7 @@ namespace Modules.UI
                 imageAssetNormalItem = new ImageAssetItem("UI_BG/", "BG_Mall", true);
                 imageAssetNormalItem.Load(() =>
                 {
-                    m_TxBG.mainTexture = imageAssetNormalItem.TexObject as Texture;
+                    m_TxBG.mainTexture = imageAssetNormalItem.TexObject;
                     ReadyShow = true;
                 });
             }
@@ -233,12 +233,12 @@ namespace Modules.UI
                     imageAssetBossItem = new ImageAssetItem("UI_BG/", "bg_lobby_boss", true);
                     imageAssetBossItem.Load(() =>
                     {
-                        m_TxBG.mainTexture = imageAssetBossItem.TexObject as Texture;
+                        m_TxBG.mainTexture = imageAssetBossItem.TexObject;
                     });
                 }
                 else
                 {
-                    m_TxBG.mainTexture = imageAssetBossItem.TexObject as Texture;
+                    m_TxBG.mainTexture = imageAssetBossItem.TexObject;
                 }
             }
             else
@@ -248,12 +248,12 @@ namespace Modules.UI
                     imageAssetNormalItem = new ImageAssetItem("UI_BG/", "BG_Mall", true);
                     imageAssetNormalItem.Load(() =>
                     {
-                        m_TxBG.mainTexture = imageAssetNormalItem.TexObject as Texture;
+                        m_TxBG.mainTexture = imageAssetNormalItem.TexObject;
                     });
                 }
                 else
                 {
-                    m_TxBG.mainTexture = imageAssetNormalItem.TexObject as Texture;
+                    m_TxBG.mainTexture = imageAssetNormalItem.TexObject;
                 }
             }
 
@@ -815,7 +815,7 @@ namespace Modules.UI
         {
             if (curRoomType == CreateRoomType.StarSignRoom)
             {
-                UIManager.ShowUISync(UIFlag.ui_constellation, UIFlag.ui_constellation_boss_info, UIFlag.none, false, (uint)(m_selectedStarSign != null ? m_selectedStarSign.Config.f_BossID : 0), UIFlag.none);
+                UIManager.ShowUISync(UIFlag.ui_constellation, UIFlag.ui_constellation_boss_info, UIFlag.none, false, m_selectedStarSign != null ? m_selectedStarSign.Config.f_BossID : 0, UIFlag.none);
             }
         }
 

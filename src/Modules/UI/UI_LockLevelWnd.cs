@@ -131,7 +131,7 @@ namespace Modules.UI
                 m_AssetBg = new ImageAssetItem("UI_BG/", "BG_Lock_Level", true);
                 m_AssetBg.Load(() =>
                 {
-                    m_TextureBg.mainTexture = m_AssetBg.TexObject as Texture;
+                    m_TextureBg.mainTexture = m_AssetBg.TexObject;
                 });
 
             }
@@ -339,7 +339,7 @@ namespace Modules.UI
             m_AssetModel.Load(() =>
             {
                 m_ModelTexture.enabled = true;
-                m_ModelTexture.mainTexture = m_AssetModel.TexObject as Texture;
+                m_ModelTexture.mainTexture = m_AssetModel.TexObject;
             });
 
             ShowPreview(id, curRoleInfo.RoleSex);

@@ -193,7 +193,7 @@ namespace Modules.UI
             AudioManager.PlayAudio(bgmName, eAudioChannel.BGM);
             AudioManager.GetAudioSource(eAudioChannel.BGM).loop = true;
 
-            BillboardUI bl = (BillboardUI)AppInterface.GUIModule.BillboardUI;
+            BillboardUI bl = AppInterface.GUIModule.BillboardUI;
             InitLogo();
             ShowLogo();
         }

@@ -93,7 +93,7 @@ namespace Modules.UI
             }
             // Halving and flooring gives the count in full characters. For example, 3 Chinese
             // characters and 5 other characters make 11 units, which shows as 5.
-            this.lblCharCount.text = string.Format("{0}/{1}", Mathf.Floor((float)len * 0.5f), this.maxChar);
+            this.lblCharCount.text = string.Format("{0}/{1}", Mathf.Floor(len * 0.5f), this.maxChar);
         }
 
         // Token: 0x06004185 RID: 16773 RVA: 0x0018639C File Offset: 0x0018459C
