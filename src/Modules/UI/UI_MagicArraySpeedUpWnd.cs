@@ -115,7 +115,7 @@ namespace Modules.UI
         {
             // Steps needed to cover all remaining minutes, rounded up. For example, 25 minutes
             // with 10-minute steps gives 3 steps.
-            var tempMax = Mathf.CeilToInt((float)maxTime / (float)oneNumbTime);
+            var tempMax = Mathf.CeilToInt((float)maxTime / oneNumbTime);
             if (curAddNumb != tempMax)
             {
                 curAddNumb = tempMax;
@@ -156,7 +156,7 @@ namespace Modules.UI
             // The cooldown keeps running while the window is open, so the cap is recomputed at
             // confirm time and the step count is clamped to it.
             maxTime = Mathf.CeilToInt(CSingleton<ClientSpirit>.Singleton.MagicArrayCD() * 1f / 60);
-            var tempMax = Mathf.CeilToInt((float)maxTime / (float)oneNumbTime);
+            var tempMax = Mathf.CeilToInt((float)maxTime / oneNumbTime);
 
             isOverdraw = false;
 

@@ -437,11 +437,11 @@ namespace Modules.UI
             m_labelName.text =str;
             m_image1Elem = new ImageAssetItem("UI_BG/", "Bg_Transformation2");
             m_image1Elem.Load(() => {
-                m_TxBG.mainTexture = m_image1Elem.TexObject as Texture;
+                m_TxBG.mainTexture = m_image1Elem.TexObject;
             });
             m_image2Elem = new ImageAssetItem("UI_BG/", "Bg_wight_cell");
             m_image2Elem.Load(() => {
-                m_RightBG.mainTexture = m_image2Elem.TexObject as Texture;
+                m_RightBG.mainTexture = m_image2Elem.TexObject;
             });
             
 

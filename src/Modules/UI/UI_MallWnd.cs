@@ -874,7 +874,7 @@ namespace Modules.UI
 
         private void OnInitializeItem(GameObject go, int wrapIndex, int minIndex, int maxIndex)
         {
-            m_ListMallRow[wrapIndex].InitData(minIndex, maxIndex, m_ListCurGoods, this as UI_MallWnd);
+            m_ListMallRow[wrapIndex].InitData(minIndex, maxIndex, m_ListCurGoods, this);
         }
 
         public void ChooseSubTagGiftItem(uint itemID)
@@ -1022,7 +1022,7 @@ namespace Modules.UI
                 CurCharacter.DestroyRoleCamera();
             }
             // The sex toggles by its byte value. 0 becomes Girl and any other value becomes Boy.
-            m_SelectedSex = (byte)m_SelectedSex == 0 ? Sex_Type.Girl : Sex_Type.Boy;
+            m_SelectedSex = m_SelectedSex == 0 ? Sex_Type.Girl : Sex_Type.Boy;
             m_SpriteSex.spriteName = "sex_" + ((byte)m_SelectedSex).ToString();
 
             // Fitting data is rebuilt for the new sex before the list refresh, because

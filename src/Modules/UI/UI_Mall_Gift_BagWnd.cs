@@ -227,7 +227,7 @@ namespace Modules.UI {
             if (m_BgAsset == null) {
                 m_BgAsset = new ImageAssetItem("UI_BG/", "BG_Gift_Bag", true, false);
                 m_BgAsset.Load(delegate () {
-                    m_TxBg.mainTexture = m_BgAsset.TexObject as Texture;
+                    m_TxBg.mainTexture = m_BgAsset.TexObject;
                 });
             }
             //加载彩蛋的底图

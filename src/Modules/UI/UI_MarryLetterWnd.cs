@@ -71,7 +71,7 @@ namespace Modules.UI
             // the asset, so each show loads it again.
             bgAsset.Load(delegate
             {
-                txBG.mainTexture = (Texture)bgAsset.TexObject;
+                txBG.mainTexture = bgAsset.TexObject;
             });
             // 左
             lblLeftName.text = inviterInfo.m_listInfo[0].m_strName;

@@ -184,7 +184,7 @@ namespace Modules.UI
             bgAsset = new ImageAssetItem("UI_BG/", "BG_MarryLobby");
             bgAsset.Load(delegate
             {
-                txBG.mainTexture = (Texture)bgAsset.TexObject;
+                txBG.mainTexture = bgAsset.TexObject;
             });
             // 已婚/未婚            
             if (!CSingleton<ClientCouple>.Singleton.IsMarried)
@@ -223,7 +223,7 @@ namespace Modules.UI
 
                     uint nextLevelNeedExp;
                     uint nextLevelMinExp;
-                    uint intimacyExperience = (uint)CSingleton<ClientCouple>.Singleton.CoupleInfo.m_nIntimacy;
+                    uint intimacyExperience = CSingleton<ClientCouple>.Singleton.CoupleInfo.m_nIntimacy;
                     // The level is derived from intimacy experience and then compared with the
                     // configured minimum.
                     intimacyLevel = UI_CoupleInfo.CalcIntimacyLevel(intimacyExperience, out nextLevelNeedExp, out nextLevelMinExp);
@@ -294,7 +294,7 @@ namespace Modules.UI
                 photoFrameAsset = new ImageAssetItem("UI_BG/", "BG_Marry_1");
                 photoFrameAsset.Load(delegate
                 {
-                    txPhotoFrame.mainTexture = (Texture)photoFrameAsset.TexObject;
+                    txPhotoFrame.mainTexture = photoFrameAsset.TexObject;
                 });
             }
 

@@ -144,7 +144,7 @@ namespace Modules.UI
             if (npc)
             {
                 m_npc = npc;
-                m_texture.mainTexture = npc.Texture as Texture;
+                m_texture.mainTexture = npc.Texture;
             }
             else
                 Debug.LogError("Cann't find worldwide npc...");

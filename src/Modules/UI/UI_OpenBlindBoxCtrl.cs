@@ -308,7 +308,7 @@ namespace Modules.UI
                 List<GameHelper.RewardItem> rewardItemList = GameHelper.ParseRewards(m_BlindBoxConfig.f_ContainItemID);
                 for (int i = 0, length = rewardItemList.Count; i < length; i++)
                 {
-                    ClientItemData _item = ClientItemData.CreateItem(rewardItemList[i].ItemID) as ClientItemData;
+                    ClientItemData _item = ClientItemData.CreateItem(rewardItemList[i].ItemID);
                     if (_item.IsEquip())
                     {
                         if (isBaby)

@@ -300,7 +300,7 @@ namespace Modules.UI
                 UI_ItemInfoPreviewWnd.ClothsShowParam param = new UI_ItemInfoPreviewWnd.ClothsShowParam()
                 {
                     isItemInfo = false,
-                    modelID = (byte)m_RoleInfo.ModelID,
+                    modelID = m_RoleInfo.ModelID,
                     curShowClothsData = clothsDateList,
                 };
                 UI_ItemInfoPreviewWnd.Create(param);

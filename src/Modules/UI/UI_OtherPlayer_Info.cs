@@ -112,12 +112,12 @@ namespace Modules.UI
                 m_spriteVipRoot.cachedGameObject.SetActive(true);
                 if (vipIcon == null)
                 {
-                    vipIcon = UI_VIPIcon.AddNewVipIcon((int)m_roleInfo.VipLevel, m_spriteVipRoot.cachedTransform,
+                    vipIcon = UI_VIPIcon.AddNewVipIcon(m_roleInfo.VipLevel, m_spriteVipRoot.cachedTransform,
                         new Vector3(3, -3f, 0), 0.7f);
                 }
                 else
                 {
-                    vipIcon.SetVipLevel((int)m_roleInfo.VipLevel);
+                    vipIcon.SetVipLevel(m_roleInfo.VipLevel);
                 }
             }
             else if (showVipIcon && isHideVIP)

@@ -160,7 +160,7 @@ namespace Modules.UI
 
         public static void Create(UIFlag preID, Content exData, UIFlag hideID)
         {
-            UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_personal_info_new, preID, false, (object)exData, hideID);
+            UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_personal_info_new, preID, false, exData, hideID);
         }
 
         public UITexture TxBg
@@ -671,7 +671,7 @@ namespace Modules.UI
         {
             BtnState(false);
             m_selectedTag = TagType.Info;
-            m_TagManager.SetSelectedIndex((int)0);
+            m_TagManager.SetSelectedIndex(0);
             Reset();
         }
         /// <summary>

@@ -58,7 +58,7 @@ namespace Modules.UI
             assetItem = new Common.ImageAssetItem("Pokedex/", prefix+index.ToString());
             assetItem.Load(() =>
             {
-                itemTex.mainTexture = (Texture)assetItem.TexObject;
+                itemTex.mainTexture = assetItem.TexObject;
             });
             nameLbl.text = Localization.Get(prefix + ((ClientData.ePokedexType)index).ToString());
             RefreshSchedule();

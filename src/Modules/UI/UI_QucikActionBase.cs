@@ -93,7 +93,7 @@ namespace Modules.UI
                 frameAsset = new ImageAssetItem("ItemIcon/", frameName);
                 frameAsset.Load(() =>
                 {
-                    texFrame.mainTexture = (Texture)frameAsset.TexObject;
+                    texFrame.mainTexture = frameAsset.TexObject;
                 });
 
                 PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, m_PlayerData.roleId, m_PlayerData.sextype, delegate (PhotoItem _data)

@@ -123,7 +123,7 @@ namespace Modules.UI
 
                     UI_ItemRewardWnd.Create(list);
                     // The caller is told how many were bought before the window closes.
-                    exdata.OnBuyCountFinished((int)m_CurBuyCount);
+                    exdata.OnBuyCountFinished(m_CurBuyCount);
                     OnClickClose(null);
                 });
             }

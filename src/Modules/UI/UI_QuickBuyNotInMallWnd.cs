@@ -189,7 +189,7 @@ namespace Modules.UI
             // This window does not buy anything itself; the caller does the purchase in
             // okCallback, using the count passed here.
             if (okCallback != null)
-                okCallback((int)m_CurBuyCount);
+                okCallback(m_CurBuyCount);
 
             OnClickClose(null);
         }

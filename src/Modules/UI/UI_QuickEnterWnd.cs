@@ -69,7 +69,7 @@ namespace Modules.UI
                 // (WishingWell at index 0 if its value is 1).
                 for (HandleType type = HandleType.WishingWell; (byte)type < 14; type++)
                 {
-                    GameObject item = (GameObject)GameObject.Instantiate(prefabItem);
+                    GameObject item = GameObject.Instantiate(prefabItem);
                     itemGrid.AddChild(item.transform);
                     item.name = type.ToString();
                     item.transform.localScale = Vector3.one;

@@ -87,7 +87,7 @@ namespace Modules.UI
                 {
                     NewPlayer.DiscolorCustomData data = new NewPlayer.DiscolorCustomData();
                     data.itemId = key;
-                    data.discolor = (byte)item.otherRoleInfo.m_ListEquip[key];
+                    data.discolor = item.otherRoleInfo.m_ListEquip[key];
                     discolorCustomDataList.Add(data);
                 }
                 // Each item's equipment is passed as pairs of item id and color byte. m_ListEquip

@@ -221,7 +221,7 @@ namespace Modules.UI
                 imageAssetItem = new ImageAssetItem("UI_BG/", "RankBG", false, false);
                 imageAssetItem.Load(() =>
                 {
-                    texBg.mainTexture = imageAssetItem.TexObject as Texture;
+                    texBg.mainTexture = imageAssetItem.TexObject;
                 });
             }
             // ExData carries whether the window was opened from the bulim gather screen. When it
@@ -600,8 +600,8 @@ namespace Modules.UI
                     {
                         CSingleton<ClientCouple>.Singleton.ListenCoupleActionDone(null);
                         m_animCouple.Reset(
-                            (uint)selfData.m_ModelID, selfEquips,
-                            (uint)loverData.m_ModelID, loverEquips,
+                            selfData.m_ModelID, selfEquips,
+                            loverData.m_ModelID, loverEquips,
                             CSingleton<ClientCouple>.Singleton.UsedCoupleActions, delegate
                             {
                                 characterTexCtrl.TargetPlayer = m_animCouple.Character;

@@ -610,7 +610,7 @@ namespace Modules.UI
             {
                 // Only a non-zero state toggles off, so pressing Walk while already walking
                 // changes nothing before the broadcast.
-                if ((byte) state!=0)
+                if (state!=0)
                 {
                     if (GameDefine.IsMotionOpen)
                     {

@@ -191,7 +191,7 @@ namespace Modules.UI
                 texAgent.UITextureObj.width = UIBabyImageRenderer.ImageWidth;
                 texAgent.UITextureObj.height = UIBabyImageRenderer.ImageHeight;
 
-                babyMode = texAgent.BabyRenderer.CreateModel((uint)playerData.roomBaby.m_nModelID, playerData.roomBaby.m_listCothType);
+                babyMode = texAgent.BabyRenderer.CreateModel(playerData.roomBaby.m_nModelID, playerData.roomBaby.m_listCothType);
 
                 // Waits for the baby's costumes as well as its base model, then one more frame
                 // before changing the ride state.
@@ -687,8 +687,8 @@ namespace Modules.UI
                     // percent goes to fetaPercentLbl. For example, 30/40 shows "30/40", "75%" and
                     // a fill of 0.75.
                     fetaDegreeLbl.text = string.Format("{0}/{1}", currVal, targetVal);
-                    fetaPercentLbl.text = ((float)currVal / (float)targetVal).ToString("0%");
-                    fetaDegreeSpr.fillAmount = ((float)currVal / (float)targetVal);
+                    fetaPercentLbl.text = ((float)currVal / targetVal).ToString("0%");
+                    fetaDegreeSpr.fillAmount = ((float)currVal / targetVal);
 
                     NGUITools.SetActive(fetaNode, true);
                 }

@@ -168,7 +168,7 @@ namespace Modules.UI
             m_AssetBg = new ImageAssetItem("UI_BG/", "idol_road_popwnd", true, false);
             m_AssetBg.Load(() =>
             {
-                m_TxBg.mainTexture = (Texture)m_AssetBg.TexObject;
+                m_TxBg.mainTexture = m_AssetBg.TexObject;
             });
 
             // Every later index into m_ListCurGoods relies on this list; ResetCellPanel reads its
@@ -487,7 +487,7 @@ namespace Modules.UI
             // shows 80. Integer division drops any remainder.
             total += ShoppingCartData.Singleton.GetTotalPriceByType(MallCurrencyType.MallCurrencyType_Pt) / 10;
             UIMessageMgr.ShowMessageBoxOKCancel(string.Format(Localization.Get("Mall_PresentHint"), total),
-                (Callback)delegate
+                delegate
                 {
                     m_SendWnd.Show(_TempSex, this, ui_PreUIID);
                 });

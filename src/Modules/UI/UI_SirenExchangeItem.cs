@@ -106,7 +106,7 @@ namespace Modules.UI
                 m_textureIconAsset = new ImageAssetItem("ItemIcon/", item.f_IconName, true, false);
                 m_textureIconAsset.Load(() =>
                 {
-                    m_textureIcon.mainTexture = (Texture)m_textureIconAsset.TexObject;
+                    m_textureIcon.mainTexture = m_textureIconAsset.TexObject;
                 });
             }
 
@@ -116,7 +116,7 @@ namespace Modules.UI
             marterialIconAsset = new ImageAssetItem("ItemIcon/", marerialItem.f_IconName, false, false);
             marterialIconAsset.Load(() =>
             {
-                PriceTexture.mainTexture = (Texture)marterialIconAsset.TexObject;
+                PriceTexture.mainTexture = marterialIconAsset.TexObject;
             });
         }
 
@@ -160,9 +160,9 @@ namespace Modules.UI
                 {
                     // The ID is cut to a byte before widening, so only its low 8 bits key the map;
                     // an ID of 300, for example, looks up key 44.
-                    if (info.m_mapTotal.ContainsKey((ushort)((byte)m_item.f_ExchangeID)))
+                    if (info.m_mapTotal.ContainsKey((byte)m_item.f_ExchangeID))
                     {
-                        count = info.m_mapTotal[(ushort)((byte)m_item.f_ExchangeID)];
+                        count = info.m_mapTotal[(byte)m_item.f_ExchangeID];
                     }
                 }
 

@@ -160,7 +160,7 @@ public class UI_SirenExchangeShopWnd : UIWndBase
 			HideAllItems();
 			// Resetting to 0 means the first click after reopening always counts as a new
 			// selection, unless a real exchange ID is 0.
-			m_SelectExchangeID = (ushort)0;
+			m_SelectExchangeID = 0;
 			m_FittingClothes.CleanData();
 			CSingleton<ClientSetting>.Singleton.SetBusinessShopHaveNewItem();
 		}

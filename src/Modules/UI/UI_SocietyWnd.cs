@@ -114,7 +114,7 @@ namespace Modules.UI
             modelBGAsset = new ImageAssetItem("UI_BG/", "BG_CommonSmall", true);
             modelBGAsset.Load(() =>
             {
-                m_TxModelBG.mainTexture = this.modelBGAsset.TexObject as Texture;
+                m_TxModelBG.mainTexture = this.modelBGAsset.TexObject;
             });
             // ExData must be a SocietyParam; any other type makes the cast null and throws. The
             // checkbox start state is moved from tab 0 to tab 2.
@@ -192,9 +192,9 @@ namespace Modules.UI
 
             // This marks the current tab as the starting one so the checkbox state follows
             // m_CurrentTag.
-            if (!m_Tags[(int)(byte)m_CurrentTag].startsActive)
+            if (!m_Tags[(byte)m_CurrentTag].startsActive)
             {
-                m_Tags[(int)(byte)m_CurrentTag].startsActive = true;
+                m_Tags[(byte)m_CurrentTag].startsActive = true;
             }
             if (m_CurrentTag == SocietyTagType.Friend)
             {

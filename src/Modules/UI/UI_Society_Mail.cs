@@ -56,7 +56,7 @@ namespace Modules.UI
             // The empty-inbox texture is set once it loads; until then the tip shows no picture.
             m_imageAsset.Load(() =>
             {
-                m_NomailTip.mainTexture = m_imageAsset.TexObject as Texture;
+                m_NomailTip.mainTexture = m_imageAsset.TexObject;
             });
 
             spriteBtnAll = m_BtnGetAll.GetComponent<UISprite>();

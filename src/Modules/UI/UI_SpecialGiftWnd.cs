@@ -232,7 +232,7 @@ public class UI_SpecialGiftWnd : UI_AutoSortDepthWnd
 
     void ResetRewards(Item_t_activity_recharge_shopping1 config, GameObject obj, UIGrid grid)
     {
-        List<GameHelper.RewardItem> rewardItems = GameHelper.ParseRewards((byte)ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_RewardM : config.f_RewardF);
+        List<GameHelper.RewardItem> rewardItems = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_RewardM : config.f_RewardF);
         for (int i = 0; i < rewardItems.Count; i++)
         {
             GameHelper.RewardItem rewardItem = rewardItems[i];
@@ -240,7 +240,7 @@ public class UI_SpecialGiftWnd : UI_AutoSortDepthWnd
 
             // Item nodes are named by their index in the list and reused on later resets. The icon
             // is loaded only while the texture is empty.
-            string itemName = ((int)i).ToString();
+            string itemName = i.ToString();
             Transform itemTransform = grid.transform.Find(itemName);
             if (!itemTransform)
             {
@@ -267,7 +267,7 @@ public class UI_SpecialGiftWnd : UI_AutoSortDepthWnd
             labelCount.text = "x" + itemConfig.Count.ToString();
 
             // The click handler captures this item's data to open its info window.
-            UIEventListener.Get(((Component)itemTransform).gameObject).onClick = (go) =>
+            UIEventListener.Get(itemTransform.gameObject).onClick = (go) =>
             {
                 UI_ItemInfoWnd.Create(itemConfig);
             };
@@ -303,7 +303,7 @@ public class UI_SpecialGiftWnd : UI_AutoSortDepthWnd
         // matches, config is null.
         Item_t_activity_recharge_shopping1 config = System.Array.Find(Config_t_activity_recharge_shopping1.Singleton.Array, (c) => { return c.f_ActivityID == ClientData.ClientActivity.Singleton.SpecialGiftActivityID && c.f_RechargeID == chargeID; });
         //弹出奖励界面
-        UI_ItemRewardWnd.Create(GameHelper.ParseRewardItems((byte)global::ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_RewardM : config.f_RewardF));
+        UI_ItemRewardWnd.Create(GameHelper.ParseRewardItems(global::ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_RewardM : config.f_RewardF));
     }
 
     public override void OnHideWnd()

@@ -386,7 +386,7 @@ namespace Modules.UI
             UInt32 hasRefreshCount = CSingleton<ClientSpirit>.Singleton.ExchangeInfo.alreadyRefreshCount;
             UInt32 freeTimes = CSingleton<ClientSpirit>.Singleton.ExchangeInfo.freeRefreshCount;
             var roleInfo = CSingleton<ClientPlayer>.Singleton.RoleInfo;
-            UInt32 freeRefreshCount = Config_t_vip.Singleton.configDic[(uint) roleInfo.VipLevel].f_RefreshNumOfSpiritExchange_Free;
+            UInt32 freeRefreshCount = Config_t_vip.Singleton.configDic[roleInfo.VipLevel].f_RefreshNumOfSpiritExchange_Free;
             // While free refreshes remain, the counter shows the remaining and total. For example,
             // a VIP allowance of 3 with 1 used shows "2/3", and the price display is hidden.
             if (freeRefreshCount != freeTimes)
@@ -421,7 +421,7 @@ namespace Modules.UI
             bgAsset = new ImageAssetItem("UI_BG/", "Bg_SpiritCommon", true);
             bgAsset.Load(delegate
             {
-                txBG.mainTexture = (Texture) bgAsset.TexObject;
+                txBG.mainTexture = bgAsset.TexObject;
             });
 
             UIMessageMgr.ShowMsgWait(true);
@@ -586,7 +586,7 @@ namespace Modules.UI
             UInt16 hasRefreshCount = CSingleton<ClientSpirit>.Singleton.ExchangeInfo.alreadyRefreshCount;
             UInt32 freeTimes = CSingleton<ClientSpirit>.Singleton.ExchangeInfo.freeRefreshCount;
             var roleInfo = CSingleton<ClientPlayer>.Singleton.RoleInfo;
-            UInt32 freeRefreshCount = Config_t_vip.Singleton.configDic[(uint)roleInfo.VipLevel].f_RefreshNumOfSpiritExchange_Free;
+            UInt32 freeRefreshCount = Config_t_vip.Singleton.configDic[roleInfo.VipLevel].f_RefreshNumOfSpiritExchange_Free;
             int refreshCount = CSingleton<ClientVIP>.Singleton.Config.f_RefreshNumOfSpiritExchange + (int)freeRefreshCount;
             // Total allowed refreshes are the VIP paid limit plus the free allowance. For example,
             // 5 paid plus 3 free allows 8 in total, so a used count of 8 is refused.

@@ -45,7 +45,7 @@ namespace Modules.UI
             // the texture.
             imageAsset.Load(() =>
             {
-                txImage.mainTexture = (Texture)imageAsset.TexObject;
+                txImage.mainTexture = imageAsset.TexObject;
             });
             lblLevel.text = cData.CurrentLevel.ToString();
             // Skill sprite names are 1-based, so config index 0 shows sprite skill_1_1.

@@ -172,7 +172,7 @@ namespace Modules.UI
 
             imageAsset.Load(() =>
             {
-                m_Tex_Icon.mainTexture = imageAsset.TexObject as UnityEngine.Texture;
+                m_Tex_Icon.mainTexture = imageAsset.TexObject;
             });
         }
 

@@ -137,7 +137,7 @@ namespace Modules.UI
             chipAsset = new ImageAssetItem("ItemIcon/",chipItem.f_IconName,true);
             chipAsset.Load( () =>
             {
-                txChipIcon.mainTexture = chipAsset.TexObject as Texture;
+                txChipIcon.mainTexture = chipAsset.TexObject;
             });
             //赛马赶海模拟的倍数对应价格
             string[] ratioPrice = Config_t_spirit_catch_drop.Singleton
@@ -152,7 +152,7 @@ namespace Modules.UI
             txAsset = new ImageAssetItem("UI_BG/", "spirit_sportsgame", true);
             txAsset.Load(() =>
             {
-                texBG.mainTexture = txAsset.TexObject as Texture;
+                texBG.mainTexture = txAsset.TexObject;
             });
             SetActiveByRoot(true);
 
@@ -382,7 +382,7 @@ namespace Modules.UI
             if (res.m_nRes == 0)
             {
                 //刷新倍率
-                currentRewardLevelUpCount = (int) res.m_nTimes;
+                currentRewardLevelUpCount = res.m_nTimes;
                 RefreshRatioPrices();
             }
             else

@@ -168,9 +168,9 @@ namespace Modules.UI
             while (!isLoadFinished)
                 yield return null;
 
-            txBG.mainTexture = bgAsset.TexObject as Texture;
-            txWhellBG1.mainTexture = whellBgAsset1.TexObject as Texture;
-            txWhellBG2.mainTexture = whellBgAsset2.TexObject as Texture;
+            txBG.mainTexture = bgAsset.TexObject;
+            txWhellBG1.mainTexture = whellBgAsset1.TexObject;
+            txWhellBG2.mainTexture = whellBgAsset2.TexObject;
             ReadyShow = true;
         }
         private void OnLoadBGFinished()

@@ -440,7 +440,7 @@ namespace Modules.UI
         {
             // Any quit type other than normal is shown as a message before leaving, using the
             // numeric type as the localization key.
-            if (msg.m_nQuitType != (byte)UnityGMClient.EQuitRoomType.m_c_quit_room_type_normal)
+            if (msg.m_nQuitType != UnityGMClient.EQuitRoomType.m_c_quit_room_type_normal)
             {
                 UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get(msg.m_nQuitType.ToString()));
             }
@@ -596,7 +596,7 @@ namespace Modules.UI
 
         private void CreateJumpPointTopUI(byte id)
         {
-            GameObject go = GameObject.Instantiate(m_Label_JumpTopUIPre.gameObject, m_Root_JumpPoint.transform) as GameObject;
+            GameObject go = GameObject.Instantiate(m_Label_JumpTopUIPre.gameObject, m_Root_JumpPoint.transform);
             // The byte key is cast straight to the jump-area enum, so jump point ids must match
             // its values.
             go.transform.GetComponent<UILabel>().text = CSingleton<ClientSpirit>.Singleton.GetSpiritAreaNameByArea((ClientSpirit.eSpiritCityJumpArea)id);

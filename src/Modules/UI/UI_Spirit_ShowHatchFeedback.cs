@@ -157,7 +157,7 @@ namespace Modules.UI
             // True when no hatch ID produces type 1 (a spirit), for example when every entry is
             // type 0, which is an item. In that case there is nothing to reveal and the reward
             // list is shown at once.
-            bool isOnlyReward = !Config_t_spirit_hatch.Singleton.Array.SelectMany(s => rewardIndexList, (s, y) => new { s, y }).Where(a => a.s.f_HatchID == a.y).Select(a => a.s.f_ProduceType).ToList().Contains((ushort)1);
+            bool isOnlyReward = !Config_t_spirit_hatch.Singleton.Array.SelectMany(s => rewardIndexList, (s, y) => new { s, y }).Where(a => a.s.f_HatchID == a.y).Select(a => a.s.f_ProduceType).ToList().Contains(1);
             if (isOnlyReward)
             {
                 UI_ItemRewardWnd.Create(m_RewardItemElemList);
@@ -272,7 +272,7 @@ namespace Modules.UI
                 RewardItemElem item = new RewardItemElem();
 
                 itemId = isBoy ? configHatch.ProduceItem_M.ItemID : configHatch.ProduceItem_F.ItemID;
-                itemCount = isBoy ? (int)configHatch.ProduceItem_M.ItemCount : (int)configHatch.ProduceItem_F.ItemCount;
+                itemCount = isBoy ? configHatch.ProduceItem_M.ItemCount : configHatch.ProduceItem_F.ItemCount;
 
                 if (configHatch.f_ProduceType == 0)
                 {

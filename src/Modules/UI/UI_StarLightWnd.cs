@@ -153,7 +153,7 @@ namespace Modules.UI
             base.RegisterMessage();
             // The handler is passed here as an explicit delegate; RemoveMessage builds an equal
             // delegate from the same method and target, so removal still matches.
-            Common.Messenger.Messenger<UnityGMClient.ActivityStarAvenue>.AddListener(ClientData.ClientActivity.Activity_GetStarAvenueInfo, (Common.Messenger.Callback<UnityGMClient.ActivityStarAvenue>) this.Activity_GetStarAvenueInfoRes);
+            Common.Messenger.Messenger<UnityGMClient.ActivityStarAvenue>.AddListener(ClientData.ClientActivity.Activity_GetStarAvenueInfo, this.Activity_GetStarAvenueInfoRes);
             Common.Messenger.Messenger<UnityGMClient.GameMsg_S2C_SubmitQuestRes>.AddListener("SubmitQuestRes", SubmitQuestRes);
             Common.Messenger.Messenger<UnityGMClient.GameMsg_S2C_ActivitySynStarAvenue>.AddListener(ClientData.ClientActivity.Activity_OnSynStarAvenueInfo, Activity_OnSynStarAvenueInfoRes);
             Common.Messenger.Messenger<UnityGMClient.GameMsg_C2S_ActivityStarAvenueReward>.AddListener(ClientData.ClientActivity.Activity_StarAvenueRewardRes, ActivityStarAvenueRewardRes);

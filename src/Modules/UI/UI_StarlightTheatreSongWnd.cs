@@ -131,14 +131,14 @@ namespace Modules.UI
             m_imageAssets.Add(assetBG);
             assetBG.Load(() =>
             {
-                m_textureBackground.mainTexture = assetBG.TexObject as Texture;
+                m_textureBackground.mainTexture = assetBG.TexObject;
             });
 
             var assetAlbumIcon = new ImageAssetItem("StarlightTheatre/AlbumIcon/", m_configAlbum.f_AlbumCover, true, false);
             m_imageAssets.Add(assetAlbumIcon);
             assetAlbumIcon.Load(() =>
             {
-                m_textureAlbumIcon.mainTexture = assetAlbumIcon.TexObject as Texture;
+                m_textureAlbumIcon.mainTexture = assetAlbumIcon.TexObject;
             });
 
             // The reply arrives later, so the song list is built only once the server answers.

@@ -102,7 +102,7 @@ namespace Modules.UI
             m_imageAsset = new ImageAssetItem("UI_BG/", BackgroundImage, true, false);
             m_imageAsset.Load(() =>
             {
-                m_textureBackground.mainTexture = m_imageAsset.TexObject as UnityEngine.Texture;
+                m_textureBackground.mainTexture = m_imageAsset.TexObject;
             });
 
             // A plain null ExData (from OpenThemes) or any other type means the theme list.

@@ -192,7 +192,7 @@ namespace Modules.UI
                 m_BGElem = new Common.ImageAssetItem("UI_BG/", "BG_Synthesis", isConvertHD: false);
                 m_BGElem.Load(() =>
                 {
-                    m_TxBG.mainTexture = m_BGElem.TexObject as Texture;
+                    m_TxBG.mainTexture = m_BGElem.TexObject;
                 });
             }
 
@@ -215,7 +215,7 @@ namespace Modules.UI
                 m_CellBgTxAsset = new Common.ImageAssetItem("UI_BG/", "BG_Mall_Right", isConvertHD: true);
                 m_CellBgTxAsset.Load(()=>
                 {
-                    m_CellBgTx.mainTexture = m_CellBgTxAsset.TexObject as Texture;
+                    m_CellBgTx.mainTexture = m_CellBgTxAsset.TexObject;
                 });
             }
             ShowCurrentTypeItem();
@@ -340,7 +340,7 @@ namespace Modules.UI
             m_CurrencyAsset = new Common.ImageAssetItem("ItemIcon/", szIcon, isConvertHD: true);
             this.m_CurrencyAsset.Load(() =>
             {
-                this.m_TxCurrency.mainTexture = this.m_CurrencyAsset.TexObject as Texture;
+                this.m_TxCurrency.mainTexture = this.m_CurrencyAsset.TexObject;
             });
 
             if(m_FormulaAsset != null)
@@ -351,7 +351,7 @@ namespace Modules.UI
             m_FormulaAsset = new Common.ImageAssetItem("ItemIcon/", chooseFormulaData.SynthesisItem.GetTxIconName(CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.RoleSex), isConvertHD: true);
             this.m_FormulaAsset.Load(() =>
             {
-                this.m_TxChooseItem.mainTexture = this.m_FormulaAsset.TexObject as Texture;
+                this.m_TxChooseItem.mainTexture = this.m_FormulaAsset.TexObject;
             });
         }
         void RefreshFormulaNumb()

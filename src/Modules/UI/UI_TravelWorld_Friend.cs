@@ -89,7 +89,7 @@ namespace Modules.UI
                 PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID
                        , info.RoleID, info.Sex, _data =>
                        {
-                           Head.mainTexture = _data.texture as Texture2D;
+                           Head.mainTexture = _data.texture;
                        });
 
                 // The invite button state is set at once from the stored invite list.

@@ -308,7 +308,7 @@ namespace Modules.UI
                 // Unsigned subtraction; if growth ever exceeds the threshold this wraps to a very
                 // large number instead of going negative.
                 uint need = nextConfig.f_GrowthValue - CSingleton<ClientVIP>.Singleton.VIPInfo.m_nGrowth;
-                this.m_vipBar.value = (float)CSingleton<ClientVIP>.Singleton.VIPInfo.m_nGrowth / (float)nextConfig.f_GrowthValue;
+                this.m_vipBar.value = (float)CSingleton<ClientVIP>.Singleton.VIPInfo.m_nGrowth / nextConfig.f_GrowthValue;
                 this.m_labelCurProgress.text = string.Format("{0}/{1}", CSingleton<ClientVIP>.Singleton.VIPInfo.m_nGrowth, nextConfig.f_GrowthValue);
                 this.m_labelNextGem.text = need.ToString();
                 this.m_labelNextLevel.text = string.Format(Localization.Get("[FFFFFFFF]即可成为[-][FBA063FF] VIP{0} [-]特权用户[-]"), nextLevel);

@@ -222,17 +222,17 @@ namespace Modules.UI
             m_ImageAngel = new ImageAssetItem("UI_BG/", "WishingCard_2");
             m_ImageAngel.Load(() =>
             {
-                m_TxAngel.mainTexture = m_ImageAngel.TexObject as Texture;
+                m_TxAngel.mainTexture = m_ImageAngel.TexObject;
             });
             m_ImageSprite = new ImageAssetItem("UI_BG/", "WishingCard_1");
             m_ImageSprite.Load(() =>
             {
-                m_TxSprite.mainTexture = m_ImageSprite.TexObject as Texture;
+                m_TxSprite.mainTexture = m_ImageSprite.TexObject;
             });
             m_ImageExchange = new ImageAssetItem("UI_BG/", "WishingCard_3");
             m_ImageExchange.Load(() =>
             {
-                m_TxExchange.mainTexture = m_ImageExchange.TexObject as Texture;
+                m_TxExchange.mainTexture = m_ImageExchange.TexObject;
             });
 
             bool containsBtnActivity = ClientActivity.Singleton.ContainsOpenActId(27);

@@ -809,11 +809,11 @@ namespace Modules.UI
                 // set to level 0 rather than destroyed.
                 if (m_vipIcon == null)
                 {
-                    m_vipIcon = UI_VIPIcon.AddNewVipIcon((int)info.VIPLevel, m_LabelName.cachedTransform, new Vector3(30.0f, -13, 0), 0.8f);
+                    m_vipIcon = UI_VIPIcon.AddNewVipIcon(info.VIPLevel, m_LabelName.cachedTransform, new Vector3(30.0f, -13, 0), 0.8f);
                 }
                 else
                 {
-                    m_vipIcon.SetVipLevel((int)info.VIPLevel);
+                    m_vipIcon.SetVipLevel(info.VIPLevel);
                 }
             }
             else
@@ -1538,7 +1538,7 @@ namespace Modules.UI
             }
             else
             {
-                m_Sp_Exp.fillAmount = (float)(CSingleton<ClientPlayer>.Singleton.RoleInfo.Exp - fun1.f_RoleExp) * 1.0f / (fun2.f_RoleExp - fun1.f_RoleExp);
+                m_Sp_Exp.fillAmount = (CSingleton<ClientPlayer>.Singleton.RoleInfo.Exp - fun1.f_RoleExp) * 1.0f / (fun2.f_RoleExp - fun1.f_RoleExp);
             }
         }
 

@@ -356,7 +356,7 @@ namespace Modules.UI
                 bool gcan = CSingleton<ClientVIP>.Singleton.HasGiftCharged && CSingleton<ClientVIP>.Singleton.CanGetNewGiftReward;
                 if (gcan)
                 {
-                    CSingleton<ClientVIP>.Singleton.ReceiveFirstChargeReward((byte)2, () =>
+                    CSingleton<ClientVIP>.Singleton.ReceiveFirstChargeReward(2, () =>
                            {
                                // The wait overlay is closed explicitly because other logic may
                                // have left it open.
@@ -364,7 +364,7 @@ namespace Modules.UI
                                var v = Config_t_RechargeFirst.Singleton.Array[1];
                                // RoleSex 0 selects the male reward list; any other value selects
                                // the female list.
-                               UI_ItemRewardWnd.ShowItemRewardWnd(((byte)CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex) == 0 ? v.f_MaleRewardItem : v.f_FeMaleRewardItem, UIFlag.none);
+                               UI_ItemRewardWnd.ShowItemRewardWnd(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0 ? v.f_MaleRewardItem : v.f_FeMaleRewardItem, UIFlag.none);
                            }
                        );
                 }
@@ -607,7 +607,7 @@ namespace Modules.UI
                 worldmapmaskItem = new ImageAssetItem("UI_BG/", "worldmapmask", true);
                 worldmapmaskItem.Load(() =>
                 {
-                    m_Tex_WorldMapMask.mainTexture = worldmapmaskItem.TexObject as Texture;
+                    m_Tex_WorldMapMask.mainTexture = worldmapmaskItem.TexObject;
                 });
             }
         }
@@ -707,7 +707,7 @@ namespace Modules.UI
         //更新头像
         private void OnHeadIconChange(Common.PhotoItem _data)
         {
-            m_TxIcon.mainTexture = _data.texture as Texture;
+            m_TxIcon.mainTexture = _data.texture;
         }
 
         #region 世界主界面加载完成
@@ -863,9 +863,9 @@ namespace Modules.UI
                 {
                     roomParam.m_MusicName = configMusic.f_Resources;
                 }
-                if (Config_t_scene.Singleton.GetConfig((uint)msg.m_RoomInfo.m_nScene) != null)
+                if (Config_t_scene.Singleton.GetConfig(msg.m_RoomInfo.m_nScene) != null)
                 {
-                    roomParam.m_StageName = Config_t_scene.Singleton.GetConfig((uint)msg.m_RoomInfo.m_nScene).f_Resources;
+                    roomParam.m_StageName = Config_t_scene.Singleton.GetConfig(msg.m_RoomInfo.m_nScene).f_Resources;
                 }
                 else
                 {
@@ -993,8 +993,8 @@ namespace Modules.UI
             // Offsets are local pixel positions of each dot on its widget, and the aquarium and
             // master entries are always enabled through eFuncOpenKey.None.
             yield return new LittleRedPoint(eFuncOpenKey.Bag, 
-                (UIWidget)m_BRBtnCtrl.RedPointParent_Bag, new Vector3(18f, 20f), m_BRBtnCtrl.RedPointParent_Bag.GetHashCode().ToString());
-            yield return new LittleRedPoint(eFuncOpenKey.Task, (UIWidget)m_BRBtnCtrl.RedPointParent_Mission, new Vector3(18f, 20f), m_BRBtnCtrl.RedPointParent_Mission.GetHashCode().ToString());
+                m_BRBtnCtrl.RedPointParent_Bag, new Vector3(18f, 20f), m_BRBtnCtrl.RedPointParent_Bag.GetHashCode().ToString());
+            yield return new LittleRedPoint(eFuncOpenKey.Task, m_BRBtnCtrl.RedPointParent_Mission, new Vector3(18f, 20f), m_BRBtnCtrl.RedPointParent_Mission.GetHashCode().ToString());
             yield return new LittleRedPoint(eFuncOpenKey.Recharge, 
                 m_BtnOpenMonthCard.GetComponent<UIWidget>(), new Vector3(26f, 0), m_BtnOpenMonthCard.GetHashCode().ToString());
             yield return new LittleRedPoint(eFuncOpenKey.None, 

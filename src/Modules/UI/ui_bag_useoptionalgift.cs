@@ -159,7 +159,7 @@ namespace Modules.UI
                 ClearTxIcon();
                 m_IconElem = new ImageAssetItem("ItemIcon/",
                     CSingleton<ClientItem>.Singleton.GetItemIconName(_item.ConfigData), true);
-                m_IconElem.Load(() => { m_TxItemIcon.mainTexture = (Texture) m_IconElem.TexObject; });
+                m_IconElem.Load(() => { m_TxItemIcon.mainTexture = m_IconElem.TexObject; });
 
                 // Cells are built over several frames because the cell prefab loads
                 // asynchronously.

@@ -147,7 +147,7 @@ namespace Modules.UI {
                 m_IconElem = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(_item.ConfigData), true);
                 m_IconElem.Load(() =>
                 {
-                    m_TxItemIcon.mainTexture = (Texture) m_IconElem.TexObject;
+                    m_TxItemIcon.mainTexture = m_IconElem.TexObject;
                 });
 
                 
@@ -308,7 +308,7 @@ namespace Modules.UI {
             // Stored so the item-use result can be tied back to this gift.
             CSingleton<ClientItem>.Singleton.CurrentUseItemID = m_ItemID;
             // Random gifts have no selection, so the reward index is always 0.
-            CSingleton<ClientItem>.Singleton.UseItem(m_ItemSingleID, (byte) m_UseCount, (byte) 0);
+            CSingleton<ClientItem>.Singleton.UseItem(m_ItemSingleID, (byte) m_UseCount, 0);
         }
 
         private void OnUseItemResHandle(bool result)
