@@ -409,14 +409,12 @@ namespace Modules.UI
 
         public static NewFunItemCtrl ShowFpsOnGUI(GameObject prefab)
         {
-            NewFunItemCtrl item = prefab.GetComponent<NewFunItemCtrl>();
-            return item;
+            return prefab.GetComponent<NewFunItemCtrl>();
         }
 
         public static NewFunItemCtrl Clone(GameObject parent, GameObject prefab)
         {
-            NewFunItemCtrl comp = NGUITools.AddChild(parent, prefab).GetComponent<NewFunItemCtrl>();
-            return comp;
+            return NGUITools.AddChild(parent, prefab).GetComponent<NewFunItemCtrl>();
         }
     }
     public class NewFunExtendData
