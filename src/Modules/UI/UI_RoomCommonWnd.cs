@@ -610,7 +610,7 @@ namespace Modules.UI
             {
                 // Only a non-zero state toggles off, so pressing Walk while already walking
                 // changes nothing before the broadcast.
-                if (state!=0)
+                if (state!=RoomRoleMoveType.Walk)
                 {
                     if (GameDefine.IsMotionOpen)
                     {

@@ -141,7 +141,7 @@ namespace Modules.UI
                 m_BtnChange.SetActive(true);
                 m_Input.value = "";
             }
-            else if (m_FindType == FindPlayerType.FindPlayerByName || m_FindType == 0)
+            else if (m_FindType == FindPlayerType.FindPlayerByName || m_FindType == FindPlayerType.FindPlayerByRoleID)
             {
                 m_BtnCancel.SetActive(true);
             }
@@ -159,7 +159,7 @@ namespace Modules.UI
 
         private void SetCurrentFindType()
         {
-            if (m_FindType == 0)
+            if (m_FindType == FindPlayerType.FindPlayerByRoleID)
             {
                 m_BtnUseID.SetActive(true);
                 m_BtnUseName.SetActive(false);
@@ -315,7 +315,7 @@ namespace Modules.UI
             }
 
             if ((m_FindType == FindPlayerType.FindPlayerByName && str.Equals((CSingleton<ClientPlayer>.Singleton).RoleInfo.RoleName))
-                || (m_FindType == 0 && CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID.Equals(u)))
+                || (m_FindType == FindPlayerType.FindPlayerByRoleID && CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID.Equals(u)))
             {
                 UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get("Friend_FindNotOneSelf"));
                 return;

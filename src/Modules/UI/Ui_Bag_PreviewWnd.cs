@@ -185,20 +185,20 @@ namespace Modules.UI
             List<ClientItemData> items = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientClothGroups>.Singleton.GetCurrentEquipedCloth();
             foreach (ClientItemData item in items)
             {
-                if (item.ConfigData.f_Type2 == 25)     //出场时装载具
+                if (item.ConfigData.f_Type2 == (byte)ItemCloth_3rdType.Vehicle)     //出场时装载具
                 {
                     isShowRide = true;
                     vehicleData = item;
                     vehicleCfg = Config_t_equip.Singleton.GetConfig(vehicleData.ItemID);
                 }
-                if (item.ConfigData.f_Type2 == 10)     //翅膀
+                if (item.ConfigData.f_Type2 == (byte)ItemCloth_3rdType.Wing)     //翅膀
                 {
                     isShowWing = true;
                     wingData = item;
                 }
                 // When several equipped items match these types, the last one in the list decides
                 // equipData and whether the entrance-action button is shown.
-                if (item.ConfigData.f_Type2 == 4 || item.ConfigData.f_Type2 == 1 || item.ConfigData.f_Type2 == 5 || item.ConfigData.f_Type2 == 6)
+                if (item.ConfigData.f_Type2 == (byte)ItemCloth_3rdType.All || item.ConfigData.f_Type2 == (byte)ItemCloth_3rdType.Coat || item.ConfigData.f_Type2 == (byte)ItemCloth_3rdType.UpBody || item.ConfigData.f_Type2 == (byte)ItemCloth_3rdType.AllBody)
                 {
                     Item_t_equip config = Config_t_equip.Singleton.GetConfig(item.ItemID);
                     equipData = item;
@@ -363,7 +363,7 @@ namespace Modules.UI
             for (int i = 0; i < cfg.ClothesID.Length; i++)
             {
                 // Default-fashion clothes of f_Type2 23 are left off the partner.
-                if (Config_t_item.Singleton.GetConfig(cfg.ClothesID[i]).f_Type2 != 23)
+                if (Config_t_item.Singleton.GetConfig(cfg.ClothesID[i]).f_Type2 != (byte)ItemCloth_3rdType.Skin)
                 {
                     items.Add(ClientItemData.CreateItem(cfg.ClothesID[i]));
                 }
