@@ -127,7 +127,7 @@ namespace Modules.UI
                         {
                             m_IconElem.Load(() =>
                              {
-                                 icomTex.mainTexture = (Texture2D)m_IconElem.TexObject;
+                                 icomTex.mainTexture = m_IconElem.TexObject;
                              });
                         }
                     }
@@ -152,7 +152,7 @@ namespace Modules.UI
 
                 m_IconElem.Load(() =>
                 {
-                    icomTex.mainTexture = (Texture2D)m_IconElem.TexObject;
+                    icomTex.mainTexture = m_IconElem.TexObject;
                 });
             }
             else if (cfg.f_type != (int)eAnimationType.ROOM_SPIRIT)
@@ -333,7 +333,7 @@ namespace Modules.UI
                         {
                             m_IconElem.Load(() =>
                             {
-                                icomTex.mainTexture = (Texture2D)m_IconElem.TexObject;
+                                icomTex.mainTexture = m_IconElem.TexObject;
                             });
                         }
                     }
@@ -367,7 +367,7 @@ namespace Modules.UI
 
                 m_IconElem.Load(() =>
                 {
-                    icomTex.mainTexture = (Texture2D)m_IconElem.TexObject;
+                    icomTex.mainTexture = m_IconElem.TexObject;
                 });
             }
             gameObject.SetActive(true);

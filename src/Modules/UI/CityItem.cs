@@ -78,7 +78,7 @@ namespace Modules.UI
 
             CityIconAsset.Load(() =>
             {
-                CityTexture.mainTexture = CityIconAsset.TexObject as Texture;
+                CityTexture.mainTexture = CityIconAsset.TexObject;
             });
 
             gameObject.SetActive(true);

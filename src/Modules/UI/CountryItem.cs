@@ -58,7 +58,7 @@ namespace Modules.UI
 
                 IconAsset.Load(() =>
                 {
-                    CountryTexture.mainTexture = IconAsset.TexObject as Texture;
+                    CountryTexture.mainTexture = IconAsset.TexObject;
                 });
             }
 

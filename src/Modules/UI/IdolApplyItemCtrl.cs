@@ -120,11 +120,11 @@ namespace Modules.UI
                 {
                     if (m_vipIcon == null)
                     {
-                        m_vipIcon = UI_VIPIcon.AddNewVipIcon((int)info.playerInfo.m_nVipLev, nameLbl.cachedTransform, new Vector3(-32f, 0f, 0f), 0.8f, true);
+                        m_vipIcon = UI_VIPIcon.AddNewVipIcon(info.playerInfo.m_nVipLev, nameLbl.cachedTransform, new Vector3(-32f, 0f, 0f), 0.8f, true);
                     }
                     else
                     {
-                        m_vipIcon.SetVipLevel((int)info.playerInfo.m_nVipLev);
+                        m_vipIcon.SetVipLevel(info.playerInfo.m_nVipLev);
                     }                
                 }
                 else if (m_vipIcon != null)

@@ -158,7 +158,7 @@ namespace Modules.UI
 			// the load finishes.
 			assetItem.Load(() =>
 			{
-				texBG.mainTexture = (Texture2D)assetItem.TexObject;
+				texBG.mainTexture = assetItem.TexObject;
 
 			});
 
@@ -605,17 +605,17 @@ namespace Modules.UI
 			}
 			assetItem_01.Load(() =>
 			{
-				texBg_01.mainTexture = (Texture2D)assetItem_01.TexObject;
+				texBg_01.mainTexture = assetItem_01.TexObject;
 
 			});
 			assetItem_02.Load(() =>
 			{
-				texBg_02.mainTexture = (Texture2D)assetItem_02.TexObject;
+				texBg_02.mainTexture = assetItem_02.TexObject;
 
 			});
 			assetItem_03.Load(() =>
 			{
-				texBg_03.mainTexture = (Texture2D)assetItem_03.TexObject;
+				texBg_03.mainTexture = assetItem_03.TexObject;
 
 			});
 		}

@@ -70,7 +70,7 @@ namespace Modules.UI
 
             IconAsset.Load(() =>
             {
-                IconTexture.mainTexture = IconAsset.TexObject as Texture;
+                IconTexture.mainTexture = IconAsset.TexObject;
             });
         }
 

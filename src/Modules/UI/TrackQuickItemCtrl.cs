@@ -113,7 +113,7 @@ namespace Modules.UI
             }
 
             m_IconElem = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(cfg.ConfigData), true, false);
-            m_IconElem.Load(() => { icomTex.mainTexture = m_IconElem.TexObject as Texture; });
+            m_IconElem.Load(() => { icomTex.mainTexture = m_IconElem.TexObject; });
 
             gameObject.SetActive(true);
             // Set last so a click only acts once InitUI has fully configured the item; ClickBuyBtn

@@ -82,7 +82,7 @@ namespace Modules.UI
             {
                 ClientCouple.Singleton.ListenCoupleActionDone(null);
                 m_animCouple.Reset(
-                    (uint)ClientPlayer.Singleton.RoleInfo.ModelID, equip,
+                    ClientPlayer.Singleton.RoleInfo.ModelID, equip,
                     m_couplePlayerInfo.ModelID,
                     m_couplePlayerInfo.Equip,
                     ClientCouple.Singleton.UsedCoupleActions, () =>

@@ -179,7 +179,7 @@ namespace Modules.UI
             // The VIP icon is added only for a non-zero VIP level that is not hidden.
             if (member.playerInfo.m_nVipLev != 0 && !member.playerInfo.m_bHideVIP)
             {
-                UI_VIPIcon.AddNewVipIcon((int)member.playerInfo.m_nVipLev, this.lblName.cachedTransform, new Vector3(-40, 0, 0), 0.6f, false);
+                UI_VIPIcon.AddNewVipIcon(member.playerInfo.m_nVipLev, this.lblName.cachedTransform, new Vector3(-40, 0, 0), 0.6f, false);
             }
         }
 
@@ -209,7 +209,7 @@ namespace Modules.UI
         {
             string textTemp = Localization.Get("要删除与{0}的家属关系吗？\n（注意：删除会清空与其的亲情数据）");
             // The member's sex is used as the index into the name colour table.
-            string colorName = ChatCommonDef.NameColor_Chat[(int)member.playerInfo.m_nSex] + member.playerInfo.m_strName + ChatCommonDef.BBColorEndStr;
+            string colorName = ChatCommonDef.NameColor_Chat[member.playerInfo.m_nSex] + member.playerInfo.m_strName + ChatCommonDef.BBColorEndStr;
             UIMessageMgr.ShowMessageBoxOKCancel(string.Format(textTemp, colorName), delegate () {
                 CSingleton<ClientFamily>.Singleton.SendMsgDeleteMember(member.roleID);
             });
@@ -222,7 +222,7 @@ namespace Modules.UI
                 UIMessageMgr.ShowMessageTips(Localization.Get("该玩家在您的黑名单中"));
                 return;
             }
-            ChatParam chatParam = new ChatParam(member.roleID, member.playerInfo.m_strName, (ushort)member.playerInfo.m_nVipLev, member.playerInfo.m_bHideVIP, (Sex_Type)member.playerInfo.m_nSex);
+            ChatParam chatParam = new ChatParam(member.roleID, member.playerInfo.m_strName, member.playerInfo.m_nVipLev, member.playerInfo.m_bHideVIP, (Sex_Type)member.playerInfo.m_nSex);
             // Both the card and its parent windows are hidden before chat opens. When the card was
             // opened from the idol member window, that window is made visible again.
             UIManager.HideUIWnd(UIID, UIFlag.ui_family, UIFlag.ui_personal_info_new, UIFlag.ui_other_player_info_new);

@@ -111,7 +111,7 @@ namespace Modules.UI
             // The note animation lasts 1.5 beats, so it starts that much before the next half-clip
             // mark, plus the offset in seconds. For example, a 4 s clip with an offset of 100
             // gives 2 - 0.75 + 0.1 = 1.35 s.
-            Invoke("PlayAnim", this.clipBeat.length / 2f - this.oneBeatTime * this.leadNoteBeat + (float)this.currentValue / 1000f);
+            Invoke("PlayAnim", this.clipBeat.length / 2f - this.oneBeatTime * this.leadNoteBeat + this.currentValue / 1000f);
         }
 
         private void PlayAnim()

@@ -43,19 +43,19 @@ namespace Modules.UI
             m_imageAssets[3] = new ImageAssetItem("ModeIcon/", Dance.eDanceGameMode.Track.ToString());
             m_imageAssets[0].Load(()=>
             {
-                m_btnBubble.mainTexture = m_imageAssets[0].TexObject as Texture;
+                m_btnBubble.mainTexture = m_imageAssets[0].TexObject;
             });
             m_imageAssets[1].Load(() =>
             {
-                m_btnAudition.mainTexture = m_imageAssets[1].TexObject as Texture;
+                m_btnAudition.mainTexture = m_imageAssets[1].TexObject;
             });
             m_imageAssets[2].Load(() =>
             {
-                m_btnDynamic.mainTexture = m_imageAssets[2].TexObject as Texture;
+                m_btnDynamic.mainTexture = m_imageAssets[2].TexObject;
             });
             m_imageAssets[3].Load(() =>
             {
-                m_btnTrack.mainTexture = m_imageAssets[3].TexObject as Texture;
+                m_btnTrack.mainTexture = m_imageAssets[3].TexObject;
             });
 
             // The Track button is hidden when that feature is switched off, but its icon still

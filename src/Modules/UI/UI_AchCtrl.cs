@@ -236,7 +236,7 @@ namespace Modules.UI
             }
             // Requests the next milestone by its point value; the wait mask stays up until the
             // response handler clears it.
-            CSingleton<ClientHonor>.Singleton.SendMsgGetAchievementReward((uint)CSingleton<ClientHonor>.Singleton.NextGetAchievementRewardPoints());
+            CSingleton<ClientHonor>.Singleton.SendMsgGetAchievementReward(CSingleton<ClientHonor>.Singleton.NextGetAchievementRewardPoints());
             UIMessageMgr.ShowMsgWait(true);
         }
 
@@ -457,7 +457,7 @@ namespace Modules.UI
         /// </summary>
         private void ShowCurrRewards()
         {
-            List<ClientItemData> dataList = CSingleton<ClientHonor>.Singleton.GetRewardDatasByPoint((uint)CSingleton<ClientHonor>.Singleton.NextGetAchievementRewardPoints());
+            List<ClientItemData> dataList = CSingleton<ClientHonor>.Singleton.GetRewardDatasByPoint(CSingleton<ClientHonor>.Singleton.NextGetAchievementRewardPoints());
             PrepareGoodsByCount(dataList.Count);
             for (int i = 0, count = dataList.Count; i < count; i++)
             {

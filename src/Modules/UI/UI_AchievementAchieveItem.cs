@@ -60,7 +60,7 @@ namespace Modules.UI
                     {
                         assetItem.Load(() =>
                         {
-                            iconTex.mainTexture = assetItem.TexObject as Texture;
+                            iconTex.mainTexture = assetItem.TexObject;
                             iconTex.MakePixelPerfect();
                         });
                     }

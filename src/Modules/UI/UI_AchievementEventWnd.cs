@@ -156,7 +156,7 @@ namespace Modules.UI
 			Debug.Log("成就奖励领取返回码:"+ret._nMsgCode);
 			if (ret._nMsgCode == 0u)
             {
-                UIManager.ShowUISync(UIFlag.ui_item_reward, (object)ret.m_listItems);
+                UIManager.ShowUISync(UIFlag.ui_item_reward, ret.m_listItems);
 				// 刷新该item
 				this.CurrList = CSingleton<ClientHonor>.Singleton.GetAchievementItemInfoListByf_EventType(achievementConfig.f_AchieveType);
 				int index = 0;				

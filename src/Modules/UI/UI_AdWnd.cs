@@ -105,7 +105,7 @@ namespace Modules.UI
                 m_ServermTime = CSingleton<ClientPlayer>.Singleton.SavedServerTime;
                 // Seconds since the last claim; e.g. server time 1000, last update 940 gives 60,
                 // so a 300 second CD leaves 240.
-                uint nUpdateTime = (uint)(info.m_RoleData != null ? info.m_RoleData.m_nUpdateTime : 0);
+                uint nUpdateTime = info.m_RoleData != null ? info.m_RoleData.m_nUpdateTime : 0;
                 int nLeftTime = (int)(m_ServermTime - nUpdateTime);
                 int abs = Mathf.Abs(m_NextTime);
                 int nCoolDown = (int)(nCD - nLeftTime > 0 ? nCD - nLeftTime : 0);
@@ -189,7 +189,7 @@ namespace Modules.UI
 
                     // With no role data the last update counts as time 0, so the elapsed time is
                     // large and the cooldown is usually 0.
-                    uint nUpdateTime = (uint)(adInfo.m_RoleData != null ? adInfo.m_RoleData.m_nUpdateTime : 0);
+                    uint nUpdateTime = adInfo.m_RoleData != null ? adInfo.m_RoleData.m_nUpdateTime : 0;
                     int nLeftTime = (int)(m_ServermTime - nUpdateTime);
                     m_NextTime = Mathf.Abs((int)(m_ServermTime - adInfo.m_AdConfig.m_nNextTime));
 

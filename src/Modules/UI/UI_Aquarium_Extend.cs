@@ -66,13 +66,13 @@ namespace Modules.UI
             commonBGAsset = new ImageAssetItem("UI_BG/", "idol_road_popwnd");
             commonBGAsset.Load(delegate
             {
-                m_MainBG.mainTexture = (Texture)commonBGAsset.TexObject;
+                m_MainBG.mainTexture = commonBGAsset.TexObject;
             });
 
             stoneAsset = new ImageAssetItem("ItemIcon/", "item_aquarium_fivecolorstone");
             stoneAsset.Load(delegate
             {
-                m_TextureStone.mainTexture = (Texture)stoneAsset.TexObject;
+                m_TextureStone.mainTexture = stoneAsset.TexObject;
             });
 
             InitData();
@@ -88,7 +88,7 @@ namespace Modules.UI
             stonePerNeedCount = 0;
             for (uint i = 0; i < maxRoomCount - defCapCount; i++)
             {
-                stoneDir.Add(defCapCount+i, (int)Config_t_aquarium_capacity.Singleton.GetConfig(defCapCount+ i + 1).GetExtendMess().ItemCount);
+                stoneDir.Add(defCapCount+i, Config_t_aquarium_capacity.Singleton.GetConfig(defCapCount+ i + 1).GetExtendMess().ItemCount);
             }
             // The stone item is taken from the first extension row only, so every row is assumed
             // to use the same item.

@@ -86,7 +86,7 @@ namespace Modules.UI
             Common.PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, info.playerInfo.m_nRoleID
                 , (Sex_Type)info.playerInfo.m_nSex, (PhotoItem _data) =>
                 {
-                    m_Tex_Icon.mainTexture = (Texture)_data.texture;
+                    m_Tex_Icon.mainTexture = _data.texture;
                 });
             
             // Frees the previous frame texture before loading a new one, so re-initialising a row
@@ -96,7 +96,7 @@ namespace Modules.UI
             iconAsset = new ImageAssetItem("ItemIcon/", resName);
             iconAsset.Load(delegate
             {
-                m_Tex_Frame.mainTexture = (Texture)iconAsset.TexObject;
+                m_Tex_Frame.mainTexture = iconAsset.TexObject;
             });
         }
 

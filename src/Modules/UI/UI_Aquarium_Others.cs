@@ -90,13 +90,13 @@ namespace Modules.UI
             bgAsset = new ImageAssetItem("UI_BG/", "bg_aquarium", true);
             bgAsset.Load(() =>
             {
-                m_MainBG.mainTexture = bgAsset.TexObject as Texture;
+                m_MainBG.mainTexture = bgAsset.TexObject;
             });
 
             bottomAsset = new ImageAssetItem("UI_BG/", "bg_aquarium_mask", true);
             bottomAsset.Load(() =>
             {
-                m_Tex_Bottom.mainTexture = bottomAsset.TexObject as Texture;
+                m_Tex_Bottom.mainTexture = bottomAsset.TexObject;
             });
 
             m_Label_FeedAllCount.text = CSingleton<ClientFish>.Singleton.AquariumFoodCount.ToString();
@@ -299,12 +299,12 @@ namespace Modules.UI
                     foodAsset = new ImageAssetItem("ItemIcon/", "item_fish_food", true);
                     foodAsset.Load(() =>
                     {
-                        food.GetComponent<UITexture>().mainTexture = foodAsset.TexObject as Texture;
+                        food.GetComponent<UITexture>().mainTexture = foodAsset.TexObject;
                     });
                 }
                 else
                 {
-                    food.GetComponent<UITexture>().mainTexture = foodAsset.TexObject as Texture;
+                    food.GetComponent<UITexture>().mainTexture = foodAsset.TexObject;
                 }
                 aCtrl.AddFood(food);
 

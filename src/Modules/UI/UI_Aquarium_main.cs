@@ -450,8 +450,8 @@ namespace Modules.UI
                 feedEffect = new Common.EffectAssetItem(Common.EffectAssetHelp.Subfolder_UI, "UIFX_weiyuyuer_001");
                 feedEffect.Load(() => {
                     m_Obj_FeedEffect = Instantiate(feedEffect.Prefab, m_FishOpRoot.transform) as GameObject;
-                    (m_Obj_FeedEffect as GameObject).transform.localPosition = Vector2.zero;
-                    (m_Obj_FeedEffect as GameObject).transform.localRotation = Quaternion.identity;
+                    m_Obj_FeedEffect.transform.localPosition = Vector2.zero;
+                    m_Obj_FeedEffect.transform.localRotation = Quaternion.identity;
                 });
             }
             else if(m_Obj_FeedEffect!=null)

@@ -157,19 +157,19 @@ namespace Modules.UI
             m_bgAssetImage = new ImageAssetItem("Baby/", "albumBg", false, false);
             m_bgAssetImage.Load(() =>
             {
-                m_bg.mainTexture = m_bgAssetImage.TexObject as Texture2D;
+                m_bg.mainTexture = m_bgAssetImage.TexObject;
             });
 
             m_shareAssetImage = new ImageAssetItem("Baby/", "shareBg", false, false);
             m_shareAssetImage.Load(() =>
             {
-                m_shareBg.mainTexture = m_shareAssetImage.TexObject as Texture2D;
+                m_shareBg.mainTexture = m_shareAssetImage.TexObject;
             });
 
             m_logoAssetImage = new ImageAssetItem("Baby/", "LOGO", false, false);
             m_logoAssetImage.Load(() =>
             {
-                m_shareLogo.mainTexture = m_logoAssetImage.TexObject as Texture2D;
+                m_shareLogo.mainTexture = m_logoAssetImage.TexObject;
             });
 
             m_maxPhotoCount = Config_t_baby_constant.Singleton.Array[0].f_AlbumCapacity;

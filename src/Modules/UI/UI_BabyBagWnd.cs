@@ -98,7 +98,7 @@ namespace Modules.UI
             m_assetImage = new ImageAssetItem("UI_BG/", "BG_Bag", false, false);
             m_assetImage.Load(() =>
             {
-                m_TxBG.mainTexture = m_assetImage.TexObject as Texture;
+                m_TxBG.mainTexture = m_assetImage.TexObject;
             });
             // The cell background is loaded only when it is not already held. OnHideWnd destroys
             // it and sets it to null.
@@ -107,7 +107,7 @@ namespace Modules.UI
                 m_CellBgTxAsset = new ImageAssetItem("UI_BG/", "BG_Mall_Right", true, false);
                 m_CellBgTxAsset.Load(() =>
                 {
-                    m_CellBgTx.mainTexture = m_CellBgTxAsset.TexObject as Texture;
+                    m_CellBgTx.mainTexture = m_CellBgTxAsset.TexObject;
                 });
             }
 

@@ -184,7 +184,7 @@ namespace Modules.UI
             // and clears the texture on the next ShowUI or hide.
             m_IconElem.Load(() =>
             {
-                m_TxIcon.mainTexture = (Texture)m_IconElem.TexObject;
+                m_TxIcon.mainTexture = m_IconElem.TexObject;
             });
 
             //物品名称

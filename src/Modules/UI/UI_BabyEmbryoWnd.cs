@@ -241,7 +241,7 @@ namespace Modules.UI
                 m_imageAsset = new ImageAssetItem("Baby", "bgBabyEmploy", true);
                 m_imageAsset.Load(() =>
                 {
-                    m_textureBg.mainTexture = m_imageAsset.TexObject as UnityEngine.Texture;
+                    m_textureBg.mainTexture = m_imageAsset.TexObject;
                 });
             }
             ResetWnd();

@@ -734,13 +734,13 @@ namespace Modules.UI
             if (m_assetImage == null)
             {
                 m_assetImage = new ImageAssetItem("UI_BG/", "BG_Mall_New");
-                m_assetImage.Load(() => m_TxBG.mainTexture = (Texture)m_assetImage.TexObject);
+                m_assetImage.Load(() => m_TxBG.mainTexture = m_assetImage.TexObject);
             }
 
             if (m_CellBgTxAsset == null)
             {
                 m_CellBgTxAsset = new ImageAssetItem("UI_BG/", "BG_Mall_Right", true);
-                m_CellBgTxAsset.Load(() => m_CellBgTx.mainTexture = (Texture)m_CellBgTxAsset.TexObject);
+                m_CellBgTxAsset.Load(() => m_CellBgTx.mainTexture = m_CellBgTxAsset.TexObject);
             }
         }
 

@@ -177,7 +177,7 @@ namespace Modules.UI
 				m_imageAssetItem = imageAsset;
 				imageAsset.Load(() =>
 				{
-					texBg.mainTexture = imageAsset.TexObject as Texture;
+					texBg.mainTexture = imageAsset.TexObject;
 				});
 			}
 
@@ -384,7 +384,7 @@ namespace Modules.UI
 					CSingleton<ClientCouple>.Singleton.ListenCoupleActionDone(() =>
 					{
 						CSingleton<ClientCouple>.Singleton.ListenCoupleActionDone(null);
-						m_animCouple.Reset((uint)selfData.m_ModelID, selfEquips, (uint)loverData.m_ModelID, loverEquips, babyInfo[0].modelId, babyInfo[0].m_listClothTypes, CSingleton<ClientCouple>.Singleton.UsedCoupleActions, () =>
+						m_animCouple.Reset(selfData.m_ModelID, selfEquips, loverData.m_ModelID, loverEquips, babyInfo[0].modelId, babyInfo[0].m_listClothTypes, CSingleton<ClientCouple>.Singleton.UsedCoupleActions, () =>
 						{
 							//设置人物视口展示，并立马显示出来；这样才不会有显示bug的异常逻辑
 							characterTexCtrl.TargetPlayer = m_animCouple.Character;
@@ -400,7 +400,7 @@ namespace Modules.UI
 					CSingleton<ClientCouple>.Singleton.ListenCoupleActionDone(() =>
 					{
 						CSingleton<ClientCouple>.Singleton.ListenCoupleActionDone(null);
-						m_animCouple.Reset((uint)selfData.m_ModelID, selfEquips, (uint)loverData.m_ModelID, loverEquips, babyInfo[0].modelId, babyInfo[0].m_listClothTypes, babyInfo[1].modelId, babyInfo[1].m_listClothTypes, CSingleton<ClientCouple>.Singleton.UsedCoupleActions, () =>
+						m_animCouple.Reset(selfData.m_ModelID, selfEquips, loverData.m_ModelID, loverEquips, babyInfo[0].modelId, babyInfo[0].m_listClothTypes, babyInfo[1].modelId, babyInfo[1].m_listClothTypes, CSingleton<ClientCouple>.Singleton.UsedCoupleActions, () =>
 						{
 							//设置人物视口展示，并立马显示出来；这样才不会有显示bug的异常逻辑
 							characterTexCtrl.TargetPlayer = m_animCouple.Character;

@@ -85,7 +85,7 @@ namespace Modules.UI
             // Creates one clone per config row on every show. This code never removes them.
             foreach (var item in Config_t_baby_star.Singleton.Array)
             {
-                var go = UnityEngine.Object.Instantiate(m_objTemplate) as GameObject;
+                var go = UnityEngine.Object.Instantiate(m_objTemplate);
                 ResetStarObj(go, item);
             }
             m_grid.Reposition();

@@ -95,7 +95,7 @@ namespace Modules.UI
             // missing the coroutine never starts, so the indicator is cleared here instead.
             UIMessageMgr.ShowMsgWait(true, "");
             m_photoId = p.photoId;
-            m_config = Config_t_baby_travel_photo.Singleton.GetConfig((uint)p.photoIndex);
+            m_config = Config_t_baby_travel_photo.Singleton.GetConfig(p.photoIndex);
             if(m_config != null)
             {
                 // Quality 2 uses the SSR frame, 1 the SR frame, and any other value the R frame.

@@ -112,7 +112,7 @@ namespace Modules.UI
             m_imageAsset = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(data.ConfigData), true, false);
             m_imageAsset.Load(() =>
             {
-                m_itemIcon.mainTexture = m_imageAsset.TexObject as Texture2D;
+                m_itemIcon.mainTexture = m_imageAsset.TexObject;
             });
 
             UIEventListener.Get(m_DetailBtn).onClick = OnClickShowItemInfo;

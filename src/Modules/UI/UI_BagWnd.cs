@@ -333,13 +333,13 @@ namespace Modules.UI
             if (_bgItem == null)
             {
                 _bgItem = new ImageAssetItem("UI_BG/", "BG_Bag");
-                _bgItem.Load(() => { m_TxBG.mainTexture = (Texture) _bgItem.TexObject; });
+                _bgItem.Load(() => { m_TxBG.mainTexture = _bgItem.TexObject; });
             }
 
             if (_cellBgTxAsset == null)
             {
                 _cellBgTxAsset = new ImageAssetItem("UI_BG/", "BG_Mall_Right", true);
-                _cellBgTxAsset.Load(() => { m_CellBgTx.mainTexture = (Texture) _cellBgTxAsset.TexObject; });
+                _cellBgTxAsset.Load(() => { m_CellBgTx.mainTexture = _cellBgTxAsset.TexObject; });
             }
         }
 

@@ -76,7 +76,7 @@ namespace Modules.UI
                     "panel_bg_new", changeNative : true);
                 m_AssetBg.Load(() =>
                 {
-                    m_TxBg.mainTexture = (Texture)m_AssetBg.TexObject;
+                    m_TxBg.mainTexture = m_AssetBg.TexObject;
                 });
             }
 

@@ -63,7 +63,7 @@ namespace Modules.UI
             ClearTxIcon();
             m_IconElem = new Common.ImageAssetItem("ItemIcon/",
                 CSingleton<ClientItem>.Singleton.GetItemIconName(itemData.ConfigData), changeNative : true);
-            m_IconElem.Load(() => { m_TxIcon.mainTexture = (Texture)m_IconElem.TexObject; });
+            m_IconElem.Load(() => { m_TxIcon.mainTexture = m_IconElem.TexObject; });
 
             m_ObjRoot.SetActive(true);
         }

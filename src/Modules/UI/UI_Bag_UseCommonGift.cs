@@ -129,7 +129,7 @@ namespace Modules.UI
                 ClearTxIcon();
                 m_IconElem = new Common.ImageAssetItem("ItemIcon/",
                     CSingleton<ClientItem>.Singleton.GetItemIconName(item.ConfigData), changeNative : true);
-                m_IconElem.Load(() => { m_TxItemIcon.mainTexture = (Texture)m_IconElem.TexObject; });
+                m_IconElem.Load(() => { m_TxItemIcon.mainTexture = m_IconElem.TexObject; });
 
                 if (item.IsExpendableOther_ByGene(EGeneID.DanceGroupBuildItem))
                 {

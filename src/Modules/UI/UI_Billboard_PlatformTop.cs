@@ -55,7 +55,7 @@ namespace Modules.UI
 				cachedGameObject.SetActive(true);
 				return;
 			}
-			sprTypeFlag.spriteName = spritenameList[(int)(byte)rankType];
+			sprTypeFlag.spriteName = spritenameList[(byte)rankType];
 			sprTypeFlag.MakePixelPerfect();
 			cachedGameObject.SetActive(true);
 		}

@@ -416,7 +416,7 @@ namespace Modules.UI
                 m_BGElem = new ImageAssetItem("UI_BG/", "BG_BlindBox_1", false);
                 m_BGElem.Load(delegate
                 {
-                    m_TxBG.mainTexture = (Texture)m_BGElem.TexObject;
+                    m_TxBG.mainTexture = m_BGElem.TexObject;
                 });
             }
 
@@ -425,7 +425,7 @@ namespace Modules.UI
                 m_BuyBG1Elem = new ImageAssetItem("UI_BG/", "BlindBoxMall_BG", false);
                 m_BuyBG1Elem.Load(delegate
                 {
-                    m_TxBuyBG1.mainTexture = (Texture)m_BuyBG1Elem.TexObject;
+                    m_TxBuyBG1.mainTexture = m_BuyBG1Elem.TexObject;
                 });
             }
 
@@ -435,7 +435,7 @@ namespace Modules.UI
                 m_BuyBG2Elem = new ImageAssetItem("UI_BG/", "BlindBoxBuy_BG", false);
                 m_BuyBG2Elem.Load(delegate
                 {
-                    m_TxBuyBG2.mainTexture = (Texture)m_BuyBG2Elem.TexObject;
+                    m_TxBuyBG2.mainTexture = m_BuyBG2Elem.TexObject;
                 });
             }
 
@@ -445,7 +445,7 @@ namespace Modules.UI
                 m_BadgeElem = new ImageAssetItem("BadgeIcon/", m_CurrSeriesConfig.f_BadgeID.ToString(), false);
                 m_BadgeElem.Load(delegate
                 {
-                    m_TxBadge.mainTexture = (Texture)m_BadgeElem.TexObject;
+                    m_TxBadge.mainTexture = m_BadgeElem.TexObject;
                 });
             }
 
@@ -456,7 +456,7 @@ namespace Modules.UI
 
                 m_ShowElem.Load(delegate
                 {
-                    m_TxShow_1.mainTexture = (Texture)m_ShowElem.TexObject;
+                    m_TxShow_1.mainTexture = m_ShowElem.TexObject;
                 });
             }
 
@@ -468,7 +468,7 @@ namespace Modules.UI
 
                 m_ShowElem_2.Load(delegate
                 {
-                    m_TxShow_2.mainTexture = (Texture)m_ShowElem_2.TexObject;
+                    m_TxShow_2.mainTexture = m_ShowElem_2.TexObject;
                 });
             }
 

@@ -270,7 +270,7 @@ namespace Modules.UI
                 m_BGElem = new ImageAssetItem("UI_BG/", "BG_BlindBox_1",false,false);
                 m_BGElem.Load(() =>
                 {
-                    m_TxBG.mainTexture = (Texture)m_BGElem.TexObject;
+                    m_TxBG.mainTexture = m_BGElem.TexObject;
                 });
             }
 
@@ -279,7 +279,7 @@ namespace Modules.UI
                 m_MallBGElem = new ImageAssetItem("UI_BG/", "BlindBoxMall_BG", false,false);
                 m_MallBGElem.Load(() =>
                 {
-                    m_TxMallBG.mainTexture = (Texture)m_MallBGElem.TexObject;
+                    m_TxMallBG.mainTexture = m_MallBGElem.TexObject;
                 });
             }
 
@@ -290,7 +290,7 @@ namespace Modules.UI
                 m_CabineBGElem = new ImageAssetItem("UI_BG/", "BlindBoxMall_BG", false,false);
                 m_CabineBGElem.Load(() =>
                 {
-                    m_TxCabineBG.mainTexture = (Texture)m_CabineBGElem.TexObject;
+                    m_TxCabineBG.mainTexture = m_CabineBGElem.TexObject;
                 });
             }
         }

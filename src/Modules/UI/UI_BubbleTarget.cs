@@ -233,7 +233,7 @@ namespace Modules.UI
 
             // If the player is short of currency, the gem-conversion prompt is offered. When that
             // window cannot be created, the conversion runs directly.
-            if (!CSingleton<ClientPlayer>.Singleton.CheckCurrencyEnough(currencyType, (uint)againNeedPrices))
+            if (!CSingleton<ClientPlayer>.Singleton.CheckCurrencyEnough(currencyType, againNeedPrices))
             {
                 if (UI_SpiritConsumeTipsWnd.CreateWnd(PtToGemTipsOkCallback, OnLoseMsgBoxCancel, againNeedPrices) == false)
                     PtToGemTipsOkCallback();

@@ -100,7 +100,7 @@ namespace Modules.UI
             // may finish after a later reload of the same tile.
             m_ModeAsset[index].Load(delegate ()
             {
-                m_TexMode[index].mainTexture = (Texture)m_ModeAsset[index].TexObject;
+                m_TexMode[index].mainTexture = m_ModeAsset[index].TexObject;
             });
             m_Toggles[index].value = contains;
         }

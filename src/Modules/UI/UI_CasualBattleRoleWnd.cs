@@ -115,7 +115,7 @@ namespace Modules.UI
             m_BgAsset = new ImageAssetItem("CasualBattle/", "bg_casual_battle");
             m_BgAsset.Load(delegate ()
             {
-                m_TextureBg.mainTexture = (Texture)m_BgAsset.TexObject;
+                m_TextureBg.mainTexture = m_BgAsset.TexObject;
             });
             // The duo background is loaded only in duo mode, which is why OnHideWnd null-checks
             // it.
@@ -124,7 +124,7 @@ namespace Modules.UI
                 m_BgDoubleAsset = new ImageAssetItem("CasualBattle/", "bg_double");
                 m_BgDoubleAsset.Load(delegate ()
                 {
-                    m_TextureBgDouble.mainTexture = (Texture)m_BgDoubleAsset.TexObject;
+                    m_TextureBgDouble.mainTexture = m_BgDoubleAsset.TexObject;
                 });
             }
             m_Single.SetActive(m_IsSingle);

@@ -65,10 +65,10 @@ namespace Modules.UI
             if (friendInfo.VipLevel != 0 && !friendInfo.IsHideVIP)
             {
                 if (vipIcon == null)
-                    vipIcon = UI_VIPIcon.AddNewVipIcon((int)friendInfo.VipLevel, m_LabelName.cachedTransform,
+                    vipIcon = UI_VIPIcon.AddNewVipIcon(friendInfo.VipLevel, m_LabelName.cachedTransform,
                         new UnityEngine.Vector3(-30f, -3f, 0), 0.7f, true);
                 else
-                    vipIcon.SetVipLevel((int)friendInfo.VipLevel);
+                    vipIcon.SetVipLevel(friendInfo.VipLevel);
               
                 m_LabelName.cachedTransform.localPosition = new UnityEngine.Vector3(-58f, 16f, 0);
             }

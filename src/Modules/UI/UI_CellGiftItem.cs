@@ -94,7 +94,7 @@ namespace Modules.UI
 				// stay visible until then.
 				m_imgAsset.Load(delegate
 				{	
-					m_textureIcon.mainTexture = (Texture)m_imgAsset.TexObject;
+					m_textureIcon.mainTexture = m_imgAsset.TexObject;
 				});
 			}
 		}

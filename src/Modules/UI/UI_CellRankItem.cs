@@ -63,8 +63,8 @@ namespace Modules.UI
                 m_LabelExp.text = string.Format(Localization.Get("[FFE33EFF]星光经验:[-]{0}"),rankInfo.rowInfo.m_nValue);
                 m_LabelName.text = rankInfo.rowInfo.m_strName;
                 SetVip(rankInfo.rowInfo, ref m_vipIcon, m_LabelName.cachedTransform);
-                SetRankVal((uint)rankInfo.rowInfo.m_nRank, m_LabelRank);
-                SetRankIcon((uint)rankInfo.rowInfo.m_nRank);
+                SetRankVal(rankInfo.rowInfo.m_nRank, m_LabelRank);
+                SetRankIcon(rankInfo.rowInfo.m_nRank);
                 SetPhoto(rankInfo.rowInfo);
                 RefreshState();
                 gameObject.SetActive(true);
@@ -85,11 +85,11 @@ namespace Modules.UI
                 {
                     // The icon is created once per cell, 30 units left of the name label, and
                     // reused when the cell is filled again.
-                    vipIcon = UI_VIPIcon.AddNewVipIcon((int)info.m_nVipLev, parentTran, new Vector3(-30f, 0, 0f));
+                    vipIcon = UI_VIPIcon.AddNewVipIcon(info.m_nVipLev, parentTran, new Vector3(-30f, 0, 0f));
                 }
                 else
                 {
-                    vipIcon.SetVipLevel((int)info.m_nVipLev);
+                    vipIcon.SetVipLevel(info.m_nVipLev);
                 }
             }
             else if (vipIcon != null)

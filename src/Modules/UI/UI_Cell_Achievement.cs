@@ -51,7 +51,7 @@ namespace Modules.UI
                 {
                     // The texture is assigned only when the load completes.
                     assetItem.Load(()=> {
-                        iconTex.mainTexture = (Texture)assetItem.TexObject;
+                        iconTex.mainTexture = assetItem.TexObject;
                     });
                 }
 

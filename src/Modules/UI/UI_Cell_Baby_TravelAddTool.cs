@@ -49,7 +49,7 @@ namespace Modules.UI
             m_imageAsset = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(m_selectData.ConfigData), true, false);
             m_imageAsset.Load(() =>
             {
-                m_toolIcon.mainTexture = m_imageAsset.TexObject as Texture2D;
+                m_toolIcon.mainTexture = m_imageAsset.TexObject;
             });
         }
 

@@ -42,7 +42,7 @@ namespace Modules.UI
             iconAsset = new Common.ImageAssetItem("StarSignImage/", string.Format("StarSign_S_{0}", data.ID.ToString()));
             iconAsset.Load(() =>
             {
-                txIcon.mainTexture = (Texture)iconAsset.TexObject;
+                txIcon.mainTexture = iconAsset.TexObject;
             });
             lblName.text = data.Config.f_StarSignName;
             lockObj.SetActive(!isOpen);

@@ -154,7 +154,7 @@ namespace Modules.UI
                 // already set.
                 if (m_TxFrame.mainTexture == null)
                 {
-                    m_TxFrame.mainTexture = (Texture)frameAsset.TexObject;
+                    m_TxFrame.mainTexture = frameAsset.TexObject;
                 }
 
             });

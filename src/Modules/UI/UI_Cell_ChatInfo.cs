@@ -397,7 +397,7 @@ namespace Modules.UI
                     frameAsset = new ImageAssetItem("ItemIcon/", iconName);
                     frameAsset.Load(() =>
                     {
-                        m_TxFrame.mainTexture = (frameAsset as ImageAssetItem).TexObject;
+                        m_TxFrame.mainTexture = frameAsset.TexObject;
                     });
                 }
                 // The portrait is requested with the local player's server ID even for other
@@ -934,7 +934,7 @@ namespace Modules.UI
             if (null != m_PlayerSex)
             {
                 // Only value 0 shows the boy icon; every other value shows the girl icon.
-                if ((byte)sex == 0)
+                if (sex == 0)
                 {
                     m_PlayerSex.spriteName = "chat_bubble2/gender_boy";
                 }

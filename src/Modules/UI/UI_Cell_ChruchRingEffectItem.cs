@@ -100,7 +100,7 @@ namespace Modules.UI
             }
             var iconElem = new Common.ImageAssetItem("RingIcon/", effect.data.f_EffectIcon);
             m_IconElem = iconElem;
-            iconElem.Load(() => { m_TxIcon.mainTexture = (Texture)iconElem.TexObject;});
+            iconElem.Load(() => { m_TxIcon.mainTexture = iconElem.TexObject;});
             RefeshIsOpenUI();
             RefeshIsUsedUI();       
             RefreshBG();

@@ -111,7 +111,7 @@ namespace Modules.UI
             }
             var iconElem = new Common.ImageAssetItem("RingIcon/", ring.data.f_RingIcon);
             m_IconElem = iconElem;
-            iconElem.Load(() => { m_TxIcon.mainTexture = (Texture)iconElem.TexObject; });
+            iconElem.Load(() => { m_TxIcon.mainTexture = iconElem.TexObject; });
 
             //特殊效果
             if (ring.data.f_SpecialEffect == 1)

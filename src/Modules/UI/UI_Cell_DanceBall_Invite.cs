@@ -44,7 +44,7 @@ namespace Modules.UI
             });
             PhotoLoadHelp.instance.LoadPhotoHeadItem(CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID, info.RoleID, info.Sex, _data =>
             {
-                m_texHead.mainTexture = _data.texture as Texture2D;
+                m_texHead.mainTexture = _data.texture;
             });
 
             gameObject.SetActive(true);

@@ -194,7 +194,7 @@ namespace Modules.UI
             if (m_DressedUpImage == null)
             {
                 m_DressedUpImage = new ImageAssetItem("ItemIcon/", texName, true, false);
-                m_DressedUpImage.Load(() => { m_TxIcon.mainTexture = (Texture)m_DressedUpImage.TexObject; });
+                m_DressedUpImage.Load(() => { m_TxIcon.mainTexture = m_DressedUpImage.TexObject; });
             }
         }
 

@@ -25,7 +25,7 @@ namespace Modules.UI
         /// </summary>
         public UInt32 ItemCount => CSingleton<ClientItem>.Singleton.GetItemAllCount(ConfigFrag.f_RelationItemID);
 
-        public Texture2D TextureIcon { get { return m_asset == null ? null : m_asset.TexObject as Texture2D; } }
+        public Texture2D TextureIcon { get { return m_asset == null ? null : m_asset.TexObject; } }
 
         private ImageAssetItem m_asset;
         private IHandler m_handler;

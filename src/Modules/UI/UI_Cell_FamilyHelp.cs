@@ -46,7 +46,7 @@ namespace Modules.UI
             iconAsset = new ImageAssetItem("ItemIcon/", strIconName, true);
             iconAsset.Load(delegate
             {
-                txIcon.mainTexture = iconAsset.TexObject as Texture;
+                txIcon.mainTexture = iconAsset.TexObject;
             });
             lblKinship.text = config.f_Total_Kinship.ToString();
         }

@@ -49,7 +49,7 @@ namespace Modules.UI
             lblName.text = data.name;
             roleID = data.roleID;
             // Any sex value other than zero falls back to the second sprite.
-            spSex.spriteName = ((byte)data.sex == 0) ? "Sex_0" : "Sex_1";
+            spSex.spriteName = (data.sex == 0) ? "Sex_0" : "Sex_1";
             lblPos.text = data.city;
             lblLevel.text = "Lv." + data.lvl.ToString();
             GameHelper.Constellation c = (GameHelper.Constellation)data.constellation;
@@ -68,7 +68,7 @@ namespace Modules.UI
             PhotoLoadHelp.instance.LoadPhotoHeadItem(
                     CSingleton<ClientPlayer>.Singleton.RoleInfo.SereverID,
                     data.roleID,
-                    (ClientData.Sex_Type) data.sex,
+                    data.sex,
                     delegate(PhotoItem _data)
                     {
                         txIcon.mainTexture = _data.texture;
@@ -77,7 +77,7 @@ namespace Modules.UI
             iconElem = new ImageAssetItem("ItemIcon/", strIconName, true);
             iconElem.Load(delegate
             {
-                txFrame.mainTexture = iconElem.TexObject as Texture;
+                txFrame.mainTexture = iconElem.TexObject;
             });
             // Only the button caption changes; the click still goes through InvitePlayer.
             lblInvite.text = isLovers? Localization.Get("表白") : Localization.Get("邀请");

@@ -104,7 +104,7 @@ namespace Modules.UI
                 iconAsset = new ImageAssetItem("ItemIcon/", strIconName, true);
                 iconAsset.Load(delegate
                 {
-                    txFrame.mainTexture = iconAsset.TexObject as Texture;
+                    txFrame.mainTexture = iconAsset.TexObject;
                 });
                 // Partner remarks come from marriage state, so only non-partner members can have
                 // their remark edited.

@@ -61,7 +61,7 @@ namespace Modules.UI
             iconAsset = new ImageAssetItem("ItemIcon/", item.ConfigData.f_IconName, true);
             iconAsset.Load(delegate
             {
-                txIcon.mainTexture = iconAsset.TexObject as Texture;
+                txIcon.mainTexture = iconAsset.TexObject;
             });
         }
 

@@ -76,7 +76,7 @@ namespace Modules.UI
             iconAsset = new ImageAssetItem("ItemIcon/", strIconName, true);
             iconAsset.Load(delegate
             {
-                txFrame.mainTexture = iconAsset.TexObject as Texture;
+                txFrame.mainTexture = iconAsset.TexObject;
             });
         }
 

@@ -102,7 +102,7 @@ namespace Modules.UI
             iconAsset = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(itemData.ConfigData), true);
             iconAsset.Load(delegate
             {
-                txIcon.mainTexture = iconAsset.TexObject as Texture;
+                txIcon.mainTexture = iconAsset.TexObject;
             });
             // Items with sex need 2 always use the configured button type; otherwise a mismatched
             // sex forces type 1, exchange only.

@@ -110,11 +110,11 @@ namespace Modules.UI
             {
                 if (null == vipIcon)
                 {
-                    vipIcon = UI_VIPIcon.AddNewVipIcon((int)info.VipLevel, m_LabelName.cachedTransform, new Vector3(-30f, -3f, 0f), 0.7f, true);
+                    vipIcon = UI_VIPIcon.AddNewVipIcon(info.VipLevel, m_LabelName.cachedTransform, new Vector3(-30f, -3f, 0f), 0.7f, true);
                 }
                 else
                 {
-                    vipIcon.SetVipLevel((int)info.VipLevel);
+                    vipIcon.SetVipLevel(info.VipLevel);
                 }
 
                 m_LabelName.cachedTransform.localPosition = new Vector3(-125, 16, 0);
@@ -150,7 +150,7 @@ namespace Modules.UI
                     // began.
                     if (m_TxFrame.mainTexture == null)
                     {
-                        m_TxFrame.mainTexture = frameAsset.TexObject as Texture;
+                        m_TxFrame.mainTexture = frameAsset.TexObject;
                     }
                 }
                 );

@@ -86,7 +86,7 @@ namespace Modules.UI
             }
             
             m_HeadFrameImage = new ImageAssetItem ("ItemIcon/", texName, true,false);
-            m_HeadFrameImage.Load(() => { m_TxHeadFrame.mainTexture = (Texture)m_HeadFrameImage.TexObject; });
+            m_HeadFrameImage.Load(() => { m_TxHeadFrame.mainTexture = m_HeadFrameImage.TexObject; });
 
             // A current selection of 0 means the default frame. The toggle of a default cell is
             // left unchanged when a non-default frame is selected.

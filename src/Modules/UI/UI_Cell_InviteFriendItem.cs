@@ -113,7 +113,7 @@ namespace Modules.UI
             frameAsset = new Common.ImageAssetItem("ItemIcon/", strFrame);
             frameAsset.Load(() =>
             {
-                frameTex.mainTexture = (Texture)frameAsset.TexObject;
+                frameTex.mainTexture = frameAsset.TexObject;
             });
 
             Common.PhotoLoadHelp.instance.LoadPhotoHeadItem(ClientData.ClientPlayer.Singleton.RoleInfo.SereverID, data.roleId, data.sexType,

@@ -84,7 +84,7 @@ namespace Modules.UI
             // frame or more after InitUI returns.
             m_IconElem.Load(() =>
             {
-                m_TxItemIcon.mainTexture = m_IconElem.TexObject as Texture;
+                m_TxItemIcon.mainTexture = m_IconElem.TexObject;
             });
         }
 

@@ -38,7 +38,7 @@ namespace Modules.UI
             m_IconElem = new ImageAssetItem("RoleIcon/", CommonFunc.GetDefaultRoleIconName(info.m_nRoleID, (Sex_Type)info.m_nSex), false);
             m_IconElem.Load(() =>
             {
-                m_TexIcon.mainTexture = m_IconElem.TexObject as Texture;
+                m_TexIcon.mainTexture = m_IconElem.TexObject;
             });
             gameObject.SetActive(true);
         }

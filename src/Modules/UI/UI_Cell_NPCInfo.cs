@@ -30,7 +30,7 @@ namespace Modules.UI
         /// <summary>
         /// Clicks use the icon when it exists and fall back to the go button.
         /// </summary>
-        UIWidget m_Widget => m_spriteIcon != null? (UIWidget)m_spriteIcon: m_BtnGo;
+        UIWidget m_Widget => m_spriteIcon != null? m_spriteIcon: m_BtnGo;
         private void Start()
         {
             UIEventListener.Get(m_Widget.gameObject).onClick = OnClickSelf;

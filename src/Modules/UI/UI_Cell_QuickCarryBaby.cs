@@ -41,7 +41,7 @@ namespace Modules.UI
             this.iconAsset = new ImageAssetItem("baby/icon", texName, true);
             this.iconAsset.Load(delegate
             {
-                this.txIcon.mainTexture = (this.iconAsset.TexObject as Texture);
+                this.txIcon.mainTexture = this.iconAsset.TexObject;
             });
 
             hintCoupleCarry.SetActive(false);

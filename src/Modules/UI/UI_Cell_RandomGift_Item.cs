@@ -73,7 +73,7 @@ namespace Modules.UI
             m_IconElem = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(itemData.ConfigData), true, false);
             m_IconElem.Load(() =>
             {
-                m_TxItemIcon.mainTexture = m_IconElem.TexObject as Texture;
+                m_TxItemIcon.mainTexture = m_IconElem.TexObject;
             });
 
             // The background is optional in the prefab, so it is set only when assigned.

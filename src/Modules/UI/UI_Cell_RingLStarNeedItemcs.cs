@@ -65,7 +65,7 @@ namespace Modules.UI
 
             CleanIcon();
             m_IconElem = new Common.ImageAssetItem("ItemIcon/", CSingleton<ClientData.ClientItem>.Singleton.GetItemIconName(itemdata.ConfigData), true, false);
-            m_IconElem.Load(() => { m_TxIcon.mainTexture = (Texture)m_IconElem.TexObject; });
+            m_IconElem.Load(() => { m_TxIcon.mainTexture = m_IconElem.TexObject; });
 
         }
 

@@ -242,7 +242,7 @@ namespace Modules.UI
             // 127 in all; e.g. prev midpoint 5, milestone 10, count 8 gives 37.
             if (currentTimes < item.f_HatchNum)
             {
-                float a = ((float)currentTimes - preTimes) / ((float)item.f_HatchNum - preTimes);
+                float a = (currentTimes - preTimes) / (item.f_HatchNum - preTimes);
                 progressBar_Yellow.width = (int)((63) * a);
                 return;
             }

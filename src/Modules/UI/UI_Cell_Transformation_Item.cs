@@ -96,7 +96,7 @@ namespace Modules.UI
             m_IconElem = new ImageAssetItem("ItemIcon/", CSingleton<ClientItem>.Singleton.GetItemIconName(item.ConfigData), true, false);
             m_IconElem.Load(() =>
             {
-                m_TxIcon.mainTexture = m_IconElem.TexObject as Texture;
+                m_TxIcon.mainTexture = m_IconElem.TexObject;
             });
 
             // SetStyle runs after CheckClothEquiped and always sets the yellow background, so a

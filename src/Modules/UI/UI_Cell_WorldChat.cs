@@ -201,11 +201,11 @@ namespace Modules.UI
 				{
 					if (m_vipIcon == null)
 					{
-						m_vipIcon = UI_VIPIcon.AddNewVipIcon((int)CSingleton<ClientPlayer>.Singleton.RoleInfo.VipLevel, m_LabelContent.cachedTransform, vipPos, 0.8f, true);
+						m_vipIcon = UI_VIPIcon.AddNewVipIcon(CSingleton<ClientPlayer>.Singleton.RoleInfo.VipLevel, m_LabelContent.cachedTransform, vipPos, 0.8f, true);
 					}
 					else
 					{
-						m_vipIcon.SetVipLevel((int)CSingleton<ClientPlayer>.Singleton.RoleInfo.VipLevel);
+						m_vipIcon.SetVipLevel(CSingleton<ClientPlayer>.Singleton.RoleInfo.VipLevel);
 					}
 					// The click collider is resized only when a VIP icon is shown.
 					m_LabelContent.GetComponent<BoxCollider>().size = new Vector3(150, 30, 0);
@@ -224,11 +224,11 @@ namespace Modules.UI
 				{
 					if (m_vipIcon == null)
 					{
-						m_vipIcon = UI_VIPIcon.AddNewVipIcon((int)info.VIPLevel, m_LabelContent.cachedTransform, vipPos, 0.8f, true);
+						m_vipIcon = UI_VIPIcon.AddNewVipIcon(info.VIPLevel, m_LabelContent.cachedTransform, vipPos, 0.8f, true);
 					}
 					else
 					{
-						m_vipIcon.SetVipLevel((int)info.VIPLevel);
+						m_vipIcon.SetVipLevel(info.VIPLevel);
 					}
 					m_LabelContent.GetComponent<BoxCollider>().size = new Vector3(150, 30, 0);
 					m_LabelContent.GetComponent<BoxCollider>().center = new Vector3(75, -10, 0);

@@ -51,7 +51,7 @@ namespace Modules.UI
             m_imageAsset = new ImageAssetItem("CommonTex/", "panel_bg_new", false, false);
             m_imageAsset.Load(() =>
             {
-                uiTX.mainTexture = m_imageAsset.TexObject as Texture;
+                uiTX.mainTexture = m_imageAsset.TexObject;
             });
             if (wndData != null && wndData.ExData != null)
             {

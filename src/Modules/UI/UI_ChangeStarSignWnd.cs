@@ -74,7 +74,7 @@ namespace Modules.UI
             // Cells are built fresh on every show; OnHideWnd clears the list for the next time.
             for (int i = 0; i < allList.Count; i++)
             {
-                var go = GameObject.Instantiate(cellPrefab) as GameObject;
+                var go = GameObject.Instantiate(cellPrefab);
                 go.transform.parent = parent;
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localRotation = Quaternion.identity;
@@ -110,7 +110,7 @@ namespace Modules.UI
             // The equipment list uses the male or female set, picked by the local player's sex (0
             // selects the M field). Ids are separated by '|', and uint.Parse throws on an empty or
             // non-numeric entry.
-            string[] idArray = (((byte)CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0) ? (config.f_BossEquipM) : (config.f_f_BossEquipF)).Split(new char[] { '|' });
+            string[] idArray = ((CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0) ? (config.f_BossEquipM) : (config.f_f_BossEquipF)).Split(new char[] { '|' });
             for (int i = 0, max = idArray.Length; i < max; i++)
             {
                 list.Add(ClientItemData.CreateItem(uint.Parse(idArray[i])));
@@ -122,7 +122,7 @@ namespace Modules.UI
                 (result) =>
                 {
                     isLoad = true;
-                    mOtherCharacter = result as UIPlayer;
+                    mOtherCharacter = result;
                     mOtherCharacter.CreateRoleCamera();
 
                     textureCtrl.TargetPlayer = mOtherCharacter;

@@ -425,7 +425,7 @@ namespace Modules.UI
                 // Unregisters before building so that one couple-action-done event triggers only
                 // one Reset.
                 CSingleton<ClientCouple>.Singleton.ListenCoupleActionDone(null);
-                m_animCouple.Reset((uint)CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID,
+                m_animCouple.Reset(CSingleton<ClientPlayer>.Singleton.RoleInfo.ModelID,
                     selfEquip, info.ModelID, info.Equip, CSingleton<ClientCouple>.Singleton.UsedCoupleActions, () =>
                     {
                         m_CharacterCtrl.TargetPlayer = m_animCouple.Character;

@@ -55,7 +55,7 @@ namespace Modules.UI
                 imageAssetItem = new Common.ImageAssetItem("UI_BG/", "BG_Mall", true, false);
                 imageAssetItem.Load(() =>
                 {
-                    m_TxBG.mainTexture = (Texture)imageAssetItem.TexObject;
+                    m_TxBG.mainTexture = imageAssetItem.TexObject;
                 });
             }
             base.OnShowWnd(wndData);
@@ -117,7 +117,7 @@ namespace Modules.UI
                 selfCharacter = result;
                 // The role camera is sized to the texture widget, so the render matches the
                 // on-screen area pixel for pixel.
-                selfCharacter.CreateRoleCamera((int)(m_CharacterCtrl.ui_Tx.width), (int)m_CharacterCtrl.ui_Tx.height);
+                selfCharacter.CreateRoleCamera(m_CharacterCtrl.ui_Tx.width, m_CharacterCtrl.ui_Tx.height);
                 m_CharacterCtrl.TargetPlayer = selfCharacter;
             }, ClientSpirit.Singleton.LeadingSpirit, false, true, true);
             while(!isLoad)

@@ -77,7 +77,7 @@ namespace Modules.UI
             {
                 m_BGElem = new Common.ImageAssetItem("UI_BG/", "BG_Red2", false, false);
                 m_BGElem.Load(() => {
-                    m_TextureBack.mainTexture = (Texture)m_BGElem.TexObject;
+                    m_TextureBack.mainTexture = m_BGElem.TexObject;
                 });
             }
         }

@@ -301,7 +301,7 @@ namespace Modules.UI
             }
             AdDataInfo adInfo = ClientActivity.Singleton.GetAdInfo(adType);
             // An ad reward sends the first male reward count as the amount of sand to inject.
-            this.SendInjectMsg((uint)adInfo.m_AdConfig.m_listRewardMale[0].m_nCount);
+            this.SendInjectMsg(adInfo.m_AdConfig.m_listRewardMale[0].m_nCount);
         }
 
         public struct Content

@@ -158,7 +158,7 @@ namespace Modules.UI
                             {
                                 // One-click buy starts at the free field count, which is still
                                 // clamped by CurNum; a count of 0 becomes 1.
-                                this.CurNum = (uint)(this.curInfo.isOneClickBuy ? CSingleton<ClientCourtyard>.Singleton.GetFreeField() : 1);
+                                this.CurNum = this.curInfo.isOneClickBuy ? CSingleton<ClientCourtyard>.Singleton.GetFreeField() : 1;
                                 RewardItemElem rewardItemElem = GameHelper.ParseRewardItem(Config_t_home_seed.Singleton.GetConfig(curInfo.itemID).f_Price);
                                 price = rewardItemElem.m_nCount;
                                 currencyID = rewardItemElem.m_nItemID;
@@ -196,7 +196,7 @@ namespace Modules.UI
                             {
                                 // One-click buy starts at the count reported for fields that can
                                 // take fertilizer, clamped to 1..99 like seeds.
-                                this.CurNum = (uint)(curInfo.isOneClickBuy ? CSingleton<ClientCourtyard>.Singleton.GetCanFieldCount() : 1);
+                                this.CurNum = curInfo.isOneClickBuy ? CSingleton<ClientCourtyard>.Singleton.GetCanFieldCount() : 1;
 
                                 RewardItemElem rewardItemElem = GameHelper.ParseRewardItem(Config_t_home_fertilizer.Singleton.GetConfig(curInfo.itemID).f_Price);
                                 price = rewardItemElem.m_nCount;
@@ -235,7 +235,7 @@ namespace Modules.UI
                 // 124.0 and price 99 at 50 gives 49.
                 this.currency.count = (uint)(config.f_Price3 * config.f_Discount / 100f);
                 this.currencyID = config.f_Currency;
-                this.price = (uint)currency.count;
+                this.price = currency.count;
                 this.m_Icon_Cost.spriteName = CommonFunc.GetCurrencySpriteName((byte)this.currency.currencyType);
             }
             // Shop goods show the bundle size; other goods leave the label empty.

@@ -86,13 +86,13 @@ namespace Modules.UI
             {
                 if (!isCreated)
                 {
-                    vipPrefab = UI_VIPIcon.AddNewVipIcon((int)info.m_nFriendVIPLevel, m_Obj_VIPRoot.transform, Vector3.zero, 0.6f, false);
+                    vipPrefab = UI_VIPIcon.AddNewVipIcon(info.m_nFriendVIPLevel, m_Obj_VIPRoot.transform, Vector3.zero, 0.6f, false);
                     isCreated = true;
                 }
                 else
                 {
                     GameObject.DestroyImmediate(vipPrefab.gameObject);
-                    vipPrefab = UI_VIPIcon.AddNewVipIcon((int)info.m_nFriendVIPLevel, m_Obj_VIPRoot.transform, Vector3.zero, 0.6f, false);
+                    vipPrefab = UI_VIPIcon.AddNewVipIcon(info.m_nFriendVIPLevel, m_Obj_VIPRoot.transform, Vector3.zero, 0.6f, false);
                 }
             }
             else

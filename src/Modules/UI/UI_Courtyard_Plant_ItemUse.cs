@@ -144,7 +144,7 @@ namespace Modules.UI
                 m_Input.value = curNum.ToString();
                 getAssets = new ImageAssetItem("ItemIcon/", Config_t_item.Singleton.GetConfig(currency.ItemID).f_IconName);
                 getAssets.Load(() => {
-                    this.m_Tex_Cost.mainTexture = getAssets.TexObject as Texture;
+                    this.m_Tex_Cost.mainTexture = getAssets.TexObject;
                 });
                 // Shown yield is the amount times the output per seed. For example, 4 seeds with 2
                 // each shows 8.
@@ -179,7 +179,7 @@ namespace Modules.UI
             Item_t_item temp1 = Config_t_item.Singleton.GetConfig(curInfo.itemID);
             iconAssets = new ImageAssetItem("ItemIcon/", temp1.f_IconName);
             iconAssets.Load(() => {
-                this.m_Tex_Icon.mainTexture =  iconAssets.TexObject as Texture;
+                this.m_Tex_Icon.mainTexture =  iconAssets.TexObject;
             });
             m_Label_Name.text = temp1.f_Name;
         }

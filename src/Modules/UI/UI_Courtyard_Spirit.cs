@@ -109,7 +109,7 @@ namespace Modules.UI
 			{
 				imageAssetItem.Load(() =>
 				{
-					UI_BG.mainTexture = (Texture)imageAssetItem.TexObject;
+					UI_BG.mainTexture = imageAssetItem.TexObject;
 				});
 			}
 
@@ -332,7 +332,7 @@ namespace Modules.UI
 
 						Button1.SetActive(false);
 						_assetItem = new ImageAssetItem("ItemIcon/", tempInfo.Config.f_SpiritResources, true);
-						_assetItem.Load(() => { Icon1.mainTexture = (Texture)_assetItem.TexObject; });
+						_assetItem.Load(() => { Icon1.mainTexture = _assetItem.TexObject; });
 						nameObj1.SetActive(true);
 						PetName1.text = Localization.Get(tempInfo.Config.f_SpiritName);
 					}
@@ -354,7 +354,7 @@ namespace Modules.UI
 						}
 						Button2.SetActive(false);
 						_assetItem1 = new ImageAssetItem("ItemIcon/", tempInfo.Config.f_SpiritResources, true);
-						_assetItem1.Load(() => { Icon2.mainTexture = (Texture)_assetItem1.TexObject; });
+						_assetItem1.Load(() => { Icon2.mainTexture = _assetItem1.TexObject; });
 						nameObj2.SetActive(true);
 						PetName2.text = Localization.Get(tempInfo.Config.f_SpiritName);
 					}

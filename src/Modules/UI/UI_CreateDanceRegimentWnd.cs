@@ -71,7 +71,7 @@ namespace Modules.UI
             RapidBlurEffect.RenderStart();
             // Screen capture must wait for the end of the frame, once the blur has been rendered.
             yield return new WaitForEndOfFrame();
-            this.texBG.mainTexture = CommonFunc.CaptureCamera(NGUITools.FindCameraForLayer(base.gameObject.layer), new Rect(0f, 0f, (float) Screen.width, (float) Screen.height));
+            this.texBG.mainTexture = CommonFunc.CaptureCamera(NGUITools.FindCameraForLayer(base.gameObject.layer), new Rect(0f, 0f, Screen.width, Screen.height));
             RapidBlurEffect.RenderEnd();
             // The price label is set only after the capture, one frame after the window shows.
             string text = $"x{CommonFunc.GetSundryConfigByType(SundryType.CreateDGPrice).f_Value}";

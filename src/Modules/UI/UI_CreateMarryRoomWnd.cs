@@ -256,7 +256,7 @@ namespace Modules.UI
             Messenger<ClientData.OtherPlayerInfo>.RemoveListener("GetOtherRoleInfo", OnGetCoupleInfoRes);
             m_WaitingCoupleInfo = false;
             // The required partner level comes from level-lock entry 306.
-            var level = Config_t_levellock.Singleton.GetConfig((uint)306).f_UnlockLevel;
+            var level = Config_t_levellock.Singleton.GetConfig(306).f_UnlockLevel;
             if (info.Level < level)
             {
                 UIMessageMgr.ShowMessageBoxOnlyOK(string.Format(Localization.Get("结婚需情侣双方均达到{0}级，您的情侣还不满足条件。"), level.ToString()));

@@ -285,7 +285,7 @@ namespace Modules.UI
                             // UITexture.
                             imgItem.Load(() =>
                             {
-                                tx.mainTexture = (Texture)imgItem.TexObject;
+                                tx.mainTexture = imgItem.TexObject;
                             });
                         }               
                     }

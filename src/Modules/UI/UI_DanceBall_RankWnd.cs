@@ -331,7 +331,7 @@ namespace Modules.UI
                 // model after the old one is hidden.
                 if (rankPlayerInfoList.Count == 1)
                 {
-                    modelCtrl.ShowCharacter((uint)rankPlayerInfoList[0].m_ModelID, rankPlayerInfoList[0].m_ListEquip);
+                    modelCtrl.ShowCharacter(rankPlayerInfoList[0].m_ModelID, rankPlayerInfoList[0].m_ListEquip);
                 }
                 else if (rankPlayerInfoList.Count == 2)
                 {
@@ -340,7 +340,7 @@ namespace Modules.UI
                     CRankPlayerInfo maleplayer = rankPlayerInfoList[0];
                     CRankPlayerInfo female = rankPlayerInfoList[1];
                     //顺序需按照男女
-                    modelCtrl.DoubleAnimationCouple((uint)maleplayer.m_ModelID, maleplayer.m_ListEquip, (uint)female.m_ModelID, female.m_ListEquip);
+                    modelCtrl.DoubleAnimationCouple(maleplayer.m_ModelID, maleplayer.m_ListEquip, female.m_ModelID, female.m_ListEquip);
                 }
                 for (int i = 0, cnt = listRanks.Count; i < cnt; i++)
                 {
