@@ -60,8 +60,7 @@ namespace Modules.UI
         public static BtnShare Create(GameObject parent)
         {
             GameObject pGO = NGUITools.AddChild(parent, prefab);
-            BtnShare pUI_Button_Share_Ctrl = pGO.GetComponent<BtnShare>();
-            return pUI_Button_Share_Ctrl;
+            return pGO.GetComponent<BtnShare>();
         }
 
         /// <summary>

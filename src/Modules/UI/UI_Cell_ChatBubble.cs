@@ -74,8 +74,7 @@ namespace Modules.UI
 
 		private GameObject GetEffectObj(EffectAssetItem effect)
 		{
-			GameObject go = Instantiate(effect.Prefab, lblContent.cachedTransform) as GameObject;
-			return go;
+			return Instantiate(effect.Prefab, lblContent.cachedTransform) as GameObject;
 		}
 
 		private void RecycleEffectCell(GameObject cell)

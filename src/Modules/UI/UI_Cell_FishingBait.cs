@@ -69,8 +69,7 @@ namespace Modules.UI
 
 		public UI_Cell_FishingBait Instantiate(Transform parent)
 		{
-			var ret = base.Instantiate<UI_Cell_FishingBait>(parent);
-			return ret;
+			return base.Instantiate<UI_Cell_FishingBait>(parent);
 		}
 
 		/// <summary>

@@ -62,8 +62,7 @@ namespace Modules.UI
 
         public UI_Cell_FishingCatch Instantiate(Transform parent)
         {
-            var ret = base.Instantiate<UI_Cell_FishingCatch>(parent);
-            return ret;
+            return base.Instantiate<UI_Cell_FishingCatch>(parent);
         }
 
         /// <summary>

@@ -74,8 +74,7 @@ namespace Modules.UI
 
         public UI_Cell_FishingHandBook Instantiate(Transform parent)
         {
-            var ret = base.Instantiate<UI_Cell_FishingHandBook>(parent);
-            return ret;
+            return base.Instantiate<UI_Cell_FishingHandBook>(parent);
         }
 
         /// <summary>
