@@ -115,7 +115,7 @@ namespace Modules.UI
         public void ShowAward(bool canReceive)
         {
             List<GameHelper.RewardItem> mList = new List<GameHelper.RewardItem>();
-            mList = m_selfSex == 0 ? GameHelper.ParseRewards(m_Config.f_StarlightRewardM) : GameHelper.ParseRewards(m_Config.f_StarlightRewardF);
+            mList = m_selfSex == Sex_Type.Boy ? GameHelper.ParseRewards(m_Config.f_StarlightRewardM) : GameHelper.ParseRewards(m_Config.f_StarlightRewardF);
             if (mList.Count == 0)
             {
                 for (int j = 0, count = m_goodItemCtrl.Count; j < count; j++)
@@ -219,7 +219,7 @@ namespace Modules.UI
             m_SpriteLock.gameObject.SetActive(false);
 
             List<GameHelper.RewardItem> mList = new List<GameHelper.RewardItem>();
-            mList = selfSex == 0 ? GameHelper.ParseRewards(currCanGetData.f_StarlightRewardM) : GameHelper.ParseRewards(currCanGetData.f_StarlightRewardF);
+            mList = selfSex == Sex_Type.Boy ? GameHelper.ParseRewards(currCanGetData.f_StarlightRewardM) : GameHelper.ParseRewards(currCanGetData.f_StarlightRewardF);
             if (mList.Count == 0)
             {
                 for (int j = 0, count = m_goodItemCtrl.Count; j < count; j++)

@@ -72,7 +72,7 @@ namespace Modules.UI
                     m_Slider.thumb.gameObject.SetActive(false);
                     // Only the first reward is shown on the label, so the reward string must hold
                     // at least one entry.
-                    List<GameHelper.RewardItem> mList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0 ? GameHelper.ParseRewards(m_config.f_MaleReward) : GameHelper.ParseRewards(m_config.f_FemaleReward);
+                    List<GameHelper.RewardItem> mList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? GameHelper.ParseRewards(m_config.f_MaleReward) : GameHelper.ParseRewards(m_config.f_FemaleReward);
                     Item_t_item data = Config_t_item.Singleton.GetConfig(mList[0].ItemID);
                     m_LabelAward.text = string.Format("{0}+{1}", data.f_Name, mList[0].ItemCount);
                     m_LabelEndTime.text = string.Format(Localization.Get("开始时间:{0}"), Info.f_StartTime);
@@ -100,7 +100,7 @@ namespace Modules.UI
                     m_SpriteStart.spriteName = "have_expired ";
                     m_LabelDec.text = m_config.f_Describe;
                     m_SpriteGetBottom.gameObject.SetActive(false);
-                    List<GameHelper.RewardItem> mList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0 ? GameHelper.ParseRewards(m_config.f_MaleReward) : GameHelper.ParseRewards(m_config.f_FemaleReward);
+                    List<GameHelper.RewardItem> mList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? GameHelper.ParseRewards(m_config.f_MaleReward) : GameHelper.ParseRewards(m_config.f_FemaleReward);
                     Item_t_item data = Config_t_item.Singleton.GetConfig(mList[0].ItemID);
                     m_LabelAward.text = string.Format("{0}{1}{2}", data.f_Name, "+", mList[0].ItemCount);
                     if (mTaskInfo != null)
@@ -154,7 +154,7 @@ namespace Modules.UI
                     if (m_TaskInfo != null)
                     {
                         m_LabelEndTime.text = string.Format(Localization.Get("截至时间:{0}"), Info.f_EndTime);
-                        List<GameHelper.RewardItem> mList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0 ? GameHelper.ParseRewards(m_config.f_MaleReward) : GameHelper.ParseRewards(m_config.f_FemaleReward);
+                        List<GameHelper.RewardItem> mList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? GameHelper.ParseRewards(m_config.f_MaleReward) : GameHelper.ParseRewards(m_config.f_FemaleReward);
                         Item_t_item data = Config_t_item.Singleton.GetConfig(mList[0].ItemID);
                         m_LabelAward.text = string.Format("{0}{1}{2}", data.f_Name, "+", mList[0].ItemCount);
                         m_SpriteLock.gameObject.SetActive(false);

@@ -934,7 +934,7 @@ namespace Modules.UI
             if (null != m_PlayerSex)
             {
                 // Only value 0 shows the boy icon; every other value shows the girl icon.
-                if (sex == 0)
+                if (sex == Sex_Type.Boy)
                 {
                     m_PlayerSex.spriteName = "chat_bubble2/gender_boy";
                 }

@@ -49,7 +49,7 @@ namespace Modules.UI
             lblName.text = data.name;
             roleID = data.roleID;
             // Any sex value other than zero falls back to the second sprite.
-            spSex.spriteName = (data.sex == 0) ? "Sex_0" : "Sex_1";
+            spSex.spriteName = (data.sex == Sex_Type.Boy) ? "Sex_0" : "Sex_1";
             lblPos.text = data.city;
             lblLevel.text = "Lv." + data.lvl.ToString();
             GameHelper.Constellation c = (GameHelper.Constellation)data.constellation;

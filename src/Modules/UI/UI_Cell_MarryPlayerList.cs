@@ -76,7 +76,7 @@ namespace Modules.UI
                     infoObj.SetActive(true);
                     // Sex type 0 is treated as male throughout this cell for titles, colours and
                     // sex sprite.
-                    if (playerData.sextype == 0)
+                    if (playerData.sextype == Sex_Type.Boy)
                     {
                         lblPosition.text = Localization.Get("新郎");
                     }
@@ -101,7 +101,7 @@ namespace Modules.UI
                     lblPosition.gameObject.SetActive(true);
                     infoObj.SetActive(true);
                     addPosObj.SetActive(false);
-                    if (playerData.sextype == 0)
+                    if (playerData.sextype == Sex_Type.Boy)
                     {
                         lblPosition.text = Localization.Get("伴郎");
                         lblPosition.color = MarryCommonDef.PosColor_Boy;
@@ -119,8 +119,8 @@ namespace Modules.UI
             {
                 roleID = playerData.roleId;
                 lblName.text = playerData.roleName;
-                lblName.color = playerData.sextype == 0 ? MarryCommonDef.NameColor_Boy : MarryCommonDef.NameColor_Girl;
-                spSex.spriteName = playerData.sextype == 0 ? "new/male" : "new/female";
+                lblName.color = playerData.sextype == Sex_Type.Boy ? MarryCommonDef.NameColor_Boy : MarryCommonDef.NameColor_Girl;
+                spSex.spriteName = playerData.sextype == Sex_Type.Boy ? "new/male" : "new/female";
 
                 // Frees the previous frame asset before loading the new one, as cells are reused.
                 ClearIcon();

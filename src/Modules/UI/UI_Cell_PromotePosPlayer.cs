@@ -42,8 +42,8 @@ namespace Modules.UI
             wnd = roomWnd;
             this.lblName.text = playerData.roleName;
             // Name colour uses the position colours, with sex type 0 as the male colour.
-            this.lblName.color = playerData.sextype == 0 ? MarryCommonDef.PosColor_Boy : MarryCommonDef.PosColor_Girl;
-            this.spSex.spriteName = playerData.sextype == 0 ? "new/male" : "new/female";
+            this.lblName.color = playerData.sextype == Sex_Type.Boy ? MarryCommonDef.PosColor_Boy : MarryCommonDef.PosColor_Girl;
+            this.spSex.spriteName = playerData.sextype == Sex_Type.Boy ? "new/male" : "new/female";
         }
 
         public void Hide()

@@ -110,7 +110,7 @@ namespace Modules.UI
             // The equipment list uses the male or female set, picked by the local player's sex (0
             // selects the M field). Ids are separated by '|', and uint.Parse throws on an empty or
             // non-numeric entry.
-            string[] idArray = ((CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0) ? (config.f_BossEquipM) : (config.f_f_BossEquipF)).Split(new char[] { '|' });
+            string[] idArray = ((CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy) ? (config.f_BossEquipM) : (config.f_f_BossEquipF)).Split(new char[] { '|' });
             for (int i = 0, max = idArray.Length; i < max; i++)
             {
                 list.Add(ClientItemData.CreateItem(uint.Parse(idArray[i])));
