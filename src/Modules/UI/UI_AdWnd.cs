@@ -391,15 +391,15 @@ namespace Modules.UI
                 ClientItemData itemData = CSingleton<ClientItem>.Singleton.GetItemByItemID(goods.ItemData.ItemID);
                 if (itemData != null)
                 {
-                    if (0 == cfg.f_Type)
+                    if ((int)ItemGift_Type.Gift_Common == cfg.f_Type)
                     {
                         UI_Bag_UseCommonGift.CreateWnd(itemData);
                     }
-                    else if (1 == cfg.f_Type)
+                    else if ((int)ItemGift_Type.Gift_Random == cfg.f_Type)
                     {
                         UI_Bag_UseRandomGift.CreateWnd(itemData);
                     }
-                    else if (2 == cfg.f_Type)
+                    else if ((int)ItemGift_Type.Gift_Selectable == cfg.f_Type)
                     {
                         UI_Bag_UseOptionalGift.CreateWnd(itemData);
                     }

@@ -510,15 +510,15 @@ namespace Modules.UI
                 // Gift type 0 opens the fixed gift window, 1 the random gift window and 2 the gift
                 // window where the player chooses. Other values do nothing. giftInfo is used
                 // without a null check.
-                if (giftInfo.f_Type == 0)
+                if (giftInfo.f_Type == (int)ItemGift_Type.Gift_Common)
                 {
                     UI_Bag_UseCommonGift.CreateWnd(itemData);
                 }
-                else if (1 == giftInfo.f_Type)
+                else if ((int)ItemGift_Type.Gift_Random == giftInfo.f_Type)
                 {
                     UI_Bag_UseRandomGift.CreateWnd(itemData);
                 }
-                else if (2 == giftInfo.f_Type)
+                else if ((int)ItemGift_Type.Gift_Selectable == giftInfo.f_Type)
                 {
                     UI_Bag_UseOptionalGift.CreateWnd(itemData);
                 }

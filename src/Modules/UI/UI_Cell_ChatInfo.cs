@@ -413,7 +413,7 @@ namespace Modules.UI
                 // Horn types 2 and 3 carry a join or invite button drawn over the start of the
                 // text; the leading special-space string reserves room for it and must match the
                 // spaces used in the configuration table.
-                if (info.HornType == 2 || info.HornType == 3) //入团 邀请 加空格
+                if (info.HornType == (byte)HornType.GroupHorn || info.HornType == (byte)HornType.Master) //入团 邀请 加空格
                 {
                     txt.Append(StrJoinGroupSpace);
                 }
@@ -481,7 +481,7 @@ namespace Modules.UI
             }
             if (m_BtnApplyJoinDanceGroup != null)
             {
-                m_BtnApplyJoinDanceGroup.SetActive(info.HornType == 2 || info.HornType == 3);
+                m_BtnApplyJoinDanceGroup.SetActive(info.HornType == (byte)HornType.GroupHorn || info.HornType == (byte)HornType.Master);
             }
 
             this.cachedGameObject.SetActive(true);

@@ -457,7 +457,7 @@ namespace Modules.UI
             UIMessageMgr.ShowMsgWait(false, "");
             // A result of 0 means no meet came out of it, so a tip is shown and the window closes
             // at once without opening the result window.
-            if (0 == res.m_nRes)
+            if ((int)EMeetRes.EMeetRes_None == res.m_nRes)
             {
                 UIMessageMgr.ShowMessageTipsById("EMeetRes_None");
                 Close();

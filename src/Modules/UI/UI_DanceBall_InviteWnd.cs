@@ -133,7 +133,7 @@ namespace Modules.UI
             if (m_listFriends.Count == 0)
             {
                 // Type 0 gets the friend wording; any other type gets the idle-player wording.
-                lblEmptyFriend.text = eType == 0 ? Localization.Get("当前没有好友玩家在线") : Localization.Get("当前没有空闲玩家在线");
+                lblEmptyFriend.text = eType == EDancePartyType.EDancePartyType_Friend ? Localization.Get("当前没有好友玩家在线") : Localization.Get("当前没有空闲玩家在线");
             }
         }
 
