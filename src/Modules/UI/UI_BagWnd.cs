@@ -1433,9 +1433,8 @@ namespace Modules.UI
         private void OnClickItemBtnPresent(UI_Cell_BagItem item)
         {
             var present = Array.Find(Config_t_present.Singleton.Array, (p) => p.f_ItemID == item.ItemData.ItemID);
-            var item1 = new UI_GiftConfirmWnd.Content(item.Icon, present);
             UIManager.ShowUISync(UIFlag.ui_personal_info_new, UIFlag.ui_confirm_present_gift, UIFlag.ui_bag, true,
-                item1);
+                new UI_GiftConfirmWnd.Content(item.Icon, present));
         }
 
         private void OnClickItem(UI_Cell_BagItem cellItem)

@@ -132,8 +132,7 @@ namespace Modules.UI
                 canUsed = false;
                 // Reloads by SingleID after a change, since the item may be used up and return
                 // null, which shows X0.
-                var temp = CSingleton<ClientItem>.Singleton.GetItemBySingleID(itemData.SingleID);
-                itemData = temp;
+                itemData = CSingleton<ClientItem>.Singleton.GetItemBySingleID(itemData.SingleID);
                 if (itemData != null)
                 {
                     lblCount.text = "X" + itemData.Count.ToString();

@@ -132,8 +132,7 @@ namespace Modules.UI
                 dayUseCount = CSingleton<ClientCourtyard>.Singleton.DayPlantCount();
                 m_ModeName.text = Localization.Get("播  种");
                 m_Label_Tip.text = Localization.Get("成熟时间");
-                GameHelper.RewardItem temp = GameHelper.ParseReward(Config_t_home_seed.Singleton.GetConfig(curInfo.itemID).f_Output);
-                currency = temp;
+                currency = GameHelper.ParseReward(Config_t_home_seed.Singleton.GetConfig(curInfo.itemID).f_Output);
                 m_Obj_Get.SetActive(true);
                 uint freeField = CSingleton<ClientCourtyard>.Singleton.GetFreeField();
                 // Seeds are limited by owned stock and free plots, then by the remaining daily

@@ -119,8 +119,7 @@ namespace Modules.UI
             m_listFriends.Clear();
             for (int i = 0, size = msg.m_listPlayers.Count; i < size; i++)
             {
-                FriendInfo tmp = new FriendInfo(msg.m_listPlayers[i]);
-                m_listFriends.Add(tmp);
+                m_listFriends.Add(new FriendInfo(msg.m_listPlayers[i]));
             }
             // The hint text follows the type reported by the server, not the current tab.
             RefreshFriendList((EDancePartyType)msg.m_nType);
