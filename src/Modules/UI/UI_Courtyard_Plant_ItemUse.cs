@@ -175,12 +175,12 @@ namespace Modules.UI
                 m_Label_RipeTime.text = string.Format("{0}:{1}:{2}", (perReduceTime / 3600).ToString("D2"), (perReduceTime % 3600 / 60).ToString("D2"), (perReduceTime % 60).ToString("D2"));
             }
 
-            Item_t_item temp1 = Config_t_item.Singleton.GetConfig(curInfo.itemID);
-            iconAssets = new ImageAssetItem("ItemIcon/", temp1.f_IconName);
+            Item_t_item itemConfig = Config_t_item.Singleton.GetConfig(curInfo.itemID);
+            iconAssets = new ImageAssetItem("ItemIcon/", itemConfig.f_IconName);
             iconAssets.Load(() => {
                 this.m_Tex_Icon.mainTexture =  iconAssets.TexObject;
             });
-            m_Label_Name.text = temp1.f_Name;
+            m_Label_Name.text = itemConfig.f_Name;
         }
 
         private void OnClickReturn(GameObject go)
