@@ -33,8 +33,7 @@ public partial class Main : MonoBehaviour
         OnGUIGame();
     }
 
-    // The start's steps and each frame's work (Main.Start.cs); they build once the modules that
-    // AppInterface hands out do.
+    // The start's steps and each frame's work, in Main.Start.cs.
     partial void StartGame();
     partial void UpdateGame();
     partial void LateUpdateGame();
