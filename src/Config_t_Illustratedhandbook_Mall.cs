@@ -35,7 +35,7 @@ public class Config_t_Illustratedhandbook_Mall : ScriptableObject
         List<Item_t_Illustratedhandbook_Mall> result = new List<Item_t_Illustratedhandbook_Mall>();
         for (int i = 0; i < Array.Length; i++)
         {
-            if (Array[i].f_Type1 == type && (Array[i].f_Gender == 2 || Array[i].f_Gender == sex))
+            if (Array[i].f_Type1 == type && (Array[i].f_Gender == (byte)ClientData.Sex_Type.Both || Array[i].f_Gender == sex))
                 result.Add(Array[i]);
         }
         return result;

@@ -100,7 +100,7 @@ public class Item_t_gift
 	/// </summary>
 	public List<uint> GetSameFirstDisplayList(byte sex, List<uint> rewards)
 	{
-		List<uint> display = sex == 0 ? FirstDisplayMaleList : FirstDisplayFemaleList;
+		List<uint> display = sex == (byte)ClientData.Sex_Type.Boy ? FirstDisplayMaleList : FirstDisplayFemaleList;
 		return rewards.FindAll(id => display.Contains(id));
 	}
 

@@ -73,7 +73,7 @@ namespace Modules.UI
             int count = 0;
             for (int i = 0; i < items.Length; i++)
             {
-                if (items[i].f_ShopID != shopID || (items[i].f_Gender != 2 && items[i].f_Gender != sexOnly))
+                if (items[i].f_ShopID != shopID || (items[i].f_Gender != (ushort)Sex_Type.Both && items[i].f_Gender != sexOnly))
                 {
                     continue;
                 }

@@ -47,7 +47,7 @@ namespace Modules.UI
                 m_Tex_Frame.mainTexture = m_FrameAsset.TexObject;
             });
             ServerData server = ClientServer.Singleton.GetSelectServer();
-            PhotoLoadHelp.instance.LoadPhotoHeadItem(server != null ? server.id : 0, info.m_nFriendRoleID, info.m_nFriendSex == 1 ? Sex_Type.Girl : Sex_Type.Boy, (PhotoItem photo) =>
+            PhotoLoadHelp.instance.LoadPhotoHeadItem(server != null ? server.id : 0, info.m_nFriendRoleID, info.m_nFriendSex == (byte)Sex_Type.Girl ? Sex_Type.Girl : Sex_Type.Boy, (PhotoItem photo) =>
             {
                 m_Tex_Head.mainTexture = photo.texture;
             });

@@ -40,8 +40,8 @@ namespace Modules.UI
             {
                 m_Tex_Frame.mainTexture = m_FrameAsset.TexObject;
             });
-            Sex_Type sex = info.m_nFriendSex == 1 ? Sex_Type.Girl : Sex_Type.Boy;
-            m_Sprite_Sex.spriteName = info.m_nFriendSex == 1 ? "icon_female" : "icon_male";
+            Sex_Type sex = info.m_nFriendSex == (byte)Sex_Type.Girl ? Sex_Type.Girl : Sex_Type.Boy;
+            m_Sprite_Sex.spriteName = info.m_nFriendSex == (byte)Sex_Type.Girl ? "icon_female" : "icon_male";
             ServerData server = ClientServer.Singleton.GetSelectServer();
             PhotoLoadHelp.instance.LoadPhotoHeadItem(server != null ? server.id : 0, info.m_nFriendRoleID, sex, (PhotoItem photo) =>
             {
