@@ -59,8 +59,8 @@ public class Config_t_music : ScriptableObject
     {
         switch (level)
         {
-            case 1: return Localization.Get("简单");
-            case 2: return Localization.Get("普通");
+            case (int)ClientData.SongLevel.Easy: return Localization.Get("简单");
+            case (int)ClientData.SongLevel.Normal: return Localization.Get("普通");
             default: return Localization.Get("困难");
         }
     }

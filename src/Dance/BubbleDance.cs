@@ -24,7 +24,7 @@ namespace Dance
         /// <summary>The chart of a difficulty, as the controller picks it: 1 easy, 2 normal, else hard.</summary>
         public static System.Collections.Generic.List<BubbleNote> Notes(MusicData data, int difficulty)
         {
-            return difficulty == 1 ? data.EasyBubbleNotes : difficulty == 2 ? data.NormalBubbleNotes : data.HardBubbleNotes;
+            return difficulty == (int)ClientData.SongLevel.Easy ? data.EasyBubbleNotes : difficulty == (int)ClientData.SongLevel.Normal ? data.NormalBubbleNotes : data.HardBubbleNotes;
         }
 
         public override void Start(eDanceGameMode mode, DanceParameter param)

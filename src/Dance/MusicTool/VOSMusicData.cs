@@ -15,7 +15,7 @@ namespace Dance.MusicTool
         /// <summary>The notes of a difficulty, 1 easy, 2 normal, else hard; a copy, so the controller may keep it.</summary>
         public List<VOSNote> GetScoreNotes(int difficulty)
         {
-            return new List<VOSNote>(difficulty == 1 ? EasyNotes : difficulty == 2 ? NormalNotes : HardNotes);
+            return new List<VOSNote>(difficulty == (int)ClientData.SongLevel.Easy ? EasyNotes : difficulty == (int)ClientData.SongLevel.Normal ? NormalNotes : HardNotes);
         }
     }
 }
