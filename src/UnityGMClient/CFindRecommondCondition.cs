@@ -8,7 +8,7 @@ namespace UnityGMClient
     /// </summary>
     public class CFindRecommondCondition
     {
-        public byte m_nSex = 2;
+        public byte m_nSex = (byte)ClientData.Sex_Type.Both;
         public ushort m_nYearMin;
         public ushort m_nYearMax;
         public byte m_nConstellation;
