@@ -58,8 +58,7 @@ public class UILabel : UIWidget
     {
         get
         {
-            var printed = processedText;
-            return NGUIText.CalculatePrintedSize(printed);
+            return NGUIText.CalculatePrintedSize(processedText);
         }
     }
 
