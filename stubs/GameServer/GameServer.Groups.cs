@@ -446,7 +446,7 @@ namespace GameServer
                 session.Role.GroupID = group.ID;
             }
             Send(session, res);
-            if (res.m_nMsgCode == 0)
+            if (res.m_nMsgCode == Code_OK)
             {
                 PushMoney(session);
                 Send(session, GroupSync(session.Role));
@@ -510,7 +510,7 @@ namespace GameServer
                 res.m_nMsgCode = Code_InGroup;
             }
             Send(session, res);
-            if (res.m_nMsgCode == 0 && request.m_bAllow)
+            if (res.m_nMsgCode == Code_OK && request.m_bAllow)
             {
                 applicant.GroupID = group.ID;
                 group.Members.Add(applicant.RoleID);

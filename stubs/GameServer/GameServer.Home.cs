@@ -231,7 +231,7 @@ namespace GameServer
                 if (baby != null && baby.m_nStage == BabyUnborn)
                 {
                     baby.m_nStage = BabyBornStage;
-                    res.m_nMsgCode = 0;
+                    res.m_nMsgCode = Code_OK;
                     res.m_baby = baby;
                     GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
                     AddItem(session.Role, BabyFoodItem, 2, update);
@@ -259,7 +259,7 @@ namespace GameServer
                         baby.m_nStage = BabyChildStage;
                         baby.m_nValue = BabyFullVitality;
                     }
-                    res.m_nMsgCode = 0;
+                    res.m_nMsgCode = Code_OK;
                     res.m_nTotalValue = baby.m_nValue;
                     res.m_nStage = baby.m_nStage;
                 }
@@ -286,7 +286,7 @@ namespace GameServer
                 }
                 Send(session, update);
                 baby.m_nValue -= BabyTravelEnergy;
-                res.code = 0;
+                res.code = Code_OK;
                 res.energy = baby.m_nValue;
                 Send(session, res);
                 SendTo(session.Role.LoverID, res);

@@ -90,7 +90,7 @@ namespace GameServer
             });
             On<GameMsg_C2S_Idol_StartCompete>(GameMsgType.MSG_C2S_Idol_StartCompete, GameMsg_C2S_Idol_StartCompete.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_StartCompeteRes
             {
-                m_nMsgCode = session.Role.IdolGroup == null ? Code_IdolNoGroup : request.m_nMusicID == 0 ? Code_IdolNoPlayoff : 0,
+                m_nMsgCode = session.Role.IdolGroup == null ? Code_IdolNoGroup : request.m_nMusicID == 0 ? Code_IdolNoPlayoff : Code_OK,
                 m_nMusicID = request.m_nMusicID,
             }));
             On<GameMsg_C2S_Idol_SearchBattleGroup>(GameMsgType.MSG_C2S_Idol_SearchBattleGroup, GameMsg_C2S_Idol_SearchBattleGroup.CreateMsg, (session, request) => Send(session, new GameMsg_S2C_Idol_SearchBattleGroupRes()));

@@ -172,7 +172,7 @@ namespace GameServer
             });
             // A party that is open is joined; else refused (code 1).
             On<GameMsg_C2S_Party_Join>(GameMsgType.MSG_C2S_Party_Join, GameMsg_C2S_Party_Join.CreateMsg, (session, request) =>
-                Send(session, new GameMsg_S2C_Party_JoinRes { m_nMsgCode = m_Parties.Exists(p => p.m_nPartyID == request.m_nPartyID) ? 0u : 1u }));
+                Send(session, new GameMsg_S2C_Party_JoinRes { m_nMsgCode = m_Parties.Exists(p => p.m_nPartyID == request.m_nPartyID) ? Code_OK : 1u }));
             On<GameMsg_C2S_RefreshBlindBox>(GameMsgType.MSG_C2S_RefreshBlindBox, GameMsg_C2S_RefreshBlindBox.CreateMsg, (session, request) =>
             {
                 GameMsg_S2C_RefreshBlindBoxRes res = new GameMsg_S2C_RefreshBlindBoxRes { m_nSeriesID = request.m_nSeriesID };
@@ -503,7 +503,7 @@ namespace GameServer
                     Give(session, milestone.Value);
                 }
             }
-            res.m_nMsgCode = res.m_nLastScore.Count > 0 ? 0u : 1u;
+            res.m_nMsgCode = res.m_nLastScore.Count > 0 ? Code_OK : 1u;
             Send(session, res);
         }
 
