@@ -1,6 +1,7 @@
 // A stand-in for the game's server (see GameServer.cs): the baby, the spirits, the courtyard and
 // the aquarium.
 using System.Collections.Generic;
+using ClientData;
 using UnityGMClient;
 using UnityGMClient.Network;
 
@@ -25,8 +26,8 @@ namespace GameServer
         public const ushort Code_NoSuchHome = 1;
         public const ushort Code_NoSuchPet = 2;
         // eCourtyardRoomState: in one's own courtyard, or in another's.
-        public const byte HomeSelfIn = 1;
-        public const byte HomeOtherIn = 2;
+        public const byte HomeSelfIn = (byte)eCourtyardRoomState.SelfInRoom;
+        public const byte HomeOtherIn = (byte)eCourtyardRoomState.OtherOutRoom;
         public const uint Code_NoSuchBaby = 1;
         public const uint BabyFeedValue = 10;
         // t_baby_constant: the growth that makes a baby a child, a child's full vitality.
@@ -37,8 +38,8 @@ namespace GameServer
         public const uint BabyTravelEnergy = 10;
         // BabyInfo.Stage: unborn, born.
         public const byte BabyUnborn = 0;
-        public const byte BabyBornStage = 1;
-        public const byte BabyChildStage = 2;
+        public const byte BabyBornStage = (byte)BabyInfo.Stage.Baby;
+        public const byte BabyChildStage = (byte)BabyInfo.Stage.Child;
 
         // A couple's one baby (made up, unborn at first), by the smaller of the two role ids.
         private readonly Dictionary<uint, BabyInfo> m_Babies = new Dictionary<uint, BabyInfo>();
@@ -137,8 +138,8 @@ namespace GameServer
                 {
                     foreach (SpriteInfo spirit in session.Role.Spirits)
                     {
-                        spirit.m_nState = (byte)(spirit.m_strSingleID == request.m_strSingleID ? 1 : 0);
-                        spirit.m_nTakeSkillType = 0;
+                        spirit.m_nState = (byte)(spirit.m_strSingleID == request.m_strSingleID ? eSpiritState.Leading : eSpiritState.None);
+                        spirit.m_nTakeSkillType = (byte)eSpiritSkillType.None;
                     }
                 }
                 Send(session, res);
@@ -146,7 +147,7 @@ namespace GameServer
             // The carried spirit's skill starts or stops; with none carried it is refused.
             On<GameMsg_C2S_Sprite_UseStarSkill>(GameMsgType.MSG_C2S_Sprite_UseStarSkill, GameMsg_C2S_Sprite_UseStarSkill.CreateMsg, (session, request) =>
             {
-                SpriteInfo carried = session.Role.Spirits.Find(s => s.m_nState == 1);
+                SpriteInfo carried = session.Role.Spirits.Find(s => s.m_nState == (byte)eSpiritState.Leading);
                 GameMsg_S2C_Sprite_UseStarSkillRes res = new GameMsg_S2C_Sprite_UseStarSkillRes();
                 if (carried == null)
                 {
@@ -154,7 +155,7 @@ namespace GameServer
                 }
                 else
                 {
-                    carried.m_nTakeSkillType = request.m_bUse ? request.m_nSkillType : (byte)0;
+                    carried.m_nTakeSkillType = request.m_bUse ? request.m_nSkillType : (byte)eSpiritSkillType.None;
                     res.m_nSkillType = carried.m_nTakeSkillType;
                 }
                 Send(session, res);
