@@ -3,6 +3,7 @@
 // state refuses) and leave it, and tells the others in the room of who enters and leaves.
 using System.Collections.Generic;
 using ClientData;
+using Dance;
 using UnityGMClient;
 using UnityGMClient.Network;
 
@@ -289,7 +290,7 @@ namespace GameServer
             List<Room> rooms = new List<Room>();
             foreach (Room room in m_Rooms.Values)
             {
-                if (room.Type == session.Role.Lobby && (request.m_nMode == 0 || room.Type != CreateRoomType.Normal || room.MusicMode == request.m_nMode))
+                if (room.Type == session.Role.Lobby && (request.m_nMode == (int)eDanceGameMode.All || room.Type != CreateRoomType.Normal || room.MusicMode == request.m_nMode))
                 {
                     rooms.Add(room);
                 }

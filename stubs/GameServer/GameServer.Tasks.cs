@@ -415,16 +415,16 @@ namespace GameServer
             res.m_nPoolID = request.m_nPoolID;
             eWishingWellType type;
             uint count = request.m_nCallType;
-            if (!s_WishPools.TryGetValue(request.m_nPoolID, out type) || (count != 1 && count != 10 && count != 100))
+            if (!s_WishPools.TryGetValue(request.m_nPoolID, out type) || (count != (byte)eWishingWellCallType.One && count != (byte)eWishingWellCallType.Ten && count != (byte)eWishingWellCallType.Hundred))
             {
                 res.m_nMsgCode = 1;
                 Send(session, res);
                 return;
             }
             GameMsg_S2C_Item_Update update = new GameMsg_S2C_Item_Update();
-            if (count == 1 && WishRecord(role, type).m_LeftFreeCount > 0)
+            if (count == (byte)eWishingWellCallType.One && WishRecord(role, type).m_LeftFreeCount > 0)
             {
-                role.NextFreeWish[type] = (uint)(ServerTime() + 24 * 3600);
+                role.NextFreeWish[type] = (uint)(ServerTime() + Day);
             }
             else
             {
