@@ -10,7 +10,7 @@ namespace Game.Tests
     /// <summary>
     /// The client data the spirit screens rest on, fed as the server's replies reach it.
     /// </summary>
-    public class ScreensATests
+    public class SpiritTests
     {
         private static SpriteInfo Spirit(string id, eSpiritState state)
         {

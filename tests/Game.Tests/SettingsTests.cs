@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The settings, account, lobby, ad and casual battle screens.</summary>
-    public class ScreensETests
+    /// <summary>The settings screen's timing calibration.</summary>
+    public class SettingsTests
     {
         [Fact]
         public void TheTimingOffsetStepsByTenAndStaysWithinASecondEitherWay()
