@@ -25,7 +25,7 @@ namespace Game.Tests
             float start = Time.time;
             AppInterface.DanceModule.StartDance(eDanceGameMode.Bubble, param);
             Assert.True(FramesUntil(() => AppInterface.DanceModule.IsDanceEnd));
-            // The test song's row gives it 4 s; the music no longer loops after the login.
+            // The test song's row gives it 4 s, the length its placeholder sound plays for.
             Assert.InRange(Time.time - start, 4f, 4.5f);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
