@@ -127,17 +127,17 @@ namespace Game.Tests
 
                 // Each checks in once; the couple's day counts once.
                 romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
-                Assert.Equal(0u, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                Assert.Equal(GameServer.GameServer.Code_OK, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
                 romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
                 Assert.Equal(GameServer.GameServer.Code_DiaryCheckedIn, romeo.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
                 juliet.Send(new GameMsg_C2S_CoupleDiary_CheckIn());
-                Assert.Equal(0u, juliet.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
+                Assert.Equal(GameServer.GameServer.Code_OK, juliet.Expect<GameMsg_S2C_CoupleDiary_CheckInRes>().m_nMsgCode);
                 CoupleDiary both = juliet.Expect<GameMsg_S2C_CoupleDiary_SynInfo>(m => m.m_diary.m_nFemaleCheckInTime != 0).m_diary;
                 Assert.NotEqual(0u, both.m_nMaleCheckInTime);
                 Assert.Equal(1u, both.m_nCheckInCount);
 
                 romeo.Send(new GameMsg_C2S_CoupleDiary_Publish());
-                Assert.Equal(1u, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>(m => m.m_nMsgCode == 0).m_nPublishCount);
+                Assert.Equal(1u, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>(m => m.m_nMsgCode == GameServer.GameServer.Code_OK).m_nPublishCount);
                 romeo.Send(new GameMsg_C2S_CoupleDiary_Publish());
                 Assert.Equal(GameServer.GameServer.Code_DiaryPostsUsed, romeo.Expect<GameMsg_S2C_CoupleDiary_PublishRes>().m_nMsgCode);
             }
@@ -186,7 +186,7 @@ namespace Game.Tests
                 Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_family)));
 
                 other.Send(new GameMsg_C2S_FamilyApplication { m_nRoleID = self });
-                Assert.Equal(0u, other.Expect<GameMsg_S2C_FamilyApplicationRes>().m_nMsgCode);
+                Assert.Equal(GameServer.GameServer.Code_OK, other.Expect<GameMsg_S2C_FamilyApplicationRes>().m_nMsgCode);
                 // The chat bar's button shows once the invitation came; it asks whether to take it.
                 Assert.True(FramesUntil(() => CSingleton<ClientFamily>.Singleton.HasApplicant));
                 GameObject button = GameObject.Find("m_BtnRecvFamilyApply");
@@ -232,7 +232,7 @@ namespace Game.Tests
                 DanceGroupListInfo listed = other.Expect<GameMsg_S2C_DanceGroup_GetListRes>().m_listInfo[0];
                 Assert.Equal("Stars", listed.m_strName);
                 other.Send(new GameMsg_C2S_DanceGroup_Apply { m_nDanceGroupID = listed.m_nDanceGroupID });
-                Assert.Equal(0u, other.Expect<GameMsg_S2C_DanceGroup_ApplyRes>().m_nMsgCode);
+                Assert.Equal(GameServer.GameServer.Code_OK, other.Expect<GameMsg_S2C_DanceGroup_ApplyRes>().m_nMsgCode);
 
                 // The room's group window shows the player who applied.
                 Assert.True(FramesUntil(() => group.HavePlayersInAskList()));

@@ -78,9 +78,9 @@ namespace Game.Tests
             m_Client.RegPushMsgRequireCreateRole(r => require = r);
             m_Client.RegPushMsgRoleInfo(r => role = r);
 
-            Assert.Equal(0u, CreateAccount("dancer01", "secret1"));
-            Assert.NotEqual(0u, CreateAccount("dancer01", "other22"));
-            Assert.Equal(0u, Login("dancer01", "secret1"));
+            Assert.Equal(GameServer.GameServer.Code_OK, CreateAccount("dancer01", "secret1"));
+            Assert.NotEqual(GameServer.GameServer.Code_OK, CreateAccount("dancer01", "other22"));
+            Assert.Equal(GameServer.GameServer.Code_OK, Login("dancer01", "secret1"));
             Pump(() => require != null);
 
             GameMsg_S2C_CreateRoleResult created = null;
@@ -89,7 +89,7 @@ namespace Game.Tests
             msg.m_nModelID = 2;
             m_Client.SendMsgLoginSystemCreateRole(msg, r => created = r);
             Pump(() => created != null && role != null);
-            Assert.Equal(0u, created.m_nMsgCode);
+            Assert.Equal(GameServer.GameServer.Code_OK, created.m_nMsgCode);
             Assert.Equal("Star", role.m_strRoleName);
             Assert.Equal(2, role.m_nModelID);
             m_Client.RemoveAllLoginRegisterMsg();
@@ -98,10 +98,10 @@ namespace Game.Tests
         [Fact]
         public void LoginIsRefusedForAWrongPasswordOrAnUnknownAccount()
         {
-            Assert.Equal(0u, CreateAccount("dancer02", "secret2"));
-            Assert.NotEqual(0u, Login("dancer02", "wrong22"));
-            Assert.NotEqual(0u, Login("nobody99", "secret2"));
-            Assert.Equal(0u, Login("dancer02", "secret2"));
+            Assert.Equal(GameServer.GameServer.Code_OK, CreateAccount("dancer02", "secret2"));
+            Assert.NotEqual(GameServer.GameServer.Code_OK, Login("dancer02", "wrong22"));
+            Assert.NotEqual(GameServer.GameServer.Code_OK, Login("nobody99", "secret2"));
+            Assert.Equal(GameServer.GameServer.Code_OK, Login("dancer02", "secret2"));
         }
     }
 

@@ -33,7 +33,7 @@ namespace Game.Tests
             }
             m_Socket.Connect("127.0.0.1", port);
             Send(new GameMsg_C2S_CreateAccount { m_strAccount = account, m_arPwd = "secret01" });
-            Assert.Equal(0u, Expect<GameMsg_S2C_CreateAccountResult>().m_nMsgCode);
+            Assert.Equal(GameServer.GameServer.Code_OK, Expect<GameMsg_S2C_CreateAccountResult>().m_nMsgCode);
             Send(new GameMsg_C2S_Login { m_strAccountName = account, m_arPwd = "secret01" });
             Expect<GameMsg_S2C_RequireCreateRole>();
             Send(new GameMsg_C2S_CreateRole { m_strRoleName = roleName, m_nSex = sex });
