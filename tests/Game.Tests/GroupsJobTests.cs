@@ -116,7 +116,7 @@ namespace Game.Tests
         [Fact]
         public void TheDiaryIsTheCouplesAndTakesOneCheckInAndOnePostADayFromEach()
         {
-            using (OtherPlayer romeo = new OtherPlayer(m_Server.Port, "diary03", "Romeo", 0))
+            using (OtherPlayer romeo = new OtherPlayer(m_Server.Port, "diary03", "Romeo", (byte)Sex_Type.Boy))
             using (OtherPlayer juliet = new OtherPlayer(m_Server.Port, "diary04", "Juliet"))
             {
                 romeo.Send(new GameMsg_C2S_CoupleDiary_CheckIn());

@@ -36,7 +36,7 @@ namespace Game.Tests
         public void ACoupleWithARingMakesAWeddingRoomThatTheOtherIsToldOf()
         {
             ReachTheWorld("groom02");
-            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "bride02", "Juliet", 0))
+            using (OtherPlayer other = new OtherPlayer(m_Server.Port, "bride02", "Juliet", (byte)Sex_Type.Boy))
             {
                 BecomeACouple(other);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
+using ClientData;
 using UnityGMClient;
 using UnityGMClient.Network;
 using UnityGMClient.Network.Utility;
@@ -22,7 +23,7 @@ namespace Game.Tests
         readonly List<GameMsgBase> m_Received = new List<GameMsgBase>();
         public readonly GameMsg_S2C_RoleInfo Role;
 
-        public OtherPlayer(int port, string account, string roleName, byte sex = 1)
+        public OtherPlayer(int port, string account, string roleName, byte sex = (byte)Sex_Type.Girl)
         {
             if (s_Messages == null)
             {

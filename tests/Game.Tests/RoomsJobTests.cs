@@ -101,7 +101,7 @@ namespace Game.Tests
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "player02", "Other"))
             {
                 GameMsg_C2S_CreateRoom create = new GameMsg_C2S_CreateRoom();
-                create.m_info = new CreateRoomInfo { m_strName = "Room", m_strPassword = "secret", m_nScene = 1, m_nMusicMode = 1 };
+                create.m_info = new CreateRoomInfo { m_strName = "Room", m_strPassword = "secret", m_nScene = 1, m_nMusicMode = (byte)eDanceGameMode.Bubble };
                 other.Send(create);
                 uint roomID = other.Expect<GameMsg_S2C_CreateRoomSuc>().m_RoomInfo.m_nRoomID;
 
@@ -136,7 +136,7 @@ namespace Game.Tests
         {
             using (OtherPlayer other = new OtherPlayer(m_Server.Port, "player02", "Other"))
             {
-                other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Room", m_nScene = 1, m_nMusicMode = 1 } });
+                other.Send(new GameMsg_C2S_CreateRoom { m_info = new CreateRoomInfo { m_strName = "Room", m_nScene = 1, m_nMusicMode = (byte)eDanceGameMode.Bubble } });
                 other.Expect<GameMsg_S2C_CreateRoomSuc>();
 
                 UIWndBase select = OpenTheDanceHall("player01");

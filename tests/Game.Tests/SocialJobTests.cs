@@ -101,7 +101,7 @@ namespace Game.Tests
         public void AWorldLineReachesEveryoneMaskedAndAPrivateLineOnlyItsReceiver()
         {
             using (OtherPlayer bella = new OtherPlayer(m_Server.Port, "playerB", "Bella"))
-            using (OtherPlayer carl = new OtherPlayer(m_Server.Port, "playerC", "Carl", 0))
+            using (OtherPlayer carl = new OtherPlayer(m_Server.Port, "playerC", "Carl", (byte)Sex_Type.Boy))
             {
                 ReachTheWorld("playerA");
                 ClickNamed("m_ThBG");
