@@ -19,7 +19,7 @@ namespace Game.Tests
     /// <summary>
     /// The modules AppInterface hands out, as the program drives them: a dance on the small song
     /// under assets/ (AssetData/Music/test_song_asset), judged and scored by the bubble note
-    /// controller, and a room entered and quit; then the rules they rest on.
+    /// controller, and a room entered and quit.
     /// </summary>
     public class ModulesTests : IDisposable
     {

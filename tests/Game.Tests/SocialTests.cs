@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The social screens: chat, friends, family, couple, mail and the players' heads and boards.</summary>
+    /// <summary>The social screens: the name board over an NPC's head and the sign its NPC is given.</summary>
     public class SocialTests
     {
         static GameObject Placeholder(string name)
