@@ -28,8 +28,8 @@ namespace UnityGMClient
         {
             m_nType = DataIn.GetUInt();
             m_mapRecord.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
                 ushort id = DataIn.GetUShort();
                 m_mapRecord[id] = DataIn.GetUInt();

@@ -32,11 +32,11 @@ namespace UnityGMClient
             photoIndex = DataIn.GetUInt();
             sex = DataIn.GetByte();
             clothsList.Clear();
-            ushort cnt4 = DataIn.GetUShort();
-            for (int i4 = 0; i4 < cnt4; ++i4)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item4 = DataIn.GetUInt();
-                clothsList.Add(item4);
+                uint item = DataIn.GetUInt();
+                clothsList.Add(item);
             }
             return true;
         }

@@ -53,12 +53,12 @@ namespace UnityGMClient
             m_nState = DataIn.GetByte();
             m_nSendTime = DataIn.GetUInt();
             m_listItems.Clear();
-            ushort cnt11 = DataIn.GetUShort();
-            for (int i11 = 0; i11 < cnt11; ++i11)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item11 = new RewardItemElem();
-                item11.doDecode(DataIn);
-                m_listItems.Add(item11);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listItems.Add(info);
             }
             return true;
         }

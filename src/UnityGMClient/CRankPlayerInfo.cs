@@ -30,11 +30,11 @@ namespace UnityGMClient
             m_Info.doDecode(DataIn);
             m_ModelID = DataIn.GetUInt();
             m_ListEquip.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item3 = DataIn.GetUInt();
-                m_ListEquip.Add(item3);
+                uint item = DataIn.GetUInt();
+                m_ListEquip.Add(item);
             }
             return true;
         }

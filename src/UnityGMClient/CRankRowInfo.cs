@@ -23,12 +23,12 @@ namespace UnityGMClient
         public bool doDecode(NetReadBuffer DataIn)
         {
             m_listPlayersInfo.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                CRankPlayerInfo item1 = new CRankPlayerInfo();
-                item1.doDecode(DataIn);
-                m_listPlayersInfo.Add(item1);
+                CRankPlayerInfo info = new CRankPlayerInfo();
+                info.doDecode(DataIn);
+                m_listPlayersInfo.Add(info);
             }
             return true;
         }

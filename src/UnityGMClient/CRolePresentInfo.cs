@@ -24,13 +24,13 @@ namespace UnityGMClient
         public bool doDecode(NetReadBuffer DataIn)
         {
             MapPresent.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint key1 = DataIn.GetUInt();
-                CPresentInfo value1 = new CPresentInfo();
-                value1.doDecode(DataIn);
-                MapPresent[key1] = value1;
+                uint key = DataIn.GetUInt();
+                CPresentInfo value = new CPresentInfo();
+                value.doDecode(DataIn);
+                MapPresent[key] = value;
             }
             return true;
         }

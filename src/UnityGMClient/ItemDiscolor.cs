@@ -25,11 +25,11 @@ namespace UnityGMClient
         public bool doDecode(NetReadBuffer DataIn)
         {
             m_mapColor.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                byte key1 = DataIn.GetByte();
-                m_mapColor[key1] = DataIn.GetUInt();
+                byte key = DataIn.GetByte();
+                m_mapColor[key] = DataIn.GetUInt();
             }
             return true;
         }

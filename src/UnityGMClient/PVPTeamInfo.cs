@@ -34,12 +34,12 @@ namespace UnityGMClient
             selfIsLeader = DataIn.GetBool();
             state = (EPVPState)DataIn.GetByte();
             listPlayer.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                CasualBattlePlayerInfo item3 = new CasualBattlePlayerInfo();
-                item3.doDecode(DataIn);
-                listPlayer.Add(item3);
+                CasualBattlePlayerInfo info = new CasualBattlePlayerInfo();
+                info.doDecode(DataIn);
+                listPlayer.Add(info);
             }
             return true;
         }

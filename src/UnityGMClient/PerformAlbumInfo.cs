@@ -28,11 +28,11 @@ namespace UnityGMClient
         {
             m_nAlbumID = DataIn.GetShort();
             m_gotReward.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                byte item1 = DataIn.GetByte();
-                m_gotReward.Add(item1);
+                byte item = DataIn.GetByte();
+                m_gotReward.Add(item);
             }
             m_nSCount = DataIn.GetInt();
             return true;
