@@ -39,13 +39,13 @@ namespace UnityGMClient
             m_nTeamID = DataIn.GetUInt();
             m_nRoleID = DataIn.GetUInt();
             m_mapRobotScore.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint key3 = DataIn.GetUInt();
-                PVPRobotScoreInfo value3 = new PVPRobotScoreInfo();
-                value3.doDecode(DataIn);
-                m_mapRobotScore[key3] = value3;
+                uint key = DataIn.GetUInt();
+                PVPRobotScoreInfo value = new PVPRobotScoreInfo();
+                value.doDecode(DataIn);
+                m_mapRobotScore[key] = value;
             }
             m_nRound = DataIn.GetUShort();
             m_bIsEnd = DataIn.GetBool();

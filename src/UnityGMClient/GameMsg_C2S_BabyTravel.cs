@@ -31,11 +31,11 @@ namespace UnityGMClient
         {
             m_nBabyID = DataIn.GetUInt();
             m_listItem.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item2 = DataIn.GetUInt();
-                m_listItem.Add(item2);
+                uint item = DataIn.GetUInt();
+                m_listItem.Add(item);
             }
             return true;
         }

@@ -33,8 +33,8 @@ namespace UnityGMClient
         {
             m_nSeriesID = DataIn.GetUShort();
             m_listSlot.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
                 m_listSlot.Add(DataIn.GetUShort());
             }

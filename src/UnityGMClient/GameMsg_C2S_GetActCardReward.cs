@@ -27,9 +27,9 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listRewardID = new byte[DataIn.GetUShort()];
-            for (int i1 = 0; i1 < m_listRewardID.Length; ++i1)
+            for (int i = 0; i < m_listRewardID.Length; ++i)
             {
-                m_listRewardID[i1] = DataIn.GetByte();
+                m_listRewardID[i] = DataIn.GetByte();
             }
             return true;
         }

@@ -34,11 +34,11 @@ namespace UnityGMClient
             m_nOrderID = DataIn.GetLong();
             m_nRoleID = DataIn.GetUInt();
             m_listHelper.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item3 = DataIn.GetUInt();
-                m_listHelper.Add(item3);
+                uint item = DataIn.GetUInt();
+                m_listHelper.Add(item);
             }
             return true;
         }

@@ -31,12 +31,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_mapItems.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                long key1 = DataIn.GetLong();
-                byte value1 = DataIn.GetByte();
-                m_mapItems[key1] = value1;
+                long key = DataIn.GetLong();
+                byte value = DataIn.GetByte();
+                m_mapItems[key] = value;
             }
             m_strCode = DataIn.GetPerfixString();
             return true;

@@ -28,11 +28,11 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listRoleID.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item1 = DataIn.GetUInt();
-                m_listRoleID.Add(item1);
+                uint item = DataIn.GetUInt();
+                m_listRoleID.Add(item);
             }
             return true;
         }

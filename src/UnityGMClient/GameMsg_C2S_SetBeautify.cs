@@ -30,11 +30,11 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_mapBeautify.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                EBeautifySetting key1 = (EBeautifySetting)DataIn.GetByte();
-                m_mapBeautify[key1] = DataIn.GetUShort();
+                EBeautifySetting key = (EBeautifySetting)DataIn.GetByte();
+                m_mapBeautify[key] = DataIn.GetUShort();
             }
             return true;
         }
