@@ -37,12 +37,12 @@ namespace UnityGMClient
             m_nGameID = DataIn.GetByte();
             m_nGameTime = DataIn.GetUInt();
             m_listReward.Clear();
-            ushort cnt4 = DataIn.GetUShort();
-            for (int i4 = 0; i4 < cnt4; ++i4)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item4 = new RewardItemElem();
-                item4.doDecode(DataIn);
-                m_listReward.Add(item4);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listReward.Add(info);
             }
             return true;
         }

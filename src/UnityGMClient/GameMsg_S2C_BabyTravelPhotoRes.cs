@@ -34,12 +34,12 @@ namespace UnityGMClient
             page = DataIn.GetUInt();
             count = DataIn.GetByte();
             photoList.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                BabyTravelPhoto item3 = new BabyTravelPhoto();
-                item3.doDecode(DataIn);
-                photoList.Add(item3);
+                BabyTravelPhoto info = new BabyTravelPhoto();
+                info.doDecode(DataIn);
+                photoList.Add(info);
             }
             return true;
         }

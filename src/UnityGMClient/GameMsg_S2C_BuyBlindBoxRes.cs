@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             m_listBox.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                BlindBoxInfo item1 = new BlindBoxInfo();
-                item1.doDecode(DataIn);
-                m_listBox.Add(item1);
+                BlindBoxInfo info = new BlindBoxInfo();
+                info.doDecode(DataIn);
+                m_listBox.Add(info);
             }
             return true;
         }

@@ -40,12 +40,12 @@ namespace UnityGMClient
             m_nFishID = DataIn.GetLong();
             m_nCollectCount = DataIn.GetUInt();
             m_listReward.Clear();
-            ushort cnt5 = DataIn.GetUShort();
-            for (int i5 = 0; i5 < cnt5; ++i5)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item5 = new RewardItemElem();
-                item5.doDecode(DataIn);
-                m_listReward.Add(item5);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listReward.Add(info);
             }
             return true;
         }

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listDaily.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                FishDailyInfo item1 = new FishDailyInfo();
-                item1.doDecode(DataIn);
-                m_listDaily.Add(item1);
+                FishDailyInfo info = new FishDailyInfo();
+                info.doDecode(DataIn);
+                m_listDaily.Add(info);
             }
             return true;
         }

@@ -30,12 +30,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listPlayers.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                BasePlayerInfo item1 = new BasePlayerInfo();
-                item1.doDecode(DataIn);
-                m_listPlayers.Add(item1);
+                BasePlayerInfo info = new BasePlayerInfo();
+                info.doDecode(DataIn);
+                m_listPlayers.Add(info);
             }
             m_nType = DataIn.GetByte();
             return true;

@@ -31,11 +31,11 @@ namespace UnityGMClient
         {
             m_nResult = DataIn.GetUShort();
             m_listFishID.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                long item2 = DataIn.GetLong();
-                m_listFishID.Add(item2);
+                long item = DataIn.GetLong();
+                m_listFishID.Add(item);
             }
             return true;
         }

@@ -34,11 +34,11 @@ namespace UnityGMClient
             m_nResult = DataIn.GetUShort();
             m_nOwnerID = DataIn.GetUInt();
             m_listFishID.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                long item3 = DataIn.GetLong();
-                m_listFishID.Add(item3);
+                long item = DataIn.GetLong();
+                m_listFishID.Add(item);
             }
             return true;
         }

@@ -31,11 +31,11 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             m_nLastScore.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item2 = DataIn.GetUInt();
-                m_nLastScore.Add(item2);
+                uint item = DataIn.GetUInt();
+                m_nLastScore.Add(item);
             }
             return true;
         }

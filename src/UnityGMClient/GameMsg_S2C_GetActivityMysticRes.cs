@@ -29,12 +29,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             mysticDic.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                byte key1 = DataIn.GetByte();
-                uint value1 = DataIn.GetUInt();
-                mysticDic[key1] = value1;
+                byte key = DataIn.GetByte();
+                uint value = DataIn.GetUInt();
+                mysticDic[key] = value;
             }
             return true;
         }

@@ -33,12 +33,12 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             m_listItem.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                DBBabyItem item2 = new DBBabyItem();
-                item2.doDecode(DataIn);
-                m_listItem.Add(item2);
+                DBBabyItem info = new DBBabyItem();
+                info.doDecode(DataIn);
+                m_listItem.Add(info);
             }
             m_bEnd = DataIn.GetBool();
             return true;

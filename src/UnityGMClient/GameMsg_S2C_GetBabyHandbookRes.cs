@@ -29,12 +29,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             handBookDic.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint key1 = DataIn.GetUInt();
-                byte value1 = DataIn.GetByte();
-                handBookDic[key1] = value1;
+                uint key = DataIn.GetUInt();
+                byte value = DataIn.GetByte();
+                handBookDic[key] = value;
             }
             return true;
         }

@@ -33,12 +33,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listRank.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                CBabyRankClientInfo item1 = new CBabyRankClientInfo();
-                item1.doDecode(DataIn);
-                m_listRank.Add(item1);
+                CBabyRankClientInfo info = new CBabyRankClientInfo();
+                info.doDecode(DataIn);
+                m_listRank.Add(info);
             }
             m_nTotal = DataIn.GetUShort();
             m_nMyRank = DataIn.GetUInt();

@@ -33,13 +33,13 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listBaby.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint key1 = DataIn.GetUInt();
-                BabyInfo value1 = new BabyInfo();
-                value1.doDecode(DataIn);
-                m_listBaby[key1] = value1;
+                uint key = DataIn.GetUInt();
+                BabyInfo value = new BabyInfo();
+                value.doDecode(DataIn);
+                m_listBaby[key] = value;
             }
             m_nShareTime = DataIn.GetUInt();
             m_nGameTime = DataIn.GetUInt();

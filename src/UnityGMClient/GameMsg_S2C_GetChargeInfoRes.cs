@@ -36,11 +36,11 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listChargeID.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint item1 = DataIn.GetUInt();
-                m_listChargeID.Add(item1);
+                uint item = DataIn.GetUInt();
+                m_listChargeID.Add(item);
             }
             m_nRewardType = DataIn.GetByte();
             m_bHasCardCharged = DataIn.GetBool();

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listRewards.Clear();
-            ushort cnt0 = DataIn.GetUShort();
-            for (int i0 = 0; i0 < cnt0; ++i0)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item0 = new RewardItemElem();
-                item0.doDecode(DataIn);
-                m_listRewards.Add(item0);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listRewards.Add(info);
             }
             return true;
         }

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listRolerFish.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                OtherRolerFish item1 = new OtherRolerFish();
-                item1.doDecode(DataIn);
-                m_listRolerFish.Add(item1);
+                OtherRolerFish info = new OtherRolerFish();
+                info.doDecode(DataIn);
+                m_listRolerFish.Add(info);
             }
             return true;
         }

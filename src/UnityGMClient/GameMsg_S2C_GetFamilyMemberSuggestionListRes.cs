@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             m_listMemberInfo.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                BasePlayerInfo item2 = new BasePlayerInfo();
-                item2.doDecode(DataIn);
-                m_listMemberInfo.Add(item2);
+                BasePlayerInfo info = new BasePlayerInfo();
+                info.doDecode(DataIn);
+                m_listMemberInfo.Add(info);
             }
             return true;
         }

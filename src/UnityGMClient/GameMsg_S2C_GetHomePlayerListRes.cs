@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_nType = DataIn.GetByte();
             m_listIdl.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                HomeFriendsInfo item2 = new HomeFriendsInfo();
-                item2.doDecode(DataIn);
-                m_listIdl.Add(item2);
+                HomeFriendsInfo info = new HomeFriendsInfo();
+                info.doDecode(DataIn);
+                m_listIdl.Add(info);
             }
             return true;
         }

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listQuest.Clear();
-            ushort cnt0 = DataIn.GetUShort();
-            for (int i0 = 0; i0 < cnt0; ++i0)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                QuestInfo item0 = new QuestInfo();
-                item0.doDecode(DataIn);
-                m_listQuest.Add(item0);
+                QuestInfo info = new QuestInfo();
+                info.doDecode(DataIn);
+                m_listQuest.Add(info);
             }
             return true;
         }

@@ -35,12 +35,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listRows.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                CRankRowInfo item1 = new CRankRowInfo();
-                item1.doDecode(DataIn);
-                m_listRows.Add(item1);
+                CRankRowInfo info = new CRankRowInfo();
+                info.doDecode(DataIn);
+                m_listRows.Add(info);
             }
             m_nTotal = DataIn.GetUShort();
             m_nMyRank = DataIn.GetUInt();

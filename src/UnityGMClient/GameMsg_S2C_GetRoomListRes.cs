@@ -34,12 +34,12 @@ namespace UnityGMClient
             m_nCurPage = DataIn.GetInt();
             m_nTotalCount = DataIn.GetUInt();
             m_RoomInfoList.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RoomBriefInfo item3 = new RoomBriefInfo();
-                item3.doDecode(DataIn);
-                m_RoomInfoList.Add(item3);
+                RoomBriefInfo info = new RoomBriefInfo();
+                info.doDecode(DataIn);
+                m_RoomInfoList.Add(info);
             }
             return true;
         }

@@ -39,11 +39,11 @@ namespace UnityGMClient
             m_nActivityID = DataIn.GetUInt();
             m_nEndTime = DataIn.GetUInt();
             m_mapBuyCount.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint key1 = DataIn.GetUInt();
-                m_mapBuyCount[key1] = DataIn.GetUInt();
+                uint key = DataIn.GetUInt();
+                m_mapBuyCount[key] = DataIn.GetUInt();
             }
             return true;
         }
