@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_strError = DataIn.GetPerfixString();
             m_listSingles.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                CSinglesInfo item2 = new CSinglesInfo();
-                item2.doDecode(DataIn);
-                m_listSingles.Add(item2);
+                CSinglesInfo info = new CSinglesInfo();
+                info.doDecode(DataIn);
+                m_listSingles.Add(info);
             }
             return true;
         }

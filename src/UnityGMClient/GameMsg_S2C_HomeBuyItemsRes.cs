@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             m_listInfo.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                HomeItemInfo item1 = new HomeItemInfo();
-                item1.doDecode(DataIn);
-                m_listInfo.Add(item1);
+                HomeItemInfo info = new HomeItemInfo();
+                info.doDecode(DataIn);
+                m_listInfo.Add(info);
             }
             return true;
         }

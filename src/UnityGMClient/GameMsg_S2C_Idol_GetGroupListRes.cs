@@ -32,12 +32,12 @@ namespace UnityGMClient
         {
             m_nPage = DataIn.GetUShort();
             m_listGroup.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                IdolGroupListInfo item2 = new IdolGroupListInfo();
-                item2.doDecode(DataIn);
-                m_listGroup.Add(item2);
+                IdolGroupListInfo info = new IdolGroupListInfo();
+                info.doDecode(DataIn);
+                m_listGroup.Add(info);
             }
             return true;
         }

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listFish.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                FishInfo item1 = new FishInfo();
-                item1.doDecode(DataIn);
-                m_listFish.Add(item1);
+                FishInfo info = new FishInfo();
+                info.doDecode(DataIn);
+                m_listFish.Add(info);
             }
             return true;
         }

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             ListItem.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item1 = new RewardItemElem();
-                item1.doDecode(DataIn);
-                ListItem.Add(item1);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                ListItem.Add(info);
             }
             return true;
         }

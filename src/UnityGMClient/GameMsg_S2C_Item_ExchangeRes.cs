@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             ListItem.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item2 = new RewardItemElem();
-                item2.doDecode(DataIn);
-                ListItem.Add(item2);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                ListItem.Add(info);
             }
             return true;
         }

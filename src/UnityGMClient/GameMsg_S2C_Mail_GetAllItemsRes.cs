@@ -28,11 +28,11 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listIDs.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                long item1 = DataIn.GetLong();
-                m_listIDs.Add(item1);
+                long item = DataIn.GetLong();
+                m_listIDs.Add(item);
             }
             return true;
         }

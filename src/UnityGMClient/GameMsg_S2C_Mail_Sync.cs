@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             list.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                CMailInfo item1 = new CMailInfo();
-                item1.doDecode(DataIn);
-                list.Add(item1);
+                CMailInfo info = new CMailInfo();
+                info.doDecode(DataIn);
+                list.Add(info);
             }
             return true;
         }

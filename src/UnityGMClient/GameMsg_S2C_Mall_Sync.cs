@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listData.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                MallData item1 = new MallData();
-                item1.doDecode(DataIn);
-                m_listData.Add(item1);
+                MallData info = new MallData();
+                info.doDecode(DataIn);
+                m_listData.Add(info);
             }
             return true;
         }

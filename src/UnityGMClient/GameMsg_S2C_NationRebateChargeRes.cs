@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listCharge.Clear();
-            ushort cnt0 = DataIn.GetUShort();
-            for (int i0 = 0; i0 < cnt0; ++i0)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RechargeBuyCount item0 = new RechargeBuyCount();
-                item0.doDecode(DataIn);
-                m_listCharge.Add(item0);
+                RechargeBuyCount info = new RechargeBuyCount();
+                info.doDecode(DataIn);
+                m_listCharge.Add(info);
             }
             return true;
         }

@@ -28,12 +28,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listInvite.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                PartyInviteInfo item1 = new PartyInviteInfo();
-                item1.doDecode(DataIn);
-                m_listInvite.Add(item1);
+                PartyInviteInfo info = new PartyInviteInfo();
+                info.doDecode(DataIn);
+                m_listInvite.Add(info);
             }
             return true;
         }

@@ -27,10 +27,10 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listInfos = new PerformMusicInfo[DataIn.GetUShort()];
-            for (int i1 = 0; i1 < m_listInfos.Length; ++i1)
+            for (int i = 0; i < m_listInfos.Length; ++i)
             {
-                m_listInfos[i1] = new PerformMusicInfo();
-                m_listInfos[i1].doDecode(DataIn);
+                m_listInfos[i] = new PerformMusicInfo();
+                m_listInfos[i].doDecode(DataIn);
             }
             return true;
         }

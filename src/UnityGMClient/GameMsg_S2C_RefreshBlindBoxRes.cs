@@ -34,8 +34,8 @@ namespace UnityGMClient
             m_nMsgCode = DataIn.GetUInt();
             m_nSeriesID = DataIn.GetUShort();
             m_listStyle.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
                 m_listStyle.Add(DataIn.GetUShort());
             }

@@ -34,12 +34,12 @@ namespace UnityGMClient
             m_nResult = DataIn.GetUShort();
             m_nFishID = DataIn.GetLong();
             m_listReward.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item3 = new RewardItemElem();
-                item3.doDecode(DataIn);
-                m_listReward.Add(item3);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listReward.Add(info);
             }
             return true;
         }

@@ -31,12 +31,12 @@ namespace UnityGMClient
         {
             m_nExchangeID = DataIn.GetUInt();
             listRewards.Clear();
-            ushort cnt2 = DataIn.GetUShort();
-            for (int i2 = 0; i2 < cnt2; ++i2)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item2 = new RewardItemElem();
-                item2.doDecode(DataIn);
-                listRewards.Add(item2);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                listRewards.Add(info);
             }
             return true;
         }

@@ -36,12 +36,12 @@ namespace UnityGMClient
             m_nRes = DataIn.GetUInt();
             m_nRewardLv = DataIn.GetByte();
             m_listItems.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item3 = new RewardItemElem();
-                item3.doDecode(DataIn);
-                m_listItems.Add(item3);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listItems.Add(info);
             }
             m_nLeftCount = DataIn.GetByte();
             return true;

@@ -35,12 +35,12 @@ namespace UnityGMClient
             m_record = new StarSignRecord();
             m_record.doDecode(DataIn);
             m_listRewards.Clear();
-            ushort cnt3 = DataIn.GetUShort();
-            for (int i3 = 0; i3 < cnt3; ++i3)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                RewardItemElem item3 = new RewardItemElem();
-                item3.doDecode(DataIn);
-                m_listRewards.Add(item3);
+                RewardItemElem info = new RewardItemElem();
+                info.doDecode(DataIn);
+                m_listRewards.Add(info);
             }
             return true;
         }

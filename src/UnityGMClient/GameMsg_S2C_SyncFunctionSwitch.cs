@@ -28,11 +28,11 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listClosedSwitch.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                ushort item1 = DataIn.GetUShort();
-                m_listClosedSwitch.Add(item1);
+                ushort item = DataIn.GetUShort();
+                m_listClosedSwitch.Add(item);
             }
             return true;
         }

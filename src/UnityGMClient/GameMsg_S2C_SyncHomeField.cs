@@ -34,12 +34,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_listField.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                HomeFieldInfo item1 = new HomeFieldInfo();
-                item1.doDecode(DataIn);
-                m_listField.Add(item1);
+                HomeFieldInfo info = new HomeFieldInfo();
+                info.doDecode(DataIn);
+                m_listField.Add(info);
             }
             m_nDayPlantCount = DataIn.GetUInt();
             m_nDayFertilizeCount = DataIn.GetUInt();

@@ -29,12 +29,12 @@ namespace UnityGMClient
         public override bool doDecode(NetReadBuffer DataIn)
         {
             newHandBookDic.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                uint key1 = DataIn.GetUInt();
-                byte value1 = DataIn.GetByte();
-                newHandBookDic[key1] = value1;
+                uint key = DataIn.GetUInt();
+                byte value = DataIn.GetByte();
+                newHandBookDic[key] = value;
             }
             return true;
         }

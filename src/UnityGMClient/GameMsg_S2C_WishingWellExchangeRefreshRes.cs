@@ -33,12 +33,12 @@ namespace UnityGMClient
         {
             m_nMsgCode = DataIn.GetUInt();
             m_listExchange.Clear();
-            ushort cnt1 = DataIn.GetUShort();
-            for (int i1 = 0; i1 < cnt1; ++i1)
+            ushort cnt = DataIn.GetUShort();
+            for (int i = 0; i < cnt; ++i)
             {
-                WishExchangeData item1 = new WishExchangeData();
-                item1.doDecode(DataIn);
-                m_listExchange.Add(item1);
+                WishExchangeData info = new WishExchangeData();
+                info.doDecode(DataIn);
+                m_listExchange.Add(info);
             }
             m_nRefreshCount = DataIn.GetUInt();
             return true;
