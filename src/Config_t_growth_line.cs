@@ -33,8 +33,7 @@ public class Config_t_growth_line : ScriptableObject
     {
         if (!configDic.ContainsKey(funcId))
             return null;
-        var config = configDic[funcId];
-        return config;
+        return configDic[funcId];
     }
 
     /// <summary>

@@ -256,8 +256,7 @@ public class Config_t_home_furniture : ScriptableObject
                 break;
             case FurnitureShow.StylePos:
                 // Only style tab that depends on roomId; door items are grouped per room.
-                var temp = m_FixPosItems.ContainsKey(roomId) ? m_FixPosItems[roomId] : new List<uint>();
-                items.AddRange(temp);
+                items.AddRange(m_FixPosItems.ContainsKey(roomId) ? m_FixPosItems[roomId] : new List<uint>());
                 break;
             case FurnitureShow.WallCecoration:
                 items.AddRange(m_TypeDic[FurnitureType.WallLocker]);

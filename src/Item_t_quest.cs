@@ -45,8 +45,7 @@ public class Item_t_quest
 			if (maleReward == null)
 			{
 				maleReward = new List<RewardItemElem>();
-				string[] temp = f_MaleReward.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-				foreach (string str in temp)
+				foreach (string str in f_MaleReward.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					string[] strs = str.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 					RewardItemElem rewardItemElem = new RewardItemElem();
@@ -72,8 +71,7 @@ public class Item_t_quest
 			if (femaleReward == null)
 			{
 				femaleReward = new List<RewardItemElem>();
-				string[] temp = f_FemaleReward.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-				foreach (string str in temp)
+				foreach (string str in f_FemaleReward.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					string[] strs = str.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 					RewardItemElem rewardItemElem = new RewardItemElem();
