@@ -51,9 +51,9 @@ public class Item_t_ball_constant
         {
             for (int i = 0, length = splits.Length; i < length; i++)
             {
-                var temp = byte.Parse(splits[i]);
-                if (!hideCloth.Contains((ItemCloth_3rdType)temp))
-                    hideCloth.Add((ItemCloth_3rdType)temp);
+                var clothType = byte.Parse(splits[i]);
+                if (!hideCloth.Contains((ItemCloth_3rdType)clothType))
+                    hideCloth.Add((ItemCloth_3rdType)clothType);
             }
         }
         return hideCloth;

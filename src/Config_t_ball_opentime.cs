@@ -43,11 +43,11 @@ public class Config_t_ball_opentime : ScriptableObject
         Item_t_ball_opentime openTime = null;
         for (int i = 0, length = specialOpenList.Count; i < length; i++)
         {
-            DateTime temp = DateTime.MinValue;
+            DateTime coverageDate = DateTime.MinValue;
             // A failed parse leaves MinValue, which never matches tomorrow, so a bad date row is
             // silently ignored.
-            DateTime.TryParse(specialOpenList[i].f_CoverageDate, out temp);
-            if (temp.Year == nextDateTime.Year && temp.DayOfYear == nextDateTime.DayOfYear)
+            DateTime.TryParse(specialOpenList[i].f_CoverageDate, out coverageDate);
+            if (coverageDate.Year == nextDateTime.Year && coverageDate.DayOfYear == nextDateTime.DayOfYear)
             {
                 openTime = specialOpenList[i];
                 break;

@@ -64,10 +64,10 @@ public class Config_t_guidance_of_growth : ScriptableObject
                 if(prevType != item.f_TypeEnum)
                 {
                     prevType = item.f_TypeEnum;
-                    UpGuideGrowthTagItemData temp = new UpGuideGrowthTagItemData();
-                    temp.typeEnum = item.f_TypeEnum;
-                    temp.typeName = item.f_TypeName;
-                    m_tagDataList.Add(temp);
+                    UpGuideGrowthTagItemData tagData = new UpGuideGrowthTagItemData();
+                    tagData.typeEnum = item.f_TypeEnum;
+                    tagData.typeName = item.f_TypeName;
+                    m_tagDataList.Add(tagData);
                 }                
             }
         }

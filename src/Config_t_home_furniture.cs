@@ -173,8 +173,8 @@ public class Config_t_home_furniture : ScriptableObject
             {
                 if (!string.IsNullOrEmpty(configDic[item].f_FurniturePosition))
                 {
-                    string[] temp = configDic[item].f_FurniturePosition.Split(',');
-                    byte key = byte.Parse(temp[0]);
+                    string[] position = configDic[item].f_FurniturePosition.Split(',');
+                    byte key = byte.Parse(position[0]);
                     if (!m_FixPosItems.ContainsKey(key))
                     {
                         m_FixPosItems.Add(key, new List<uint>());
@@ -198,10 +198,10 @@ public class Config_t_home_furniture : ScriptableObject
             {
                 if (item.Value.f_FurnitureOnGround == 3)//空地贴图
                 {
-                    string[] temp = item.Value.f_FurniturePosition.Split(',');
-                    if (temp.Length > 1)//存在房间
+                    string[] position = item.Value.f_FurniturePosition.Split(',');
+                    if (position.Length > 1)//存在房间
                     {
-                        byte key = byte.Parse(temp[0]);
+                        byte key = byte.Parse(position[0]);
                         if (!m_EmptyFurniture.ContainsKey(key))
                         {
                             m_EmptyFurniture.Add(key, new List<uint>());

@@ -59,9 +59,9 @@ public class Config_t_spirit_skill : ScriptableObject
         // Format is "id,seconds|id,seconds"; for example "101,3|102,5" yields two groups with
         // times 3 and 5. Times must be whole numbers since they are parsed as uint.
         string[] allStr = GetConfig(skillID).f_Skilleffect.Split('|');
-        foreach (var temp in allStr)
+        foreach (var groupStr in allStr)
         {
-            string[] singleStr = temp.Split(',');
+            string[] singleStr = groupStr.Split(',');
 
             EffectGroup eg;
             eg.skillId = uint.Parse(singleStr[0]);

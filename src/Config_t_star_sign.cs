@@ -297,7 +297,7 @@ public class Item_t_star_sign
     /// <returns></returns>
     public List<uint> GetSameFirstDisplayList(byte sex,List<uint> list)
     {
-        List<uint> temp = new List<uint>();
+        List<uint> sameList = new List<uint>();
         List<uint> resList = null;
         if ((MEC_SEX)sex == MEC_SEX.Male)
         {
@@ -315,11 +315,11 @@ public class Item_t_star_sign
             {
                 if (resList.Contains(list[i]))
                 {
-                    temp.Add(list[i]);
+                    sameList.Add(list[i]);
                 }
             }
         }
-        return temp;
+        return sameList;
     }
 
     /// <summary>
