@@ -393,8 +393,7 @@ namespace Modules.UI
 
         void ShowCup()
         {
-            string temp = Localization.Get("容量");
-            m_CapNum.text = string.Format("{0}:{1}/{2}", temp, CSingleton<ClientFish>.Singleton.myAquariumFishDir.Count, CSingleton<ClientFish>.Singleton.AquariumCapCount);
+            m_CapNum.text = string.Format("{0}:{1}/{2}", Localization.Get("容量"), CSingleton<ClientFish>.Singleton.myAquariumFishDir.Count, CSingleton<ClientFish>.Singleton.AquariumCapCount);
             m_Btn_AddCap.SetActive(CSingleton<ClientFish>.Singleton.AquariumCapCount < CSingleton<ClientFish>.Singleton.AquariumMaxCapCount);
         }
         /// <summary>

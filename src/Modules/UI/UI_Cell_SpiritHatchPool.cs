@@ -166,8 +166,7 @@ namespace Modules.UI
            
             btn_HatchRewards.SetActive(false);
             m_CommonPoolBtnRoot.SetActive(true);
-            var temp = Config_t_spirit_hatch_constant.Singleton.Array.Where(s => { return s.f_PoolType == 0 && s.f_DefaultTheme == 1; }).ToList()[0];
-            pool = temp;
+            pool = Config_t_spirit_hatch_constant.Singleton.Array.Where(s => { return s.f_PoolType == 0 && s.f_DefaultTheme == 1; }).ToList()[0];
             m_HatchPoolMainBg.SetMainTexture("Activity/TextureBg/", pool.f_BackgroundPic, true, true, false);
 
             // Rebuilt on every Load so the button-to-dot pairs follow the current lists;
