@@ -184,9 +184,9 @@ namespace Modules.UI
             string _value = m_SignInput.value;
             if (_value != data.Signature)
             {
-                string temp = string.Empty;
+                string sensitiveWord = string.Empty;
                 //检查不符之后的
-                if (FilterSensitiveWords.IsContainSensitiveWords(ref _value, out temp))
+                if (FilterSensitiveWords.IsContainSensitiveWords(ref _value, out sensitiveWord))
                 {
                     // The filter may rewrite _value through ref, so the input shows the filtered
                     // text before truncation.
@@ -209,9 +209,9 @@ namespace Modules.UI
             // An empty city is never sent, so the city cannot be cleared from this field.
             if (!string.IsNullOrEmpty(_value) && _value != data.City)
             {
-                string temp = string.Empty;
+                string sensitiveWord = string.Empty;
                 //检查不符之后的
-                if (FilterSensitiveWords.IsContainSensitiveWords(ref _value, out temp))
+                if (FilterSensitiveWords.IsContainSensitiveWords(ref _value, out sensitiveWord))
                 {
                     m_CityInput.value = _value;
                 }

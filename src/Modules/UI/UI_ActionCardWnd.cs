@@ -204,20 +204,20 @@ namespace Modules.UI
             }
             else
             {
-                eActionCardType temp = currCardType;
+                eActionCardType cardType = currCardType;
                 // Hot spring overrides whichever tag was picked. The Couple tag loads LoversAnim
                 // cards.
                 if (isInHotSpring)
                 {
-                    temp = eActionCardType.HotSpring;
+                    cardType = eActionCardType.HotSpring;
                 }
                 else if (currCardType == eActionCardType.Couple)
                 {
-                    temp = eActionCardType.LoversAnim;
+                    cardType = eActionCardType.LoversAnim;
                 }
                 //基础动作
-                List<Item_t_animation_card> actList = ActionCardData.GetActionCardListByType(temp, currSingleDoubleType);
-                if (temp == eActionCardType.LoversAnim)
+                List<Item_t_animation_card> actList = ActionCardData.GetActionCardListByType(cardType, currSingleDoubleType);
+                if (cardType == eActionCardType.LoversAnim)
                 {
                     //Loop servers cloth list
                     List<uint> serversClothIDs = CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedClothByID();

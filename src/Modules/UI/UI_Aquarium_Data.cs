@@ -95,10 +95,10 @@ namespace Modules.UI
                     date = this.dataList[i].day;
                 }
 
-                GameObject obj1 = UnityEngine.Object.Instantiate(m_Pre_EventPrefab);
-                obj1.transform.parent = m_Obj_Content.transform;
-                obj1.transform.localScale = Vector3.one;
-                obj1.GetComponent<UI_Aquarium_DataItem>().InitEvent(this.dataList[i].oldroleid, this.dataList[i].action, this.dataList[i].itemnum,this.dataList[i].itemid);
+                GameObject eventObj = UnityEngine.Object.Instantiate(m_Pre_EventPrefab);
+                eventObj.transform.parent = m_Obj_Content.transform;
+                eventObj.transform.localScale = Vector3.one;
+                eventObj.GetComponent<UI_Aquarium_DataItem>().InitEvent(this.dataList[i].oldroleid, this.dataList[i].action, this.dataList[i].itemnum,this.dataList[i].itemid);
 
             }
 

@@ -478,11 +478,11 @@ namespace Modules.UI
                 var fishObj = Instantiate(m_FishOpObj);
                 fishObj.transform.parent = m_FishOpRoot.transform;
                 fishObj.SetActive(true);
-                UI_Aquarium_FishOpObj temp = fishObj.GetComponent<UI_Aquarium_FishOpObj>();
-                aquariumCtrl.AddFish(fishs[i], temp, true, () => {
-                    temp.ShowSelfMess();
+                UI_Aquarium_FishOpObj fishOpCs = fishObj.GetComponent<UI_Aquarium_FishOpObj>();
+                aquariumCtrl.AddFish(fishs[i], fishOpCs, true, () => {
+                    fishOpCs.ShowSelfMess();
                 });
-                fishOptionList.Add(temp);
+                fishOptionList.Add(fishOpCs);
             }
             ShowCup();
         }
@@ -559,9 +559,9 @@ namespace Modules.UI
                     }
                     else
                     {
-                        List<long> temp = new List<long>();
-                        temp.Add(fishOptionList[i].info.m_nFishID);
-                        DelFishRes(temp);
+                        List<long> ids = new List<long>();
+                        ids.Add(fishOptionList[i].info.m_nFishID);
+                        DelFishRes(ids);
                         // DelFishRes took the current element out of the list, so the index steps
                         // back to avoid skipping the next view.
                         i--;

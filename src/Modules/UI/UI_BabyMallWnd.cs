@@ -89,12 +89,12 @@ namespace Modules.UI
                 var babies = CSingleton<ClientData.ClientBaby>.Singleton.Babies;
                 if (babies.Count <= 1)
                     return true;
-                var b0 = babies[0];
-                var b1 = babies[1];
+                var firstBaby = babies[0];
+                var secondBaby = babies[1];
                 // The switch is hidden only when the first two babies are both children of
                 // different sexes. In that case both sexes can already be shown with the arrows.
                 // With one baby or fewer the switch stays visible.
-                return !(b0.EnumStage == BabyInfo.Stage.Child && b1.EnumStage == BabyInfo.Stage.Child && b0.m_nSex != b1.m_nSex);
+                return !(firstBaby.EnumStage == BabyInfo.Stage.Child && secondBaby.EnumStage == BabyInfo.Stage.Child && firstBaby.m_nSex != secondBaby.m_nSex);
             }
         }
 

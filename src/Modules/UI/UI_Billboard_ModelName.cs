@@ -120,10 +120,10 @@ namespace Modules.UI
             if (NPC_ID != 0)
             {
                 List<Item_t_home_npc> itemlist = Config_t_home_npc.Singleton.Array.Where(x => x.f_NpcID == NPC_ID).ToList();
-                int temp = Config_t_home_npc.Singleton.Array.Where(x => x.f_NpcID == NPC_ID).ToList().Count;
+                int chatCount = Config_t_home_npc.Singleton.Array.Where(x => x.f_NpcID == NPC_ID).ToList().Count;
                 // Random.Range with int arguments excludes the maximum. With no matching lines it
                 // returns 0, the bounds check fails, and the bubble is hidden.
-                int index = UnityEngine.Random.Range(0, temp);
+                int index = UnityEngine.Random.Range(0, chatCount);
                 if (index >= itemlist.Count)
                 {
                     obj_NpcWords.SetActive(false);

@@ -328,10 +328,10 @@ namespace Modules.UI
                     // Fixed offset and clip origin for this layout; both list tabs use the same
                     // values so they line up.
                     m_WrapContentHelp.cachedTransform.localPosition = new Vector3(-736f, 53f, 0.0f);
-                    Vector4 temp = m_RingsPanel.baseClipRegion;
-                    temp.x = -310f;
-                    temp.y = -40f;
-                    m_RingsPanel.baseClipRegion = temp;
+                    Vector4 clipRegion = m_RingsPanel.baseClipRegion;
+                    clipRegion.x = -310f;
+                    clipRegion.y = -40f;
+                    m_RingsPanel.baseClipRegion = clipRegion;
                     List<GameObject> rows = m_WrapContentHelp.PrepareCell(asset_prefab);
                     for (int i = 0, count = rows.Count; i < count; ++i)
                     {
@@ -370,10 +370,10 @@ namespace Modules.UI
                 {
                     GameObject asset_prefab = (GameObject)asset.Prefab;
                     m_WrapContentHelpEffect.cachedTransform.localPosition = new Vector3(-736f, 53f, 0.0f);
-                    Vector4 temp = m_RingEffectPanel.baseClipRegion;
-                    temp.x = -310f;
-                    temp.y = -40f;
-                    m_RingEffectPanel.baseClipRegion = temp;
+                    Vector4 clipRegion = m_RingEffectPanel.baseClipRegion;
+                    clipRegion.x = -310f;
+                    clipRegion.y = -40f;
+                    m_RingEffectPanel.baseClipRegion = clipRegion;
                     List<GameObject> rows = m_WrapContentHelpEffect.PrepareCell(asset_prefab);
                     for (int i = 0, count = rows.Count; i < count; ++i)
                     {

@@ -77,8 +77,8 @@ namespace Modules.UI
 
             // Remaining equals f_OrderNumEx minus bought, e.g. 3 - 1 gives "2/3"; uint subtraction
             // wraps if more were bought than the limit.
-            uint num2 = (uint.Parse(str) - currentTimes);
-            times.text = $"{num2.ToString()}/{str}"; ;
+            uint remainingTimes = (uint.Parse(str) - currentTimes);
+            times.text = $"{remainingTimes.ToString()}/{str}"; ;
         }
     }
 }

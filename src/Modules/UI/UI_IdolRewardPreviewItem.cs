@@ -79,18 +79,18 @@ namespace Modules.UI
 
             // f_Reward holds entries separated by '|', each written as "type,count"; for example
             // "3,50|2,10" gives a gem with 50 and pt with 10.
-            string[] tmp = item.f_Reward.Split('|');
+            string[] rewards = item.f_Reward.Split('|');
             // With two rewards, the third slot is hidden and the second is moved 100 units right.
             // Because this is done in Init, calling Init again on the same item moves it again.
-            if (tmp.Length == 2 && m_reward.Length > 2)
+            if (rewards.Length == 2 && m_reward.Length > 2)
             {
                 m_reward[2].SetActive(false);
                 m_reward[1].transform.localPosition += Vector3.right * 100;
             }
 
-            for (int i = 0; i < tmp.Length; i++)
+            for (int i = 0; i < rewards.Length; i++)
             {
-                string[] t = tmp[i].Split(',');
+                string[] t = rewards[i].Split(',');
                 // Type 16, 3 and 2 have their own icons; any other type shows the gold icon.
                 if ("16".Equals(t[0]))
                 {

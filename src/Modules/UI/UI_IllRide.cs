@@ -113,10 +113,10 @@ namespace Modules.UI
 			this.RefreshChangePageBtnUI();
 			this.totalRideCount = this.illCurRideList.Count;
 			int num = (pageCount - 1) * 2;
-			int num2 = this.totalRideCount - (pageCount - 1) * 2;
+			int modelCount = this.totalRideCount - (pageCount - 1) * 2;
 			// Caps the count at two because each page has exactly two model slots.
-			num2 = ((num2 >= 2) ? 2 : num2);
-			for (int i = num; i < num + num2; i++)
+			modelCount = ((modelCount >= 2) ? 2 : modelCount);
+			for (int i = num; i < num + modelCount; i++)
 			{
 				this.LoadModelHandler(i, this.totalRideCount);
 			}

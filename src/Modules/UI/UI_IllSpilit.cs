@@ -164,9 +164,9 @@ namespace Modules.UI
             var num = (pageCount - 1) * 3;
             // Entries left from the start index, capped at 3 on the next line; 7 entries on page 3
             // give 7 - 6 = 1 model.
-            var num1 = totalSpilitCount - (pageCount - 1) * 3;
-            num1 = num1 >= 3 ? 3 : num1;
-            for (var i = num; i < num + num1; i++)
+            var modelCount = totalSpilitCount - (pageCount - 1) * 3;
+            modelCount = modelCount >= 3 ? 3 : modelCount;
+            for (var i = num; i < num + modelCount; i++)
             {
                 LoadModelHandler(i, totalSpilitCount);
             }

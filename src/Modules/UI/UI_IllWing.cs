@@ -100,9 +100,9 @@ namespace Modules.UI
             int index = (pageCount - 1) * 3;
             // Wings left from that index onward, capped at 3 below; e.g. 7 wings on page 3 gives 7
             // - 6 = 1 model.
-            int num2 = this.totalWingCount - ((pageCount - 1) * 3);
-            num2 = (num2 >= 3) ? 3 : num2;
-            for (int i = index; i < (index + num2); i++)
+            int modelCount = this.totalWingCount - ((pageCount - 1) * 3);
+            modelCount = (modelCount >= 3) ? 3 : modelCount;
+            for (int i = index; i < (index + modelCount); i++)
             {
                 this.LoadModelHandler(i, this.totalWingCount);
             }

@@ -93,9 +93,9 @@ namespace Modules.UI
             this.childCount = this.viewTrans.childCount;
             for (int i = 0; i < this.childCount; i++)
             {
-                var tmp = this.viewTrans.GetChild(i).GetComponent<UI_Cell_LoverDiaryContent>();
-                cellList.Add(tmp);
-                tmp.diaryWnd = this;
+                var cell = this.viewTrans.GetChild(i).GetComponent<UI_Cell_LoverDiaryContent>();
+                cellList.Add(cell);
+                cell.diaryWnd = this;
             }
         }
 

@@ -490,25 +490,25 @@ namespace Modules.UI
                 return;
             }
 
-            var temp = CSingleton<ClientRoom>.Singleton.CurrRoomInfo.GetPlayerById(data.inviteRoleId);
-            if (temp != null)
+            var inviter = CSingleton<ClientRoom>.Singleton.CurrRoomInfo.GetPlayerById(data.inviteRoleId);
+            if (inviter != null)
             {
                 // NGUI colour tags tint the inviter's name by sex.
-                string str1 = string.Format(Localization.Get(temp.sextype == (byte)Sex_Type.Boy ? "[0071e4]{0}[-]" : "[ff28c5]{0}[-]"), temp.roleName);
+                string inviterName = string.Format(Localization.Get(inviter.sextype == (byte)Sex_Type.Boy ? "[0071e4]{0}[-]" : "[ff28c5]{0}[-]"), inviter.roleName);
 
                 Item_t_item itemConfig = Config_t_item.Singleton.GetConfig(data.config.f_item);
-                string str2 = null;
+                string askText = null;
                 // An f_type of 1 uses the plain action text, and any other value uses the vehicle
                 // text.
                 if (data.config.f_type != 1)
                 {
-                    str2 = string.Format(Localization.Get("IsAchieveInviteActionByVehicle"), str1, itemConfig.f_Name);
+                    askText = string.Format(Localization.Get("IsAchieveInviteActionByVehicle"), inviterName, itemConfig.f_Name);
                 }
                 else
                 {
-                    str2 = string.Format(Localization.Get("IsAchieveInviteAction"), str1, itemConfig.f_Name);
+                    askText = string.Format(Localization.Get("IsAchieveInviteAction"), inviterName, itemConfig.f_Name);
                 }
-                UIMessageMgr.ShowMessageBoxOKCancel(str2, okCallBack: () =>
+                UIMessageMgr.ShowMessageBoxOKCancel(askText, okCallBack: () =>
                 {
                     CSingleton<ClientRoom>.Singleton.RespAniCardInvite(data.config.f_id, data.inviteRoleId, true);
                     // Accepting one invite empties the queue. The remaining inviters receive no

@@ -385,13 +385,13 @@ namespace Modules.UI
                                 parentObj.transform.localRotation = Quaternion.identity;
                                 parentObj.transform.localScale = Vector3.one;
 
-                                GameObject temp = GameObject.Instantiate<GameObject>(PlatformObject);
-                                temp.transform.parent = parentObj.transform;
-                                temp.transform.localPosition = Vector3.zero;
-                                temp.transform.localRotation = Quaternion.identity;
-                                temp.transform.localScale = Vector3.one;
+                                GameObject platformObj = GameObject.Instantiate<GameObject>(PlatformObject);
+                                platformObj.transform.parent = parentObj.transform;
+                                platformObj.transform.localPosition = Vector3.zero;
+                                platformObj.transform.localRotation = Quaternion.identity;
+                                platformObj.transform.localScale = Vector3.one;
 
-                                PlatformCtrl info = temp.AddComponent<PlatformCtrl>();
+                                PlatformCtrl info = platformObj.AddComponent<PlatformCtrl>();
                                 // PlatformCtrl ignores rank types missing from its data; such
                                 // platforms stay in the list but inactive.
                                 info.InitInfo(key, parentObj.transform, StageCamera);

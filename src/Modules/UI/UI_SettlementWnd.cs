@@ -256,29 +256,29 @@ namespace Modules.UI
                     return s1.rank.CompareTo(s2.rank);
                 }
                 );
-                RoomPlayerData data1 = teamListPlayer[0].playerData;
-                RoomPlayerData data2 = teamListPlayer[1].playerData;
+                RoomPlayerData playerData1 = teamListPlayer[0].playerData;
+                RoomPlayerData playerData2 = teamListPlayer[1].playerData;
                 List<ClientItemData> equipList1 = new List<ClientItemData>();
                 // Item ids that CreateItem cannot resolve are skipped rather than passed on as
                 // nulls.
-                for (int i = 0; i < data1.equipIdList.Count; i++)
+                for (int i = 0; i < playerData1.equipIdList.Count; i++)
                 {
-                    ClientItemData itemData = ClientItemData.CreateItem(data1.equipIdList[i]);
+                    ClientItemData itemData = ClientItemData.CreateItem(playerData1.equipIdList[i]);
                     if (itemData != null)
                     {
                         equipList1.Add(itemData);
                     }
                 }
                 List<ClientItemData> equipList2 = new List<ClientItemData>();
-                for (int i = 0; i < data2.equipIdList.Count; i++)
+                for (int i = 0; i < playerData2.equipIdList.Count; i++)
                 {
-                    ClientItemData itemData = ClientItemData.CreateItem(data2.equipIdList[i]);
+                    ClientItemData itemData = ClientItemData.CreateItem(playerData2.equipIdList[i]);
                     if (itemData != null)
                     {
                         equipList2.Add(itemData);
                     }
                 }
-                var ie = AppInterface.GUIModule.ShowCoupleModels(data1.modelIndex, equipList1, data2.modelIndex, equipList2, (p1, p2) =>
+                var ie = AppInterface.GUIModule.ShowCoupleModels(playerData1.modelIndex, equipList1, playerData2.modelIndex, equipList2, (p1, p2) =>
                 {
                     p1.CreateRoleCamera();
                     playerMode1 = p1;

@@ -88,10 +88,10 @@ namespace Modules.UI
                 HideModel();
 
                 List<ClientItemData> listItemData = new List<ClientItemData>();
-                var temp = CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth();
-                for (int i = 0, count = temp.Count; i < count; ++i)
+                var equipedCloth = CSingleton<ClientClothGroups>.Singleton.GetCurrentEquipedCloth();
+                for (int i = 0, count = equipedCloth.Count; i < count; ++i)
                 {
-                    var clientItemData = temp[i];
+                    var clientItemData = equipedCloth[i];
                     if (clientItemData != null)
                     {
                         listItemData.Add(clientItemData);

@@ -102,9 +102,9 @@ namespace Modules.UI
 
                 for (int i = 0, count = listObj.Count; i < count; ++i)
                 {
-                    var temp = listObj[i].GetComponent<UI_Cell_FriendApply>();
-                    m_ListCell.Add(temp);
-                    temp.cachedGameObject.SetActive(false);
+                    var cell = listObj[i].GetComponent<UI_Cell_FriendApply>();
+                    m_ListCell.Add(cell);
+                    cell.cachedGameObject.SetActive(false);
                 }
             }
 

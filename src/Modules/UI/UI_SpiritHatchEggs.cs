@@ -118,12 +118,12 @@ namespace Modules.UI
         {
             // Only pools of type 1 that are open and whose current time falls in the start/end
             // window are listed, with the default theme first.
-            var temp = Config_t_spirit_hatch_constant.Singleton.Array.Where(s => s.f_PoolType == 1 && s.f_IsOpen == 1 && ConvertStringToDateTime(s.f_HatchStartTime) <= currentTime && ConvertStringToDateTime(s.f_HatchEndTime) >= currentTime).OrderByDescending(s => s.f_DefaultTheme == 1);
+            var openPools = Config_t_spirit_hatch_constant.Singleton.Array.Where(s => s.f_PoolType == 1 && s.f_IsOpen == 1 && ConvertStringToDateTime(s.f_HatchStartTime) <= currentTime && ConvertStringToDateTime(s.f_HatchEndTime) >= currentTime).OrderByDescending(s => s.f_DefaultTheme == 1);
             // One extra page for the trailing default cell; with no open pools this is 1 and both
             // arrows hide.
-            totalPoolCount = temp.ToList().Count + 1;
+            totalPoolCount = openPools.ToList().Count + 1;
 
-            for (int i = 0; i < temp.ToList().Count() + 1; i++)
+            for (int i = 0; i < openPools.ToList().Count() + 1; i++)
             {
                 GameObject go = NGUITools.AddChild(m_Grid.gameObject, cell.gameObject);
                 go.SetActive(true);
@@ -131,9 +131,9 @@ namespace Modules.UI
                 UI_Cell_SpiritHatchPool poolItem = go.GetComponent<UI_Cell_SpiritHatchPool>();
                 // The last index, or every index when no pool matched, loads the default cell with
                 // no config.
-                if (i != temp.ToList().Count && temp.ToList().Count != 0)
+                if (i != openPools.ToList().Count && openPools.ToList().Count != 0)
                 {
-                    poolItem.Load(temp.ToList()[i]);
+                    poolItem.Load(openPools.ToList()[i]);
                     continue;
                 }
                 poolItem.Load();

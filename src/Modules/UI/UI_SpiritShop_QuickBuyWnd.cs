@@ -293,12 +293,12 @@ namespace Modules.UI
             List<RewardItemElem> list = new List<RewardItemElem>();
             for (int i = 0; i < info.Count; i++)
             {
-                RewardItemElem temp = new RewardItemElem();
-                temp.m_nItemID = info[i].m_nHomeItem;
-                temp.m_nCount = info[i].m_nItemNumber;
+                RewardItemElem reward = new RewardItemElem();
+                reward.m_nItemID = info[i].m_nHomeItem;
+                reward.m_nCount = info[i].m_nItemNumber;
                 // The reward window gets a fixed value of -1 for this field on every entry.
-                temp.m_nMatune = -1;
-                list.Add(temp);
+                reward.m_nMatune = -1;
+                list.Add(reward);
             }
 
             // Shows the items received from the buy result, then closes this window.

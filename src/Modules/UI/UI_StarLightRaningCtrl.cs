@@ -52,9 +52,9 @@ namespace Modules.UI
         public void Show()
         {
             bool ranked = CSingleton<ClientActivity>.Singleton.MyRank != 0;
-            string str1 = string.Format("{0}[0EFFBEFF]{1}{2}[-]", Localization.Get("我的排名:"), "NO.", CSingleton<ClientActivity>.Singleton.MyRank);
-            string str2 = string.Format("{0}[0EFFBEFF]{1}[-]", Localization.Get("我的排名:"), Localization.Get("未上榜"));
-            m_LabelMyRank.text = ranked ? str1 : str2;
+            string rankedText = string.Format("{0}[0EFFBEFF]{1}{2}[-]", Localization.Get("我的排名:"), "NO.", CSingleton<ClientActivity>.Singleton.MyRank);
+            string unrankedText = string.Format("{0}[0EFFBEFF]{1}[-]", Localization.Get("我的排名:"), Localization.Get("未上榜"));
+            m_LabelMyRank.text = ranked ? rankedText : unrankedText;
             // The page resets to 0 each time the tab opens, and the first ranked role becomes the
             // highlighted one.
             CSingleton<ClientActivity>.Singleton.CurrPage = 0;

@@ -123,9 +123,9 @@ namespace Modules.UI
             if (entryList.Count > 0)
             {
                 m_grid.repositionNow = true;
-                foreach (var temp in entryList)
+                foreach (var entry in entryList)
                 {
-                    GameObject.Destroy(temp.gameObject);
+                    GameObject.Destroy(entry.gameObject);
                     m_grid.Reposition();
                 }
 
