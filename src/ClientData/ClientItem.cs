@@ -1017,12 +1017,12 @@ namespace ClientData
             {
                 if (this.m_dicItemTypes[itemID].Count > 0 && count <= GetItemAllCount(itemID) && count <= this.m_dicItemTypes[itemID].Count)
                 {
-                    List<ClientItemData> temp = new List<ClientItemData>();
+                    List<ClientItemData> items = new List<ClientItemData>();
                     for (int i = 0; i < count; i++)
                     {
-                        temp.Add(this.m_dicItemTypes[itemID][i]);
+                        items.Add(this.m_dicItemTypes[itemID][i]);
                     }
-                    return temp;
+                    return items;
                 }
             }
             return null;

@@ -281,9 +281,9 @@ namespace ClientData
         {
             foreach (KeyValuePair<long, ClientMailData> pair in m_DicMail)
             {
-                bool b1 = pair.Value.HasItem && !pair.Value.IsGetItem;
-                bool b2 = !pair.Value.IsRead;
-                if (b1 || b2)
+                bool hasUnclaimedItem = pair.Value.HasItem && !pair.Value.IsGetItem;
+                bool isUnread = !pair.Value.IsRead;
+                if (hasUnclaimedItem || isUnread)
                     return true;
             }
             return false;

@@ -401,28 +401,28 @@ namespace ClientData
 			data.m_ListPrices = new List<ClientGoodsPrices>();
 			data.m_DicPrices = new Dictionary<ePriceType, ClientGoodsPrices>();
 
-			ClientGoodsPrices temp = null;
+			ClientGoodsPrices prices = null;
 			if (elem.m_nPrice1 != 0)
 			{
 				// Each tier uses the entry's currency and discounts.
-				temp = ClientGoodsPrices.Create(elem.m_nPrice1, ePriceType.ePriceType_SevenDay, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
-				data.m_ListPrices.Add(temp);
-				data.m_DicPrices.Add(ePriceType.ePriceType_SevenDay, temp);
-				data.m_HighestPrices = temp;
+				prices = ClientGoodsPrices.Create(elem.m_nPrice1, ePriceType.ePriceType_SevenDay, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
+				data.m_ListPrices.Add(prices);
+				data.m_DicPrices.Add(ePriceType.ePriceType_SevenDay, prices);
+				data.m_HighestPrices = prices;
 			}
 			if (elem.m_nPrice2 != 0)
 			{
-				temp = ClientGoodsPrices.Create(elem.m_nPrice2, ePriceType.ePriceType_ThirtyDay, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
-				data.m_ListPrices.Add(temp);
-				data.m_DicPrices.Add(ePriceType.ePriceType_ThirtyDay, temp);
-				data.m_HighestPrices = temp;
+				prices = ClientGoodsPrices.Create(elem.m_nPrice2, ePriceType.ePriceType_ThirtyDay, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
+				data.m_ListPrices.Add(prices);
+				data.m_DicPrices.Add(ePriceType.ePriceType_ThirtyDay, prices);
+				data.m_HighestPrices = prices;
 			}
 			if (elem.m_nPrice3 != 0)
 			{
-				temp = ClientGoodsPrices.Create(elem.m_nPrice3, ePriceType.ePriceType_Permanent, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
-				data.m_ListPrices.Add(temp);
-				data.m_DicPrices.Add(ePriceType.ePriceType_Permanent, temp);
-				data.m_HighestPrices = temp;
+				prices = ClientGoodsPrices.Create(elem.m_nPrice3, ePriceType.ePriceType_Permanent, data.m_CurrencyType, elem.m_nDiscount, elem.m_nCarnivalDiscount);
+				data.m_ListPrices.Add(prices);
+				data.m_DicPrices.Add(ePriceType.ePriceType_Permanent, prices);
+				data.m_HighestPrices = prices;
 			}
 
 			return data;
