@@ -63,12 +63,10 @@ public class UI_Cell_LockLevel : UI_CellDrag
         // previous funcId and action because those are assigned below.
         m_Toggle.value = check;
         m_FuncId = funcId;
-        StringBuilder str1 = new StringBuilder(icon);
         // Sprite names are the icon base plus "_nor" or "_sel"; both sprites must exist in the
         // atlas.
-        m_SpriteIcon.spriteName = str1.Append("_nor").ToString();
-        StringBuilder str2 = new StringBuilder(icon);
-        m_SpriteIconSelect.spriteName = str2.Append("_sel").ToString();
+        m_SpriteIcon.spriteName = new StringBuilder(icon).Append("_nor").ToString();
+        m_SpriteIconSelect.spriteName = new StringBuilder(icon).Append("_sel").ToString();
         m_LblName.text = sName;
         m_BuildingType = buildingType;
         m_Action = action;
