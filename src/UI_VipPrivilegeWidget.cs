@@ -582,10 +582,10 @@ public class UI_VipPrivilegeWidget : UI_BaseWidget
                 stringBuilder.AppendLine(string.Format(Localization.Get("特权{0}：精灵孵化商店的刷新次数：[42FC64]{1}[-]"), num++, item_t_vip.f_RefreshNumOfSpiritExchange + item_t_vip.f_RefreshNumOfSpiritExchange_Free));
             }
             // The "contains all of VIP n-1" line is skipped for VIP1, where n - 1 = 0.
-            int num2 = (int)(this.SelectedLevel - 1u);
-            if (num2 > 0)
+            int previousLevel = (int)(this.SelectedLevel - 1u);
+            if (previousLevel > 0)
             {
-                stringBuilder.AppendLine(string.Format(Localization.Get("特权{0}：含有VIP{1}的全部内容"), num++, num2));
+                stringBuilder.AppendLine(string.Format(Localization.Get("特权{0}：含有VIP{1}的全部内容"), num++, previousLevel));
             }
             if (this.SelectedLevel == 5u)
             {

@@ -811,20 +811,20 @@ namespace Dance.MusicTool
         /// </summary>
         private VOSNote FindNextNote()
         {
-            VOSNote temp = null;
-            while (temp == null && noteQueue.Count > 0)
+            VOSNote foundNote = null;
+            while (foundNote == null && noteQueue.Count > 0)
             {
                 VOSNote queueNote = noteQueue.Dequeue();
                 if (queueNote.Channel != eVOSChannel.Type)
                 {
-                    temp = queueNote;
+                    foundNote = queueNote;
                 }
                 else
                 {
                     typeQueue.Enqueue(queueNote);
                 }
             }
-            return temp;
+            return foundNote;
         }
 
 
