@@ -150,9 +150,9 @@ namespace Dance.MusicTool
             nextNote = null;
 
             List<BubbleNote> selectedNotes = null;
-            if (difficulty == 1)
+            if (difficulty == (int)SongLevel.Easy)
                 selectedNotes = musicData.EasyBubbleNotes;
-            else if (difficulty == 2)
+            else if (difficulty == (int)SongLevel.Normal)
                 selectedNotes = musicData.NormalBubbleNotes;
             else
                 selectedNotes = musicData.HardBubbleNotes;

@@ -98,17 +98,17 @@ namespace Dance.MusicTool
             InitNoteSkins();
             ClearData();
 
-            if (difficulty == 1)
+            if (difficulty == (int)SongLevel.Easy)
             {
-                noteList = _vosMusicData.GetScoreNotes(1);
+                noteList = _vosMusicData.GetScoreNotes((int)SongLevel.Easy);
             }
-            else if (difficulty == 2)
+            else if (difficulty == (int)SongLevel.Normal)
             {
-                noteList = _vosMusicData.GetScoreNotes(2);
+                noteList = _vosMusicData.GetScoreNotes((int)SongLevel.Normal);
             }
             else
             {
-                noteList = _vosMusicData.GetScoreNotes(3);
+                noteList = _vosMusicData.GetScoreNotes((int)SongLevel.Hard);
             }
 
             float[] _judges = Config_t_system_config.Singleton.VOSJudgeRange;
