@@ -61,7 +61,7 @@ namespace Modules.UI
                 Material = GameHelper.ParseReward(Config.f_MaterialNeed);
                 // A role sex of 0 selects the male reward list; any other value selects the female
                 // one.
-                RewardList = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.RoleSex == 0 ? GameHelper.ParseRewards(Config.f_RewardMale) : GameHelper.ParseRewards(Config.f_RewardFemale);
+                RewardList = UnityGMClient.Network.Utility.CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.RoleSex == ClientData.Sex_Type.Boy ? GameHelper.ParseRewards(Config.f_RewardMale) : GameHelper.ParseRewards(Config.f_RewardFemale);
 
                 // Show
                 FromItem.ShowItem(Material, true, true, false, false);

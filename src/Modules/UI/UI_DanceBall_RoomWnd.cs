@@ -608,7 +608,7 @@ namespace Modules.UI
             {
                 // The name colour depends on sextype: 0 uses the first colour, any other value the
                 // second.
-                string inviteName = string.Format(Localization.Get(playerInfo.sextype == 0 ? ("[0071e4]{0}[-]") : ("[ff28c5]{0}[-]")), playerInfo.roleName);
+                string inviteName = string.Format(Localization.Get(playerInfo.sextype == Sex_Type.Boy ? ("[0071e4]{0}[-]") : ("[ff28c5]{0}[-]")), playerInfo.roleName);
                 Item_t_item item = Config_t_item.Singleton.GetConfig(data.config.f_item);
                 string str = null;
                 // f_type 1 uses the plain action prompt; any other type uses the vehicle variant.

@@ -111,7 +111,7 @@ public class UI_FirstRechargeWnd : UI_AutoSortDepthWnd {
             {
                 // This clears the wait indicator before the reward popup is shown.
                 UIMessageMgr.ShowMsgWait(false,"");
-                UI_ItemRewardWnd.ShowItemRewardWnd(ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem, UIFlag.ui_vip);
+                UI_ItemRewardWnd.ShowItemRewardWnd(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem, UIFlag.ui_vip);
                 // Listeners such as UI_NewGiftWnd react to this broadcast by re-checking their own
                 // claim state.
                 Messenger.Broadcast("OnRefreshRechargeInfo");
@@ -184,7 +184,7 @@ public class UI_FirstRechargeWnd : UI_AutoSortDepthWnd {
     {
         UIMessageMgr.ShowMsgWait(true, "");
         Item_t_RechargeFirst config = Config_t_RechargeFirst.Singleton.Array[0];
-        List<GameHelper.RewardItem> parseRewards = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_MaleRewardItem : config.f_FeMaleRewardItem);
+        List<GameHelper.RewardItem> parseRewards = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? config.f_MaleRewardItem : config.f_FeMaleRewardItem);
 
         ClientItemData[] rewards = new ClientItemData[parseRewards.Count];
         for (int i = 0; i < parseRewards.Count; i++)

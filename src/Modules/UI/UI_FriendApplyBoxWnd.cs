@@ -69,7 +69,7 @@ namespace Modules.UI
             {
                 // Sex 0 shows the name in blue and other values in pink, as NGUI colour tags. The
                 // result is wrapped in grey body text.
-                string namestr = string.Format(CurrData.Sex == 0 ? ("[0071e4]{0}[-]") : ("[ff28c5]{0}[-]"), CurrData.Name);
+                string namestr = string.Format(CurrData.Sex == Sex_Type.Boy ? ("[0071e4]{0}[-]") : ("[ff28c5]{0}[-]"), CurrData.Name);
                 namestr = string.Format(Localization.Get("Friend_IsAcceptFriendApply"), namestr);
                 namestr = string.Format("[505050]{0}[-]", namestr);
                 contentLbl.text = namestr;

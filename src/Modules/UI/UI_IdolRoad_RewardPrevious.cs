@@ -50,7 +50,7 @@ namespace Modules.UI
                 List<GameHelper.RewardItem> rewardList;
 
                 // RoleSex 0 selects the male lists, any other value the female ones.
-                if (CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.RoleSex == 0)
+                if (CSingleton<ClientData.ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy)
                 {
                     conditionList = curChapter.MaleGetRewardConditionList;
                     rewardList = curChapter.MaleRewardList;

@@ -50,7 +50,7 @@ namespace Modules.UI
             this.config = config;
             gameObject.SetActive(true);
             uint itemID = 0;
-            if (sex == 0)
+            if (sex == Sex_Type.Boy)
             {
                 itemID = config.MaleComposeIDList[0];
                 Name.text = config.f_MaleName;
@@ -93,7 +93,7 @@ namespace Modules.UI
             // live), not owned (button greyed and its collider off).
             List<uint> handBook = CSingleton<ClientItem>.Singleton.FinishHandBookList;
             uint handbookID = config.f_IllustratedHandbookID;
-            uint itemID = sex == 0 ? config.MaleComposeIDList[0] : config.FeMaleComposeIDList[0];
+            uint itemID = sex == Sex_Type.Boy ? config.MaleComposeIDList[0] : config.FeMaleComposeIDList[0];
             //已领取
             if (handBook.Contains(handbookID))
             {
@@ -160,7 +160,7 @@ namespace Modules.UI
                 // The reward count is the sex-specific reward string; uint.Parse throws if that
                 // string is empty or not a number.
                 reward.m_nItemID = 25;
-                reward.m_nCount = uint.Parse(sex == 0 ? config.MaleReward : config.FeMaleReward);
+                reward.m_nCount = uint.Parse(sex == Sex_Type.Boy ? config.MaleReward : config.FeMaleReward);
                 reward.m_nMatune = -1;
                 List<RewardItemElem> rewardItems = new List<RewardItemElem>();
                 rewardItems.Add(reward);

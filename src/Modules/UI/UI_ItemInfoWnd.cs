@@ -662,7 +662,7 @@ namespace Modules.UI
                         {
                             // Sex value 0 picks the male group of the footprint, any other value
                             // the female group.
-                            suitItems.AddRange(Config_t_equip.Singleton.GetSuit(m_SelfCharacter.model.PlayerSex == 0 ? trackItem.f_Group_Male : trackItem.f_Group_Female));
+                            suitItems.AddRange(Config_t_equip.Singleton.GetSuit(m_SelfCharacter.model.PlayerSex == Sex_Type.Boy ? trackItem.f_Group_Male : trackItem.f_Group_Female));
                         }
                         else
                         {

@@ -62,7 +62,7 @@ namespace Modules.UI
                     dicData[selfID].nameColor = new Color32(84, 154, 1, byte.MaxValue);
                 }
             }
-            else if (CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0)
+            else if (CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy)
             {
                 dicData[selfID].nameColor = new Color32(24, 170, byte.MaxValue, byte.MaxValue);
                 dicData[coupleID].nameColor = new Color32(byte.MaxValue, 59, 128, byte.MaxValue);

@@ -1022,7 +1022,7 @@ namespace Modules.UI
                 CurCharacter.DestroyRoleCamera();
             }
             // The sex toggles by its byte value. 0 becomes Girl and any other value becomes Boy.
-            m_SelectedSex = m_SelectedSex == 0 ? Sex_Type.Girl : Sex_Type.Boy;
+            m_SelectedSex = m_SelectedSex == Sex_Type.Boy ? Sex_Type.Girl : Sex_Type.Boy;
             m_SpriteSex.spriteName = "sex_" + ((byte)m_SelectedSex).ToString();
 
             // Fitting data is rebuilt for the new sex before the list refresh, because

@@ -105,7 +105,7 @@ public class UI_NewGiftWnd : UI_AutoSortDepthWnd {
         m_TexTitle.SetMainTexture("NewGift", "new_gift_title", true, true, false);
         m_TexDes.SetMainTexture("NewGift", "new_gift_des", true, true, false);
         m_TexDes1.SetMainTexture("NewGift", "new_gift_des1", true, true, false);
-        List<RewardItemElem> itemList = GameHelper.ParseRewardItems(ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem);
+        List<RewardItemElem> itemList = GameHelper.ParseRewardItems(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem);
 
         List<ClientItemData> clothList = new List<ClientItemData>();
         // m_CellNewGift is indexed by reward position, so the serialized array must have at least
@@ -155,7 +155,7 @@ public class UI_NewGiftWnd : UI_AutoSortDepthWnd {
             ClientVIP.Singleton.ReceiveFirstChargeReward(2, () =>
             {
                 UIMessageMgr.ShowMsgWait(false, "");
-                UI_ItemRewardWnd.ShowItemRewardWnd(ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem);
+                UI_ItemRewardWnd.ShowItemRewardWnd(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? Config.f_MaleRewardItem : Config.f_FeMaleRewardItem);
                 Close();
                 m_CharacterTextureCtrl.TargetPlayer.Destroy();
                 m_CharacterTextureCtrl.TargetPlayer.DestroyRoleCamera();

@@ -624,7 +624,7 @@ namespace Modules.UI
                 var sex = ClientPlayer.Singleton.RoleInfo.RoleSex;
 
                 var bossConfig = Config_t_star_sign_boss.Singleton.GetConfig(data.Config.f_BossID);
-                string dropIDStr = sex == 0 ? bossConfig.f_Fight_Boss_DropID_M : bossConfig.f_Fight_Boss_DropID_F;
+                string dropIDStr = sex == Sex_Type.Boy ? bossConfig.f_Fight_Boss_DropID_M : bossConfig.f_Fight_Boss_DropID_F;
 
                 UI_ItemRewardPreviewWnd.Create(
                     GameHelper.ParseItemList(Config_t_drop.Singleton

@@ -232,7 +232,7 @@ public class UI_SpecialGiftWnd : UI_AutoSortDepthWnd
 
     void ResetRewards(Item_t_activity_recharge_shopping1 config, GameObject obj, UIGrid grid)
     {
-        List<GameHelper.RewardItem> rewardItems = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_RewardM : config.f_RewardF);
+        List<GameHelper.RewardItem> rewardItems = GameHelper.ParseRewards(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? config.f_RewardM : config.f_RewardF);
         for (int i = 0; i < rewardItems.Count; i++)
         {
             GameHelper.RewardItem rewardItem = rewardItems[i];
@@ -303,7 +303,7 @@ public class UI_SpecialGiftWnd : UI_AutoSortDepthWnd
         // matches, config is null.
         Item_t_activity_recharge_shopping1 config = System.Array.Find(Config_t_activity_recharge_shopping1.Singleton.Array, (c) => { return c.f_ActivityID == ClientData.ClientActivity.Singleton.SpecialGiftActivityID && c.f_RechargeID == chargeID; });
         //弹出奖励界面
-        UI_ItemRewardWnd.Create(GameHelper.ParseRewardItems(global::ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? config.f_RewardM : config.f_RewardF));
+        UI_ItemRewardWnd.Create(GameHelper.ParseRewardItems(global::ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? config.f_RewardM : config.f_RewardF));
     }
 
     public override void OnHideWnd()

@@ -131,7 +131,7 @@ namespace Modules.UI
             // A RoleSex of 0 picks the M equipment list, any other value the F list. Entries are
             // separated by '|', and each must parse as a uint or uint.Parse throws, for example on
             // an empty entry.
-            string[] arrEquipID = (ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex==0? config.f_BossEquipM:config.f_f_BossEquipF).Split('|');//人物装配id
+            string[] arrEquipID = (ClientData.ClientPlayer.Singleton.RoleInfo.RoleSex==ClientData.Sex_Type.Boy? config.f_BossEquipM:config.f_f_BossEquipF).Split('|');//人物装配id
             for (int i = 0, imax = arrEquipID.Length; i < imax; i++)
             {
                 listItem.Add(ClientData.ClientItemData.CreateItem(uint.Parse(arrEquipID[i])));//装备item

@@ -538,7 +538,7 @@ namespace Modules.UI
             // Finds the master-active row whose active value equals the reward ID sent back.
             var table = Config_t_master_active.Singleton.Array.FirstOrDefault(s => s.f_ActiveValue == activeId);
             var rewardItemElemList =
-                GameHelper.ParseRewardItems(ClientPlayer.Singleton.RoleInfo.RoleSex == 0
+                GameHelper.ParseRewardItems(ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy
                     ? table.f_RewardMale
                     : table.f_RewardFemale);
             UI_ItemRewardWnd.Create(rewardItemElemList);

@@ -71,7 +71,7 @@ namespace Modules.UI
             string outOfPrintStr = null;
             Item_t_wish_pool poolConfig = Config_t_wish_pool.Singleton.GetConfig(themeID);
             // Sex 0 reads the male drop and display lists; any other value reads the female lists.
-            if (CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0)
+            if (CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy)
             {
                 dropDataStr = poolConfig.f_RoutineDropMaleID;
                 outOfPrintStr = poolConfig.f_SpecialDisplayMaleID;

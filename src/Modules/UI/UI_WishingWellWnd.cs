@@ -945,7 +945,7 @@ namespace Modules.UI
             if(item != null)
             {
                 // RoleSex 0 picks the male list, and any other value picks the female list.
-                List<uint> configList = ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? item.FirstDisplayMaleList : item.FirstDisplayFemaleList;
+                List<uint> configList = ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? item.FirstDisplayMaleList : item.FirstDisplayFemaleList;
                 for (int i = 0; i < configList.Count; i++)
                 {
                     if(ClientItem.Singleton.GetItemAllCount(configList[i]) == 0)//没有道具
@@ -1183,7 +1183,7 @@ namespace Modules.UI
                     {
                         UI_FirstShowWnd.CreateUI(new UI_FirstShowWnd.FirstShowParam
                         {
-                            equipIDs = ClientPlayer.Singleton.RoleInfo.RoleSex == 0 ? configInfo.FirstDisplayMaleList : configInfo.FirstDisplayFemaleList,
+                            equipIDs = ClientPlayer.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? configInfo.FirstDisplayMaleList : configInfo.FirstDisplayFemaleList,
                             firstShowIDs = firstShowIds,
                         });
                     }

@@ -1136,7 +1136,7 @@ namespace Modules.UI
                     {
                         UI_FirstShowWnd.CreateUI(new UI_FirstShowWnd.FirstShowParam
                         {
-                            equipIDs = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0
+                            equipIDs = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy
                                     ? gift.FirstDisplayMaleList
                                     : gift.FirstDisplayFemaleList,
                             firstShowIDs = notontained

@@ -364,7 +364,7 @@ namespace Modules.UI
                                var v = Config_t_RechargeFirst.Singleton.Array[1];
                                // RoleSex 0 selects the male reward list; any other value selects
                                // the female list.
-                               UI_ItemRewardWnd.ShowItemRewardWnd(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0 ? v.f_MaleRewardItem : v.f_FeMaleRewardItem, UIFlag.none);
+                               UI_ItemRewardWnd.ShowItemRewardWnd(CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy ? v.f_MaleRewardItem : v.f_FeMaleRewardItem, UIFlag.none);
                            }
                        );
                 }

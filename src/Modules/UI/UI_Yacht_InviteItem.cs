@@ -79,7 +79,7 @@ namespace Modules.UI
             m_PlayerName.text = data.name;
             m_PlayerLevel.text = "lv." + data.level.ToString();
             m_PlayerLocal.text = data.posName;
-            m_Sex.spriteName = data.sexType == 0 ? "Sex_0" : "Sex_1";
+            m_Sex.spriteName = data.sexType == Sex_Type.Boy ? "Sex_0" : "Sex_1";
             m_CheckBox.value = false;
 
             // Uses the previous row's state until CheckColdDown below recomputes it for this

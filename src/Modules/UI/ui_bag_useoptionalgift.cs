@@ -216,7 +216,7 @@ namespace Modules.UI
             }
 
             // Reward lists differ by the character's sex, and RoleSex 0 picks the male list.
-            string _randomItemStr = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0
+            string _randomItemStr = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy
                 ? _data.f_RewardMaleItem
                 : _data.f_RewardFemaleItem;
             List<GameHelper.RewardItem> _rewardItems = GameHelper.ParseRewards(_randomItemStr);

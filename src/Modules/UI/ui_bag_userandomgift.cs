@@ -193,7 +193,7 @@ namespace Modules.UI {
             // here.
             Item_t_gift _giftCfg = Config_t_gift.Singleton.GetConfig(m_ItemID);
             List<ClientItemData> showReward = new List<ClientItemData>();
-            List<uint> dropIds = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0
+            List<uint> dropIds = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy
                 ? _giftCfg.DropMaleIds
                 : _giftCfg.DropFemaleId;
             for (int i = 0; i < dropIds.Count; i++)
@@ -293,7 +293,7 @@ namespace Modules.UI {
             Item_t_gift _giftCfg = Config_t_gift.Singleton.GetConfig(m_ItemID);
             if (_giftCfg != null)
             {
-                List<uint> showIdList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == 0
+                List<uint> showIdList = CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleSex == Sex_Type.Boy
                     ? _giftCfg.FirstDisplayMaleList
                     : _giftCfg.FirstDisplayFemaleList;
                 for (int i = 0; i < showIdList.Count; i++)
