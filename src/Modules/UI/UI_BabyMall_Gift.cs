@@ -204,7 +204,7 @@ namespace Modules.UI
                     // Sex 0 reads the male preview list, anything else the female one. Entries are
                     // '|'-separated item IDs, and uint.Parse throws on an empty or non-numeric
                     // entry.
-                    string[] previewList = (int) curSexType == 0 ? giftData.f_PreviewIDM.Split('|') : giftData.f_PreviewIDF.Split('|');
+                    string[] previewList = curSexType == Sex_Type.Boy ? giftData.f_PreviewIDM.Split('|') : giftData.f_PreviewIDF.Split('|');
                     for (int i = 0; i < previewList.Length; i++)
                     {
                         var tempItem = ClientItemData.CreateItem(uint.Parse(previewList[i]));
@@ -286,7 +286,7 @@ namespace Modules.UI
                 Item_t_gift configData = Config_t_gift.Singleton.GetConfig(giftListData[index].ItemID);
                 // Rewards are merged across all drop tables for the current sex, keeping the first
                 // entry of each ItemID. For example, tables {A,B} and {B,C} list A, B, C.
-                List<uint> dropId = (int)curSexType == 0 ? configData.DropMaleIds : configData.DropFemaleId;
+                List<uint> dropId = curSexType == Sex_Type.Boy ? configData.DropMaleIds : configData.DropFemaleId;
                 var repeatFilter = new HashSet<uint>();
                 rewardItemList.Clear();
                 for (int i = 0; i < dropId.Count; i++)

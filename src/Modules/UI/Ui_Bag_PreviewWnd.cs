@@ -223,7 +223,7 @@ namespace Modules.UI
                     // Maps the player's own sex to the f_SexNeed value it should have (0 when
                     // RoleSex is 0, otherwise 1). Group items whose f_SexNeed differs are kept as
                     // the other sex's version of the same outfit.
-                    int count = ((int)m_SelfSex == 0) ? 0 : 1;
+                    int count = (m_SelfSex == Sex_Type.Boy) ? 0 : 1;
                     foreach (var item in otherEquipList)
                     {
                         if (Config_t_item.Singleton.GetConfig(item.f_ItemID).f_SexNeed != count)
@@ -246,10 +246,10 @@ namespace Modules.UI
             isShowSpirit = false;
             m_SelectedSex = m_SelfSex;
             m_FittingLogic.InitData(m_SelectedSex);
-            m_Sex = ((int)m_SelectedSex == 0) ? "man" : "woman";
+            m_Sex = (m_SelectedSex == Sex_Type.Boy) ? "man" : "woman";
             // The couple partner id depends on the selected sex. It is used both as the
             // Config_t_default_fashion key and as the partner model passed to ShowCoupleModels.
-            m_CoupleID = ((int)m_SelectedSex == 0) ? (uint)3 : (uint)1;
+            m_CoupleID = (m_SelectedSex == Sex_Type.Boy) ? (uint)3 : (uint)1;
             m_Btn_SwitchSex.spriteName = "sex_" + m_Sex;
             m_Btn_SwitchRideMode.spriteName = isShowRide ? "single_ride" : "hide_ride";
             m_Btn_SwitchFlyMode.spriteName = isShowWing ? "fly" : "hide_fly";
@@ -394,11 +394,11 @@ namespace Modules.UI
                         m_CharacterCtrl.ui_Tx.enabled = true;
                         // Models with PlayerSex 0 have their local scale forced to one after
                         // loading.
-                        if ((int)_selfCharacter.model.PlayerSex == 0)
+                        if (_selfCharacter.model.PlayerSex == Sex_Type.Boy)
                         {
                             _selfCharacter.model.transform.localScale = Vector3.one;
                         }
-                        if ((int)_coupleCharacter.model.PlayerSex == 0)
+                        if (_coupleCharacter.model.PlayerSex == Sex_Type.Boy)
                         {
                             _coupleCharacter.model.transform.localScale = Vector3.one;
                         }
@@ -428,11 +428,11 @@ namespace Modules.UI
                         _coupleCharacter.PutOffOneCostumes(wingData, false);
                         m_CharacterCtrl.TargetPlayer = _otherCharacter;
                         m_CharacterCtrl.ui_Tx.enabled = true;
-                        if ((int)_otherCharacter.model.PlayerSex == 0)
+                        if (_otherCharacter.model.PlayerSex == Sex_Type.Boy)
                         {
                             _otherCharacter.model.transform.localScale = Vector3.one;
                         }
-                        if ((int)_coupleCharacter.model.PlayerSex == 0)
+                        if (_coupleCharacter.model.PlayerSex == Sex_Type.Boy)
                         {
                             _coupleCharacter.model.transform.localScale = Vector3.one;
                         }
@@ -673,8 +673,8 @@ namespace Modules.UI
             }
             // The flip happens after reloading, so m_SelectedSex now holds the sex being switched
             // to.
-            m_SelectedSex = ((int)m_SelectedSex == 0) ? Sex_Type.Girl : Sex_Type.Boy;
-            m_Sex = ((int)m_SelectedSex == 0) ? "man" : "woman";
+            m_SelectedSex = (m_SelectedSex == Sex_Type.Boy) ? Sex_Type.Girl : Sex_Type.Boy;
+            m_Sex = (m_SelectedSex == Sex_Type.Boy) ? "man" : "woman";
 
             m_FittingLogic.InitData(m_SelectedSex);
 
