@@ -258,7 +258,7 @@ namespace Modules.UI
                 // The third argument is _preFlag when it equals 0, and the personal info window,
                 // which opened the illustration with a flag, otherwise.
                 UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration,
-                    _preFlag == 0 ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag, UIID);
+                    _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag, UIID);
             }
             else
             {

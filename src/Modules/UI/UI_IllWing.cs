@@ -137,7 +137,7 @@ namespace Modules.UI
             // When the previous screen was the illustration screen, it is reopened with extra
             // routing data built from _preFlag; otherwise _preFlag alone is passed back.
             if (PreUIID == UIFlag.ui_illustration)
-                UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == 0 ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag, UIID);
+                UIManager.ShowUISync(UIFlag.ui_illustration, UIFlag.ui_illustration, _preFlag == UIFlag.none ? _preFlag : UIFlag.ui_personal_info_new, false, _preFlag, UIID);
             else
                 UIManager.ShowUISync(UIFlag.ui_illustration, (object)_preFlag);
         }

@@ -795,7 +795,7 @@ namespace Modules.UI
             // From the crafting or dyeing tab, close first returns to the menu. If the window was
             // opened with m_Return set, it closes the window too, and the tag is still reset to
             // None.
-            if (m_CurrTagType != 0)
+            if (m_CurrTagType != TagType.None)
             {
                 if (m_SynthesisEnter != null && m_SynthesisEnter.m_Return)
                 {
