@@ -78,7 +78,7 @@ namespace Modules.UI
         {
             CSingleton<ClientBaby>.Singleton.ExecuteBabyAction(m_babyID, self.Config.f_id, res =>
             {
-                if (res == 0)
+                if (res == EExecuteActionRes.EExecuteActionRes_Success)
                 {
                     Hide();
                 }
