@@ -187,6 +187,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnOnlineFriendWhosePlaceIsNotKnownCannotBeLocated()
+        {
+            ReachTheWorld("playerB");
+            using (OtherPlayer anna = new OtherPlayer(m_Server.Port, "playerA", "Anna"))
+            {
+                anna.Send(new GameMsg_C2S_FriendApply { m_listRoleID = { CSingleton<ClientPlayer>.Singleton.RoleInfo.RoleID } });
+                Click(Showing(UIFlag.ui_friend_apply_box), "okBtn");
+                Assert.True(FramesUntil(() => CSingleton<ClientFriend>.Singleton.IsFriend(anna.Role.m_nRoleID)));
+                ClickNamed("m_BtnSociety");
+                UIWndBase society = Showing(UIFlag.ui_society);
+                // The friends page shows Anna, online; the server names no place for her, so the
+                // place shows empty and the locate button takes no touch.
+                Transform model = society.GetComponentInChildren<UI_Society_Friend>().transform.Find("m_ModelCtrl");
+                Assert.True(FramesUntil(() => model.Find("m_CharacterCtr").GetComponent<UICharacterTextureCtrl>().TargetPlayer != null));
+                Assert.True(model.Find("m_LblPos").gameObject.activeSelf);
+                Assert.False(model.Find("m_BtnFindTa").GetComponent<Collider>().enabled);
+            }
+        }
+
+        [Fact]
         public void AFriendRequestStillWaitsOnTheRequestsTabAfterAnotherTab()
         {
             ReachTheWorld("playerB");

@@ -188,9 +188,6 @@ namespace Modules.UI
                 {
                     m_LblPos.cachedGameObject.SetActive(true);
                     m_LblPos.text = info.GetPositionString(out canTrace);
-                    // The out value from GetPositionString is overwritten here, so any online
-                    // target with tracing open can be located.
-                    canTrace = true;
                 }
             }
 
