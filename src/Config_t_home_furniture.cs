@@ -247,12 +247,11 @@ public class Config_t_home_furniture : ScriptableObject
         List<uint> items = new List<uint>();
         switch (type)
         {
-            // StyleFloor reads WallPaper and StyleWall reads FloorMat.
             case FurnitureShow.StyleFloor:
-                items.AddRange(m_TypeDic[FurnitureType.WallPaper]);
+                items.AddRange(m_TypeDic[FurnitureType.FloorMat]);
                 break;
             case FurnitureShow.StyleWall:
-                items.AddRange(m_TypeDic[FurnitureType.FloorMat]);
+                items.AddRange(m_TypeDic[FurnitureType.WallPaper]);
                 break;
             case FurnitureShow.StylePos:
                 // Only style tab that depends on roomId; door items are grouped per room.

@@ -61,5 +61,20 @@ namespace Game.Tests
             Assert.False(table.IsOpenNewFunc(8, 9, opened));
             Assert.Empty(opened);
         }
+
+        [Fact]
+        public void FloorStyleTabListsTheFloorMatsAndWallStyleTabTheWallpapers()
+        {
+            var table = ScriptableObject.CreateInstance<Config_t_home_furniture>();
+            table.Array = new[]
+            {
+                new Item_t_home_furniture { f_ItemID = 1, f_FurnitureType = (byte)Room.FurnitureType.FloorMat, f_FurnitureSize = "1,1" },
+                new Item_t_home_furniture { f_ItemID = 2, f_FurnitureType = (byte)Room.FurnitureType.WallPaper, f_FurnitureSize = "1,1" },
+            };
+            var counts = new System.Collections.Generic.Dictionary<uint, int>();
+
+            Assert.Equal(new uint[] { 1 }, table.GetFurnitureInfosByType(Room.FurnitureShow.StyleFloor, Room.FurnitureFilter.CanNotBuy, Room.FurnitureSort.Default, counts, 1, 1));
+            Assert.Equal(new uint[] { 2 }, table.GetFurnitureInfosByType(Room.FurnitureShow.StyleWall, Room.FurnitureFilter.CanNotBuy, Room.FurnitureSort.Default, counts, 1, 1));
+        }
     }
 }
