@@ -67,7 +67,7 @@ public class Item_t_wish_pool
 			if (f_CoverageType == 1)
 			{
 				bool isInDay = false;
-				int wday = (int)dt.DayOfWeek;
+				int wday = dt.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)dt.DayOfWeek;
 				for (int i = 0; i < timeDays.Length; i++)
 				{
 					if (timeDays[i] == wday)
@@ -113,7 +113,7 @@ public class Item_t_wish_pool
 	
 	/// <summary>
 	/// Runs only while beginTime is empty, so the parse happens once. Type 1 entries are weekday
-	/// numbers compared with DayOfWeek, where 0 is Sunday. f_OpenTimePeriod is
+	/// numbers from 1 (Monday) to 7 (Sunday). f_OpenTimePeriod is
 	/// "begin,end|begin,end"; a malformed part leaves a zero-length window that never matches.
 	/// </summary>
 	void InitUpProbabilityTimeData()

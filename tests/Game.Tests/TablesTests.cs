@@ -76,5 +76,17 @@ namespace Game.Tests
             Assert.Equal(new uint[] { 1 }, table.GetFurnitureInfosByType(Room.FurnitureShow.StyleFloor, Room.FurnitureFilter.CanNotBuy, Room.FurnitureSort.Default, counts, 1, 1));
             Assert.Equal(new uint[] { 2 }, table.GetFurnitureInfosByType(Room.FurnitureShow.StyleWall, Room.FurnitureFilter.CanNotBuy, Room.FurnitureSort.Default, counts, 1, 1));
         }
+
+        [Fact]
+        public void WishPoolRaisesItsOddsOnTheListedWeekdaysWithSundayAsSeven()
+        {
+            var pool = new Item_t_wish_pool { f_CoverageType = 1, f_CoverageDate = "6|7", f_OpenTimePeriod = "10:00:00,12:00:00" };
+            // 1 June 2024 is a Saturday, the 2nd a Sunday, the 3rd a Monday
+            Func<int, int> at11 = day => (int)Common.CommonFunc.ConvertDateTimeInt(new DateTime(2024, 6, day, 11, 0, 0, DateTimeKind.Local));
+
+            Assert.True(pool.IsInUpProbabilityTime(at11(1)));
+            Assert.True(pool.IsInUpProbabilityTime(at11(2)));
+            Assert.False(pool.IsInUpProbabilityTime(at11(3)));
+        }
     }
 }
