@@ -29,7 +29,7 @@ public class LocalizationManager
             Debug.Log(ta.text);
             foreach (var item in tatext.Split(char.Parse("\n")))
             {
-                if (item != null)
+                if (item.Contains("#"))
                 {
                     var keyvalue = item.Split(char.Parse("#"));
                     dic.Add(keyvalue[0], keyvalue[1]);
@@ -48,7 +48,7 @@ public class LocalizationManager
                 string tatext = ta.text;
                 foreach (var item in tatext.Split(char.Parse("\n")))
                 {
-                    if (item != null)
+                    if (item.Contains("#"))
                     {
                         var keyvalue = item.Split(char.Parse("#"));
                         dic.Add(keyvalue[0], keyvalue[1]);

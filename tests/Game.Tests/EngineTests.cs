@@ -47,7 +47,7 @@ namespace Game.Tests
         {
             var data = Path.Combine(Path.GetTempPath(), "engine-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(data, "Resources", "MGSDKlan"));
-            File.WriteAllText(Path.Combine(data, "Resources", "MGSDKlan", "en.txt"), "BEGetCode#Get code\nBETextError1#Wrong code");
+            File.WriteAllText(Path.Combine(data, "Resources", "MGSDKlan", "en.txt"), "BEGetCode#Get code\nBETextError1#Wrong code\n");
             var dataPath = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
             Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
             var go = new GameObject("Label", typeof(Text));
@@ -67,6 +67,15 @@ namespace Game.Tests
                 localized.key = "NoSuchKey";
                 EngineLoop.Frame(0.02f);
                 Assert.Equal("", label.text);
+
+                // the language button's switch reads the new language's file; a line without '#' is skipped
+                File.WriteAllText(Path.Combine(data, "Resources", "MGSDKlan", "de.txt"), "BEGetCode#Code holen\nDeutsch\nBETextError1#Falscher Code\n");
+                LocalizationManager.language = "de";
+                LocalizationManager.dic.Clear();
+                LocalizationManager.GetInstance.newlanguage();
+                localized.key = "BETextError1";
+                EngineLoop.Frame(0.02f);
+                Assert.Equal("Falscher Code", label.text);
             }
             finally
             {
