@@ -206,6 +206,46 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The sticker groups 1, 2, ..., named s1, s2, ..., each of its order.</summary>
+        static Item_t_sticker[] Stickers(params int[] orders)
+        {
+            Item_t_sticker[] stickers = new Item_t_sticker[orders.Length];
+            for (int i = 0; i < orders.Length; i++)
+                stickers[i] = new Item_t_sticker { f_GroupID = (uint)i + 1, f_Name_old = "s" + (i + 1), f_Price = "1,10", f_Order = orders[i].ToString() };
+            return stickers;
+        }
+
+        /// <summary>The orders of the stickers that the sticker shop's cells show, from the first cell in the row.</summary>
+        static List<int> ShownOrders(UIWndBase mall, Item_t_sticker[] stickers)
+        {
+            List<UI_MallItem> cells = new List<UI_MallItem>(mall.GetComponentsInChildren<UI_MallItem>());
+            cells.Sort((a, b) => a.transform.localPosition.x.CompareTo(b.transform.localPosition.x));
+            return cells.ConvertAll(c => int.Parse(System.Array.Find(stickers, s => s.f_Name == c.transform.Find("m_LabelName").GetComponent<UILabel>().text).f_Order));
+        }
+
+        [Fact]
+        public void TheStickerShopListsItsStickersByOrderWhereTwoShareOne()
+        {
+            ReachTheWorld("playerB");
+            Item_t_sticker[] table = Config_t_sticker.Singleton.Array;
+            // Seventeen groups, the first and the last of one order.
+            Config_t_sticker.Singleton.Array = Stickers(17, 1, 7, 16, 10, 15, 11, 6, 5, 2, 4, 8, 3, 14, 13, 12, 17);
+            try
+            {
+                UIManager.ShowUISync(UIFlag.ui_world, UIFlag.ui_symbol_mall, UIFlag.ui_world);
+                UIWndBase mall = Showing(UIFlag.ui_symbol_mall);
+                EngineLoop.Frame(0.05f);
+                List<int> shown = ShownOrders(mall, Config_t_sticker.Singleton.Array);
+                Assert.True(shown.Count > 3);
+                for (int i = 1; i < shown.Count; i++)
+                    Assert.True(shown[i - 1] <= shown[i], string.Join(",", shown));
+            }
+            finally
+            {
+                Config_t_sticker.Singleton.Array = table;
+            }
+        }
+
         [Fact]
         public void AFriendRequestStillWaitsOnTheRequestsTabAfterAnotherTab()
         {

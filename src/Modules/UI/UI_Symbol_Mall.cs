@@ -218,8 +218,7 @@ namespace Modules.UI
     }
 
     /// <summary>
-    /// Never returns 0, so equal f_Order values give an unstable, non-symmetric order. f_Order must
-    /// parse as an int.
+    /// Orders by f_Order, which must parse as an int; equal values compare as 0.
     /// </summary>
     public class MallItemComparer : IComparer<Item_t_sticker>
     {
@@ -229,7 +228,7 @@ namespace Modules.UI
             {
                 return 1;
             }
-            return -1;
+            return int.Parse(x.f_Order) < int.Parse(y.f_Order) ? -1 : 0;
         }
     }
 }
