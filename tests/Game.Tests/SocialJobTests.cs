@@ -247,6 +247,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheStickerShopOpensWhenAGroupHadIsNotInTheTable()
+        {
+            ReachTheWorld("playerB");
+            Item_t_sticker[] table = Config_t_sticker.Singleton.Array;
+            Config_t_sticker.Singleton.Array = Stickers(1, 2, 3);
+            // Group 2 is had, and group 9, which the table does not hold.
+            CSingleton<ClientChat>.Singleton.hadSymbolList.AddRange(new[] { 2, 9 });
+            try
+            {
+                UIManager.ShowUISync(UIFlag.ui_world, UIFlag.ui_symbol_mall, UIFlag.ui_world);
+                UIWndBase mall = Showing(UIFlag.ui_symbol_mall);
+                EngineLoop.Frame(0.05f);
+                // Those not had first, then the one had.
+                Assert.Equal(new List<int> { 1, 3, 2 }, ShownOrders(mall, Config_t_sticker.Singleton.Array));
+            }
+            finally
+            {
+                Config_t_sticker.Singleton.Array = table;
+            }
+        }
+
+        [Fact]
         public void AFriendRequestStillWaitsOnTheRequestsTabAfterAnotherTab()
         {
             ReachTheWorld("playerB");

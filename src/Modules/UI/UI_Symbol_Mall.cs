@@ -195,10 +195,12 @@ namespace Modules.UI
 
             for (int i = 0; i < hadSymbolList.Count; i++)
             {
-                // An owned ID with no config entry adds null, and the comparer would then fail on
-                // it.
+                // An owned ID with no config entry has no sticker to list, and is left out.
                 tempGroup = listSymbol.Find(t => t.f_GroupID == hadSymbolList[i]);
-                tempList.Add(tempGroup);
+                if (tempGroup != null)
+                {
+                    tempList.Add(tempGroup);
+                }
             }
             tempList.Sort(new MallItemComparer());
 
