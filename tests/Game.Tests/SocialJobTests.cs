@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ClientData;
 using Modules.UI;
 using UnityEngine;
@@ -265,6 +266,47 @@ namespace Game.Tests
             finally
             {
                 Config_t_sticker.Singleton.Array = table;
+            }
+        }
+
+        [Fact]
+        public void AnEffectBubbleShownForTwoLinesInOneFrameShowsTheLastLinesEffects()
+        {
+            ReachTheWorld("playerB");
+            Item_t_beautify_bubble[] table = Config_t_beautify_bubble.Singleton.Array;
+            Config_t_beautify_bubble.Singleton.Array = new[] { new Item_t_beautify_bubble { f_Index = 4, f_BgName = "bg", f_TopName = "fx", f_BubbleType = 4 } };
+            GameObject go = Object.Instantiate((GameObject)EngineLoop.Placeholder("ChatBubble", typeof(GameObject)));
+            try
+            {
+                UI_Cell_ChatBubble bubble = go.AddComponent<UI_Cell_ChatBubble>();
+                // As its prefab does, the bubble holds a frame for each of the four types.
+                UISprite[] frames = new UISprite[4];
+                for (int i = 0; i < frames.Length; i++)
+                {
+                    frames[i] = new GameObject("frame" + i, typeof(UISprite)).GetComponent<UISprite>();
+                    frames[i].transform.SetParent(go.transform, false);
+                }
+                typeof(UI_Cell_ChatBubble).GetField("chatBubbleFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(bubble, frames);
+                bubble.Show("hello", 4);
+                EngineLoop.Frame(0.05f);
+                EngineLoop.Frame(0.05f);
+                int effects = go.GetComponentsInChildren<Transform>().Count(t => t.name == "effecttxBubble");
+                Assert.True(effects > 0);
+
+                // Two lines of the speaker in one frame: the first line's effect is let go before
+                // it loads, and the bubble shows the second's, once.
+                m_Log.Clear();
+                bubble.Show("one", 4);
+                bubble.Show("two", 4);
+                EngineLoop.Frame(0.05f);
+                EngineLoop.Frame(0.05f);
+                Assert.DoesNotContain(m_Log, l => l.StartsWith("Error") || l.StartsWith("Exception"));
+                Assert.Equal(effects, go.GetComponentsInChildren<Transform>().Count(t => t.name == "effecttxBubble"));
+            }
+            finally
+            {
+                Config_t_beautify_bubble.Singleton.Array = table;
+                Object.DestroyImmediate(go);
             }
         }
 

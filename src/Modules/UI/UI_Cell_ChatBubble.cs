@@ -218,6 +218,11 @@ namespace Modules.UI
 		private void OnDestroy()
 		{
 			ClearTimer();
+			if (effect != null)
+			{
+				effect.Destroy();
+				effect = null;
+			}
 		}
 		/// <summary>
 		/// Bubble type 1 to 4 selects which frame sprite is shown, by index type minus one; other
@@ -232,6 +237,11 @@ namespace Modules.UI
 				RecycleEffectCell(m_ListEffect[i]);
 			}
 			m_ListEffect.Clear();
+			if (effect != null)
+			{
+				effect.Destroy();
+				effect = null;
+			}
             Item_t_beautify_bubble config = Array.Find(Config_t_beautify_bubble.Singleton.Array, a => a.f_Index == id);
 			// An animated sticker alone gets a fixed 130 by 110 background instead of being sized
 			// from the label text.
@@ -305,7 +315,6 @@ namespace Modules.UI
 					}
 					else if (config.f_BubbleType == 4)
 					{
-                        effect = new EffectAssetItem(EffectAssetHelp.Subfolder_UI_ChatWindow, config.f_TopName);
 						// Effects are created when the asset finishes loading, one per effect
 						// position; RightTop and LeftBottom are mirrored about Y.
 						effect.Load(() =>
