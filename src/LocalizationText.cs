@@ -51,7 +51,7 @@ public class LocalizationManager
                     if (item.Contains("#"))
                     {
                         var keyvalue = item.Split(char.Parse("#"));
-                        dic.Add(keyvalue[0], keyvalue[1]);
+                        dic[keyvalue[0]] = keyvalue[1];
                     }
                 }
             }

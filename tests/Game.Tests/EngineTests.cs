@@ -76,6 +76,12 @@ namespace Game.Tests
                 localized.key = "BETextError1";
                 EngineLoop.Frame(0.02f);
                 Assert.Equal("Falscher Code", label.text);
+
+                // read again over the filled dictionary, the language's values replace the old ones
+                LocalizationManager.language = "en";
+                LocalizationManager.GetInstance.newlanguage();
+                EngineLoop.Frame(0.02f);
+                Assert.Equal("Wrong code", label.text);
             }
             finally
             {
