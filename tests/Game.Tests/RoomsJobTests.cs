@@ -215,5 +215,26 @@ namespace Game.Tests
             AppInterface.DanceModule.FinishDance();
             AppInterface.RoomModule.QuitRoom();
         }
+
+        /// <summary>The star sign room's create window, closed and opened again, shows each open sign once.</summary>
+        [Fact]
+        public void AStarSignRoomsCreateWindowOpenedAgainShowsEachOpenSignOnce()
+        {
+            ReachTheWorld("player01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/DanceHall/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_select_room)));
+            UIWndBase select = UIManager.GetUIWnd(UIFlag.ui_select_room);
+            Assert.True(UICamera.Click("UI Root/Camera/ui_select_room/tagManager/m_Cell#2"));
+            Click(select, "m_CreateRoomBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+            UIWndBase create = UIManager.GetUIWnd(UIFlag.ui_create_room);
+            Click(create, "m_CancelBtn");
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_create_room));
+            Click(select, "m_CreateRoomBtn");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+            // The one sign of the table, open as it follows none.
+            Assert.Equal(1, create.transform.Find("starSignCellRoot").childCount);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }

@@ -252,8 +252,8 @@ namespace Modules.UI
                     if (list[loop].IsOpen)
                     {
                         // Star cells are created here on each show and their textures loaded
-                        // asynchronously; OnHideWnd releases the textures and assets but does not
-                        // remove these objects or clear m_starSignList.
+                        // asynchronously; OnHideWnd releases the textures and assets, removes
+                        // these objects and clears m_starSignList.
                         GameObject obj = NGUITools.AddChild(starSignCellRoot, prefabStarSign);
                         obj.SetActive(true);
                         obj.name = list[loop].ID.ToString();
@@ -410,6 +410,13 @@ namespace Modules.UI
                 m_starSignAssetList[loop].Destroy();
             }
             m_starSignAssetList.Clear();
+
+            for(int loop = 0; loop < m_starSignList.Count; loop ++)
+            {
+                NGUITools.Destroy(m_starSignList[loop].gameObject);
+            }
+            m_starSignList.Clear();
+            m_starSignTxList.Clear();
         }
 
         public override void InitWndOnAwake()
