@@ -236,5 +236,24 @@ namespace Game.Tests
             Assert.Equal(1, create.transform.Find("starSignCellRoot").childCount);
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>
+        /// The room list asked to make a room at once (as the start after login asks) opens the
+        /// create window on the last home stage, the view on its cell: with no home stage, the
+        /// one normal stage, where the view starts.
+        /// </summary>
+        [Fact]
+        public void TheCreateWindowAskedForTheLastHomeStageShowsItsCell()
+        {
+            ReachTheWorld("player01");
+            UIManager.ShowUISync(UIFlag.ui_select_room, UIFlag.ui_world, new UI_SelectRoomWnd.RoomExtendData { autoCreate = true });
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_create_room)));
+            UIWndBase create = UIManager.GetUIWnd(UIFlag.ui_create_room);
+            CreateRoomContentGrid grid = create.GetComponentInChildren<CreateRoomContentGrid>();
+            Assert.Equal(1, grid.totalSceneCount);
+            Assert.Equal(1u, grid.CurrSceneId);
+            Assert.Equal(24f, create.transform.Find("m_ScrollView").localPosition.x);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }

@@ -310,12 +310,12 @@ namespace Modules.UI
             panelBG.SetMainTexture("CommonTex/", "panel_bg_new", true);
             insideBG.SetMainTexture("UI_BG/", "bg_selectroom", true);
 
-            // Moves to the last home stage. The view is then shifted one cell for each scene in
-            // the list, which assumes the selected scene's position equals the scene count.
+            // Moves to the last home stage, the list's last cell. The view is then shifted one cell
+            // for each scene before it.
             if (goToHomeWait)
             {
                 m_CreateRoomContentGrid.CurrSceneId = homeRoomMaxId;
-                for (int index = 0; index < m_curModelSceneList.Count; index++)
+                for (int index = 0; index < m_curModelSceneList.Count - 1; index++)
                 {
                     AdjustScollViewPosition(m_ScrollView, true);
                 }
