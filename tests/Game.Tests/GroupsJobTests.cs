@@ -202,6 +202,28 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
 
+        /// <summary>
+        /// A family member's card shown for a VIP member, then for another one and for a member
+        /// without VIP, keeps one badge by the name, at the member's level (none for the last).
+        /// </summary>
+        [Fact]
+        public void AFamilyMembersCardShownAgainKeepsOneVipBadgeAtTheMembersLevel()
+        {
+            ReachTheWorld("family01");
+            UI_FamilyMemberCard.CreateWnd(true, new ClientFamilyMember { roleID = 7, playerInfo = new FamilyMemberInfo { m_nRoleID = 7, m_strName = "Cousin", m_nVipLev = 3 } }, null, UIFlag.ui_family);
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_family_member_card)));
+            Transform name = UIManager.GetUIWnd(UIFlag.ui_family_member_card).transform.Find("lblName");
+            UIManager.HideUIWnd(UIFlag.ui_family_member_card);
+            UI_FamilyMemberCard.CreateWnd(true, new ClientFamilyMember { roleID = 8, playerInfo = new FamilyMemberInfo { m_nRoleID = 8, m_strName = "Aunt", m_nVipLev = 9 } }, null, UIFlag.ui_family);
+            UI_VIPIcon icon = Assert.Single(name.GetComponentsInChildren<UI_VIPIcon>());
+            Assert.True(icon.transform.Find("m_texture_8_15").gameObject.activeSelf);
+            UIManager.HideUIWnd(UIFlag.ui_family_member_card);
+            UI_FamilyMemberCard.CreateWnd(true, new ClientFamilyMember { roleID = 9, playerInfo = new FamilyMemberInfo { m_nRoleID = 9, m_strName = "Uncle" } }, null, UIFlag.ui_family);
+            icon = Assert.Single(name.GetComponentsInChildren<UI_VIPIcon>());
+            Assert.False(icon.transform.Find("m_texture_1_7").gameObject.activeSelf || icon.transform.Find("m_texture_8_15").gameObject.activeSelf);
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
+
         [Fact]
         public void AGroupIsMadeItsRoomEnteredAndALeaderTakesInAPlayerWhoApplied()
         {

@@ -62,6 +62,7 @@ namespace Modules.UI
         // 需要管理的资源
         private ImageAssetItem iconAsset;
         private ImageAssetItem bgAsset;
+        private UI_VIPIcon vipIcon;
 
         private UIFamilyMemberCardExtendData extendData;
 
@@ -176,10 +177,22 @@ namespace Modules.UI
                 remarksText = string.IsNullOrEmpty(member.remarks) ? Localization.Get("家属") : member.remarks;
             }
             this.lblRemarks.text = remarksText;
-            // The VIP icon is added only for a non-zero VIP level that is not hidden.
+            // The VIP icon is added once, for a non-zero VIP level that is not hidden, and then
+            // reused: a later card sets its level, to 0 (no badge) for a member without one.
             if (member.playerInfo.m_nVipLev != 0 && !member.playerInfo.m_bHideVIP)
             {
-                UI_VIPIcon.AddNewVipIcon(member.playerInfo.m_nVipLev, this.lblName.cachedTransform, new Vector3(-40, 0, 0), 0.6f, false);
+                if (this.vipIcon == null)
+                {
+                    this.vipIcon = UI_VIPIcon.AddNewVipIcon(member.playerInfo.m_nVipLev, this.lblName.cachedTransform, new Vector3(-40, 0, 0), 0.6f, false);
+                }
+                else
+                {
+                    this.vipIcon.SetVipLevel(member.playerInfo.m_nVipLev);
+                }
+            }
+            else if (this.vipIcon != null)
+            {
+                this.vipIcon.SetVipLevel(0);
             }
         }
 
