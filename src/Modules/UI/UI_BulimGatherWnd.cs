@@ -771,8 +771,8 @@ namespace Modules.UI
             allRewardList = BulimData.GetBulimGatherReward();
             // The wrap content counts rows down from 0 to minIndex, and
             // UpdateRewardPreviewContentRowItem maps a row to the list with Mathf.Abs. For
-            // example, 10 rewards give minIndex -8, so rows 0..-8 show list entries 0..8.
-            rewardWrapContent.minIndex = -allRewardList.Count + 2;
+            // example, 10 rewards give minIndex -9, so rows 0..-9 show list entries 0..9.
+            rewardWrapContent.minIndex = -allRewardList.Count + 1;
             rewardWrapContent.maxIndex = 0;
             if (rewardWrapContent.onInitializeItem == null)
             {
