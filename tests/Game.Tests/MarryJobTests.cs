@@ -153,5 +153,26 @@ namespace Game.Tests
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
             Common.AppInterface.RoomModule.QuitRoom();
         }
+
+        /// <summary>
+        /// The church map's love tree watered: the tables name no love tree coin, so the error is
+        /// shown and the window's blocking panel goes off again.
+        /// </summary>
+        [Fact]
+        public void TheLoveTreeWateredWithoutItsCoinShowsTheErrorAndFreesTheWindow()
+        {
+            ReachTheWorld("tree01");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnLoveTree");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lovetree)));
+            UIWndBase tree = UIManager.GetUIWnd(UIFlag.ui_lovetree);
+            Click(tree, "m_btnOne");
+            Assert.Contains("Log [Tips] ItemError_34", m_Log);
+            Assert.False(tree.transform.Find("m_Panel").gameObject.activeSelf);
+            Click(tree, "m_btnBack");
+            Assert.False(UIManager.IsUIShowing(UIFlag.ui_lovetree));
+            Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
+        }
     }
 }

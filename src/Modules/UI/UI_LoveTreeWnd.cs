@@ -220,8 +220,8 @@ namespace Modules.UI
 		/// </summary>
 		void Watering(uint totalPrice)
         {
-            // m_Panel stays on until a reward is shown or the shortfall dialog is dismissed either
-            // way.
+            // m_Panel stays on until a reward or an error is shown or the shortfall dialog is
+            // dismissed either way.
             m_Panel.SetActive(true);
             uint myCoinCount = CSingleton<ClientCouple>.Singleton.LoveTreeCoinCount;
             string name;
@@ -236,6 +236,7 @@ namespace Modules.UI
                 {
                     // If the coin item has no config entry, an error tip is shown and nothing is
                     // sent.
+                    m_Panel.SetActive(false);
                     UIMessageMgr.ShowMessageTips(Localization.Get("ItemError_34"));
                     return;
                 }
@@ -263,6 +264,7 @@ namespace Modules.UI
 			UIMessageMgr.ShowMsgWait(false);
 			if (code != 0)
 			{
+				m_Panel.SetActive(false);
 				UIMessageMgr.ShowMessageBoxOnlyOK(Localization.Get(code.ToString()));
 				return;
 			}
