@@ -70,6 +70,7 @@ namespace Modules.UI
             Messenger<byte, string>.AddListener("UpdateClothNameRes", OnUpdateClothGroupNameRes);
             Messenger<bool>.AddListener("UpdateCurrentClothGroupRes", OnUpdateCurrentClothGroupRes);
             Messenger<byte>.AddListener("UpdateClothGroupByIDRes", OnUpdateClothGroupByIDRes);
+            Messenger<bool, List<uint>>.AddListener("SelectClothGroupRes", OnSelectClothGroupRes);
 
         }
 
@@ -79,6 +80,7 @@ namespace Modules.UI
             Messenger<byte, string>.RemoveListener("UpdateClothNameRes", OnUpdateClothGroupNameRes);
             Messenger<bool>.RemoveListener("UpdateCurrentClothGroupRes", OnUpdateCurrentClothGroupRes);
             Messenger<byte>.RemoveListener("UpdateClothGroupByIDRes", OnUpdateClothGroupByIDRes);
+            Messenger<bool, List<uint>>.RemoveListener("SelectClothGroupRes", OnSelectClothGroupRes);
         }
 
         public override void OnShowWnd(UIWndData wndData)
