@@ -78,8 +78,6 @@ namespace Modules.UI
             m_TagManager.onChooseHandle += OnChooseHandle;
             m_coupleCtrl.Init(this);
 
-            Messenger<UI_Cell_PhotoNew>.AddListener("OnPhotoCellClick", OnPhotoCellClick);
-
             var transformAnchorTopLeft = transform.Find("UI_CommonCurrency/Panel_20/AnchorTopLeft");
             SafeArea.AddComponent(transformAnchorTopLeft, ESafeArea.Left);
 
@@ -202,6 +200,7 @@ namespace Modules.UI
             m_btnReport2.SetActive(GameDefine.IsAuditReportOpen);
             CSingleton<ClientDanceRegiment>.Singleton.GetSelfApplyList();
             m_TagManager.SetSelectedIndex(0);
+            Messenger<UI_Cell_PhotoNew>.AddListener("OnPhotoCellClick", OnPhotoCellClick);
             // Subscribe before sending the request so the reply is not missed; the handler removes
             // itself after the first reply.
             Messenger<ClientData.OtherPlayerInfo>.AddListener("GetOtherRoleInfo", OnGetPlayerInfoRes);
