@@ -84,7 +84,7 @@ namespace ClientData
                 {
                     CurGroupID = groupID;
                 }
-                Messenger<bool, List<uint>>.Broadcast("SelectClothGroupRes", success, GetCurrentEquipedClothByID());
+                Messenger<bool, List<uint>>.Broadcast("SelectClothGroupRes", success, null);
             });
         }
 
