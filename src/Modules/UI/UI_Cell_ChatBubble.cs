@@ -212,17 +212,22 @@ namespace Modules.UI
 				hideTimer = null;
 			}
 		}
-		/// <summary>
-		/// Timers hold callbacks into this object, so they are removed when it is destroyed.
-		/// </summary>
-		private void OnDestroy()
+		private void ClearEffect()
 		{
-			ClearTimer();
 			if (effect != null)
 			{
 				effect.Destroy();
 				effect = null;
 			}
+		}
+		/// <summary>
+		/// Timers hold callbacks into this object, so they are removed when it is destroyed, and
+		/// the effect asset is let go.
+		/// </summary>
+		private void OnDestroy()
+		{
+			ClearTimer();
+			ClearEffect();
 		}
 		/// <summary>
 		/// Bubble type 1 to 4 selects which frame sprite is shown, by index type minus one; other
@@ -237,11 +242,7 @@ namespace Modules.UI
 				RecycleEffectCell(m_ListEffect[i]);
 			}
 			m_ListEffect.Clear();
-			if (effect != null)
-			{
-				effect.Destroy();
-				effect = null;
-			}
+			ClearEffect();
             Item_t_beautify_bubble config = Array.Find(Config_t_beautify_bubble.Singleton.Array, a => a.f_Index == id);
 			// An animated sticker alone gets a fixed 130 by 110 background instead of being sized
 			// from the label text.
