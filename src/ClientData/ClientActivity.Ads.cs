@@ -14,6 +14,7 @@ namespace ClientData
         private readonly Dictionary<EADType, AdDataInfo> m_AdInfos = new Dictionary<EADType, AdDataInfo>();
         /// <summary>The ad whose reward was last asked for; the reply does not name it.</summary>
         private uint m_ClaimADID;
+        public uint ClaimADID { get { return m_ClaimADID; } }
 
         public bool ContainsAd(EADType type)
         {

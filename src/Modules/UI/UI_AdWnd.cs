@@ -315,8 +315,8 @@ namespace Modules.UI
         }
 
         /// <summary>
-        /// Every instance hears every reward reply; each updates state from its own type's info,
-        /// while the type switch uses the reply's type.
+        /// Every instance hears every reward reply, which names no ad; only the instance whose ad was
+        /// the one claimed takes it, so the type switch is that ad's type.
         /// </summary>
         private void ADRewardRes(GameMsg_S2C_GetActivityADRewardRes msg)
         {
@@ -324,7 +324,7 @@ namespace Modules.UI
             m_ServermTime = CSingleton<ClientPlayer>.Singleton.SavedServerTime;
 
             AdDataInfo adDataInfo = CSingleton<ClientActivity>.Singleton.GetAdInfo(m_Type);
-            if (adDataInfo == null)
+            if (adDataInfo == null || adDataInfo.m_AdConfig.m_nID != CSingleton<ClientActivity>.Singleton.ClaimADID)
             {
                 return;
             }
