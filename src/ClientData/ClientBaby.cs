@@ -1240,16 +1240,19 @@ namespace ClientData
             UIMessageMgr.ShowMsgWait(true, "");
             ClientHandle.SendMsg_GetBabyHandbookReward(handbookId, (GameMsg_S2C_BabyHandbookRewardRes res) =>
             {
-                // The state is set to Rewarded without checking the reply's result; the
+                // Only a reply without an error code sets the state to Rewarded; the
                 // new-handbook flag is then recomputed over all entries.
-                m_handbookDic[handbookId] = EHandlbookState.EHandbookState_Rewarded;
-                isHasNewHandbook = false;
-                foreach (KeyValuePair<uint,EHandlbookState> kv in m_handbookDic)
+                if (res.code == 0)
                 {
-                    if (!isHasNewHandbook && m_handbookDic[kv.Key] == EHandlbookState.EHandbookState_Finished)
+                    m_handbookDic[handbookId] = EHandlbookState.EHandbookState_Rewarded;
+                    isHasNewHandbook = false;
+                    foreach (KeyValuePair<uint,EHandlbookState> kv in m_handbookDic)
                     {
-                        isHasNewHandbook = true;
-                        break;
+                        if (!isHasNewHandbook && m_handbookDic[kv.Key] == EHandlbookState.EHandbookState_Finished)
+                        {
+                            isHasNewHandbook = true;
+                            break;
+                        }
                     }
                 }
                 if (onRet != null)
