@@ -335,6 +335,7 @@ namespace Modules.UI
             {
                 //设置当前图标的选中底框
                 m_SpriteBG.gameObject.SetActive(true);
+                m_SpriteBG.spriteName = BagWndData_Def.SpriteName_ItemBG[1];
                 
                 if (m_GoodsData.IsNotForSale)
                 {
