@@ -59,9 +59,6 @@ public class UI_Cell_LockLevel : UI_CellDrag
     {
         m_Normal.SetActive(!check);
         m_Select.SetActive(check);
-        // Setting value while enabled may raise onChange, and the action would then run with the
-        // previous funcId and action because those are assigned below.
-        m_Toggle.value = check;
         m_FuncId = funcId;
         // Sprite names are the icon base plus "_nor" or "_sel"; both sprites must exist in the
         // atlas.
@@ -70,6 +67,9 @@ public class UI_Cell_LockLevel : UI_CellDrag
         m_LblName.text = sName;
         m_BuildingType = buildingType;
         m_Action = action;
+        // Set after the fields above: setting value while enabled may raise onChange, and the
+        // action then runs with this cell's new funcId and action.
+        m_Toggle.value = check;
         ResetTime();
         gameObject.SetActive(true);
     }
