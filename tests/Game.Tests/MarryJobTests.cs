@@ -174,5 +174,23 @@ namespace Game.Tests
             Assert.False(UIManager.IsUIShowing(UIFlag.ui_lovetree));
             Assert.DoesNotContain(m_Log, l => l.StartsWith("Exception"));
         }
+
+        /// <summary>The love tree left and opened again from the church map shows its background again.</summary>
+        [Fact]
+        public void TheLoveTreeOpenedAgainShowsItsBackgroundAgain()
+        {
+            ReachTheWorld("tree02");
+            Assert.True(UICamera.Click("WorldMap2(Clone)/City/Buildings/Church/Collider"));
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_church_map)));
+            Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnLoveTree");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lovetree)));
+            UITexture bg = UIManager.GetUIWnd(UIFlag.ui_lovetree).transform.Find("m_txBG").GetComponent<UITexture>();
+            Texture art = bg.mainTexture = new Texture2D(1, 1);
+            Click(UIManager.GetUIWnd(UIFlag.ui_lovetree), "m_btnBack");
+            Click(UIManager.GetUIWnd(UIFlag.ui_church_map), "btnLoveTree");
+            Assert.True(FramesUntil(() => UIManager.IsUIShowing(UIFlag.ui_lovetree)));
+            Assert.Same(art, bg.mainTexture);
+            Click(UIManager.GetUIWnd(UIFlag.ui_lovetree), "m_btnBack");
+        }
     }
 }

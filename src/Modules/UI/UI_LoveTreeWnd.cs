@@ -26,6 +26,8 @@ namespace Modules.UI
 
         List<RewardItemElem> m_ListRewards;
 		uint m_SelectedID;
+		/// <summary>The background texture that OnHideWnd takes off m_txBG, put back by OnShowWnd.</summary>
+		Texture m_texBG;
         /// <summary>
         /// Static, so the skip-animation choice survives closing and reopening this window for the
         /// rest of the session.
@@ -85,6 +87,10 @@ namespace Modules.UI
                 m_AnimSelectBtn.spriteName = "point_selected";
             }
 
+			if (m_texBG != null)
+			{
+				m_txBG.mainTexture = m_texBG;
+			}
 			SetActiveByRoot(true);
 			StartCoroutine(InitData());
 			AppInterface.GUIModule.WorldMapCtrl.SetActive(false);
@@ -111,8 +117,9 @@ namespace Modules.UI
 		{
 			base.OnHideWnd();
 
-			// Clears the background texture reference so nothing keeps using it while the window
-			// is hidden.
+			// Takes the background texture off so nothing draws it while the window is hidden;
+			// OnShowWnd puts it back.
+			m_texBG = m_txBG.mainTexture;
 			m_txBG.mainTexture = null;
 			UIManager.GetUIWnd(PreUIID).gameObject.SetActive(true);
 			UIWndBase worldWnd = UIManager.GetUIWnd(UIFlag.ui_world);
