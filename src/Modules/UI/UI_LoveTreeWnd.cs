@@ -72,8 +72,8 @@ namespace Modules.UI
 		{
             base.OnShowWnd(wndData);
 
-			// The previous window is hidden while this one is open and shown again in OnHideWnd,
-			// so the two calls must stay paired.
+			// The previous window is hidden while this one is open and shown again in OnHideWnd
+			// (unless it was closed meanwhile), so the two calls must stay paired.
 			UIManager.GetUIWnd(PreUIID).gameObject.SetActive(false);
 
             if (isShowAnim)
@@ -121,7 +121,11 @@ namespace Modules.UI
 			// OnShowWnd puts it back.
 			m_texBG = m_txBG.mainTexture;
 			m_txBG.mainTexture = null;
-			UIManager.GetUIWnd(PreUIID).gameObject.SetActive(true);
+			UIWndBase preWnd = UIManager.GetUIWnd(PreUIID);
+			if (preWnd.IsShowing)
+			{
+				preWnd.gameObject.SetActive(true);
+			}
 			UIWndBase worldWnd = UIManager.GetUIWnd(UIFlag.ui_world);
 			if (worldWnd != null)
 			{
